@@ -1,0 +1,714 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using Combat;
+
+[System.Serializable]
+public class ArcherNpc2 : BaseNPC
+{
+	//Animations
+	protected int NPC_TYPE;
+	protected string RUN_ANI;
+	protected string HIT_ANI;
+	protected string SHORT_RANGE_ATTACK_ANI;
+	protected string LONG_RANGE_ATTACK_ANI;
+	protected string AFTER_LONG_RANGE_ATTACK_ANI;
+	protected string DIE_ANI;
+	protected string BORN_ANI;
+	
+	//short range attack vars
+	protected float SHORT_RANGE_ATTACK_FREEZING_TIME;//short range attack time,it makes no move on x z plane.
+	protected float RUSH_SHORT_RANGE_ATTACK_RADIUS;//if the target is in this range,it will start an rush attack.
+	protected float NEAR_SHORT_RANGE_ATTACK_RADIUS;//if the target is in this range,it will start an attack,and vice versa.
+	protected float FAR_SHORT_RANGE_ATTACK_RADIUS;//if the target is not in this range,it will cancel the attack.
+	protected float SHORT_RANGE_ATTACK_RANGE_Z_RATIO;
+	protected float RUSH_TO_SHORT_RANGE_ATTACK_SPEED;//rush to short range attack.
+	protected float _shortRangeAttackTimeLeft;//time left
+	protected bool _isShortRangeAttacking;
+	public float SHORT_RANGE_ATTACK_VALUE;
+
+	//long range attack vars
+    [NonSerialized]
+    protected static float LongRangeAttackCooldown;
+    [NonSerialized]
+    protected static float ArrowReleaseRatio;
+    [NonSerialized]
+    public static float ArrowPower;
+    [NonSerialized]
+    protected static float LongRangeMaxDistance;
+    [NonSerialized]
+    protected static float LongRangeMinDistance;
+    protected float _longRangeAttackCDTimeLeft;//charge confront time left
+    protected bool _onLongRangeAttacking;
+    protected bool _onLeaveLongRangeAttacking;
+    protected bool _arrowShooted;
+
+    [NonSerialized]
+    protected static int ShortRangeAttackStateId = BaseNPC.WAIT;
+    [NonSerialized]
+    protected static int LongRangeAttackStateId = 5;
+    [NonSerialized]
+    protected static int RushSoundIndex = 4;
+	[NonSerialized]
+	protected static float RushSoundTiming = 0.5f;
+    [NonSerialized]
+    protected static int ShortRangeSoundIndex = 5;
+    [NonSerialized]
+    protected static float ShortRangeSoundTiming = 1.45f;
+	protected float _flapEyeLeftTime;
+
+    [NonSerialized]
+    protected static float EyeFlapInterval = 5f;
+
+    protected Vector3 CREATE_FIRE_ARROW_SHIFT_VEC;
+    protected float ARROW_START_ANGLE;
+
+    private int _defaultRenderQueue;
+
+    private bool _constantsInitialized;
+
+    public ArcherNpc2(
+        GameObject npcPrefab,
+        int runtimeID, int type, int attackChanceAdjustmentPlayer1, int attackChanceAdjustmentPlayer2,
+        List<int> sheepNPCTypes, List<int> blindNPCTypes, List<int> blizzardNPCTypes, List<int> flameNPCTypes, List<int> thunderboltNPCTypes,
+        bool preBorn, bool forDoor, int pdpCondition
+    ) : base (
+        npcPrefab,
+        runtimeID, type, attackChanceAdjustmentPlayer1, attackChanceAdjustmentPlayer2,
+        sheepNPCTypes, blindNPCTypes, blizzardNPCTypes, flameNPCTypes, thunderboltNPCTypes,
+        preBorn, forDoor, pdpCondition
+    )
+	{
+        // This is a fresh instance field, so it is always false here and the values are always
+        // assigned.
+        if (_constantsInitialized == false)
+        {
+            CREATE_FIRE_ARROW_SHIFT_VEC = new Vector3(-63.3631f, 137.6214f, 0);
+            ARROW_START_ANGLE = 30f;
+            _constantsInitialized = true;
+        }
+    }
+
+    public override void SetupAnimations()
+	{
+        _mecanim.wrapMode = WrapMode.Loop;
+
+        AnimationState runState = _mecanim[RUN_ANI];
+        // The run clip speed follows the move speed, so steps match the distance covered, and it
+        // is slowed further while a slow effect applies.
+        float runSpeedRatio = MAX_NORMAL_MOVE_SPEED / NPC_BASE_RUN_SPEED;
+        runState.speed = runSpeedRatio * (IsSlowed() ? BaseNPC.SLOWED_ANIMATION_RATIO : 1);
+
+        // The hit and recovery clips play additively on a higher layer, so they overlay the run
+        // clip instead of replacing it.
+        _mecanim[HIT_ANI].layer = 3;
+        _mecanim[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+        _mecanim[HIT_ANI].weight = 1f;
+        _mecanim[HIT_ANI].wrapMode = WrapMode.Once;
+        _mecanim[HIT_ANI].speed = 1f;
+
+        _mecanim[DIE_ANI].speed = 1.2f;
+        _mecanim[DIE_ANI].wrapMode = WrapMode.ClampForever;
+
+        _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].layer = 3;
+        _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].blendMode = AnimationBlendMode.Additive;
+        _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].weight = 1f;
+        _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].wrapMode = WrapMode.Once;
+
+        _mecanim[BORN_ANI].wrapMode = WrapMode.ClampForever;
+    }
+
+    protected override void ResetState(bool skipBorn)
+    {
+		 _speedX = 0;
+		 _speedZ = 0;
+		 SetupAnimations();
+		_shortRangeAttackTimeLeft = 0;
+		_isShortRangeAttacking = false;
+		_longRangeAttackCDTimeLeft = LongRangeAttackCooldown;
+		_onLongRangeAttacking = false;
+		_onLeaveLongRangeAttacking = false;
+		_arrowShooted = false;
+
+        // Saves the skin's normal render queue so it can be restored after the born phase.
+        _defaultRenderQueue = GameObject.Find("NPC_Skin").renderer.materials[0].renderQueue;
+        
+		_retreatDistanceX = 0;
+		_retreatDistanceZ = 0;
+
+        if (skipBorn == false)
+        {
+            _currentState = NOT_BORN;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[NOT_BORN];
+            PrepareBorn();
+        }
+        else
+        {
+            _currentState = NORMAL;
+        }
+
+		// A random start time staggers eye flaps so that several archers do not blink in sync.
+		_flapEyeLeftTime = UnityEngine.Random.value * EyeFlapInterval;
+
+        _npcTransform.Find("NPC_10/UpBody/RightArm/RightHand/Arrow/Arrow 1/FireParticle").renderer.materials[0].renderQueue = (ParticleData.ORDINARY_NPC_PARTICLE_RENDER_QUEUE);
+        _npcTransform.Find("NPC_10/UpBody/RightArm/RightHand/Arrow/Arrow 1/FireParticle").particleEmitter.emit = false;
+
+    }
+
+    protected override void playAnimation()
+    {
+        int state = _currentState;
+        if (state == NOT_BORN)
+        {
+            _mecanim.CrossFade(BORN_ANI);
+        }
+        else if (state == NORMAL)
+        {
+            _mecanim.CrossFade(RUN_ANI);
+
+            if (_flapEyeLeftTime >= 0)
+            {
+                _flapEyeLeftTime -= Time.deltaTime;
+            }
+
+            if (_onHit == true)
+            {
+                _mecanim.Play(HIT_ANI);
+                _faceMgr.ChangeFace(CharacterFaceData.FaceOptionA3);
+            }
+
+            if (_flapEyeLeftTime < 0)
+            {
+                _flapEyeLeftTime = UnityEngine.Random.value * EyeFlapInterval;
+                _faceMgr.ChangeFace(CharacterFaceData.FaceOptionA2);
+            }
+
+            if (_onLeaveLongRangeAttacking == true)
+            {
+                _mecanim.Play(AFTER_LONG_RANGE_ATTACK_ANI);
+                // The recovery clip starts slightly past its beginning, at 0.02 seconds.
+                _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].time = 0.02f;
+            }
+        }
+        else if (state == ShortRangeAttackStateId)
+        {
+            _mecanim.CrossFade(SHORT_RANGE_ATTACK_ANI, 0.1f);
+        }
+        else if (state == LongRangeAttackStateId)
+        {
+            if (_onLongRangeAttacking == true)
+            {
+                _mecanim.CrossFade(LONG_RANGE_ATTACK_ANI, 0.1f);
+            }
+
+            // Reduces the clip time to its position inside the current loop, because a looping
+            // clip's time keeps growing past its length. With a length of 2 and a time of 5.3, n
+            // is 2 and realtime is 1.3.
+            int n = (int)(_mecanim[LONG_RANGE_ATTACK_ANI].time / _mecanim[LONG_RANGE_ATTACK_ANI].length);
+            float realtime = _mecanim[LONG_RANGE_ATTACK_ANI].time - _mecanim[LONG_RANGE_ATTACK_ANI].length * n;
+
+            //预备声
+            if (realtime > RushSoundTiming && realtime < RushSoundTiming + 0.1f)
+            {
+                if (_soundList[RushSoundIndex].isPlaying == false)
+                {
+                    if (_isSheepAndStopped() == false)
+                    {
+                        if (IsBusy() == false && HasSheepBuff() == false)
+                        {
+                            _playSoundEffect(RushSoundIndex);
+                        }
+                    }
+                }
+            }
+
+            //攻击声
+            if (realtime > ShortRangeSoundTiming && realtime < ShortRangeSoundTiming + 0.1f)
+            {
+                if (_soundList[ShortRangeSoundIndex].isPlaying == false)
+                {
+                    if (_isSheepAndStopped() == false)
+                    {
+                        if (IsBusy() == false && HasSheepBuff() == false)
+                        {
+                            _playSoundEffect(ShortRangeSoundIndex);
+                        }
+                    }
+                }
+            }
+        }
+        else if (state == DIE)
+        {
+            if (IsBusy() == false)
+            {
+            	// This permanently replaces the die clip name for this instance. Nothing shown
+            	// sets it back on reset.
+            	if(_notDieDramatically) DIE_ANI = "NPC_110Die_2";
+                _mecanim.Play(DIE_ANI);
+                _faceMgr.ChangeFace(CharacterFaceData.FaceOptionA4);
+            }
+        }
+        else
+        {
+            throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+        }
+    }
+
+    protected override void UpdateState()
+    {
+        int state = _currentState;
+        //BOrn
+        if (state == NOT_BORN)
+        {
+            // The born sound plays only on the first frame, while the timer is still exactly the
+            // full interval.
+            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[NOT_BORN])
+            {
+                _playSoundEffect(BORN);
+            }
+
+            _currentStateTimeLeft -= Time.deltaTime;
+            if (_currentStateTimeLeft <= 0)
+            {
+				// Restores the render queue saved in ResetState once the born phase ends.
+				GameObject.Find("NPC_Skin").renderer.materials[0].renderQueue = _defaultRenderQueue;
+                _currentState = NORMAL;
+            }
+        }
+
+        //正常行
+        else if (state == NORMAL)
+        {
+            UpdateRetreat();
+            MoveTowardTarget();
+    
+            //judge our condition according to the curr map and other conditions.
+            if (IsDisabled() == true) return;
+            if (HasSheepBuff() == true) return;
+            
+            //一定是正常的行走表现（无任何技能效果 ）
+            if (IsNearEnoughForRush() == true)
+            {
+                //note, we let the arrive(caused by special skill) in first place.
+                _currentState = ShortRangeAttackStateId;
+                _currentStateTimeLeft = STATE_TIME_INTERVAL[ShortRangeAttackStateId];
+            }
+            else if (CanShootArrow() == true)
+            {
+                // During a confront against a player of type 1, the archer stays in NORMAL without
+                // shooting, and the cooldown remains expired.
+                if (_cartoonConfront() == true && EntityClassifier.IsOfType((_attackTarget as IAttackerUnit).GetClass(), EntityData.PLAYER_TYPE_1) == true)
+                {
+                    //we do nothing;
+                }
+                else
+                {
+                    _currentState = LongRangeAttackStateId;
+                    _currentStateTimeLeft = STATE_TIME_INTERVAL[LongRangeAttackStateId];
+                }
+            }
+        }
+
+        //SHORT_RANGE_ATTACK ANIMATION
+        else if (state == ShortRangeAttackStateId)
+        {
+            ShortRangeAttackUpdate();
+        }
+
+        //LONG_RANGE_ATTACK ANIMATION
+        else if (state == LongRangeAttackStateId)
+        {
+            LongRangeAttackUpdate();
+        }
+        
+
+        //DIE
+        else if (state == DIE)
+        {
+            _adjustRotationWhenDie();
+
+            //shrink
+            _currentStateTimeLeft -= Time.deltaTime;
+            if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur)
+            {
+                if (_dieFlasher.ReadyToCalm() == false)
+                {
+                    _dieFlasher.ChangeFace(NPCData.ShadowSampleCount);
+                }
+            }
+        }
+
+        else
+        {
+            throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+        }
+    }
+
+    //attack sheep according to AI conditions with psrt 1 out.
+    virtual protected bool IsNearEnoughForRush()
+    {
+        if (_alived() == false) return false;
+        Vector3 playerPos = this._attackTarget.GetPosition();
+        float distX = playerPos.x - _npcTransform.position.x;
+        float distZ = (playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO;
+        float realDist = Mathf.Sqrt(distX * distX + distZ * distZ);
+		// The target's owner id is added to the radius, so each owner gets its own rush reach. The
+		// z gap is scaled by the range ratio before the distance is taken.
+		if (realDist < RUSH_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())
+		{
+			return true;
+		}
+		return false;
+    }
+    
+    
+    //prepare(rotation) for attcking and attack
+    virtual protected void ShortRangeAttackUpdate() //attack sheep
+	{
+        
+        if (_alived() == false) return;
+
+        Vector3 playerPos = this._attackTarget.GetPosition();
+		if(_isShortRangeAttacking == true)
+        {
+								
+			//for rotation
+			float distX = playerPos.x - _npcTransform.position.x;
+			// Facing follows the sign of the x scale. A positive scale means the target is on the
+			// left. Both branches rebuild x from the z scale.
+			if(distX > 0 && this._npcTransform.localScale.x > 0)
+			{
+					_npcTransform.localScale = new Vector3(_npcTransform.localScale.z * (-1), _npcTransform.localScale.y,_npcTransform.localScale.z);
+			}
+			else if(distX < 0 && this._npcTransform.localScale.x <0)
+			{
+					_npcTransform.localScale = new Vector3(_npcTransform.localScale.z,_npcTransform.localScale.y,_npcTransform.localScale.z);
+			}
+		
+			_shortRangeAttackTimeLeft -= Time.deltaTime;
+			if(_shortRangeAttackTimeLeft <= 0)
+			{
+				// The timer starts at the full freezing time when the attack begins, so the first
+				// hit comes one full period after arrival. Each hit then resets the timer to
+				// repeat.
+				_shortRangeAttackTimeLeft = SHORT_RANGE_ATTACK_FREEZING_TIME;
+				//for atack
+				_prepareAndAttackAllInViewPlayers();
+				
+				//sound
+				if(_soundList[HIT].isPlaying == false)
+				{
+					_playSoundEffect(HIT);
+				}
+			}	
+			
+            //attacking stop
+            if (_alived() == false 
+                || Vector2.Distance(new Vector2(0, 0),new Vector2(playerPos.x - _npcTransform.position.x,(playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) > FAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())
+            {
+                _isShortRangeAttacking = false;
+				_shortRangeAttackTimeLeft = 0;
+
+                CancelAttack();
+                
+                _currentState = NORMAL;
+                _currentStateTimeLeft = STATE_TIME_INTERVAL[NORMAL];
+
+                // Leaving melee restarts the arrow cooldown, so the archer cannot fire the moment
+                // it breaks away.
+                _longRangeAttackCDTimeLeft = LongRangeAttackCooldown;
+
+            }
+        }
+        else//rushing to attack sheep
+        {
+            float distX = playerPos.x - _npcTransform.position.x;
+            // Rushing uses the raw, unscaled z direction, while entering and leaving the attack
+            // below compare distances with z scaled by the ratio.
+            float distZ = playerPos.z - _npcTransform.position.z;//note,not ratio
+            float speedXTmp = new Vector2(distX, distZ).normalized.x * RUSH_TO_SHORT_RANGE_ATTACK_SPEED * Time.deltaTime;
+            float speedZTmp = new Vector2(distX, distZ).normalized.y * RUSH_TO_SHORT_RANGE_ATTACK_SPEED * Time.deltaTime;
+            // Height is derived from depth, so y stays on the sloped field plane as z changes.
+            _npcTransform.position = new Vector3(_npcTransform.position.x + speedXTmp, (_npcTransform.position.z + speedZTmp) * LevelConstants.FieldOfViewTangent, _npcTransform.position.z + speedZTmp);
+
+
+            //then,try to arrive
+            if (Vector2.Distance(new Vector2(0, 0), new Vector2(playerPos.x - _npcTransform.position.x, (playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) 
+                    < NEAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())
+            {
+                this._isShortRangeAttacking = true;
+                _shortRangeAttackTimeLeft = SHORT_RANGE_ATTACK_FREEZING_TIME;
+
+                _allocateShortRangeAttackingSpecificPart();
+
+            }
+
+        }
+    }
+    
+    //don't want to be stuck.allways update the position.
+    virtual protected void MoveTowardTarget()
+    {
+        if (this._haltMove() == true) return;
+
+        Vector3 tmpPos = _npcTransform.position;
+        if (_alived() == true)
+        {
+            tmpPos = _attackTarget.GetPosition();
+        }
+        else if (_cartoonConfront() == true)
+        {
+            tmpPos = MonoBasicLevel.levelManager.getMainPlayer().GetPosition();
+        }
+        if (HasSheepBuff() == true)
+        {
+            tmpPos = _npcTransform.position + _sheepPosition;
+        }
+        else if (IsDisabled() == true)
+        {
+            tmpPos = _npcTransform.position + _blindPosition;
+        }
+
+        CollisionManager.MoveNpcTowards(this, tmpPos);
+    }
+    
+    //before being blind, one needs to reset the list at this stage.
+    override protected void HandleInterrupt(bool blind, bool sheepConfig)
+    {
+        if (this._isShortRangeAttacking == true)
+        {
+            this._isShortRangeAttacking = false;
+            this.CancelAttack();
+        }
+		base.HandleInterrupt(blind, sheepConfig);
+    }
+
+    protected override void OnDamaged(bool playSound, float targetTime, int preY, int retreatDistance, int stunDist, int genre, int longLastingStrongBlindMaxLevel, BasicPlayer player)
+    {
+		if (_HP.ReadToDie())
+		{
+			return ;
+		}
+        base.OnDamaged(playSound, targetTime, preY, retreatDistance, stunDist, genre, longLastingStrongBlindMaxLevel, player);
+        _mecanim[HIT_ANI].speed = 1.0f;
+    }
+
+    //retreat value.
+    override public void OnKnockback(int retreatValue, float angle)
+    {
+		if (_HP.ReadToDie())
+		{
+			return ;
+		}	
+		
+		// The knockback distance is cut by the skin ratios and by a resistance looked up per level
+		// file and NPC name, then truncated to an int.
+		retreatValue = (int)(retreatValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.getCurrentFileID(), getName())));
+        if (_currentState != DIE)
+        {
+            _currentState = NORMAL;
+            //interrupt the short range attack with the retreat
+            if (this._isShortRangeAttacking == true)
+            {
+                this._isShortRangeAttacking = false;
+                this.CancelAttack();
+            }
+            
+            //interrupt the confront attack before being shot with the retreat.
+            if (this._longRangeAttackCDTimeLeft <= 0)
+            {
+                _longRangeAttackCDTimeLeft = LongRangeAttackCooldown;
+            }
+  
+            // Knockback adds to any retreat still pending instead of replacing it. The angle is in
+            // radians in the x-z plane.
+            _retreatDistanceX = _retreatDistanceX + retreatValue * Mathf.Cos(angle);
+            _retreatDistanceZ = _retreatDistanceZ + retreatValue * Mathf.Sin(angle);
+            // A slowed hit clip makes the reaction last longer during knockback. OnDamaged sets it
+            // back to normal speed.
+            _mecanim[HIT_ANI].speed = 0.3f;
+        }
+    }
+
+    virtual protected bool CanShootArrow()
+    {
+        if (_alived() == false) return false;
+        Vector3 playerPos = this._attackTarget.GetPosition();
+        float distX = playerPos.x - _npcTransform.position.x;
+        float distZ = playerPos.z - _npcTransform.position.z;
+
+        float realDist = Mathf.Sqrt(distX * distX + distZ * distZ);
+        if (realDist <= LongRangeMaxDistance
+            && realDist >= LongRangeMinDistance)
+        {
+            // The cooldown only counts down while the target is inside the firing band. Outside
+            // the band, no progress is made toward the next shot.
+            if (_longRangeAttackCDTimeLeft > 0  )
+            {
+				_longRangeAttackCDTimeLeft -= Time.deltaTime;
+			}
+            if (_longRangeAttackCDTimeLeft <= 0)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+    
+    virtual protected void LongRangeAttackUpdate() //attack sheep
+    {
+        if (_alived() == false) return;
+
+        Vector3 playerPos = this._attackTarget.GetPosition();
+
+        // The state counts as just entered only while its time left still equals the full
+        // interval, because the time is decremented after this check. Anything that changes the
+        // time before the first update skips this setup.
+        if (_currentStateTimeLeft == STATE_TIME_INTERVAL[LongRangeAttackStateId])
+        {//beginning
+            _onLongRangeAttacking = true;
+            _arrowShooted = false;
+            //let particle emit
+            _npcTransform.Find("NPC_10/UpBody/RightArm/RightHand/Arrow/Arrow 1/FireParticle").particleEmitter.emit = true;
+        }
+        _currentStateTimeLeft -= Time.deltaTime;
+        // The arrow is released once this much of the state time is left. With an interval of 2
+        // and a release ratio of 0.4, the release comes at 1.2 seconds left, which is 0.8 seconds
+        // in.
+        float middleLastTime = STATE_TIME_INTERVAL[LongRangeAttackStateId] * (1 - ArrowReleaseRatio);
+        if (_currentStateTimeLeft < middleLastTime)
+        {
+            // _arrowShooted makes sure only one arrow is created per attack, even though the
+            // condition above stays true on every later frame.
+            if (_arrowShooted == false)
+            {
+                _arrowShooted = true;
+                if (_npcTransform.localScale.x > 0)//正
+                {
+                    // When the target is less than LongRangeMinDistance in front along x, the
+                    // arrow is aimed at a point exactly that distance ahead at the archer's own z
+                    // instead of at the target. The mirrored branch below does the same for the
+                    // other facing.
+                    if (_attackTarget.GetPosition().x - _npcTransform.position.x + LongRangeMinDistance < 0)
+                    {
+                        MonoBasicLevel.levelManager.getLevelLoader().createFireArrow(
+                        _npcTransform.position.x + CREATE_FIRE_ARROW_SHIFT_VEC.x,
+                        CREATE_FIRE_ARROW_SHIFT_VEC.y,
+                        _npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z,
+                                ARROW_START_ANGLE,
+                                (int)playerPos.x,
+                                (int)playerPos.z,
+						ArrowPower,
+                        (float)RETREAT_DISTANCE, this, _runtimeID
+                          );
+                    }
+                    else
+                    {
+                        MonoBasicLevel.levelManager.getLevelLoader().createFireArrow(
+                        _npcTransform.position.x + CREATE_FIRE_ARROW_SHIFT_VEC.x,
+                        CREATE_FIRE_ARROW_SHIFT_VEC.y,
+                        _npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z,
+                                ARROW_START_ANGLE,
+                                (int)(_npcTransform.position.x - LongRangeMinDistance),
+                                (int)(_npcTransform.position.z),
+						ArrowPower,
+                        (float)RETREAT_DISTANCE, this, _runtimeID
+                          );
+                    }
+                }
+                else//反
+                {
+                    if (_attackTarget.GetPosition().x - _npcTransform.position.x - LongRangeMinDistance > 0)
+                    {
+                        MonoBasicLevel.levelManager.getLevelLoader().createFireArrow(
+                        _npcTransform.position.x - CREATE_FIRE_ARROW_SHIFT_VEC.x,
+                        CREATE_FIRE_ARROW_SHIFT_VEC.y,
+                        _npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z,
+                            ARROW_START_ANGLE,
+                                (int)playerPos.x,
+                                (int)playerPos.z,
+						ArrowPower,
+                        (float)RETREAT_DISTANCE, this, _runtimeID
+                          );
+                    }
+                    else
+                    {
+                        MonoBasicLevel.levelManager.getLevelLoader().createFireArrow(
+                        _npcTransform.position.x - CREATE_FIRE_ARROW_SHIFT_VEC.x,
+                        CREATE_FIRE_ARROW_SHIFT_VEC.y,
+                        _npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z,
+                                ARROW_START_ANGLE,
+                                (int)(_npcTransform.position.x + LongRangeMinDistance),
+                                (int)(_npcTransform.position.z),
+						ArrowPower,
+                        (float)RETREAT_DISTANCE, this, _runtimeID
+                          );
+                    }
+                }
+            }
+        }
+
+        if (_currentStateTimeLeft <= 0)
+        {
+
+            //remove...
+            _npcTransform.Find("NPC_10/UpBody/RightArm/RightHand/Arrow/Arrow 1/FireParticle").particleEmitter.emit = false;
+            _currentState = NORMAL;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[NORMAL];
+            _longRangeAttackCDTimeLeft = LongRangeAttackCooldown;
+
+            // This flag makes playAnimation overlay the recovery clip once back in NORMAL.
+            // ClearAttackFlags resets it.
+            _onLeaveLongRangeAttacking = true;
+
+        }
+    }
+    
+    override protected void ClearAttackFlags()
+    {
+        base.ClearAttackFlags();
+        this._onLongRangeAttacking = false;
+        this._onLeaveLongRangeAttacking = false;
+    }
+    
+    override public void CancelAttack()
+    {
+        // During the long range state, a cancel is ignored, so a knockback or interrupt cannot
+        // stop an arrow already being drawn.
+        if (_currentState != LongRangeAttackStateId)
+        {
+            base.CancelAttack();
+        }
+    }
+    
+    override public float GetRangeZRatio()
+    {
+        return SHORT_RANGE_ATTACK_RANGE_Z_RATIO;
+    }
+
+
+
+
+    override public int GetFarAttackRange()
+    {
+        // The owner id offset is added only while the target is alive, matching the distance
+        // checks elsewhere.
+        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (_alived() == false ? 0 : _attackTarget.GetOwnerId()));
+	}
+	
+	public override AttackData BuildAttackData(IAttackerUnit attackTarget)
+	{
+		Vector3 kPos = attackTarget.GetPosition();
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), SHORT_RANGE_ATTACK_VALUE, IsPlayer(), true, RETREAT_DISTANCE, Mathf.Atan2(kPos.z - _npcTransform.position.z, kPos.x - _npcTransform.position.x), 0, 0, 0, 0, 0, 1));
+	}
+
+	public override void ScaleAttack(float stageRatio, float attackRatio)
+	{
+		base.ScaleAttack(stageRatio, attackRatio);
+		SHORT_RANGE_ATTACK_VALUE *= attackRatio;
+        // ArrowPower is static, so this scaling applies to every archer and builds up with each
+        // call.
+        ArrowPower *= attackRatio;
+
+	}
+}

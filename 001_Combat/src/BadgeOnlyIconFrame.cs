@@ -1,0 +1,89 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using Combat;
+
+/// <summary>
+/// Icon-only badge frame that runs an optional callback when activated.
+/// </summary>
+[Serializable]
+public class BadgeOnlyIconFrame : SimpleRectButtonBase, IPlayerRef
+{
+  private GameObject _frameView;
+  
+  private ICallable _callBack;
+  
+  private int _badgeMID;
+  
+  [NonSerialized]
+  private static int BADGE_FRAME_SIZE_X = 118;
+  
+  [NonSerialized]
+  private static int BADGE_FRAME_SIZE_Y = 118;
+  
+  [NonSerialized]
+  private static int BADGE_FRAME_ROW_HEIGHT = 200;
+
+  /// <summary>
+  /// The icon is chosen from the skill target of the badge id, not from the badge id itself.
+  /// </summary>
+  public virtual void ApplyIconUv()
+  {
+    int width = _frameView.transform.Find("Icon").renderer.material.mainTexture.width;
+    int height = _frameView.transform.Find("Icon").renderer.material.mainTexture.height;
+    ((MeshFilter)_frameView.transform.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv = CommunityGeneralLogicData.GetIconUVs(CommunityGeneralLogicData.GetSkillTarget(_badgeMID), width, height);
+  }
+
+  protected override void ApplyDeactivation()
+  {
+  }
+
+  protected override void ApplyActivation()
+  {
+  }
+
+  public virtual void DestroyView()
+	{
+		UnityEngine.Object.Destroy(_frameView);
+	}
+
+  public override void Hide()
+  {
+    base.Hide();
+  }
+
+  public override void OnActivated()
+	{
+		if (_callBack != null)
+		{
+			_callBack.Call(new object[0]);
+		}
+	}
+
+	public override void PlayClickSound()
+	{
+		if (GameObject.FindWithTag("MainMenuTab"))
+		{
+			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
+		}
+	}
+
+	public virtual Transform GetTransform()
+	{
+    return _frameView.transform;
+  }
+
+	/// <summary>
+	/// The badge id as a string is the frame's name.
+	/// </summary>
+	public virtual string GetName()
+	{
+    return RuntimeServices.op_Addition(string.Empty, (object)_badgeMID);
+	}
+
+	public virtual int GetBtnHeight()
+	{
+    return BADGE_FRAME_ROW_HEIGHT;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BaseNPCBuff : BaseBuff {
+
+	/// <summary>
+	/// Timed buff tied to one NPC, which subclasses reach through _npc.
+	/// </summary>
+	public BaseNPCBuff(float inTimeLeft,BaseNPC inNPC,int typeID):base(inTimeLeft,typeID)
+	{
+		_npc = inNPC;
+	}
+protected BaseNPC _npc ;
+}

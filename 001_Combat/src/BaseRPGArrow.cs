@@ -1,0 +1,712 @@
+using UnityEngine;
+using UnityScript.Lang;
+using Combat;
+
+[System.Serializable]
+public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDurabilitySource, ILevelStats, IDepthStats, Blinded, Charmable, Fearable, IMovementStats, IDamageCurve, ICooldownTimer, IDodgeRoll, IAimSource, IAttackFactory, IProjectileLauncher, IEnergySource, IUnitStats, IAttackBuilder, IPositionStats, IRangeStats, IEffectHost, ISpeedStats, IRecoilStats, ISkillStats
+{
+	protected bool _isToBeDestroyed = false;
+
+	protected float _speedX = 0;
+
+	protected float _distanceX = 0;
+
+	protected float _attackValue = 0;
+
+	protected float _attackMinValue = 0;
+
+	protected float _attackRadius = 0;
+
+	protected float _retreatMax = 0;
+
+	protected float _retreatMin = 0;
+
+	protected bool _explodeImmediate = false;
+
+	protected AudioSource _explodeSound = null;
+
+	protected BasicPlayer _playerOwner = null;
+
+	protected int _weaponID = 0;
+
+	protected float _originalX = 0;
+
+	[System.NonSerialized]
+	public static float ShakeStrengthX;
+
+	[System.NonSerialized]
+	public static float ShakeStrengthY;
+
+	protected BasePlayerState _playerState = null;
+
+	protected System.Collections.Generic.List<int> _interactiveType = null;
+
+	protected float _penetrateRatio = 0;
+
+	protected float _freezeRatio = 0;
+
+	protected float _freezeTime = 0;
+
+	protected float _healRatio = 0;
+
+	protected float _healValue = 0;
+
+	protected float _wideFireDamage = 0;
+
+	protected float _wideFireTime = 0;
+
+	protected float _wideFireRange = 0;
+
+	protected float _ratioDamageRatio = 0;
+
+	protected float _immobilizeRatio = 0;
+
+	protected float _immobilizeDamageRatio = 0;
+
+	protected float _immobilizeTime = 0;
+
+	protected float _summonRatio = 0;
+
+	protected float _summonHPRatio = 0;
+
+	protected float _summonAttackRatio = 0;
+
+	protected bool _summonAfterDead = false;
+
+	protected float _antiShieldUp = 0;
+
+	protected float _fireRatio = 0;
+
+	protected float _fireDamageRatio = 0;
+
+	protected float _fireTime = 0;
+
+	protected float _weaponSlowRatio = 0;
+
+	protected float _weaponSlowDownRatio = 0;
+
+	protected float _weaponSlowTime = 0;
+
+	protected float _weakRatio = 0;
+
+	protected float _weakDownRatio = 0;
+
+	protected float _weakTime = 0;
+
+	protected float _fragileRatio = 0;
+
+	protected float _fragileDownRatio = 0;
+
+	protected float _fragileTime = 0;
+
+	protected float _blindRatio = 0;
+
+	protected float _blindTime = 0;
+
+	protected float _sheepRatio = 0;
+
+	protected float _sheepTime = 0;
+
+	protected float _deEliteRatio = 0;
+
+	protected float _thunderRatio = 0;
+
+	protected float _thunderDamage = 0;
+
+	protected float _instantKillRatio = 0;
+
+	protected float _killExplodeDamageRatio = 0;
+
+	protected float _killExplodeRange = 0;
+
+	protected float _deWeakDamage = 0;
+
+	protected float _deFragileDamage = 0;
+
+	protected float _paralyzeRatio = 0;
+
+	protected float _paralyzeLastTime = 0;
+
+	protected int _blackFireBuffNum = 0;
+
+	protected int _blackFireBuffMaxNum = 0;
+
+	protected int _blackFireExplodeBuffBaseNum = 0;
+
+	protected float _blackFireExplodeDamage = 0;
+
+	protected float _blackFireBuffAtkUpRatio = 0;
+
+	protected float _criticalRate = 0;
+
+	protected bool _isCritical = false;
+
+	protected float _blastWaveDamage = 0;
+
+	[System.NonSerialized]
+	protected static int BaseObjectId = DynamicObjectData.ObjectIdEntry04;
+
+	protected override void __n7a53cc5deb60512f3dacacc7()
+	{
+	}
+
+	protected override void UpdateState()
+	{
+		// While the level reports true, a playing explosion sound is paused. Once it is false, a
+		// sound with a nonzero time is resumed unless audio is muted.
+		if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+		{
+			if (_explodeSound.isPlaying)
+			{
+				_explodeSound.Pause();
+			}
+		}
+		else if (_explodeSound.time != 0)
+		{
+			if (!AudioGeneralLogicV2.IsSoundMuted())
+			{
+				_explodeSound.Play();
+			}
+		}
+		// _distanceX holds the signed distance travelled. A negative _speedX moves the arrow left.
+		_distanceX += _speedX * Time.deltaTime;
+		_dynamicObjTransform.position = new Vector3(_dynamicObjTransform.position.x + _speedX * Time.deltaTime, _dynamicObjTransform.position.y, _dynamicObjTransform.position.z);
+		// This is recorded before CheckCollision can snap the arrow next to its target.
+		// GetAttackInfo uses it for the hit angle.
+		_originalX = _dynamicObjTransform.position.x;
+		// A collision or a forced detonation both explode the arrow this frame. The crit roll
+		// comes first so every damage calculation that follows sees the same _isCritical.
+		if (CheckCollision() || _explodeImmediate)
+		{
+			if (_playerState.__n70c756aca20fa6fa9a13a080(_criticalRate))
+			{
+				_isCritical = true;
+			}
+			else
+			{
+				_isCritical = false;
+			}
+			string text = WeaponGeneralLogicV2.kxm[_weaponID];
+			bool flag = true;
+			string text2 = text;
+			int i;
+			// Black hole variants hand damage to the spawned explosion and skip the direct area
+			// hit, the arrow effect and the blast wave.
+			if (text2 == "rpg_arrow_blackhole_1" || text2 == "rpg_arrow_blackhole_2")
+			{
+				flag = false;
+				System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
+				// Passes a copy, so the black hole cannot change this arrow's _interactiveType
+				// list.
+				list.AddRange(_interactiveType.ToArray());
+				BaseExplosion blackHole = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nd2b626dae0c97499d0cc2bdc(_dynamicObjTransform.position, _playerOwner, _playerState, list, _attackValue, _criticalRate, _attackRadius, _retreatMax, _retreatMin, _attackMinValue, DynamicObjectData.ThresholdA, DynamicObjectData.ThresholdB, DynamicObjectData.ThresholdC, 5, new CompilerGenerated.ParticleCallback(((ShurikenParticleManager)MonoBasicLevel.levelManager.__n7a53cc5deb60512f3dacacc7()).SpawnElevated));
+			}
+			if (flag)
+			{
+				System.Collections.Generic.List<IAttackerUnit> list2 = InteractiveManager.InteractAllByTags(this, EntityData.hgc(_playerOwner.IsSpecialType()), _interactiveType.ToArray());
+				bool flag2 = false;
+				// Stops at the first NPC whose value matches the owner's reference. The flag only
+				// records whether any NPC was among the units found before that point.
+				for (i = 0; i < list2.Count; i++)
+				{
+					if (list2[i] is BaseNPC)
+					{
+						flag2 = true;
+					}
+					if (list2[i] is BaseNPC && _playerOwner.__n32d601c70a69e1bafea7da46() != null && (list2[i] as BaseNPC).GetHitForce() == _playerOwner.__n32d601c70a69e1bafea7da46().GetHitForce())
+					{
+						_playerOwner.__n4e354948009000152409650b();
+						break;
+					}
+				}
+				if (flag2)
+				{
+					_playerState.__n65d0cdc55364cc2d9439ebcf();
+				}
+				SpawnArrowEffect();
+				// A blast wave needs a positive damage value and also a successful roll against
+				// the owner's RPG_BLASTWAVE_CHANCE.
+				if (!(_blastWaveDamage <= 0) && !(Random.value >= _playerOwner.RPG_BLASTWAVE_CHANCE.value))
+				{
+					SpawnBlastWave();
+				}
+			}
+			MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(ShakeStrengthX, ShakeStrengthY);
+			if (!AudioGeneralLogicV2.IsSoundMuted())
+			{
+				_explodeSound.Play();
+			}
+			// Weapon area effects apply to every variant, including black holes. Destruction is
+			// only marked here and carried out later.
+			ApplyWeaponEffects();
+			MarkToDestroy();
+		}
+	}
+
+	public virtual void SpawnBlastWave()
+	{
+		// Position is cut to whole units. The direction flag is true when the arrow flies left.
+		BlastWave blastWave = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n907fc8ee5625eb4ce539e155(_playerOwner, _playerState, (int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, 0.5f, _blastWaveDamage, _speedX < 0);
+	}
+
+	public virtual void ApplyWeaponEffects()
+	{
+		string[] array = _playerState.__n421dd6c30feb9149b349ae67();
+		for (int i = 0; i < array.Length; i++)
+		{
+			string text = array[i];
+			if (text == "wide_fire")
+			{
+				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__ndf5a59a3fc11519aaa5e9566((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__na8d5dd63fba471ebcb1f3e8f(), _playerState.__n2d8a2f07b3508ed650e91220(), _playerState.__na7f9045547466ec8dd4ae6db(), _playerOwner);
+			}
+			else if (text == "area_hp_regen")
+			{
+				HPArea hPArea = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nf94d7226f46fe9ddfec9f135((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nab34c342b3b99152861b162b(), _playerState.__n91f2c23bfd965fd6fbf8c7b3(), _playerState.__n0c5490ca2f6d61c2d410e790(), _playerOwner);
+			}
+			else if (text == "area_stimulate")
+			{
+				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n5c6037e17112ad2502ced33a((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nb4cc09a903fa62a167ff8ad0(), _playerState.__n5ea6d85d0fbe5fe428c0ac09(), _playerState.__n14c85afd45ee6028313acea4(), _playerOwner);
+			}
+			else if (text == "cluster_bomb")
+			{
+				// Cluster bombs roll their own crit with the same rate, separate from _isCritical.
+				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n4e354948009000152409650b((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__n92eba72bd612cf1d4846597b(), _playerState.__nc3cc23dd4a7202e19f344b6a(), _playerState.__n70c756aca20fa6fa9a13a080(_criticalRate), _playerOwner);
+			}
+		}
+	}
+
+	public virtual void MarkToDestroy()
+	{
+		_isToBeDestroyed = true;
+	}
+
+	public override bool IsMarkedForDestroy()
+	{
+		return _isToBeDestroyed;
+	}
+
+	public override void Tick()
+	{
+		base.Tick();
+	}
+
+	protected virtual bool CheckCollision()
+	{
+		// Only the first hit counts as a collision. The whole blast then hits every unit found in
+		// UpdateState.
+		IAttackerUnit target = CollisionManager.FindFirstHit(this, EntityData.hgc(_playerOwner.IsSpecialType()), CollisionManager.FrontCheck);
+		if (target != null)
+		{
+			// Moves the arrow to one unit short of the target, on the side it came from, so the
+			// explosion centre sits beside the target rather than inside it.
+			if (_dynamicObjTransform.position.x < target.GetPosition().x)
+			{
+				_dynamicObjTransform.position = new Vector3(target.GetPosition().x - 1, _dynamicObjTransform.position.y, _dynamicObjTransform.position.z);
+			}
+			else
+			{
+				_dynamicObjTransform.position = new Vector3(target.GetPosition().x + 1, _dynamicObjTransform.position.y, _dynamicObjTransform.position.z);
+			}
+			return true;
+		}
+		return false;
+	}
+
+	public override void Release()
+	{
+		// The sound object is destroyed after its clip length, so an explosion that has started
+		// can finish after the arrow is released.
+		Object.Destroy(_explodeSound.gameObject, _explodeSound.clip.length);
+		base.Release();
+	}
+
+	/// <summary>
+	/// An external kill shows the effect and plays the sound, but does no damage and applies no
+	/// weapon effects.
+	/// </summary>
+	public override void Kill()
+	{
+		SpawnArrowEffect();
+		if (!AudioGeneralLogicV2.IsSoundMuted())
+		{
+			_explodeSound.Play();
+		}
+		MarkToDestroy();
+	}
+
+	public override int GetOwnerId()
+	{
+		return DynamicObjectData.MaxPoolSize;
+	}
+
+	public override float GetHeightValue()
+	{
+		return 1;
+	}
+
+	public override IComboChain GetNextCombo()
+	{
+		return _playerOwner;
+	}
+
+	public virtual float GetCooldown()
+	{
+		return _freezeTime;
+	}
+
+	public virtual float GetRemaining()
+	{
+		return _freezeRatio;
+	}
+
+	public virtual float GetAimAngle()
+	{
+		return _healRatio;
+	}
+
+	public virtual float GetAimSpeed()
+	{
+		return _healValue;
+	}
+
+	public virtual AttackData BuildAttack(float a, IAttackerUnit b)
+	{
+		// Direction flag is true when the target is left of the arrow.
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), a * _ratioDamageRatio, b.GetPosition().x - _dynamicObjTransform.position.x < 0, false, 0, 0, 1, 6, 15, 2, 0, 1));
+	}
+
+	public virtual float GetBuildTime()
+	{
+		return _ratioDamageRatio;
+	}
+
+	public virtual float GetFireRate()
+	{
+		return _immobilizeTime;
+	}
+
+	public virtual float GetProjectileSpeed()
+	{
+		return _immobilizeDamageRatio;
+	}
+
+	/// <summary>
+	/// Succeeds with chance _immobilizeRatio minus a. A resistance of a or more never succeeds, and
+	/// a chance of 1 or more always succeeds.
+	/// </summary>
+	public virtual bool CanLaunch(float a)
+	{
+		float num = _immobilizeRatio - a;
+		float value = Random.value;
+		return !(value > num);
+	}
+
+	/// <summary>
+	/// Same chance rule, using _summonRatio.
+	/// </summary>
+	public virtual bool IsInRange(float a)
+	{
+		float num = _summonRatio - a;
+		float value = Random.value;
+		return !(value > num);
+	}
+
+	public virtual bool IsActive()
+	{
+		return _summonAfterDead;
+	}
+
+	public virtual float GetPower()
+	{
+		return _summonHPRatio;
+	}
+
+	public virtual float GetDuration()
+	{
+		return _summonAttackRatio;
+	}
+
+	public virtual void AddEffect(IEffectEvaluator a)
+	{
+		_playerState.__n3d73c0c831c942c1996ca667(a);
+	}
+
+	public virtual float GetMinReach()
+	{
+		return _playerOwner.SLOW_NPC_DOWN_RATIO.value;
+	}
+
+	public virtual float __n2d88972e9536ba54deed37db()
+	{
+		return _playerOwner.SLOW_NPC_DOWN_SPEED_RATIO.value;
+	}
+
+	public virtual float __n19d2caac5b173e21e7f0e6a7()
+	{
+		return _playerOwner.SLOW_NPC_DOWN_TIME.value;
+	}
+
+	public virtual int __n988af319139bfea146ca2abd()
+	{
+		return 0;
+	}
+
+	public override int GetLevel()
+	{
+		return _playerOwner.GetHitForce();
+	}
+
+	public virtual float GetSkillPower()
+	{
+		return _weaponSlowRatio;
+	}
+
+	public virtual float GetSkillCost()
+	{
+		return _weaponSlowDownRatio;
+	}
+
+	public virtual float GetSkillCooldown()
+	{
+		return _weaponSlowTime;
+	}
+
+	public virtual float GetMoveSpeed()
+	{
+		return _fireRatio;
+	}
+
+	public virtual float GetTurnSpeed()
+	{
+		// Damage scales with the arrow's base attack, not a fixed value.
+		return _fireDamageRatio * _attackValue;
+	}
+
+	public virtual float GetAcceleration()
+	{
+		// The owner's fire duration bonus is added to the base time.
+		return _fireTime + _playerOwner.FIRE_BUFF_TIME_UP.value;
+	}
+
+	public virtual float GetRecoilX()
+	{
+		return _weakRatio;
+	}
+
+	public virtual float __nf038decc242e73ab95e6a7bc()
+	{
+		return _weakDownRatio;
+	}
+
+	public virtual float GetRecoilRecovery()
+	{
+		return _weakTime;
+	}
+
+	public virtual float GetCurveStart()
+	{
+		return _fragileRatio;
+	}
+
+	public virtual float GetCurveEnd()
+	{
+		return _fragileDownRatio;
+	}
+
+	public virtual float GetCurveSpeed()
+	{
+		return _fragileTime;
+	}
+
+	public virtual float GetEnergy()
+	{
+		return _instantKillRatio;
+	}
+
+	public virtual float GetDeEliteRatio()
+	{
+		return _deEliteRatio;
+	}
+
+	public virtual float GetMaxMoveSpeed()
+	{
+		return _thunderRatio;
+	}
+
+	public virtual float GetSprintSpeed()
+	{
+		return _thunderDamage;
+	}
+
+	public virtual float GetAttackPower()
+	{
+		// Scales with the base attack, like fire damage.
+		return _killExplodeDamageRatio * _attackValue;
+	}
+
+	public virtual float GetDefensePower()
+	{
+		return _killExplodeRange;
+	}
+
+	public virtual float GetAttackRange()
+	{
+		return _antiShieldUp;
+	}
+
+	public virtual AttackData GetAttackData(IAttackerUnit a)
+	{
+		return GetAttackInfo(a);
+	}
+
+	public virtual float GetPositionX()
+	{
+		return _sheepRatio;
+	}
+
+	public virtual float GetPositionY()
+	{
+		return _sheepTime;
+	}
+
+	public virtual float GetDepth()
+	{
+		return _blindRatio;
+	}
+
+	public virtual float __nf334b7ac5bcab376b6d8bcbf()
+	{
+		return _blindTime;
+	}
+
+	public virtual AttackData CreateDeWeakAttack(IAttackerUnit a)
+	{
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deWeakDamage, a.GetPosition().x - _dynamicObjTransform.position.x < 0, false, 0, 0, 0, 0, 15, 2, 0, 1));
+	}
+
+	public virtual AttackData CreateDeFragileAttack(IAttackerUnit a)
+	{
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deFragileDamage, a.GetPosition().x - _dynamicObjTransform.position.x < 0, false, 0, 0, 0, 0, 15, 2, 0, 1));
+	}
+
+	public virtual float GetRollDistance()
+	{
+		return _paralyzeRatio;
+	}
+
+	public virtual float GetRollDuration()
+	{
+		return _paralyzeLastTime;
+	}
+
+	/// <summary>
+	/// Same chance rule, using _paralyzeRatio.
+	/// </summary>
+	public virtual bool CanRoll(float a)
+	{
+		float num = _paralyzeRatio - a;
+		float value = Random.value;
+		return !(value > num);
+	}
+
+	public virtual AttackData CreateAttack(IAttackerUnit a)
+	{
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _playerOwner.ICE_EXPLOSION_DAMAGE.value, a.GetPosition().x - _dynamicObjTransform.position.x < 0, false, 0, 0, 1, 2, 15, 2, 0, 1));
+	}
+
+	public virtual int GetLevelCount()
+	{
+		return _blackFireBuffNum;
+	}
+
+	public virtual int GetMaxLevel()
+	{
+		return _blackFireBuffMaxNum;
+	}
+
+	public virtual int GetXp()
+	{
+		return _blackFireExplodeBuffBaseNum;
+	}
+
+	public virtual float GetProgress()
+	{
+		return _blackFireExplodeDamage;
+	}
+
+	public virtual float GetDurability()
+	{
+		return _blackFireBuffAtkUpRatio;
+	}
+
+	public override int GetDefaultID()
+	{
+		return _weaponID;
+	}
+
+	public virtual void SpawnArrowEffect()
+	{
+		Vector3 vector = _dynamicObjTransform.position;
+		// Unless _forceZY is set, the effect's height comes from depth times the field-of-view
+		// tangent, so it lines up with the perspective view.
+		if (!_forceZY)
+		{
+			vector.y = vector.z * LevelConstants.FieldOfViewTangent;
+		}
+		string text = WeaponGeneralLogicV2.kxm[_weaponID];
+		// Each supported weapon key maps to one effect. Black holes spawn none here, and any other
+		// key throws, so a new arrow weapon must be added to this list.
+		if (text == "rpg_arrow_1" || text == "rpg_arrow_2" || text == "rpg_arrow_3" || text == "rpg_arrow_4" || text == "rpg_arrow_5" || text == "rpg_arrow_6" || text == "rpg_arrow_7" || text == "rpg_arrow_8" || text == "rpg_arrow_9" || text == "rpg_arrow_10" || text == "rpg_arrow_11" || text == "rpg_arrow_12" || text == "rpg_arrow_13" || text == "rpg_arrow_14" || text == "rpg_arrow_15" || text == "rpg_arrow_16" || text == "rpg_arrow_17" || text == "rpg_arrow_18" || text == "rpg_arrow_19" || text == "rpg_arrow_20" || text == "rpg_arrow_cluster_1" || text == "rpg_arrow_cluster_2" || text == "place_rpg_battery_1" || text == "place_rpg_battery_2")
+		{
+			MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__ne52d9c508c502347344d8c07(vector);
+		}
+		else if (text == "rpg_arrow_summon_1" || text == "rpg_arrow_summon_2")
+		{
+			MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__nab897fbdedfa502b2d839b6a(vector);
+		}
+		else if (!(text == "rpg_arrow_blackhole_1" || text == "rpg_arrow_blackhole_2"))
+		{
+			throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+		}
+	}
+
+	public override int GetUnitId()
+	{
+		return (int)_attackRadius;
+	}
+
+	public virtual AttackData GetAttackInfo(IAttackerUnit target)
+	{
+		Vector3 vector = target.GetPosition();
+		float num = vector.x - _dynamicObjTransform.position.x;
+		float num2 = vector.z - _dynamicObjTransform.position.z;
+		float num3 = Mathf.Sqrt(num * num + num2 * num2);
+		// Falloff factor: 1 at the blast centre, 0 at _attackRadius or beyond. Example: radius 4,
+		// target 1 away gives 0.75. If _attackRadius is zero, the division gives infinity or NaN,
+		// so the clamp below matters.
+		float num4 = 1 - num3 / _attackRadius;
+		// Clamps targets beyond the radius to 0, so they still take _attackMinValue instead of
+		// negative damage.
+		num4 = ((num4 >= 0) ? num4 : 0);
+		// Linear interpolation between minimum and full damage. Example: value 100, min 20, factor
+		// 0.75 gives 20 + 80 * 0.75 = 80.
+		float num5 = (_attackValue - _attackMinValue) * num4 + _attackMinValue;
+		int num6;
+		if (_isCritical)
+		{
+			// A critical hit multiplies by 2 plus the owner's bonus. Example: bonus 0.5 turns 80
+			// into 200.
+			num5 *= 2 + _playerOwner.CRITICAL_DAMAGE_UP.value;
+			num6 = 2;
+		}
+		else
+		{
+			num6 = 1;
+		}
+		num5 *= _playerState.__na7c8b8d447cd4c99415c906a();
+		// Knockback uses the same falloff factor between _retreatMin and _retreatMax. The angle is
+		// measured from _originalX, which UpdateState sets before CheckCollision moves the arrow,
+		// so it is the pre-snap position.
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), num5, target.GetPosition().x - _dynamicObjTransform.position.x < 0, true, _retreatMin + (_retreatMax - _retreatMin) * num4, Mathf.Atan2(vector.z - _dynamicObjTransform.position.z, vector.x - _originalX), DataLogicV2.GetElementGroup(_weaponID), DataLogicV2.GetElementIndex(_weaponID), DataLogicV2.GetWeaponTypeIndex(_weaponID), 2, 0, num6));
+	}
+}

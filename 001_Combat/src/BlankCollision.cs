@@ -1,0 +1,70 @@
+using UnityEngine;
+using Combat;
+
+[System.Serializable]
+public class BlankCollision : IAttackerUnit {
+
+private Vector3 _position;
+private float _radius;
+
+public BlankCollision(float inPosX,float inPosZ,float inRadius)
+{
+	_position = new Vector3(inPosX,0,inPosZ);
+	_radius = inRadius;
+}
+
+public virtual Vector3 GetPosition()
+{
+	return _position;
+}
+
+public virtual int GetTeam()
+{
+	// Every id-style query returns the radius truncated to an int. A radius of 2.7 gives 2.
+	return (int)_radius;
+}
+
+public virtual int GetOwnerId()
+{
+	return (int)_radius;
+}
+
+public virtual int GetFaction()
+{
+	return (int)(_radius);
+}
+
+public virtual int GetRank()
+{
+	return (int)_radius;
+}
+
+public virtual int GetUnitId()
+{
+	return  (int)_radius;
+}
+
+public virtual float GetHeightValue()
+{
+	return 1;
+}
+
+public virtual int GetClass()
+{
+	return EntityData.BLANK_COLLISION;
+}
+
+/// <summary>
+/// Always reported dead and as a player.
+/// </summary>
+public virtual bool IsDead()
+{
+	return true;
+}
+
+public virtual bool IsPlayer()
+{
+	return true;
+}
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface IAimPoint
+	{
+		float GetAimRadius();
+		/// <summary>
+		/// Radius is read alongside the position from the same object.
+		/// </summary>
+		UnityEngine.Vector3 GetPosition();
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface IAttackInfo
+	{
+		int GetUnitId();
+		AttackData GetAttackInfo(IAttackerUnit attacker);
+		/// <summary>
+		/// GetHitForce returns an int, as on IHitInfoProvider.
+		/// </summary>
+		int GetHitForce();
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface IAttackerUnit
+	{
+		UnityEngine.Vector3 GetPosition();
+		int GetTeam();
+		int GetOwnerId();
+		int GetFaction();
+		int GetRank();
+		int GetUnitId();
+		float GetHeightValue();
+		int GetClass();
+		bool IsDead();
+		/// <summary>
+		/// IsDead and IsPlayer are flags; all identifiers here are ints.
+		/// </summary>
+		bool IsPlayer();
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface IDepthStats
+	{
+		float GetDepth();
+		/// <summary>
+		/// Current and maximum depth are exposed separately.
+		/// </summary>
+		float GetMaxDepth();
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface IGuardable
+	{
+		/// <summary>
+		/// CanGuard depends on the attacker; Guard itself takes no arguments.
+		/// </summary>
+		bool CanGuard(IAttackerUnit attacker);
+		void Guard();
+	}
+}

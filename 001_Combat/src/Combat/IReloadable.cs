@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface IReloadable
+	{
+		bool IsReloading();
+		float GetReloadTime();
+		/// <summary>
+		/// Reload takes no arguments; IsReloading reports progress.
+		/// </summary>
+		void Reload();
+	}
+}

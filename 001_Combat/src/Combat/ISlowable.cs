@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface ISlowable
+	{
+		/// <summary>
+		/// Same shape as IDefenseModifier: amount, duration and an int source.
+		/// </summary>
+		void ApplySlow(float amount, float duration, int source);
+		float GetSlowValue(bool includeBonus);
+	}
+}

@@ -1,0 +1,66 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Toggle for graphics quality. "Up" means high quality and "Down" means low, the inverse test from
+/// the mute boxes.
+/// </summary>
+[Serializable]
+public class GraphicCheckBox : SimpleRectButtonBase
+{
+    private Transform _buttonTransform;
+
+    [NonSerialized]
+    private static int ButtonWidth = (int)233;
+
+    [NonSerialized]
+    private static int ButtonHeight = (int)70;
+
+    public GraphicCheckBox(Transform buttonRoot) : base(buttonRoot.Find("Up"), buttonRoot.Find("Down"), ButtonWidth, ButtonHeight)
+    {
+        _buttonTransform = buttonRoot;
+        if (!AudioGeneralLogicV2.IsGraphicHigh())
+        {
+            _buttonTransform.Find("Down").localScale = Vector3.one;
+            _buttonTransform.Find("Up").localScale = Vector3.zero;
+        }
+        else
+        {
+            _buttonTransform.Find("Down").localScale = Vector3.zero;
+            _buttonTransform.Find("Up").localScale = Vector3.one;
+        }
+    }
+
+    /// <summary>
+    /// The quality flag is flipped and the graphic updated. Nothing here reapplies the quality
+    /// setting, so it takes effect only where it is read.
+    /// </summary>
+    public virtual void OnToggle()
+    {
+        if (!AudioGeneralLogicV2.IsGraphicHigh())
+        {
+            AudioGeneralLogicV2.SetGraphicHigh(true);
+            _buttonTransform.Find("Down").localScale = Vector3.zero;
+            _buttonTransform.Find("Up").localScale = Vector3.one;
+        }
+        else
+        {
+            AudioGeneralLogicV2.SetGraphicHigh(false);
+            _buttonTransform.Find("Down").localScale = Vector3.one;
+            _buttonTransform.Find("Up").localScale = Vector3.zero;
+        }
+    }
+
+    public override void PlayFeedbackSound()
+    {
+        ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
+    }
+
+    protected override void OnEnterState()
+    {
+    }
+
+    protected override void OnExitState()
+    {
+    }
+}

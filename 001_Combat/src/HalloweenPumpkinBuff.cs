@@ -1,0 +1,60 @@
+using UnityEngine;
+using Combat;
+
+/// <summary>
+/// Seasonal pumpkin visual floating above the player; lasts until expired, since the duration is
+/// effectively unlimited.
+/// </summary>
+[System.Serializable]
+public class HalloweenPumpkinBuff : BasePlayerBuff
+{
+    private BaseShurikenParticle _particleEffect;
+
+    public HalloweenPumpkinBuff(BasicPlayer player) : base (9999999, player, BuffData.BuffTypeId35)
+    {
+    }
+
+    protected override void ApplyEffect()
+    {
+        if (_particleEffect == null)
+            _particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreateParticle(ShurikenParticleData.HalloweenPumpkinParticle, _player.GetPosition());
+
+        _particleEffect.GetTransform().position = _player.GetPosition();
+        _particleEffect.GetTransform().position = _particleEffect.GetTransform().position.SetPosY(_particleEffect.GetTransform().position.y + 150);
+        // Offset 80 units forward for the player side, mirrored to -80 otherwise, and 150 units
+        // up.
+        _particleEffect.GetTransform().position = _particleEffect.GetTransform().position.SetPosX(_particleEffect.GetTransform().position.x + (_player.IsPlayer() ? 80 : -80));
+
+        // Expires while the player is not dead, so the particle only stays once IsDead() is true.
+        if (!_player.IsDead())
+            ExpireNow();
+    }
+
+    public override void OnBuffInterruptedV2()
+    {
+        if (_particleEffect != null)
+        {
+            _particleEffect.ReturnToPool();
+            _particleEffect = null;
+        }
+    }
+
+    public override void OnActivated()
+    {
+        if (_particleEffect != null)
+        {
+            _particleEffect.ReturnToPool();
+            _particleEffect = null;
+        }
+    }
+
+    public override void OnPause()
+    {
+    } 
+
+    public override void OnResume()
+    {
+    }
+
+    public virtual IComboChain GetDamageSource() => _player as IComboChain;
+}

@@ -1,0 +1,118 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class InLevelFriendButton : SimpleRectButtonBase
+{
+    private static int FrameWidth = 128;
+
+    private static int FrameHeight = 128;
+
+    [NonSerialized]
+    private const int UseCountStep = 1;
+
+    private GameObject _frameView;
+
+    private int _iconImageID;
+
+    private BaseFigure _normalIconImg;
+
+    private BaseFigure _greyIconImg;
+
+    private int _leftUseTime;
+
+    private bool _joyStickIsDown;
+
+    public virtual void UpdateHold(float deltaTimeI)
+    {
+        // Does nothing unless the first check holds and the second does not.
+        if (!MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__nbeead77994cf573341ec17b5() || MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n2f0fd1e89b8de1d57292742e())
+        {
+        }
+        else
+        {
+            MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n4bf5122f344554c53bde2ebb(deltaTimeI);
+            MonoBasicLevel.levelManager.__n452ba1ddef80246c48be7690().__n8f11b05da785e43e713d0377(1);
+            if (MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n681cb22cc02adb99fd6f5eab())
+            {
+                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n4c989e7b0bdd8d9c81d6e18d();
+            }
+            else
+            {
+                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n53bd9133146631a2a2a89188();
+                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n4b3ad3a092aaa00fb3f57db4();
+            }
+            // Each hold that gets past the check adds one use. After that the button goes
+            // transparent, and the normal icon is shown at 0.8 scale in place of the grey one.
+            _leftUseTime++;
+            SetTransparentStyle();
+            _normalIconImg.__ndbc1b4c900ffe48d575b5da5().localScale = Vector3.one * 0.8f;
+            _greyIconImg.__ndbc1b4c900ffe48d575b5da5().localScale = Vector3.zero;
+        }
+    }
+
+    public override void OnRelease()
+    {
+        // Returns early when the level manager or either of its sub-objects is null, or when the
+        // same state checks that UpdateHold depends on fail.
+        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager, null) || (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f(), null) || (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54(), null) || !MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__nbeead77994cf573341ec17b5() || MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n681cb22cc02adb99fd6f5eab()))) return;
+        // The hold value is cleared before its result is checked.
+        MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n4bf5122f344554c53bde2ebb(0f);
+        if (MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n2f0fd1e89b8de1d57292742e())
+        {
+            MonoBasicLevel.levelManager.__n452ba1ddef80246c48be7690().__n8f11b05da785e43e713d0377(1);
+            if (MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n681cb22cc02adb99fd6f5eab())
+            {
+                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n4c989e7b0bdd8d9c81d6e18d();
+            }
+            else
+            {
+                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n53bd9133146631a2a2a89188();
+                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n4b3ad3a092aaa00fb3f57db4();
+            }
+        }
+        else ReleaseUse();
+    }
+
+    public override void PlayClickSound()
+    {
+        MonoBasicLevel.levelManager.__na352b1a99ea9f8e7a2db9014().__n7cb7c4547cf2653590d7a9ac(AudioData.ReservedIdB);
+    }
+
+    public override void ClearPressState()
+    {
+        base.ClearPressState();
+    }
+
+    public virtual void DestroyFrame()
+    {
+        UnityEngine.Object.Destroy(_frameView);
+    }
+
+    public virtual Transform GetFrameTransform()
+    {
+        return _frameView.transform;
+    }
+
+    protected override void OnActivated()
+    {
+    }
+
+    protected override void OnDeactivated()
+    {
+    }
+
+    public virtual void ReleaseUse()
+    {
+        // One use is spent per release. At zero or less, the button's style is reset and the grey
+        // icon replaces the normal one.
+        _leftUseTime--;
+        if (_leftUseTime <= 0)
+        {
+            ResetStyle();
+            _normalIconImg.__ndbc1b4c900ffe48d575b5da5().localScale = Vector3.zero;
+            _greyIconImg.__ndbc1b4c900ffe48d575b5da5().localScale = Vector3.one * 0.8f;
+        }
+    }
+}

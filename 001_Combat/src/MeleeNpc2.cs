@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Melee enemy that chases its target and switches to attacking when CanStartAttack allows. It uses
+/// the same spawn, blink and death flow as the hovering enemy.
+/// </summary>
+[Serializable]
+public class MeleeNpc2 : BaseNPC
+{
+	protected int NPC_TYPE;
+	protected string RUN_ANI;
+	protected string HIT_ANI;
+	protected string ATTACK_ANI;
+	protected string DIE_ANI;
+	protected string BORN_ANI;
+	
+	private int _defaultRenderQueue;
+	
+	protected float _flapEyeLeftTime; // 当小于等于0时，需要转换闭眼效果，等下一次计算
+	
+	
+
+	public MeleeNpc2(GameObject view, int arg1, int arg2, int arg3, int arg4, List<int> list1, List<int> list2, List<int> list3, List<int> list4,
+		List<int> list5, bool flag1, bool flag2, int arg5) : base(view, arg1, arg2, arg3, arg4, list1, list2, list3, list4, list5, flag1, flag2, arg5)
+	{
+	}
+	
+	#region 控制性函数
+	
+	[NonSerialized]
+	protected static float FlapEyeInterval = 5f;
+	
+	public override void SetupAnimations()
+	{
+		this.animation.wrapMode = WrapMode.Loop;
+		
+		// Run clip speed is proportional to this enemy's move speed hiv, so the feet keep pace
+		// with the ground. A zero hiv would make the speed infinite.
+		this.animation[this.RUN_ANI].speed = BaseNPC.MAX_NORMAL_MOVE_SPEED / this.hiv * ((!this.__n5ced918db4058273981bf7ae()) ? 1 : BaseNPC.hka);
+		this.animation[this.HIT_ANI].layer = 3;
+		// Additive hit clip on layer 3 overlays the run or attack clip without stopping it.
+		this.animation[this.HIT_ANI].blendMode = AnimationBlendMode.Additive;
+		this.animation[this.HIT_ANI].weight = 1.0f;
+		this.animation[this.HIT_ANI].wrapMode = WrapMode.Once;
+		this.animation[this.HIT_ANI].speed = 1.0f;
+		
+		this.animation[this.DIE_ANI].speed = 1.2f;
+		this.animation[this.DIE_ANI].wrapMode = WrapMode.ClampForever;
+		
+		this.animation[this.BORN_ANI].wrapMode = WrapMode.ClampForever;
+	}
+	
+	protected override void ResetState(bool fromChase)
+	{
+		this._speedX = 0;
+		
+		this._speedZ = 0;
+		
+		this.SetupAnimations();
+		
+		this.hjd = 0;
+		
+		this.hje = false;
+		
+		// Saved so the spawn state can restore the material's queue when it ends.
+		this._defaultRenderQueue = ((Renderer)this._npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue;
+		
+		this._retreatDistanceX = 0;
+		
+		this._retreatDistanceZ = 0;
+		
+		// When resuming from a chase, the spawn state and its __n2347f5a2b07e8617c56ff8a8() call
+		// are skipped, and chasing starts at once.
+		if (!fromChase)
+		{
+			this._currentState = BaseNPC.hjk;
+			
+			this._currentStateTimeLeft = BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjk];
+			
+			this.__n2347f5a2b07e8617c56ff8a8();
+		}
+		else
+		{
+			this._currentState = BaseNPC.hjl;
+		}
+		
+		// Random offset stops a group of these enemies from blinking together.
+		this._flapEyeLeftTime = UnityEngine.Random.value * MeleeNpc2.FlapEyeInterval;
+	}
+	
+	protected override void __n7a53cc5deb60512f3dacacc7()
+	{
+		int state;
+		
+		state = this._currentState;
+		
+		if (state == BaseNPC.hjk)
+		{
+			this.animation.CrossFade(this.BORN_ANI);
+		}
+		else
+			if (state == BaseNPC.hjl)
+			{
+				this.animation.CrossFade(this.RUN_ANI);
+				
+				if (!(this._flapEyeLeftTime < 0))
+					{
+						this._flapEyeLeftTime = this._flapEyeLeftTime - UnityEngine.Time.deltaTime;
+					}
+				
+				if (this._onHit)
+				{
+					this.animation.Play(this.HIT_ANI);
+					
+					this._faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA3);
+				}
+				
+				if (this._flapEyeLeftTime >= 0)
+				{
+				}
+				else
+				{
+					// 开始闭眼状态
+					
+					this._flapEyeLeftTime = UnityEngine.Random.value * MeleeNpc2.FlapEyeInterval;
+					
+					this._faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA2);
+				}
+			}
+			else
+				if (state == BaseNPC.hjm)
+				{
+					this.animation.CrossFade(this.ATTACK_ANI, 0.1f);
+				}
+				else
+					if (state == BaseNPC.hjn)
+					{
+						if (this.__n07589b8f4ca8f3637634d614())
+						{
+						}
+						else
+						{
+							// Swaps in the alternate death clip. The field stays changed for any
+							// later death of this instance.
+							if (this._notDieDramatically)
+							{
+								this.DIE_ANI = "NPC_20Die_2";
+							}
+							
+							this.animation.Play(this.DIE_ANI);
+							
+							this._faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA4);
+						}
+					}
+					else
+						throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+	}
+	
+	protected override void UpdateState()
+	{
+		int state;
+		
+		state = this._currentState;
+		
+		if (state == BaseNPC.hjk)
+		{
+			// True only on the first spawn frame, before time is subtracted, so this call fires
+			// once.
+			if (this._currentStateTimeLeft == BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjk])
+			{
+				this.__n39cc92c170c478c2de707cba(BaseNPC.his);
+			}
+			
+			this._currentStateTimeLeft = this._currentStateTimeLeft - UnityEngine.Time.deltaTime;
+			
+			if (this._currentStateTimeLeft > 0)
+			{
+			}
+			else
+			{
+				((Renderer)this._npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue = this._defaultRenderQueue;
+				
+				this._currentState = BaseNPC.hjl;
+			}
+		}
+		else
+			if (state == BaseNPC.hjl)
+			{
+				this.__nff86c77e8ead00caf9bc3d3d();
+				
+				this.ChaseTarget();
+				
+				// While either __ne46547bc05b1d4fd1cba7bae() or __n94190f0fcbf8b25e62422658() is
+				// true, the enemy keeps moving but never starts an attack.
+				if (this.__ne46547bc05b1d4fd1cba7bae() || this.__n94190f0fcbf8b25e62422658())
+				{
+				}
+				else
+					if (this.CanStartAttack())
+				{
+					this._currentState = BaseNPC.hjm;
+					
+					// 清零重来
+					this._currentStateTimeLeft = BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjm];
+				}
+			}
+			else
+				if (state == BaseNPC.hjm)
+				{
+					this.__n3c274a8322731c85c4d7f7d3();
+				}
+				else
+					if (state == BaseNPC.hjn)
+				{
+					this.__nddab094fcd1ca5f66239f6c3();
+					
+					this._currentStateTimeLeft = this._currentStateTimeLeft - UnityEngine.Time.deltaTime;
+					
+					// Death flashing begins once the remaining time reaches
+					// NPCData.ShadowTotalBlur, and is started only once.
+					if (this._currentStateTimeLeft > NPCData.ShadowTotalBlur)
+					{
+					}
+					else
+						if (!this._dieFlasher.__nef6cbd2161eaea7943ce8693())
+					{
+						this._dieFlasher.__n8f11b05da785e43e713d0377(NPCData.ShadowSampleCount);
+					}
+				}
+				else
+					throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+	}
+	
+	protected virtual void ChaseTarget()
+	{
+		if (this.__n86cf384458ee22739ac999ee())
+		{
+			return;
+		}
+		
+		// Defaults to its own position, so with no target it stands still.
+		Vector3 destination = this._npcTransform.position;
+		
+		if (this.__n38b8bc5c86db41a80615b2f4())
+		{
+			destination = this._attackTarget.GetPosition();
+		}
+		else
+			if (this.__n653b3bb3e18ef84d5b1e8ff9())
+		{
+			destination = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().GetPosition();
+		}
+		
+		// These displacements are applied after the target choice and override it.
+		if (this.__n94190f0fcbf8b25e62422658())
+		{
+			destination = this._npcTransform.position + this._sheepPosition;
+		}
+		else
+			if (this.__ne46547bc05b1d4fd1cba7bae())
+		{
+			destination = this._npcTransform.position + this._blindPosition;
+		}
+		
+		CollisionManager.MoveNpcTowards(this, destination);
+	}
+	
+	#endregion
+	
+	#region 覆写属性的函数
+	
+	protected override void ApplyHit(bool flag, float angle, int value1, int value2, int value3, int value4, int value5, BasicPlayer attacker)
+	{
+		if (this._HP.__n2b4c342f5433ebe591a1da77())
+		{
+		}
+		else
+		{
+			base.ApplyHit(flag, angle, value1, value2, value3, value4, value5, attacker);
+			
+			this.animation[this.HIT_ANI].speed = 1.0f;
+		}
+	}
+	
+	public override void Retreat(int distance, float angle)
+	{
+		if (this._HP.__n2b4c342f5433ebe591a1da77())
+		{
+			return;
+		}
+		
+		// For example, a distance of 100 with a combined factor of 0.5 gives 50, truncated to an
+		// int.
+		distance = (int)(distance * (BaseNPC.STRONG_RETREAT_RATIO * BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(), this.__n5ed9f33e4b004682e03bed14())));
+		
+		// No knockback or state change once dying.
+		if (this._currentState != BaseNPC.hjn)
+		{
+			this._currentState = BaseNPC.hjl;
+			
+			if (this.hje)
+			{
+				this.hje = false;
+				
+				this.ClearPendingMove();
+			}
+			
+			this._retreatDistanceX += distance * Mathf.Cos(angle);
+			
+			this._retreatDistanceZ += distance * Mathf.Sin(angle);
+			
+			// Slowed hit clip during knockback. ApplyHit restores 1.0.
+			this.animation[this.HIT_ANI].speed = 0.3f;
+		}
+	}
+	
+	public override bool CanStartAttack() => base.CanStartAttack();
+	
+	public override void ClearPendingMove() => base.ClearPendingMove();
+	
+	#endregion
+}

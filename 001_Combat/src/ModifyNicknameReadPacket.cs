@@ -1,0 +1,37 @@
+using System;
+
+/// <summary>
+/// Inbound reply to a nickname change. Serialize throws, so this packet cannot be sent.
+/// </summary>
+[Serializable]
+public class ModifyNicknameReadPacket : BaseNormalPacket
+{
+	private DATA_STRING _strNickName;
+
+	private string _strNickNameStr;
+
+	private byte _retcode;
+
+	[NonSerialized]
+	private static byte MODIFY_NICKNAME_SUCCESS = 25;
+
+	public ModifyNicknameReadPacket()
+		: base(CommandType.CommandCode44)
+	{
+	}
+
+	public override void Serialize(WriteStream stream)
+	{
+		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+	}
+
+	public virtual byte GetRetcode()
+	{
+		return _retcode;
+	}
+
+	public virtual string GetNickName()
+	{
+		return _strNickNameStr;
+	}
+}

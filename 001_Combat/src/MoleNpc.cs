@@ -1,0 +1,296 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MoleNpc : BaseNPC
+{
+    protected int NPC_TYPE;
+    protected string RUN_ANI;
+    protected string HIT_ANI;
+    protected string ATTACK_ANI;
+    protected string DieAnimation;
+    protected string BORN_ANI;
+    private int _defaultRenderQueue;
+    [NonSerialized]
+    protected static float FlapEyeInterval = 5f;
+    protected float _flapEyeLeftTime;
+
+    public override void SetupAnimations()
+    {
+        hiq.wrapMode = UnityEngine.WrapMode.Loop;
+        string runAnimation = RUN_ANI;
+        UnityEngine.AnimationState item = hiq[runAnimation];
+        float speedRatio = MAX_NORMAL_MOVE_SPEED / hiv;
+        float speedFactor;
+        // The run clip is scaled by the move-speed ratio, and by BaseNPC.hka only while this check
+        // holds, so the leg cycle keeps pace with the actual speed.
+        if (__n5ced918db4058273981bf7ae())
+        {
+            speedFactor = BaseNPC.hka;
+        }
+        else
+        {
+            speedFactor = 1f;
+        }
+
+        item.speed = speedRatio * speedFactor;
+        string hitAnimation = HIT_ANI;
+        // The hit clip plays additively on layer 3 with wrap Once, so the flinch overlays the run
+        // clip instead of replacing it.
+        hiq[hitAnimation].layer = 3;
+        hiq[HIT_ANI].blendMode = UnityEngine.AnimationBlendMode.Additive;
+        hiq[HIT_ANI].weight = 1f;
+        hiq[HIT_ANI].wrapMode = UnityEngine.WrapMode.Once;
+        hiq[HIT_ANI].speed = 1f;
+        hiq[DieAnimation].speed = 1.2f;
+        hiq[DieAnimation].wrapMode = UnityEngine.WrapMode.ClampForever;
+        hiq[BORN_ANI].wrapMode = UnityEngine.WrapMode.ClampForever;
+    }
+
+    protected override void ResetState(bool skipBorn)
+    {
+        _speedX = 0;
+        _speedZ = 0;
+        SetupAnimations();
+        hjd = 0;
+        hje = false;
+        // Cached so the birth sequence can put the material's render queue back to this value when
+        // it ends.
+        _defaultRenderQueue = ((UnityEngine.Renderer)_npcView.GetComponentInChildren(typeof(UnityEngine.Renderer))).materials[0].renderQueue;
+        _retreatDistanceX = 0;
+        _retreatDistanceZ = 0;
+        // With skipBorn the mole starts chasing at once and skips the birth timer and animation.
+        if (!skipBorn)
+        {
+            _currentState = hjk;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
+            __n2347f5a2b07e8617c56ff8a8();
+        }
+        else
+        {
+            _currentState = hjl;
+        }
+
+        // Random offset in [0, FlapEyeInterval) so that several moles do not blink on the same
+        // frame.
+        _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
+    }
+
+    protected override void __n7a53cc5deb60512f3dacacc7()
+    {
+        int currentState = _currentState;
+        if (currentState == hjk)
+        {
+            string bornAnimation = BORN_ANI;
+            hiq.CrossFade(bornAnimation);
+            return;
+        }
+
+        if (currentState == hjl)
+        {
+            string runAnimation = RUN_ANI;
+            hiq.CrossFade(runAnimation);
+            // The countdown stops once below zero and waits for the reroll below.
+            if (_flapEyeLeftTime >= 0)
+            {
+                _flapEyeLeftTime -= UnityEngine.Time.deltaTime;
+            }
+
+            if (_onHit)
+            {
+                hiq.Play(HIT_ANI);
+                string type = CharacterFaceData.FaceOptionA3;
+                _faceMgr.__n8f11b05da785e43e713d0377(type);
+            }
+
+            // When the countdown goes negative it is rerolled, so a blink comes at most every 5
+            // seconds and at random times.
+            if (_flapEyeLeftTime < 0)
+            {
+                _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
+                string type2 = CharacterFaceData.FaceOptionA2;
+                _faceMgr.__n8f11b05da785e43e713d0377(type2);
+            }
+
+            return;
+        }
+
+        if (currentState == hjm)
+        {
+            string attackAnimation = ATTACK_ANI;
+            hiq.CrossFade(attackAnimation, 0.1f);
+            return;
+        }
+
+        if (currentState == hjn)
+        {
+            // The die animation and face change run only while this check is false, which keeps
+            // them from restarting every frame.
+            if (!__n07589b8f4ca8f3637634d614())
+            {
+                hiq.Play(DieAnimation);
+                string type3 = CharacterFaceData.FaceOptionA4;
+                _faceMgr.__n8f11b05da785e43e713d0377(type3);
+            }
+
+            return;
+        }
+
+        // Any state value other than the four handled here is an error.
+        throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+    }
+
+    protected override void UpdateState()
+    {
+        int currentState = _currentState;
+        if (currentState == hjk)
+        {
+            // True only on the first frame of the birth state, because the time left still equals
+            // the full interval, so the call runs once per birth.
+            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[hjk])
+            {
+                __n39cc92c170c478c2de707cba(his);
+            }
+
+            // When the birth timer reaches zero the saved render queue is restored before the mole
+            // starts chasing.
+            _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
+            if (_currentStateTimeLeft <= 0f)
+            {
+                ((UnityEngine.Renderer)_npcView.GetComponentInChildren(typeof(UnityEngine.Renderer))).materials[0]
+                    .renderQueue = _defaultRenderQueue;
+                _currentState = hjl;
+            }
+
+            return;
+        }
+
+        if (currentState == hjl)
+        {
+            __nff86c77e8ead00caf9bc3d3d();
+            MoveTowardTarget();
+            // Attack begins only when neither of these conditions holds and the attack is ready.
+            if (!__ne46547bc05b1d4fd1cba7bae())
+            {
+                if (!__n94190f0fcbf8b25e62422658())
+                {
+                    if (IsAttackReady())
+                    {
+                        _currentState = hjm;
+                        _currentStateTimeLeft = STATE_TIME_INTERVAL[hjm];
+                    }
+                }
+            }
+
+            return;
+        }
+
+        if (currentState == hjm)
+        {
+            __n3c274a8322731c85c4d7f7d3();
+            return;
+        }
+
+        if (currentState == hjn)
+        {
+            __nddab094fcd1ca5f66239f6c3();
+            _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
+            // The death flash starts once the remaining time drops to NPCData.ShadowTotalBlur, and
+            // only if the flasher is not already running.
+            if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.__nef6cbd2161eaea7943ce8693())
+            {
+                _dieFlasher.__n8f11b05da785e43e713d0377(NPCData.ShadowSampleCount);
+            }
+
+            return;
+        }
+
+        throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+    }
+
+    protected virtual void MoveTowardTarget()
+    {
+        if (__n86cf384458ee22739ac999ee())
+        {
+            return;
+        }
+
+        // Falls back to its own position, so with no target the move call gets no displacement.
+        UnityEngine.Vector3 targetPosition = _npcTransform.position;
+        if (__n38b8bc5c86db41a80615b2f4())
+        {
+            targetPosition = _attackTarget.GetPosition();
+        }
+        else if (__n653b3bb3e18ef84d5b1e8ff9())
+        {
+            targetPosition = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().GetPosition();
+        }
+
+        // These offsets override any chase target, because they are applied after the target is
+        // chosen.
+        if (__n94190f0fcbf8b25e62422658())
+        {
+            targetPosition = _npcTransform.position + _sheepPosition;
+        }
+        else if (__ne46547bc05b1d4fd1cba7bae())
+        {
+            targetPosition = _npcTransform.position + _blindPosition;
+        }
+
+        CollisionManager.MoveNpcTowards(this, targetPosition);
+    }
+
+    protected override void OnPlayerHit(bool useHitPos, float hitPosDegree, int otherPowerSkillId,
+        int hitEffectSkillId, int attackId, int hitAniType, int playerSkillId, BasicPlayer atker)
+    {
+        if (_HP.__n2b4c342f5433ebe591a1da77())
+        {
+            return;
+        }
+
+        base.OnPlayerHit(useHitPos, hitPosDegree, otherPowerSkillId, hitEffectSkillId, attackId,
+            hitAniType, playerSkillId, atker);
+        hiq[HIT_ANI].speed = 1f;
+    }
+
+    public override void ApplyRetreat(int hitPower, float radians)
+    {
+        if (_HP.__n2b4c342f5433ebe591a1da77())
+        {
+            return;
+        }
+
+        // Knockback is scaled by the product of these ratios, for example 10 × 0.5 gives a push of
+        // 5. The result is truncated toward zero.
+        hitPower = (int)(hitPower * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_70_Data.Seed7 *
+                                     NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(),
+                                         __n5ed9f33e4b004682e03bed14())));
+        // A dying mole takes no knockback and does not change state.
+        if (_currentState != hjn)
+        {
+            _currentState = hjl;
+            if (hje)
+            {
+                hje = false;
+                ClearBlindState();
+            }
+
+            // Pushes from several hits add up, and ResetState clears them.
+            _retreatDistanceX += hitPower * UnityEngine.Mathf.Cos(radians);
+            _retreatDistanceZ += hitPower * UnityEngine.Mathf.Sin(radians);
+            // The flinch plays slower at 0.3 while being knocked back. OnPlayerHit sets it back to
+            // 1.
+            hiq[HIT_ANI].speed = 0.3f;
+        }
+    }
+
+    public override bool IsAttackReady()
+    {
+        return base.IsAttackReady();
+    }
+
+    public override void ClearBlindState()
+    {
+        base.ClearBlindState();
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Toggle for music mute. "Down" is shown when muted and "Up" when music plays, and the display is
+/// synced from the stored setting at construction.
+/// </summary>
+[Serializable]
+public class MusicCheckBox : SimpleRectButtonBase
+{
+    private Transform _buttonTransform;
+
+    [NonSerialized]
+    private static int ButtonWidth = (int)233;
+
+    [NonSerialized]
+    private static int ButtonHeight = (int)70;
+
+    public MusicCheckBox(Transform buttonRoot) : base(buttonRoot.Find("Up"), buttonRoot.Find("Down"), ButtonWidth, ButtonHeight)
+    {
+        _buttonTransform = buttonRoot;
+        if (AudioGeneralLogicV2.IsMusicMuted())
+        {
+            _buttonTransform.Find("Down").localScale = Vector3.one;
+            _buttonTransform.Find("Up").localScale = Vector3.zero;
+        }
+        else
+        {
+            _buttonTransform.Find("Down").localScale = Vector3.zero;
+            _buttonTransform.Find("Up").localScale = Vector3.one;
+        }
+    }
+
+    /// <summary>
+    /// The setting is flipped first and the graphic follows. ApplySettings then makes the audio
+    /// manager pick up the change, which needs a "MainMenuTab"-tagged object present.
+    /// </summary>
+    public virtual void OnToggle()
+    {
+        if (AudioGeneralLogicV2.IsMusicMuted())
+        {
+            AudioGeneralLogicV2.SetMusicMute(false);
+            _buttonTransform.Find("Down").localScale = Vector3.zero;
+            _buttonTransform.Find("Up").localScale = Vector3.one;
+        }
+        else
+        {
+            AudioGeneralLogicV2.SetMusicMute(true);
+            _buttonTransform.Find("Down").localScale = Vector3.one;
+            _buttonTransform.Find("Up").localScale = Vector3.zero;
+        }
+        ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().ApplySettings();
+    }
+
+    public override void PlayFeedbackSound()
+    {
+        ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
+    }
+
+    protected override void OnEnterState()
+    {
+    }
+
+    protected override void OnExitState()
+    {
+    }
+}

@@ -1,0 +1,215 @@
+[System.Serializable]
+public class NPC320Flight : NPCAutomatic
+{
+	[System.NonSerialized]
+	protected static float MoveSpeedFactor = 0.600000023841858f;
+	protected int _movetoLeft;
+	protected float MAX_MOVE_SPEED;
+	protected float _speedUpTime;
+	protected string BORN_ANI;
+	protected string RUN_ANI;
+	protected string HIT_ANI;
+	protected UnityEngine.AudioSource _explodeSound;
+	protected UnityEngine.AudioSource _laughSound;
+
+	protected override void InitializeFromLevel()
+	{
+		// Attack and HP scale with the current game level.
+		_attackValue = NPC_320_Data.GetScaledVerticalOffset(MonoBasicLevel.levelManager.GetCurrentGameLevel());
+		_HP = new BoundedResource(NPC_320_Data.GetScaledHorizontalOffset(MonoBasicLevel.levelManager.GetCurrentGameLevel()), false);
+		_existTimeLeft = 5f;
+		// Flashing starts FlashUpTime - 0.1 s before the 5 s lifetime ends.
+		_flashTimeLeft = _existTimeLeft - NPCAutomatic.FlashUpTime + 0.1f;
+		STATE_KEEP_TIME = new float[]
+		{
+			0.333f,
+			0,
+			0
+		};
+		BORN_ANI = "Monster01Born";
+		RUN_ANI = "Monster01Run";
+		HIT_ANI = "Monster01Hit";
+		_dynamicObjAnimation[BORN_ANI].wrapMode = UnityEngine.WrapMode.Once;
+		_dynamicObjAnimation[RUN_ANI].wrapMode = UnityEngine.WrapMode.Loop;
+		_dynamicObjAnimation[RUN_ANI].speed = 1.75f;
+		_dynamicObjAnimation[HIT_ANI].wrapMode = UnityEngine.WrapMode.Once;
+		bool ignore = _dynamicObjAnimation.Play(BORN_ANI);
+		_currentState = NPCAutomatic.InitialStateIndex;
+		// The born animation holds for 0.333 s before the run starts. Only the initial entry of
+		// STATE_KEEP_TIME is read.
+		_currentStateTimeLeft = STATE_KEEP_TIME[NPCAutomatic.InitialStateIndex];
+	}
+
+	protected override void UpdateState()
+	{
+		int i = 0;
+		for (; i < _continuesHurtFlyText.Count; i = i + 1)
+		{
+			bool flag = _continuesHurtFlyText[i] == null;
+			if (flag)
+			{
+				_continuesHurtFlyText.RemoveAt(i);
+				// Stepping back after RemoveAt keeps the next entry from being skipped.
+				i--;
+			}
+		}
+		if (_currentState == NPCAutomatic.InitialStateIndex)
+		{
+			_currentStateTimeLeft -= UnityEngine.Time.deltaTime;
+			bool flag2 = _currentStateTimeLeft <= 0;
+			if (flag2)
+			{
+				_currentState = NPCAutomatic.StateBorn;
+				bool ignore = _dynamicObjAnimation.Play(RUN_ANI);
+			}
+		}
+		else if (_currentState == NPCAutomatic.StateBorn)
+		{
+			RefreshAttackTarget();
+			UpdateMovement();
+			CheckInteraction();
+		}
+		else
+		{
+			// Only the initial and born states are valid. Any other state throws.
+			throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+		}
+		bool flag3 = IsDead4() && !_flasher.IsFlashing();
+		if (flag3)
+		{
+			// Death uses the same end as contact: flash now, then expire FlashUpTime - 0.1 s
+			// later. Once the flash starts, this branch stops firing.
+			_existTimeLeft = NPCAutomatic.FlashUpTime - 0.1f;
+			_flashTimeLeft = 0;
+		}
+		else
+		{
+			_existTimeLeft -= UnityEngine.Time.deltaTime;
+			_flashTimeLeft -= UnityEngine.Time.deltaTime;
+		}
+		bool flag4 = _existTimeLeft <= 0;
+		if (flag4)
+		{
+			MarkForDestroy();
+		}
+		bool flag5 = _flashTimeLeft <= 0;
+		if (flag5)
+		{
+			// The shadow is detached once, when the final flash begins.
+			bool flag6 = _shadow != null;
+			if (flag6)
+			{
+				_shadow.BreakRelation();
+				_shadow = null;
+			}
+			bool flag7 = !_flasher.IsFlashing();
+			if (flag7)
+			{
+				_flasher.Start(1);
+			}
+		}
+		bool flag8 = _flasher != null;
+		if (flag8)
+		{
+			_flasher.Update();
+		}
+		bool flag9 = _hitFlasher != null;
+		if (flag9)
+		{
+			_hitFlasher.Update();
+		}
+	}
+
+	protected override void DestroyTask()
+	{
+	}
+
+	protected override void RefreshAttackTarget()
+	{
+	}
+
+	protected override void UpdateMovement()
+	{
+		bool flag = _flasher.IsFlashing();
+		if (!flag)
+		{
+			_speedUpTime += UnityEngine.Time.deltaTime;
+			// Lerp clamps its factor to 1, so speed ramps linearly to MAX_MOVE_SPEED in the
+			// _movetoLeft direction over the first second, then holds.
+			_speedX = UnityEngine.Mathf.Lerp(0, MAX_MOVE_SPEED * (int)_movetoLeft, _speedUpTime);
+			_dynamicObjTransform.position = new UnityEngine.Vector3(_dynamicObjTransform.position.x + _speedX * UnityEngine.Time.deltaTime, _dynamicObjTransform.position.y, _dynamicObjTransform.position.z);
+		}
+	}
+
+	public virtual float GetAttackValue(UnityEngine.Vector3 area, int LayerIndex, bool isPlayer)
+	{
+		return _attackValue;
+	}
+
+	public override int GetFaction()
+	{
+		return IsDead4() ? 0 : 60;
+	}
+
+	public override int GetUnitId()
+	{
+		return 80;
+	}
+
+	public override void MarkForDestroy()
+	{
+		_isToBeDestroyed = true;
+	}
+
+	protected override void CheckInteraction()
+	{
+		// Once flashing, the monster neither moves nor interacts again, so a contact triggers only
+		// once.
+		bool flag = _flasher.IsFlashing();
+		if (flag)
+		{
+			return;
+		}
+		Combat.IAttackerUnit entity = InteractiveManager.InteractFirst(this, EntityData.hgb, new int[]
+		{
+			InteractiveManager.Tag01
+		});
+		bool flag2 = entity != null;
+		if (flag2)
+		{
+			MonoBasicLevel.levelManager.ObtainSugarManager().NotifyDieFrom(_dynamicObjTransform.position);
+			// Contact ends the monster like a death: the flash starts at once and the object
+			// expires FlashUpTime - 0.1 s later.
+			_existTimeLeft = NPCAutomatic.FlashUpTime - 0.1f;
+			_flashTimeLeft = 0;
+			bool flag3 = !AudioGeneralLogicV2.IsSoundMuted();
+			if (flag3)
+			{
+				PlaySound(_explodeSound);
+			}
+		}
+	}
+
+	public override void ReleaseSounds()
+	{
+		UnityEngine.Object.Destroy(this._explodeSound.gameObject, this._explodeSound.clip.length);
+		UnityEngine.Object.Destroy(this._laughSound.gameObject, this._laughSound.clip.length);
+		base.ReleaseSounds();
+	}
+
+	public virtual void SetHp(float value)
+	{
+		// This replaces the whole resource instead of adjusting the current value.
+		_HP = new BoundedResource(value, false);
+	}
+
+	public virtual void SetAttackValue(float value)
+	{
+		_attackValue = value;
+	}
+
+	public override Combat.IComboChain GetOwner()
+	{
+		return MonoBasicLevel.levelManager.ObtainEntityManager().GetEntity(_ownerID);
+	}
+}

@@ -1,0 +1,516 @@
+using Combat;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class PlayerWithFist : BasePlayerState, IAttackInfo
+{
+    public override void ConfigureAnimations()
+    {
+        _playerAnimation[STANDBY_SHOOT].layer = 5;
+        // Shoot clips play faster as the cooldown gets shorter. For example, ANIMATION_CD 0.5 with
+        // cooldown 0.25 gives speed 2, so the clip ends in time with the next punch. A cooldown of
+        // zero makes the speed infinite.
+        _playerAnimation[STANDBY_SHOOT].speed = (ANIMATION_CD / CD.value);
+        _playerAnimation[STANDBY_SHOOT].blendMode = AnimationBlendMode.Additive;
+        _playerAnimation[RUN_SHOOT].layer = 5;
+        _playerAnimation[RUN_SHOOT].speed = (ANIMATION_CD / CD.value);
+        _playerAnimation[RUN_SHOOT].blendMode = AnimationBlendMode.Additive;
+        _playerAnimation[STANDBY_HIT].layer = 1;
+        _playerAnimation[STANDBY_HIT].blendMode = AnimationBlendMode.Additive;
+        _playerAnimation[STANDBY_HIT].speed = 1.5f;
+        _playerAnimation[RUN_HIT].layer = 1;
+        _playerAnimation[RUN_HIT].blendMode = AnimationBlendMode.Additive;
+        _playerAnimation[RUN_HIT].speed = 2f;
+        _playerAnimation[STANDBY_READY_WEAPON].layer = 2;
+        _playerAnimation[STANDBY_READY_WEAPON].blendMode = AnimationBlendMode.Blend;
+        _playerAnimation[RUN_READY_WEAPON].layer = 1;
+        _playerAnimation[RUN_READY_WEAPON].blendMode = AnimationBlendMode.Additive;
+        _playerAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
+        _playerAnimation[DIE_ANI].layer = 10;
+        _playerAnimation[DIE_ANI].blendMode = AnimationBlendMode.Blend;
+        _flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.iag;
+    }
+
+    public override void UpdateState()
+    {
+        // While the shot freeze is running, the base update is skipped and the state is pinned to
+        // the value of iaa. A dead state (iac) is never overwritten. The freeze is applied again
+        // after the attack update, because that update can start a new freeze in the same frame.
+        if (!(this._shootFreezeTimeLeft <= 0f) && !_basicPlayer.__na8bbf6f4735ec9f7f78372df())
+        {
+            if (this._currentState != BasePlayerState.iac)
+            {
+                this._currentState = BasePlayerState.iaa;
+            }
+        }
+        else
+        {
+            base.UpdateState();
+        }
+        // Once this check returns true, timers, attacks and animation all stop updating for the
+        // rest of the frame.
+        if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+        {
+            return;
+        }
+        if (!(this._shootFreezeTimeLeft <= 0f))
+        {
+            this._shootFreezeTimeLeft -= Time.deltaTime;
+        }
+        if (!MonoBasicLevel.levelManager.__n01ba4719c80b6fe911b091a7() && !this._basicPlayer.__n92eba1beb1495a99b1b25d8d())
+        {
+            this.UpdateAttack();
+        }
+        if (!(this._shootFreezeTimeLeft <= 0f) && this._currentState != BasePlayerState.iac)
+        {
+            this._currentState = BasePlayerState.iaa;
+        }
+        this.UpdateAnimation();
+    }
+
+    public override int __ndee797400aead4c2408f98cb()
+    {
+        return this._displayAmmoMax;
+    }
+
+    public override int GetDisplayAmmo()
+    {
+        return this._displayAmmo;
+    }
+
+    public override void OnAmmoUpdate(int a)
+    {
+    }
+
+    public override void OnCooldownUpdate(float a)
+    {
+    }
+
+    private void UpdateAnimation()
+    {
+        if (this._isStopAnimation)
+        {
+            return;
+        }
+        if (this._currentState == BasePlayerState.iac)
+        {
+            if (!this._playerAnimation.IsPlaying(this.DIE_ANI))
+            {
+                this._playerAnimation.Stop();
+                this._playerAnimation.Play(this.DIE_ANI);
+                this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC6);
+            }
+            return;
+        }
+        if (this._currentState == BasePlayerState.iaa)
+        {
+            this._playerAnimation.CrossFade(this.STANDBY_ANI);
+        }
+        else if (this._currentState == BasePlayerState.iab)
+        {
+            // On switching to running mid-punch, the standby clip's playback time is copied onto
+            // the run clip so the swing continues without restarting.
+            if (this._playerAnimation.IsPlaying(this.STANDBY_SHOOT))
+            {
+                float a = this._playerAnimation[this.STANDBY_SHOOT].time;
+                this._playerAnimation.Stop(this.STANDBY_SHOOT);
+                this._playerAnimation.Play(this.RUN_SHOOT);
+                this._playerAnimation[this.RUN_SHOOT].time = a;
+            }
+            if (this._playerAnimation.IsPlaying(this.STANDBY_READY_WEAPON))
+            {
+                this._playerAnimation.Stop(this.STANDBY_READY_WEAPON);
+            }
+            this._playerAnimation.CrossFade(this.RUN_ANI, 0f);
+        }
+        if (!(this._flapEyeLeftTime < 0f))
+        {
+            this._flapEyeLeftTime -= Time.deltaTime;
+        }
+        else
+        {
+            // The blink timer is re-rolled uniformly between 0 and iag. The chance of each face is
+            // set by iah.
+            this._flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.iag;
+            if (!(UnityEngine.Random.value >= BasePlayerState.iah))
+            {
+                this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC3);
+            }
+            else
+            {
+                this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC2);
+            }
+        }
+        if (this._basicPlayer.__nb8ce192fec479e51b95a7466())
+        {
+            this._playerAnimation[this.RUN_ANI].speed = 2.5f;
+            this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC5);
+        }
+        else
+        {
+            this._playerAnimation[this.RUN_ANI].speed = 1.3f;
+            // The standby hit clip is stopped once it has fully played, which allows it to be
+            // triggered again later.
+            if (this._playerAnimation.IsPlaying(this.STANDBY_HIT) && !(this._playerAnimation[this.STANDBY_HIT].normalizedTime < 1f))
+            {
+                this._playerAnimation.Stop(this.STANDBY_HIT);
+            }
+        }
+        if (this._onShoot)
+        {
+            if (this._currentState == BasePlayerState.iaa)
+            {
+                if (this._playerAnimation.IsPlaying(this.STANDBY_SHOOT))
+                {
+                    // Re-triggering an already playing punch rewinds it to 0.02 rather than 0, so
+                    // it restarts just past the first frame.
+                    this._playerAnimation[this.STANDBY_SHOOT].time = 0.02f;
+                }
+                else
+                {
+                    this._playerAnimation.Stop();
+                    this._playerAnimation.Play(this.STANDBY_ANI);
+                    this._playerAnimation.Play(this.STANDBY_SHOOT);
+                    this._playerAnimation[this.STANDBY_SHOOT].time = 0.02f;
+                }
+            }
+            else if (this._currentState == BasePlayerState.iab)
+            {
+                // A punch is only expected to start while the state is iaa. Starting one in state
+                // iab is treated as an invalid state and throws.
+                throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+            }
+        }
+        if (this._playerAnimation.IsPlaying(this.STANDBY_SHOOT))
+        {
+            // The first 70 percent of the punch clip follows the cooldown-scaled speed, and the
+            // rest plays at normal speed.
+            if (!(this._playerAnimation[this.STANDBY_SHOOT].normalizedTime <= 0.7f))
+            {
+                this._playerAnimation[this.STANDBY_SHOOT].speed = 1f;
+            }
+            else
+            {
+                this._playerAnimation[this.STANDBY_SHOOT].speed = (ANIMATION_CD / CD.value);
+            }
+        }
+        if (this._basicPlayer.__n04950f6ebfd8a69f60415b1c())
+        {
+            if (this._currentState == BasePlayerState.iaa)
+            {
+                if (!this._playerAnimation.IsPlaying(this.STANDBY_HIT))
+                {
+                    this._playerAnimation.Play(this.STANDBY_HIT);
+                }
+            }
+            else if (this._currentState == BasePlayerState.iab && !this._playerAnimation.IsPlaying(this.RUN_HIT))
+            {
+                this._playerAnimation.Play(this.RUN_HIT);
+            }
+            this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC5);
+        }
+        if (this._onReadyWeapon)
+        {
+            this._onReadyWeapon = false;
+            if (this._currentState == BasePlayerState.iaa)
+            {
+                if (!this._playerAnimation.IsPlaying(this.STANDBY_READY_WEAPON))
+                {
+                    this._playerAnimation.Play(this.STANDBY_READY_WEAPON);
+                }
+            }
+            else if (this._currentState == BasePlayerState.iab && !this._playerAnimation.IsPlaying(this.RUN_READY_WEAPON))
+            {
+                this._playerAnimation.Play(this.RUN_READY_WEAPON);
+                this._playerAnimation[this.RUN_READY_WEAPON].time = 0.02f;
+            }
+        }
+    }
+
+    private void UpdateAttack()
+    {
+        if (this._currentState == BasePlayerState.iac || !_basicPlayer.__n7306c1520838bd3b312946c6())
+        {
+            return;
+        }
+        this._CDTimeLeft -= Time.deltaTime;
+        this._onShoot = false;
+        IEnemyCounter a = _basicPlayer.__n86b0fd7a0f97f4f4c0be18e2();
+        // A punch starts only when the counter for the slot after this weapon's control id equals
+        // the retry limit, no weapon-ready animation is pending, and the cooldown has run out.
+        // Restarting sets the cooldown, the freeze and the trigger delay together, so all three
+        // count from the same frame.
+        if (a.GetCounter(this._weaponControlID + 1) == GlobalVars.RetryLimitB && !this._onReadyWeapon && !(this._CDTimeLeft > 0f))
+        {
+            this._CDTimeLeft = CD.value;
+            // Freeze and trigger times are scaled by the ratio of the current cooldown to the
+            // stored one. Halving the cooldown therefore also halves the windup before the hit
+            // lands.
+            this._shootFreezeTimeLeft = SHOOT_FREEZE_TIME.value * this._cdRatio;
+            this._attackTriggerTimeLeft = ATTACK_TRIGGER_TIME.value * this._cdRatio;
+            this._onShoot = true;
+        }
+        // A negative trigger time means no hit is pending. The hit resolves only on the frame the
+        // countdown crosses below zero, so each punch resolves at most once.
+        if (!(this._attackTriggerTimeLeft < 0f))
+        {
+            this._attackTriggerTimeLeft -= Time.deltaTime;
+            if (!(this._attackTriggerTimeLeft >= 0f))
+            {
+                this.__n58e19a2d939dc4bbd0cebf51();
+                // Converts the configured half-angle from degrees to radians with the factor for
+                // pi/180, so a value of 45 becomes about 0.785. The inner radius is a fraction of
+                // the outer one: with factor 0.5 and radius 4, targets count only between 2 and 4
+                // units away.
+                List<IAttackerUnit> i = CollisionManager.GetEntitiesInRing(this, ATTACK_HALF_DEGREE.value * 0.0174532924f, ATTACK_INNER_FACTOR.value * ATTACK_RADIUS.value, ATTACK_RADIUS.value, EntityData.hgc(_basicPlayer.__n317d6174138939d58d64b45e()));
+                bool r = false;
+                float w = default(float);
+                // The critical roll is made once per punch, before the loop, so every target
+                // struck by the same punch is either critical or not.
+                if (this.__n70c756aca20fa6fa9a13a080(CRITICAL_RATE.value))
+                {
+                    this._isCritical = true;
+                }
+                else
+                {
+                    this._isCritical = false;
+                }
+                foreach (IAttackerUnit x in i)
+                {
+                    Vector3 y = x.GetPosition();
+                    w = (y.x - this._playerTransform.position.x);
+                    // A target directly above or below the player gives a zero horizontal offset.
+                    // The direction is then taken from the player's facing flag so the miss roll
+                    // below always gets a signed, non-zero side.
+                    if (w == 0f)
+                    {
+                        if (_basicPlayer.__n2b4c342f5433ebe591a1da77())
+                        {
+                            w = -1f;
+                        }
+                        else
+                        {
+                            w = 1f;
+                        }
+                    }
+                    if (!this.__n21fd949f7935c73e159508bb(w, MAX_MISS_RATE.value))
+                    {
+                        InteractiveManager.TryInteract(this, x, _interactiveType.ToArray());
+                        // Only the first target that matches the player's tracked NPC sets the
+                        // flag, so the follow-up call below runs at most once per punch even if
+                        // several targets match.
+                        if (!r && x is BaseNPC && _basicPlayer.__n32d601c70a69e1bafea7da46() != null)
+                        {
+                            if ((x as BaseNPC).__nf9535535516e208e35e9c0e7() == _basicPlayer.__n32d601c70a69e1bafea7da46().__nf9535535516e208e35e9c0e7())
+                            {
+                                r = true;
+                            }
+                        }
+                    }
+                }
+                if (r)
+                {
+                    _basicPlayer.__n4e354948009000152409650b();
+                }
+                // Any target inside the ring counts for the hit or miss reaction and the camera
+                // shake, even when every individual miss roll failed.
+                if (i.Count > 0)
+                {
+                    if (!(UnityEngine.Random.value >= 0.5f))
+                    {
+                        this.__n39cc92c170c478c2de707cba(BasePlayerState.iad);
+                    }
+                    else
+                    {
+                        this.__n39cc92c170c478c2de707cba(HitState);
+                    }
+                    this.ShakeCamera(false);
+                }
+                else
+                {
+                    this.__n39cc92c170c478c2de707cba(MissState);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// When the flag is true, the shake uses the same duration with its range reduced to
+    /// ReducedShakeRatio, a quarter of the full range.
+    /// </summary>
+    private void ShakeCamera(bool a)
+    {
+        if (!a)
+        {
+            MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
+        }
+        else
+        {
+            MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE * ReducedShakeRatio);
+        }
+    }
+
+    public override void ResetPlayer(Vector3 a, bool b)
+    {
+        base.ResetPlayer(a, b);
+        this._CDTimeLeft = 0;
+        this._shootFreezeTimeLeft = 0;
+        // The trigger timer is set just below zero so no pending hit fires after a reset.
+        this._attackTriggerTimeLeft = -0.1f;
+        this.ConfigureAnimations();
+    }
+
+    public override void RefreshAnimation()
+    {
+        base.RefreshAnimation();
+        this.UpdateAnimation();
+    }
+
+    public virtual void SetAmmo(int a, int b)
+    {
+        this._displayAmmo = a;
+        this._displayAmmoMax = b;
+    }
+
+    public virtual void SetWeaponControlId(int a)
+    {
+        this._weaponControlID = a;
+    }
+
+    public override int GetUnitId()
+    {
+        return 999999;
+    }
+
+    public override AttackData GetAttackInfo(IAttackerUnit a)
+    {
+        Vector3 b = a.GetPosition();
+        float z = this.ATTACK.value;
+        float by;
+        if (EntityClassifier.gzl(a.GetClass(), EntityData.gzu))
+        {
+            by = this.ATTACK_NPC_RATIO.value;
+        }
+        else
+        {
+            by = 1f;
+        }
+        float g = z * by;
+        int i;
+        // A critical hit multiplies damage by 2 plus the critical bonus. For example, attack 10
+        // with a bonus of 0.5 gives 25 before the fist bonus, and the hit is tagged with count 2.
+        if (this._isCritical)
+        {
+            g *= 2f + _basicPlayer.CRITICAL_DAMAGE_UP.value;
+            i = 2;
+        }
+        else
+        {
+            i = 1;
+        }
+        g *= 1f + _basicPlayer.FIST_ATTACK_UP.value;
+        // The angle is measured in the x-z plane from the player to the target, in radians, as
+        // returned by Atan2.
+        return DataLogicV2.ApplyAttackModifiers((new AttackData(this.__n3da5c199770b6698291ece54(), g, _basicPlayer.__n2b4c342f5433ebe591a1da77(), true, this.RETREAT_DISTANCE.value, Mathf.Atan2(b.z - this._playerTransform.position.z, b.x - this._playerTransform.position.x), 0, 0, 13, 0, 0, i)));
+    }
+
+    public virtual int GetHitForce()
+    {
+        return 0;
+    }
+
+    public override void SetCooldown(float a)
+    {
+        this.CD.value = a;
+        this._playerAnimation[this.STANDBY_SHOOT].speed = (this.ANIMATION_CD / this.CD.value);
+        this._playerAnimation[this.RUN_SHOOT].speed = (this.ANIMATION_CD / this.CD.value);
+        // This assumes the stored cooldown is non-zero. The clip speeds are updated here so a
+        // cooldown change also takes effect mid-animation.
+        this._cdRatio = a / this._oldCD;
+    }
+
+    public override float GetCooldown()
+    {
+        return this.CD.value;
+    }
+
+    public override void ResetShootFlag()
+    {
+        this._onShoot = false;
+    }
+
+    [NonSerialized]
+    public static float ReducedShakeRatio = 0.25f;
+
+    protected bool _onShoot;
+
+    protected float _CDTimeLeft;
+
+    protected float _shootFreezeTimeLeft;
+
+    protected float _attackTriggerTimeLeft;
+
+    protected string STANDBY_ANI;
+
+    protected string RUN_ANI;
+
+    protected string STANDBY_SHOOT;
+
+    protected string STANDBY_HIT;
+
+    protected string RUN_HIT;
+
+    protected string STANDBY_READY_WEAPON;
+
+    protected string RUN_READY_WEAPON;
+
+    protected string DIE_ANI;
+
+    protected string RUN_SHOOT;
+
+    protected SafeFloat CD;
+
+    protected SafeFloat ATTACK_TRIGGER_TIME;
+
+    protected float ANIMATION_CD;
+
+    protected SafeFloat SHOOT_FREEZE_TIME;
+
+    protected SafeFloat CRITICAL_RATE;
+
+    protected SafeFloat MAX_MISS_RATE;
+
+    protected int SHOOT_RAND_ANGLE;
+
+    protected SafeFloat RETREAT_DISTANCE;
+
+    protected SafeFloat ATTACK_RADIUS;
+
+    protected SafeFloat ATTACK_HALF_DEGREE;
+
+    protected SafeFloat ATTACK_INNER_FACTOR;
+
+    protected SafeFloat ATTACK_NPC_RATIO;
+
+    protected float CAMERA_SHAKE_TIME;
+
+    protected float CAMERA_SHAKE_RANGE;
+
+    protected int _displayAmmo;
+
+    protected int _displayAmmoMax;
+
+    protected bool _isCritical;
+
+    private float _oldCD;
+
+    private float _cdRatio;
+
+    [NonSerialized]
+    protected static int HitState = 3;
+
+    [NonSerialized]
+    protected static int MissState = 4;
+}

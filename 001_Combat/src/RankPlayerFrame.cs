@@ -1,0 +1,127 @@
+using System;
+using Boo.Lang;
+using Combat;
+using UnityEngine;
+
+[Serializable]
+public partial class RankPlayerFrame : SimpleRectButtonBase, IPlayerRef {
+    private ICallable _callBack;
+    private GameObject _frameView;
+    private RankPlayerItem _rankPlayerBase;
+
+    private static int HeaderFieldSize = 10824;
+
+    private static int BeatClickFieldSize = 10825;
+
+    private static int LVFont = 10024;
+
+    private static int WIDTH = 375;
+
+    private static int HeightAvar = 120;
+
+    private static int Height = 135;
+
+    /// <summary>
+    /// Passes BeatClickFieldSize to a constructor that is not in this file.
+    /// </summary>
+    public RankPlayerFrame(ICallable callBack, RankPlayerItem player) : this(callBack, player, BeatClickFieldSize) {
+    }
+    
+    /// <summary>
+    /// Hands the row's player item to the callback; if there is no callback, the tap does nothing.
+    /// </summary>
+    public override void InvokeCallBack() 
+    {
+        if(_callBack!=null) _callBack.Call(new object[]{_rankPlayerBase});
+    }
+
+    /// <summary>
+    /// The sound plays only for clickable rows, and only when the main menu tab exists to supply
+    /// the audio manager.
+    /// </summary>
+    public override void PlayClickSound() 
+    {
+        if(_callBack!=null)
+        {
+            if(GameObject.FindWithTag("MainMenuTab"))
+            {
+                ((MonoMainMenuTab) GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySoundGeneral(AudioData.ReservedIdB);
+            }
+        }
+    }
+
+    public virtual void DestroyView() 
+    {
+        UnityEngine.Object.Destroy(_frameView);
+    }
+
+    public virtual Transform GetTransform() 
+    {
+        return _frameView.transform;
+    }
+
+    public virtual int GetHeight() 
+    {
+        return RankPlayerFrame.Height;
+    }
+
+    /// <summary>
+    /// Returns the IsExtraOrNull result turned into text, so the name is "True" or "False".
+    /// </summary>
+    public virtual string GetName() 
+    {
+        return string.Empty+_rankPlayerBase.IsExtraOrNull();
+    }
+
+    protected override void OnTouchBegan() 
+    {
+    }
+
+    protected override void OnTouchEnded() 
+    {
+    }
+}
+
+
+
+
+
+
+/// <summary>
+/// Non-clickable list row holding one line of text, with a fixed height of 60.
+/// </summary>
+[Serializable]
+public class TextFrame : IPlayerRef {
+    private GameObject _frameView;
+    private String _str;
+    private static int Height = 60;
+
+    public TextFrame(String str) {
+        _str = str;
+        _frameView = (GameObject) GameObject.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/TextFrame"));
+        CommonMenuUIData.SetTextWithFont(_frameView.transform, _str, CommonMenuUIData.ColorGrayMedium, true);
+    }
+        
+    public virtual void DestroyView() 
+    {
+        UnityEngine.Object.Destroy(_frameView);
+    }
+        
+    /// <summary>
+    /// The prefix keeps these names apart from player frame names.
+    /// </summary>
+    public virtual String GetName() 
+    {
+        return "textframe:"+_str;
+    }
+
+    public virtual Transform GetTransform() 
+    {
+        return _frameView.transform;
+    }
+
+    public virtual int GetHeight() 
+    {
+        return TextFrame.Height;
+    }
+}

@@ -1,0 +1,203 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class RunnerCarNpc : BaseNPC
+{
+    protected int NPC_TYPE;
+    
+    protected string RUN_ANI;
+    
+    protected string HIT_ANI;
+    
+    protected string ATTACK_ANI;
+    
+    protected string DIE_ANI;
+    
+    protected string BORN_ANI;
+
+    private int _defaultRenderQueue;
+
+    protected float _flapEyeLeftTime;
+
+    [NonSerialized]
+    protected static float FlapEyeInterval = 5f;
+    
+    public override void ConfigureAnimations () {
+        hiq.wrapMode = WrapMode.Loop;
+        hiq[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / hiv * (!__n5ced918db4058273981bf7ae() ? 1 : hka);
+        // The hit clip plays once on layer 3 with additive blending, so it overlays the run clip
+        // rather than replacing it.
+        hiq[HIT_ANI].layer = 3;
+        hiq[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+        hiq[HIT_ANI].weight = 1f;
+        hiq[HIT_ANI].wrapMode = WrapMode.Once;
+        hiq[HIT_ANI].speed = 1f;
+        hiq[DIE_ANI].speed = 1.2f;
+        hiq[DIE_ANI].wrapMode = WrapMode.ClampForever;
+        hiq[BORN_ANI].wrapMode = WrapMode.ClampForever;
+    }
+    
+    protected override void  Initialize (bool a) {
+        _speedX = 0;
+        _speedZ = 0;
+        ConfigureAnimations ();
+        hjd = 0;
+        hje = false;
+        _defaultRenderQueue = ((Renderer)_npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue;
+        _retreatDistanceX = 0;
+        _retreatDistanceZ = 0;
+        
+        // When a is true the runner skips birth and starts running at once.
+        if (!a) { 
+            _currentState = hjk;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
+            __n2347f5a2b07e8617c56ff8a8 ();
+        }
+        else {
+         _currentState = hjl;
+        }
+          _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
+    }
+    
+    protected override void  __n7a53cc5deb60512f3dacacc7 () {
+        int v = _currentState;
+        if (v == hjk) {
+            hiq.CrossFade(BORN_ANI);
+        }
+        else if (v == hjl) {
+            hiq.CrossFade(RUN_ANI);
+            if (_flapEyeLeftTime >= 0) {
+                _flapEyeLeftTime -= Time.deltaTime;
+            }
+            if (_onHit) {
+                bool u = hiq.Play(HIT_ANI);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
+            }
+            if (_flapEyeLeftTime < 0) {
+                _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
+            }
+        }
+        else if (v == hjm) {
+            hiq.CrossFade(ATTACK_ANI, 0.1f);
+        }
+        else if (v == hjn) {
+            if (!__n07589b8f4ca8f3637634d614()) {
+                hiq.Play(DIE_ANI);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
+            }
+        }
+        else {
+            throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+        }
+    }
+    
+    protected override void  UpdateState () {
+        int p = _currentState;
+        if (p == hjk) {
+            // Runs on the first birth frame only, while the timer still holds its full value.
+            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[hjk]) {
+                __n39cc92c170c478c2de707cba (his);
+            }
+            _currentStateTimeLeft -= Time.deltaTime;
+            if (_currentStateTimeLeft <= 0) {
+                ((Renderer)_npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue = _defaultRenderQueue;
+                _currentState = hjl;
+            }
+        }
+        else if (p == hjl) {
+            __nff86c77e8ead00caf9bc3d3d ();
+            Move ();
+            if (!__ne46547bc05b1d4fd1cba7bae()) {
+                if (!__n94190f0fcbf8b25e62422658()) {
+                    if (IsRetreatBlocked()) {
+                        _currentState = hjm;
+                        _currentStateTimeLeft = STATE_TIME_INTERVAL[hjm];
+                    }
+                }
+            }
+        }
+        else if (p == hjm) {
+            // The attack state has no timed exit here; it only calls TryAttack.
+            TryAttack ();
+        }
+        else if (p == hjn) {
+            __nddab094fcd1ca5f66239f6c3 ();
+            _currentStateTimeLeft -= Time.deltaTime;
+            if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.__nef6cbd2161eaea7943ce8693())
+            {
+                _dieFlasher.__n8f11b05da785e43e713d0377(NPCData.ShadowSampleCount);
+            }
+        }
+        else {
+            throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+        }
+    }
+    
+    protected virtual void Move () {
+        if (__n86cf384458ee22739ac999ee()) {
+            return;
+        }
+        Vector3 targetPos = _npcTransform.position;
+        // Later checks override earlier ones: the offsets at 611 and 614 win over the target and
+        // over the fallback target.
+        if (__n38b8bc5c86db41a80615b2f4()) {
+            targetPos = _attackTarget.GetPosition();
+        }
+        else if (__n653b3bb3e18ef84d5b1e8ff9()) {
+            targetPos = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().GetPosition();
+        }
+        if (__n94190f0fcbf8b25e62422658()) {
+            targetPos = _npcTransform.position + _sheepPosition;
+        }
+        else if (__ne46547bc05b1d4fd1cba7bae()) {
+            targetPos = _npcTransform.position + _blindPosition;
+        }
+        CollisionManager.MoveNpcTowards(this, targetPos);
+    }
+    
+    protected override void OnHit (bool dizzled, float angle, int playerSkillType, int playerX, int playerZ, int playerPhysicalAttackValue, int playerMagicAttackValue, BasicPlayer player) {
+        if (_HP.__n2b4c342f5433ebe591a1da77()) {
+            return;
+        }
+        base.OnHit (dizzled, angle, playerSkillType, playerX, playerZ, playerPhysicalAttackValue, playerMagicAttackValue, player);
+        // Puts the hit clip back to normal speed after a knockback slowed it.
+        hiq[HIT_ANI].speed = 1f;
+    }
+    
+    public override void ApplyKnockback(int retreatValue, float retreatAngle)
+    {
+        if (_HP.__n2b4c342f5433ebe591a1da77())
+        {
+            return;
+        }
+        retreatValue = (int)(retreatValue * STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO
+            * NPC_170_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(), ((BaseNPC)this).__n5ed9f33e4b004682e03bed14()));
+        if (_currentState != BaseNPC.hjn)
+        {
+             // Knockback forces the runner back into the run state, which cuts short birth or an
+             // attack.
+             _currentState = hjl;
+                if (hje)
+                {
+                    hje = false;
+                    ResetRetreat();
+                }
+                // Slows the flinch clip to 0.3x while the runner is being knocked back.
+                hiq[HIT_ANI].speed = 0.3f;
+                _retreatDistanceX += (retreatValue * Mathf.Cos(retreatAngle));
+                _retreatDistanceZ += (retreatValue * Mathf.Sin(retreatAngle));
+        }
+    }
+
+    public override bool IsRetreatBlocked()
+    {
+        return base.IsRetreatBlocked();
+    }
+    
+    public override void ResetRetreat()
+    {
+        base.ResetRetreat();
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Toggle for the full-stamina notification. "Up" means enabled and "Down" means disabled, with the
+/// display synced from the stored setting.
+/// </summary>
+[Serializable]
+public class StaminaFullNotifySetupBox : SimpleRectButtonBase
+{
+    private Transform _buttonTransform;
+
+    [NonSerialized]
+    private static int ButtonWidth = (int)233;
+
+    [NonSerialized]
+    private static int ButtonHeight = (int)70;
+
+    public StaminaFullNotifySetupBox(Transform buttonRoot) : base(buttonRoot.Find("Up"), buttonRoot.Find("Down"), ButtonWidth, ButtonHeight)
+    {
+        _buttonTransform = buttonRoot;
+        if (!NotificationGeneralLogic.IsStaminaFullNotifyEnabled())
+        {
+            _buttonTransform.Find("Down").localScale = Vector3.one;
+            _buttonTransform.Find("Up").localScale = Vector3.zero;
+        }
+        else
+        {
+            _buttonTransform.Find("Down").localScale = Vector3.zero;
+            _buttonTransform.Find("Up").localScale = Vector3.one;
+        }
+    }
+
+    /// <summary>
+    /// Writes StaminaNotifyOn or StaminaNotifyOff through the notification logic. There is no audio
+    /// refresh here, since the setting does not affect sound.
+    /// </summary>
+    public virtual void OnToggle()
+    {
+        if (!NotificationGeneralLogic.IsStaminaFullNotifyEnabled())
+        {
+            NotificationGeneralLogic.SetStaminaFullNotify(NotificationGeneralLogic.StaminaNotifyOn);
+            _buttonTransform.Find("Down").localScale = Vector3.zero;
+            _buttonTransform.Find("Up").localScale = Vector3.one;
+        }
+        else
+        {
+            NotificationGeneralLogic.SetStaminaFullNotify(NotificationGeneralLogic.StaminaNotifyOff);
+            _buttonTransform.Find("Down").localScale = Vector3.one;
+            _buttonTransform.Find("Up").localScale = Vector3.zero;
+        }
+    }
+
+    public override void PlayFeedbackSound()
+    {
+        ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
+    }
+
+    protected override void OnEnterState()
+    {
+    }
+
+    protected override void OnExitState()
+    {
+    }
+}
