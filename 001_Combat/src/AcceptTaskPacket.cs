@@ -1,5 +1,4 @@
 using System;
-using ThirdParty.BinaryStream;
 
 [Serializable]
 public class AcceptTaskPacket : BaseNormalPacket
@@ -25,9 +24,9 @@ public class AcceptTaskPacket : BaseNormalPacket
     public override void Serialize(WriteStream ws)
     {
         // The count goes first, then exactly that many ids, in the order they were added.
-        ws.WriteShort(_count);
+        ws.Write(_count);
         for (int i = 0; i < _count; i++)
-            ws.WriteShort(_task_id[i]);
+            ws.Write(_task_id[i]);
     }
 
     /// <summary>

@@ -142,7 +142,7 @@ public class AchievementFrameButton : SimpleRectButtonBase, IPlayerRef
 		((Component)_frameView.transform.Find("Icon")).GetComponent<MeshFilter>().mesh.uv = AchievementGeneralLogicData.GetIconUvs(a, width, height);
 	}
 
-	public override void OnTapEmpty()
+	public override void OnClick()
 	{
 	}
 
@@ -154,13 +154,13 @@ public class AchievementFrameButton : SimpleRectButtonBase, IPlayerRef
 		}
 	}
 
-	public override void RefreshState()
+	public override void ProcessInput()
 	{
-		base.RefreshState();
+		base.ProcessInput();
 		// Only claimable rows hold a claim button.
 		if (_getButton != null)
 		{
-			_getButton.RefreshState();
+			_getButton.ProcessInput();
 		}
 	}
 
@@ -179,16 +179,16 @@ public class AchievementFrameButton : SimpleRectButtonBase, IPlayerRef
 		return _frameView.transform;
 	}
 
-	public virtual int GetFrameHeight()
+	public virtual int GetId()
 	{
 		return FrameHeight;
 	}
 
-	protected override void OnEnterEmpty()
+	protected override void ShowPressedVisual()
 	{
 	}
 
-	protected override void OnExitEmpty()
+	protected override void ShowReleasedVisual()
 	{
 	}
 

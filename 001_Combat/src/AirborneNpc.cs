@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Enemy that hovers at a fixed offset beside its player target instead of walking. It handles
@@ -8,6 +9,12 @@ using UnityEngine;
 [Serializable]
 public class AirborneNpc : BaseNPC
 {
+	public AirborneNpc(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+	{
+	}
+
 	protected int NPC_TYPE;
 	protected string RUN_ANI;
 	protected string HIT_ANI;
@@ -23,7 +30,7 @@ public class AirborneNpc : BaseNPC
 	[NonSerialized]
 	protected static float FlapEyeInterval = 5f;
 	
-	public override void SetupAnimations()
+	public override void ConfigureAnimations()
 	{
 		this.animation.wrapMode = WrapMode.Loop;
 		
@@ -52,7 +59,7 @@ public class AirborneNpc : BaseNPC
 		
 		this._speedZ = 0;
 		
-		this.SetupAnimations();
+		this.ConfigureAnimations();
 		
 		this.hjd = 0;
 		
@@ -262,7 +269,7 @@ public class AirborneNpc : BaseNPC
 		}
 	}
 	
-	public override void Retreat(int distance, float angle)
+	public override void TakeDamage(int distance, float angle)
 	{
 		if (this._HP.__n2b4c342f5433ebe591a1da77())
 		{
@@ -271,7 +278,7 @@ public class AirborneNpc : BaseNPC
 		{
 			// Knockback is scaled by the product of the three ratios. For example, 100 × 0.5 gives
 			// 50. The int cast truncates toward zero.
-			distance = (int)(distance * (BaseNPC.STRONG_RETREAT_RATIO * BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(), this.__n5ed9f33e4b004682e03bed14())));
+			distance = (int)(distance * (STRONG_RETREAT_RATIO * BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), this.__n5ed9f33e4b004682e03bed14())));
 			
 			// A dying enemy keeps its death state and takes no knockback.
 			if (this._currentState != BaseNPC.hjn)
@@ -282,7 +289,7 @@ public class AirborneNpc : BaseNPC
 				{
 					this.hje = false;
 					
-					this.ClearPendingMove();
+					this.StopAttack();
 				}
 				
 				// Knockback adds up across hits until it is consumed.

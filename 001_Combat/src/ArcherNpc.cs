@@ -80,7 +80,7 @@ public class ArcherNpc : BaseNPC
     protected static float LongRangeAttackMaxDistance;
     protected float _flapEyeLeftTime;
 
-    public ArcherNpc(GameObject mod, int id, int maxHP, int interval, int score,
+    public ArcherNpc(GameObject mod, int id, int maxHP, bool interval, int score,
                    List<int> basicSoulsStar, List<int> normalSoulsStar, List<int> hardSoulsStar, List<int> hardestSoulsStar, List<int> resistMagicHardLevels,
                    bool notDieDramatically, bool canBeKilledByKnife, int lowestLevel) :
         base(mod, id, maxHP, interval, score,
@@ -112,7 +112,7 @@ public class ArcherNpc : BaseNPC
         _animState[BORN_ANI].wrapMode = WrapMode.ClampForever;
     }
 
-    protected override void InitializeState(bool isBorn)
+    protected override void ResetState(bool isBorn)
     {
         _speedX = 0;
         _speedZ = 0;
@@ -134,7 +134,7 @@ public class ArcherNpc : BaseNPC
         {
             _currentState = BORN_STATE;
             _currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
-            OnBegin();
+            PlayBornEffect();
         }
         else
         {
@@ -142,7 +142,7 @@ public class ArcherNpc : BaseNPC
         }
         _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeMaxInterval;
     }
-    protected override void AniUpdate()
+    protected override void __n7a53cc5deb60512f3dacacc7()
     {
         int currentState = _currentState;
         if (currentState == BORN_STATE)
@@ -276,7 +276,7 @@ public class ArcherNpc : BaseNPC
         }
         else if (currentState == DIE_STATE)
         {
-            DieUpdate();
+            UpdateDie();
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur)
             {
@@ -402,7 +402,7 @@ public class ArcherNpc : BaseNPC
         }
         else if (IsTargetFlourite())
         {
-            targetPosition = MonoBasicLevel.levelManager.GetFlourite().GetPosition();
+            targetPosition = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
         if (IsSheepFrozed())
         {
@@ -481,13 +481,13 @@ public class ArcherNpc : BaseNPC
                 // Positive x scale means facing left, so the arrow flies toward negative x.
                 if (_npcTransform.localScale.x > 0)
                 {
-                    Arrow arrow = MonoBasicLevel.levelManager.GetArrowManager().AddArrowByData((int)(_npcTransform.position.x), (int)(_npcTransform.position.z),
+                    Arrow arrow = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateArrow((int)(_npcTransform.position.x), (int)(_npcTransform.position.z),
                         -ArrowSpeedX, ArrowSpeedY,
                         RETREAT_DISTANCE, this, _runtimeID);
                 }
                 else
                 {
-                    Arrow arrow = MonoBasicLevel.levelManager.GetArrowManager().AddArrowByData((int)(_npcTransform.position.x), (int)(_npcTransform.position.z),
+                    Arrow arrow = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateArrow((int)(_npcTransform.position.x), (int)(_npcTransform.position.z),
                         ArrowSpeedX, ArrowSpeedY,
                         RETREAT_DISTANCE, this, _runtimeID);
                 }
@@ -502,7 +502,7 @@ public class ArcherNpc : BaseNPC
             _onLeaveLongRangeAttacking = true;
         }
     }
-    protected override void ResetAttackFlags()
+    public override void ResetAttackFlags()
     {
         base.ResetAttackFlags();
         _onLongRangeAttacking = false;
@@ -511,11 +511,11 @@ public class ArcherNpc : BaseNPC
 
 
     //[virtual]
-    public override void Knockback(int retreatDistance, float retreatAngle)
+    public override void TakeDamage(int retreatDistance, float retreatAngle)
     {
         if (_HP.IsDie()) return;
 
-        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetCurrentLevelID(), GetNPCID())));
+        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNPCID())));
         if (_currentState != DIE_STATE)
         {
             _currentState = RUN_STATE;

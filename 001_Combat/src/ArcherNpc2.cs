@@ -69,7 +69,7 @@ public class ArcherNpc2 : BaseNPC
 
     public ArcherNpc2(
         GameObject npcPrefab,
-        int runtimeID, int type, int attackChanceAdjustmentPlayer1, int attackChanceAdjustmentPlayer2,
+        int runtimeID, int type, bool attackChanceAdjustmentPlayer1, int attackChanceAdjustmentPlayer2,
         List<int> sheepNPCTypes, List<int> blindNPCTypes, List<int> blizzardNPCTypes, List<int> flameNPCTypes, List<int> thunderboltNPCTypes,
         bool preBorn, bool forDoor, int pdpCondition
     ) : base (
@@ -89,7 +89,7 @@ public class ArcherNpc2 : BaseNPC
         }
     }
 
-    public override void SetupAnimations()
+    public override void ConfigureAnimations()
 	{
         _mecanim.wrapMode = WrapMode.Loop;
 
@@ -122,7 +122,7 @@ public class ArcherNpc2 : BaseNPC
     {
 		 _speedX = 0;
 		 _speedZ = 0;
-		 SetupAnimations();
+		 ConfigureAnimations();
 		_shortRangeAttackTimeLeft = 0;
 		_isShortRangeAttacking = false;
 		_longRangeAttackCDTimeLeft = LongRangeAttackCooldown;
@@ -140,7 +140,7 @@ public class ArcherNpc2 : BaseNPC
         {
             _currentState = NOT_BORN;
             _currentStateTimeLeft = STATE_TIME_INTERVAL[NOT_BORN];
-            PrepareBorn();
+            PlayBornEffect();
         }
         else
         {
@@ -155,7 +155,7 @@ public class ArcherNpc2 : BaseNPC
 
     }
 
-    protected override void playAnimation()
+    protected override void __n7a53cc5deb60512f3dacacc7()
     {
         int state = _currentState;
         if (state == NOT_BORN)
@@ -409,7 +409,7 @@ public class ArcherNpc2 : BaseNPC
                 _isShortRangeAttacking = false;
 				_shortRangeAttackTimeLeft = 0;
 
-                CancelAttack();
+                StopAttack();
                 
                 _currentState = NORMAL;
                 _currentStateTimeLeft = STATE_TIME_INTERVAL[NORMAL];
@@ -458,7 +458,7 @@ public class ArcherNpc2 : BaseNPC
         }
         else if (_cartoonConfront() == true)
         {
-            tmpPos = MonoBasicLevel.levelManager.getMainPlayer().GetPosition();
+            tmpPos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
         if (HasSheepBuff() == true)
         {
@@ -478,23 +478,23 @@ public class ArcherNpc2 : BaseNPC
         if (this._isShortRangeAttacking == true)
         {
             this._isShortRangeAttacking = false;
-            this.CancelAttack();
+            this.StopAttack();
         }
 		base.HandleInterrupt(blind, sheepConfig);
     }
 
-    protected override void OnDamaged(bool playSound, float targetTime, int preY, int retreatDistance, int stunDist, int genre, int longLastingStrongBlindMaxLevel, BasicPlayer player)
+    protected override void ApplyHit(bool playSound, float targetTime, int preY, int retreatDistance, int stunDist, int genre, int longLastingStrongBlindMaxLevel, BasicPlayer player)
     {
 		if (_HP.ReadToDie())
 		{
 			return ;
 		}
-        base.OnDamaged(playSound, targetTime, preY, retreatDistance, stunDist, genre, longLastingStrongBlindMaxLevel, player);
+        base.ApplyHit(playSound, targetTime, preY, retreatDistance, stunDist, genre, longLastingStrongBlindMaxLevel, player);
         _mecanim[HIT_ANI].speed = 1.0f;
     }
 
     //retreat value.
-    override public void OnKnockback(int retreatValue, float angle)
+    override public void TakeDamage(int retreatValue, float angle)
     {
 		if (_HP.ReadToDie())
 		{
@@ -503,7 +503,7 @@ public class ArcherNpc2 : BaseNPC
 		
 		// The knockback distance is cut by the skin ratios and by a resistance looked up per level
 		// file and NPC name, then truncated to an int.
-		retreatValue = (int)(retreatValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.getCurrentFileID(), getName())));
+		retreatValue = (int)(retreatValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), getName())));
         if (_currentState != DIE)
         {
             _currentState = NORMAL;
@@ -511,7 +511,7 @@ public class ArcherNpc2 : BaseNPC
             if (this._isShortRangeAttacking == true)
             {
                 this._isShortRangeAttacking = false;
-                this.CancelAttack();
+                this.StopAttack();
             }
             
             //interrupt the confront attack before being shot with the retreat.
@@ -591,7 +591,7 @@ public class ArcherNpc2 : BaseNPC
                     // other facing.
                     if (_attackTarget.GetPosition().x - _npcTransform.position.x + LongRangeMinDistance < 0)
                     {
-                        MonoBasicLevel.levelManager.getLevelLoader().createFireArrow(
+                        MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArrow(
                         _npcTransform.position.x + CREATE_FIRE_ARROW_SHIFT_VEC.x,
                         CREATE_FIRE_ARROW_SHIFT_VEC.y,
                         _npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z,
@@ -604,7 +604,7 @@ public class ArcherNpc2 : BaseNPC
                     }
                     else
                     {
-                        MonoBasicLevel.levelManager.getLevelLoader().createFireArrow(
+                        MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArrow(
                         _npcTransform.position.x + CREATE_FIRE_ARROW_SHIFT_VEC.x,
                         CREATE_FIRE_ARROW_SHIFT_VEC.y,
                         _npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z,
@@ -620,7 +620,7 @@ public class ArcherNpc2 : BaseNPC
                 {
                     if (_attackTarget.GetPosition().x - _npcTransform.position.x - LongRangeMinDistance > 0)
                     {
-                        MonoBasicLevel.levelManager.getLevelLoader().createFireArrow(
+                        MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArrow(
                         _npcTransform.position.x - CREATE_FIRE_ARROW_SHIFT_VEC.x,
                         CREATE_FIRE_ARROW_SHIFT_VEC.y,
                         _npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z,
@@ -633,7 +633,7 @@ public class ArcherNpc2 : BaseNPC
                     }
                     else
                     {
-                        MonoBasicLevel.levelManager.getLevelLoader().createFireArrow(
+                        MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArrow(
                         _npcTransform.position.x - CREATE_FIRE_ARROW_SHIFT_VEC.x,
                         CREATE_FIRE_ARROW_SHIFT_VEC.y,
                         _npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z,
@@ -664,20 +664,20 @@ public class ArcherNpc2 : BaseNPC
         }
     }
     
-    override protected void ClearAttackFlags()
+    override public void ResetAttackFlags()
     {
-        base.ClearAttackFlags();
+        base.ResetAttackFlags();
         this._onLongRangeAttacking = false;
         this._onLeaveLongRangeAttacking = false;
     }
     
-    override public void CancelAttack()
+    override public void StopAttack()
     {
         // During the long range state, a cancel is ignored, so a knockback or interrupt cannot
         // stop an arrow already being drawn.
         if (_currentState != LongRangeAttackStateId)
         {
-            base.CancelAttack();
+            base.StopAttack();
         }
     }
     

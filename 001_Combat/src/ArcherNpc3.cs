@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Archer variant that fires a spread of fire arrows in one volley per long-range attack.
@@ -7,6 +8,12 @@ using UnityEngine;
 [Serializable]
 public class ArcherNpc3 : ArcherNpc2
 {
+	public ArcherNpc3(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+	{
+	}
+
 	protected override void LongRangeAttackUpdate()
 	{
 		if (!this.__n38b8bc5c86db41a80615b2f4())
@@ -66,7 +73,7 @@ public class ArcherNpc3 : ArcherNpc2
 					// minimum distance along the enemy's own z.
 					if (this._attackTarget.GetPosition().x - this._npcTransform.position.x - ArcherNpc2.LongRangeMinDistance > 0)
 					{
-						MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nf299791cddd3d6664f667084(
+						MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArrow(
 							this._npcTransform.position.x - CREATE_FIRE_ARROW_SHIFT_VEC.x, CREATE_FIRE_ARROW_SHIFT_VEC.y,
 							this._npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z, ARROW_START_ANGLE,
 							(int) (targetPosition.x + offset.x),
@@ -75,7 +82,7 @@ public class ArcherNpc3 : ArcherNpc2
 					}
 					else
 					{
-						MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nf299791cddd3d6664f667084(
+						MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArrow(
 							this._npcTransform.position.x - CREATE_FIRE_ARROW_SHIFT_VEC.x, CREATE_FIRE_ARROW_SHIFT_VEC.y,
 							this._npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z, ARROW_START_ANGLE,
 							(int) (this._npcTransform.position.x + ArcherNpc2.LongRangeMinDistance + offset.x),
@@ -87,7 +94,7 @@ public class ArcherNpc3 : ArcherNpc2
 				{
 					if (this._attackTarget.GetPosition().x - this._npcTransform.position.x + ArcherNpc2.LongRangeMinDistance < 0)
 					{
-						MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nf299791cddd3d6664f667084(
+						MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArrow(
 							this._npcTransform.position.x + CREATE_FIRE_ARROW_SHIFT_VEC.x, CREATE_FIRE_ARROW_SHIFT_VEC.y,
 							this._npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z, ARROW_START_ANGLE,
 							(int) (targetPosition.x + offset.x),
@@ -96,7 +103,7 @@ public class ArcherNpc3 : ArcherNpc2
 					}
 					else
 					{
-						MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nf299791cddd3d6664f667084(
+						MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArrow(
 							this._npcTransform.position.x + CREATE_FIRE_ARROW_SHIFT_VEC.x, CREATE_FIRE_ARROW_SHIFT_VEC.y,
 							this._npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z, ARROW_START_ANGLE,
 							(int) (this._npcTransform.position.x - ArcherNpc2.LongRangeMinDistance + offset.x),

@@ -15,6 +15,11 @@ public class BackButton : SimpleRectButtonBase {
     private ICallable _callBack;
     
     private Transform _transform;
+
+    public BackButton(Transform transform, ICallable callBack) : base(transform.Find("ButtonUp"), transform.Find("ButtonDown"), BACK_BUTTON_X_LENGTH, BACK_BUTTON_Y_LENGTH) {
+        _transform = transform;
+        _callBack = callBack;
+    }
     
     public override void OnClick() {                                                                                 //function when mouse button down
         // A null callback is allowed and ignored.

@@ -35,7 +35,7 @@ public class BadgeFrame : SimpleRectButtonBase, IPlayerRef
   [NonSerialized]
   private static int BADGE_FRAME_BIG_PROMINENCE = 10024;
 
-  public override void OnActivated()
+  public override void OnClick()
 	{
 		// Only one detail dialog at a time: if it is already open, activation does nothing.
 		if (RuntimeServices.EqualityOperator(GameObject.FindWithTag("ViewBadgeDetailDialog"), null))
@@ -53,9 +53,9 @@ public class BadgeFrame : SimpleRectButtonBase, IPlayerRef
 		}
 	}
 
-	public override void Hide()
+	public override void Deactivate()
 	{
-		base.Hide();
+		base.Deactivate();
 	}
 
 	public virtual void DestroyView()
@@ -79,16 +79,16 @@ public class BadgeFrame : SimpleRectButtonBase, IPlayerRef
 		((MeshFilter)_frameView.transform.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv = CommunityGeneralLogicData.GetIconUVs(iconMID, width, height);
 	}
 
-	public virtual int GetBtnHeight()
+	public virtual int GetId()
 	{
 		return BADGE_FRAME_ROW_HEIGHT;
 	}
 
-  protected override void ApplyDeactivation()
+  protected override void ShowPressedVisual()
   {
   }
 
-  protected override void ApplyActivation()
+  protected override void ShowReleasedVisual()
   {
   }
 

@@ -35,11 +35,11 @@ public class BadgeOnlyIconFrame : SimpleRectButtonBase, IPlayerRef
     ((MeshFilter)_frameView.transform.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv = CommunityGeneralLogicData.GetIconUVs(CommunityGeneralLogicData.GetSkillTarget(_badgeMID), width, height);
   }
 
-  protected override void ApplyDeactivation()
+  protected override void ShowPressedVisual()
   {
   }
 
-  protected override void ApplyActivation()
+  protected override void ShowReleasedVisual()
   {
   }
 
@@ -48,12 +48,12 @@ public class BadgeOnlyIconFrame : SimpleRectButtonBase, IPlayerRef
 		UnityEngine.Object.Destroy(_frameView);
 	}
 
-  public override void Hide()
+  public override void Deactivate()
   {
-    base.Hide();
+    base.Deactivate();
   }
 
-  public override void OnActivated()
+  public override void OnClick()
 	{
 		if (_callBack != null)
 		{
@@ -82,7 +82,7 @@ public class BadgeOnlyIconFrame : SimpleRectButtonBase, IPlayerRef
     return RuntimeServices.op_Addition(string.Empty, (object)_badgeMID);
 	}
 
-	public virtual int GetBtnHeight()
+	public virtual int GetId()
 	{
     return BADGE_FRAME_ROW_HEIGHT;
 	}

@@ -41,7 +41,7 @@ public class BanelingCallerNpc : BaseNPCG
 	protected Vector3 _wanderTargetPos;
 	protected float _flapEyeLeftTime;
 	
-	public BanelingCallerNpc (GameObject view, int id, int type, int level, int rank, List<int> idsA, List<int> idsB, List<int> idsC, List<int> idsD, List<int> idsE, bool flagA, bool flagB, int index) : base (view, id, type, level, rank, idsA, idsB, idsC, idsD, idsE, flagA, flagB, index)
+	public BanelingCallerNpc (GameObject view, int id, int type, bool level, int rank, List<int> idsA, List<int> idsB, List<int> idsC, List<int> idsD, List<int> idsE, bool flagA, bool flagB, int index) : base (view, id, type, level, rank, idsA, idsB, idsC, idsD, idsE, flagA, flagB, index)
 	{
 	}
 	
@@ -77,7 +77,7 @@ public class BanelingCallerNpc : BaseNPCG
 		{
 			_currentState = hjk;
 			_currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
-			__n2347f5a2b07e8617c56ff8a8();
+			PlayBornEffect();
 		}
 		else
 		{
@@ -99,7 +99,7 @@ public class BanelingCallerNpc : BaseNPCG
 	[System.NonSerialized]
 	protected static int CallStateId = 4;
 	
-	protected override void UpdateStates()
+	protected override void UpdateState()
 	{
 		if(_currentState == hjk) 
 		{
@@ -174,7 +174,7 @@ public class BanelingCallerNpc : BaseNPCG
 		Vector3 targetPos = _npcTransform.position;
 		
 		if (__n653b3bb3e18ef84d5b1e8ff9()){
-			targetPos = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377();
+			targetPos = MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377();
 		}
 		else
 		if(_isCallFighting)
@@ -184,23 +184,23 @@ public class BanelingCallerNpc : BaseNPCG
 		else
 		{
 			float signX,signY,signZ;
-			if(Vector3.Distance(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377(), _npcTransform.position) < FarDistance)
+			if(Vector3.Distance(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377(), _npcTransform.position) < FarDistance)
 			{
-				signX = Mathf.Sign(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377().x - _npcTransform.position.x);
-				signY = Mathf.Sign(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377().y - _npcTransform.position.y);
-				signZ = Mathf.Sign(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377().z - _npcTransform.position.z);
+				signX = Mathf.Sign(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377().x - _npcTransform.position.x);
+				signY = Mathf.Sign(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377().y - _npcTransform.position.y);
+				signZ = Mathf.Sign(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377().z - _npcTransform.position.z);
 				// The player is closer than FarDistance: step up to 200 per axis away from them on
 				// each axis. Mathf.Sign returns 1 for zero, so a shared coordinate still moves in
 				// the negative direction.
 				_wanderTargetPos = new Vector3(-Random.value * 200 * signX, -Random.value * 200 * signY, -Random.value * 200 * signZ);
 			}
 			else
-			if(Vector3.Distance(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377(), _npcTransform.position) > WanderDistance)
+			if(Vector3.Distance(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377(), _npcTransform.position) > WanderDistance)
 			{
 				// The player is beyond WanderDistance: the offset is the full vector to the
 				// player. Between the two distances the NPC wanders randomly and picks a new ±100
 				// offset every 2–4 seconds.
-				_wanderTargetPos = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377() - _npcTransform.position;
+				_wanderTargetPos = MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377() - _npcTransform.position;
 			}
 			else
 			{
@@ -224,7 +224,7 @@ public class BanelingCallerNpc : BaseNPCG
 		
 		// Only x is clamped, with bounds.x as the minimum and bounds.y as the maximum. Depth is
 		// left to the collision move.
-		Vector2 bounds = MonoBasicLevel.levelManager.__n57a811f1ed181bb2fd2786c1(GetPosition());
+		Vector2 bounds = MonoBasicLevel.levelManager.GetCameraBounds(GetPosition());
 		if(targetPos.x > bounds.y)
 			targetPos.x = bounds.y;
 		else
@@ -404,7 +404,7 @@ public class BanelingCallerNpc : BaseNPCG
 		
 		// Scales incoming knockback by the resistance multipliers, then truncates to an int. A
 		// product below 1 can turn a small force into 0.
-		force = (int)(force * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(), __n5ed9f33e4b004682e03bed14())));
+		force = (int)(force * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), __n5ed9f33e4b004682e03bed14())));
 		
 		//影响击退距离
 		if(_currentState != hjn)
@@ -416,9 +416,9 @@ public class BanelingCallerNpc : BaseNPCG
 		}
 	}
 	
-	public override void OnDeath(bool flipLook, bool wind)
+	protected override void HandleDeath(bool flipLook, bool wind)
 	{
-		base.OnDeath(flipLook, wind);
+		base.HandleDeath(flipLook, wind);
 		
 		if(!__n07589b8f4ca8f3637634d614())
 			_npcAnimator.SetInteger("State", hjn);
@@ -489,11 +489,11 @@ public class BanelingCallerNpc : BaseNPCG
 				
 				if(_conjureEffect != null)
 				{
-					MonoBasicLevel.levelManager.__n7a53cc5deb60512f3dacacc7().__nef6cbd2161eaea7943ce8693(ShurikenParticleData.frh, _conjureEffect);
+					MonoBasicLevel.levelManager.GetShurikenParticleManager().__nef6cbd2161eaea7943ce8693(ShurikenParticleData.frh, _conjureEffect);
 					_conjureEffect = null;
 				}
 				
-				_conjureEffect = MonoBasicLevel.levelManager.__n7a53cc5deb60512f3dacacc7().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frh, new Vector3(_npcTransform.position.x, _npcTransform.position.y+80, _npcTransform.position.z));
+				_conjureEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frh, new Vector3(_npcTransform.position.x, _npcTransform.position.y+80, _npcTransform.position.z));
 				
 				
 				// Each call raises the flight count by _callFlightNumberAdd, capped at
@@ -523,10 +523,10 @@ public class BanelingCallerNpc : BaseNPCG
 	//天地间召唤炎爆飞机
 	protected virtual void SpawnCallBanelings()
 	{
-		float minDepth = MonoBasicLevel.levelManager.__n4e354948009000152409650b();
-		float maxDepth = MonoBasicLevel.levelManager.__nd26b715881de3752c4e857a1();
-		float leftEdge = MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__nef6cbd2161eaea7943ce8693().x - GlobalVars.GetScreenWidthForAspect()/2;
-		float rightEdge = MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__nef6cbd2161eaea7943ce8693().x + GlobalVars.GetScreenWidthForAspect()/2;
+		float minDepth = MonoBasicLevel.levelManager.GetLowerZ();
+		float maxDepth = MonoBasicLevel.levelManager.GetUpperZ();
+		float leftEdge = MonoBasicLevel.levelManager.GetMainCamera().GetPosition().x - GlobalVars.GetScreenWidthForAspect()/2;
+		float rightEdge = MonoBasicLevel.levelManager.GetMainCamera().GetPosition().x + GlobalVars.GetScreenWidthForAspect()/2;
 		// Spawns 100 inside the edge opposite the facing, ±100 jitter, flying inward, -1 from the
 		// right and 1 from the left.
 		float spawnX = _callFaceLeft? rightEdge - 100  : leftEdge + 100;
@@ -542,7 +542,7 @@ public class BanelingCallerNpc : BaseNPCG
 		// 6 with 3 flights spawns one every 2. A zero count divides by zero and gives an infinite
 		// interval, so only the first spawn happens.
 		_nextCallTimeLeft = CALL_BANELING_FLIGHT_TIME / _callFlightNumber;
-		MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n58f7b0780592032e4d8602a3((int)Random.Range(spawnX-100, spawnX+100), (int)Random.Range(minDepth, maxDepth), __nf9535535516e208e35e9c0e7(),  _callFaceLeft ? -1:1);
+		MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc320Flight((int)Random.Range(spawnX-100, spawnX+100), (int)Random.Range(minDepth, maxDepth), __nf9535535516e208e35e9c0e7(),  _callFaceLeft ? -1:1);
 		
 		__n39cc92c170c478c2de707cba(ReturnStateId);
 	}
@@ -630,7 +630,7 @@ public class BanelingCallerNpc : BaseNPCG
 				Vector3 wavePos = _npcTransform.position;
 				// The wave is raised 90 above the NPC's origin.
 				wavePos.y += 90;
-				MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n7c2f2290b282a9630f38a244(wavePos, __n58691fae609bc279e385057c());
+				MonoBasicLevel.levelManager.GetParticleManager().__n7c2f2290b282a9630f38a244(wavePos, __n58691fae609bc279e385057c());
 				__n39cc92c170c478c2de707cba(RepelStateId);
 			}
 		}
@@ -657,7 +657,7 @@ public class BanelingCallerNpc : BaseNPCG
 	{
 		// Counts as off screen once the NPC is more than 300 past either half-screen edge around
 		// the camera-centred x.
-		float leftBound = MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__nef6cbd2161eaea7943ce8693().x - GlobalVars.GetScreenWidthForAspect() / 2 - 300, rightBound = MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__nef6cbd2161eaea7943ce8693().x + GlobalVars.GetScreenWidthForAspect() / 2 + 300;
+		float leftBound = MonoBasicLevel.levelManager.GetMainCamera().GetPosition().x - GlobalVars.GetScreenWidthForAspect() / 2 - 300, rightBound = MonoBasicLevel.levelManager.GetMainCamera().GetPosition().x + GlobalVars.GetScreenWidthForAspect() / 2 + 300;
 		if(GetPosition().x < leftBound || GetPosition().x > rightBound)
 			return true;
 		else

@@ -19,7 +19,7 @@ public class BanelingSplitCallerNpc : BanelingCallerNpc
 		new Vector2(0, 1)
 	};
 	
-	public BanelingSplitCallerNpc (GameObject view, int id, int type, int level, int rank, List<int> idsA, List<int> idsB, List<int> idsC, List<int> idsD, List<int> idsE, bool flagA, bool flagB, int index) : base (view, id, type, level, rank, idsA, idsB, idsC, idsD, idsE, flagA, flagB, index)
+	public BanelingSplitCallerNpc (GameObject view, int id, int type, bool level, int rank, List<int> idsA, List<int> idsB, List<int> idsC, List<int> idsD, List<int> idsE, bool flagA, bool flagB, int index) : base (view, id, type, level, rank, idsA, idsB, idsC, idsD, idsE, flagA, flagB, index)
 	{
 	}
 	
@@ -69,10 +69,10 @@ public class BanelingSplitCallerNpc : BanelingCallerNpc
 	 */ 
 	protected override void SpawnCallBanelings()
 	{
-		float minDepth = MonoBasicLevel.levelManager.__n4e354948009000152409650b();
-		float maxDepth = MonoBasicLevel.levelManager.__nd26b715881de3752c4e857a1();
-		float leftEdge = MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__nef6cbd2161eaea7943ce8693().x - GlobalVars.GetScreenWidthForAspect()/2;
-		float rightEdge = MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__nef6cbd2161eaea7943ce8693().x + GlobalVars.GetScreenWidthForAspect()/2;
+		float minDepth = MonoBasicLevel.levelManager.GetLowerZ();
+		float maxDepth = MonoBasicLevel.levelManager.GetUpperZ();
+		float leftEdge = MonoBasicLevel.levelManager.GetMainCamera().GetPosition().x - GlobalVars.GetScreenWidthForAspect()/2;
+		float rightEdge = MonoBasicLevel.levelManager.GetMainCamera().GetPosition().x + GlobalVars.GetScreenWidthForAspect()/2;
 		
 		_nextCallTimeLeft -= Time.deltaTime;
 		
@@ -84,8 +84,8 @@ public class BanelingSplitCallerNpc : BanelingCallerNpc
 		// Each tick spawns one flight from a 200-wide strip inside each screen edge, both heading
 		// inward. The spawn interval is the same as the base class, so twice as many flights
 		// appear in total.
-		MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n68aa2e2ee5dff96e3355e6c7((int)Random.Range(rightEdge-200, rightEdge), (int)Random.Range(minDepth, maxDepth), __nf9535535516e208e35e9c0e7(),  -1);
-		MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n68aa2e2ee5dff96e3355e6c7((int)Random.Range(leftEdge, leftEdge+200), (int)Random.Range(minDepth, maxDepth), __nf9535535516e208e35e9c0e7(),  1);
+		MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc330Flight((int)Random.Range(rightEdge-200, rightEdge), (int)Random.Range(minDepth, maxDepth), __nf9535535516e208e35e9c0e7(),  -1);
+		MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc330Flight((int)Random.Range(leftEdge, leftEdge+200), (int)Random.Range(minDepth, maxDepth), __nf9535535516e208e35e9c0e7(),  1);
 		__n39cc92c170c478c2de707cba(ReturnStateId);
 	}
 	#endregion

@@ -64,7 +64,7 @@ public class BankGeneralLogicData
 				string.Empty
 			};
 		}
-		else if (mode == GlobalVars.amv || mode == GlobalVars.ModeIndex2 || mode == GlobalVars.ModeIndex4 ||
+		else if (mode == GlobalVars.ModeIndex0 || mode == GlobalVars.ModeIndex2 || mode == GlobalVars.ModeIndex4 ||
 			mode == GlobalVars.ModeIndex3 || mode == GlobalVars.ModeIndex5 || mode == GlobalVars.ModeIndex7 ||
 			mode == GlobalVars.ModeIndex8 || mode == GlobalVars.ModeIndex9 || mode == GlobalVars.ModeIndex10 ||
 			mode == GlobalVars.ModeIndex11 || mode == GlobalVars.ModeIndex14 || mode == GlobalVars.ModeIndex15 ||
@@ -111,7 +111,7 @@ public class BankGeneralLogicData
 		{
 			result = new string[0];
 		}
-		else if (mode == GlobalVars.ModeIndex26 || mode == GlobalVars.any)
+		else if (mode == GlobalVars.ModeIndex26 || mode == GlobalVars.ModeIndex28)
 		{
 			result = new string[]
 			{
@@ -180,7 +180,7 @@ public class BankGeneralLogicData
 		int mode = GlobalVars.DefaultPortNumber;
 		// ModeIndex14 and ModeIndex15 are absent from this group. They must stay in their own
 		// branches below, or this first branch would take them.
-		if (mode == GlobalVars.ModeIndex1 || (mode == GlobalVars.amv || mode == GlobalVars.ModeIndex2 ||
+		if (mode == GlobalVars.ModeIndex1 || (mode == GlobalVars.ModeIndex0 || mode == GlobalVars.ModeIndex2 ||
 			mode == GlobalVars.ModeIndex4 || mode == GlobalVars.ModeIndex3 || mode == GlobalVars.ModeIndex5 ||
 			mode == GlobalVars.ModeIndex7 || mode == GlobalVars.ModeIndex8 || mode == GlobalVars.ModeIndex9 ||
 			mode == GlobalVars.ModeIndex10 || mode == GlobalVars.ModeIndex11 || mode == GlobalVars.ModeIndex17 ||
@@ -254,7 +254,7 @@ public class BankGeneralLogicData
 		{
 			result = new string[0];
 		}
-		else if (mode == GlobalVars.ModeIndex26 || mode == GlobalVars.any)
+		else if (mode == GlobalVars.ModeIndex26 || mode == GlobalVars.ModeIndex28)
 		{
 			result = new string[]
 			{
@@ -308,7 +308,7 @@ public class BankGeneralLogicData
 	{
 		string[] result = null;
 		int mode = GlobalVars.DefaultPortNumber;
-		if (mode == GlobalVars.amv)
+		if (mode == GlobalVars.ModeIndex0)
 		{
 			result = new string[]
 			{
@@ -396,7 +396,7 @@ public class BankGeneralLogicData
 		{
 			result = new string[0];
 		}
-		else if (mode == GlobalVars.ModeIndex26 || mode == GlobalVars.any)
+		else if (mode == GlobalVars.ModeIndex26 || mode == GlobalVars.ModeIndex28)
 		{
 			result = new string[]
 			{
@@ -450,7 +450,7 @@ public class BankGeneralLogicData
 	{
 		int[] result = null;
 		int mode = GlobalVars.DefaultPortNumber;
-		if (mode == GlobalVars.ModeIndex1 || (mode == GlobalVars.amv || mode == GlobalVars.ModeIndex2 ||
+		if (mode == GlobalVars.ModeIndex1 || (mode == GlobalVars.ModeIndex0 || mode == GlobalVars.ModeIndex2 ||
 			mode == GlobalVars.ModeIndex4 || mode == GlobalVars.ModeIndex3 || mode == GlobalVars.ModeIndex5 ||
 			mode == GlobalVars.ModeIndex7 || mode == GlobalVars.ModeIndex8 || mode == GlobalVars.ModeIndex9 ||
 			mode == GlobalVars.ModeIndex10 || mode == GlobalVars.ModeIndex11 || mode == GlobalVars.ModeIndex15 ||
@@ -509,7 +509,7 @@ public class BankGeneralLogicData
 		{
 			result = new int[0];
 		}
-		else if (mode == GlobalVars.ModeIndex26 || mode == GlobalVars.any)
+		else if (mode == GlobalVars.ModeIndex26 || mode == GlobalVars.ModeIndex28)
 		{
 			result = new int[]
 			{

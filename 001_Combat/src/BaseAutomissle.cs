@@ -65,7 +65,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 		Vector3 effectPosition = this._dynamicObjTransform.position;
 		// Trail effect sits 120 units above the missile and is parented to it so it follows.
 		effectPosition.y += 120f;
-		this._particleEffect = MonoBasicLevel.levelManager.__n7a53cc5deb60512f3dacacc7().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frd, effectPosition);
+		this._particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frd, effectPosition);
 		this._particleEffect.GetTransform().parent = this._dynamicObjTransform;
 		this._fromWingmanID = fromWingmanID;
 		if (BaseWingman.UseShowSequence)
@@ -93,7 +93,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 	{
 		// While the level is paused the explosion sound is paused; afterwards it resumes only if
 		// it had started, meaning its time is non-zero.
-		if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			if (this._hitSound.isPlaying)
 			{
@@ -163,20 +163,20 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 			if (this._findTargetTimeLeft < 0f)
 			{
 				this._findTargetTimeLeft = this.REFIND_TARGETNPC_CD;
-				if (MonoBasicLevel.levelManager.__nbd6e29718aa3b7dd0d1df56c())
+				if (MonoBasicLevel.levelManager.IsPvPLevel())
 				{
 					if (this._playerOwner.IsSpecialType())
 					{
-						this._targetNPC = MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n77adfc95029e73b173f60e55();
+						this._targetNPC = MonoBasicLevel.levelManager.GetPlayerManager().__n77adfc95029e73b173f60e55();
 					}
 					else
 					{
-						this._targetNPC = MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__nf299791cddd3d6664f667084();
+						this._targetNPC = MonoBasicLevel.levelManager.GetPlayerManager().__nf299791cddd3d6664f667084();
 					}
 				}
 				else
 				{
-					this._targetNPC = MonoBasicLevel.levelManager.__n7c2f2290b282a9630f38a244().__n4bf5122f344554c53bde2ebb();
+					this._targetNPC = MonoBasicLevel.levelManager.GetPlayerManager().__n4bf5122f344554c53bde2ebb();
 				}
 			}
 		}
@@ -271,7 +271,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 		}
 		Vector3 hitEffectPosition = this._dynamicObjTransform.position;
 		hitEffectPosition.y += 120f;
-		MonoBasicLevel.levelManager.__n7a53cc5deb60512f3dacacc7().__n7cb7c4547cf2653590d7a9ac(ShurikenParticleData.frc, hitEffectPosition, 1);
+		MonoBasicLevel.levelManager.GetShurikenParticleManager().__n7cb7c4547cf2653590d7a9ac(ShurikenParticleData.frc, hitEffectPosition, 1);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 		{
 			this._hitSound.Play();

@@ -96,7 +96,7 @@ public class BaseBoss : BaseNPC
 
     protected int _HPSectorNum;
 
-    public BaseBoss(GameObject gameObj, int posidx, int randseed, int original_speed, int original_hp, List<int> init_item_types, List<int> init_item_nums, List<int> init_item_ratios, List<int> final_item_types, List<int> final_item_ratios, bool final_item_exist, bool vertical_move, int enamy_speed, int hardLevel)
+    public BaseBoss(GameObject gameObj, int posidx, int randseed, bool original_speed, int original_hp, List<int> init_item_types, List<int> init_item_nums, List<int> init_item_ratios, List<int> final_item_types, List<int> final_item_ratios, bool final_item_exist, bool vertical_move, int enamy_speed, int hardLevel)
         : base(gameObj, posidx, randseed, original_speed, original_hp, init_item_types, init_item_nums, init_item_ratios, final_item_types, final_item_ratios, final_item_exist, vertical_move, enamy_speed)
     {
         // Indexed by boss state: idle 0.9 s, move 0, dying 3.4 s.
@@ -135,7 +135,7 @@ public class BaseBoss : BaseNPC
             _firstUpdate = true;
         else if (_npcTransform.localScale == Vector3.zero)
             if (!IsColdOrSheep()) _npcTransform.localScale = Vector3.one * _originLocalScale;
-        if (MonoBasicLevel.levelManager.IsPaused()) {
+        if (MonoBasicLevel.levelManager.IsInActionState()) {
             if (_bossAnimator.speed != 0) {
                 _bossAnimator.speed = 0;
                 for (int i = 0; i < _soundList.Count; i++)
@@ -309,7 +309,7 @@ public class BaseBoss : BaseNPC
             return;
         // Knockback is scaled by difficulty and NPC type resistance, and only accumulates while
         // moving; in other states it is dropped.
-        retreatDistance = (int)(retreatDistance * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDifficulty(), GetNpcType()));
+        retreatDistance = (int)(retreatDistance * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType()));
         if (_currentState == MoveState) {
             _retreatDistanceX += retreatDistance * Mathf.Cos(retreatAngle);
             _retreatDistanceZ += retreatDistance * Mathf.Sin(retreatAngle);
@@ -338,7 +338,7 @@ public class BaseBoss : BaseNPC
             ShowKillReward(killedByPlayer);
         }
         ReportDeath();
-        MonoBasicLevel.levelManager.GetExpManager().AddExp(GetKillExp(), expFlag);
+        MonoBasicLevel.levelManager.GetLevelScorer().AddExp(GetKillExp(), expFlag);
     }
 
     protected virtual void UpdateSpecialBehavior()
@@ -492,15 +492,15 @@ public class BaseBoss : BaseNPC
         // Height is derived from depth so the boss stays on the tilted ground plane.
         _npcTransform.position = new Vector3(_npcTransform.position.x + dx, (_npcTransform.position.z + dz) * LevelConstants.FieldOfViewTangent, _npcTransform.position.z + dz);
         // Depth is clamped to the level range after moving; y is not recomputed after the clamp.
-        if (_npcTransform.position.z > MonoBasicLevel.levelManager.GetMaxZ()) {
-            int maxZ = MonoBasicLevel.levelManager.GetMaxZ();
+        if (_npcTransform.position.z > MonoBasicLevel.levelManager.GetUpperZ()) {
+            int maxZ = MonoBasicLevel.levelManager.GetUpperZ();
             Vector3 clampedPosition = _npcTransform.position;
             clampedPosition.z = maxZ;
             _npcTransform.position = clampedPosition;
         }
         else {
-            if (_npcTransform.position.z < MonoBasicLevel.levelManager.GetMinZ()) {
-                int minZ = MonoBasicLevel.levelManager.GetMinZ();
+            if (_npcTransform.position.z < MonoBasicLevel.levelManager.GetLowerZ()) {
+                int minZ = MonoBasicLevel.levelManager.GetLowerZ();
                 Vector3 clampedPosition = _npcTransform.position;
                 clampedPosition.z = minZ;
                 _npcTransform.position = clampedPosition;

@@ -77,7 +77,7 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
         : this( objTransform, typeID, x, z, runtimeID, drop )
     {
         _dropList       = dropList;
-        _shadow         = MonoBasicLevel.levelManager.GetShadowParticleMgr().AddParticle( _staticObjTransform );
+        _shadow         = MonoBasicLevel.levelManager.GetParticleManager().AddParticle( _staticObjTransform );
     }
 
     public BaseContainer( Transform objTransform,
@@ -197,7 +197,7 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
     {
         base.Tick();
 
-        if ( MonoBasicLevel.levelManager.IsLevelOver() )
+        if ( MonoBasicLevel.levelManager.IsFinishedState() )
         {
             if ( _explodeSound.isPlaying )
             {
@@ -236,7 +236,7 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
 
     protected virtual void Explode()
     {
-        MonoBasicLevel.levelManager.GetShadowParticleMgr().RemoveParticle( _staticObjTransform.position );
+        MonoBasicLevel.levelManager.GetParticleManager().RemoveParticle( _staticObjTransform.position );
         _particleEffect = (GameObject)Object.Instantiate( AssetBundleDataV2.LoadAsset(ExplodeParticlePath) as GameObject );
         _particleEffect.transform.position = _staticObjTransform.position;
         // The effect is offset 80 units up and 30 units toward the camera, relative to the crate.
@@ -257,7 +257,7 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
             // the ground plane.
             if ( _dropList.Count == 1 )
             {
-                int id = MonoBasicLevel.levelManager.GetLevelGoodsMgr().AddGoodsWithRecycleTime( _staticObjTransform.position,
+                int id = MonoBasicLevel.levelManager.GetStaticObjectManager().AddGoodAt( _staticObjTransform.position,
                                                                                                  _dropList[0] );
             }
             else
@@ -265,8 +265,8 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
                 for ( int i = 0; i < _dropList.Count; ++i )
                 {
                     Vector2 randomPos       = UnityEngine.Random.insideUnitCircle*StaticObjectData.DropScatterRadius;
-                    int id = MonoBasicLevel.levelManager.GetLevelGoodsMgr().
-                        AddGoodsWithRecycleTime( new Vector3( _staticObjTransform.position.x + randomPos.x,
+                    int id = MonoBasicLevel.levelManager.GetStaticObjectManager().
+                        AddGoodAt( new Vector3( _staticObjTransform.position.x + randomPos.x,
                                                               _staticObjTransform.position.y,
                                                               _staticObjTransform.position.z + randomPos.y ),
                                                  _dropList[i] );

@@ -69,6 +69,6 @@ public class BaseDestination : BaseArea
     public override void MarkFinished()
     {
         base.MarkFinished();
-        MonoBasicLevel.levelManager.MakeLevelOver(true);
+        MonoBasicLevel.levelManager.EndLevel(true);
     }
 }

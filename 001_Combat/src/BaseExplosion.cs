@@ -186,7 +186,7 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 			if (trigger_string == "black_hole")
 			{
 				// The position is truncated to whole units before it is passed on.
-				BlackHoleArea black_hole_area = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__na352b1a99ea9f8e7a2db9014((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__n9eefa461c6e7babd740914c9(), _playerState.__n7f5465b4bea12e7c94f8ff2e(), _playerState.__n317c76914708afb1538c2d74(), _playerOwner);
+				BlackHoleArea black_hole_area = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnBlackHoleArea((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__n9eefa461c6e7babd740914c9(), _playerState.__n7f5465b4bea12e7c94f8ff2e(), _playerState.__n317c76914708afb1538c2d74(), _playerOwner);
 			}
 		}
 	}
@@ -279,7 +279,7 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 	{
 		float p = _immobilizeRatio - monster_probability_reduce;
 		float rand = UnityEngine.Random.value;
-		if (MonoBasicLevel.levelManager.__nbd6e29718aa3b7dd0d1df56c())
+		if (MonoBasicLevel.levelManager.IsPvPLevel())
 		{
 			// In PvP the chance is capped at PvPGeneralLogic.kre and can never exceed it there.
 			p = Mathf.Min(p, PvPGeneralLogic.kre);

@@ -106,7 +106,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		MonoBasicLevel.levelManager.GetShurikenParticleManager ().SpawnEmittingParticle (ShurikenParticleData 
 				.EFFECT_1006_host_thunder2 , _dynamicObjTransform .position +
 					new Vector3 (0 , 0 , -10) , 1);
-		MonoBasicLevel.levelManager.GetCameraManager ().CameraShake (CAMERA_SHAKE_TIME , CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake (CAMERA_SHAKE_TIME , CAMERA_SHAKE_RANGE);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			_explodeSound.Play ();
 
@@ -123,7 +123,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		
 		UnityEngine.Object.Destroy (_dynamicObjView) ;
 		_dynamicObjView = UnityEngine.Object.Instantiate (MonoBasicLevel.levelManager.
-					GetDynamicObjectManager ().DynamicObjectAssetBundleLoad (_weaponID))
+					GetDynamicObjectManager ().LoadMachinePrefab (_weaponID))
 				as GameObject;
 		
 		_dynamicObjAnimation = _dynamicObjView.animation;
@@ -165,10 +165,10 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		_dynamicObjTransform .localScale = 
 			dynamicObjectTransformLocalScale3;
 
-		MonoBasicLevel.levelManager.GetBattleManager ().FlashGenerate (_dynamicObjTransform .position);
+		MonoBasicLevel.levelManager.GetParticleManager ().FlashGenerate (_dynamicObjTransform .position);
 
 		// The shadow is registered against the new transform, so it must come after the view swap.
-		_shadow = MonoBasicLevel.levelManager.GetBattleManager().RegistShadowParticle (
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().RegistShadowParticle (
 									_dynamicObjTransform, ShadowScale);
 		
 		_plantReady = true;
@@ -211,7 +211,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		{
 			// Returning here freezes both the countdown and the pulse timer while the game is
 			// paused.
-			if (MonoBasicLevel.levelManager.IsGamePause())
+			if (MonoBasicLevel.levelManager.IsInActionState())
 				return;
 			
 			if (_turretAttackUp)
@@ -423,7 +423,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 						(1f + _playerOwner .TURRET_MASTER_ADD_DAMAGE_RATIO.value 
 							* 
 								MonoBasicLevel.levelManager.GetDynamicObjectManager ()
-								.GetTurretAllPowerPercentage ());
+								.GetBatteryNum ());
 												
 		int efectKind;
 
@@ -462,7 +462,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 
 	public virtual void CreateFlash ()
 	{
-		MonoBasicLevel.levelManager.GetBattleManager ().FlashGenerate( _dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager ().FlashGenerate( _dynamicObjTransform.position);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			_explodeSound.Play ();
 		MarkToDestroy ();
@@ -479,7 +479,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		_attackUpParticleView.transform.localPosition = Vector3.zero;
 
 		//パーティクルシステムの場合はエフェクトレンダラーに設定しましょう
-		MonoBasicLevel.levelManager.GetRenderDeskIndexer().SetEffectRenderLayer(_attackUpParticleView,ParticleData.RENDER_QUEUE_PRIORITY_UPPER);
+		MonoBasicLevel.levelManager.GetParticleManager().SetEffectRenderLayer(_attackUpParticleView,ParticleData.RENDER_QUEUE_PRIORITY_UPPER);
 	}
 
 }
@@ -539,8 +539,8 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			case "bomb_flash_1":
 			case "bomb_flash_2":
 			case "bomb_flash_3":
-				MonoBasicLevel.levelManager.GetBattleManager ().NormalGenerate( _dynamicObjTransform.position);
-				MonoBasicLevel.levelManager.GetRenderDeskIndexer().ColorShieldMake();
+				MonoBasicLevel.levelManager.GetParticleManager ().NormalGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().ColorShieldMake();
 				break;
 			case "bomb_1":
 			case "bomb_2":
@@ -552,28 +552,28 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			case "bomb_11":
 			case "bomb_stim_1":
 			case "bomb_stim_2":
-				MonoBasicLevel.levelManager.GetBattleManager().NormalGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().NormalGenerate( _dynamicObjTransform.position);
 				break;
 			case "bomb_3":
 			case "bomb_4":
 			case "bomb_6":
-				MonoBasicLevel.levelManager.GetBattleManager().NormalGenerate( _dynamicObjTransform.position , true);
+				MonoBasicLevel.levelManager.GetParticleManager().NormalGenerate( _dynamicObjTransform.position , true);
 				break;
 
 			case "bomb_elect_1":
 			case "bomb_elect_2":
-				MonoBasicLevel.levelManager.GetBattleManager ().ElectGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager ().ElectGenerate( _dynamicObjTransform.position);
 				if (!AudioGeneralLogicV2.IsSoundMuted())
 					_electSound.Play ();
 				break;
 			case "bomb_heal_1":
 			case "bomb_heal_2":
 			case "bomb_heal_3":
-				MonoBasicLevel.levelManager.GetBattleManager().HolyGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().HolyGenerate( _dynamicObjTransform.position);
 				break;
 			case "bomb_tesla_1":
 			case "bomb_tesla_2":
-				MonoBasicLevel.levelManager.GetBattleManager().TeslaGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().TeslaGenerate( _dynamicObjTransform.position);
 				break;
 			case "bomb_blackhole_1":
 			case "bomb_blackhole_2":
@@ -582,7 +582,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 				break;
 			case "bomb_dark_sanction1":
 			case "bomb_dark_sanction2":
-				MonoBasicLevel.levelManager.GetBattleManager().NormalGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().NormalGenerate( _dynamicObjTransform.position);
 				break;
 			case "bomb_iceberg1":
 			case "bomb_iceberg2":
@@ -633,7 +633,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			}
 		}
 
-		MonoBasicLevel.levelManager.GetCameraManager ().CameraShake (CAMERA_SHAKE_TIME , CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake (CAMERA_SHAKE_TIME , CAMERA_SHAKE_RANGE);
 		
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			_explodeSound.Play ();
@@ -663,22 +663,22 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			case "bomb_9":
 			case "bomb_10":
 			case "bomb_11":
-				MonoBasicLevel.levelManager.GetBattleManager().NormalGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().NormalGenerate( _dynamicObjTransform.position);
 				break;
 				
 			case "bomb_elect_1":
 			case "bomb_elect_2":
-				MonoBasicLevel.levelManager.GetBattleManager().ElectGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().ElectGenerate( _dynamicObjTransform.position);
 				break;
 				
 			case "bomb_heal_1":
 			case "bomb_heal_2":
 			case "bomb_heal_3":
-				MonoBasicLevel.levelManager.GetBattleManager().HolyGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().HolyGenerate( _dynamicObjTransform.position);
 				break;
 			case "bomb_tesla_1":
 			case "bomb_tesla_2":
-				MonoBasicLevel.levelManager.GetBattleManager().TeslaGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().TeslaGenerate( _dynamicObjTransform.position);
 				break;
 				
 			case "bomb_blackhole_1":
@@ -694,7 +694,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 				throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 		}
 		
-		MonoBasicLevel.levelManager.GetCameraManager ().CameraShake (CAMERA_SHAKE_TIME , CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake (CAMERA_SHAKE_TIME , CAMERA_SHAKE_RANGE);
 		
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			_explodeSound.Play ();
@@ -817,7 +817,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 		ShaveList.AddRange(_interactiveType.ToArray());
 		
 		BaseExplosion ret = MonoBasicLevel.levelManager.GetDynamicObjectManager().
-		BlackHoleMakeFromBomb(	_dynamicObjTransform.position,
+		SpawnBaseExplosion(	_dynamicObjTransform.position,
 								_playerOwner, _playerState, ShaveList, 
 								_attackValue , _criticalRate, 
 								_attackRadius , _retreatMax , _retreatMin , _attackMinValue,
@@ -855,11 +855,11 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 					Mathf.Sin(degree) * distance;
 				// Only depth is clamped into the field, so x may land outside the movable range.
 				positionZ = Mathf.Clamp( positionZ ,
-					MonoBasicLevel.levelManager.GetMovableRange() ,
-					MonoBasicLevel.levelManager.GetFieldDepth());
+					MonoBasicLevel.levelManager.GetLowerZ() ,
+					MonoBasicLevel.levelManager.GetUpperZ());
 					
 				// Positions are truncated to int before the barrier is made.
-				MonoBasicLevel.levelManager.GetIceBergManager().IceBergMake(
+				MonoBasicLevel.levelManager.GetStaticObjectManager().AddIcebergBarrier(
 					(int)positionX , (int)positionZ ,
 						_playerState.GetVariableTrap());
 			}
@@ -879,11 +879,11 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 				positionZ = target.z + 
 					Mathf.Sin(degree) * distance;
 				positionZ = Mathf.Clamp( positionZ ,
-					MonoBasicLevel.levelManager.GetMovableRange() ,
-					MonoBasicLevel.levelManager.GetFieldDepth());
+					MonoBasicLevel.levelManager.GetLowerZ() ,
+					MonoBasicLevel.levelManager.GetUpperZ());
 				
 				BaseBarrier barrier = 
-						MonoBasicLevel.levelManager.GetIceBergManager().IceBergMake(
+						MonoBasicLevel.levelManager.GetStaticObjectManager().AddIcebergBarrier(
 							(int)positionX , (int)positionZ ,
 								_playerState.GetVariableTrap());
 			}

@@ -32,7 +32,7 @@ public class BaseFlyNPC : BaseNPCG
     [NonSerialized]
     protected static int DieFlashRate=4;
     
-    public BaseFlyNPC(GameObject npcObj, int pSkillId, int pNeedHP, int pHP, int pMoveSpeed, List<int> pDropItemProbList, List<int> pDropItemIdList, List<int> pDropItemLvList, List<int> pDropItemCountList, List<int> pDropFrequencyList, bool pDropCoin, bool pDropExp, int pCoinNum)
+    public BaseFlyNPC(GameObject npcObj, int pSkillId, int pNeedHP, bool pHP, int pMoveSpeed, List<int> pDropItemProbList, List<int> pDropItemIdList, List<int> pDropItemLvList, List<int> pDropItemCountList, List<int> pDropFrequencyList, bool pDropCoin, bool pDropExp, int pCoinNum)
         :
         base(npcObj, pSkillId, pNeedHP, pHP, pMoveSpeed, pDropItemProbList, pDropItemIdList, pDropItemLvList, pDropItemCountList, pDropFrequencyList, pDropCoin, pDropExp, pCoinNum)
     {
@@ -58,7 +58,7 @@ public class BaseFlyNPC : BaseNPCG
         _soundList.Add(audioFly as AudioSource);
         return;
     }
-    protected override void InitState(bool pIsSummoned)
+    protected override void ResetState(bool pIsSummoned)
     {
         // A random start delay keeps eye flaps out of step between units.
         _flapEyeLeftTime=((UnityEngine.Random.value) * MaxFlapEyeTime);
@@ -143,7 +143,7 @@ public class BaseFlyNPC : BaseNPCG
         _clashAttacker=null;
         return;
     }
-    protected override void _UpdateVisual()
+    protected override void __n7a53cc5deb60512f3dacacc7()
     {
         // When the external state handles the visuals, this frame's animation logic is skipped
         // entirely.
@@ -242,7 +242,7 @@ public class BaseFlyNPC : BaseNPCG
             {
                 // Attacks start only once the cooldown has gone negative, and never while blinded
                 // or sheeped.
-                if(CanAttack() && !(_attackCDTimeLeft >= 0))
+                if(CanStartAttack() && !(_attackCDTimeLeft >= 0))
                 {
                     _currentState=STATE_ATTACK;
                     _currentStateTimeLeft=((float)(STATE_TIME_INTERVAL[STATE_ATTACK]));
@@ -300,11 +300,11 @@ public class BaseFlyNPC : BaseNPCG
         }
         else if(_ShouldTargetPlayer())
         {
-            posTarget=MonoBasicLevel.levelManager._GetCurrTower().GetPosition();
+            posTarget=MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
         else
         {
-            posTarget=MonoBasicLevel.levelManager._GetCurrTower().GetPosition();
+            posTarget=MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
         float xDiff=_npcTransform.position.x - posTarget.x;
         float zDiff=_npcTransform.position.z - posTarget.z;
@@ -387,9 +387,9 @@ public class BaseFlyNPC : BaseNPCG
         UpdateClashAttacker();
         return;
     }
-    public override void OnDie(bool pByChar, bool pRetreat)
+    protected override void HandleDeath(bool pByChar, bool pRetreat)
     {
-        base.OnDie(pByChar, pRetreat);
+        base.HandleDeath(pByChar, pRetreat);
         if(!(_InFormation()))
         {
             int valState=0;
@@ -460,20 +460,20 @@ public class BaseFlyNPC : BaseNPCG
         }
         return;
     }
-    protected override bool CanAttack()
+    public override bool CanStartAttack()
     {
         // Out-of-bounds units never start an attack, whatever the base rules say.
         if(IsOutOfBounds())
         {
             return false;
         }
-        return base.CanAttack();
+        return base.CanStartAttack();
     }
     protected override bool IsOutOfBounds()
     {
         // True only while dead and more than 30 units below the row's min Z or more than 40 above
         // its max Z. For a row spanning 100 to 500, Z of 69 or 541 counts as out of bounds.
-        return IsDead() && (((_npcTransform.position.z < ((float)(MonoBasicLevel.levelManager._GetCurrRowWorldMinZ()-30))) || ((_npcTransform.position.z > ((float)(MonoBasicLevel.levelManager._GetCurrRowWorldMaxZ()+40))))));
+        return IsDead() && (((_npcTransform.position.z < ((float)(MonoBasicLevel.levelManager.GetLowerZ()-30))) || ((_npcTransform.position.z > ((float)(MonoBasicLevel.levelManager.GetUpperZ()+40))))));
     }
     public override float GetMaxZ()
     {

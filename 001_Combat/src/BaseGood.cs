@@ -49,7 +49,7 @@ public class BaseGood : BaseStaticObject {
         // call.
         _activeSound = (AudioSource)((GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ItemSounds[StaticObjectData.GetSoundID(_typeID)]) as GameObject)).GetComponent(typeof(AudioSource));
         _activeSound.loop = false;
-        _shadow = MonoBasicLevel.levelManager.GetStaticObjMaskMgr().AddShade(_staticObjTransform);
+        _shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_staticObjTransform);
         _particleEffect = Object.Instantiate(AssetBundleDataV2.LoadAsset(PARTICLE_EFFECT_RESOURCES_PATH) as GameObject) as GameObject;
         _particleEffect.transform.position = _staticObjTransform.position;
         Vector3 loc = _particleEffect.transform.position;
@@ -128,7 +128,7 @@ public class BaseGood : BaseStaticObject {
     public override void Tick () {
         base.Tick();
         // While the level timer is paused, the pickup sound is paused with it.
-        if (MonoBasicLevel.levelManager.isTimmingPause()) {
+        if (MonoBasicLevel.levelManager.IsInActionState()) {
             if (_activeSound.isPlaying) _activeSound.Pause();
         } else {
             // Play resumes only a sound that was already part-way through. Time 0 means it never
@@ -155,8 +155,8 @@ public class BaseGood : BaseStaticObject {
     public override int GetTeam() {
         // Radius for this type plus the level's add-on. VIP classes add a second bonus when it is
         // positive, e.g. 2 + 1 + 1 = 4.
-        int value = StaticObjectData.GetRadius(_typeID) + MonoBasicLevel.levelManager.getGameData().RAG_PICKER_ADD_RADIUS.value;
-        if (MonoBasicLevel.levelManager.getGameData().VIP_RAG_PICKER_ADD_RADIUS.value > 0) if (EntityClassifier.inClasses(_typeID, new int[]{EntityData.VIP_CLASS_1, EntityData.VIP_CLASS_2, EntityData.VIP_CLASS_3})) value += MonoBasicLevel.levelManager.getGameData().VIP_RAG_PICKER_ADD_RADIUS.value;
+        int value = StaticObjectData.GetRadius(_typeID) + MonoBasicLevel.levelManager.GetPlayer().RAG_PICKER_ADD_RADIUS.value;
+        if (MonoBasicLevel.levelManager.GetPlayer().VIP_RAG_PICKER_ADD_RADIUS.value > 0) if (EntityClassifier.inClasses(_typeID, new int[]{EntityData.VIP_CLASS_1, EntityData.VIP_CLASS_2, EntityData.VIP_CLASS_3})) value += MonoBasicLevel.levelManager.GetPlayer().VIP_RAG_PICKER_ADD_RADIUS.value;
         return value;
     }
 }

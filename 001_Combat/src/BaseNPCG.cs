@@ -26,7 +26,7 @@ public class BaseNPCG : BaseNPC
 
     protected bool _retreatHit;
 
-    public BaseNPCG(GameObject gameObj, int posidx, int randseed, int original_speed, int original_hp, List<int> init_item_types, List<int> init_item_nums, List<int> init_item_ratios, List<int> final_item_types, List<int> final_item_ratios, bool final_item_exist, bool vertical_move, int enamy_speed)
+    public BaseNPCG(GameObject gameObj, int posidx, int randseed, bool original_speed, int original_hp, List<int> init_item_types, List<int> init_item_nums, List<int> init_item_ratios, List<int> final_item_types, List<int> final_item_ratios, bool final_item_exist, bool vertical_move, int enamy_speed)
         : base(gameObj, posidx, randseed, original_speed, original_hp, init_item_types, init_item_nums, init_item_ratios, final_item_types, final_item_ratios, final_item_exist, vertical_move, enamy_speed)
     {
         // The Animator must exist on the view object; every per-frame step below dereferences it
@@ -69,7 +69,7 @@ public class BaseNPCG : BaseNPC
             _npcTransform.localScale = Vector3.one * _originLocalScale;
 
         // While paused, the frame ends here, so no movement, buffs, timers or HP bar update run.
-        if (MonoBasicLevel.levelManager.IsPaused()) {
+        if (MonoBasicLevel.levelManager.IsInActionState()) {
             if (_npcAnimator.speed != 0) {
                 _npcAnimator.speed = 0;
                 for (int i = 0; i < _soundList.Count; i++)

@@ -154,7 +154,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 	{
 		// While the level reports true, a playing explosion sound is paused. Once it is false, a
 		// sound with a nonzero time is resumed unless audio is muted.
-		if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			if (_explodeSound.isPlaying)
 			{
@@ -199,7 +199,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 				// Passes a copy, so the black hole cannot change this arrow's _interactiveType
 				// list.
 				list.AddRange(_interactiveType.ToArray());
-				BaseExplosion blackHole = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nd2b626dae0c97499d0cc2bdc(_dynamicObjTransform.position, _playerOwner, _playerState, list, _attackValue, _criticalRate, _attackRadius, _retreatMax, _retreatMin, _attackMinValue, DynamicObjectData.ThresholdA, DynamicObjectData.ThresholdB, DynamicObjectData.ThresholdC, 5, new CompilerGenerated.ParticleCallback(((ShurikenParticleManager)MonoBasicLevel.levelManager.__n7a53cc5deb60512f3dacacc7()).SpawnElevated));
+				BaseExplosion blackHole = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnBaseExplosion(_dynamicObjTransform.position, _playerOwner, _playerState, list, _attackValue, _criticalRate, _attackRadius, _retreatMax, _retreatMin, _attackMinValue, DynamicObjectData.ThresholdA, DynamicObjectData.ThresholdB, DynamicObjectData.ThresholdC, 5, new CompilerGenerated.ParticleCallback(((ShurikenParticleManager)MonoBasicLevel.levelManager.GetShurikenParticleManager()).SpawnElevated));
 			}
 			if (flag)
 			{
@@ -231,7 +231,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 					SpawnBlastWave();
 				}
 			}
-			MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(ShakeStrengthX, ShakeStrengthY);
+			MonoBasicLevel.levelManager.GetMainCamera().Shake(ShakeStrengthX, ShakeStrengthY);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 			{
 				_explodeSound.Play();
@@ -246,7 +246,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 	public virtual void SpawnBlastWave()
 	{
 		// Position is cut to whole units. The direction flag is true when the arrow flies left.
-		BlastWave blastWave = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n907fc8ee5625eb4ce539e155(_playerOwner, _playerState, (int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, 0.5f, _blastWaveDamage, _speedX < 0);
+		BlastWave blastWave = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnBlastWave(_playerOwner, _playerState, (int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, 0.5f, _blastWaveDamage, _speedX < 0);
 	}
 
 	public virtual void ApplyWeaponEffects()
@@ -257,20 +257,20 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 			string text = array[i];
 			if (text == "wide_fire")
 			{
-				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__ndf5a59a3fc11519aaa5e9566((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__na8d5dd63fba471ebcb1f3e8f(), _playerState.__n2d8a2f07b3508ed650e91220(), _playerState.__na7f9045547466ec8dd4ae6db(), _playerOwner);
+				MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArea((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__na8d5dd63fba471ebcb1f3e8f(), _playerState.__n2d8a2f07b3508ed650e91220(), _playerState.__na7f9045547466ec8dd4ae6db(), _playerOwner);
 			}
 			else if (text == "area_hp_regen")
 			{
-				HPArea hPArea = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nf94d7226f46fe9ddfec9f135((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nab34c342b3b99152861b162b(), _playerState.__n91f2c23bfd965fd6fbf8c7b3(), _playerState.__n0c5490ca2f6d61c2d410e790(), _playerOwner);
+				HPArea hPArea = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateHPArea((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nab34c342b3b99152861b162b(), _playerState.__n91f2c23bfd965fd6fbf8c7b3(), _playerState.__n0c5490ca2f6d61c2d410e790(), _playerOwner);
 			}
 			else if (text == "area_stimulate")
 			{
-				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n5c6037e17112ad2502ced33a((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nb4cc09a903fa62a167ff8ad0(), _playerState.__n5ea6d85d0fbe5fe428c0ac09(), _playerState.__n14c85afd45ee6028313acea4(), _playerOwner);
+				MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnStimulateArea((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nb4cc09a903fa62a167ff8ad0(), _playerState.__n5ea6d85d0fbe5fe428c0ac09(), _playerState.__n14c85afd45ee6028313acea4(), _playerOwner);
 			}
 			else if (text == "cluster_bomb")
 			{
 				// Cluster bombs roll their own crit with the same rate, separate from _isCritical.
-				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n4e354948009000152409650b((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__n92eba72bd612cf1d4846597b(), _playerState.__nc3cc23dd4a7202e19f344b6a(), _playerState.__n70c756aca20fa6fa9a13a080(_criticalRate), _playerOwner);
+				MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnClusterBombs((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__n92eba72bd612cf1d4846597b(), _playerState.__nc3cc23dd4a7202e19f344b6a(), _playerState.__n70c756aca20fa6fa9a13a080(_criticalRate), _playerOwner);
 			}
 		}
 	}
@@ -658,11 +658,11 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		// key throws, so a new arrow weapon must be added to this list.
 		if (text == "rpg_arrow_1" || text == "rpg_arrow_2" || text == "rpg_arrow_3" || text == "rpg_arrow_4" || text == "rpg_arrow_5" || text == "rpg_arrow_6" || text == "rpg_arrow_7" || text == "rpg_arrow_8" || text == "rpg_arrow_9" || text == "rpg_arrow_10" || text == "rpg_arrow_11" || text == "rpg_arrow_12" || text == "rpg_arrow_13" || text == "rpg_arrow_14" || text == "rpg_arrow_15" || text == "rpg_arrow_16" || text == "rpg_arrow_17" || text == "rpg_arrow_18" || text == "rpg_arrow_19" || text == "rpg_arrow_20" || text == "rpg_arrow_cluster_1" || text == "rpg_arrow_cluster_2" || text == "place_rpg_battery_1" || text == "place_rpg_battery_2")
 		{
-			MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__ne52d9c508c502347344d8c07(vector);
+			MonoBasicLevel.levelManager.GetParticleManager().__ne52d9c508c502347344d8c07(vector);
 		}
 		else if (text == "rpg_arrow_summon_1" || text == "rpg_arrow_summon_2")
 		{
-			MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__nab897fbdedfa502b2d839b6a(vector);
+			MonoBasicLevel.levelManager.GetParticleManager().__nab897fbdedfa502b2d839b6a(vector);
 		}
 		else if (!(text == "rpg_arrow_blackhole_1" || text == "rpg_arrow_blackhole_2"))
 		{

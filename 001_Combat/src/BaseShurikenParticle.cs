@@ -75,7 +75,7 @@ public class BaseShurikenParticle : BaseParticle
 
 	public virtual void ReturnToPool()
 	{
-		MonoBasicLevel.levelManager.__n7a53cc5deb60512f3dacacc7().ReturnParticle(GetTypeId(), this);
+		MonoBasicLevel.levelManager.GetShurikenParticleManager().ReturnParticle(GetTypeId(), this);
 		// Clearing after returning drops any particles still alive so none show on reuse.
 		_particleTransform.particleSystem.Clear();
 	}

@@ -57,7 +57,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
     /// </summary>
     public virtual void Tick()
     {
-        if ( MonoBasicLevel.levelManager.IsLevelOver() )
+        if ( MonoBasicLevel.levelManager.IsFinishedState() )
         {
             if ( _staticObjAnimation[_staticObjAnimation.clip.name].speed != 0 )
             {

@@ -140,7 +140,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 		if(SlowRatio == -1) _slowRatio = ParticleData.fhl; else _slowRatio = SlowRatio;
 		_hitGroundCount = 0;
    		// The shadow follows this transform. Release is responsible for marking it for removal.
-   		_shadow = MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, shadowScale);
+   		_shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, shadowScale);
 
 
    		_playerState = playerState;
@@ -219,7 +219,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 	protected override void __n7a53cc5deb60512f3dacacc7() { }
 
 	protected override void UpdateState() {
-		if(MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293()) {
+		if(MonoBasicLevel.levelManager.IsInActionState()) {
 			if(_explodeSound.isPlaying) _explodeSound.Pause();
 		} else {
 			// A non-zero play time means the sound had started and was paused, so it is resumed. A
@@ -294,11 +294,11 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 
 			if(funcName == "wide_fire") {
 				// Positions are truncated to whole numbers before the area is placed.
-				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__ndf5a59a3fc11519aaa5e9566((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__na8d5dd63fba471ebcb1f3e8f(), _playerState.__n2d8a2f07b3508ed650e91220(), _playerState.__na7f9045547466ec8dd4ae6db(),_playerOwner);
+				MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnFireArea((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__na8d5dd63fba471ebcb1f3e8f(), _playerState.__n2d8a2f07b3508ed650e91220(), _playerState.__na7f9045547466ec8dd4ae6db(),_playerOwner);
 			} else if(funcName == "area_hp_regen") {
-				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nf94d7226f46fe9ddfec9f135((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nab34c342b3b99152861b162b(), _playerState.__n91f2c23bfd965fd6fbf8c7b3(), _playerState.__n0c5490ca2f6d61c2d410e790(),_playerOwner);
+				MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateHPArea((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nab34c342b3b99152861b162b(), _playerState.__n91f2c23bfd965fd6fbf8c7b3(), _playerState.__n0c5490ca2f6d61c2d410e790(),_playerOwner);
 			} else if(funcName == "area_stimulate") {
-				MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n5c6037e17112ad2502ced33a((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nb4cc09a903fa62a167ff8ad0(), _playerState.__n5ea6d85d0fbe5fe428c0ac09(), _playerState.__n14c85afd45ee6028313acea4(),_playerOwner);
+				MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnStimulateArea((int)_dynamicObjTransform.position.x, (int)_dynamicObjTransform.position.z, _playerState.__nb4cc09a903fa62a167ff8ad0(), _playerState.__n5ea6d85d0fbe5fe428c0ac09(), _playerState.__n14c85afd45ee6028313acea4(),_playerOwner);
 			}
 		}
 	}
@@ -335,7 +335,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 	/// </summary>
 	public override void Kill() {
 
-		MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__ne52d9c508c502347344d8c07(_dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().__ne52d9c508c502347344d8c07(_dynamicObjTransform.position);
 		if(!AudioGeneralLogicV2.IsSoundMuted()) _explodeSound.Play();
 		MarkToDestroy();
 	}
@@ -364,7 +364,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 		float ratio = _immobilizeRatio - rand;
 		float randomValue = UnityEngine.Random.value;
 		// This cap applies only to this roll, not to the summon or paralyze rolls.
-		if(MonoBasicLevel.levelManager.__nbd6e29718aa3b7dd0d1df56c()) ratio = Mathf.Min(ratio, PvPGeneralLogic.kre);
+		if(MonoBasicLevel.levelManager.IsPvPLevel()) ratio = Mathf.Min(ratio, PvPGeneralLogic.kre);
 
  		return randomValue <= ratio ? true : false;
 	}

@@ -294,7 +294,7 @@ public class BaseWingman : BaseDynamicObject
 		_orgionalScale = _dynamicObjTransform.localScale.z * 0.8f;
 		_dynamicObjTransform.localScale = Vector3.one * _orgionalScale;
 		_nowANI_Type = ANI_TYPE.FLYING;
-		_shadow = MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, 0.6f);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, 0.6f);
 		InitVisuals();
 		if (UseShowSequence)
 		{
@@ -316,7 +316,7 @@ public class BaseWingman : BaseDynamicObject
 			Vector3 position = transform.position;
 			position.y += 20f;
 			position.z += 1f;
-			_glowBall = MonoBasicLevel.levelManager.__n7a53cc5deb60512f3dacacc7().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frd, position);
+			_glowBall = MonoBasicLevel.levelManager.GetShurikenParticleManager().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frd, position);
 			_glowBall.GetTransform().parent = transform;
 			if (UseShowSequence)
 			{
@@ -366,7 +366,7 @@ public class BaseWingman : BaseDynamicObject
 
 	protected override void UpdateState()
 	{
-		if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			if (_shootSound.isPlaying)
 			{
@@ -537,16 +537,16 @@ public class BaseWingman : BaseDynamicObject
 		_dynamicObjTransform.position = position2;
 		// z is clamped to the level's z bounds after moving, so drift and recoil cannot push the
 		// wingman off the playfield depth.
-		if (_dynamicObjTransform.position.z > MonoBasicLevel.levelManager.__nd26b715881de3752c4e857a1())
+		if (_dynamicObjTransform.position.z > MonoBasicLevel.levelManager.GetUpperZ())
 		{
 			Vector3 position3 = _dynamicObjTransform.position;
-			position3.z = MonoBasicLevel.levelManager.__nd26b715881de3752c4e857a1();
+			position3.z = MonoBasicLevel.levelManager.GetUpperZ();
 			_dynamicObjTransform.position = position3;
 		}
-		else if (_dynamicObjTransform.position.z < MonoBasicLevel.levelManager.__n4e354948009000152409650b())
+		else if (_dynamicObjTransform.position.z < MonoBasicLevel.levelManager.GetLowerZ())
 		{
 			Vector3 position4 = _dynamicObjTransform.position;
-			position4.z = MonoBasicLevel.levelManager.__n4e354948009000152409650b();
+			position4.z = MonoBasicLevel.levelManager.GetLowerZ();
 			_dynamicObjTransform.position = position4;
 		}
 		// Target height is the depth-based ground height (z times the FOV tangent) plus the
@@ -650,12 +650,12 @@ public class BaseWingman : BaseDynamicObject
 		{
 			_shootSound.Play();
 		}
-		MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n4a095b18e3bbcbddb68389e0(_dynamicObjTransform.position.x + 15f * num, _dynamicObjTransform.position.z, _targetNPC, IsPlayer(), _attackValue.value, _playerOwner, _wingmanID);
+		MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnAutomissle(_dynamicObjTransform.position.x + 15f * num, _dynamicObjTransform.position.z, _targetNPC, IsPlayer(), _attackValue.value, _playerOwner, _wingmanID);
 	}
 
 	private void UpdateTarget()
 	{
-		if (!MonoBasicLevel.levelManager.__nab897fbdedfa502b2d839b6a())
+		if (!MonoBasicLevel.levelManager.IsRunningState())
 		{
 			return;
 		}
@@ -663,20 +663,20 @@ public class BaseWingman : BaseDynamicObject
 		if (_findTargetTimeLeft < 0f)
 		{
 			_findTargetTimeLeft = REFIND_TARGETNPC_CD;
-			if (MonoBasicLevel.levelManager.__nbd6e29718aa3b7dd0d1df56c())
+			if (MonoBasicLevel.levelManager.IsPvPLevel())
 			{
 				if (_playerOwner.IsSpecialType())
 				{
-					_targetNPC = MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n77adfc95029e73b173f60e55();
+					_targetNPC = MonoBasicLevel.levelManager.GetPlayerManager().__n77adfc95029e73b173f60e55();
 				}
 				else
 				{
-					_targetNPC = MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__nf299791cddd3d6664f667084();
+					_targetNPC = MonoBasicLevel.levelManager.GetPlayerManager().__nf299791cddd3d6664f667084();
 				}
 			}
 			else
 			{
-				_targetNPC = MonoBasicLevel.levelManager.__n7c2f2290b282a9630f38a244().__n4bf5122f344554c53bde2ebb();
+				_targetNPC = MonoBasicLevel.levelManager.GetPlayerManager().__n4bf5122f344554c53bde2ebb();
 			}
 		}
 		if (!RuntimeServices.EqualityOperator(null, _targetNPC))
@@ -743,7 +743,7 @@ public class BaseWingman : BaseDynamicObject
 		_dynamicObjTransform.localScale = Vector3.one * _orgionalScale;
 		if (RuntimeServices.EqualityOperator(_shadow, null))
 		{
-			_shadow = MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, 0.6f);
+			_shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, 0.6f);
 		}
 		if (_glowBall != null)
 		{

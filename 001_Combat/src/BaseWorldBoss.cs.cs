@@ -5,12 +5,12 @@ using UnityEngine;
 [System.Serializable]
 public class BaseWorldBoss : BaseBoss
 {
-	public BaseWorldBoss(GameObject objInput, int intArg1, int intArg2, int intArg3, int intArg4, List<int> listArg1, List<int> listArg2, List<int> listArg3, List<int> listArg4, List<int> listArg5, bool flagArg1, bool flagArg2, int intArg5, int intArg6)
+	public BaseWorldBoss(GameObject objInput, int intArg1, int intArg2, bool intArg3, int intArg4, List<int> listArg1, List<int> listArg2, List<int> listArg3, List<int> listArg4, List<int> listArg5, bool flagArg1, bool flagArg2, int intArg5, int intArg6)
 		: base(objInput, intArg1, intArg2, intArg3, intArg4, listArg1, listArg2, listArg3, listArg4, listArg5, flagArg1, flagArg2, intArg5, intArg6)
 	{
 	}
 
-	protected override void OnHurt(bool fromPlayer, float damage, int attackType, int hitType, int textType, int leechType, int flyTextMode, BasicPlayer attacker)
+	protected override void ApplyHit(bool fromPlayer, float damage, int attackType, int hitType, int textType, int leechType, int flyTextMode, BasicPlayer attacker)
 	{
 		// Hits on a boss already at zero HP, or hits of zero damage, are ignored entirely.
 		if (_HP.__n2b4c342f5433ebe591a1da77() || damage == 0f)
@@ -35,7 +35,7 @@ public class BaseWorldBoss : BaseBoss
 					GameObject gameObject;
 					if (flyTextMode == 1)
 					{
-						gameObject = MonoBasicLevel.levelManager.__n50cff72c8e550546d661ec23().__n76041893ded822cad95e7825(textType, (int)damage, _npcTransform.position, true);
+						gameObject = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(textType, (int)damage, _npcTransform.position, true);
 						if (_continuesHurtFlyText.Count > 0)
 						{
 							// A missing or destroyed last text counts as already far enough away,
@@ -61,7 +61,7 @@ public class BaseWorldBoss : BaseBoss
 					}
 					else
 					{
-						gameObject = MonoBasicLevel.levelManager.__n50cff72c8e550546d661ec23().__n76041893ded822cad95e7825(textType, (int)damage, _npcTransform.position, false);
+						gameObject = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(textType, (int)damage, _npcTransform.position, false);
 					}
 					if (!attacker.__nad007c5c39db8f02734805c4())
 					{
@@ -80,8 +80,8 @@ public class BaseWorldBoss : BaseBoss
 						if (__ncd3d0eba4b4b2f92d3505cb5() && !__n97203c850a13dee500082b8a())
 						{
 							Vector3 vector2 = attacker.GetPosition();
-							float num5 = NPCData.ScaleAi20 * NPCData.bnf[MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a()];
-							NPCElectThunder thunder = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n8d7f7d4d96368539325e532f((int)vector2.x, (int)vector2.z, num5, NPCData.bmr, NPCData.TimeC120);
+							float num5 = NPCData.ScaleAi20 * NPCData.bnf[MonoBasicLevel.levelManager.GetDesignLevelIndex()];
+							NPCElectThunder thunder = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpcElectThunder((int)vector2.x, (int)vector2.z, num5, NPCData.bmr, NPCData.TimeC120);
 							__nfe1c811e922813a94675d5a8(true);
 						}
 						attacker.ApplyLeech(num4, leechType);
@@ -98,7 +98,7 @@ public class BaseWorldBoss : BaseBoss
 					float y3 = _npcTransform.position.y + vector3.y;
 					Vector3 position2 = _npcTransform.position;
 					Vector3 npcPosAfterHit = new Vector3(x2, y3, position2.z);
-					MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n7cb7c4547cf2653590d7a9ac(npcPosAfterHit, fromPlayer);
+					MonoBasicLevel.levelManager.GetParticleManager().__n7cb7c4547cf2653590d7a9ac(npcPosAfterHit, fromPlayer);
 					switch (hitType)
 					{
 					case 3:
@@ -120,10 +120,10 @@ public class BaseWorldBoss : BaseBoss
 		{
 			MonoGizmoManager.GetInstance().PopupTextAtWorld(_npcTransform.position, "-" + damage.ToString("F2"));
 		}
-		MonoBasicLevel.levelManager.__nee9040f65c341855e070ff43(damage);
+		MonoBasicLevel.levelManager.SetDesignValue(damage);
 	}
 
-	public override void ApplyKnockbackDamage(int a, float b)
+	public override void TakeDamage(int a, float b)
 	{
 	}
 }

@@ -94,7 +94,7 @@ public class BasicCamera
     public virtual void UpdateCameraMovement()
     {
         // The left limit is re-read every frame because the level's left border can move.
-        _cameraLeftX = MonoBasicLevel.levelManager.GetLeftBorderX() + GlobalVars.GetScreenWidthForAspect() / 2;
+        _cameraLeftX = MonoBasicLevel.levelManager.GetLeftX() + GlobalVars.GetScreenWidthForAspect() / 2;
         // Frame-rate-dependent easing moves the camera a fraction deltaTime*4 of the remaining
         // distance each frame. At 60 fps that is about 6.7%.
         Vector3 newPos = Vector3.Lerp(_cameraTransform.position, _getCameraCastPos(), Time.deltaTime * CAMERA_FOLLOW_PLAYER_LERP_SPEED);
@@ -129,7 +129,7 @@ public class BasicCamera
         {
             BasicPlayer player = null;
 
-            player = MonoBasicLevel.levelManager.GetLocalPlayer();
+            player = MonoBasicLevel.levelManager.GetPlayer();
             Vector3 pos = player.GetPosition();
             // The offset is applied in opposite directions depending on IsPlayer.
             if (player.IsPlayer())

@@ -100,7 +100,7 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 		
 		ApplyVipRagPickerRadius();
 
-		_controller = MonoBasicLevel.levelManager.getJoystick();
+		_controller = MonoBasicLevel.levelManager.GetUIController();
 		
 		// One state is created per slot, including empty slots, so _weaponStateList always has
 		// DefaultSlotCount entries.
@@ -123,12 +123,12 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 		Vector3 targetPlayerCenter = _playerTransform.position;
 		bool isPlayer = IsPlayer();
 		// The reset uses the start position set above.
-		_currentWeaponState.ResetPlayer(targetPlayerCenter,isPlayer);
-		_currentWeaponState.ResetShotAtInterval();
+		_currentWeaponState.ResetState(targetPlayerCenter,isPlayer);
+		_currentWeaponState.Activate();
 				
 		// HP for the view comes from the chosen weapon state, so this call must follow its
 		// selection.
-		UpdateRoleView( _currentWeaponState.getMaxHP() );
+		UpdateRoleView( _currentWeaponState.GetWeaponTex() );
 
 		
 		// The start position is applied again after the weapon reset and view update, so the grid
@@ -170,7 +170,7 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 		_blockEffectView.transform.parent = _playerTransform;
 		// The effect is kept out of per-frame updates for ParticleData.MAX_LAST_FRAME plus 10
 		// frames.
-		MonoBasicLevel.levelManager.getPXManager().AddObjectToNotUpdatedObjectList(_blockEffectView, ParticleData.MAX_LAST_FRAME + 10);
+		MonoBasicLevel.levelManager.GetParticleManager().AddObjectToNotUpdatedObjectList(_blockEffectView, ParticleData.MAX_LAST_FRAME + 10);
 		
 		_blockAudioSource = ((GameObject)GameObject.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.Npc370GirlStrikeBlockSound))).GetComponent(typeof(AudioSource)) as AudioSource;
 		// A block sound plays once per trigger rather than looping.
@@ -254,7 +254,7 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 		
 		addFirstApperContinuesText();
 		
-		_shadow = MonoBasicLevel.levelManager.getShadowManager().createBlendShowPlayerShadow(_playerTransform);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().createBlendShowPlayerShadow(_playerTransform);
 		
 		List<BaseCharacterFace> baseFaceList = new List<BaseCharacterFace>();
 		baseFaceList.Add(new PlayerNormalFace(_roleIID));

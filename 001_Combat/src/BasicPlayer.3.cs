@@ -16,7 +16,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		float roleHp = RoleGeneralLogic.rfz(_roleIID);
 		// Outside level modes that allow item bonuses, the multiplier stays at 1, leaving the
 		// total unchanged.
-		float playerItemHp =  MonoBasicLevel.levelManager.levelModeMethod() ? PlayerData.fpe(false) : 1f;
+		float playerItemHp =  MonoBasicLevel.levelManager.IsPvPLevel() ? PlayerData.fpe(false) : 1f;
 		HitPoints = new BoundedResource( ( roleLevelHp + costumeHp + roleHp ) * ( 1 + HP_RATIO.value ) * playerItemHp, true );
 	}
 }

@@ -852,26 +852,26 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// Each buff below is added once, after both passes, using the final combined values. The
 		// bool returned by AddBuff is not acted on.
 		if (cgBEvilKingEye) {
-			bool __ = _buffManager.AddBuff(new EvilKingEyeBuff(this, EVIL_KING_EYE_CD.value));
+			bool __ = _buffManager.TryAddBuff(new EvilKingEyeBuff(this, EVIL_KING_EYE_CD.value));
 		}
 		if (cgBFireAura) {
-			bool __ = _buffManager.AddBuff(new FireAuraBuff(this, FIRE_AURA_DAMAGE.value, FIRE_AURA_RANGE.value));
+			bool __ = _buffManager.TryAddBuff(new FireAuraBuff(this, FIRE_AURA_DAMAGE.value, FIRE_AURA_RANGE.value));
 		}
 		if (cgBLightningShield) {
-			bool __ = _buffManager.AddBuff(new LightningShieldBuff(this, LIGHTNING_SHIELD_DAMAGE.value, LIGHTNING_SHIELD_RATIO.value, LIGHTNING_SHIELD_TIME.value));
+			bool __ = _buffManager.TryAddBuff(new LightningShieldBuff(this, LIGHTNING_SHIELD_DAMAGE.value, LIGHTNING_SHIELD_RATIO.value, LIGHTNING_SHIELD_TIME.value));
 		}
 		if (cgBIceBlessing) {
-			bool __ = _buffManager.AddBuff(new IceBlessingBuff(this, ICE_BLESSING_TIME_UP.value));
+			bool __ = _buffManager.TryAddBuff(new IceBlessingBuff(this, ICE_BLESSING_TIME_UP.value));
 		}
 		if (cgBFireBlessing) {
-			bool __ = _buffManager.AddBuff(new FireBlessingBuff(this, FIRE_BLESSING_TIME_UP.value));
+			bool __ = _buffManager.TryAddBuff(new FireBlessingBuff(this, FIRE_BLESSING_TIME_UP.value));
 		}
-		if (cgBLiveMusic) _buffManager.AddBuff(new LiveMusicBuff(this));
+		if (cgBLiveMusic) _buffManager.TryAddBuff(new LiveMusicBuff(this));
 		if (cgBChristmasSnow) {
-			bool __ = _buffManager.AddBuff(new ChristmasSnowBuff(this));
+			bool __ = _buffManager.TryAddBuff(new ChristmasSnowBuff(this));
 		}
 		if (cgBHalloweenPumpkin) {
-			bool __ = _buffManager.AddBuff(new HalloweenPumpkinBuff(this));
+			bool __ = _buffManager.TryAddBuff(new HalloweenPumpkinBuff(this));
 		}
 		// The conditional particles below are only instantiated when their passive is present, and
 		// they start with emission off. Their fields stay unset otherwise.
@@ -919,15 +919,15 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// These buffs depend on the accumulated stat values rather than on a flag, so any source
 		// that pushes the value above 0 enables them.
 		if (HPR_VALUE.value > 0) {
-			bool __ = _buffManager.AddBuff(new MedicBuff(this));
+			bool __ = _buffManager.TryAddBuff(new MedicBuff(this));
 		}
 		if (DE_HPR_RATIO.value > 0) {
-			bool __ = _buffManager.AddBuff(new PlayerBleedBuff(this));
+			bool __ = _buffManager.TryAddBuff(new PlayerBleedBuff(this));
 		}
-		if (AMMO_REGEN_RATIO.value > 0) _buffManager.AddBuff(new AmmoBuff(this));
+		if (AMMO_REGEN_RATIO.value > 0) _buffManager.TryAddBuff(new AmmoBuff(this));
 		// AstrictBuff is added only when some source changed the slow ratio away from 1.
 		if (ASTRICT_SLOW_RATIO.value != 1) {
-			bool __ = _buffManager.AddBuff(new AstrictBuff(ASTRICT_SLOW_RANGE.value, ASTRICT_SLOW_RATIO.value, this));
+			bool __ = _buffManager.TryAddBuff(new AstrictBuff(ASTRICT_SLOW_RANGE.value, ASTRICT_SLOW_RATIO.value, this));
 		}
 	}
 }

@@ -305,7 +305,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		this.ResetFlashers();
 		this.RefreshInteractives();
 		this.PlayReviveEffect();
-		this._shadow = MonoBasicLevel.levelManager.GetShadowManager().CreateShadow(this._playerTransform);
+		this._shadow = MonoBasicLevel.levelManager.GetParticleManager().CreateShadow(this._playerTransform);
 		this._isReviving = false;
 		if (GlobalVars.IsShadowEnabled)
 		{
@@ -315,51 +315,51 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// stats, 1 for ASTRICT_SLOW_RATIO, and 99999 for EVIL_KING_EYE_CD.
 		if (this.HPR_VALUE.value > 0)
 		{
-			this._buffManager.AddBuff(new MedicBuff(this));
+			this._buffManager.TryAddBuff(new MedicBuff(this));
 		}
 		if (this.DE_HPR_RATIO.value > 0)
 		{
-			this._buffManager.AddBuff(new PlayerBleedBuff(this));
+			this._buffManager.TryAddBuff(new PlayerBleedBuff(this));
 		}
 		if (this.AMMO_REGEN_RATIO.value > 0)
 		{
-			this._buffManager.AddBuff(new AmmoBuff(this));
+			this._buffManager.TryAddBuff(new AmmoBuff(this));
 		}
 		if (this.ASTRICT_SLOW_RATIO.value != 1f)
 		{
-			this._buffManager.AddBuff(new AstrictBuff(this.ASTRICT_SLOW_RANGE.value, this.ASTRICT_SLOW_RATIO.value, this));
+			this._buffManager.TryAddBuff(new AstrictBuff(this.ASTRICT_SLOW_RANGE.value, this.ASTRICT_SLOW_RATIO.value, this));
 		}
 		if (this.EVIL_KING_EYE_CD.value != 99999)
 		{
-			this._buffManager.AddBuff(new EvilKingEyeBuff(this, this.EVIL_KING_EYE_CD.value));
+			this._buffManager.TryAddBuff(new EvilKingEyeBuff(this, this.EVIL_KING_EYE_CD.value));
 		}
 		if (this.FIRE_AURA_DAMAGE.value > 0)
 		{
-			this._buffManager.AddBuff(new FireAuraBuff(this, this.FIRE_AURA_DAMAGE.value, this.FIRE_AURA_RANGE.value));
+			this._buffManager.TryAddBuff(new FireAuraBuff(this, this.FIRE_AURA_DAMAGE.value, this.FIRE_AURA_RANGE.value));
 		}
 		if (this.LIGHTNING_SHIELD_DAMAGE.value > 0)
 		{
-			this._buffManager.AddBuff(new LightningShieldBuff(this, this.LIGHTNING_SHIELD_DAMAGE.value, this.LIGHTNING_SHIELD_RATIO.value, this.LIGHTNING_SHIELD_TIME.value));
+			this._buffManager.TryAddBuff(new LightningShieldBuff(this, this.LIGHTNING_SHIELD_DAMAGE.value, this.LIGHTNING_SHIELD_RATIO.value, this.LIGHTNING_SHIELD_TIME.value));
 		}
 		if (this.ICE_BLESSING_TIME_UP.value > 0)
 		{
-			this._buffManager.AddBuff(new IceBlessingBuff(this, this.ICE_BLESSING_TIME_UP.value));
+			this._buffManager.TryAddBuff(new IceBlessingBuff(this, this.ICE_BLESSING_TIME_UP.value));
 		}
 		if (this.FIRE_BLESSING_TIME_UP.value > 0)
 		{
-			this._buffManager.AddBuff(new FireBlessingBuff(this, this.FIRE_BLESSING_TIME_UP.value));
+			this._buffManager.TryAddBuff(new FireBlessingBuff(this, this.FIRE_BLESSING_TIME_UP.value));
 		}
 		if (this.LIVE_MUSIC_NOTE.value > 0)
 		{
-			this._buffManager.AddBuff(new LiveMusicBuff(this));
+			this._buffManager.TryAddBuff(new LiveMusicBuff(this));
 		}
 		if (this.CHRISTMAS_SNOW.value > 0)
 		{
-			this._buffManager.AddBuff(new ChristmasSnowBuff(this));
+			this._buffManager.TryAddBuff(new ChristmasSnowBuff(this));
 		}
 		if (this.HALLOWEEN_PUMKIN.value > 0)
 		{
-			this._buffManager.AddBuff(new HalloweenPumpkinBuff(this));
+			this._buffManager.TryAddBuff(new HalloweenPumpkinBuff(this));
 		}
 	}
 	public virtual void RefreshInteractives()
@@ -390,7 +390,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		// While the level is paused, only the current weapon state keeps updating. The CV and buff
 		// managers are paused once and resumed on the first unpaused frame.
-		if (MonoBasicLevel.levelManager.IsPaused())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			this._currentWeaponState.UpdateState();
 			if (!this._CVManager.IsPaused())
@@ -399,7 +399,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			}
 			if (!this._buffManager.IsPaused())
 			{
-				this._buffManager.Pause();
+				this._buffManager.PauseBuffs();
 			}
 			return;
 		}
@@ -409,21 +409,21 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		if (this._buffManager.IsPaused())
 		{
-			this._buffManager.Resume();
+			this._buffManager.ResumeBuffs();
 		}
 		// When dead in duel mode, the player type decides which side wins. Any other type there is
 		// treated as an invalid state.
 		if (this.IsDead2())
 		{
-			if (MonoBasicLevel.levelManager.IsDuelMode())
+			if (MonoBasicLevel.levelManager.IsPvPLevel())
 			{
 				if (this._typeID == EntityData.PlayerTypeA)
 				{
-					MonoBasicLevel.levelManager.EndDuel(true);
+					MonoBasicLevel.levelManager.EndLevel(true);
 				}
 				else if (this._typeID == EntityData.PlayerTypeB)
 				{
-					MonoBasicLevel.levelManager.EndDuel(false);
+					MonoBasicLevel.levelManager.EndLevel(false);
 				}
 				else
 				{
@@ -439,18 +439,18 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 						// The save-me countdown runs only while it is positive. When it expires,
 						// it either ends the level (once the challenge or world boss revive limit
 						// is reached) or shows save-me, then restarts from DefaultTimeLeft.
-						if (!MonoBasicLevel.levelManager.IsGameOver() && this._toLevelSaveMeTimeLeft > 0)
+						if (!MonoBasicLevel.levelManager.IsFinishedState() && this._toLevelSaveMeTimeLeft > 0)
 						{
 							this._toLevelSaveMeTimeLeft -= Time.deltaTime;
 							if (this._toLevelSaveMeTimeLeft <= 0)
 							{
-								if ((MonoBasicLevel.levelManager.GetMapType() == MapGeneralLogicDataV2.ChallengeMapType && this.GetReviveTime() >= MapGeneralLogicDataV2.ChallengeReviveLimit) || (MonoBasicLevel.levelManager.GetMapType() == MapGeneralLogicDataV2.WorldBossMapType && this.GetReviveTime() >= WorldBossGeneralLogicData.ReviveLimit))
+								if ((MonoBasicLevel.levelManager.GetLevelType() == MapGeneralLogicDataV2.ChallengeMapType && this.GetReviveTime() >= MapGeneralLogicDataV2.ChallengeReviveLimit) || (MonoBasicLevel.levelManager.GetLevelType() == MapGeneralLogicDataV2.WorldBossMapType && this.GetReviveTime() >= WorldBossGeneralLogicData.ReviveLimit))
 								{
-									MonoBasicLevel.levelManager.FinishLevel(false);
+									MonoBasicLevel.levelManager.EndLevel(false);
 								}
 								else
 								{
-									MonoBasicLevel.levelManager.ShowSaveMe();
+									MonoBasicLevel.levelManager.SetTimedState();
 								}
 								this._toLevelSaveMeTimeLeft = DefaultTimeLeft;
 							}
@@ -484,7 +484,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		this.UpdateLessHPFasterAutogunParticle();
 		this.UpdateControlState();
 		this.AutoSwitchWeapon();
-		if (MonoBasicLevel.levelManager.IsGameOver())
+		if (MonoBasicLevel.levelManager.IsFinishedState())
 		{
 			this._faceMgr.SetFace(CharacterFaceData.FaceOptionC1);
 		}
@@ -494,7 +494,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		this._currentWeaponState.UpdateState();
 		this.UpdateWeaponStates();
 		this.ProcessNearbyGoods();
-		this._buffManager.Update();
+		this._buffManager.UpdateBuffs();
 		if (!RuntimeServices.EqualityOperator(this._furyPossiveSkill, null))
 		{
 			this._furyPossiveSkill.Update();
@@ -515,7 +515,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		{
 			this._MTPossiveSkill.Update();
 		}
-		if (!RuntimeServices.EqualityOperator(this._MTPossiveSkill, null) && !MonoBasicLevel.levelManager.IsUnbounded() && !this._MTPossiveSkill.IsActive())
+		if (!RuntimeServices.EqualityOperator(this._MTPossiveSkill, null) && !MonoBasicLevel.levelManager.IsCutsceneState() && !this._MTPossiveSkill.IsActive())
 		{
 			this.ReleaseMTPossiveSkill();
 		}
@@ -634,26 +634,26 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	protected virtual void ClampPlayerToBounds()
 	{
-		if (!MonoBasicLevel.levelManager.IsUnbounded())
+		if (!MonoBasicLevel.levelManager.IsCutsceneState())
 		{
 			if (this.UsesAreaBounds())
 			{
 				// Area bounds are used only when both are non-negative. Otherwise the horizontal
 				// range at the current position applies, and only while the player is alive.
-				if (MonoBasicLevel.levelManager.GetCurrentArea().GetLeftBound() >= 0 && MonoBasicLevel.levelManager.GetCurrentArea().GetRightBound() >= 0 && !MonoBasicLevel.levelManager.IsUnbounded())
+				if (MonoBasicLevel.levelManager.GetLevelDesign().__na55d69c8253f3bee6326d2ea() >= 0 && MonoBasicLevel.levelManager.GetLevelDesign().__nb733dd90414d2265835f29ce() >= 0 && !MonoBasicLevel.levelManager.IsCutsceneState())
 				{
-					if (this._playerTransform.position.x < MonoBasicLevel.levelManager.GetCurrentArea().GetLeftBound())
+					if (this._playerTransform.position.x < MonoBasicLevel.levelManager.GetLevelDesign().__na55d69c8253f3bee6326d2ea())
 					{
-						int num = MonoBasicLevel.levelManager.GetCurrentArea().GetLeftBound();
+						int num = MonoBasicLevel.levelManager.GetLevelDesign().__na55d69c8253f3bee6326d2ea();
 						Vector3 position = this._playerTransform.position;
 						position.x = (float)num;
 						this._playerTransform.position = position;
 					}
 					else
 					{
-						if (this._playerTransform.position.x > MonoBasicLevel.levelManager.GetCurrentArea().GetRightBound())
+						if (this._playerTransform.position.x > MonoBasicLevel.levelManager.GetLevelDesign().__nb733dd90414d2265835f29ce())
 						{
-							int num2 = MonoBasicLevel.levelManager.GetCurrentArea().GetRightBound();
+							int num2 = MonoBasicLevel.levelManager.GetLevelDesign().__nb733dd90414d2265835f29ce();
 							Vector3 position2 = this._playerTransform.position;
 							position2.x = (float)num2;
 							this._playerTransform.position = position2;
@@ -664,7 +664,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				{
 					if (!this.IsDead2())
 					{
-						Vector2 range = MonoBasicLevel.levelManager.GetHorizontalRange(this._playerTransform.position);
+						Vector2 range = MonoBasicLevel.levelManager.GetCameraBounds(this._playerTransform.position);
 						if (this._playerTransform.position.x < range.x)
 						{
 							Vector3 position3 = this._playerTransform.position;
@@ -682,18 +682,18 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			}
 			else
 			{
-				if (this._playerTransform.position.x < MonoBasicLevel.levelManager.GetMinX())
+				if (this._playerTransform.position.x < MonoBasicLevel.levelManager.GetLeftX())
 				{
-					int num3 = MonoBasicLevel.levelManager.GetMinX();
+					int num3 = MonoBasicLevel.levelManager.GetLeftX();
 					Vector3 position5 = this._playerTransform.position;
 					position5.x = (float)num3;
 					this._playerTransform.position = position5;
 				}
 				else
 				{
-					if (this._playerTransform.position.x > MonoBasicLevel.levelManager.GetMaxX())
+					if (this._playerTransform.position.x > MonoBasicLevel.levelManager.GetRightX())
 					{
-						int num4 = MonoBasicLevel.levelManager.GetMaxX();
+						int num4 = MonoBasicLevel.levelManager.GetRightX();
 						Vector3 position6 = this._playerTransform.position;
 						position6.x = (float)num4;
 						this._playerTransform.position = position6;
@@ -702,18 +702,18 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			}
 		}
 		// Depth is clamped even in unbounded levels, where the x limits are skipped.
-		if (this._playerTransform.position.z < MonoBasicLevel.levelManager.GetMinZ())
+		if (this._playerTransform.position.z < MonoBasicLevel.levelManager.GetLowerZ())
 		{
-			int num5 = MonoBasicLevel.levelManager.GetMinZ();
+			int num5 = MonoBasicLevel.levelManager.GetLowerZ();
 			Vector3 position7 = this._playerTransform.position;
 			position7.z = (float)num5;
 			this._playerTransform.position = position7;
 		}
 		else
 		{
-			if (this._playerTransform.position.z > MonoBasicLevel.levelManager.GetMaxZ())
+			if (this._playerTransform.position.z > MonoBasicLevel.levelManager.GetUpperZ())
 			{
-				int num7 = MonoBasicLevel.levelManager.GetMaxZ();
+				int num7 = MonoBasicLevel.levelManager.GetUpperZ();
 				Vector3 position8 = this._playerTransform.position;
 				position8.z = (float)num7;
 				this._playerTransform.position = position8;

@@ -92,7 +92,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		BasePlayerState weaponState = _weaponStateList[weaponStateIndex];
 		// This sets the absolute ammo by applying the difference from the current total. Example:
 		// from 30 to 50 adds 20.
-		weaponState.UpdateCurrentTotalAmmo(ammo - weaponState.GetCurrentTotalAmmo());
+		weaponState.UpdateCurrentTotalAmmo(ammo - weaponState.GetAmmo());
 	}
 	
 	void UpdateEffectTimers(){
@@ -187,8 +187,8 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				
 			}
 			
-			_HP.AddValue(value * sumRatio);
-			MonoBasicLevel.levelManager.GetPopupTextMgrV2().AddPopupText((int)(value * sumRatio),_playerTransform.position);
+			HitPoints.Gain(value * sumRatio);
+			MonoBasicLevel.levelManager.GetInLevelUI().ShowHpGain((int)(value * sumRatio),_playerTransform.position);
 		}
 	}
 	
@@ -235,8 +235,8 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 					
 				}
 					
-				_HP.AddValue(value);
-				MonoBasicLevel.levelManager.GetPopupTextMgrV2().AddPopupText((int)value,_playerTransform.position);
+				HitPoints.Gain(value);
+				MonoBasicLevel.levelManager.GetInLevelUI().ShowHpGain((int)value,_playerTransform.position);
 			}
 		}
 
@@ -281,9 +281,9 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			
 			Vector3 spawnPosV2 = new Vector3(_playerTransform.position.x + pos.x,_playerTransform.position.y + pos.y,_playerTransform.position.z); 
 			
-			MonoBasicLevel.levelManager.GetFacePlaneMgr().AddHurtFacePlane(spawnPosV2);
+			MonoBasicLevel.levelManager.GetParticleManager().AddHurtFacePlane(spawnPosV2);
 			
-			MonoBasicLevel.levelManager.GetPlayerInfoV2().PlayHurtAudio(PlayerData.PLAYER_HURT_AU_INDX,PlayerData.PLAYER_HURT_AU_RATIO);
+			MonoBasicLevel.levelManager.GetPlayer().PlayHurtAudio(PlayerData.PLAYER_HURT_AU_INDX,PlayerData.PLAYER_HURT_AU_RATIO);
 			
 			_onHit = true;
 		}
@@ -296,13 +296,13 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	/// </summary>
 	void ApplyDamage(bool playerHitEffect,float damageValue,int numDelta,int damageType,int flyTextType,IAttackerUnit damageOperator){
 		
-		if (MonoBasicLevel.levelManager.GetLevelState()){
+		if (MonoBasicLevel.levelManager.IsRunningState()){
 			if (damageOperator is BasePlayerState){
 				(((damageOperator as BasePlayerState).GetPlayerRole()) as BasicPlayer).ApplyLeech(damageValue,damageType);
 			}
 			
 			if (flyTextType == 1){
-				GameObject flyText = MonoBasicLevel.levelManager.GetPopupTextMgrV2().AddPopupText(numDelta,(int)damageValue,_playerTransform.position,true);
+				GameObject flyText = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(numDelta,(int)damageValue,_playerTransform.position,true);
 				if (_continuesHurtFlyText.Count <= 0){
 
 				}
@@ -330,7 +330,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				_continuesHurtFlyText.Add(flyText);
 			}
 			else{
-				GameObject flyTextV2 = MonoBasicLevel.levelManager.GetPopupTextMgrV2().AddPopupText(numDelta,(int)damageValue,_playerTransform.position,false);
+				GameObject flyTextV2 = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(numDelta,(int)damageValue,_playerTransform.position,false);
 			}
 		}
 
@@ -347,8 +347,8 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			// hit above the upper bound passes through unchanged. Example: with max 1000, 0.2 and
 			// 0.5, a 300 hit becomes 200, but a 600 hit stays 600.
 			if (!(DAMAGE_LIMIT_RATIO.value >= 1)){
-				float maxLimiter = _HP.GetMax() * DAMAGE_LIMIT_RATIO.value;
-				float maxLimiter2 = _HP.GetMax() * DAMAGE_LIMIT_MAX_RATIO.value;
+				float maxLimiter = HitPoints.GetMax() * DAMAGE_LIMIT_RATIO.value;
+				float maxLimiter2 = HitPoints.GetMax() * DAMAGE_LIMIT_MAX_RATIO.value;
 				if (damageValue > maxLimiter){
 					if (damageValue <= maxLimiter2){
 						damageValue = maxLimiter;
@@ -381,7 +381,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				if (!IsInitialized){
 					IsInitialized = true;
 					if (generatorRole != null && generatorRole.IsDead() && EntityClassifier.IsInField(generatorRole.GetClass(),new int[]{EntityData.SIMPLE_REMOTE_ID,EntityData.ENHANCE_REMOTE_ID})){
-						MonoBasicLevel.levelManager.GetFacePlaneMgr().AddReflexFacePlane(generatorRole.GetPosition());
+						MonoBasicLevel.levelManager.GetParticleManager().AddReflexFacePlane(generatorRole.GetPosition());
 					}
 					
 					InteractiveManager.ApplyInteraction(this,generatorRole,new int[]{InteractiveManager.Tag01});
@@ -461,11 +461,11 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				float retreatXPos = _beforeRetreatX + distX;
 				float retreatZPos = _beforeRetreatZ + distZ;
 				// Z is kept inside the map bounds. The "down" limit is the larger Z value.
-				if (retreatZPos > MonoBasicLevel.levelManager.GetMapDownLimited()){
-					retreatZPos = MonoBasicLevel.levelManager.GetMapDownLimited();
+				if (retreatZPos > MonoBasicLevel.levelManager.GetLowerZ()){
+					retreatZPos = MonoBasicLevel.levelManager.GetLowerZ();
 				}
-				else if(retreatZPos < MonoBasicLevel.levelManager.GetMapUpLimited()){
-					retreatZPos = MonoBasicLevel.levelManager.GetMapUpLimited();
+				else if(retreatZPos < MonoBasicLevel.levelManager.GetUpperZ()){
+					retreatZPos = MonoBasicLevel.levelManager.GetUpperZ();
 				}
 			
 				// Y is derived from Z with the field-of-view tangent to keep the projected height
@@ -487,13 +487,13 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	
 	public virtual int GetMagazineLeft(){
 		
-		return _currentWeaponState.GetMagazineLeft();
+		return _currentWeaponState.GetAmmo();
 		
 	}
 	
 	public virtual int GetWeaponAmmo(){
 		
-		return _currentWeaponState.GetCurrentTotalAmmo();
+		return _currentWeaponState.GetAmmo();
 	}
 	
 	public virtual bool IsCurrentWeaponEmpty(){
@@ -523,7 +523,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// zero. The first attacker gets a distinct sound.
 		_attackNPCList.Add(e as BaseNPC);
 		
-		if (_HP.IsZero()){
+		if (HitPoints.IsEmpty()){
 			return;
 		}
 		
@@ -559,27 +559,27 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 
 	public virtual float GetCurrentHp(){
-		return _HP.GetValue();
+		return HitPoints.GetCurrent();
 	}
 	
 	public virtual float GetMaxHp(){
-		return _HP.GetMax();
+		return HitPoints.GetMax();
 	}
 	
 	public virtual float GetHpFraction(){
-		return _HP.GetRatio();
+		return HitPoints.GetFillRatio();
 	}
 	
 	public virtual void SetHp(float val){
-		_HP.SetRatio(val);
+		HitPoints.SetCurrent(val * HitPoints.GetMax());
 	}
 	
 	public virtual float GetHpRate(){
-		return _HP.GetProgress();
+		return HitPoints.GetFillRatio();
 	}
 	
 	public virtual bool IsDead2(){
-		return _HP.IsZero();
+		return HitPoints.IsEmpty();
 	}
 	
 	public virtual bool IsInvulnerable(){
@@ -830,7 +830,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		((effect.transform.Find("ReviveExplodeParticle")).renderer.materials[0]).renderQueue = ParticleData.DROP_PARTICLE_QUEUE;
 		((effect.transform.Find("ReviveLightParticle")).renderer.materials[0]).renderQueue = ParticleData.DROP_PARTICLE_QUEUE;
 		
-		MonoBasicLevel.levelManager.GetPlayerInfoV2().PlayHurtAudio(LowAlphaFactor,MaxStackCount);
+		MonoBasicLevel.levelManager.GetPlayer().PlayHurtAudio(LowAlphaFactor,MaxStackCount);
 	}
 	
 	public virtual void PlayReviveEffect(){

@@ -39,7 +39,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		else throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 		// Reached only for a recognised type, since unknown types throw first. A retrieved object
 		// that is not a BaseGood gets no GoodEffect.
-		BaseGood good = MonoBasicLevel.levelManager.GetStaticObjectManager().Retrieve(iid) as BaseGood;
+		BaseGood good = MonoBasicLevel.levelManager.GetStaticObjectManager().RetrieveStaticObjectFromEntityIndex(iid) as BaseGood;
 		if(good != null)
 		{
 			good.GoodEffect(this);
@@ -79,7 +79,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		// The early return keeps ResetCombatState from running twice.
 		if(HitPoints.IsEmpty())return;
-		HitPoints.SetCurrentValue(0);
+		HitPoints.SetCurrent(0);
 		ResetCombatState();
 	}
 	public virtual bool CanSeparateAttack()
@@ -88,7 +88,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	public virtual void SetTimeScale(float time)
 	{
-		if(IsDead2() || IsInvulnerable() || GetHpRate() < DRAGON_BORN_HP_THRESHOLD.value || IMMUNITY_1.value>0 || _buffManager.IsUnfree()) return;
+		if(IsDead2() || IsInvulnerable() || GetHpRate() < DRAGON_BORN_HP_THRESHOLD.value || IMMUNITY_1.value>0 || _buffManager.HasAnyExclusiveBuff()) return;
 		// Any value of 0 or more counts as active, so a reduction ratio of 1 gives 0, which still
 		// lasts until the next update; e.g. time 4 with ratio 0.25 lasts 3.
 		_chaosLeftTime = time*(1-CNT_DOWN_RATIO.value);
@@ -123,12 +123,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	public virtual void ApplyHalt(float time,bool show)
 	{
-		if(IsDead2() || IsInvulnerable() || GetHpRate() < DRAGON_BORN_HP_THRESHOLD.value || _buffManager.IsUnfree()) return;
+		if(IsDead2() || IsInvulnerable() || GetHpRate() < DRAGON_BORN_HP_THRESHOLD.value || _buffManager.HasAnyExclusiveBuff()) return;
 		// In two-player fights the next line replaces this value rather than reducing it further,
 		// so CNT_DOWN_RATIO has no effect there.
 		_haltLeftTime = time*(1-CNT_DOWN_RATIO.value);
 		// process multiple PvP Pvp halt time
-		if(MonoBasicLevel.levelManager.IsFighting2P()) _haltLeftTime = time * (1-PVP_PARALYZE_TIME_DOWN_RATIO.value);
+		if(MonoBasicLevel.levelManager.IsPvPLevel()) _haltLeftTime = time * (1-PVP_PARALYZE_TIME_DOWN_RATIO.value);
 		if(show)
 		{
 			// The particle is built once with the first duration; later halts only call Play on
@@ -168,23 +168,23 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual void Immobilize(float time,float rate)
 	{
 		// Unlike halt and chaos, no HP-threshold or IMMUNITY_1 check applies here.
-		if(IsDead2() || IsInvulnerable() || _buffManager.IsUnfree()) return;
+		if(IsDead2() || IsInvulnerable() || _buffManager.HasAnyExclusiveBuff()) return;
 		// Clearing first returns any held electric particle, so only one is held at a time.
 		ClearImmobilize();
 		UpdateCurrentWeapon();
 		_immobilizedLeftTime = time*(1f-CNT_DOWN_RATIO.value);
         // process multiple PvP Pvp halt time
-        if(MonoBasicLevel.levelManager.IsFighting2P()) _immobilizedLeftTime = time * (1f-PVP_IMMOBILIZE_TIME_DOWN_RATIO.value);	
+        if(MonoBasicLevel.levelManager.IsPvPLevel()) _immobilizedLeftTime = time * (1f-PVP_IMMOBILIZE_TIME_DOWN_RATIO.value);	
         // particleRates is a static table, so this slot is shared by every user of this IID.
         ParticleData.particleRates[ParticleData.PLAYER_ELECT_ARRAY_IID] = _immobilizedLeftTime;
-		_playerElect = MonoBasicLevel.levelManager.GetBigParticleManager().Apply(_playerTransform);
+		_playerElect = MonoBasicLevel.levelManager.GetParticleManager().Apply(_playerTransform);
 	}
 	public virtual void ClearImmobilize()
 	{
 		_immobilizedLeftTime = -1;
 		if(_playerElect!=null)
 		{
-			MonoBasicLevel.levelManager.GetBigParticleManager().Retrieve(ParticleData.PLAYER_ELECT_ARRAY_IID,_playerElect);
+			MonoBasicLevel.levelManager.GetParticleManager().Retrieve(ParticleData.PLAYER_ELECT_ARRAY_IID,_playerElect);
 			_playerElect=null;
 		}
 	}
@@ -347,12 +347,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		bool evilDodge =  
 			UnityEngine.Random.value < DODGE_RATIO.value + (GetWeightRatio() >= LESS_WEIGHT_MORE_SPD_THRESHOLD.value ? 
 				0 : LESS_WEIGHT_MORE_SPD_DODGE_ADD_RATIO.value
-			) && ((type >= 0 && type <= 4) || MonoBasicLevel.levelManager.IsFighting2P());
+			) && ((type >= 0 && type <= 4) || MonoBasicLevel.levelManager.IsPvPLevel());
 
 		
 		if(evilDodge)
 		{
-			MonoBasicLevel.levelManager.GetFlyTextManager().ShowDodge(_playerTransform.position);
+			MonoBasicLevel.levelManager.GetInLevelUI().ShowDodge(_playerTransform.position);
 			return false;
 		}
 		
@@ -362,8 +362,8 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		
 		ApplyDamage(noRetreat,finalDamage,triggerPower,hitType,hurtType,attacker);
 		// Raises the HP ratio to the level minimum, e.g. 0.05 with a minimum of 0.1 adds 0.05.
-		if(HitPoints.GetRatio() < MonoBasicLevel.levelManager.GetLevelSetting().GetMinHpRatio())
-			HitPoints.AddRatio(MonoBasicLevel.levelManager.GetLevelSetting().GetMinHpRatio() - HitPoints.GetRatio());
+		if(HitPoints.GetFillRatio() < MonoBasicLevel.levelManager.GetLevelDesign().GetMinHpRatio())
+			HitPoints.RestoreFraction(MonoBasicLevel.levelManager.GetLevelDesign().GetMinHpRatio() - HitPoints.GetFillRatio());
 		PlayHitFeedback(noHurt);
 		// The else binds to the inner if, so only boss attackers change the voice: quit when no
 		// NPC is engaged, battle otherwise.
@@ -437,7 +437,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	public virtual void OnAttacked(IAttackerUnit target)
 	{
-		if(target is BasePlayerState)InteractiveManager.ApplyInteraction(this,(target as BasePlayerState).GetStatePose() as IAttackerUnit,new int[]{InteractiveManager.Tag04});
+		if(target is BasePlayerState)InteractiveManager.ApplyInteraction(this,(target as BasePlayerState).GetPlayerRole() as IAttackerUnit,new int[]{InteractiveManager.Tag04});
 		else InteractiveManager.ApplyInteraction(this,target,new int[]{InteractiveManager.Tag04});
 	}
 	public virtual float GetFireRate()
@@ -456,7 +456,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		float ratio = PossiveGeneralLogicDataV2.ExitScale + IMMOB_ADD_RATIO.value - newLockTime;
 		float randomValue = UnityEngine.Random.value;
-		if(MonoBasicLevel.levelManager.IsFighting2P())ratio = UnityEngine.Mathf.Min(ratio,PvPGeneralLogic.HARDEST_IMMOB_LOCK_RATIO);
+		if(MonoBasicLevel.levelManager.IsPvPLevel())ratio = UnityEngine.Mathf.Min(ratio,PvPGeneralLogic.HARDEST_IMMOB_LOCK_RATIO);
 		return randomValue <= ratio;
 	}
 	public virtual void Patrol()
@@ -566,7 +566,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	public virtual void OnHit(IAttackerUnit target)
 	{
-		if(target is BasePlayerState)InteractiveManager.ApplyInteraction(this,(target as BasePlayerState).GetStatePose() as IAttackerUnit,new int[]{InteractiveManager.Tag05});
+		if(target is BasePlayerState)InteractiveManager.ApplyInteraction(this,(target as BasePlayerState).GetPlayerRole() as IAttackerUnit,new int[]{InteractiveManager.Tag05});
 		else 
 		{
 			InteractiveManager.ApplyInteraction(this,target,new int[]{InteractiveManager.Tag05});
@@ -639,11 +639,11 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		if(IsDead2())return;
 		Daze(hp);
-		_buffManager.Apply(new ReduceDmgBuff(this,time,1f));
+		_buffManager.TryAddBuff(new ReduceDmgBuff(this,time,1f));
 	}
 	public virtual void ReceiveSupply(float v)
 	{
-		HitPoints.AddRatio(v);
+		HitPoints.RestoreFraction(v);
 		for(int i = 0;i < WeaponGeneralLogicDataV2.DefaultSlotCount; i++)_weaponStateList[i].RegainRatioResource(v);
 		if(_currentWeaponState == _fistState)SwitchFist();
 	}
@@ -655,7 +655,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		bool noWpLeft = false;
 		for(int i=0;i<WeaponGeneralLogicDataV2.DefaultSlotCount;i++)
 		{
-			if(_weaponStateList[i].GetCurrentState()==0)noWpLeft = true;
+			if(_weaponStateList[i].GetAmmo()==0)noWpLeft = true;
 			_weaponStateList[i].RegainRatioResource(ratio);
 		}
 		if(noWpLeft)_CVManager.GetWeapon();
@@ -665,10 +665,10 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		ratio = ratio * (1f+BIG_SUPPLY_RATIO.value);
 		// The low-HP voice uses the ratio from before healing.
-		if(HitPoints.GetRatio()<=0.5f)_CVManager.HPLow(true);else _CVManager.HPLow(false);
-		HitPoints.AddRatio(ratio);
+		if(HitPoints.GetFillRatio()<=0.5f)_CVManager.HPLow(true);else _CVManager.HPLow(false);
+		HitPoints.RestoreFraction(ratio);
 		// The shown gain is ratio times max HP, e.g. 0.2 * 500 shows 100.
-		MonoBasicLevel.levelManager.GetFlyTextManager().ShowHpGain((int)(ratio * HitPoints.GetMaxValue()),_playerTransform.position);
+		MonoBasicLevel.levelManager.GetInLevelUI().ShowHpGain((int)(ratio * HitPoints.GetMax()),_playerTransform.position);
 	}
 	public virtual void Daze(float ratio)
 	{
@@ -679,38 +679,38 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// Despite the name, ratio is added as absolute HP after scaling, e.g. 50 with
 		// BIG_SUPPLY_RATIO 0.2 adds 60.
 		ratio = ratio * (1f+BIG_SUPPLY_RATIO.value);
-		if(fullScreenEffect)if(HitPoints.GetRatio()<=0.5f)_CVManager.HPLow(true);else _CVManager.HPLow(false);
-		HitPoints.AddCurrentValue(ratio);
-		MonoBasicLevel.levelManager.GetFlyTextManager().ShowHpGain((int)ratio,_playerTransform.position);
+		if(fullScreenEffect)if(HitPoints.GetFillRatio()<=0.5f)_CVManager.HPLow(true);else _CVManager.HPLow(false);
+		HitPoints.Gain(ratio);
+		MonoBasicLevel.levelManager.GetInLevelUI().ShowHpGain((int)ratio,_playerTransform.position);
 	}
 	public virtual void UpdateMinHp(float value)
 	{
 		HitPoints.AddMaxValue(value);
 		// Tracks the lowest HP ratio seen after max HP changes.
-		if(HitPoints.GetRatio() < _minHPRatio)
-			_minHPRatio = HitPoints.GetRatio();
+		if(HitPoints.GetFillRatio() < _minHPRatio)
+			_minHPRatio = HitPoints.GetFillRatio();
 	}
 	public virtual void Push(float v,float n)
 	{
 		// Applies only a stronger stimulate; an equal value is ignored.
 		if(_buffManager.GetStimulateValue()>= v)return;
-		_buffManager.Apply(new StimulateBuff(this,v,n));
+		_buffManager.TryAddBuff(new StimulateBuff(this,v,n));
 	}
 	public virtual void ApplyKnockback(float atk,float spd,float time)
 	{
-		_buffManager.Apply(new FightingBuff(this,atk,spd,time));
+		_buffManager.TryAddBuff(new FightingBuff(this,atk,spd,time));
 	}
 	public virtual bool IsKnockedBack()
 	{
-		return _buffManager.HasWaryToyBuff();
+		return _buffManager.HasBuffTypeId15();
 	}
 	public virtual void Ignite(float v, float time)
 	{
-		_buffManager.Apply(new ProtectingBuff(_playerTransform,v,time));
+		_buffManager.TryAddBuff(new ProtectingBuff(_playerTransform,v,time));
 	}
 	public virtual bool HasProtectBuff()
 	{
-		return _buffManager.HasProtectBuff();
+		return _buffManager.HasBuffTypeId16();
 	}
 	public virtual void AddBuffTime(float time)
 	{
@@ -733,14 +733,14 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	/// </summary>
 	public virtual BaseNPC GetEyeNPC()
 	{
-		return EVIL_KING_EYE_CD.value == 99999 ? null : _buffManager.GetMapEyeNPC();
+		return EVIL_KING_EYE_CD.value == 99999 ? null : _buffManager.GetEvilKingEyeBuffNpc();
 	}
 	public virtual void ApplyEvilKingEye()
 	{
-		if(EVIL_KING_EYE_CD.value != 99999)_buffManager.ReduceMapEyeHPR();
+		if(EVIL_KING_EYE_CD.value != 99999)_buffManager.ActivateEvilKingEyeBuff();
 	}
 	public virtual void RegainEyeHPR()
 	{
-		if(EVIL_KING_EYE_CD.value != 99999)_buffManager.RegainMapEyeHPR();
+		if(EVIL_KING_EYE_CD.value != 99999)_buffManager.RefreshEvilKingEyeBuff();
 	}	
 }

@@ -19,13 +19,13 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// localScale.x, so it reads as not flipped until scale is set again.
 		_playerTransform.localScale = new Vector3(0, 0, 0) ;
 		
-		_currentWeaponState.DoReset() ;
+		_currentWeaponState.OnStateExit() ;
 		_faceMgr.ResetToDefault() ;
 		
 		int i ;
 		for (i=0 ; i<_weaponStateList.Length ; i++) {
 			if (_weaponStateList[i] != null)
-				_weaponStateList[i].Do_Reset( pos, IsPlayer() ) ;
+				_weaponStateList[i].ResetState( pos, IsPlayer() ) ;
 		}
 		
 		if (_furyPossiveSkill != null)
@@ -169,7 +169,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			// The aura shows only when the bonus ratio is positive, fewer enemies than the
 			// threshold are active, and the unit is alive.
 			if (LESS_ENEMY_FURY_ATK_ADD_RATIO.value > 0
-				&& MonoBasicLevel.levelManager.GetEnemyManager().Get_ActiveEnemyNum() < LESS_ENEMY_FURY_THRESHOLD.value
+				&& MonoBasicLevel.levelManager.GetNpcManager().CountNPCs() < LESS_ENEMY_FURY_THRESHOLD.value
 				&& !IsDead2()
 			) {
 				MonoBasicLevel.levelManager.GetParticleManager().ShowParticleWithBillboard(_lessEnemyFuryParticle, true) ;
@@ -268,7 +268,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 
 		bool hit = IsValid( attacker, atkData ) ;
 
-		MonoBasicLevel.levelManager.GetBurnedParticleManager().Play_FrontParticle_AtPosition( _playerTransform.position, _playerTransform.localScale.x < 0 ) ;
+		MonoBasicLevel.levelManager.GetParticleManager().Play_FrontParticle_AtPosition( _playerTransform.position, _playerTransform.localScale.x < 0 ) ;
 	}
 		
 	 
@@ -486,7 +486,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 
 	public virtual void UpdateCurrentWeapon() {
 		if (_currentWeaponState != null)
-			_currentWeaponState.Reset() ;
+			_currentWeaponState.ResetAction() ;
 	}
 
 	public virtual void Flinch( float time ) {
@@ -521,7 +521,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	 
 
 	public virtual void SetShield( float time ) {
-		if ( _HP.IsEmpty() )
+		if ( HitPoints.IsEmpty() )
 			return ;
 		// Freeze is skipped when HP is empty, and its duration is reduced by the PvP freeze ratio.
 		bool dummy = _buffManager.TryAddBuff( new FreezeBuff(this, time * (1.0f - PVP_FREEZE_TIME_DOWN_RATIO.value), 0 ) ) ;
@@ -529,7 +529,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		 
 	public virtual void ApplyFrostyArmor( float time, float breakArmorDmg, float reflectDmgRatio, float damageBonus ) {
 		// With empty HP nothing is applied.
-		if ( _HP.IsEmpty() ) {
+		if ( HitPoints.IsEmpty() ) {
 		}
 		else {
 			bool dummy = _buffManager.TryAddBuff( new FrostyArmorBuff(this, time, breakArmorDmg, reflectDmgRatio, damageBonus) ) ;
@@ -565,7 +565,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 
 
 	public virtual float GetMaxRange() {
-		return _HP.GetFillRatio() ;
+		return HitPoints.GetFillRatio() ;
 	}
 
 	public virtual float Player_GetMinHPRatio() {
@@ -573,7 +573,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	
 
-	public virtual void ReceiveCurseEffect(IAttackerUnit attacker, AttackData atkData) {
+	public virtual void OnFeared(IAttackerUnit attacker, AttackData atkData) {
 		// Buff 10, the one IsImpacting reports, is removed before the hit is checked.
 		_buffManager.RemoveBuff( BuffData.BuffTypeId10 ) ;
 		
@@ -619,14 +619,14 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		
 		// The method returns false only when HP is empty after this hit. In that case combat state
 		// is reset and no hit reaction runs.
-		if ( _HP.IsEmpty() ) {
+		if ( HitPoints.IsEmpty() ) {
 			ResetCombatState() ;
 		}
 		else {
 			// A damageCount of zero still applies damage and feedback, but it skips the weapon hit
 			// reaction, the sneak reset and the hit counters.
 			if (damageCount != 0) {
-				_currentWeaponState.Hit() ;
+				_currentWeaponState.GetHurt() ;
 			
 				if (_sneakPossiveSkill != null && _canMove)
 					_sneakPossiveSkill.ResetState() ;
@@ -657,7 +657,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	
 	public virtual void Launch( float startTime, float endTime, Vector3 target, float speed ) {
 		// A pull is ignored once HP is empty.
-		if (_HP.IsEmpty())
+		if (HitPoints.IsEmpty())
 			return ;
 		_buffManager.TryAddBuff( new PullBuff(this, startTime, endTime, target, speed) ) ;
 	}

@@ -46,7 +46,7 @@ public class @BlackHoleArea : BaseDynamicObject, Combat.IAttackInfo, Combat.IHit
 	protected override void UpdateState() {
 		// The looping sound is paused while the level is paused and resumed afterwards only if it
 		// had already started (time != 0) and sound is not muted.
-		if (MonoBasicLevel.levelManager.IsPaused()) {
+		if (MonoBasicLevel.levelManager.IsInActionState()) {
 			if (_loopSound.isPlaying) _loopSound.Pause();
 		}
 		else if (_loopSound.time != 0) {
@@ -132,7 +132,7 @@ public class @BlackHoleArea : BaseDynamicObject, Combat.IAttackInfo, Combat.IHit
 		float damage = _attackValue;
 		if (!(distance <= _blackholeRange)) damage = 0;
 		else if (!(distance <= FullDamageRadius)) damage *= MinDamageRatio + (1f - MinDamageRatio) * ((_blackholeRange - distance) / (_blackholeRange - FullDamageRadius));
-		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), damage, !target.IsPlayer(), true, !MonoBasicLevel.levelManager.IsVersusMode() ? 0.1f : 0, 
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), damage, !target.IsPlayer(), true, !MonoBasicLevel.levelManager.IsPvPLevel() ? 0.1f : 0, 
             0, 1, 5, _playerOwner != null ? 15 : 4, 2, 0, 1));
 	}
 	public override int GetHitForce() => _playerOwner == null ? _runtimeID : _playerOwner.GetHitForce();

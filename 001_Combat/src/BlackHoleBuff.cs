@@ -83,10 +83,10 @@ public class BlackHoleBuff : BasePlayerBuff
 		if (Mathf.Abs(_centerPosition.z - _playerLastPosition.z) > PullSpeedLimit)
 			Z = _playerLastPosition.z + (_centerPosition.z > _playerLastPosition.z ? PullSpeedLimit : -PullSpeedLimit);
 		// The target Z is clamped to the level's walkable band.
-		if (Z > MonoBasicLevel.levelManager.getLocalPositionBorderUp())
-			Z = MonoBasicLevel.levelManager.getLocalPositionBorderUp();
-		else if (Z < MonoBasicLevel.levelManager.getLocalPositionBorderDown())
-			Z = MonoBasicLevel.levelManager.getLocalPositionBorderDown();
+		if (Z > MonoBasicLevel.levelManager.GetUpperZ())
+			Z = MonoBasicLevel.levelManager.GetUpperZ();
+		else if (Z < MonoBasicLevel.levelManager.GetLowerZ())
+			Z = MonoBasicLevel.levelManager.GetLowerZ();
 		// Y is derived from Z through the view tangent, so the height stays consistent with depth.
 		_playerLastPosition = new Vector3(X, Z*LevelConstants.FieldOfViewTangent, Z);
 		Vector3 curPosition = _player.GetPosition();

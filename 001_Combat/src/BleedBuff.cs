@@ -16,8 +16,8 @@ public class BleedBuff : BasePlayerBuff
 	{
 		this._damage = damage;
 		// The owner is looked up among players or enemies depending on the victim's type.
-		this._owner = _player.IsSpecialType() ? MonoBasicLevel.levelManager.getMultiPersonMode().getPlayerByInstantId(ownerNumber)
-			: MonoBasicLevel.levelManager.getMultiPersonMode().getEnemyByInstantId(ownerNumber);
+		this._owner = _player.IsSpecialType() ? MonoBasicLevel.levelManager.GetPlayerManager().getPlayerByInstantId(ownerNumber)
+			: MonoBasicLevel.levelManager.GetPlayerManager().getEnemyByInstantId(ownerNumber);
 	}
 	
 	public override void OnAdded()

@@ -27,7 +27,7 @@ public class BlindBuff : BasePlayerBuff
 		// too.
 		ParticleData.PARTICLE_LIFE_TIME[ParticleData.NPC_STUN_BLIND] = _time;
 		
-		_playerBlind = MonoBasicLevel.levelManager.GetCurrPartManager().Add(_player.GetTransform());
+		_playerBlind = MonoBasicLevel.levelManager.GetParticleManager().Add(_player.GetTransform());
 		
 		if (_playerBlind != null)
 		{
@@ -84,7 +84,7 @@ public class BlindBuff : BasePlayerBuff
 			{
 				_playerBlind.GetTransform().parent = _playerBlind.GetTransform().parent.parent;
 			}
-			MonoBasicLevel.levelManager.GetCurrPartManager().Remove(ParticleData.NPC_STUN_BLIND, _playerBlind);
+			MonoBasicLevel.levelManager.GetParticleManager().Remove(ParticleData.NPC_STUN_BLIND, _playerBlind);
 			_playerBlind = null;
 		}
 	}

@@ -1,10 +1,17 @@
 using System;
 using UnityEngine;
+using System.Collections.Generic;
 using Combat;
 
 [Serializable]
 public class BombCarNpc : BaseNPCG
 {
+	public BombCarNpc(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+	{
+	}
+
 	protected int NPC_TYPE;
 	
 	private int _defaultRenderQueue;
@@ -56,7 +63,7 @@ public class BombCarNpc : BaseNPCG
         return _currentState == AttackState ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : _currentState == BaseNPC.hjl ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : _currentState == ThrowState ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : 0;
     }
     
-	protected override void  Initialize (bool a)
+	protected override void  ResetState (bool a)
 	{
 		_speedX = 0;
 		_speedZ = 0;
@@ -70,7 +77,7 @@ public class BombCarNpc : BaseNPCG
 			// runner, which can skip straight to running.
 			_currentState = BaseNPC.hjk;
 			_currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.hjk];
-			__n2347f5a2b07e8617c56ff8a8 ();
+			PlayBornEffect ();
 			__n39cc92c170c478c2de707cba (BaseNPC.his);
 		// Randomises the first blink so that carts spawned together do not blink in step.
 		_flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
@@ -186,7 +193,7 @@ public class BombCarNpc : BaseNPCG
 				{
 					// The cart leaves birth once the target is within the patrol range, or at once
 					// in a LevelDesignV3B level, whatever the distance.
-					if (Mathf.Abs(_attackTarget.GetPosition().x - _npcTransform.position.x) <= NPC_150_Data.PatrolRange || (null != (MonoBasicLevel.levelManager.__n1f18d650d205d71d934c3646() as LevelDesignV3B)))
+					if (Mathf.Abs(_attackTarget.GetPosition().x - _npcTransform.position.x) <= NPC_150_Data.PatrolRange || (null != (MonoBasicLevel.levelManager.GetLevelDesign() as LevelDesignV3B)))
 					{
 						_currentState = AttackState;
 						_currentStateTimeLeft = STATE_TIME_INTERVAL[AttackState];
@@ -274,7 +281,7 @@ public class BombCarNpc : BaseNPCG
 					}
 					else
 					{
-						float w = MonoBasicLevel.levelManager.__n4e354948009000152409650b() + UnityEngine.Random.value * (MonoBasicLevel.levelManager.__nd26b715881de3752c4e857a1() - MonoBasicLevel.levelManager.__n4e354948009000152409650b());
+						float w = MonoBasicLevel.levelManager.GetLowerZ() + UnityEngine.Random.value * (MonoBasicLevel.levelManager.GetUpperZ() - MonoBasicLevel.levelManager.GetLowerZ());
 						Vector3 x = _npcTransform.position;
 						x.z = w;
 						_npcTransform.position = x;
@@ -331,7 +338,7 @@ public class BombCarNpc : BaseNPCG
 		}
 		else if (p == BaseNPC.hjn)
 		{
-			__nddab094fcd1ca5f66239f6c3();
+			UpdateDie();
 			_currentStateTimeLeft -= Time.deltaTime;
 			if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.__nef6cbd2161eaea7943ce8693())
 			{
@@ -387,7 +394,7 @@ public class BombCarNpc : BaseNPCG
 		{
 			// If the base class finds no target, the target falls back to the one the level
 			// manager gives.
-			_attackTarget = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f();
+			_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 		}
 	}
 	
@@ -397,11 +404,11 @@ public class BombCarNpc : BaseNPCG
         {
             // Spawn and target coordinates are truncated to int; the x offset is mirrored for
             // player-side carts.
-            NPC160Throw n160 = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n57a811f1ed181bb2fd2786c1((int)(_npcTransform.position.x + CREATE_THROW_SHIFT_VEC.x), (int)CREATE_THROW_SHIFT_VEC.y, (int)(_npcTransform.position.z + CREATE_THROW_SHIFT_VEC.z), (int)_attackTarget.GetPosition().x, (int)_attackTarget.GetPosition().z, _bombAttackValue, _bombAttackMinValue, _bombAttackRadius, (BaseNPC)this);
+            NPC160Throw n160 = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc160Throw((int)(_npcTransform.position.x + CREATE_THROW_SHIFT_VEC.x), (int)CREATE_THROW_SHIFT_VEC.y, (int)(_npcTransform.position.z + CREATE_THROW_SHIFT_VEC.z), (int)_attackTarget.GetPosition().x, (int)_attackTarget.GetPosition().z, _bombAttackValue, _bombAttackMinValue, _bombAttackRadius, (BaseNPC)this);
         }
         else
         {
-            MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n57a811f1ed181bb2fd2786c1((int)(_npcTransform.position.x - CREATE_THROW_SHIFT_VEC.x), (int)CREATE_THROW_SHIFT_VEC.y, (int)(_npcTransform.position.z + CREATE_THROW_SHIFT_VEC.z), (int)_attackTarget.GetPosition().x, (int)_attackTarget.GetPosition().z, _bombAttackValue, _bombAttackMinValue, _bombAttackRadius, (BaseNPC)this);
+            MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc160Throw((int)(_npcTransform.position.x - CREATE_THROW_SHIFT_VEC.x), (int)CREATE_THROW_SHIFT_VEC.y, (int)(_npcTransform.position.z + CREATE_THROW_SHIFT_VEC.z), (int)_attackTarget.GetPosition().x, (int)_attackTarget.GetPosition().z, _bombAttackValue, _bombAttackMinValue, _bombAttackRadius, (BaseNPC)this);
         }
     }
     
@@ -457,7 +464,7 @@ public class BombCarNpc : BaseNPCG
             return;
         }
         // Knockback is cut by every resistance factor and then truncated toward zero.
-        retreatValue = (int)(retreatValue * STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_160_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(), ((BaseNPC)this).__n5ed9f33e4b004682e03bed14()));
+        retreatValue = (int)(retreatValue * STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_160_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), ((BaseNPC)this).__n5ed9f33e4b004682e03bed14()));
         // A dead cart takes no knockback; pushes add up until ResetRetreat clears them.
         if (_currentState != BaseNPC.hjn)
         {
@@ -478,12 +485,12 @@ public class BombCarNpc : BaseNPCG
 		return false;
 	}
 	
-	public override void Die (bool a, bool b)
+	protected override void HandleDeath (bool a, bool b)
 	{
 		// Sets off the explosion at the cart's position before the base class runs its death
 		// handling.
-		MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(_npcTransform.position);
-		base.Die (a, b);
+		MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_npcTransform.position);
+		base.HandleDeath (a, b);
 	}
 	
 	public virtual float GetAngleToTarget(Vector3 v)

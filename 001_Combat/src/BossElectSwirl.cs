@@ -52,7 +52,7 @@ public class BossElectSwirl : BaseDynamicObject, Combat.IAttackInfo, Combat.IPro
         _attackTimeLeft = 0;
         _retreatDistance = retreatDis;
         _attackRadius = radius;
-        _existTimeTotal = NPC_80_Data.GetAttribute_ExistTime(MonoBasicLevel.levelManager.GetSelectedDifficulty());
+        _existTimeTotal = NPC_80_Data.GetAttribute_ExistTime(MonoBasicLevel.levelManager.GetDesignLevelIndex());
         _existTimeLeft = _existTimeTotal;
         // Countdown until the visual fade starts, so the flasher finishes when the lifetime does.
         // Example: 8 s lifetime with a 2 s fade starts flashing after 6 s.
@@ -84,7 +84,7 @@ public class BossElectSwirl : BaseDynamicObject, Combat.IAttackInfo, Combat.IPro
 
     protected override void UpdateState()
     {
-        if (MonoBasicLevel.levelManager.GetIsInPauseState() == true)
+        if (MonoBasicLevel.levelManager.IsInActionState() == true)
         {
             _dynamicObjAnimation[SWIRL_ANI_NAME].speed = 0;
             if(_loopSound.isPlaying)
@@ -177,14 +177,14 @@ public class BossElectSwirl : BaseDynamicObject, Combat.IAttackInfo, Combat.IPro
         float sinResult;
         float xResult;
 
-        float leftDistance = MonoBasicLevel.levelManager.GetBossRoomLeftDistanceFromGround();
-        float rightDistance = MonoBasicLevel.levelManager.GetBossRoomRightDistanceFromGround();
+        float leftDistance = MonoBasicLevel.levelManager.GetLeftX();
+        float rightDistance = MonoBasicLevel.levelManager.GetRightX();
         // First call only sets up the angle, the z range and the directions. No target is set in
         // this frame, so the swirl moves toward whatever target was already stored.
         if (_isFirstUpdate)
         {
-            _rangeZMin = MonoBasicLevel.levelManager.GetBossRoomUpDistanceFromGround();
-            _rangeZMax = MonoBasicLevel.levelManager.GetBossRoomDownDistanceFromGround();
+            _rangeZMin = MonoBasicLevel.levelManager.GetLowerZ();
+            _rangeZMax = MonoBasicLevel.levelManager.GetUpperZ();
 
             // Maps the starting z into sine space: the room's z range becomes -1..1, centre 0.
             // Example: min 0, max 200, z 150 gives (150-100)/200*2 = 0.5.
@@ -286,10 +286,10 @@ public class BossElectSwirl : BaseDynamicObject, Combat.IAttackInfo, Combat.IPro
                                                     _dynamicObjTransform.position.z + dz);
 
         // Clamps z to the room's up and down bounds after moving.
-        if (_dynamicObjTransform.position.z > MonoBasicLevel.levelManager.GetBossRoomDownDistanceFromGround())
-            _dynamicObjTransform.position = new Vector3(_dynamicObjTransform.position.x, _dynamicObjTransform.position.y, MonoBasicLevel.levelManager.GetBossRoomDownDistanceFromGround());
-        else if (_dynamicObjTransform.position.z < MonoBasicLevel.levelManager.GetBossRoomUpDistanceFromGround())
-            _dynamicObjTransform.position = new Vector3(_dynamicObjTransform.position.x, _dynamicObjTransform.position.y, MonoBasicLevel.levelManager.GetBossRoomUpDistanceFromGround());
+        if (_dynamicObjTransform.position.z > MonoBasicLevel.levelManager.GetUpperZ())
+            _dynamicObjTransform.position = new Vector3(_dynamicObjTransform.position.x, _dynamicObjTransform.position.y, MonoBasicLevel.levelManager.GetUpperZ());
+        else if (_dynamicObjTransform.position.z < MonoBasicLevel.levelManager.GetLowerZ())
+            _dynamicObjTransform.position = new Vector3(_dynamicObjTransform.position.x, _dynamicObjTransform.position.y, MonoBasicLevel.levelManager.GetLowerZ());
     }
 
     void _AttackUpdate()
@@ -320,7 +320,7 @@ public class BossElectSwirl : BaseDynamicObject, Combat.IAttackInfo, Combat.IPro
     public override void Release()
     {
         // Tells the owning NPC the swirl is gone, if the owner still exists.
-        NpcEntity owner = MonoBasicLevel.levelManager.GetBasicSpriteManager().GetSprite(_ownerID) as NpcEntity;
+        NpcEntity owner = MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID) as NpcEntity;
         if (owner != null)
             owner.OnRemoveBossElectSwirl(this);
 
@@ -357,5 +357,5 @@ public class BossElectSwirl : BaseDynamicObject, Combat.IAttackInfo, Combat.IPro
     public virtual float GetFireRate() { return NPC_80_Data.THUNDER_ATK_SPRINT_DEFENCE; }
     public virtual float GetProjectileSpeed() { return 0; }
     public virtual bool CanLaunch(float targetHp) { return true; }
-    public override Combat.IComboChain GetNextCombo() { return MonoBasicLevel.levelManager.GetBasicSpriteManager().GetSprite(_ownerID); }
+    public override Combat.IComboChain GetNextCombo() { return MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID); }
 }

@@ -64,7 +64,7 @@ public class BossElectThunder : BaseDynamicObject, Combat.IAttackInfo, Combat.IP
 
     protected override void UpdateState()
     {
-        if (MonoBasicLevel.levelManager.GetIsInPauseState() == true)
+        if (MonoBasicLevel.levelManager.IsInActionState() == true)
             _dynamicObjAnimation["BossThunderAni"].speed = 0;
         else
             _dynamicObjAnimation["BossThunderAni"].speed = _dynamicObjAnimation["BossThunderAni"].length / _existTime;
@@ -118,7 +118,7 @@ public class BossElectThunder : BaseDynamicObject, Combat.IAttackInfo, Combat.IP
     protected virtual void Strike()
     {
         FindTargets();
-        MonoBasicLevel.levelManager.GetGameplayCamera().ShakeCamera(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+        MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
         if (AudioGeneralLogicV2.IsSoundMuted() == false)
             if (_thunderSound.isPlaying == false)
                 _thunderSound.Play();
@@ -160,5 +160,5 @@ public class BossElectThunder : BaseDynamicObject, Combat.IAttackInfo, Combat.IP
     public virtual float GetFireRate() { return NPC_80_Data.THUNDER_ATK_SPRINT_DEFENCE; }
     public virtual float GetProjectileSpeed() { return 0; }
     public virtual bool CanLaunch(float targetHp) { return true; }
-    public override Combat.IComboChain GetNextCombo() { return MonoBasicLevel.levelManager.GetBasicSpriteManager().GetSprite(_ownerID); }
+    public override Combat.IComboChain GetNextCombo() { return MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID); }
 }

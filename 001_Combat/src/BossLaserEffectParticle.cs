@@ -42,7 +42,7 @@ public class BossLaserEffectParticle : BasePreAnimatedParticle
 		string animationName = ParticleData.fgu[GetTypeId()];
 		// While this level check is true the animation is frozen and the timer does not run, so
 		// the effect lasts through the pause.
-		if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			if (!string.IsNullOrEmpty(animationName))
 			{

@@ -37,7 +37,7 @@ public class BossPlayerElectEffectParticle : BasePreAnimatedParticle
 		{
 			// While this holds, animation speed is set to 0 and the sound is paused rather than
 			// stopped, so both can resume where they left off.
-			if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+			if (MonoBasicLevel.levelManager.IsInActionState())
 			{
 				if (!string.IsNullOrEmpty(ParticleData.fgu[GetTypeId()]))
 				{

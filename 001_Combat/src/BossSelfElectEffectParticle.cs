@@ -35,7 +35,7 @@ public class BossSelfElectEffectParticle : BasePreAnimatedParticle
 	{
 		if (IsActive())
 		{
-			if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+			if (MonoBasicLevel.levelManager.IsInActionState())
 			{
 				if (!string.IsNullOrEmpty(ParticleData.fgu[GetTypeId()]))
 				{

@@ -65,15 +65,15 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		_currentAniID = 0;
 		_playedTime = 0;
 		
-		_shadow = MonoBasicLevel.levelManager.getShadowParticleManager().SpawnShadowParticle(_dynamicObjTransform, NPC_90_Data.BOSS_SPIRIT_SHADOW_SIZE);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().SpawnShadowParticle(_dynamicObjTransform, NPC_90_Data.BOSS_SPIRIT_SHADOW_SIZE);
 		
-		_attackTarget = MonoBasicLevel.levelManager.getPlayer();
+		_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 		
 		_speedX = 0;
 		_speedZ = 0;
 		
-		_attackValue = NPC_90_Data.getBossSpiritAttackDamage(MonoBasicLevel.levelManager.getGameDifficulty());
-		_HP = new BoundedResource(NPC_90_Data.getBossSpiritHP(MonoBasicLevel.levelManager.getGameDifficulty()), false);
+		_attackValue = NPC_90_Data.getBossSpiritAttackDamage(MonoBasicLevel.levelManager.GetDesignLevelIndex());
+		_HP = new BoundedResource(NPC_90_Data.getBossSpiritHP(MonoBasicLevel.levelManager.GetDesignLevelIndex()), false);
 		
 		_hitFlasher = new Flasher(_dynamicObjView.GetComponentInChildren(typeof(Renderer)) as Renderer,
 									NPCData.AlertColor,
@@ -199,7 +199,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		
 		if(LoopSound)
 		{
-			if(MonoBasicLevel.levelManager.isPaused() == true)
+			if(MonoBasicLevel.levelManager.IsInActionState() == true)
 			{
 				if(LoopSound.isPlaying == true)
 					LoopSound.Pause();
@@ -233,7 +233,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 			}
 		}
 		
-		_attackTarget = MonoBasicLevel.levelManager.getPlayer();
+		_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 	}
 	
 	/// <summary>
@@ -290,16 +290,16 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		_dynamicObjTransform.localScale = scaleNew;
 		
 		// Keeps the ghost inside the depth band the player can walk in.
-		if(_dynamicObjTransform.position.z > MonoBasicLevel.levelManager.getPlayerMaximumZ())
+		if(_dynamicObjTransform.position.z > MonoBasicLevel.levelManager.GetUpperZ())
 		{
 			positionNew = _dynamicObjTransform.position;
-			positionNew.z = MonoBasicLevel.levelManager.getPlayerMaximumZ();
+			positionNew.z = MonoBasicLevel.levelManager.GetUpperZ();
 			_dynamicObjTransform.position = positionNew;
 		}
-		else if(_dynamicObjTransform.position.z < MonoBasicLevel.levelManager.getPlayerMinimumZ())
+		else if(_dynamicObjTransform.position.z < MonoBasicLevel.levelManager.GetLowerZ())
 		{
 			positionNew = _dynamicObjTransform.position;
-			positionNew.z = MonoBasicLevel.levelManager.getPlayerMinimumZ();
+			positionNew.z = MonoBasicLevel.levelManager.GetLowerZ();
 			_dynamicObjTransform.position = positionNew;
 		}
 	}
@@ -352,7 +352,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 	
 	public override IComboChain GetNextCombo()
 	{
-		return MonoBasicLevel.levelManager.getPartyManager().getEntityOwner(_ownerID);
+		return MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID);
 	}
 	
 	#endregion
@@ -410,7 +410,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		// tracked.
 		if(damageType == 1)
 		{
-			GameObject currentFlyText = MonoBasicLevel.levelManager.getHurtNumberManager().LaunchHurtNumber(
+			GameObject currentFlyText = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(
 																										effectID,
 																										(int)damageValue,
 																										_dynamicObjTransform.position, true);
@@ -442,7 +442,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		}
 		else
 		{
-			GameObject currentCriticalText = MonoBasicLevel.levelManager.getHurtNumberManager().LaunchHurtNumber(
+			GameObject currentCriticalText = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(
 																										effectID,
 																										(int)damageValue,
 																										_dynamicObjTransform.position, false);

@@ -149,4 +149,17 @@ public class BoundedResource  {
 		currentVal = value;
 		_currentValue.value = currentVal;
 	}
+
+	/// <summary>
+	/// 	add value to max (less than zero lowers it), current kept not more than max
+	/// </summary>
+	public virtual void AddMaxValue(float v)
+	{
+		float max = _maxValue.value + v;
+		if (max < 0)
+			max = 0;
+		_maxValue.value = max;
+		if (_currentValue.value > max)
+			_currentValue.value = max;
+	}
 }

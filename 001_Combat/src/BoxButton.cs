@@ -38,9 +38,9 @@ public class BoxButton : SimpleRectButtonBase
         _flashDealyTime = (boxid - 1) * kBoxButtonPeriodDelay;
     }
 
-    public override void Tick()
+    public override void ProcessInput()
     {
-        base.Tick();
+        base.ProcessInput();
 
         // Once flashing, only the flasher updates; the early return keeps the countdown from
         // running further.

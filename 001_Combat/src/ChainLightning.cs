@@ -119,7 +119,7 @@ public class ChainLightning : BaseDynamicObject, IAttackInfo
 		
 		if(jumpResult != null)
 		{
-			MonoBasicLevel.levelManager.getChainLightningManager().SpawnLightningBullet(
+			MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnChainLightning(
 																								_endPosition,
 																								jumpResult.GetPosition(),
 																								jumpResult,
@@ -155,7 +155,7 @@ public class ChainLightning : BaseDynamicObject, IAttackInfo
 		if (_existTimeLeft < 0)
 			_isToBeDestroyed = true;
 		
-		if(MonoBasicLevel.levelManager.isPaused() == true)
+		if(MonoBasicLevel.levelManager.IsInActionState() == true)
 		{
 			if(_explodeSound.isPlaying == true)
 				_explodeSound.Pause();

@@ -99,7 +99,7 @@ public class ChaosParticle
     {
         _chaosParticle.transform.position = _playerTransform.position + new Vector3(0, 100, -10);
 
-        if (MonoBasicLevel.levelManager.GetPauseFlag())
+        if (MonoBasicLevel.levelManager.IsInActionState())
         {
             if (_chaosSound.isPlaying) _chaosSound.Pause();
         }

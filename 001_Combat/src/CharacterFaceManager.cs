@@ -75,4 +75,10 @@ public class CharacterFaceManager
     }
 
     public virtual void AddFace(BaseCharacterFace aFace) => _faceList.Add(aFace);
+
+    public virtual void SetFace(int faceID) => SwitchFace(faceID);
+
+    public virtual void Update() => UpdateFace();
+
+    public virtual void Reset() => ResetToDefault();
 }

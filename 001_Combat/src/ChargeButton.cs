@@ -30,7 +30,7 @@ public class ChargeButton : SimpleRectButtonBase
 		root.position = position;
 	}
 
-	public override void ExecuteCallBack()
+	public override void OnClick()
 	{
 		object o = _callBack.Call(new object[0]);
 	}
@@ -38,7 +38,7 @@ public class ChargeButton : SimpleRectButtonBase
 	/// <summary>
 	/// Plays a sound only when a main menu tab is present; otherwise the press is silent.
 	/// </summary>
-	public override void PlayButtonSound()
+	public override void PlayClickSound()
 	{
 		if ((bool)GameObject.FindWithTag("MainMenuTab"))
 		{
@@ -46,9 +46,9 @@ public class ChargeButton : SimpleRectButtonBase
 		}
 	}
 
-	public override void ApplyUnlitShader()
+	public override void ApplyTransparentShader()
 	{
-		base.ApplyUnlitShader();
+		base.ApplyTransparentShader();
 		((Renderer)((MeshRenderer)((Component)_buttonUp).GetComponent(typeof(MeshRenderer)))).material.shader = Shader.Find("Unlit/Transparent");
 	}
 

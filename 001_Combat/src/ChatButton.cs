@@ -13,7 +13,7 @@ public class ChatButton : SimpleRectButtonBase
     static int BUTTON_HEIGHT = 70;
     private ICallable _callBack;
     public ChatButton(Transform root, ICallable callBack) : base((root.Find("ButtonUp") as Transform), (root.Find("ButtonDown") as Transform), BUTTON_WIDTH, BUTTON_HEIGHT) => _callBack = callBack;
-    public override void InvokeCallBack() => _callBack.Call(new object[0]);
+    public override void OnClick() => _callBack.Call(new object[0]);
     public override void PlayClickSound()
     {
             if (GameObject.FindWithTag("MainMenuTab"))
@@ -21,15 +21,15 @@ public class ChatButton : SimpleRectButtonBase
                     .GetUIAudioManager().__n7cb7c4547cf2653590d7a9ac(AudioData.ReservedIdB);
     }
 
-    public override void SetHiddenStyle()
+    public override void ApplyTransparentShader()
     {           
-        base.SetHiddenStyle();
+        base.ApplyTransparentShader();
     	((_buttonUp.GetComponent(typeof(MeshRenderer)) as MeshRenderer).material as Material).shader = Shader.Find("Unlit/Transparent");
     }
  
-    public override void SetNormalStyle()
+    public override void ApplyHighlightShader()
     {        
-        base.SetNormalStyle();
+        base.ApplyHighlightShader();
 		((_buttonUp.GetComponent(typeof(MeshRenderer)) as MeshRenderer).material as Material).shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
 		((_buttonUp.GetComponent(typeof(MeshRenderer)) as MeshRenderer).material as Material).SetColor("_Emission", new Color(0.19607843f, 0.19607843f, 0.19607843f, 0));
     }

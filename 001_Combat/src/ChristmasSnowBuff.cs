@@ -19,7 +19,7 @@ public class ChristmasSnowBuff: BasePlayerBuff
 	{
 		// The particle is created lazily on the first tick and then reused.
 		if(_particleEffect == null)
-			_particleEffect = MonoBasicLevel.levelManager.GetShurikenPartManager().CreatPureShurikenParticle(ShurikenParticleData.CHRISTMAS_SNOW, _player.GetPosition());
+			_particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreatPureShurikenParticle(ShurikenParticleData.CHRISTMAS_SNOW, _player.GetPosition());
 
 		_particleEffect.GetTransform().position = _player.GetPosition();
 		// The particle sits 260 units above the player.

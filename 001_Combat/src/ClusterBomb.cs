@@ -69,7 +69,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 		startPosition.y = _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent + CLUSTER_BOMB_SAFE_Z;
 		_dynamicObjTransform.position = startPosition;
 		
-		_shadow = MonoBasicLevel.levelManager.getShadowParticleManager().SpawnShadowParticle(_dynamicObjTransform, NPCData.ScaleV06);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().SpawnShadowParticle(_dynamicObjTransform, NPCData.ScaleV06);
 		
 		_throwDropTime = Random.Range(0.4f, 0.8f);
 		// Sets a constant ground speed so the bomb covers the full distance in _throwDropTime.
@@ -108,7 +108,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 	
 	protected virtual void Explode()
 	{
-		bool isTargetAttacked = CheckTargetsAround(MonoBasicLevel.levelManager.getPlayer());
+		bool isTargetAttacked = CheckTargetsAround(MonoBasicLevel.levelManager.GetPlayer());
 		
 		// Puts the bomb on the ground for its depth, so the effect and the hit check sit where it
 		// landed.
@@ -119,7 +119,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 		
 		Vector3 particleCenter = _dynamicObjTransform.position;
 		particleCenter.y = particleCenter.y + 40;
-		BaseShurikenParticle particle = MonoBasicLevel.levelManager.getParticleManager().getShurikenParticle(ShurikenParticleData.EFFECT_NORMAL_BULLET_STUCK, particleCenter, 1);
+		BaseShurikenParticle particle = MonoBasicLevel.levelManager.GetParticleManager().getShurikenParticle(ShurikenParticleData.EFFECT_NORMAL_BULLET_STUCK, particleCenter, 1);
 		
 		if(AudioGeneralLogicV2.IsSoundMuted() == false)
 			_explodeSound.Play();
@@ -158,7 +158,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 			_dynamicObjTransform.position = positionNew;
 		}
 		
-		if(MonoBasicLevel.levelManager.isPaused() == true)
+		if(MonoBasicLevel.levelManager.IsInActionState() == true)
 		{
 			if(_explodeSound.isPlaying == true)
 				_explodeSound.Pause();

@@ -22,8 +22,8 @@ public class CollisionManager
         List<BaseNPC> npcs = MonoBasicLevel.levelManager.GetNpcManager().GetList();
         List<BasicPlayer> players = MonoBasicLevel.levelManager.GetPlayerManager().GetList();
         List<BasicPlayer> subPlayers = MonoBasicLevel.levelManager.GetPlayerManager().GetSubList();
-        List<BaseStaticObject> staticObjects = MonoBasicLevel.levelManager.GetStaticObjectManager().GetList();
-        List<BaseDynamicObject> dynamicObjects = MonoBasicLevel.levelManager.GetDynamicObjectManager().GetList();
+        List<BaseStaticObject> staticObjects = MonoBasicLevel.levelManager.GetStaticObjectManager().GetAllObjects();
+        List<BaseDynamicObject> dynamicObjects = MonoBasicLevel.levelManager.GetDynamicObjectManager().GetDynamicObjects();
         List<IAttackerUnit> result = new List<IAttackerUnit>();
 
         foreach (BaseNPC npc in npcs) {

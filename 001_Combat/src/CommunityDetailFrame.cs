@@ -235,15 +235,15 @@ public class CommunityDetailFrame : Combat.IPlayerRef
 	public virtual void RefreshButtons()
 	{
 		if (this._rankButton != null)
-			this._rankButton.RefreshButtons();
+			this._rankButton.ProcessInput();
 		if (this._quitButton != null)
-			this._quitButton.RefreshButtons();
+			this._quitButton.ProcessInput();
 		if (this._setupButton != null)
-			this._setupButton.RefreshButtons();
+			this._setupButton.ProcessInput();
 		if (this._dailyBonusButton != null)
-			this._dailyBonusButton.RefreshButtons();
+			this._dailyBonusButton.ProcessInput();
 		if (this._badgeIconButton != null)
-			this._badgeIconButton.Hide();
+			this._badgeIconButton.Deactivate();
 
 		if (this._gesture != null)
 			this._gesture.Release();
@@ -429,7 +429,7 @@ public class CommunityDetailFrame : Combat.IPlayerRef
 		return this._frameView;
 	}
 	
-	public virtual int GetFrameHeight()
+	public virtual int GetId()
 	{
 		return FrameHeight;
 	}

@@ -36,7 +36,7 @@ public class CommunityFrame : SimpleRectButtonBase, Combat.IPlayerRef
 		((MeshFilter)this._frameView.transform.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv = CommunityGeneralLogicData.GetIconUVs(id, textureWidth, textureHeight);
 	}
 
-	public override void ShowDetailDialog()
+	public override void OnClick()
 	{
 		// A tap that lands on the join button must not also open the details dialog.
 		if(this._joinButton.IsPressed())
@@ -55,11 +55,11 @@ public class CommunityFrame : SimpleRectButtonBase, Combat.IPlayerRef
 			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 	}
 
-	public override void RefreshButtons()
+	public override void ProcessInput()
 	{
-		base.RefreshButtons();
+		base.ProcessInput();
 		if (this._joinButton != null)
-			this._joinButton.RefreshButtons();
+			this._joinButton.ProcessInput();
 	}
 
 	public virtual void DestroyViews()
@@ -77,15 +77,15 @@ public class CommunityFrame : SimpleRectButtonBase, Combat.IPlayerRef
 		return this._frameView.transform;
 	}
 
-	protected override void OnSetup()
+	protected override void ShowPressedVisual()
 	{
 	}
 	
-	protected override void OnTeardown()
+	protected override void ShowReleasedVisual()
 	{
 	}
 	
-	public virtual int GetFrameHeight()
+	public virtual int GetId()
 	{
 		return FrameHeight;
 	}

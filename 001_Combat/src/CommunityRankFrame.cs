@@ -32,7 +32,7 @@ public class CommunityRankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 		((MeshFilter)this._frameView.transform.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv = CommunityGeneralLogicData.GetIconUVs(id, textureWidth, textureHeight);
 	}
 
-	public override void ShowDetailDialog()
+	public override void OnClick()
 	{
 		if(GameObject.FindWithTag("ViewCommunityDetailDialog") == null)
 		{
@@ -47,9 +47,9 @@ public class CommunityRankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 	}
 
-	public override void RefreshButtons()
+	public override void ProcessInput()
 	{
-		base.RefreshButtons();
+		base.ProcessInput();
 	}
 
 	public virtual void DestroyViews()
@@ -67,15 +67,15 @@ public class CommunityRankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 		return this._frameView.transform;
 	}
 
-	protected override void OnSetup()
+	protected override void ShowPressedVisual()
 	{
 	}
 	
-	protected override void OnTeardown()
+	protected override void ShowReleasedVisual()
 	{
 	}
 	
-	public virtual int GetFrameHeight()
+	public virtual int GetId()
 	{
 		return FrameHeight;
 	}

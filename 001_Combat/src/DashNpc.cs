@@ -48,7 +48,7 @@ public class DashNpc : BaseNPC
 	protected bool _syncDashJustStarted;
 	protected float _lastDashActiveCDTimeLeft;
 	
-	public DashNpc(UnityEngine.GameObject __c, int __t, int __custom_leftClickRadius, int __custom_hp, int __custom_STRONG_RETREAT_RATIO, List<int> __val_0, List<int> __val_1, List<int> __val_2, List<int> __val_3, List<int> __val_4, bool __notDieDramatically, bool __notNeedHp, int __difficultFactor) : base(__c, __t, __custom_leftClickRadius, __custom_hp, __custom_STRONG_RETREAT_RATIO, __val_0, __val_1, __val_2, __val_3, __val_4, __notDieDramatically, __notNeedHp, __difficultFactor)
+	public DashNpc(UnityEngine.GameObject __c, int __t, int __custom_leftClickRadius, bool __custom_hp, int __custom_STRONG_RETREAT_RATIO, List<int> __val_0, List<int> __val_1, List<int> __val_2, List<int> __val_3, List<int> __val_4, bool __notDieDramatically, bool __notNeedHp, int __difficultFactor) : base(__c, __t, __custom_leftClickRadius, __custom_hp, __custom_STRONG_RETREAT_RATIO, __val_0, __val_1, __val_2, __val_3, __val_4, __notDieDramatically, __notNeedHp, __difficultFactor)
 	{
 	}
 	
@@ -124,7 +124,7 @@ public class DashNpc : BaseNPC
 			// countdown runs out.
 			_currentState = STATE_READY_TO_BORN;	// 其实大部分应该开始就是ready
 			_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE_READY_TO_BORN];
-			PrepareHoleBorn();	// 地洞出生逻辑
+			PlayBornEffect();	// 地洞出生逻辑
 		}
 		else
 			_currentState = STATE_MOVE;
@@ -145,7 +145,7 @@ public class DashNpc : BaseNPC
 	}
 	
 	
-	protected override void UpdateAnimation()
+	protected override void __n7a53cc5deb60512f3dacacc7()
 	{
 		int currentState = _currentState;
 		if (currentState == STATE_READY_TO_BORN)
@@ -261,7 +261,7 @@ public class DashNpc : BaseNPC
 			MoveTowardsTarget();
 			// Attack also needs the attack cooldown to be negative; against the base, units of the
 			// protected class do not attack.
-			if(!IsDisabled() && !HasSheepBuff() && CanAttack() && _attackCDTimeLeft < 0 && (!IsTargetingBase() || !EntityClassifier.IsOfType((_attackTarget as IAttackerUnit).GetClass(), EntityData.ProtectedClass)))
+			if(!IsDisabled() && !HasSheepBuff() && CanStartAttack() && _attackCDTimeLeft < 0 && (!IsTargetingBase() || !EntityClassifier.IsOfType((_attackTarget as IAttackerUnit).GetClass(), EntityData.ProtectedClass)))
 			{
 				// 消除冲锋数据
 				_dashTargetPos.z = GlobalVars.MinCameraHeight;
@@ -385,9 +385,9 @@ public class DashNpc : BaseNPC
 		if(HasAttackTarget())
 			targetPos	= _attackTarget.GetPosition();
 		else if(IsTargetingBase())
-			targetPos	= MonoBasicLevel.levelManager.GetHomeEntity().GetPosition();
+			targetPos	= MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		else	// default
-			targetPos	= MonoBasicLevel.levelManager.GetHomeEntity().GetPosition();
+			targetPos	= MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		
 		// Distance on the ground plane only; y is ignored.
 		float dis = Vector2.Distance(new Vector2(_npcTransform.position.x, _npcTransform.position.z), new Vector2(targetPos.x, targetPos.z));
@@ -468,14 +468,14 @@ public class DashNpc : BaseNPC
 		// 石洞兔不需要被硬块的体验
 		_animation[HIT_ANI].speed 	= 1f;
 	}
-	public override void ApplyKnockback(int value, float direction)
+	public override void TakeDamage(int value, float direction)
 	{
 		// 死了不做伤害结算
 		if(HitPoints.IsDepleted()) return;		
 		
 		// Knockback is scaled by the retreat ratios and a per-level, per-type resistance; the cast
 		// truncates toward zero.
-		value = (int)(value *(STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetLevelId(), GetNpcType()) ));
+		value = (int)(value *(STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetLevelID(), GetNpcType()) ));
 		// 播放声音和硬直判别
 		if(_currentState != STATE_DIE)
 		{
@@ -510,9 +510,9 @@ public class DashNpc : BaseNPC
 	}
 	
 	// 检查攻击是否生效逻辑
-	public override bool CanAttack()
+	public override bool CanStartAttack()
 	{
-		return	base.CanAttack();
+		return	base.CanStartAttack();
 	}
 	
 	public override void ResetAttackFlags()

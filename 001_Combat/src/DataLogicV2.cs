@@ -48,7 +48,7 @@ public class DataLogicV2
                     damage *= 1f + player.LESS_WEIGHT_MORE_ATK_ADD_RATIO.value;
                 }
                 if (player.LESS_ENEMY_FURY_ATK_ADD_RATIO.value > 0 &&
-                    MonoBasicLevel.levelManager.GetEnemyManager().GetEnemyCount() < player.LESS_ENEMY_FURY_THRESHOLD.value)
+                    MonoBasicLevel.levelManager.GetNpcManager().CountNPCs() < player.LESS_ENEMY_FURY_THRESHOLD.value)
                 {
                     damage *= 1f + player.LESS_ENEMY_FURY_ATK_ADD_RATIO.value;
                 }
@@ -139,7 +139,7 @@ public class DataLogicV2
                 // 14 are excluded from it.
                 if (weaponType >= 0 && weaponType <= 4 &&
                     player.LESS_ENEMY_FURY_DMG_REDUCE_RATIO.value > 0 &&
-                    MonoBasicLevel.levelManager.GetEnemyManager().GetEnemyCount() <
+                    MonoBasicLevel.levelManager.GetNpcManager().CountNPCs() <
                     player.LESS_ENEMY_FURY_THRESHOLD.value)
                 {
                     damageMultiplier *= 1f - player.LESS_ENEMY_FURY_DMG_REDUCE_RATIO.value;
@@ -174,7 +174,7 @@ public class DataLogicV2
                         // The flat block is applied after the percentage reductions, and the
                         // result is clamped at 0 rather than going negative.
                         damage = damage - player.MELEE_BLOCK_VALUE.value <= 0 ? 0 : damage - player.MELEE_BLOCK_VALUE.value;
-                        MonoBasicLevel.levelManager.GetEffectManager()
+                        MonoBasicLevel.levelManager.GetParticleManager()
                             .ShowBlockEffect(player.GetPosition());
                     }
                 }
@@ -184,7 +184,7 @@ public class DataLogicV2
                     if (UnityEngine.Random.value < player.GetRangedBlockRatio())
                     {
                         damage = damage - player.RANGED_BLOCK_MAX_VALUE.value <= 0 ? 0 : damage - player.RANGED_BLOCK_MAX_VALUE.value;
-                        MonoBasicLevel.levelManager.GetEffectManager()
+                        MonoBasicLevel.levelManager.GetParticleManager()
                             .ShowBlockEffect(player.GetPosition());
                     }
                 }

@@ -19,7 +19,7 @@ public class DebugLoginButton : SimpleRectButtonBase
     
     public DebugLoginButton ( Transform xf ) : base( xf.Find ( "LoginButtonUp" ), xf.Find ( "LoginButtonDown" ), BUTTON_WIDTH, BUTTON_HEIGHT ) {}
     
-    public override void HandlePress ()
+    public override void OnClick()
     {
         // Looks up the panel by name on every press, so a panel named "DebugLoginPanel" must exist
         // then.

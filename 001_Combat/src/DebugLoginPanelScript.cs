@@ -47,8 +47,8 @@ public class DebugLoginPanelScript : MonoBehaviour
     {
         if ( !_locking )
         {
-            _loginButton . Update ();
-            _registButton . Update ();
+            _loginButton.ProcessInput();
+            _registButton.ProcessInput();
         }
     }
     

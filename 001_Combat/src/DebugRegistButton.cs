@@ -19,7 +19,7 @@ public class DebugRegistButton : SimpleRectButtonBase
     
     public DebugRegistButton ( Transform xf ) : base( xf.Find ( "RegistButtonUp" ), xf.Find ( "RegistButtonDown" ), BUTTON_WIDTH, BUTTON_HEIGHT ) {}
     
-    public override void HandlePress ()
+    public override void OnClick()
     {
         // The panel is found by name twice per press, so "DebugRegistPanel" must exist when the
         // button is pressed.

@@ -20,6 +20,6 @@ public class DebugRegistButtonInLogin : SimpleRectButtonBase
     
     public DebugRegistButtonInLogin ( Transform xf ) : base( xf.Find ( "RegistButtonUp" ), xf.Find ( "RegistButtonDown" ), BUTTON_WIDTH, BUTTON_HEIGHT ) {}
     
-    public override void HandlePress () {}
+    public override void OnClick() {}
     
 }

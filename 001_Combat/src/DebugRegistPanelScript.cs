@@ -54,7 +54,7 @@ public class DebugRegistPanelScript : MonoBehaviour
     public virtual void Update ()
     {
         if ( !_locking )
-        { _registButton . Update (); }
+        { _registButton.ProcessInput(); }
         // A field is checked only while it lacks focus, so partial typing does not raise an error.
         // An empty field is never reported.
         if ( GUI.GetNameOfFocusedControl () != "Email" )

@@ -33,11 +33,11 @@ public class DynamicObjectManager {
     public virtual void UpdateObjects() 
     {
         //destroy all dynamic objects not in current region
-        float startX = MonoBasicLevel.levelManager.GetMinPlayerPositionX() - LevelConstants.ReferenceWidth;
+        float startX = MonoBasicLevel.levelManager.GetLeftX() - LevelConstants.ReferenceWidth;
         // The keep window is the players' span widened by ReferenceWidth on each side. For
         // example, players at x 100 and 900 with a width of 800 keep objects whose x is in [-700,
         // 1700].
-        float endX = MonoBasicLevel.levelManager.GetMaxPlayerPositionX() + LevelConstants.ReferenceWidth;
+        float endX = MonoBasicLevel.levelManager.GetRightX() + LevelConstants.ReferenceWidth;
 
         for (int i = 0; i < _dynamicObjectsList.Count; i++)
         {
@@ -960,8 +960,8 @@ public class DynamicObjectManager {
             // Rounds toward zero when cast to int, so negative offsets are rounded up.
             var relx = (int)(ex + rangeDoDirect * Random.Range((float)ClusterBomb.BaseDamage, ClusterBomb.ExplosionSize));
             var rely = (int)(posY + (Random.value <= 0.5f ? -1 : 1) * Random.Range((float)ClusterBomb.BaseDamage, ClusterBomb.ExplosionSize));
-            rely = Mathf.Min(rely, MonoBasicLevel.levelManager.GetLevelMaxPosY());
-            rely = Mathf.Max(rely, MonoBasicLevel.levelManager.GetLevelMinPosY());
+            rely = Mathf.Min(rely, MonoBasicLevel.levelManager.GetUpperZ());
+            rely = Mathf.Max(rely, MonoBasicLevel.levelManager.GetLowerZ());
             var go = new ClusterBomb((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry34)), posX, posY, relx, rely, GenDynObjManagerID(), speed, isLeftDirect, player);
             _dynamicObjectsList.Add(go);
         }
@@ -1011,8 +1011,8 @@ public class DynamicObjectManager {
     /// </summary>
     public virtual FireArea SpawnFireArea(int posX, int posY, float effectiveAreaX, float effectiveAreaY, float targetAreaX, BasicPlayer player) 
     {
-        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetLevelMaxPosY());
-        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLevelMinPosY());
+        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetUpperZ());
+        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLowerZ());
         var area = new FireArea((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry10)), posX, posY, GenDynObjManagerID(), effectiveAreaX, effectiveAreaY, targetAreaX, player);
         _dynamicObjectsList.Add(area);
         return area;
@@ -1020,8 +1020,8 @@ public class DynamicObjectManager {
     
     public virtual NPCFireArea SpawnNpcFireArea(int posX, int posY, float effectiveAreaX, float effectiveAreaY, float targetAreaX, BaseNPC npc) 
     {
-        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetLevelMaxPosY());
-        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLevelMinPosY());
+        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetUpperZ());
+        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLowerZ());
         var area = new NPCFireArea((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry10)), posX, posY, GenDynObjManagerID(), effectiveAreaX, effectiveAreaY, targetAreaX, npc);
         _dynamicObjectsList.Add(area);
         return area;
@@ -1029,8 +1029,8 @@ public class DynamicObjectManager {
     
     public virtual EliteNPCFireArea SpawnEliteNpcFireArea(int posX, int posY, float effectiveAreaX, float effectiveAreaY, float targetAreaX, BaseNPC npc) 
     {
-        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetLevelMaxPosY());
-        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLevelMinPosY());
+        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetUpperZ());
+        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLowerZ());
         var area = new EliteNPCFireArea((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry10)), posX, posY, GenDynObjManagerID(), effectiveAreaX, effectiveAreaY, targetAreaX, npc);
         _dynamicObjectsList.Add(area);
         return area;
@@ -1038,8 +1038,8 @@ public class DynamicObjectManager {
     
     public virtual NPCFireArea SpawnNpcFireAreaTimed(int posX, int posY, float lifetimeMax) 
     {
-        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetLevelMaxPosY());
-        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLevelMinPosY());
+        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetUpperZ());
+        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLowerZ());
         var area = new NPCFireArea((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry30)), posX, posY, GenDynObjManagerID(), lifetimeMax, 999999, NPCData.ChaseMaxRange, null);
         _dynamicObjectsList.Add(area);
         return area;
@@ -1047,8 +1047,8 @@ public class DynamicObjectManager {
     
     public virtual NPCFireArea SpawnNpcFireAreaTimed(int posX, int posY, float lifetimeMax, float lifetimeTargetMax) 
     {
-        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetLevelMaxPosY());
-        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLevelMinPosY());
+        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetUpperZ());
+        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLowerZ());
         var area = new NPCFireArea((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry30)), posX, posY, GenDynObjManagerID(), lifetimeMax, lifetimeTargetMax, NPCData.ChaseMaxRange, null);
         _dynamicObjectsList.Add(area);
         return area;
@@ -1103,8 +1103,8 @@ public class DynamicObjectManager {
     
     public virtual FrozenArea CreateFrozenArea(int posX, int posY, float effectiveAreaX, float effectiveAreaY, float targetAreaX, BaseNPC npc) 
     {
-        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetLevelMaxPosY());
-        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLevelMinPosY());
+        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetUpperZ());
+        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLowerZ());
         var area = new FrozenArea((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry52)), posX, posY, GenDynObjManagerID(), effectiveAreaX, effectiveAreaY, targetAreaX, npc);
         _dynamicObjectsList.Add(area);
         return area;
@@ -1112,8 +1112,8 @@ public class DynamicObjectManager {
     
     public virtual FrozenArea SpawnUnownedFrozenArea(int posX, int posY, float lifetime, float deltaPosX, float deltaPosY) 
     {
-        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetLevelMaxPosY());
-        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLevelMinPosY());
+        posY = Mathf.Min(posY, MonoBasicLevel.levelManager.GetUpperZ());
+        posY = Mathf.Max(posY, MonoBasicLevel.levelManager.GetLowerZ());
         var area = new FrozenArea((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry52)), posX, posY, GenDynObjManagerID(), lifetime, deltaPosX, deltaPosY, null);
         _dynamicObjectsList.Add(area);
         return area;

@@ -76,7 +76,7 @@ public class EliteNPCFireArea : BaseDynamicObject, IAttackInfo
 
     protected override void UpdateState()
     {
-        if (MonoBasicLevel.levelManager.IsPaused() == true)
+        if (MonoBasicLevel.levelManager.IsInActionState() == true)
         {
             if (_loopSound.isPlaying == true)
             {

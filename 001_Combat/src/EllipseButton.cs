@@ -21,12 +21,12 @@ public class EllipseButton : SimpleRectButtonBase
 		_callBack = callBack;
 	}
 
-	public override void ExecuteCallBack()
+	public override void OnClick()
 	{
 		object o = _callBack.Call(new object[0]);
 	}
 
-	public override void PlayButtonSound()
+	public override void PlayClickSound()
 	{
 		if ((bool)GameObject.FindWithTag("MainMenuTab"))
 		{
@@ -34,9 +34,9 @@ public class EllipseButton : SimpleRectButtonBase
 		}
 	}
 
-	public override void ApplyUnlitShader()
+	public override void ApplyTransparentShader()
 	{
-		base.ApplyUnlitShader();
+		base.ApplyTransparentShader();
 		SetUnlitShader();
 	}
 

@@ -16,7 +16,7 @@ public class EnemyPlayer : BasicPlayer
 	override public float GetTempExpLevelRatio()
 	{
 		// The second argument selects enemy-side ratios for this player.
-		return PlayerData.GetLevelExpTempRatio(MonoBasicLevel.levelManager.isOnline(), true);
+		return PlayerData.GetLevelExpTempRatio(MonoBasicLevel.levelManager.IsPvPLevel(), true);
 	}
 	
 	override protected void InitHPValue()
@@ -26,7 +26,7 @@ public class EnemyPlayer : BasicPlayer
 		float roleHP = RoleGeneralLogic.getLifeByRID(_roleIID);
 		
 		// The online HP ratio applies only in online levels; offline, HP is unscaled.
-		float levelRatio = (MonoBasicLevel.levelManager.isOnline())? PlayerData.GetLevelHPRatio(true): 1.0f;
+		float levelRatio = (MonoBasicLevel.levelManager.IsPvPLevel())? PlayerData.GetLevelHPRatio(true): 1.0f;
 		
 		// Example: level 200, costume 50, role 100, HP_RATIO 0.1, ratio 1 gives (350)*1.1 = 385
 		// max HP.
@@ -48,7 +48,7 @@ public class EnemyPlayer : BasicPlayer
 		if (playerController != null)
 		{
 			// The controller pauses every update while the level asks for audio to be saved.
-			if (MonoBasicLevel.levelManager.isNeedSaveAudio()) playerController.Pause();
+			if (MonoBasicLevel.levelManager.IsInActionState()) playerController.Pause();
 		}
 		
 		base.UpdatePlayer();

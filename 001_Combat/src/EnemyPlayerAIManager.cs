@@ -18,7 +18,7 @@ public class EnemyPlayerAIManager
 
     public EnemyPlayerAIManager(EnemyPlayerController controller)
     {
-        _target = MonoBasicLevel.levelManager.GetTarget();
+        _target = MonoBasicLevel.levelManager.GetPlayer();
         this._controller = controller;
         _moveState = STATE_STILL;
         _moveStateLeftTime = WAIT_TIME;
@@ -133,7 +133,7 @@ public class EnemyPlayerAIManager
 
     public virtual void SelectWeapon()
     {
-        if (!MonoBasicLevel.levelManager.GetGameRoundInAction()) return;
+        if (!MonoBasicLevel.levelManager.IsRunningState()) return;
         _sameWeaponLeftTime -= Time.deltaTime;
         Vector3 selfPos = _controller.GetPlayerState().GetPosition();
         float dis = Mathf.Abs((_target.GetPosition() - selfPos).x);
@@ -315,7 +315,7 @@ public class EnemyPlayerAIManager
     public virtual void UpdateAttack()
     {
         if (!_currentweaponAi.IsInited()) return;
-        if (!MonoBasicLevel.levelManager.GetGameRoundInAction()) return;
+        if (!MonoBasicLevel.levelManager.IsRunningState()) return;
         float MAX_ATTACK_DISTANCE_X = _currentweaponAi.MAX_ATTACK_DISTANCE_X;
         float MIN_ATTACK_DISTANCE_X = _currentweaponAi.MIN_ATTACK_DISTANCE_X;
         float MAX_ATTACK_DISTANCE_Z = _currentweaponAi.MAX_ATTACK_DISTANCE_Z;

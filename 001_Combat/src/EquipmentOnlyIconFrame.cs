@@ -77,6 +77,21 @@ public partial class EquipmentOnlyIconFrame : SimpleRectButtonBase, Combat.IPlay
         };
     }
 
+    public EquipmentOnlyIconFrame(Boo.Lang.ICallable callBack, System.Int32 equipmentId, System.Int32 bonus, System.Int32 level, System.Single scale) : base(null, null, IconWidth, IconHeight)
+    {
+        this._frameView = (UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/EquipmentOnlyIconFrame")) as GameObject);
+        this._frameView.transform.localScale = (UnityEngine.Vector3.one * scale);
+        this.Initialize(callBack, equipmentId, bonus, level);
+        if ((this._equipmentID != 0))
+        {
+            this.RefreshIcon();
+        }
+        ;
+        // The frame is its own hit area and keeps one look, so both states are the view itself.
+        this.SetButtons(this._frameView.transform, this._frameView.transform);
+        this._constructed = true;
+    }
+
     /// <summary>
     /// _frameView must already exist, because a positive bonus reads its StarText and StarTextBG
     /// children.
@@ -102,7 +117,7 @@ public partial class EquipmentOnlyIconFrame : SimpleRectButtonBase, Combat.IPlay
             CommonMenuUIData.SetTextWithFont((this._frameView.transform.Find("StarText") as Transform), RuntimeServices.op_Addition("+", bonus), CommonMenuUIData.ColorAmber, false);
         }
         ;
-        this.RefreshNewMark();
+        this.ProcessInput();
     }
 
     /// <summary>
@@ -222,9 +237,9 @@ public partial class EquipmentOnlyIconFrame : SimpleRectButtonBase, Combat.IPlay
         ((this._frameView.transform.Find("Icon") as Transform).GetComponent(typeof(UnityEngine.MeshFilter)) as UnityEngine.MeshFilter).mesh.uv = (new UnityEngine.Vector2[] { new UnityEngine.Vector2((column * cellWidth), (1 - ((row + 1) * cellHeight))), new UnityEngine.Vector2(((column + 1) * cellWidth), (1 - (row * cellHeight))), new UnityEngine.Vector2(((column + 1) * cellWidth), (1 - ((row + 1) * cellHeight))), new UnityEngine.Vector2((column * cellWidth), (1 - (row * cellHeight))) });
     }
 
-    public override void RefreshNewMark()
+    public override void ProcessInput()
     {
-        base.RefreshNewMark();
+        base.ProcessInput();
         if ((this._equipBase != null))
         {
             // Prefabs without a NewMark child are skipped.
@@ -261,11 +276,11 @@ public partial class EquipmentOnlyIconFrame : SimpleRectButtonBase, Combat.IPlay
         }
     }
 
-    protected override void OnPressStart()
+    protected override void ShowPressedVisual()
     {
     }
 
-    protected override void OnPressEnd()
+    protected override void ShowReleasedVisual()
     {
     }
 
@@ -285,7 +300,7 @@ public partial class EquipmentOnlyIconFrame : SimpleRectButtonBase, Combat.IPlay
         return (System.String) (RuntimeServices.op_Addition(string.Empty, this._equipmentID));
     }
 
-    public virtual System.Int32 GetUnitHeight()
+    public virtual System.Int32 GetId()
     {
         return (System.Int32) UnitHeight;
     }

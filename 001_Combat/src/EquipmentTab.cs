@@ -9,10 +9,10 @@ public class EquipmentTab : SingleTabBase
 {
     public EquipmentTab(Transform buttonUp, Transform buttonDown, int width, int height, int index, TabManagerBase manager) : base(buttonUp, buttonDown, width, height, index, manager) { }
 
-    public override void UpdateAttentionMark()
+    public override void RefreshAttentionMark()
     {
         // The base update runs before the badge so this tab's count is what the badge shows.
-        base.UpdateAttentionMark();
+        base.RefreshAttentionMark();
         int count = EquipmentGeneralLogic.CountFlagged();
         // A zero count hides the badge by scaling it to zero, not by deactivating it.
         if (count == 0)
@@ -28,7 +28,7 @@ public class EquipmentTab : SingleTabBase
         }
     }
 
-    protected override void OnEnter()
+    protected override void OnShow()
     {
         // The click sound plays only while an object tagged MainMenuTab exists.
         if ((bool)(Object)GameObject.FindWithTag("MainMenuTab"))
@@ -45,7 +45,7 @@ public class EquipmentTab : SingleTabBase
                   "MenusV2/Equipment/EquipmentTopBtnManager"))).name = "EquipmentTopBtnManager";
     }
 
-    protected override void OnExit()
+    protected override void OnHide()
     {
         // Leaving the tab removes the top bar that entering created, looked up by the name given
         // at creation.
@@ -58,7 +58,7 @@ public class EquipmentTab : SingleTabBase
     /// Each page or dialog is destroyed only if it exists, so this is safe to call in any state of
     /// the tab.
     /// </summary>
-    protected override void DestroyPages()
+    protected override void OnClose()
     {
         if ((bool)(Object)GameObject.FindWithTag("EquipmentBoxPageManager"))
             ((MonoEquipmentBoxPageManager)GameObject.FindWithTag("EquipmentBoxPageManager")

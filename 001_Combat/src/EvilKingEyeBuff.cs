@@ -85,7 +85,7 @@ public class EvilKingEyeBuff : BasePlayerBuff, IAttackInfo, IComboChain
 	
 	public  virtual BaseNPC FindNearestEnemy()		
 	{
-		return MonoBasicLevel.levelManager.GetNpcMngr().GetNPCForMark();
+		return MonoBasicLevel.levelManager.GetNpcManager().GetNPCForMark();
 	}
 	
 	public  virtual   BaseNPC GetMarkedNpc()		

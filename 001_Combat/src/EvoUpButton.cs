@@ -41,9 +41,9 @@ public class EvoUpButton : SimpleRectButtonBase
         (((this._buttonUp.parent.Find("Icon") as Transform).GetComponent(typeof(UnityEngine.MeshRenderer)) as UnityEngine.MeshRenderer) as UnityEngine.Renderer).material.shader = UnityEngine.Shader.Find("Unlit/Transparent");
     }
 
-    public override void ApplyLitShader()
+    public override void ApplyHighlightShader()
     {
-        base.ApplyLitShader();
+        base.ApplyHighlightShader();
         ((this._buttonUp.GetComponent(typeof(UnityEngine.MeshRenderer)) as UnityEngine.MeshRenderer) as UnityEngine.Renderer).material.shader = UnityEngine.Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
         ((this._buttonUp.GetComponent(typeof(UnityEngine.MeshRenderer)) as UnityEngine.MeshRenderer) as UnityEngine.Renderer).material.SetColor("_Emission", new UnityEngine.Color(0.19607843f, 0.19607843f, 0.19607843f, System.Convert.ToInt32(0)));
         (((this._buttonUp.parent.Find("Icon") as Transform).GetComponent(typeof(UnityEngine.MeshRenderer)) as UnityEngine.MeshRenderer) as UnityEngine.Renderer).material.shader = UnityEngine.Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");

@@ -49,7 +49,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
     
     protected int[] _interactTypeList;
 
-    public ExplosiveNpc(GameObject camp, int init_camp_index, int level, int removeDuration, int levelVariance, List<int> skinList, List<int> rewardVeryGood, List<int> rewardGood, List<int> rewardMid, List<int> rewardLow, bool canUseAbility, bool notDieDramatically, int desiredRewardLevel) : base(camp, init_camp_index, level, removeDuration, levelVariance, skinList, rewardVeryGood, rewardGood, rewardMid, rewardLow, canUseAbility, notDieDramatically, desiredRewardLevel) {}
+    public ExplosiveNpc(GameObject camp, int init_camp_index, int level, bool removeDuration, int levelVariance, List<int> skinList, List<int> rewardVeryGood, List<int> rewardGood, List<int> rewardMid, List<int> rewardLow, bool canUseAbility, bool notDieDramatically, int desiredRewardLevel) : base(camp, init_camp_index, level, removeDuration, levelVariance, skinList, rewardVeryGood, rewardGood, rewardMid, rewardLow, canUseAbility, notDieDramatically, desiredRewardLevel) {}
 
     public override void ConfigureAnimations() 
 	{
@@ -102,7 +102,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         _actTriggerTimeCDLeft = InitialActCooldown;
     }
 
-    protected override void UpdateAnimation()
+    protected override void __n7a53cc5deb60512f3dacacc7()
     {
         int state = _currentState;
         if (state == STATE_BORN)
@@ -316,7 +316,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
 	        }
 
             // Only x is clamped; the bounds pair holds the minimum in .x and the maximum in .y.
-            Vector2 pair = MonoBasicLevel.levelManager.GetHorizontalBounds(GetPosition());
+            Vector2 pair = MonoBasicLevel.levelManager.GetCameraBounds(GetPosition());
             if (targetPos.x > pair.y)
 	        {
 	        	targetPos.x = pair.y;
@@ -411,7 +411,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         _npcAnimation [HIT_ANI].speed = 1f;
     }
 
-    public override void ApplyKnockback (int retreatDistance, float direction) 
+    public override void TakeDamage (int retreatDistance, float direction) 
     {
         if (_HP.IsDepleted()) 
         {
@@ -420,7 +420,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             
         // A knockback is scaled by the strong, hard-skin and difficulty/level resistance factors,
         // then truncated to int. For example, 100 * 0.5 gives 50.
-        retreatDistance = (int)(retreatDistance * (BaseNPC.STRONG_RETREAT_RATIO*BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDifficulty(), GetLevel())));
+        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO*BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetLevel())));
         // A knockback cancels an active charge by forcing the normal state, and it ends any future
         // drawing in progress.
         if (_currentState != STATE_DYING) 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using System;
 using Combat;
 
@@ -8,6 +9,12 @@ using Combat;
 [Serializable]	// 弹簧小偷；待开发货, NPC环境下需要注意
 public class EyeEffectNpc : JetAttackNPC, IProjectileLauncher
 {
+	public EyeEffectNpc(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+	{
+	}
+
 	#region NPC 300逻辑
 	public override float GetMoveSpeed()
 	{
@@ -39,9 +46,9 @@ public class EyeEffectNpc : JetAttackNPC, IProjectileLauncher
 	private float _playedTime;		// 动画播放时间
 	private int _currentAniID;			// 当前眼睛动画帧数
 	
-	protected override void UpdateAnimation()
+	protected override void __n7a53cc5deb60512f3dacacc7()
 	{
-		base.UpdateAnimation();
+		base.__n7a53cc5deb60512f3dacacc7();
 		UpdateEyeUv();
 	}
 	

@@ -70,7 +70,7 @@ public class FireArea : BaseDynamicObject, IAttackInfo, IResettable
 
     protected override void UpdateState()
     {
-        if (MonoBasicLevel.levelManager.IsPaused() == true)
+        if (MonoBasicLevel.levelManager.IsInActionState() == true)
         {
             if (_loopSound.isPlaying == true)
             {
@@ -195,7 +195,7 @@ public class FireArea : BaseDynamicObject, IAttackInfo, IResettable
                 var exceptTypes = new List<int>();
                 // The explosion skips the tag this fire uses to find its targets.
                 exceptTypes.Add(InteractiveManager.Tag01);
-                MonoBasicLevel.levelManager.GetGeneralLogicV2().CreateExplosionToTargetPosByFog(target.GetPosition(), _playerOwner, (BasePlayerState)null, exceptTypes, _playerOwner.FIRE_AREA_EXPLOSION_DAMAGE.value, 0, _playerOwner.FIRE_AREA_EXPLOSION_RANGE.value, 0, 0, _playerOwner.FIRE_AREA_EXPLOSION_DAMAGE.value, 0, 0, 0.3f, 3, new ParticleCallback(((ShurikenParticleManager)MonoBasicLevel.levelManager.GetShurikenParticleManager()).SpawnHighlighted));
+                MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnBaseExplosion(target.GetPosition(), _playerOwner, (BasePlayerState)null, exceptTypes, _playerOwner.FIRE_AREA_EXPLOSION_DAMAGE.value, 0, _playerOwner.FIRE_AREA_EXPLOSION_RANGE.value, 0, 0, _playerOwner.FIRE_AREA_EXPLOSION_DAMAGE.value, 0, 0, 0.3f, 3, new ParticleCallback(((ShurikenParticleManager)MonoBasicLevel.levelManager.GetShurikenParticleManager()).SpawnHighlighted));
             }
         }
     }

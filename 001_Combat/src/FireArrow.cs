@@ -77,7 +77,7 @@ public class FireArrow : BaseDynamicObject, IAttackInfo, IReloadable
         // same frame.
         if (IsMarkedForDestroy() == false)
         {
-            var obj = MonoBasicLevel.levelManager.GetGeneralLogicV2().CreateFireAreaToTargetPos((int)(_dynamicObjTransform.position.x), (int)(_dynamicObjTransform.position.z), NPCData.GetAttackDamage(MonoBasicLevel.levelManager.GetDifficulty()), NPCData.IdleMaxTime, NPCData.ChaseMaxRange, _owner);
+            var obj = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpcFireArea((int)(_dynamicObjTransform.position.x), (int)(_dynamicObjTransform.position.z), NPCData.GetAttackDamage(MonoBasicLevel.levelManager.GetDesignLevelIndex()), NPCData.IdleMaxTime, NPCData.ChaseMaxRange, _owner);
             _dynamicObjTransform.Find("FireParticle").particleEmitter.emit = false;
             _isToBeDestroyed = true;
         }

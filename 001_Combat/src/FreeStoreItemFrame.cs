@@ -23,7 +23,7 @@ public class FreeStoreItemFrame : StoreItemFrame
 		CommonMenuUIData.SetTextById(base._frameView.transform.Find("BuyButton/ButtonText"), freeHardCoin_okTextID, CommonMenuUIData.ColorWhite, true);
 		// Index 2 loads the prefab "StoreICon02".
 		ShowStoreIcon(freeHardCoinIndex);
-		Update();
+		ProcessInput();
 	}
 
 	[NonSerialized]
@@ -56,17 +56,17 @@ public class FreeStoreItemFrame : StoreItemFrame
 		transform.parent = base._frameView.transform;
 	}
 
-	public override void OnShow()
+	public override void OnClick()
 	{
 	}
 
-	public override void OnHide()
+	public override void OnRelease()
 	{
 	}
 
-	public override void Update()
+	public override void ProcessInput()
 	{
-		base.Update();
+		base.ProcessInput();
 		if (!object.ReferenceEquals(base._buyButton, null))
 		{
 			base._buyButton.CheckTouch();
@@ -88,16 +88,16 @@ public class FreeStoreItemFrame : StoreItemFrame
 		return base._frameView.transform;
 	}
 
-	public override int GetIndex()
+	public override int GetId()
 	{
 		return StoreItemFrame.IconSlotId;
 	}
 
-	protected override void OnPriceChanged()
+	protected override void ShowPressedVisual()
 	{
 	}
 
-	protected override void OnClose()
+	protected override void ShowReleasedVisual()
 	{
 	}
 

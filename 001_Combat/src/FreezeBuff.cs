@@ -38,7 +38,7 @@ public class FreezeBuff : BasePlayerBuff
 	public override void ClearUp()
 	{
 		// The breaking particle spawns at the player's position when the freeze ends.
-		MonoBasicLevel.levelManager.GetCurrPartManager().CreatBreakingParticle (_player.GetPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().CreatBreakingParticle (_player.GetPosition());
 
 		_player.ResetFlashers();
 		((SkinnedMeshRenderer)_player.GetSkin().transform.Find("Player_Skin").GetComponentInChildren(typeof(SkinnedMeshRenderer))).material.SetColor("_Emission" , new Color(0.39215687f,0.39215687f,0.39215687f,1));

@@ -122,7 +122,7 @@ public class FriendFrame : SimpleRectButtonBase, IPlayerRef {
 		}
 	}
 
-	public override void OnConfirm(){
+	public override void OnClick(){
 		if(_callBack!=null){
 			// Passes the friend uid as the only argument; with no callback, confirm and click
 			// sound do nothing.
@@ -136,8 +136,8 @@ public class FriendFrame : SimpleRectButtonBase, IPlayerRef {
 				((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 	}
 	
-	public override void RefreshNewMark(){
-		base.RefreshNewMark();
+	public override void ProcessInput(){
+		base.ProcessInput();
 		// The base refresh still runs before this guard, even when nothing is bound yet.
 		if(_friendBase==null || _frameView==null)
 			return;
@@ -156,7 +156,7 @@ public class FriendFrame : SimpleRectButtonBase, IPlayerRef {
 		return _frameView.transform;
 	}
 	
-	public virtual int GetIndex() {
+	public virtual int GetId() {
 		return _index;
 	}
 	
@@ -164,8 +164,8 @@ public class FriendFrame : SimpleRectButtonBase, IPlayerRef {
 		return ""+_friendUID;
 	}
 	
-	protected override void OnShowing() {}
-	protected override void OnHiding() {}
+	protected override void ShowPressedVisual() {}
+	protected override void ShowReleasedVisual() {}
 	
 	public virtual void HideBackground(){
 		_frameView.transform.Find("BG").localScale = Vector3.zero;

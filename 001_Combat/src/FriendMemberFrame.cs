@@ -51,7 +51,7 @@ public class FriendMemberFrame : SimpleRectButtonBase, IPlayerRef {
 		((MeshFilter)_frameView.transform.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv = FriendGeneralLogicDataV2.GetFriendIconUvs(icon, w, h);
 	}
 
-	public override void OnConfirm(){
+	public override void OnClick(){
 		// Callback gets the member uid; the vertex lit shader is applied even without a callback.
 		if(_callBack!=null)
 			_callBack.Call(new object[]{_member.GetUid()});	
@@ -73,7 +73,7 @@ public class FriendMemberFrame : SimpleRectButtonBase, IPlayerRef {
 		return _frameView.transform;
 	}
 	
-	public virtual int GetIndex() {
+	public virtual int GetId() {
 		return _index;
 	}
 	
@@ -82,8 +82,8 @@ public class FriendMemberFrame : SimpleRectButtonBase, IPlayerRef {
 		return ""+_member.GetUid();
 	}
 	
-	protected override void OnShowing() {}
-	protected override void OnHiding() {}
+	protected override void ShowPressedVisual() {}
+	protected override void ShowReleasedVisual() {}
 	
 	public virtual void SetVipMarkFrame(int vipnum){
 		var vipSymb = _frameView.transform.Find("VIPMark");

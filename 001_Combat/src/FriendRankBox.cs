@@ -27,14 +27,14 @@ public class FightButton : SimpleRectButtonBase
 		frame.position = position;
 	}
 
-	public override void OnConfirm()
+	public override void OnClick()
 	{
 		// The callable takes no arguments, and its result is not used.
 		object o = _callBack.Call(new object[0]);
 	}
 
 	
-	public override void PlayButtonSound()
+	public override void PlayClickSound()
 	{
 		if (GameObject.FindWithTag("MainMenuTab"))
 		{
@@ -43,17 +43,17 @@ public class FightButton : SimpleRectButtonBase
 	}
 
 	
-	public override void UseTransparentShader()
+	public override void ApplyTransparentShader()
 	{
-		base.UseTransparentShader();
+		base.ApplyTransparentShader();
 
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
 	}
 
 	
-	public override void UseHighlightShader()
+	public override void ApplyHighlightShader()
 	{
-		base.UseHighlightShader();
+		base.ApplyHighlightShader();
 
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.SetColor("_Emission", new Color(50.0f / 255.0f, 50.0f / 255.0f, 50.0f / 255.0f, 0));

@@ -98,11 +98,11 @@ using Boo.Lang;
 			int killedEnemyNum;
 			if (_player.IsAnotherPlayerCharacter())
 			{
-				killedEnemyNum =  MonoBasicLevel.levelManager.GetTogetherLevelInfo().GetGPlayer1KilledNum();
+				killedEnemyNum =  MonoBasicLevel.levelManager.GetLevelScorer().GetRemoteKilledNum();
 			}
 			else
 			{
-				killedEnemyNum =  MonoBasicLevel.levelManager.GetTogetherLevelInfo().GetGPlayer0KilledNum();
+				killedEnemyNum =  MonoBasicLevel.levelManager.GetLevelScorer().GetLocalKilledNum();
 			}
 			// One activation is made per kill since the last call. The counter only counts up, so
 			// a kill count that drops below _lastKilledNum would make the loop overflow.

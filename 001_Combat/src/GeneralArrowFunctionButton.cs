@@ -23,14 +23,14 @@ public class GeneralArrowFunctionButton : SimpleRectButtonBase {
             ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().playSoundEffect(AudioData.ReservedIdB);
     }
     
-    public override void ApplyNormalShader() {                                                          //switch the button to the unlit shader
+    public override void ApplyTransparentShader() {                                                          //switch the button to the unlit shader
         // The base shader change runs first, then the up state's shader is overridden.
-        base.ApplyNormalShader();
+        base.ApplyTransparentShader();
         ((MeshRenderer)(_buttonUp as Transform).GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
     }
     
-    public override void ApplyPressedShader() {                                                         //switch the button to the lit shader with emission
-        base.ApplyPressedShader();
+    public override void ApplyHighlightShader() {                                                         //switch the button to the lit shader with emission
+        base.ApplyHighlightShader();
         ((MeshRenderer)(_buttonUp as Transform).GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
         ((MeshRenderer)(_buttonUp as Transform).GetComponent(typeof(MeshRenderer))).material.SetColor("_Emission",new Color(0.196078431372549f,0.196078431372549f,0.196078431372549f,0));
     }

@@ -20,7 +20,18 @@ public class GeneralCircleFunctionButton : SimpleRectButtonBase
     [System.NonSerialized]
     private static int ButtonHeight = 100;
 
-    public override void InvokeCallback()
+    public GeneralCircleFunctionButton(Transform parent, ICallable callback) : base(null, null, ButtonWidth, ButtonHeight)
+    {
+        this._transform = parent;
+        this._callBack = callback;
+        // The icons are needed before the frames are set, since setting them shows the released look.
+        this._iconUp = parent.Find("IconUp");
+        this._iconDown = parent.Find("IconDown");
+        this._iconOriginalScale = this._iconUp.localScale;
+        this.SetButtons(parent.Find("ButtonUp"), parent.Find("ButtonDown"));
+    }
+
+    public override void OnClick()
     {
         // The callback is optional, so a null one leaves the click silent apart from its sound.
         if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)_callBack, (object)null))
@@ -58,7 +69,7 @@ public class GeneralCircleFunctionButton : SimpleRectButtonBase
           new Color(0.19607843f, 0.19607843f, 0.19607843f, 0.0f));
     }
 
-    protected override void ShowDownState()
+    protected override void ShowPressedVisual()
     {
         // A hidden state is scaled to zero rather than deactivated, so the released state restores
         // the stored original scale.
@@ -68,7 +79,7 @@ public class GeneralCircleFunctionButton : SimpleRectButtonBase
         this._iconUp.localScale = Vector3.zero;
     }
 
-    protected override void ShowUpState()
+    protected override void ShowReleasedVisual()
     {
         this._buttonUp.localScale = this._originalScale;
         this._buttonDown.localScale = Vector3.zero;

@@ -20,7 +20,7 @@ public class GeneralDialogFunctionButton : SimpleRectButtonBase
     [System.NonSerialized]
     private static int ButtonHeight = 70;
 
-    public override void InvokeCallback()
+    public override void OnClick()
     {
         // A null callback is allowed; the click then only plays its sound.
         if ((object)_callback != null)

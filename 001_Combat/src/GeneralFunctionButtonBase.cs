@@ -15,10 +15,24 @@ public class GeneralFunctionButtonBase : SimpleRectButtonBase
     protected Vector3 _iconOriginalScale;
     protected Transform _transform;
 
+    public GeneralFunctionButtonBase(Transform parent, ICallable callback, int width, int height)
+        : base(null, null, width, height)
+    {
+        this._transform = parent;
+        this._callBack = callback;
+        // Icons are optional; without both, only the frames swap. They are found before the
+        // frames are set, since setting the frames shows the released look.
+        this._iconUp = parent.Find("IconUp");
+        this._iconDown = parent.Find("IconDown");
+        if ((Object)this._iconUp != (Object)null)
+            this._iconOriginalScale = this._iconUp.localScale;
+        this.SetButtons(parent.Find("ButtonUp"), parent.Find("ButtonDown"));
+    }
+
     /// <summary>
     /// Unlike the other buttons here, this one calls the callback with no null check.
     /// </summary>
-    public override void InvokeCallback() => this._callBack.Call(new object[0]);
+    public override void OnClick() => this._callBack.Call(new object[0]);
 
     public override void PlayClickSound()
     {
@@ -50,7 +64,7 @@ public class GeneralFunctionButtonBase : SimpleRectButtonBase
           new Color(0.19607843f, 0.19607843f, 0.19607843f, 0.0f));
     }
 
-    protected override void ShowDownState()
+    protected override void ShowPressedVisual()
     {
         // Frames and icons are each checked in pairs, so a button with no icon still swaps its
         // frames, and one whose icon pair is incomplete leaves the icons alone.
@@ -69,7 +83,7 @@ public class GeneralFunctionButtonBase : SimpleRectButtonBase
             }
     }
 
-    protected override void ShowUpState()
+    protected override void ShowReleasedVisual()
     {
         if ((Object)this._buttonUp != (Object)null)
             if ((Object)this._buttonDown != (Object)null)

@@ -242,6 +242,8 @@ public class GlobalVars
     [NonSerialized()]
     public static int StateIndexReserved;
     [NonSerialized()]
+    public static int ModeIndex0;
+    [NonSerialized()]
     public static int ModeIndex1 = 1;
     [NonSerialized()]
     public static int ModeIndex2 = 2;

@@ -126,20 +126,20 @@ public class GunFirer
 		}
 		// Stores the player's position so UpdateEffects can move the flash by the player's later
 		// movement.
-		this._playerLastPos = MonoBasicLevel.levelManager.GetPlayer().Pos();
+		this._playerLastPos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 	}
 	public virtual void Fire(float x, float y, float z, float lineLength, float lineAngle, Vector3 lineDirection, bool facingRight)
 	{
 		this._shooting = true;
 		this.PlayCoreFire(x, y, z, facingRight);
 		this.PlayLineFire(0, x, y, z, lineLength, lineAngle, lineDirection);
-		this._playerLastPos = MonoBasicLevel.levelManager.GetPlayer().Pos();
+		this._playerLastPos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 	}
 	public virtual void Fire(float x, float y, float z, bool facingRight)
 	{
 		this._shooting = true;
 		this.PlayCoreFire(x, y, z, facingRight);
-		this._playerLastPos = MonoBasicLevel.levelManager.GetPlayer().Pos();
+		this._playerLastPos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 	}
 	/// <summary>
 	/// Moves live tracers, keeps the core flash attached to the moving player for
@@ -189,13 +189,13 @@ public class GunFirer
 		{
 			// Applies only the player's movement since the last frame, so the flash stays at the
 			// same offset from the player while it plays.
-			Vector3 vector = MonoBasicLevel.levelManager.GetPlayer().Pos() - this._playerLastPos;
+			Vector3 vector = MonoBasicLevel.levelManager.GetPlayer().GetPosition() - this._playerLastPos;
 			this._ballFireTransform.position += vector;
 			for (int j = 0; j < this._coreFireTypeNum; j++)
 			{
 				this._coreFireTransform[j].position += vector;
 			}
-			this._playerLastPos = MonoBasicLevel.levelManager.GetPlayer().Pos();
+			this._playerLastPos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		}
 		bool allLinesDone = true;
 		i = 0;

@@ -89,7 +89,7 @@ public class HaltParticle
 
     public virtual void UpdateEffect()
     {
-        if (MonoBasicLevel.levelManager.GetPauseFlag())
+        if (MonoBasicLevel.levelManager.IsInActionState())
         {
             if (_haltSound.isPlaying) _haltSound.Pause();
         }

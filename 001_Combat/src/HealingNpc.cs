@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using UnityEngine;
 using System;
 using Combat;
 
@@ -7,6 +9,12 @@ using Combat;
 [Serializable]
 public class HealingNpc : ExplosiveNpc, IAimSource
 {
+	public HealingNpc(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+	{
+	}
+
 	protected float _healRatio;
 	
 	protected float _healValue;

@@ -27,21 +27,21 @@ public class InLevelFriendButton : SimpleRectButtonBase
     public virtual void UpdateHold(float deltaTimeI)
     {
         // Does nothing unless the first check holds and the second does not.
-        if (!MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__nbeead77994cf573341ec17b5() || MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n2f0fd1e89b8de1d57292742e())
+        if (!MonoBasicLevel.levelManager.GetPlayerManager().__nbeead77994cf573341ec17b5() || MonoBasicLevel.levelManager.GetPlayerManager().__n2f0fd1e89b8de1d57292742e())
         {
         }
         else
         {
-            MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n4bf5122f344554c53bde2ebb(deltaTimeI);
-            MonoBasicLevel.levelManager.__n452ba1ddef80246c48be7690().__n8f11b05da785e43e713d0377(1);
-            if (MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n681cb22cc02adb99fd6f5eab())
+            MonoBasicLevel.levelManager.GetPlayerManager().__n4bf5122f344554c53bde2ebb(deltaTimeI);
+            MonoBasicLevel.levelManager.GetLevelScorer().AddAssistantTimes(1);
+            if (MonoBasicLevel.levelManager.GetPlayer().__n681cb22cc02adb99fd6f5eab())
             {
-                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n4c989e7b0bdd8d9c81d6e18d();
+                MonoBasicLevel.levelManager.GetPlayer().__n4c989e7b0bdd8d9c81d6e18d();
             }
             else
             {
-                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n53bd9133146631a2a2a89188();
-                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n4b3ad3a092aaa00fb3f57db4();
+                MonoBasicLevel.levelManager.GetPlayer().__n53bd9133146631a2a2a89188();
+                MonoBasicLevel.levelManager.GetPlayer().__n4b3ad3a092aaa00fb3f57db4();
             }
             // Each hold that gets past the check adds one use. After that the button goes
             // transparent, and the normal icon is shown at 0.8 scale in place of the grey one.
@@ -56,20 +56,20 @@ public class InLevelFriendButton : SimpleRectButtonBase
     {
         // Returns early when the level manager or either of its sub-objects is null, or when the
         // same state checks that UpdateHold depends on fail.
-        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager, null) || (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f(), null) || (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54(), null) || !MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__nbeead77994cf573341ec17b5() || MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n681cb22cc02adb99fd6f5eab()))) return;
+        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager, null) || (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager.GetPlayer(), null) || (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(MonoBasicLevel.levelManager.GetPlayerManager(), null) || !MonoBasicLevel.levelManager.GetPlayerManager().__nbeead77994cf573341ec17b5() || MonoBasicLevel.levelManager.GetPlayer().__n681cb22cc02adb99fd6f5eab()))) return;
         // The hold value is cleared before its result is checked.
-        MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n4bf5122f344554c53bde2ebb(0f);
-        if (MonoBasicLevel.levelManager.__n3da5c199770b6698291ece54().__n2f0fd1e89b8de1d57292742e())
+        MonoBasicLevel.levelManager.GetPlayerManager().__n4bf5122f344554c53bde2ebb(0f);
+        if (MonoBasicLevel.levelManager.GetPlayerManager().__n2f0fd1e89b8de1d57292742e())
         {
-            MonoBasicLevel.levelManager.__n452ba1ddef80246c48be7690().__n8f11b05da785e43e713d0377(1);
-            if (MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n681cb22cc02adb99fd6f5eab())
+            MonoBasicLevel.levelManager.GetLevelScorer().AddAssistantTimes(1);
+            if (MonoBasicLevel.levelManager.GetPlayer().__n681cb22cc02adb99fd6f5eab())
             {
-                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n4c989e7b0bdd8d9c81d6e18d();
+                MonoBasicLevel.levelManager.GetPlayer().__n4c989e7b0bdd8d9c81d6e18d();
             }
             else
             {
-                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n53bd9133146631a2a2a89188();
-                MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n4b3ad3a092aaa00fb3f57db4();
+                MonoBasicLevel.levelManager.GetPlayer().__n53bd9133146631a2a2a89188();
+                MonoBasicLevel.levelManager.GetPlayer().__n4b3ad3a092aaa00fb3f57db4();
             }
         }
         else ReleaseUse();
@@ -77,12 +77,12 @@ public class InLevelFriendButton : SimpleRectButtonBase
 
     public override void PlayClickSound()
     {
-        MonoBasicLevel.levelManager.__na352b1a99ea9f8e7a2db9014().__n7cb7c4547cf2653590d7a9ac(AudioData.ReservedIdB);
+        MonoBasicLevel.levelManager.GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
-    public override void ClearPressState()
+    public override void Deactivate()
     {
-        base.ClearPressState();
+        base.Deactivate();
     }
 
     public virtual void DestroyFrame()
@@ -95,11 +95,11 @@ public class InLevelFriendButton : SimpleRectButtonBase
         return _frameView.transform;
     }
 
-    protected override void OnActivated()
+    protected override void ShowPressedVisual()
     {
     }
 
-    protected override void OnDeactivated()
+    protected override void ShowReleasedVisual()
     {
     }
 

@@ -19,31 +19,31 @@ public class InLevelShortButton : SimpleRectButtonBase
     /// <summary>
     /// The callback is called with no arguments, and its return value is not used.
     /// </summary>
-    public override void InvokeCallback()
+    public override void OnClick()
     {
         object obj = _callBack.Call(new object[0]);
     }
 
     public override void PlayClickSound()
     {
-        MonoBasicLevel.levelManager.__na352b1a99ea9f8e7a2db9014().__n7cb7c4547cf2653590d7a9ac(AudioData.ReservedIdB);
+        MonoBasicLevel.levelManager.GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
     /// <summary>
     /// Goes through MeshRenderer on _buttonUp, so the up view must have one.
     /// </summary>
-    public override void SetTransparentStyle()
+    public override void ApplyTransparentShader()
     {
-        base.SetTransparentStyle();
+        base.ApplyTransparentShader();
         ((MeshRenderer)((Component)_buttonUp).GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
     }
 
     /// <summary>
     /// Restores the lit shader and sets _Emission to a grey of 50/255 on each channel.
     /// </summary>
-    public override void ResetStyle()
+    public override void ApplyHighlightShader()
     {
-        base.ResetStyle();
+        base.ApplyHighlightShader();
         ((MeshRenderer)((Component)_buttonUp).GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
         ((MeshRenderer)((Component)_buttonUp).GetComponent(typeof(MeshRenderer))).material.SetColor("_Emission", new Color(0.19607843f, 0.19607843f, 0.19607843f, 0f));
     }

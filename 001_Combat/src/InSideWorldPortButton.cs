@@ -56,7 +56,7 @@ public class InSideWorldPortButton : SimpleRectButtonBase
 	
 	private List<Flasher> _highLightFlashers;
 	
-	public override void OnConfirm()
+	public override void OnClick()
 	{
 		if (_callBack != null)
 		{
@@ -66,7 +66,7 @@ public class InSideWorldPortButton : SimpleRectButtonBase
 		if(GameObject.FindWithTag("BoardCast")) UnityEngine.Object.Destroy(GameObject.FindWithTag("BoardCast"));
 	}
 
-	public override void PlayButtonSound()
+	public override void PlayClickSound()
 	{
 		if (GameObject.FindWithTag("MainMenuTab"))
 		{
@@ -74,16 +74,16 @@ public class InSideWorldPortButton : SimpleRectButtonBase
 		}
 	}
 	
-	public override void UseTransparentShader()
+	public override void ApplyTransparentShader()
 	{
-		base.UseTransparentShader();
+		base.ApplyTransparentShader();
 		
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
 	}
 	
-	public override void UseHighlightShader()
+	public override void ApplyHighlightShader()
 	{
-		base.UseHighlightShader();
+		base.ApplyHighlightShader();
 		
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.SetColor("_Emission", new Color(50.0f / 255.0f, 50.0f / 255.0f, 50.0f / 255.0f, 0));
@@ -94,7 +94,7 @@ public class InSideWorldPortButton : SimpleRectButtonBase
 	/// Only one of the up or down button meshes, and one of the two icons, shows at a time. The
 	/// hidden one is scaled to zero.
 	/// </summary>
-	protected override void ShowDownState()
+	protected override void ShowPressedVisual()
 	{
 		this._buttonDown.localScale = this._originalScale;
 		this._buttonUp.localScale = Vector3.zero;
@@ -104,7 +104,7 @@ public class InSideWorldPortButton : SimpleRectButtonBase
 	}
 
 	
-	protected override void ShowUpState()
+	protected override void ShowReleasedVisual()
 	{
 		this._buttonUp.localScale = this._originalScale;
 		this._buttonDown.localScale = Vector3.zero;
@@ -113,9 +113,9 @@ public class InSideWorldPortButton : SimpleRectButtonBase
 		this._iconUp.localScale = this._iconOriginalScale;
 	}
 
-	public override void UpdateHighlight()
+	public override void ProcessInput()
 	{
-		base.UpdateHighlight();
+		base.ProcessInput();
 		foreach (Flasher curFlasher in _highLightFlashers)
 		{
 			curFlasher.Update();

@@ -643,7 +643,7 @@ public class InfiniteLevelButton : LevelButtonV2
     /// Each check handles members that may already be null. The Porter is finished before it is
     /// released, so no goods stay half-moved.
     /// </summary>
-    public override void _ResetLevelButton()
+    public override void SelfClear()
     {
         int i2_;
 

@@ -640,12 +640,12 @@ public class InsideWorldGeneralLogic
         
         else if(_type == InsideChallengeItem.SubTypeNoRevive)
         {
-            bOk = (MonoBasicLevel.levelManager.GetLevelData().GetLevelType() == 0);
+            bOk = (MonoBasicLevel.levelManager.GetLevelType() == 0);
         }
         
         else if(_type == InsideChallengeItem.SubTypeMonsterCountLimit)
         {
-            bOk = (MonoBasicLevel.levelManager.GetBattleScene().GetPlayerStatus().GetMonsterCount() <= item.GetPropInt1());
+            bOk = (MonoBasicLevel.levelManager.GetNpcManager().CountNPCs() <= item.GetPropInt1());
         }
         else if(_type == InsideChallengeItem.SubTypeLevelTimeLimit)
         {
@@ -671,11 +671,11 @@ public class InsideWorldGeneralLogic
         {
             // PropInt1 is a percentage, so 30 means the HP ratio must be at least 0.30; an HP
             // ratio exactly at the limit passes.
-            bOk = !(MonoBasicLevel.levelManager.GetBattleScene().GetPlayerStatus().GetHpRatio() < (item.GetPropInt1()*1f / 100));
+            bOk = !(MonoBasicLevel.levelManager.GetPlayer().GetHpFraction() < (item.GetPropInt1()*1f / 100));
         }
         else if(_type == InsideChallengeItem.SubTypeMinLevelRequired)
         {
-            bOk = MonoBasicLevel.levelManager.GetLevelData().GetLevelId() >= item.GetPropInt1();
+            bOk = MonoBasicLevel.levelManager.GetLevelID() >= item.GetPropInt1();
         }
 
         return bOk;

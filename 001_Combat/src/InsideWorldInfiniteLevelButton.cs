@@ -143,9 +143,9 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
     /// While the level end page is open, nothing changes, so the result animation plays once that
     /// page is gone. The animator is reset to idle before any state is applied.
     /// </summary>
-    public override void RefreshButtonState()
+    public override void ProcessInput()
     {
-        base.RefreshButtonState();
+        base.ProcessInput();
         if (GameObject.FindWithTag("LevelEndPageManager") != null)
         {
             return;
@@ -201,7 +201,7 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
         }
     }
 
-    public override void InvokeCallbackWhenIdle()
+    public override void OnClick()
     {
         // Taps are ignored unless the animator is in the Stay state, so a playing animation cannot
         // start the level.
@@ -216,7 +216,7 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
         }
     }
 
-    public override void PlayButtonSound()
+    public override void PlayClickSound()
     {
         if (!RuntimeServices.EqualityOperator(_callBack, null) && GameObject.FindWithTag("MainMenuTab") != null)
         {
@@ -239,11 +239,11 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
         }
     }
 
-    protected override void OnPressBegin()
+    protected override void ShowPressedVisual()
     {
     }
 
-    protected override void OnPressEnd()
+    protected override void ShowReleasedVisual()
     {
     }
 }

@@ -19,7 +19,7 @@ public class InsideWorldMapFunctionButton : SimpleRectButtonBase
     [System.NonSerialized]
     private static int ButtonHeight = 70;
 
-    public override void InvokeCallback()
+    public override void OnClick()
     {
         // The callback may be null; a click then does nothing beyond its sound.
         if ((object)_callBack != null)

@@ -2016,7 +2016,7 @@ public class InteractiveManager
 						float shieldChance = cooldownTimer.GetRemaining() - shield.GetShieldValue(entityToRight);
 						// In PvP the chance is capped at PvPGeneralLogic.MaxProcChance. A capped
 						// value can still be lowered by the subtraction above, but never raised.
-						if (MonoBasicLevel.levelManager.IsPvP())
+						if (MonoBasicLevel.levelManager.IsPvPLevel())
 						{
 							shieldChance = UnityEngine.Mathf.Min(shieldChance, PvPGeneralLogic.MaxProcChance);
 						}
@@ -2152,7 +2152,7 @@ public class InteractiveManager
 									// head offset, so it appears at head height rather than at the
 									// feet.
 									Vector3 headPosition = other.GetPosition() + NPCData.GetHeadOffset(other.GetClass());
-									MonoBasicLevel.levelManager.GetEffectManager().SpawnDecapitateEffect(headPosition, other.IsPlayer());
+									MonoBasicLevel.levelManager.GetParticleManager().SpawnDecapitateEffect(headPosition, other.IsPlayer());
 								}
 							}
 						}
@@ -2172,7 +2172,7 @@ public class InteractiveManager
 										attackInfo.SetDamage(1f);
 										attackInfo.SetHitType(4);
 										Vector3 killPosition = other.GetPosition() + NPCData.GetHeadOffset(other.GetClass());
-										MonoBasicLevel.levelManager.GetEffectManager().SpawnInstantKillEffect(killPosition, other.IsPlayer());
+										MonoBasicLevel.levelManager.GetParticleManager().SpawnInstantKillEffect(killPosition, other.IsPlayer());
 									}
 								}
 							}
@@ -2543,7 +2543,7 @@ public class InteractiveManager
 							// The spawn point sits 5 units in x toward the side chosen by IsPlayer
 							// (+5 for players, -5 otherwise). The int cast truncates toward zero,
 							// so 3.7 becomes 3 and -3.7 becomes -3.
-							PlayerElectThunder playerElectThunder = MonoBasicLevel.levelManager.GetThunderManager().SpawnThunder((int)(targetX + (!entity.IsPlayer() ? -5 : 5)), (int)targetZ, speedStats.GetSprintSpeed(), PlayerElectThunder.ThunderRange, PlayerElectThunder.ThunderHeight, speedStats.GetLevel(), (speedStats as IComboChain).GetNextCombo() as BasicPlayer);
+							PlayerElectThunder playerElectThunder = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnPlayerElectThunder((int)(targetX + (!entity.IsPlayer() ? -5 : 5)), (int)targetZ, speedStats.GetSprintSpeed(), PlayerElectThunder.ThunderRange, PlayerElectThunder.ThunderHeight, speedStats.GetLevel(), (speedStats as IComboChain).GetNextCombo() as BasicPlayer);
 						}
 					}
 				}
@@ -2759,7 +2759,7 @@ public class InteractiveManager
 						// This roll uses the same PvP cap as the shield roll: depth minus the side
 						// flinch value, then capped at MaxProcChance in PvP.
 						float flinchChance = depth.GetDepth() - flinch.GetFlinchValue(entityToRight);
-						if (MonoBasicLevel.levelManager.IsPvP())
+						if (MonoBasicLevel.levelManager.IsPvPLevel())
 						{
 							flinchChance = UnityEngine.Mathf.Min(flinchChance, PvPGeneralLogic.MaxProcChance);
 						}
@@ -2784,7 +2784,7 @@ public class InteractiveManager
 						// The flash chance follows the same pattern: position x minus the side
 						// flash value, capped in PvP.
 						float flashChance = positionStats.GetPositionX() - flashable.GetFlashValue(entityToRight);
-						if (MonoBasicLevel.levelManager.IsPvP())
+						if (MonoBasicLevel.levelManager.IsPvPLevel())
 						{
 							flashChance = UnityEngine.Mathf.Min(flashChance, PvPGeneralLogic.MaxProcChance);
 						}

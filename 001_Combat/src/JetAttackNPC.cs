@@ -36,7 +36,7 @@ public class JetAttackNPC : BaseFlyNPC
 	protected float _particleTime;
 
 	public JetAttackNPC(GameObject npcView, int vitalityMax, int attackValue,
-			int goldPrize, int bloodPrize, List<int> goldPrizeList, List<int> bloodPrizeList,
+			bool goldPrize, int bloodPrize, List<int> goldPrizeList, List<int> bloodPrizeList,
 			List<int> itemPrizeRateList, List<int> scrollPrizeRateList, List<int> candyPrizeRateList,
 			bool isInAlewaysAlertList,bool isBoss,int defendValue)
 			: base(npcView, vitalityMax, attackValue, goldPrize, bloodPrize,
@@ -46,7 +46,7 @@ public class JetAttackNPC : BaseFlyNPC
 	}
 
 
-	protected override void InitState(bool isNewBorn)
+	protected override void ResetState(bool isNewBorn)
 	{
 		_speedX=0;	_speedZ=0;	_forceAttackDelay=0;
 		_isForceAttack=false;
@@ -61,7 +61,7 @@ public class JetAttackNPC : BaseFlyNPC
 		// keeps the full-value marker used by UpdateAttackState consistent.
 		_nearAttackCDTimeLeft=NEAR_ATTACK_CD_TIME;
 		_farAttackCDTimeLeft=FAR_ATTACK_CD_TIME;
-		base.InitState(isNewBorn);
+		base.ResetState(isNewBorn);
 	}
 
 
@@ -79,7 +79,7 @@ public class JetAttackNPC : BaseFlyNPC
 		// sets it to null.
 		if(_frontJetParticle==null)
 		{
-			_frontJetParticle=MonoBasicLevel.levelManager.getParticleManager().getWaterStripParticleInstance();
+			_frontJetParticle=MonoBasicLevel.levelManager.GetParticleManager().getWaterStripParticleInstance();
 			_frontJetParticle.particleEmitter.worldVelocity=new Vector3(200,-100,0);
 			_frontJetParticle.particleEmitter.rndVelocity=new Vector3(0,400,0);
 			_frontJetParticle.particleEmitter.minEmission=400;
@@ -95,7 +95,7 @@ public class JetAttackNPC : BaseFlyNPC
 
 		if(_backJetParticle==null)
 		{
-			_backJetParticle=MonoBasicLevel.levelManager.getParticleManager().getWaterStripParticleInstance();
+			_backJetParticle=MonoBasicLevel.levelManager.GetParticleManager().getWaterStripParticleInstance();
 			_backJetParticle.particleEmitter.worldVelocity=new Vector3(200,0,0);
 			_backJetParticle.particleEmitter.rndVelocity=new Vector3(0,200,0);
 			_backJetParticle.particleEmitter.minEmission=400;
@@ -110,7 +110,7 @@ public class JetAttackNPC : BaseFlyNPC
 
 		if(_wingJetParticle==null)
 		{
-			_wingJetParticle=MonoBasicLevel.levelManager.getParticleManager().getWaterStripParticleInstance();
+			_wingJetParticle=MonoBasicLevel.levelManager.GetParticleManager().getWaterStripParticleInstance();
 			_wingJetParticle.particleEmitter.worldVelocity=new Vector3(200,0,0);
 			_wingJetParticle.particleEmitter.rndVelocity=new Vector3(0,200,0);
 			_wingJetParticle.particleEmitter.minEmission=400;
@@ -369,7 +369,7 @@ public class JetAttackNPC : BaseFlyNPC
 		int isFlipXInt=isFlipX()?-1:1;
 		Vector3 startPos=_npcTransform.position
 		+new Vector3(isFlipXInt*175,120,0);
-		MonoBasicLevel.levelManager.getParticleManager().getStoneBoardParticleInstance(
+		MonoBasicLevel.levelManager.GetParticleManager().getStoneBoardParticleInstance(
 			startPos,isFlipX());
 
 		if(!_soundList[FarAttackSoundIndex].isPlaying)

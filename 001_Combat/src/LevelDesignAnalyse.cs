@@ -189,9 +189,9 @@ public class LevelDesignAnalyse:BaseLevelDesignExt
 	    return output;
 	}
 	
-	public override void RunAnalysis()
+	public override void InitializeLevel()
 	{
-		base.RunAnalysis();
+		base.InitializeLevel();
 		
 		// Forces the style-test path format and loader for this run, whatever mode the constructor
 		// set.

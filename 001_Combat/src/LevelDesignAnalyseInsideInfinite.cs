@@ -78,9 +78,9 @@ public class LevelDesignAnalyseInsideInfinite:BaseLevelDesignExt
 		return __Exp;
 	}
 	
-	public override void RunAnalysis()
+	public override void InitializeLevel()
 	{
-		base.RunAnalysis();
+		base.InitializeLevel();
 		
 		string jsonPath = "Data/Levels/LevelAnalyse/InsideWorldAnalyse";
 		

@@ -59,9 +59,9 @@ public class LevelDesignAnalyseInsideWorld:BaseLevelDesignExt
 	    return output;
 	}
 	
-	public override void RunAnalysis()
+	public override void InitializeLevel()
 	{
-		base.RunAnalysis();
+		base.InitializeLevel();
 		
 		string jsonPath = "Data/Levels/LevelAnalyse/InsideWorldAnalyse";
 		

@@ -340,7 +340,7 @@ public class LevelDesignChallengeV3 : BaseLevelDesignExt
     public virtual void SpawnHpDownDrops(int npcId, System.Collections.Generic.List<int> drops)
     {
         BaseNPC npc = ((BaseLevelDesign)this).GetNpc(npcId);
-        for (int index = 0; index < drops.Count; index++) SpawnStaticObject(drops[index], (int)(npc.GetPosition().x + (100 * UnityEngine.Random.value)), (int)(npc.GetPosition().z + (100 * UnityEngine.Random.value)));
+        for (int index = 0; index < drops.Count; index++) CreateStaticObject(drops[index], (int)(npc.GetPosition().x + (100 * UnityEngine.Random.value)), (int)(npc.GetPosition().z + (100 * UnityEngine.Random.value)));
     }
 
     protected virtual void SpawnNormalNpc(int npcTypeId, int positionType)
@@ -612,7 +612,7 @@ public class LevelDesignChallengeV3 : BaseLevelDesignExt
                 SuperDebug.Log(10, "GetDropIDFromServer" + slotPosition.z);
                 // The types, levels and counts arrays are read by the same index, so all three
                 // must be at least as long as the levels array.
-                int serverDropId = MonoBasicLevel.levelManager.GetDropManager().SpawnDrop(slotPosition, LevelGeneralLogicV2.GetEnemyTypes()[index], LevelGeneralLogicV2.GetEnemyLevels()[index], LevelGeneralLogicV2.GetEnemyCounts()[index]);
+                int serverDropId = MonoBasicLevel.levelManager.GetStaticObjectManager().AddEquipmentAt(slotPosition, LevelGeneralLogicV2.GetEnemyTypes()[index], LevelGeneralLogicV2.GetEnemyLevels()[index], LevelGeneralLogicV2.GetEnemyCounts()[index]);
             }
 
             hasDrop = true;
@@ -630,7 +630,7 @@ public class LevelDesignChallengeV3 : BaseLevelDesignExt
         if (_dropID != 0)
         {
             dropPosition = GetDropPosition();
-            int dropId = MonoBasicLevel.levelManager.GetDropManager().SpawnDrop(dropPosition, _dropType, _dropID, 1);
+            int dropId = MonoBasicLevel.levelManager.GetStaticObjectManager().AddEquipmentAt(dropPosition, _dropType, _dropID, 1);
             hasDrop = true;
         }
 
@@ -670,9 +670,9 @@ public class LevelDesignChallengeV3 : BaseLevelDesignExt
         return destination;
     }
 
-    public override void OnEnterLevel()
+    public override void InitializeLevel()
     {
-        base.OnEnterLevel();
+        base.InitializeLevel();
         // Gathered data records the raw level id in its hardLevel field, not the value from
         // GetHardLevel.
         InitGatheredData();
@@ -681,9 +681,9 @@ public class LevelDesignChallengeV3 : BaseLevelDesignExt
         this.SetMScripts(GetMScripts());
     }
 
-    public override void OnLevelTick()
+    public override void UpdateLevel()
     {
-        base.OnLevelTick();
+        base.UpdateLevel();
     }
 
     void InitGatheredData()

@@ -41,7 +41,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		_localPlayerBornX = _ldBornX;
 		// Start in the middle lane depth, e.g. lowest 0 and highest 300 give z 150. Integer
 		// division drops a half.
-		_localPlayerBornZ = (getLowestPathZ() + getHighestPathZ())/2;
+		_localPlayerBornZ = (GetLevelLowerZ() + GetLevelUpperZ())/2;
 	}
 	
 	[NonSerialized]
@@ -52,7 +52,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		// Each wave raises the difficulty by one before repopulating, so the objects placed in
 		// this wave already see the new level through GetHardLevel.
 		++_hardLvl;
-		populateObjectsByList(TEST0);
+		SetMScripts(TEST0);
 	}
 	
 	protected override void updateByItemDistance(int itemDistance)
@@ -102,8 +102,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		int lbx;
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		// Float Random.Range includes both ends. The (int) cast below truncates toward zero, so a
 		// z of 299.9 becomes 299.
 		z = UnityEngine.Random.Range(lbz, hbz);
@@ -113,7 +113,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		if(isEnveloped)
 			ldtc.Add(StaticObjectData.ESW_SMALL_FOAM);
 		
-		insertStaticObject(lbx, (int)z, ldtc, true);
+		SpawnContainer(lbx, (int)z, ldtc, true);
 	}
 	
 	protected virtual void SpawnObstacleWithItemN(bool isEnveloped, int xIndex)
@@ -124,8 +124,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		int lbx;
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
@@ -133,7 +133,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		if(isEnveloped)
 			ldtc.Add(StaticObjectData.ESW_HYPER_FOAM);
 		
-		insertStaticObject(lbx, (int)z, ldtc, true);
+		SpawnContainer(lbx, (int)z, ldtc, true);
 	}
 	
 	protected virtual void SpawnMixedStaticObjects(int xIndex)
@@ -145,8 +145,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
@@ -170,12 +170,12 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		float z;
 		int lbx;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
-		insertSplineBig(npcBigID, lbx, (int)z, null, null);
+		SpawnNpc(npcBigID, lbx, (int)z, null, null);
 	}
 	
 	protected virtual void SpawnPlainRepeated(int npcBigID, int xIndex, int insertAmount)
@@ -193,8 +193,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
@@ -203,7 +203,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		// SpawnWithItems overloads.
 		ldtc.Add(directionIndex);
 		
-		insertSplineBig(npcBigID, lbx, (int)z, ldtc, null);
+		SpawnNpc(npcBigID, lbx, (int)z, ldtc, null);
 	}
 	protected virtual void insertMixedWithTwoNPCObjectsSGrid(int npcBigID, int xIndex, int directionIndex, int insertAmount)
 	{
@@ -220,8 +220,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
@@ -230,7 +230,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		// ahead of it in argument order.
 		ldtc.Add(NPCData.ITEM_CARRIER);
 		
-		insertSplineBig(npcBigID, lbx, (int)z, ldtc, null);
+		SpawnNpc(npcBigID, lbx, (int)z, ldtc, null);
 	}
 	
 	protected virtual void SpawnWithItems(int npcBigID, int xIndex, int directionIndex)
@@ -242,8 +242,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
@@ -251,7 +251,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		ldtc.Add(directionIndex);
 		ldtc.Add(NPCData.ITEM_CARRIER);
 		
-		insertSplineBig(npcBigID, lbx, (int)z, ldtc, null);
+		SpawnNpc(npcBigID, lbx, (int)z, ldtc, null);
 	}
 	
 	protected virtual void SpawnWithItems(int npcBigID, int xIndex, int directionIndex, int directionIndex2)
@@ -263,8 +263,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
@@ -273,7 +273,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		ldtc.Add(directionIndex2);
 		ldtc.Add(NPCData.ITEM_CARRIER);
 		
-		insertSplineBig(npcBigID, lbx, (int)z, ldtc, null);
+		SpawnNpc(npcBigID, lbx, (int)z, ldtc, null);
 	}
 	
 	protected virtual void SpawnWithItems(int npcBigID, int xIndex, int directionIndex, int directionIndex2, int directionIndex3)
@@ -285,8 +285,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
@@ -296,7 +296,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		ldtc.Add(directionIndex3);
 		ldtc.Add(NPCData.ITEM_CARRIER);
 		
-		insertSplineBig(npcBigID, lbx, (int)z, ldtc, null);
+		SpawnNpc(npcBigID, lbx, (int)z, ldtc, null);
 	}
 	
 	protected virtual void SpawnWithItems(int npcBigID, int xIndex, int directionIndex, int directionIndex2, int directionIndex3, int directionIndex4)
@@ -308,8 +308,8 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		
 		List<int> ldtc;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
@@ -320,7 +320,7 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		ldtc.Add(directionIndex4);
 		ldtc.Add(NPCData.ITEM_CARRIER);
 		
-		insertSplineBig(npcBigID, lbx, (int)z, ldtc, null);
+		SpawnNpc(npcBigID, lbx, (int)z, ldtc, null);
 	}
 	
 	protected override void SpawnScatter(int wtIndex)
@@ -330,12 +330,12 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		float z;
 		int lbx;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(wtIndex);
 		
-		insertStaticObject(lbx, (int)z, null, true);
+		SpawnContainer(lbx, (int)z, null, true);
 	}
 	
 	protected override void SpawnScatterRepeated(int wtIndex, int insertAmount)
@@ -351,32 +351,32 @@ public class LevelDesignEndless : BaseLevelDesignExt
 		float z;
 		int lbx;
 		
-		lbz = getLowestPathZ();
-		hbz = getHighestPathZ();
+		lbz = GetLevelLowerZ();
+		hbz = GetLevelUpperZ();
 		z = UnityEngine.Random.Range(lbz, hbz);
 		lbx = RollSpawnX(xIndex);
 		
 		// The duration scales with the current difficulty. GetHardLevel starts at 10 and grows by
 		// one per wave, so NPC_SMALL_RADIUS_RATIOS must have an entry at that index, or the lookup
 		// throws IndexOutOfRangeException.
-		insertMist(lbx, (int)z, (DynamicObjectData.DefaultDuration * NPCData.NPC_SMALL_RADIUS_RATIOS[GetHardLevel()]));
+		CreateEnvGas(lbx, (int)z, (DynamicObjectData.DefaultDuration * NPCData.NPC_SMALL_RADIUS_RATIOS[GetHardLevel()]));
 	}
 	
-	public override void OnLevelStarted()
+	public override void InitializeLevel()
 	{
-		base.OnLevelStarted();
+		base.InitializeLevel();
 		// Gathered data is rebuilt before the first population, so each start resets levelTime to
 		// 0.
 		InitGatheredData();
 		
 		// The same list is used for the first wave here and for every later wave in
 		// AdvanceDifficulty.
-		populateObjectsByList(TEST0);
+		SetMScripts(TEST0);
 	}
 	
-	public override void OnLevelTick()
+	public override void UpdateLevel()
 	{
-		base.OnLevelTick();
+		base.UpdateLevel();
 	}
 	
 	private void InitGatheredData()

@@ -5,7 +5,7 @@ using UnityScript.Lang;
 [Serializable]
 public partial class LevelDesignV3C : LevelDesignSuperV3A
 {
-	public LevelDesignV3C(int level, int subLevel) : this(level, subLevel, 0, 0)
+	public LevelDesignV3C(int level, int subLevel) : base(level, subLevel, 0, 0)
 	{
 	}
 

@@ -201,15 +201,15 @@ public class LevelFinishPacket : BaseNormalPacket
 	/// </summary>
 	public override void Deserialize(ReadStream stream)
 	{
-		_retcode = stream.ReadStream_byte(_retcode);
-		_isBuff = stream.ReadStream_byte(_isBuff);
-		_contribution = stream.ReadStream_short(_contribution);
-		_worldBossPoint = stream.ReadStream_int(_worldBossPoint);
-		_insideWorldPoint = stream.ReadStream_int(_insideWorldPoint);
-		_insideWorldEvaluation = stream.ReadStream_byte(_insideWorldEvaluation);
-		_insideWorldCoin = stream.ReadStream_int(_insideWorldCoin);
+		_retcode = stream.Read(_retcode);
+		_isBuff = stream.Read(_isBuff);
+		_contribution = stream.Read(_contribution);
+		_worldBossPoint = stream.Read(_worldBossPoint);
+		_insideWorldPoint = stream.Read(_insideWorldPoint);
+		_insideWorldEvaluation = stream.Read(_insideWorldEvaluation);
+		_insideWorldCoin = stream.Read(_insideWorldCoin);
 		// One byte, so 0 to 255 drops. Zero gives empty arrays, never null ones.
-		_insideWorldDropNum = stream.ReadStream_byte(_insideWorldDropNum);
+		_insideWorldDropNum = stream.Read(_insideWorldDropNum);
 		// The arrays are rebuilt on every read, so arrays handed out earlier by the getters are
 		// not updated.
 		_insideWorldDropType = new int[_insideWorldDropNum];
@@ -224,10 +224,10 @@ public class LevelFinishPacket : BaseNormalPacket
 			byte dropStar = default(byte);
 			// Each drop is a byte type, short id, byte level and byte star, widened to int when
 			// stored.
-			dropType = stream.ReadStream_byte(dropType);
-			dropId = stream.ReadStream_short(dropId);
-			dropLevel = stream.ReadStream_byte(dropLevel);
-			dropStar = stream.ReadStream_byte(dropStar);
+			dropType = stream.Read(dropType);
+			dropId = stream.Read(dropId);
+			dropLevel = stream.Read(dropLevel);
+			dropStar = stream.Read(dropStar);
 			_insideWorldDropType[i] = dropType;
 			_insideWorldDropID[i] = dropId;
 			_insideWorldDropLevel[i] = dropLevel;

@@ -95,6 +95,8 @@ public class LevelManagerV2 : System.Object
 
 	private TimeProfiler _timeProfile;
 
+	private ScreenSpaceShadowManager _screenSpaceShadowManager;
+
 
 	private bool _isPvPLevel;
 
@@ -133,15 +135,15 @@ public class LevelManagerV2 : System.Object
 		_levelLeftLock = _levelDesign.__nea46a36dd6711d4b9757a4a3();
 		_isPvPLevel = LevelGeneralLogicV2.GetIsSpecialLevel();
 		_levelScorer = new LevelScorer(LevelGeneralLogicV2.GetRoundLimit());
-		_mainCamera = new BasicCamera(_levelDesign.__nbb1e397b31beb957485ba39f(), _levelDesign.__n14e1193babfe9f96c3bcbf7b(), _levelDesign.__n6a4e7d531af0e70baca4811e(), _levelDesign.__n0809816b19008b1bb002bf1b());
+		_mainCamera = new BasicCamera(_levelDesign.GetLevelLowerZ(), _levelDesign.GetLevelUpperZ(), _levelDesign.__nf2a8f1265933826335a2594c(), _levelDesign.__n0809816b19008b1bb002bf1b());
 		if (GlobalVars.IsSignatureLogEnabled)
 		{
 			_fpsIndicator = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(InLevelUIData.FpsIndicatorPath));
 		}
-		_levelLowerZ = _levelDesign.__nf14d0b72b8bd9edd441c881b();
-		_levelUpperZ = _levelDesign.__n4b2871da34670fde248604e0();
+		_levelLowerZ = _levelDesign.GetLevelLowerZ();
+		_levelUpperZ = _levelDesign.GetLevelUpperZ();
 		_levelLeftX = _levelDesign.__nf2a8f1265933826335a2594c();
-		_levelRightX = _levelDesign.__n6d7b54f0ec7443b5090dc85a();
+		_levelRightX = _levelDesign.GetLevelLength();
 		_inLevelUIManager = new InLevelUIManagerV3(_isPvPLevel);
 		_sceneManager = new SceneManager(_levelDesign.__n70b8a1eedb165e0b9517ce29(), _mainCamera);
 		_playerManager = new PlayerManager();
@@ -263,7 +265,7 @@ public class LevelManagerV2 : System.Object
 		possiveStats = LevelGeneralLogicV2.GetBackLineGrid();
 		if (this.IsPvPLevel())
 		{
-			playerIndex = _playerManager.__n7cb7c4547cf2653590d7a9ac(expLevel, roleId, costumes, weapons, possives, assistRole, costumeRarities, weaponRarities, possiveRarities, assistValue, costumeSubValues, weaponSubValues, possiveSubValues, suitStats, weaponStats, possiveStats, TestPvPLevel.llr(), (_levelDesign.__nc2af9027bdd4ca217729bb92() - 50), true, 0);
+			playerIndex = _playerManager.__n7cb7c4547cf2653590d7a9ac(expLevel, roleId, costumes, weapons, possives, assistRole, costumeRarities, weaponRarities, possiveRarities, assistValue, costumeSubValues, weaponSubValues, possiveSubValues, suitStats, weaponStats, possiveStats, TestPvPLevel.GetCameraLimitX(), (_levelDesign.__nc2af9027bdd4ca217729bb92() - 50), true, 0);
 			_playerManager.__n2b4c342f5433ebe591a1da77(playerIndex).UpdatePlayer();
 			atlasWeapons.AddRange(weapons);
 		}
@@ -281,7 +283,7 @@ public class LevelManagerV2 : System.Object
 		_mainCamera.SetFollowPlayer(true);
 		_mainCamera.SnapToTargetPosition();
 		_npcManager.InitEquipmentNpcEffects();
-		_levelDesign.__n434437dd2e551013d4d24b6c();
+		_levelDesign.InitializeLevel();
 	}
 
 	public virtual void UpdateLevel()
@@ -374,7 +376,7 @@ public class LevelManagerV2 : System.Object
 			{
 				_currentState = StateRunning;
 			}
-			_levelDesign.__nb0dc5c381a7c21a3fa9fdc2b();
+			_levelDesign.UpdateLevel();
 			_inLevelUIManager.__ndbc1b4c900ffe48d575b5da5();
 			this.UpdateLeftLock();
 			_playerManager.__ndbc1b4c900ffe48d575b5da5();
@@ -389,7 +391,7 @@ public class LevelManagerV2 : System.Object
 		}
 		else if (state == StateRunning)
 		{
-			_levelDesign.__nb0dc5c381a7c21a3fa9fdc2b();
+			_levelDesign.UpdateLevel();
 			_inLevelUIManager.__ndbc1b4c900ffe48d575b5da5();
 			this.ProcessCreateList();
 			this.UpdateLeftLock();
@@ -442,7 +444,7 @@ public class LevelManagerV2 : System.Object
 		}
 		else if (state == StateCutscene)
 		{
-			_levelDesign.__nb0dc5c381a7c21a3fa9fdc2b();
+			_levelDesign.UpdateLevel();
 			_inLevelUIManager.__ndbc1b4c900ffe48d575b5da5();
 			_mainCamera.UpdateCameraMovement();
 			_particleManager.__n8f11b05da785e43e713d0377();
@@ -564,7 +566,7 @@ public class LevelManagerV2 : System.Object
 			packet._dropStar = dropStars;
 			if ((_levelType == MapGeneralLogicDataV2.izu))
 			{
-				packet._timeSpend = ((short)((_levelDesign as BaseLevelDesignExt) != null ? ((BaseLevelDesignExt)_levelDesign).__nc8375c97ff4de7ffd388c9d4() : 0));
+				packet._timeSpend = ((short)((_levelDesign as BaseLevelDesignExt) != null ? _levelDesign.gatheredData.levelTime : 0));
 				packet._killingNum = ((short)this.GetUiSecondaryValue());
 				packet._zombieExp = ((short)_levelScorer.GetGainedEXP());
 				// The ratio is sent as a fixed-point int in thousandths, so 1.25 is sent as 1250.
@@ -707,7 +709,7 @@ public class LevelManagerV2 : System.Object
 						TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1016, _levelID, 0, string.Empty);
 					}
 				}
-				TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1017, _levelID, _levelDesign.__n556fc67dccaa745d4770d698().levelTime, string.Empty);
+				TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1017, _levelID, _levelDesign.gatheredData.levelTime, string.Empty);
 			}
 		}
 		System.Collections.Generic.Dictionary<int, SafeInt> tasks = TaskGeneralLogic.rhh();
@@ -861,7 +863,7 @@ public class LevelManagerV2 : System.Object
 		// A loss with the player still alive sets the timer to 0, so the finish step runs on the
 		// next frame; a win or a loss by death waits the full Finished duration first.
 		_currentStateTimeLeft = (!isWin ? (playerDead ? StateDurations[StateFinished] : 0) : StateDurations[StateFinished]);
-		_staticObjectManager.__n988af319139bfea146ca2abd(isWin);
+		_staticObjectManager.TryExpectEquipment(isWin);
 		_levelScorer.LogScore();
 		_inLevelUIManager.__n4a095b18e3bbcbddb68389e0().__n36a9e7f1c95b82ffb99743e0();
 		if (isWin)
@@ -953,8 +955,8 @@ public class LevelManagerV2 : System.Object
 			// Gained EXP is scaled by the player's EXP ratio and the design multiplier and then
 			// truncated to an int; a loss pays a fraction of it, while a win adds the design's
 			// fixed bonus instead.
-			int exp = ((int)(_levelScorer.GetGainedEXP() * _playerManager.__n77adfc95029e73b173f60e55().EXP_RATIO.value * _levelDesign.__nb1001fa04eef0ba4f38c4b0b()));
-			result = (int)(!isWin ? exp * PlayerGeneralLogicDataV2.jeq : exp + _levelDesign.__n6ce59dd6d92067814f6e4f0a());
+			int exp = ((int)(_levelScorer.GetGainedEXP() * _playerManager.__n77adfc95029e73b173f60e55().EXP_RATIO.value * _levelDesign.GetDefaultMultiplier()));
+			result = (int)(!isWin ? exp * PlayerGeneralLogicDataV2.jeq : exp + _levelDesign.GetDefaultCount());
 		}
 		return result;
 	}
@@ -1208,7 +1210,7 @@ public class LevelManagerV2 : System.Object
 
 	public virtual int GetDesignCount()
 	{
-		return _levelDesign.__nd7b7af63870551553faf46d2();
+		return _levelDesign.GetMaxWaves();
 	}
 
 	public virtual LevelScorer GetLevelScorer()
@@ -1372,7 +1374,7 @@ public class LevelManagerV2 : System.Object
 
 	public virtual int GetDesignLevelIndex()
 	{
-		return _levelDesign.__n2deb7fbb54e355c629190636();
+		return _levelDesign.GetHardLevel();
 	}
 
 	public virtual bool HasDesignFlag()
@@ -1439,5 +1441,40 @@ public class LevelManagerV2 : System.Object
 	public virtual SceneWind GetSceneWind()
 	{
 		return _sceneManager.GetSceneWind();
+	}
+
+	public virtual bool IsUltimateMode()
+	{
+		return _levelType == MapGeneralLogicDataV2.izq;
+	}
+
+	public virtual bool IsBossLevel()
+	{
+		return _levelType == MapGeneralLogicDataV2.izt;
+	}
+
+	public virtual bool IsReplaying()
+	{
+		return _useStaminaSaved == 1;
+	}
+
+	public virtual int getMainPlayerType()
+	{
+		return EquipmentGeneralLogic.NormalizeRoleId(PlayerGeneralLogicV2.GetRoleLevel());
+	}
+
+	public virtual int GetRemainingTime()
+	{
+		// Seconds left of the design's time limit.
+		return _levelDesign.GetTimeLimit() - _levelDesign.gatheredData.levelTime;
+	}
+
+	public virtual ScreenSpaceShadowManager _GetScreenSpaceShadowManager()
+	{
+		if (_screenSpaceShadowManager == null)
+		{
+			_screenSpaceShadowManager = new ScreenSpaceShadowManager();
+		}
+		return _screenSpaceShadowManager;
 	}
 }

@@ -14,7 +14,7 @@ public class LevelModeTab : SingleTabBase
 		bFirstTime = true;
 	}
 	
-	protected override void OnSelected()
+	protected override void OnShow()
 	{
 		// Sound is suppressed until MarkVisited runs, so the first, automatic selection plays
 		// silently.
@@ -25,11 +25,11 @@ public class LevelModeTab : SingleTabBase
 			(UnityEngine.GameObject.FindWithTag("LevelDetailPageManager").GetComponent(typeof(MonoLevelDetailPageManager)) as MonoLevelDetailPageManager).SetLevelMode(mLevelMode);
 	}
 	
-	protected override void OnActivated()
+	protected override void OnHide()
 	{
 	}
 	
-	protected override void Refresh()
+	protected override void OnClose()
 	{
 	}
 	

@@ -14,23 +14,23 @@ public class LevelPauseButton : SimpleRectButtonBase
     {
     }
 
-    public override void Update()
+    public override void ProcessInput()
     {
         // Escape triggers the same pause as a tap, and is checked before the base update so both
         // can fire in the same frame.
         if (Input.GetKeyUp(KeyCode.Escape))
             OnClick();
 
-        base.Update();
+        base.ProcessInput();
     }
 
     public override void OnClick()
     {
         // Opens the pause screen through the level manager rather than showing a dialog directly.
-        MonoBasicLevel.levelManager.Pause();
+        MonoBasicLevel.levelManager.SuspendState();
     }
 
-    public override void PlayPressSound()
+    public override void PlayClickSound()
     {
         MonoBasicLevel.levelManager.GetAudioManager().PlaySound(AudioData.ReservedIdB);
     }

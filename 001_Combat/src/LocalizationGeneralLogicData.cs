@@ -73,7 +73,7 @@ public class LocalizationGeneralLogicData
 		int fetch;
 		
 		// The server index picks the language column; any index not listed here throws.
-		if (switch_lanval == GlobalVars.TRD_CH_CTRY)
+		if (switch_lanval == GlobalVars.ChannelIndexDefault)
 			fetch = 1;
 		else if (switch_lanval == GlobalVars.ChannelIndex1)
 			fetch = 2;

@@ -77,7 +77,7 @@ using Boo.Lang;
 		public virtual void UpdateMT()
 		{
 			//Check for pausing
-			if (MonoBasicLevel.levelManager.IsPause())
+			if (MonoBasicLevel.levelManager.IsInActionState())
 			{
 				if (_MTSound.isPlaying)
 				{

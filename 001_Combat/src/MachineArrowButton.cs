@@ -26,7 +26,7 @@ public class MachineArrowButton : SimpleRectButtonBase
     }
 
 
-    public override void InvokeCallBack()
+    public override void OnClick()
     {
         // The callback gets an empty argument array and never null.
         _callBack.Call( new object[0] );
@@ -49,9 +49,9 @@ public class MachineArrowButton : SimpleRectButtonBase
         }
     }
 
-    public override void RefreshArrowScale()
+    public override void Activate()
     {
-        base.RefreshArrowScale();
+        base.Activate();
         
         // The mirrored x is taken from z, so z must hold the view's intended scale; a RightArrow
         // gets it negated to face the other way.
@@ -72,9 +72,9 @@ public class MachineArrowButton : SimpleRectButtonBase
         }
     }
 
-    public override void HideArrow()
+    public override void Deactivate()
     {
-        base.HideArrow();
+        base.Deactivate();
         // A zero scale hides the view while the object stays alive and can be scaled back by
         // RefreshArrowScale.
         _buttonView.localScale      = Vector3.zero;

@@ -40,7 +40,7 @@ public class MachineFrame
         _frameView                  = frameView;
         _okButton                   = new GeneralLongFunctionButton(
             _frameView.transform.Find("OkButton"),
-            OpenMachineDialog );
+            new CompilerGenerated.ButtonCallback(OpenMachineDialog) );
         // Touch bounds are fractions of the aspect screen size, a TOUCH_X by TOUCH_Y box centred
         // on screen and shifted down by _TOP_DOWN_GAP. At a height of 1000, top is (500 + 150 -
         // 50) / 1000 = 0.6 and bottom is 0.3.
@@ -116,7 +116,7 @@ public class MachineFrame
            frameTouchUpdate();
         }
 
-        _okButton.FrameUpdate();
+        _okButton.ProcessInput();
     }
 
     public virtual void DestroyFrame()

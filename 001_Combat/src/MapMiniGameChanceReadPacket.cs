@@ -20,7 +20,7 @@ public class MapMiniGameChanceReadPacket : BaseNormalPacket
 
 	public override void Deserialize(ReadStream stream)
 	{
-		_chances = stream.ReadStream_byte(_chances);
+		_chances = stream.Read(_chances);
 	}
 
 	public virtual int GetChances()

@@ -20,7 +20,7 @@ public class MeleeNpc : BaseNPC
 
     protected float _flapEyeLeftTime;
 
-    public MeleeNpc(GameObject mod, int id, int maxHP, int interval, int score,
+    public MeleeNpc(GameObject mod, int id, int maxHP, bool interval, int score,
                    List<int> basicSoulsStar, List<int> normalSoulsStar, List<int> hardSoulsStar, List<int> hardestSoulsStar, List<int> resistMagicHardLevels,
                    bool notDieDramatically, bool canBeKilledByKnife, int lowestLevel) :
         base(mod, id, maxHP, interval, score,
@@ -54,7 +54,7 @@ public class MeleeNpc : BaseNPC
         _animState[BORN_ANI].wrapMode = WrapMode.ClampForever;
     }
 
-    protected override void InitializeState(bool isBorn)
+    protected override void ResetState(bool isBorn)
     {
         _speedX = 0;
         _speedZ = 0;
@@ -71,7 +71,7 @@ public class MeleeNpc : BaseNPC
         {
             _currentState = BORN_STATE;
             _currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
-            OnBegin();
+            PlayBornEffect();
         }
         else
         {
@@ -80,7 +80,7 @@ public class MeleeNpc : BaseNPC
         // Random start time so a group of NPCs does not blink in sync.
         _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeMaxInterval;
     }
-    protected override void AniUpdate()
+    protected override void __n7a53cc5deb60512f3dacacc7()
     {
         int currentState = _currentState;
         if (currentState == BORN_STATE)
@@ -165,7 +165,7 @@ public class MeleeNpc : BaseNPC
         }
         else if (currentState == DIE_STATE)
         {
-            DieUpdate();
+            UpdateDie();
             _currentStateTimeLeft -= Time.deltaTime;
             // Once the remaining die time drops under this threshold, the fade starts, and is
             // started again only when the flasher is idle.
@@ -192,7 +192,7 @@ public class MeleeNpc : BaseNPC
         }
         else if (IsTargetFlourite())
         {
-            targetPosition = MonoBasicLevel.levelManager.GetFlourite().GetPosition();
+            targetPosition = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
         // Sheep and blind override the chosen target with a fixed offset from the NPC's own
         // position, so they wander instead of chasing.
@@ -217,13 +217,13 @@ public class MeleeNpc : BaseNPC
 
         _animState[HIT_ANI].speed = 1;
     }
-    public override void Knockback(int retreatDistance, float retreatAngle)
+    public override void TakeDamage(int retreatDistance, float retreatAngle)
     {
         if (_HP.IsDie()) return;
 
         // Knockback is scaled by elite, hard-skin and per-level resistance, then truncated to int;
         // e.g. 100 * 0.5 * 1 * 0.8 = 40.
-        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetCurrentLevelID(), GetNPCID())));
+        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNPCID())));
         if (_currentState != DIE_STATE)
         {
             // Any knockback cancels an attack and returns to running, so RetreatUpdate can apply

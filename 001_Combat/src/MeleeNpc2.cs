@@ -22,7 +22,7 @@ public class MeleeNpc2 : BaseNPC
 	
 	
 
-	public MeleeNpc2(GameObject view, int arg1, int arg2, int arg3, int arg4, List<int> list1, List<int> list2, List<int> list3, List<int> list4,
+	public MeleeNpc2(GameObject view, int arg1, int arg2, bool arg3, int arg4, List<int> list1, List<int> list2, List<int> list3, List<int> list4,
 		List<int> list5, bool flag1, bool flag2, int arg5) : base(view, arg1, arg2, arg3, arg4, list1, list2, list3, list4, list5, flag1, flag2, arg5)
 	{
 	}
@@ -32,7 +32,7 @@ public class MeleeNpc2 : BaseNPC
 	[NonSerialized]
 	protected static float FlapEyeInterval = 5f;
 	
-	public override void SetupAnimations()
+	public override void ConfigureAnimations()
 	{
 		this.animation.wrapMode = WrapMode.Loop;
 		
@@ -58,7 +58,7 @@ public class MeleeNpc2 : BaseNPC
 		
 		this._speedZ = 0;
 		
-		this.SetupAnimations();
+		this.ConfigureAnimations();
 		
 		this.hjd = 0;
 		
@@ -71,7 +71,7 @@ public class MeleeNpc2 : BaseNPC
 		
 		this._retreatDistanceZ = 0;
 		
-		// When resuming from a chase, the spawn state and its __n2347f5a2b07e8617c56ff8a8() call
+		// When resuming from a chase, the spawn state and its PlayBornEffect() call
 		// are skipped, and chasing starts at once.
 		if (!fromChase)
 		{
@@ -79,7 +79,7 @@ public class MeleeNpc2 : BaseNPC
 			
 			this._currentStateTimeLeft = BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjk];
 			
-			this.__n2347f5a2b07e8617c56ff8a8();
+			this.PlayBornEffect();
 		}
 		else
 		{
@@ -214,7 +214,7 @@ public class MeleeNpc2 : BaseNPC
 				else
 					if (state == BaseNPC.hjn)
 				{
-					this.__nddab094fcd1ca5f66239f6c3();
+					this.UpdateDie();
 					
 					this._currentStateTimeLeft = this._currentStateTimeLeft - UnityEngine.Time.deltaTime;
 					
@@ -250,7 +250,7 @@ public class MeleeNpc2 : BaseNPC
 		else
 			if (this.__n653b3bb3e18ef84d5b1e8ff9())
 		{
-			destination = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().GetPosition();
+			destination = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		}
 		
 		// These displacements are applied after the target choice and override it.
@@ -284,7 +284,7 @@ public class MeleeNpc2 : BaseNPC
 		}
 	}
 	
-	public override void Retreat(int distance, float angle)
+	public override void TakeDamage(int distance, float angle)
 	{
 		if (this._HP.__n2b4c342f5433ebe591a1da77())
 		{
@@ -293,7 +293,7 @@ public class MeleeNpc2 : BaseNPC
 		
 		// For example, a distance of 100 with a combined factor of 0.5 gives 50, truncated to an
 		// int.
-		distance = (int)(distance * (BaseNPC.STRONG_RETREAT_RATIO * BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(), this.__n5ed9f33e4b004682e03bed14())));
+		distance = (int)(distance * (STRONG_RETREAT_RATIO * BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), this.__n5ed9f33e4b004682e03bed14())));
 		
 		// No knockback or state change once dying.
 		if (this._currentState != BaseNPC.hjn)
@@ -304,7 +304,7 @@ public class MeleeNpc2 : BaseNPC
 			{
 				this.hje = false;
 				
-				this.ClearPendingMove();
+				this.StopAttack();
 			}
 			
 			this._retreatDistanceX += distance * Mathf.Cos(angle);
@@ -318,7 +318,7 @@ public class MeleeNpc2 : BaseNPC
 	
 	public override bool CanStartAttack() => base.CanStartAttack();
 	
-	public override void ClearPendingMove() => base.ClearPendingMove();
+	public override void StopAttack() => base.StopAttack();
 	
 	#endregion
 }

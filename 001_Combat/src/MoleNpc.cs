@@ -1,9 +1,16 @@
 using System;
 using UnityEngine;
+using System.Collections.Generic;
 
 [Serializable]
 public class MoleNpc : BaseNPC
 {
+    public MoleNpc(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+    	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+    	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+    {
+    }
+
     protected int NPC_TYPE;
     protected string RUN_ANI;
     protected string HIT_ANI;
@@ -15,7 +22,7 @@ public class MoleNpc : BaseNPC
     protected static float FlapEyeInterval = 5f;
     protected float _flapEyeLeftTime;
 
-    public override void SetupAnimations()
+    public override void ConfigureAnimations()
     {
         hiq.wrapMode = UnityEngine.WrapMode.Loop;
         string runAnimation = RUN_ANI;
@@ -51,7 +58,7 @@ public class MoleNpc : BaseNPC
     {
         _speedX = 0;
         _speedZ = 0;
-        SetupAnimations();
+        ConfigureAnimations();
         hjd = 0;
         hje = false;
         // Cached so the birth sequence can put the material's render queue back to this value when
@@ -64,7 +71,7 @@ public class MoleNpc : BaseNPC
         {
             _currentState = hjk;
             _currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
-            __n2347f5a2b07e8617c56ff8a8();
+            PlayBornEffect();
         }
         else
         {
@@ -174,7 +181,7 @@ public class MoleNpc : BaseNPC
             {
                 if (!__n94190f0fcbf8b25e62422658())
                 {
-                    if (IsAttackReady())
+                    if (CanStartAttack())
                     {
                         _currentState = hjm;
                         _currentStateTimeLeft = STATE_TIME_INTERVAL[hjm];
@@ -193,7 +200,7 @@ public class MoleNpc : BaseNPC
 
         if (currentState == hjn)
         {
-            __nddab094fcd1ca5f66239f6c3();
+            UpdateDie();
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             // The death flash starts once the remaining time drops to NPCData.ShadowTotalBlur, and
             // only if the flasher is not already running.
@@ -223,7 +230,7 @@ public class MoleNpc : BaseNPC
         }
         else if (__n653b3bb3e18ef84d5b1e8ff9())
         {
-            targetPosition = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().GetPosition();
+            targetPosition = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
 
         // These offsets override any chase target, because they are applied after the target is
@@ -240,7 +247,7 @@ public class MoleNpc : BaseNPC
         CollisionManager.MoveNpcTowards(this, targetPosition);
     }
 
-    protected override void OnPlayerHit(bool useHitPos, float hitPosDegree, int otherPowerSkillId,
+    protected override void ApplyHit(bool useHitPos, float hitPosDegree, int otherPowerSkillId,
         int hitEffectSkillId, int attackId, int hitAniType, int playerSkillId, BasicPlayer atker)
     {
         if (_HP.__n2b4c342f5433ebe591a1da77())
@@ -248,12 +255,12 @@ public class MoleNpc : BaseNPC
             return;
         }
 
-        base.OnPlayerHit(useHitPos, hitPosDegree, otherPowerSkillId, hitEffectSkillId, attackId,
+        base.ApplyHit(useHitPos, hitPosDegree, otherPowerSkillId, hitEffectSkillId, attackId,
             hitAniType, playerSkillId, atker);
         hiq[HIT_ANI].speed = 1f;
     }
 
-    public override void ApplyRetreat(int hitPower, float radians)
+    public override void TakeDamage(int hitPower, float radians)
     {
         if (_HP.__n2b4c342f5433ebe591a1da77())
         {
@@ -263,7 +270,7 @@ public class MoleNpc : BaseNPC
         // Knockback is scaled by the product of these ratios, for example 10 × 0.5 gives a push of
         // 5. The result is truncated toward zero.
         hitPower = (int)(hitPower * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_70_Data.Seed7 *
-                                     NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(),
+                                     NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(),
                                          __n5ed9f33e4b004682e03bed14())));
         // A dying mole takes no knockback and does not change state.
         if (_currentState != hjn)
@@ -284,9 +291,9 @@ public class MoleNpc : BaseNPC
         }
     }
 
-    public override bool IsAttackReady()
+    public override bool CanStartAttack()
     {
-        return base.IsAttackReady();
+        return base.CanStartAttack();
     }
 
     public override void ClearBlindState()

@@ -10,7 +10,7 @@ public class Money_01 : BaseMoney {
         base.OnCollectedBy(player);
         // The level id chooses the amount, so the same coin item pays differently on different
         // levels.
-        int money = MonoBasicLevel.levelManager.GetLevelIdV2();
-        MonoBasicLevel.levelManager.getStatValue().AddSoftCoins(StaticObjectData.getMoneyAmountOfMoneyItemNew(money), true);
+        int money = MonoBasicLevel.levelManager.GetLevelID();
+        MonoBasicLevel.levelManager.GetLevelScorer().AddSoftCoins(StaticObjectData.getMoneyAmountOfMoneyItemNew(money), true);
     }
 }

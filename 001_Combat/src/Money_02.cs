@@ -9,7 +9,7 @@ public class Money_02 : BaseMoney {
     public override void OnCollectedBy(BasicPlayer player) {
         base.OnCollectedBy(player);
         // The level id chooses the amount. This uses the older lookup, unlike Money_01.
-        int money = MonoBasicLevel.levelManager.GetLevelIdV2();
-        MonoBasicLevel.levelManager.getStatValue().AddSoftCoins(StaticObjectData.getMoneyAmountOfMoneyItem(money), true);
+        int money = MonoBasicLevel.levelManager.GetLevelID();
+        MonoBasicLevel.levelManager.GetLevelScorer().AddSoftCoins(StaticObjectData.getMoneyAmountOfMoneyItem(money), true);
     }
 }

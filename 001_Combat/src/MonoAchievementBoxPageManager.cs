@@ -136,7 +136,7 @@ public class MonoAchievementBoxPageManager : MonoBehaviour
 				{
 					for (int i = 0; i < _achievementFrameList.Count; i++)
 					{
-						_achievementFrameList[i].RefreshState();
+						_achievementFrameList[i].ProcessInput();
 					}
 				}
 			}

@@ -400,7 +400,7 @@ public class MonoAssetBundleLoader : MonoBehaviour
 
     private string _(string x)
     {
-        if (GlobalVars.DefaultServerIndex == GlobalVars.KANA_EN)
+        if (GlobalVars.DefaultServerIndex == GlobalVars.ChannelIndexDefault)
         {
             if (x == "Check")
             {

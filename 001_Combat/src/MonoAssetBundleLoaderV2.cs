@@ -6,7 +6,7 @@ using System;
 using System.IO;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 [System.Serializable]
 public class MonoAssetBundleLoaderV2 : MonoBehaviour {
@@ -296,7 +296,7 @@ public class MonoAssetBundleLoaderV2 : MonoBehaviour {
 		
 		int bufferSize= 4096;
 
-		ICSharpCode.SharpZipLib.Checksums.Crc32 crc32= new ICSharpCode.SharpZipLib.Checksums.Crc32();
+		ICSharpCode.SharpZipLib.Checksum.Crc32 crc32= new ICSharpCode.SharpZipLib.Checksum.Crc32();
 		
 		byte[] readBuffer= br.ReadBytes(bufferSize);			
 		while(readBuffer.Length>0)

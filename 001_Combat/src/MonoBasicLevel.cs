@@ -17,7 +17,7 @@ public class MonoBasicLevel : MonoBaseState
     
     public MonoBasicLevel () {}
     
-    public override void Awake ()
+    public virtual void Awake ()
     {
         // Set before the manager is built so that level setup already runs at the chosen frame
         // rate.
@@ -28,12 +28,12 @@ public class MonoBasicLevel : MonoBaseState
         PAUSE_RELOAD_TIME = 7200;
     }
     
-    public override void Start ()
+    public virtual void Start ()
     {
         levelManager.InitializeLevel ();
     }
     
-    public override void Update ()
+    public virtual void Update ()
     {
         // While an exception alert is on screen, the level is frozen and no frame of level logic
         // runs.
@@ -42,7 +42,7 @@ public class MonoBasicLevel : MonoBaseState
         levelManager.UpdateLevel ();
     }
     
-    public override void OnDrawGizmos ()
+    public virtual void OnDrawGizmos ()
     {
         // Gizmos can be drawn in the editor before Awake has built the manager, so null is checked
         // first.

@@ -111,8 +111,8 @@ public class MonoBonusPageManager : UnityEngine.MonoBehaviour
 		// the input text.
 		if (UnityEngine.GameObject.FindWithTag("ConnectionDialog") == null && UnityEngine.GameObject.FindWithTag("ErrorDialog") == null && UnityEngine.GameObject.FindWithTag("ExceptionAlertDialog") == null && UnityEngine.GameObject.FindWithTag("GeneralSingleButtonDialog") == null)
 		{
-			_backButton.CheckTouch();
-			_okButton.CheckTouch();
+			_backButton.ProcessInput();
+			_okButton.ProcessInput();
 
 			int touchCount = Input.touchCount;
 			if (touchCount != 0)

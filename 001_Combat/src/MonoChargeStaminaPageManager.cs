@@ -108,7 +108,7 @@ public class MonoChargeStaminaPageManager : MonoBehaviour
             RequestStatusManager.IsNetworkReady())
             return;
         if (_backButton != null)
-            _backButton.__nef6cbd2161eaea7943ce8693();
+            _backButton.ProcessInput();
     }
 
     public virtual void NullButtonCallBack()

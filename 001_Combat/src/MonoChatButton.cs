@@ -62,7 +62,7 @@ public class MonoChatButton : MonoBehaviour
             GameObject.FindWithTag("SelectRankRewardManager") != null ||
             RequestStatusManager.IsNetworkReady())
             return;
-        _button.__nef6cbd2161eaea7943ce8693();
+        _button.ProcessInput();
         // While unread messages exist no broadcast is added.
         if (ChatGeneralLogic.HasUnread())
             return;

@@ -343,7 +343,7 @@ public class MonoCommunityRankBoxPageManager : MonoBehaviour
 				{
 					for(int i=0; i<_communityRankFrameList.Count; i++)
 					{
-						_communityRankFrameList[i].RefreshButtons();
+						_communityRankFrameList[i].ProcessInput();
 					}
 
 					for(int i = 0; i < _memberFrameList.Count; i++)

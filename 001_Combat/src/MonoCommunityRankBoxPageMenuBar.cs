@@ -271,11 +271,11 @@ public class MonoCommunityRankBoxPageMenuBar : MonoBehaviour
 		{
 			return;
 		}
-		_backButton.Tick();
-		_allRankPageButton.Tick();
-		_myRankPageButton.Tick();
-		_communityLevelRankPageButton.Tick();
-		_memberProgressRankPageButton.Tick();
+		_backButton.ProcessInput();
+		_allRankPageButton.ProcessInput();
+		_myRankPageButton.ProcessInput();
+		_communityLevelRankPageButton.ProcessInput();
+		_memberProgressRankPageButton.ProcessInput();
 	}
 
 	/// <summary>

@@ -13,7 +13,7 @@ public class MonoConnectionDialog : MonoDialogBase {
         CommonMenuUIData.SetTextById((transform.Find("DespText") as Transform), DESP_LABEL, CommonMenuUIData.ColorGrayMedium, true);                     //set description in connection dialog
     }
     
-    protected override void OnOpen() {                                                                                         //function for processing wait animation
+    protected virtual void OnOpen() {                                                                                         //function for processing wait animation
         // The wheel is placed 90 and 35 units from the dialog position.
         LoadingWheel.ShowAt(transform.position.x + 90, transform.position.y + 35);          //create a loading wheel
     }

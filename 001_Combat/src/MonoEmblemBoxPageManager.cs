@@ -280,10 +280,10 @@ public class MonoEmblemBoxPageManager : MonoBehaviour
 			GameObject.FindWithTag("GeneralDoubleButtonDialog") != null)
 			return;
 			
-		_backButton.CheckButtonPress();
+		_backButton.ProcessInput();
 		
 		if(_sortButton != null)
-			_sortButton.CheckButtonPress();
+			_sortButton.ProcessInput();
 		
 		
 		// While the sort button is held, the scroller does not move.

@@ -15,12 +15,12 @@ public class EquipmentBoxFullDialogButton : SimpleRectButtonBase {
     	_callback = callback;
 	}
 
-	public override void OnButtonClicked() {
+	public override void OnClick() {
 		if (_callback != null)
 			_callback.Call(new object[0]);
 	}
 	
-	public override void PlayButtonSound() {
+	public override void PlayClickSound() {
 		if (GameObject.FindWithTag("MainMenuTab"))
 			((MonoMainMenuTab) GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlayAudioEffect(AudioData.ReservedIdB);
 	}

@@ -749,16 +749,16 @@ public class MonoEquipmentBoxPageManager : MonoBehaviour
         return;
 
 
-        _backButton.Animation();
+        _backButton.ProcessInput();
         
         if(_sortButton != null)
-            _sortButton.Animation();
+            _sortButton.ProcessInput();
             
         if(_sellButton != null)
-            _sellButton.Animation();
+            _sellButton.ProcessInput();
 
         if(_selectButton != null)
-            _selectButton.Animation();
+            _selectButton.ProcessInput();
 
         // Scrolling is paused while the sort button is held or the sort panel is open, so a drag
         // does not also move the grid.

@@ -133,8 +133,8 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 				if (propCharacter == "damage") starLine = 1;
 				else if (propCharacter == "ammo") starLine = 2;
 				else throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-				_starText = new EquipmentStarText(_equipSpecificDataPanel.GetSpecificData(starLine), equipBase.GetStar());
-				_starText.SetupFromContent(_equipSpecificDataPanel.GetSpecificData(starLine), WeaponGeneralLogicV2.GetWeaponStarAddition(equipBase.GetGroupId(), equipBase.GetStar()));
+				_starText = new EquipmentStarText(_equipSpecificDataPanel.GetItemLabel(starLine), equipBase.GetStar());
+				_starText.SetupFromContent(_equipSpecificDataPanel.GetItemLabel(starLine), WeaponGeneralLogicV2.GetWeaponStarAddition(equipBase.GetGroupId(), equipBase.GetStar()));
 			}
 		}
 		else if (kind == EquipmentGeneralLogicData.CostumeKindId)
@@ -144,8 +144,8 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 			CommonMenuUIData.SetTextWithFont(_equipSpecificDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(ADD_HP_TEXT_ID) + " " + equipBase.GetCostumeBonus(), CommonMenuUIData.ColorGrayMedium, true);
 			if (equipBase.GetStar() > 0)
 			{
-				_starText = new EquipmentStarText(_equipSpecificDataPanel.GetSpecificData(1), equipBase.GetStar());
-				_starText.SetupFromContent(_equipSpecificDataPanel.GetSpecificData(1), CostumeGeneralLogicV2.GetCostumeStarAddition(equipBase.GetGroupId(), equipBase.GetStar()));
+				_starText = new EquipmentStarText(_equipSpecificDataPanel.GetItemLabel(1), equipBase.GetStar());
+				_starText.SetupFromContent(_equipSpecificDataPanel.GetItemLabel(1), CostumeGeneralLogicV2.GetCostumeStarAddition(equipBase.GetGroupId(), equipBase.GetStar()));
 			}
 		}
 		else if (kind == EquipmentGeneralLogicData.PossiveKindId)
@@ -156,8 +156,8 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 				_equipSpecificDataPanel = new BaseStaticPanel(BaseStaticPanel.TWO_COLUMN_PANEL, 4);
 				CommonMenuUIData.SetTextWithFont(_equipSpecificDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(SKILL_STAR_TITLE_TEXT_ID), CommonMenuUIData.ColorGrayMedium, true);
 				CommonMenuUIData.SetTextWithFont(_equipSpecificDataPanel.NextLine(), string.Empty, CommonMenuUIData.ColorGrayMedium, true);
-				_starText = new EquipmentStarText(_equipSpecificDataPanel.GetSpecificData(1), equipBase.GetStar());
-				_starText.SetLabels(_equipSpecificDataPanel.GetSpecificData(1), LocalizationGeneralLogicData.GetText(HPREGEN_TEXT_ID), string.Empty, starAddition);
+				_starText = new EquipmentStarText(_equipSpecificDataPanel.GetItemLabel(1), equipBase.GetStar());
+				_starText.SetLabels(_equipSpecificDataPanel.GetItemLabel(1), LocalizationGeneralLogicData.GetText(HPREGEN_TEXT_ID), string.Empty, starAddition);
 			}
 		}
 		else if (kind == EquipmentGeneralLogicData.MaterialKindId) {}
@@ -165,30 +165,30 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 
 		if (_equipSpecificDataPanel != null)
 		{
-			Vector3 specificPosition = _equipSpecificDataPanel.GetGameObject().position;
+			Vector3 specificPosition = _equipSpecificDataPanel.GetTransform().position;
 			// The specific panel is right-aligned, its right edge sitting ItemHeight in from the
 			// right screen edge.
-			specificPosition.x = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ItemHeight - _equipSpecificDataPanel.GetBoxHalfWidth();
+			specificPosition.x = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ItemHeight - _equipSpecificDataPanel.GetItemHalfWidth();
 			specificPosition.y = _equipmentTitle.GetTransform().position.y - 38;
 			specificPosition.z = 150;
-			_equipSpecificDataPanel.GetGameObject().position = specificPosition;
+			_equipSpecificDataPanel.GetTransform().position = specificPosition;
 		}
 
 		_equipGeneralDataPanel = new BaseStaticPanel(BaseStaticPanel.SINGLE_COLUMN_PANEL, 4);
 		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(CURRENT_LV_TEXT_ID) + equipBase.GetEffectiveLevel() + " " + LocalizationGeneralLogicData.GetText(MAX_LV_TEXT_ID) + equipBase.GetMaxLevel(), CommonMenuUIData.ColorGrayMedium, true);
 		ExpProgressBar expBar = _equipGeneralDataPanel.GetExpProgressBar();
-		expBar.SetData(equipBase.GetExpRatio());
+		expBar.SetBarValue(equipBase.GetExpRatio());
 		expBar.SetPreview(0f);
 		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + equipBase.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
 		if (equipBase.GetStar() > 0)
 		{
 			CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(STAR_LEVEL_TEXT_ID) + " +" + equipBase.GetStar(), CommonMenuUIData.ColorOrange, true);
 		}
-		Vector3 generalPosition = _equipGeneralDataPanel.GetGameObject().position;
-		generalPosition.x = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ContentWidth - _equipGeneralDataPanel.GetBoxHalfWidth();
+		Vector3 generalPosition = _equipGeneralDataPanel.GetTransform().position;
+		generalPosition.x = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ContentWidth - _equipGeneralDataPanel.GetItemHalfWidth();
 		generalPosition.y = _equipmentTitle.GetTransform().position.y - 38;
 		generalPosition.z = 150;
-		_equipGeneralDataPanel.GetGameObject().position = generalPosition;
+		_equipGeneralDataPanel.GetTransform().position = generalPosition;
 
 		int skillCount = equipBase.GetSkillCount();
 		// At most two skills are shown, and unnamed skills are skipped without taking a slot
@@ -240,7 +240,7 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 		Vector3 figurePosition = figure.GetGameObject().position;
 		// The figure is centred between the left screen edge and the general panel, so this must
 		// run after the general panel is placed.
-		figurePosition.x = (-GlobalVars.GetScreenWidthForAspect() / 2 + _equipGeneralDataPanel.GetGameObject().position.x) / 2;
+		figurePosition.x = (-GlobalVars.GetScreenWidthForAspect() / 2 + _equipGeneralDataPanel.GetTransform().position.x) / 2;
 		figurePosition.y = -30;
 		figurePosition.z = 150;
 		figure.GetGameObject().position = figurePosition;
@@ -254,7 +254,7 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 		warningText.parent = transform;
 
 		Transform costText = ((GameObject) UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSmallText"))).transform;
-		costText.position = _equipGeneralDataPanel.GetGameObject().position - new Vector3(150f, 20f, 0f);
+		costText.position = _equipGeneralDataPanel.GetTransform().position - new Vector3(150f, 20f, 0f);
 		CommonMenuUIData.SetTextWithFont(costText, LocalizationGeneralLogicData.GetText(COST_TEXT_ID) + " " + equipBase.GetPrimaryStat(), CommonMenuUIData.ColorGrayMedium, true);
 		costText.parent = transform;
 		// Runs last because CreateFunctionButton finds the "Figure" child to align the button
@@ -339,8 +339,8 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 	{
 		// Input and ticking stop while a connection, error or exception dialog is open.
 		if ((bool) GameObject.FindWithTag("ConnectionDialog") || ((bool) GameObject.FindWithTag("ErrorDialog") || ((bool) GameObject.FindWithTag("ExceptionAlertDialog")))) return;
-		_backButton.OnUpdate();
-		if (_functionButton != null) _functionButton.OnUpdate();
+		_backButton.ProcessInput();
+		if (_functionButton != null) _functionButton.ProcessInput();
 		if (_starText != null) _starText.Tick();
 	}
 
@@ -354,8 +354,8 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 		if (_functionButton != null) _functionButton.DestroyTransform();
 		if ((bool) _fg) UnityEngine.Object.Destroy(_fg);
 		if (_equipmentTitle != null) _equipmentTitle.DestroyView();
-		if (_equipSpecificDataPanel != null) _equipSpecificDataPanel.DestroyPanel();
-		if (_equipGeneralDataPanel != null) _equipGeneralDataPanel.DestroyPanel();
+		if (_equipSpecificDataPanel != null) _equipSpecificDataPanel.Destroy();
+		if (_equipGeneralDataPanel != null) _equipGeneralDataPanel.Destroy();
 		UnityEngine.Object.Destroy(gameObject);
 		int previousCount = _destroyCount;
 		_destroyCount = previousCount + 1;

@@ -86,7 +86,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
     public virtual void Awake()
     {
         var tmpGameObject = (GameObject)GameObject.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton"));
-        _backButton = new BackButton(tmpGameObject.transform, BackCallBack);
+        _backButton = new BackButton(tmpGameObject.transform, new CompilerGenerated.ButtonCallback(BackCallBack));
     }
     
     /// <summary>
@@ -119,15 +119,15 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         Transform tmpTransform = null;
         
         _equipBeforeGeneralDataPanel = new BaseStaticPanel(BaseStaticPanel.TwoLinePanel);
-        _equipBeforeGeneralDataPanel.GetTransform().position = new Vector3((GlobalVars.GetScreenWidthForAspect() / 2) - EquipmentPageConstants.HeaderHeight - _equipBeforeGeneralDataPanel.GetWidth(), _equipBeforeGeneralDataPanel.GetTransform().position.y, _equipBeforeGeneralDataPanel.GetTransform().position.z);
+        _equipBeforeGeneralDataPanel.GetTransform().position = new Vector3((GlobalVars.GetScreenWidthForAspect() / 2) - EquipmentPageConstants.HeaderHeight - _equipBeforeGeneralDataPanel.GetItemHalfWidth(), _equipBeforeGeneralDataPanel.GetTransform().position.y, _equipBeforeGeneralDataPanel.GetTransform().position.z);
         _equipBeforeGeneralDataPanel.GetTransform().position = new Vector3(_equipBeforeGeneralDataPanel.GetTransform().position.x, _equipmentTitle.GetTransform().position.y - 60, _equipBeforeGeneralDataPanel.GetTransform().position.z);
         _equipBeforeGeneralDataPanel.GetTransform().position = new Vector3(_equipBeforeGeneralDataPanel.GetTransform().position.x, _equipBeforeGeneralDataPanel.GetTransform().position.y, 150);
-        tmpTransform = _equipBeforeGeneralDataPanel.GetFirstTextTransform();
+        tmpTransform = _equipBeforeGeneralDataPanel.NextLine();
         CommonMenuUIData.SetTextWithFont(
             tmpTransform, 
             "LV."+_equipBase.GetEffectiveLevel(), 
             CommonMenuUIData.ColorGrayMedium, true);
-        tmpTransform = _equipBeforeGeneralDataPanel.GetFirstTextTransform();
+        tmpTransform = _equipBeforeGeneralDataPanel.NextLine();
         CommonMenuUIData.SetTextWithFont(
             tmpTransform, 
             LocalizationGeneralLogicData.GetText(TEXT_ID_OF_CUR_GOLD) + " " + 0, 
@@ -185,7 +185,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         _evoUpButtonView.transform.position = new Vector3(_equipBeforeGeneralDataPanel.GetTransform().position.x+105, _evoUpButtonView.transform.position.y, _evoUpButtonView.transform.position.z);
         _evoUpButtonView.transform.position = new Vector3(_evoUpButtonView.transform.position.x, -GlobalVars.GetScreenHeightForAspect()*0.296875f, _evoUpButtonView.transform.position.z);
         _evoUpButtonView.transform.position = new Vector3(_evoUpButtonView.transform.position.x, _evoUpButtonView.transform.position.y, 150);
-        _evoUpButton = new EvoUpButton(_evoUpButtonView.transform, this.EvoUpCallBack);
+        _evoUpButton = new EvoUpButton(_evoUpButtonView.transform, new CompilerGenerated.ButtonCallback(this.EvoUpCallBack));
         
         // The switch button exists only when there is more than one form. The arrow then moves 50
         // left to make room for it.
@@ -196,7 +196,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
             _switchEvolveButtonView.transform.position = new Vector3(_equipAfterFrame[_currentSelectEvolveIndex].GetTransform().position.x - 150, _switchEvolveButtonView.transform.position.y, _switchEvolveButtonView.transform.position.z);
             _switchEvolveButtonView.transform.position = new Vector3(_switchEvolveButtonView.transform.position.x, _equipAfterFrame[_currentSelectEvolveIndex].GetTransform().position.y, _switchEvolveButtonView.transform.position.z);
             _switchEvolveButtonView.transform.position = new Vector3(_switchEvolveButtonView.transform.position.x, _switchEvolveButtonView.transform.position.y, 150);
-            _switchEvolveButton = new GeneralFunctionButtonBase(_switchEvolveButtonView.transform, this.SwitchEvolveCallBack, 70, 70);
+            _switchEvolveButton = new GeneralFunctionButtonBase(_switchEvolveButtonView.transform, new CompilerGenerated.ButtonCallback(this.SwitchEvolveCallBack), 70, 70);
             
             tmpEvoArrow.transform.position = new Vector3(tmpEvoArrow.transform.position.x - 50, tmpEvoArrow.transform.position.y, tmpEvoArrow.transform.position.z);
         }
@@ -265,7 +265,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
     private void RefreshView()
     {
         // The cost text turns vermilion when the gold held is below the cost of the selected form.
-        CommonMenuUIData.SetTextWithFont(_equipBeforeGeneralDataPanel.GetTextTransform(1), LocalizationGeneralLogicData.GetText(TEXT_ID_OF_CUR_GOLD)+" "+_evoUpCost[_currentSelectEvolveIndex], _evoUpCost[_currentSelectEvolveIndex]<=PlayerGeneralLogicV2.GetSoftCoins()? CommonMenuUIData.ColorGrayMedium : CommonMenuUIData.ColorVermilion, true);
+        CommonMenuUIData.SetTextWithFont(_equipBeforeGeneralDataPanel.GetItemLabel(1), LocalizationGeneralLogicData.GetText(TEXT_ID_OF_CUR_GOLD)+" "+_evoUpCost[_currentSelectEvolveIndex], _evoUpCost[_currentSelectEvolveIndex]<=PlayerGeneralLogicV2.GetSoftCoins()? CommonMenuUIData.ColorGrayMedium : CommonMenuUIData.ColorVermilion, true);
 
         //Show Selected Frame
         for(int i = 0; i < _equipAfterFrame.Count; i++)
@@ -313,7 +313,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         }
         EquipmentMetaBase tmpNextEvolveBase = new EquipmentMetaBase(_evoUpOutputID[_currentSelectEvolveIndex], 1);
             
-        _evoUpButton.ApplyLitShader();
+        _evoUpButton.ApplyHighlightShader();
         CommonMenuUIData.SetTextById(_evoUpButtonView.transform.Find("ButtonText"), 
                              TEXT_ID_OF_START_EVO_UP, 
                              CommonMenuUIData.ColorGrayMedium, true);
@@ -445,13 +445,13 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
            GameObject.FindWithTag("MaterialDropHintDialog") != null)
             return;
         this.UpdateSwitchFrames();
-        _backButton.UpdateButton();
+        _backButton.ProcessInput();
         
         if(_evoUpButton != null)
-            _evoUpButton.UpdateButton();
+            _evoUpButton.ProcessInput();
         
         if(_switchEvolveButton != null)
-            _switchEvolveButton.UpdateButton();
+            _switchEvolveButton.ProcessInput();
         
         // Only the material frames of the selected form take input; hidden sets have zero scale.
         for(int i = 0; i < _equipFrameList.Count; i++)
@@ -547,7 +547,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         ResetSelectedMaterials();
         _equipmentTitle.DestroyView();
         
-        _equipBeforeGeneralDataPanel.DestroyPanel();
+        _equipBeforeGeneralDataPanel.Destroy();
         
         _equipBeforeFrame.DestroyFrame();
         for (int i = 0; i < _equipAfterFrame.Count; i++)
@@ -657,7 +657,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         
         // The gold text counts from the old cost to the new one over the switch duration.
         if(_increment != null)
-            _increment.AddText(_equipBeforeGeneralDataPanel.GetTextTransform(1), SWITCH_DURATION, _evoUpCost[_previousSelectEvolveIndex], _evoUpCost[_currentSelectEvolveIndex], LocalizationGeneralLogicData.GetText(MonoEquipmentEvoUpPageManager.TEXT_ID_OF_CUR_GOLD)+" %d", CommonMenuUIData.ColorGrayMedium, true);
+            _increment.AddText(_equipBeforeGeneralDataPanel.GetItemLabel(1), SWITCH_DURATION, _evoUpCost[_previousSelectEvolveIndex], _evoUpCost[_currentSelectEvolveIndex], LocalizationGeneralLogicData.GetText(MonoEquipmentEvoUpPageManager.TEXT_ID_OF_CUR_GOLD)+" %d", CommonMenuUIData.ColorGrayMedium, true);
         _switchTimeLeft = SWITCH_DURATION;
         
         // The incoming set is made visible but faces away, so the rotation in UpdateSwitchFrames

@@ -170,7 +170,7 @@ public class MonoEquipmentPowerUpAniPageManager : UnityEngine.MonoBehaviour
     {
         if (((UnityEngine.GameObject.FindWithTag("ConnectionDialog") != null) || (UnityEngine.GameObject.FindWithTag("ErrorDialog") != null)) || (UnityEngine.GameObject.FindWithTag("ExceptionAlertDialog") != null))
             return;
-        ((SimpleRectButtonBase) _backButton).UpdateButton();
+        ((SimpleRectButtonBase) _backButton).ProcessInput();
         _aniTimeLeft -= UnityEngine.Time.deltaTime;
         // Destroy only schedules removal, so the rest of this frame still runs. The timer keeps
         // going past zero, so on later frames Destroy runs again and re-creates or re-inits the

@@ -55,7 +55,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
     public virtual void Awake()
     {
         var backButtonObj = Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as GameObject;
-        _backButton = new BackButton(backButtonObj.transform, BackCallBack);
+        _backButton = new BackButton(backButtonObj.transform, new CompilerGenerated.ButtonCallback(BackCallBack));
 
         // The box is static so the selection survives this page being destroyed while the player
         // picks materials on the box page. It is created only when nothing exists yet, so
@@ -115,32 +115,32 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
             levelText = "LV." + equipLevel + " → LV.MAX" ;
         }
 
-        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetTransform(), levelText, CommonMenuUIData.ColorGrayMedium, true);
-        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetTransform(), LocalizationGeneralLogicData.GetText(COST_COIN_TEXT_ID) + " " + GetCostCoins(), (_equipmentMeta != null && GetCostCoins() > PlayerGeneralLogicV2.GetSoftCoins()) ? CommonMenuUIData.ColorVermilion : CommonMenuUIData.ColorGrayMedium, true);
-        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetTransform(), LocalizationGeneralLogicData.GetText(EXP_TEXT_ID) + " " + GetMaterialExp(), CommonMenuUIData.ColorGrayMedium, true);
-        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetTransform(), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + equipMeta.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
+        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), levelText, CommonMenuUIData.ColorGrayMedium, true);
+        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(COST_COIN_TEXT_ID) + " " + GetCostCoins(), (_equipmentMeta != null && GetCostCoins() > PlayerGeneralLogicV2.GetSoftCoins()) ? CommonMenuUIData.ColorVermilion : CommonMenuUIData.ColorGrayMedium, true);
+        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(EXP_TEXT_ID) + " " + GetMaterialExp(), CommonMenuUIData.ColorGrayMedium, true);
+        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + equipMeta.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
 
-        int panelPositionX = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ItemWidth - _equipGeneralDataPanel.GetWidth();
-        Vector3 panelPos = _equipGeneralDataPanel.GetRootTransform().position;
+        int panelPositionX = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ItemWidth - _equipGeneralDataPanel.GetItemHalfWidth();
+        Vector3 panelPos = _equipGeneralDataPanel.GetTransform().position;
         panelPos.x = panelPositionX;
-        _equipGeneralDataPanel.GetRootTransform().position = panelPos;
+        _equipGeneralDataPanel.GetTransform().position = panelPos;
 
         float panelPositionY = _equipmentTitle.GetTransform().position.y - 38;
-        panelPos = _equipGeneralDataPanel.GetRootTransform().position;
+        panelPos = _equipGeneralDataPanel.GetTransform().position;
         panelPos.y = panelPositionY;
-        _equipGeneralDataPanel.GetRootTransform().position = panelPos;
+        _equipGeneralDataPanel.GetTransform().position = panelPos;
 
         int panelPositionZ = 150;
-        panelPos = _equipGeneralDataPanel.GetRootTransform().position;
+        panelPos = _equipGeneralDataPanel.GetTransform().position;
         panelPos.z = panelPositionZ;
-        _equipGeneralDataPanel.GetRootTransform().position = panelPos;
+        _equipGeneralDataPanel.GetTransform().position = panelPos;
 
         var progressBar = _equipGeneralDataPanel.GetExpProgressBar();
-        progressBar.SetMaxScale(equipMeta.GetExpRatio());
+        progressBar.SetBarValue(equipMeta.GetExpRatio());
         float expNow = (GetMaterialExp() + equipMeta.GetExpForNextLevel()) * 1.0f;
         // The bar is capped at 1 so that material experience beyond the current level does not
         // overfill it. This divides by GetExpCostForLevel, so a 0 from it gives no finite ratio.
-        progressBar.SetCurrentScale((expNow / equipMeta.GetExpCostForLevel()) <= 1.0f ? (expNow / equipMeta.GetExpCostForLevel()) : 1.0f);
+        progressBar.SetPreview((expNow / equipMeta.GetExpCostForLevel()) <= 1.0f ? (expNow / equipMeta.GetExpCostForLevel()) : 1.0f);
 
         // The figure asset name is the tertiary stat padded with zeros to at least three digits.
         // For example, 7 becomes "007" and 1234 stays "1234".
@@ -171,7 +171,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
 
         _powerUpButtonView = (Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/PowerUpButton")) as GameObject);
 
-        var powerUpButtonWidth = _equipGeneralDataPanel.GetRootTransform().position.x + 105;
+        var powerUpButtonWidth = _equipGeneralDataPanel.GetTransform().position.x + 105;
         var powerUpButtonPos = _powerUpButtonView.transform.position;
         powerUpButtonPos.x = powerUpButtonWidth;
         _powerUpButtonView.transform.position = powerUpButtonPos;
@@ -186,14 +186,14 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
         powerUpButtonPos.z = positionZ;
         _powerUpButtonView.transform.position = powerUpButtonPos;
 
-        _powerUpButton = new PowerUpButton(_powerUpButtonView.transform, PowerUpCallBack);
+        _powerUpButton = new PowerUpButton(_powerUpButtonView.transform, new CompilerGenerated.ButtonCallback(PowerUpCallBack));
         CommonMenuUIData.SetTextById(_powerUpButtonView.transform.Find("ButtonText"), POWER_UP_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
         // The button is greyed out when there are no materials or the player cannot pay. The
         // callback is still attached, so the press is not blocked here.
         if (GetMaterialNums() == 0 || (_equipmentMeta != null && GetCostCoins() > PlayerGeneralLogicV2.GetSoftCoins()))
         {
-            _powerUpButton.ApplyVertexLitShader();
+            _powerUpButton.ApplyHighlightShader();
             CommonMenuUIData.SetTextById(_powerUpButtonView.transform.Find("ButtonText"), POWER_UP_TEXT_ID, CommonMenuUIData.ColorGrayMedium, true);
         }
 
@@ -211,7 +211,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
 
         // The frames are centred between the left screen edge and the panel. With five frames, the
         // start sits two frame widths (2 × 139) left of that midpoint.
-        int startPosX = (int)((-GlobalVars.GetScreenWidthForAspect() / 2 + _equipGeneralDataPanel.GetRootTransform().position.x) / 2 - EQUIPMENT_FRAME_WIDTH * int.Parse((MAX_EQUIPMENT_NUM / 2).ToString()));
+        int startPosX = (int)((-GlobalVars.GetScreenWidthForAspect() / 2 + _equipGeneralDataPanel.GetTransform().position.x) / 2 - EQUIPMENT_FRAME_WIDTH * int.Parse((MAX_EQUIPMENT_NUM / 2).ToString()));
 
         // When no material is chosen yet, every empty slot flashes to draw the player to add one.
         bool equipMaterialCount = GetMaterialNums() == 0;
@@ -404,9 +404,9 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
             return;
         }
 
-        if (_backButton != null) _backButton.AutoUpdate();
-        if (_powerUpButton != null) _powerUpButton.AutoUpdate();
-        if (_addOnButton != null) _addOnButton.AutoUpdate();
+        if (_backButton != null) _backButton.ProcessInput();
+        if (_powerUpButton != null) _powerUpButton.ProcessInput();
+        if (_addOnButton != null) _addOnButton.ProcessInput();
 
         if (_equipFrameList != null)
         {

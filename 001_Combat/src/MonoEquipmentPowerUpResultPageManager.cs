@@ -260,19 +260,19 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         if (equipmentType == EquipmentGeneralLogicData.WeaponKindId)
         {
             this._equipSpecificDataPanel = new BaseStaticPanel(BaseStaticPanel.VIEW_4_EQUIPMENT_RESULT, 4);
-            dataPanelItem = this._equipSpecificDataPanel.GetTrans();
+            dataPanelItem = this._equipSpecificDataPanel.NextLine();
             CommonMenuUIData.SetTextWithFont(dataPanelItem, source.GetEffectText(1), CommonMenuUIData.ColorGrayMedium, true);
-            dataPanelItem = this._equipSpecificDataPanel.GetTrans();
+            dataPanelItem = this._equipSpecificDataPanel.NextLine();
             CommonMenuUIData.SetTextWithFont(dataPanelItem, source.GetEffectText(2), CommonMenuUIData.ColorGrayMedium, true);
-            dataPanelItem = this._equipSpecificDataPanel.GetTrans();
+            dataPanelItem = this._equipSpecificDataPanel.NextLine();
             CommonMenuUIData.SetTextWithFont(dataPanelItem, source.GetEffectText(3), CommonMenuUIData.ColorGrayMedium, true);
         }
         else if (equipmentType == EquipmentGeneralLogicData.CostumeKindId)
         {
             this._equipSpecificDataPanel = new BaseStaticPanel(BaseStaticPanel.VIEW_4_EQUIPMENT_RESULT, 4);
-            dataPanelItem = this._equipSpecificDataPanel.GetTrans();
+            dataPanelItem = this._equipSpecificDataPanel.NextLine();
             CommonMenuUIData.SetTextWithFont(dataPanelItem, LocalizationGeneralLogicData.GetText(COSTUME_STAR_TITLE_TEXT_ID), CommonMenuUIData.ColorGrayMedium, true);
-            dataPanelItem = this._equipSpecificDataPanel.GetTrans();
+            dataPanelItem = this._equipSpecificDataPanel.NextLine();
             CommonMenuUIData.SetTextWithFont(dataPanelItem, LocalizationGeneralLogicData.GetText(ADD_HP_TEXT_ID) + " " + source.GetCostumeBonus(), CommonMenuUIData.ColorGrayMedium, true);
         }
         else if (!(equipmentType == EquipmentGeneralLogicData.PossiveKindId) && !(equipmentType == EquipmentGeneralLogicData.MaterialKindId))
@@ -288,47 +288,47 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
             // Screen X is half the aspect width, minus the column offset, minus half an item
             // width. This centres the panel within its column.
             int specificX = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ItemHeight - this._equipSpecificDataPanel.GetItemHalfWidth();
-            position = this._equipSpecificDataPanel.GetFirstItem().position;
+            position = this._equipSpecificDataPanel.GetTransform().position;
             position.x = specificX;
-            this._equipSpecificDataPanel.GetFirstItem().position = position;
+            this._equipSpecificDataPanel.GetTransform().position = position;
             float specificY = this._equipmentTitle.GetTransform().position.y - 38;
-            position = this._equipSpecificDataPanel.GetFirstItem().position;
+            position = this._equipSpecificDataPanel.GetTransform().position;
             position.y = specificY;
-            this._equipSpecificDataPanel.GetFirstItem().position = position;
-            position = this._equipSpecificDataPanel.GetFirstItem().position;
+            this._equipSpecificDataPanel.GetTransform().position = position;
+            position = this._equipSpecificDataPanel.GetTransform().position;
             position.z = 150;
-            this._equipSpecificDataPanel.GetFirstItem().position = position;
+            this._equipSpecificDataPanel.GetTransform().position = position;
         }
         this._equipGeneralDataPanel = new BaseStaticPanel(BaseStaticPanel.VIEW_4_EQUIPMENT_GENERAL, 4);
-        dataPanelItem = this._equipGeneralDataPanel.GetTrans();
+        dataPanelItem = this._equipGeneralDataPanel.NextLine();
         CommonMenuUIData.SetTextWithFont(dataPanelItem, LocalizationGeneralLogicData.GetText(CURRENT_LV_TEXT_ID) + source.GetEffectiveLevel() + " " +
             LocalizationGeneralLogicData.GetText(MAX_LV_TEXT_ID) + source.GetMaxLevel(), CommonMenuUIData.ColorGrayMedium, true);
         this._expProgressBar = this._equipGeneralDataPanel.GetExpProgressBar();
         this._expProgressBar.SetBarValue(source.GetExpRatio());
-        this._expProgressBar.SetBarZeroValue(0);
-        dataPanelItem = this._equipGeneralDataPanel.GetTrans();
+        this._expProgressBar.SetPreview(0);
+        dataPanelItem = this._equipGeneralDataPanel.NextLine();
         CommonMenuUIData.SetTextWithFont(dataPanelItem,
             LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + source.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
         // The star row exists only when the upgraded item has stars. InitStarText relies on this
         // and reads row 3 of the general panel.
         if (this._equipBase.GetStar() > 0)
         {
-            dataPanelItem = this._equipGeneralDataPanel.GetTrans();
+            dataPanelItem = this._equipGeneralDataPanel.NextLine();
             dataPanelItem.parent.name = "StarPanelItem";
             CommonMenuUIData.SetTextWithFont(dataPanelItem, LocalizationGeneralLogicData.GetText(STAR_LEVEL_TEXT_ID) + " +" + source.GetStar(),
                 source.GetStar() <= 0 ? CommonMenuUIData.ColorGrayMedium : CommonMenuUIData.ColorOrange, true);
         }
         int generalX = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ContentWidth - this._equipGeneralDataPanel.GetItemHalfWidth();
-        position = this._equipGeneralDataPanel.GetFirstItem().position;
+        position = this._equipGeneralDataPanel.GetTransform().position;
         position.x = generalX;
-        this._equipGeneralDataPanel.GetFirstItem().position = position;
+        this._equipGeneralDataPanel.GetTransform().position = position;
         float generalY = this._equipmentTitle.GetTransform().position.y - 38;
-        position = this._equipGeneralDataPanel.GetFirstItem().position;
+        position = this._equipGeneralDataPanel.GetTransform().position;
         position.y = generalY;
-        this._equipGeneralDataPanel.GetFirstItem().position = position;
-        position = this._equipGeneralDataPanel.GetFirstItem().position;
+        this._equipGeneralDataPanel.GetTransform().position = position;
+        position = this._equipGeneralDataPanel.GetTransform().position;
         position.z = 150;
-        this._equipGeneralDataPanel.GetFirstItem().position = position;
+        this._equipGeneralDataPanel.GetTransform().position = position;
         // Without force, star text is created only if the item already had stars before the
         // upgrade. DoneExpPowerUp forces it when stars were first gained.
         this.InitStarText(false);
@@ -391,7 +391,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         }
         image = new BaseFigure("MenusV2/Equipment/AllEquipmentFigures/" + url);
         // The figure is centred horizontally between the left screen edge and the general panel.
-        float imageX = (-GlobalVars.GetScreenWidthForAspect() / 2 + this._equipGeneralDataPanel.GetFirstItem().position.x) / 2;
+        float imageX = (-GlobalVars.GetScreenWidthForAspect() / 2 + this._equipGeneralDataPanel.GetTransform().position.x) / 2;
         position = image.GetTrans().position;
         position.x = imageX;
         image.GetTrans().position = position;
@@ -405,7 +405,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         UnityEngine.Transform costText = (UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSmallText")) as UnityEngine.GameObject).transform;
         costText.name = "CostText";
         // CostText is looked up by this name in RefreshEquipDynData.
-        costText.position = this._equipGeneralDataPanel.GetFirstItem().position - new UnityEngine.Vector3(150f, 20f, 0f);
+        costText.position = this._equipGeneralDataPanel.GetTransform().position - new UnityEngine.Vector3(150f, 20f, 0f);
         CommonMenuUIData.SetTextWithFont(costText, LocalizationGeneralLogicData.GetText(COST_TEXT_ID) + " " + source.GetPrimaryStat(), CommonMenuUIData.ColorGrayMedium, true);
         costText.parent = this.transform;
         UnityEngine.Transform functionButton = (UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralLongFunctionButton")) as UnityEngine.GameObject).transform;
@@ -617,8 +617,8 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
                     this._starRow = 1;
                     num = this._equipBase.GetWeaponAmmo();
                 }
-                this._starText = new EquipmentStarText(this._equipSpecificDataPanel.GetFirstItem(this._starRow), source.GetStar());
-                this._starText.SetupFromContent(this._equipSpecificDataPanel.GetFirstItem(this._starRow), WeaponGeneralLogicV2.getWeaponStarCalName(source.GetGroupId(), source.GetStar()));
+                this._starText = new EquipmentStarText(this._equipSpecificDataPanel.GetItemLabel(this._starRow), source.GetStar());
+                this._starText.SetupFromContent(this._equipSpecificDataPanel.GetItemLabel(this._starRow), WeaponGeneralLogicV2.getWeaponStarCalName(source.GetGroupId(), source.GetStar()));
                 this._starText.Configure(source.GetStar(), this._equipBase.GetStar(), num, WeaponGeneralLogicV2.getStarMaxRewardSkillName(this._equipBase.GetGroupId()), false, this._equipGeneralDataPanel.GetItemLabel(3));
             }
         }
@@ -627,8 +627,8 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
             if (force || source.GetStar() > 0)
             {
                 this._starRow = 1;
-                this._starText = new EquipmentStarText(this._equipSpecificDataPanel.GetFirstItem(this._starRow), source.GetStar());
-                this._starText.SetupFromContent(this._equipSpecificDataPanel.GetFirstItem(this._starRow), CostumeGeneralLogicV2.getCostumeStarCalName(source.GetGroupId(), source.GetStar()));
+                this._starText = new EquipmentStarText(this._equipSpecificDataPanel.GetItemLabel(this._starRow), source.GetStar());
+                this._starText.SetupFromContent(this._equipSpecificDataPanel.GetItemLabel(this._starRow), CostumeGeneralLogicV2.getCostumeStarCalName(source.GetGroupId(), source.GetStar()));
                 this._starText.Configure(source.GetStar(), this._equipBase.GetStar(), this._equipBase.GetCostumeBonus(), CostumeGeneralLogicV2.getCostumeStarMaxRewardSkillName(this._equipBase.GetGroupId()), false, this._equipGeneralDataPanel.GetItemLabel(3));
             }
         }
@@ -640,23 +640,23 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
             {
                 float calStarValue3 = PossiveGeneralLogicV2.calStarValue(source.GetGroupId(), source.GetStar());
                 this._equipSpecificDataPanel = new BaseStaticPanel(BaseStaticPanel.VIEW_4_EQUIPMENT_RESULT, 4);
-                UnityEngine.Transform trans = this._equipSpecificDataPanel.GetTrans();
+                UnityEngine.Transform trans = this._equipSpecificDataPanel.NextLine();
                 CommonMenuUIData.SetTextWithFont(trans, LocalizationGeneralLogicData.GetText(SKILL_STAR_TITLE_TEXT_ID), CommonMenuUIData.ColorGrayMedium, true);
-                trans = this._equipSpecificDataPanel.GetTrans();
+                trans = this._equipSpecificDataPanel.NextLine();
                 CommonMenuUIData.SetTextWithFont(trans, string.Empty, CommonMenuUIData.ColorGrayMedium, true);
                 int num7 = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ItemHeight - this._equipSpecificDataPanel.GetItemHalfWidth();
-                UnityEngine.Vector3 position = this._equipSpecificDataPanel.GetFirstItem().position;
+                UnityEngine.Vector3 position = this._equipSpecificDataPanel.GetTransform().position;
                 position.x = num7;
-                this._equipSpecificDataPanel.GetFirstItem().position = position;
+                this._equipSpecificDataPanel.GetTransform().position = position;
                 float num12 = this._equipmentTitle.GetTransform().position.y - 38;
-                position = this._equipSpecificDataPanel.GetFirstItem().position;
+                position = this._equipSpecificDataPanel.GetTransform().position;
                 position.y = num12;
-                this._equipSpecificDataPanel.GetFirstItem().position = position;
-                position = this._equipSpecificDataPanel.GetFirstItem().position;
+                this._equipSpecificDataPanel.GetTransform().position = position;
+                position = this._equipSpecificDataPanel.GetTransform().position;
                 position.z = 150;
-                this._equipSpecificDataPanel.GetFirstItem().position = position;
-                this._starText = new EquipmentStarText(this._equipSpecificDataPanel.GetFirstItem(1), source.GetStar());
-                this._starText.SetLabels(this._equipSpecificDataPanel.GetFirstItem(1), LocalizationGeneralLogicData.GetText(HPREGEN_TEXT_ID), string.Empty, calStarValue3);
+                this._equipSpecificDataPanel.GetTransform().position = position;
+                this._starText = new EquipmentStarText(this._equipSpecificDataPanel.GetItemLabel(1), source.GetStar());
+                this._starText.SetLabels(this._equipSpecificDataPanel.GetItemLabel(1), LocalizationGeneralLogicData.GetText(HPREGEN_TEXT_ID), string.Empty, calStarValue3);
                 this._starText.Configure(source.GetStar(), this._equipBase.GetStar(), calStarValue3, PossiveGeneralLogicV2.getStarMaxRewardSkillName(this._equipBase.GetGroupId()), true, this._equipGeneralDataPanel.GetItemLabel(3));
             }
         }
@@ -721,7 +721,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         CommonMenuUIData.SetTextWithFont(this.transform.Find("CostText"), LocalizationGeneralLogicData.GetText(COST_TEXT_ID) + " " + source.GetPrimaryStat(), CommonMenuUIData.ColorGrayMedium, true);
         CommonMenuUIData.SetTextWithFont(this._equipGeneralDataPanel.GetItemLabel(2), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + source.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
         this._expProgressBar.SetBarValue(source.GetExpRatio());
-        this._expProgressBar.SetBarZeroValue(0);
+        this._expProgressBar.SetPreview(0);
         // Skill frames are only refreshed before the star or prop phases, so a later refresh does
         // not undo the prop flashes.
         if (this._animateState == STAR_POWER_UP_NONE)
@@ -761,9 +761,9 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         {
             return;
         }
-        ((SimpleRectButtonBase)this._backButton).Update();
+        ((SimpleRectButtonBase)this._backButton).ProcessInput();
         if(_functionButton != null)
-            ((SimpleRectButtonBase)this._functionButton).Update();
+            ((SimpleRectButtonBase)this._functionButton).ProcessInput();
         if (this._sourceEquipLevel != 0)
         {
             this._levelUpNoSkipCD -= UnityEngine.Time.deltaTime;

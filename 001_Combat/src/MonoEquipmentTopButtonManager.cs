@@ -52,14 +52,14 @@ public class MonoEquipmentTopButtonManager : MonoBehaviour
 		{
 			MonoTopButtonScroller monoTopButtonScroller = (MonoTopButtonScroller)GameObject.FindWithTag("EquipmentTopButtonScroller").GetComponent(typeof(MonoTopButtonScroller));
 			// Buttons are added in the order they appear in the bar.
-			monoTopButtonScroller.AddTopButton(new TopButton(ChangeToEditTeamMenu, "MenusV2/Equipment/TopIcons/EditTeam", EDIT_TEAM_TEXT_ID, "EditTeam", TopButton.FlashRepeatCount));
-			_powerUpButton = new TopButton(ChangeToPowerUpMenu, "MenusV2/Equipment/TopIcons/Power", POWER_UP_TEXT_ID, "Power-Up", TopButton.FlashRepeatCount);
+			monoTopButtonScroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToEditTeamMenu), "MenusV2/Equipment/TopIcons/EditTeam", EDIT_TEAM_TEXT_ID, "EditTeam", TopButton.FlashRepeatCount));
+			_powerUpButton = new TopButton(new CompilerGenerated.ButtonCallback(ChangeToPowerUpMenu), "MenusV2/Equipment/TopIcons/Power", POWER_UP_TEXT_ID, "Power-Up", TopButton.FlashRepeatCount);
 			monoTopButtonScroller.AddTopButton(_powerUpButton);
-			monoTopButtonScroller.AddTopButton(new TopButton(ChangeToEvoUpMenu, "MenusV2/Equipment/TopIcons/Evo", EVO_UP_TEXT_ID, "Evo", TopButton.FlashRepeatCount));
-			monoTopButtonScroller.AddTopButton(new TopButton(ChangeToSellMenu, "MenusV2/Equipment/TopIcons/Sell", SELL_EQUIP_TEXT_ID, "Sell", TopButton.FlashRepeatCount));
-			monoTopButtonScroller.AddTopButton(new TopButton(ChangeToBoxMenu, "MenusV2/Equipment/TopIcons/Box", EQUIP_BOX_TEXT_ID, "Box", TopButton.FlashRepeatCount));
-			monoTopButtonScroller.AddTopButton(new TopButton(ChangeToExpandPackMenu, "MenusV2/Equipment/TopIcons/ExpandPack", EXPAND_PACK_TEXT_ID, "ExpandPack", TopButton.FlashRepeatCount));
-			monoTopButtonScroller.AddTopButton(new TopButton(ChangeToStore, "MenusV2/Machine/TopIcons/Store", STORE_TEXT_ID, "Store", TopButton.FlashRepeatCount));
+			monoTopButtonScroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToEvoUpMenu), "MenusV2/Equipment/TopIcons/Evo", EVO_UP_TEXT_ID, "Evo", TopButton.FlashRepeatCount));
+			monoTopButtonScroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToSellMenu), "MenusV2/Equipment/TopIcons/Sell", SELL_EQUIP_TEXT_ID, "Sell", TopButton.FlashRepeatCount));
+			monoTopButtonScroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToBoxMenu), "MenusV2/Equipment/TopIcons/Box", EQUIP_BOX_TEXT_ID, "Box", TopButton.FlashRepeatCount));
+			monoTopButtonScroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToExpandPackMenu), "MenusV2/Equipment/TopIcons/ExpandPack", EXPAND_PACK_TEXT_ID, "ExpandPack", TopButton.FlashRepeatCount));
+			monoTopButtonScroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToStore), "MenusV2/Machine/TopIcons/Store", STORE_TEXT_ID, "Store", TopButton.FlashRepeatCount));
 		}
 		// Any old chat button is removed first, and a new one is added only when chat is enabled.
 		if (GameObject.FindWithTag("ChatButton") != null)

@@ -38,7 +38,7 @@ public class MonoErrorDialog : MonoDialogBase {
 		CommonMenuUIData.SetTextWithFont((transform.Find("ErrorCodeText") as Transform), temp, CommonMenuUIData.ColorGrayMedium, true);         //set error code in error dialog
     }
     
-    public override void SetTitleID(int id) {
+    public virtual void SetTitleID(int id) {
         // An id of 0 hides the text by scaling it to zero instead of setting any text.
         if (id == 0)
             (transform.Find("TitleText") as Transform).localScale = Vector3.zero;
@@ -46,14 +46,14 @@ public class MonoErrorDialog : MonoDialogBase {
             CommonMenuUIData.SetTextById((transform.Find("TitleText") as Transform), id, CommonMenuUIData.ColorGrayMedium, true);                 //set title in error dialog
     }
     
-    public override void SetDespID(int id) {
+    public virtual void SetDespID(int id) {
         if (id == 0)
             (transform.Find("DespText") as Transform).localScale = Vector3.zero;
         else
             CommonMenuUIData.SetTextById((transform.Find("DespText") as Transform), id, CommonMenuUIData.ColorGrayMedium, true);                 //set description in error dialog
     }
     
-    public override void SetErrorCodeText(int id) {
+    public virtual void SetErrorCodeText(int id) {
         if (id == 0)
             (transform.Find("ErrorCodeText") as Transform).localScale = Vector3.zero;
         else
@@ -64,14 +64,14 @@ public class MonoErrorDialog : MonoDialogBase {
         base.Update();
         // The OK button only takes input while the dialog is active.
         if (IsActive())
-            _okButton.update();
+            _okButton.ProcessInput();
     }
     
     public override void Destroy() {                                                                                                //destroy function
         base.Destroy();
     }
     
-    public override void CallBack() {
+    public virtual void CallBack() {
         // A null callback is allowed, and then OK just closes the dialog.
         if (_callBackFunction != null) {
             _callBackFunction.Call(new object[0]);

@@ -98,22 +98,22 @@ public class MonoExpandPackDialog : MonoDialogBase {
 			return;
 		
 		if (_okButton != null)
-			if (IsActive()) _okButton.Update();
+			if (IsActive()) _okButton.ProcessInput();
 		
-		if (_cancleButton != null && IsActive())    _cancleButton.Update();
+		if (_cancleButton != null && IsActive())    _cancleButton.ProcessInput();
 	}
 
 	
 	/// <summary>
 	/// The callback runs before Destroy, so it can still find this dialog by name.
 	/// </summary>
-	public override void CallBack() {
+	public virtual void CallBack() {
 		if (_callBackFunction != null)
 			_callBackFunction.Call(new object[0]);
 		Destroy();
 	}
 
-	public override void CancleCallBack() {
+	public virtual void CancleCallBack() {
 		if (_cancleBackFunction != null)
 			_cancleBackFunction.Call(new object[0]);
 		Destroy();

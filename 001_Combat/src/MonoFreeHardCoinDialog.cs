@@ -122,14 +122,14 @@ public class MonoFreeHardCoinDialog : MonoDialogBase
 		base.Update();
 		if (IsActive())
 		{
-			_okButton.CheckTouch();
-			_cancelButton.CheckTouch();
+			_okButton.ProcessInput();
+			_cancelButton.ProcessInput();
 
 			// The points text is rebuilt every frame so the count follows results that arrive
 			// after the dialog opens.
 			for (int count = 0; count < GetAdwallCount(); count++)
 			{
-				_boxButtons[count].CheckTouch();
+				_boxButtons[count].ProcessInput();
 			}
 
 			string text = LocalizationGeneralLogicData.GetText(scoreTextID);
@@ -148,12 +148,12 @@ public class MonoFreeHardCoinDialog : MonoDialogBase
 		base.Destroy();
 	}
 
-	public override void OkCallBack()
+	public virtual void OkCallBack()
 	{
 		RequestStatusManager.SendExchangeAdPoints();
 	}
 
-	public override void CancelCallBack()
+	public virtual void CancelCallBack()
 	{
 		Destroy();
 	}
@@ -161,7 +161,7 @@ public class MonoFreeHardCoinDialog : MonoDialogBase
 	/// <summary>
 	/// Returns zero when neither flag is set, which leaves every box hidden.
 	/// </summary>
-	public override int GetAdwallCount()
+	public virtual int GetAdwallCount()
 	{
 		if (GlobalVars.IsRetryEnabled)
 		{

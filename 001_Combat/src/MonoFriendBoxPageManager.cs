@@ -620,9 +620,9 @@ public class MonoFriendBoxPageManager : MonoBehaviour
             GameObject.FindWithTag("GeneralDoubleButtonDialog") != null)
             return;
 
-        _backButton.Update();
+        _backButton.ProcessInput();
         if (_sortButton != null)
-            _sortButton.Update();
+            _sortButton.ProcessInput();
 
         // On the frame where sort was clicked, scrolling and frame updates are skipped so the same
         // touch does not also hit a frame.
@@ -646,9 +646,9 @@ public class MonoFriendBoxPageManager : MonoBehaviour
                     {
                         int index = 0;
                         for (index = 0; index < _friendFrameList.Count; index++)
-                            _friendFrameList[index].RefreshNewMark();
+                            _friendFrameList[index].ProcessInput();
                         for (index = 0; index < _friendMemberFrameList.Count; index++)
-                            _friendMemberFrameList[index].Update();
+                            _friendMemberFrameList[index].ProcessInput();
                     }
                 }
             }

@@ -96,28 +96,28 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 		_equipGeneralDataPanel.Init(3);
 		// The cost label reads "<text> <equipped power sum> / <power>", so the first figure is the
 		// share of the player's power already used by equipment.
-		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetLabelTransform(0), LocalizationGeneralLogicData.GetText(COST_TEXT_ID) + " " + _friendBase.GetEquipedItemsPowerSum() + " / " + _friendBase.GetPower(), CommonMenuUIData.ColorGrayMedium, true);
-		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetLabelTransform(1), LocalizationGeneralLogicData.GetText(POWER_TEXT_ID) + " " + _friendBase.GetEquipedItemsScore(), CommonMenuUIData.ColorGrayMedium, true);
-		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetLabelTransform(2), LocalizationGeneralLogicData.GetText(HP_TEXT_ID) + " " + _friendBase.GetHp(), CommonMenuUIData.ColorGrayMedium, true);
-		_equipGeneralDataPanel.GetLabelTransform(0).localScale = Vector3.one * LABEL_SCALE;
-		_equipGeneralDataPanel.GetLabelTransform(1).localScale = Vector3.one * LABEL_SCALE;
-		_equipGeneralDataPanel.GetLabelTransform(2).localScale = Vector3.one * LABEL_SCALE;
+		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetItemLabel(0), LocalizationGeneralLogicData.GetText(COST_TEXT_ID) + " " + _friendBase.GetEquipedItemsPowerSum() + " / " + _friendBase.GetPower(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetItemLabel(1), LocalizationGeneralLogicData.GetText(POWER_TEXT_ID) + " " + _friendBase.GetEquipedItemsScore(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetItemLabel(2), LocalizationGeneralLogicData.GetText(HP_TEXT_ID) + " " + _friendBase.GetHp(), CommonMenuUIData.ColorGrayMedium, true);
+		_equipGeneralDataPanel.GetItemLabel(0).localScale = Vector3.one * LABEL_SCALE;
+		_equipGeneralDataPanel.GetItemLabel(1).localScale = Vector3.one * LABEL_SCALE;
+		_equipGeneralDataPanel.GetItemLabel(2).localScale = Vector3.one * LABEL_SCALE;
 		// The stats panel sits 110 units left of the frame group and 153 units below it, so it
 		// follows the group wherever that group lands.
 		var x = _equipmentFrameGroupView.transform.position.x - 110f;
-		Vector3 position3 = _equipGeneralDataPanel.PositionTransform().position;
+		Vector3 position3 = _equipGeneralDataPanel.GetTransform().position;
 		position3.x = x;
-		_equipGeneralDataPanel.PositionTransform().position = position3;
+		_equipGeneralDataPanel.GetTransform().position = position3;
 		var y2 = _equipmentFrameGroupView.transform.position.y - 153f;
-		Vector3 position4 = _equipGeneralDataPanel.PositionTransform().position;
+		Vector3 position4 = _equipGeneralDataPanel.GetTransform().position;
 		position4.y = y2;
-		_equipGeneralDataPanel.PositionTransform().position = position4;
+		_equipGeneralDataPanel.GetTransform().position = position4;
 		// The panel goes to z 150 and the figure to z 200. The branch below resets both to about
 		// 100 when the page opens on top of a battle or level screen.
 		var num2 = 150;
-		Vector3 position5 = _equipGeneralDataPanel.PositionTransform().position;
+		Vector3 position5 = _equipGeneralDataPanel.GetTransform().position;
 		position5.z = num2;
-		_equipGeneralDataPanel.PositionTransform().position = position5;
+		_equipGeneralDataPanel.GetTransform().position = position5;
 		// The figure is built only once, and only when at least one of weapon slots 1 to 3 has
 		// nonzero power. Otherwise _playerFigure stays null, so every later use of it must check
 		// for null first.
@@ -162,9 +162,9 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 			position9.z = num5;
 			_equipmentFrameGroupView.transform.position = position9;
 			var num6 = 100;
-			Vector3 position10 = _equipGeneralDataPanel.PositionTransform().position;
+			Vector3 position10 = _equipGeneralDataPanel.GetTransform().position;
 			position10.z = num6;
-			_equipGeneralDataPanel.PositionTransform().position = position10;
+			_equipGeneralDataPanel.GetTransform().position = position10;
 		}
 	}
 
@@ -198,7 +198,7 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 		}
 		if (_backButton != null)
 		{
-			_backButton.Update();
+			_backButton.ProcessInput();
 		}
 		if (_equipFrameList != null)
 		{

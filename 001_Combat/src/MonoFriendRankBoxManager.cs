@@ -144,7 +144,7 @@ public class MonoFriendRankBoxManager : MonoBehaviour
 				{
 					for (int i = 0; i < this._rankFrameList.Count; i++)
 					{
-						this._rankFrameList[i].UpdateHighlight();
+						this._rankFrameList[i].ProcessInput();
 					}
 				}
 			}

@@ -37,7 +37,7 @@ public class MonoFriendSearchPageManager : MonoBehaviour
 	public virtual void Awake()
 	{
 		GameObject backButtonGameObject = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as GameObject;
-		_backButton = new BackButton(backButtonGameObject.transform, BackCallBack);
+		_backButton = new BackButton(backButtonGameObject.transform, new CompilerGenerated.ButtonCallback(BackCallBack));
 		_friendIDText = "";
 		// The tap area follows the aspect category because the input field sits at different
 		// screen positions on each layout.
@@ -66,7 +66,7 @@ public class MonoFriendSearchPageManager : MonoBehaviour
 		CommonMenuUIData.SetTextWithFont(transform.Find("MyIDNumberTextBk"), "" + PlayerGeneralLogicV2.GetUserId(), CommonMenuUIData.ColorWhite, false);
 		CommonMenuUIData.SetTextById(transform.Find("OtherIDText"), INPUT_ID_TEXT_ID, CommonMenuUIData.ColorGrayMedium, true);
 		CommonMenuUIData.SetTextWithFont(transform.Find("ErrorText"), errorText, CommonMenuUIData.ColorOrange, true);
-		_okButton = new GeneralLongFunctionButton(transform.Find("SearchButton"), SearchCallBack);
+		_okButton = new GeneralLongFunctionButton(transform.Find("SearchButton"), new CompilerGenerated.ButtonCallback(SearchCallBack));
 		CommonMenuUIData.SetTextById(transform.Find("SearchButton/ButtonText"), OK_01_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 	}
 	public virtual void Start()
@@ -80,8 +80,8 @@ public class MonoFriendSearchPageManager : MonoBehaviour
 		{
 			return;
 		}
-		_backButton.Update();
-		_okButton.Update();
+		_backButton.ProcessInput();
+		_okButton.ProcessInput();
 		int i = default(int);
 		if (Input.touchCount != 0)
 		{

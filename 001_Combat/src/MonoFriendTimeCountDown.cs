@@ -82,7 +82,7 @@ public class MonoFriendTimeCountDown : MonoBehaviour
 
         // The countdown freezes while the level is paused or the camera is off, but it still
         // follows the player.
-        if(MonoBasicLevel.levelManager.IsLevelPaused() || !MonoBasicLevel.levelManager.GetNguiCamera().IsEnabled())
+        if(MonoBasicLevel.levelManager.IsInActionState() || !MonoBasicLevel.levelManager.GetInLevelUI().IsEnabled())
         {
             return;
         }

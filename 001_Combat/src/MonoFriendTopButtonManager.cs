@@ -43,17 +43,17 @@ public class MonoFriendTopButtonManager : MonoBehaviour
 			if(PlayerGeneralLogicV2.GetExpLevel() >= CommunityGeneralLogicData.DefaultPageSize)
 			{
 				if(CommunityGeneralLogic.HasCommunity()) {
-					scroller.AddTopButton(new TopButton(ChangeToMyCommunity, "MenusV2/Community/TopIcons/MyCommunity", MY_COMMUNITY_TEXT_ID, "MyCommunity", TopButton.HeaderFlashLoop));
+					scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToMyCommunity), "MenusV2/Community/TopIcons/MyCommunity", MY_COMMUNITY_TEXT_ID, "MyCommunity", TopButton.HeaderFlashLoop));
 				}
 			}
-			scroller.AddTopButton(new TopButton(ChangeToFriendListMenu, "MenusV2/Friend/TopIcons/FriendList", FRIEND_LSIT_TEXT_ID, "FriendList", TopButton.FlashRepeatCount));
-			scroller.AddTopButton(new TopButton(ChangeToSearchFriend, "MenusV2/Friend/TopIcons/SearchFriend", SEARCH_FRIEND_TEXT_ID, "SearchFriend", TopButton.FlashRepeatCount));
-			scroller.AddTopButton(new TopButton(ChangeToMessageBox, "MenusV2/Friend/TopIcons/MessageBox", MESSAGE_BOX_TEXT_ID, "MessageBox", TopButton.FlashRepeatCount));
-			scroller.AddTopButton(new TopButton(ChangeToSendMessage, "MenusV2/Friend/TopIcons/SendMessage", SEND_MESSAGE_TEXT_ID, "SendMessage", TopButton.FlashRepeatCount));
+			scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToFriendListMenu), "MenusV2/Friend/TopIcons/FriendList", FRIEND_LSIT_TEXT_ID, "FriendList", TopButton.FlashRepeatCount));
+			scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToSearchFriend), "MenusV2/Friend/TopIcons/SearchFriend", SEARCH_FRIEND_TEXT_ID, "SearchFriend", TopButton.FlashRepeatCount));
+			scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToMessageBox), "MenusV2/Friend/TopIcons/MessageBox", MESSAGE_BOX_TEXT_ID, "MessageBox", TopButton.FlashRepeatCount));
+			scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToSendMessage), "MenusV2/Friend/TopIcons/SendMessage", SEND_MESSAGE_TEXT_ID, "SendMessage", TopButton.FlashRepeatCount));
 			
 			if(SPGeneralLogic.IsInviteCodeEnabled() && ServerGeneralLogic.IsInviteCodeAvailable())
 			{
-				scroller.AddTopButton(new TopButton(ChangeToInviteCode, "MenusV2/Friend/TopIcons/InviteCode", INVITE_CODE_TEXT_ID, "InviteCode", TopButton.FlashRepeatCount)); 
+				scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToInviteCode), "MenusV2/Friend/TopIcons/InviteCode", INVITE_CODE_TEXT_ID, "InviteCode", TopButton.FlashRepeatCount)); 
 			}
 			
 			// Below the threshold a single locked community button is shown, which opens an
@@ -61,15 +61,15 @@ public class MonoFriendTopButtonManager : MonoBehaviour
 			// for players without a community.
 			if(PlayerGeneralLogicV2.GetExpLevel() < CommunityGeneralLogicData.DefaultPageSize)
 			{
-				scroller.AddTopButton(new TopButton(ChangeToCommunityUnavaliable, "MenusV2/Community/TopIcons/MyCommunity", COMMUNITY_UNAVALIABLE_TEXT_ID, "MyCommunity", TopButton.HeaderFlashOnce));
+				scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToCommunityUnavaliable), "MenusV2/Community/TopIcons/MyCommunity", COMMUNITY_UNAVALIABLE_TEXT_ID, "MyCommunity", TopButton.HeaderFlashOnce));
 			}
 			else
 			{
 				if(!CommunityGeneralLogic.HasCommunity())
 				{
-					scroller.AddTopButton(new TopButton(ChangeToJoinCommunity, "MenusV2/Community/TopIcons/JoinCommunity", JOIN_COMMUNITY_TEXT_ID, "JoinCommunity", TopButton.HeaderFlashLoop));
-					scroller.AddTopButton(new TopButton(ChangeToSearchCommunity, "MenusV2/Community/TopIcons/SearchCommunity", SEARCH_COMMUNITY_TEXT_ID, "SearchCommunity", TopButton.HeaderFlashLoop));
-					scroller.AddTopButton(new TopButton(ChangeToCreateCommunity, "MenusV2/Community/TopIcons/CreateCommunity", CREATE_COMMUNITY_TEXT_ID, "CreateCommunity", TopButton.HeaderFlashLoop));
+					scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToJoinCommunity), "MenusV2/Community/TopIcons/JoinCommunity", JOIN_COMMUNITY_TEXT_ID, "JoinCommunity", TopButton.HeaderFlashLoop));
+					scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToSearchCommunity), "MenusV2/Community/TopIcons/SearchCommunity", SEARCH_COMMUNITY_TEXT_ID, "SearchCommunity", TopButton.HeaderFlashLoop));
+					scroller.AddTopButton(new TopButton(new CompilerGenerated.ButtonCallback(ChangeToCreateCommunity), "MenusV2/Community/TopIcons/CreateCommunity", CREATE_COMMUNITY_TEXT_ID, "CreateCommunity", TopButton.HeaderFlashLoop));
 				}
 			}
 		}

@@ -102,7 +102,7 @@ public class MonoGeneralDoubleButtonDialog : MonoDialogBase
 		_rightCallBack = rightCallBack;
 	}
 
-	public override void LeftCallBack()
+	public virtual void LeftCallBack()
 	{
 		// The dialog closes before the callback runs, so a callback may open another dialog
 		// without it competing with this one for input.
@@ -113,7 +113,7 @@ public class MonoGeneralDoubleButtonDialog : MonoDialogBase
 		}
 	}
 
-	public override void RightCallBack()
+	public virtual void RightCallBack()
 	{
 		Destroy();
 		if (_rightCallBack!=null)
@@ -132,8 +132,8 @@ public class MonoGeneralDoubleButtonDialog : MonoDialogBase
 
 		if (IsActive())
 		{
-			_leftButton.UpdateState();
-			_rightButton.UpdateState();
+			_leftButton.ProcessInput();
+			_rightButton.ProcessInput();
 		}
 	}
 	
@@ -143,7 +143,7 @@ public class MonoGeneralDoubleButtonDialog : MonoDialogBase
 	}
 
 
-	public override void DisableLeftButton()
+	public virtual void DisableLeftButton()
 	{
 		_leftButton.ApplyHighlightShader();
 	}

@@ -99,7 +99,7 @@ public class MonoGeneralDoubleButtonDialog2 : MonoDialogBase
 		_cancelcallback = cancelCallBack;
 	}
 
-	public override void OKCallBack()
+	public virtual void OKCallBack()
 	{
 		// Closes first and then notifies, so the callback sees this dialog already on its way out
 		// and can open a new one.
@@ -110,7 +110,7 @@ public class MonoGeneralDoubleButtonDialog2 : MonoDialogBase
 		}
 	}
 
-	public override void CancelCallBack()
+	public virtual void CancelCallBack()
 	{
 		Destroy();
 		if (_cancelcallback!=null)
@@ -129,8 +129,8 @@ public class MonoGeneralDoubleButtonDialog2 : MonoDialogBase
 
 		if (IsActive())
 		{
-			_okButton.UpdateState();
-			_cancelButton.UpdateState();
+			_okButton.ProcessInput();
+			_cancelButton.ProcessInput();
 		}
 	}
 	

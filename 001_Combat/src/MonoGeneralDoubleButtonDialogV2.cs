@@ -23,13 +23,13 @@ public class MonoGeneralDoubleButtonDialogV2 : MonoDialogBase
 		base.Start();
 	}
 
-	public override DialogState Init(int titleID, int descID)
+	public virtual DialogState Init(int titleID, int descID)
 	{
 		// The short form uses no extra lines and the shared default OK and Cancel texts.
 		return Init(titleID, descID, 0, 0, CommonMenuUIData.TextId10006, CommonMenuUIData.TextId10040);
 	}
 
-	public override DialogState Init(int titleID, int descID, int desc1ID, int desc2ID, int okButtonID, int cancelButtonID)
+	public virtual DialogState Init(int titleID, int descID, int desc1ID, int desc2ID, int okButtonID, int cancelButtonID)
 	{
 		CommonMenuUIData.SetTextById(transform.Find("TitleText"), titleID, CommonMenuUIData.ColorGrayMedium, true);
 		CommonMenuUIData.SetTextById(transform.Find("DespText"), descID, CommonMenuUIData.ColorOrange, true);
@@ -63,7 +63,7 @@ public class MonoGeneralDoubleButtonDialogV2 : MonoDialogBase
 		return _dialogState;
 	}
 
-	public override void OKCallBack()
+	public virtual void OKCallBack()
 	{
 		// The result is set after Destroy, so anything watching the state learns the outcome once
 		// closing has begun.
@@ -73,7 +73,7 @@ public class MonoGeneralDoubleButtonDialogV2 : MonoDialogBase
 
 	}
 	
-	public override void CancelCallBack()
+	public virtual void CancelCallBack()
 	{
 		Destroy();
 		_dialogState.SetResult(DialogState.Cancel);
@@ -89,8 +89,8 @@ public class MonoGeneralDoubleButtonDialogV2 : MonoDialogBase
 		
 		if (IsActive())
 		{
-			_okButton.UpdateState();
-			_cancelButton.UpdateState();
+			_okButton.ProcessInput();
+			_cancelButton.ProcessInput();
 		}
 	}
 

@@ -48,7 +48,7 @@ public class MonoGeneralDoubleButtonDialogV3 : MonoDialogBase
 		_okCallBack = okCallback;
 	}
 	
-	public override void OKCallBack(GameObject go)
+	public virtual void OKCallBack(GameObject go)
 	{
 		// Unlike the other dialogs, the callback runs before the close starts.
 		if (_okCallBack != null)
@@ -58,7 +58,7 @@ public class MonoGeneralDoubleButtonDialogV3 : MonoDialogBase
 		Destroy();
 	}
 	
-	public override void CancelCallBack(GameObject go)
+	public virtual void CancelCallBack(GameObject go)
 	{
 		if (_cancelCallBack != null)
 		{

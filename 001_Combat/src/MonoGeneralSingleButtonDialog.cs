@@ -80,7 +80,7 @@ public class MonoGeneralSingleButtonDialog : MonoDialogBase
 		// _okButton is null before Init or after HideButton, so the check keeps Update from
 		// throwing.
 		if (_okButton!=null)
-			_okButton.UpdateState();
+			_okButton.ProcessInput();
 	}
 
 	public override void Destroy()
@@ -89,7 +89,7 @@ public class MonoGeneralSingleButtonDialog : MonoDialogBase
 	}
 
 
-	public override void CallBack()
+	public virtual void CallBack()
 	{
 		if (_callBackFunction!=null)
 		{
@@ -98,7 +98,7 @@ public class MonoGeneralSingleButtonDialog : MonoDialogBase
 		Destroy();
 	}
 
-	public override void HideButton()
+	public virtual void HideButton()
 	{
 		// Clearing the button stops input polling; scaling it to zero only hides it, so the dialog
 		// can then be closed only from code.
@@ -106,9 +106,9 @@ public class MonoGeneralSingleButtonDialog : MonoDialogBase
 		transform.Find("OkButton").localScale = Vector3.zero;
 	}
 
-	public override void SetIgnoreTutorial ()
+	public virtual void SetIgnoreTutorial ()
 	{
 		if (_okButton != null)
-			_okButton.IgnoreTutorial();
+			_okButton.IgnoreTutorialRange();
 	}
 }

@@ -85,7 +85,7 @@ public class MonoHelpPageManager : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			_backButton.CheckTouch();
+			_backButton.ProcessInput();
 		}
 	}
 

@@ -70,7 +70,7 @@ public class MonoInfiniteLevelFailedDialog : MonoDialogBase
     public override void Update()
     {
         base.Update();
-        if (IsActive()) _okButton.UpdateSimpleRectButtonBaseNotCached();
+        if (IsActive()) _okButton.ProcessInput();
         if (IsMaxUpdatedAniPlaying()) UpdateAni();
     }
 
@@ -79,7 +79,7 @@ public class MonoInfiniteLevelFailedDialog : MonoDialogBase
         base.Destroy();
     }
 
-    public override void CallBack()
+    public virtual void CallBack()
     {
         // The callback runs before Destroy, so it sees the dialog still alive; a null callback
         // only skips the call and the dialog is still destroyed.
@@ -87,7 +87,7 @@ public class MonoInfiniteLevelFailedDialog : MonoDialogBase
         Destroy();
     }
 
-    public override void UpdateAni()
+    public virtual void UpdateAni()
     {
         _aniTime -= Time.deltaTime;
         // Clamps at zero so a large frame delta cannot leave a negative timer;
@@ -95,7 +95,7 @@ public class MonoInfiniteLevelFailedDialog : MonoDialogBase
         if (!(_aniTime >= 0)) _aniTime = 0;
     }
 
-    public override void PlayGetBonusAni()
+    public virtual void PlayGetBonusAni()
     {
         _aniTime = ANI_TIME;
         _aniPlayed = true;
@@ -115,7 +115,7 @@ public class MonoInfiniteLevelFailedDialog : MonoDialogBase
     /// False until the animation has been started once; an unplayed dialog never counts as
     /// finished.
     /// </summary>
-    public override bool IsMaxUpdatedAniFinished()
+    public virtual bool IsMaxUpdatedAniFinished()
     {
         bool a = _aniPlayed;
         if (a)
@@ -126,7 +126,7 @@ public class MonoInfiniteLevelFailedDialog : MonoDialogBase
         return a;
     }
 
-    public override bool IsMaxUpdatedAniPlaying()
+    public virtual bool IsMaxUpdatedAniPlaying()
     {
         return _aniTime > 0;
     }

@@ -157,7 +157,7 @@ public class MonoInsideWorldExchangePageManager : MonoBehaviour {
         for (int memberIndex = 0; memberIndex < _exchangeFrameList.Count; memberIndex++)
             _exchangeFrameList[memberIndex].UpdateButtons();
 
-		_backButton.UpdateEvent();
+		_backButton.ProcessInput();
 
 		_scroller.UpdateScroll();
 	}

@@ -200,13 +200,13 @@ public class MonoInsideWorldInfinitePanel : MonoBehaviour
 		// The reset button can have been destroyed, so every button is null-checked before it is
 		// updated.
 		if( _shortButtonLhs != null )
-			_shortButtonLhs.UpdateEvent();
+			_shortButtonLhs.ProcessInput();
 
 		if( _shortButtonRhs != null )
-			_shortButtonRhs.UpdateEvent();
+			_shortButtonRhs.ProcessInput();
 
 		if( _shortButtonUhs != null )
-			_shortButtonUhs.UpdateEvent();
+			_shortButtonUhs.ProcessInput();
 
 		// Example: with REFRESH_TIME 1.0 the ratio texts refresh about once a second, and the
 		// timer resets to the full second instead of carrying the overshoot forward.

@@ -70,7 +70,7 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 		Init(FROM_MAP_TO_INSIDE_WORLD_LEVEL, level, MapGeneralLogicDataV2.InsideWorld, false);
 	}
 	
-	public override void InitForNormalLevel()
+	protected override void InitForNormalLevel()
 	{
 		// This page only handles inside-world levels, so the normal-level entry point is treated
 		// as an invalid state.
@@ -81,7 +81,7 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 	/// Order matters: LevelInfoRefresh loads _bossItem and creates _frames, which the equipment,
 	/// buff and model steps all read.
 	/// </summary>
-	public override void InitForSpecialLevel()
+	protected override void InitForSpecialLevel()
 	{
 		base.RefreshTitle();
 		base.RefreshStaminaButtons();
@@ -257,7 +257,7 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 		return false;
 	}
 	
-	public override void RefreshAfterCharge()
+	protected override void RefreshAfterCharge()
 	{
 		base.RefreshAfterCharge();
 		// The early return mirrors the not-open branch of LevelInfoRefresh: the highlight is

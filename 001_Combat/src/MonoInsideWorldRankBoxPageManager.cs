@@ -187,13 +187,13 @@ public class MonoInsideWorldRankBoxPageManager : MonoBehaviour
 			{
 				for (int i = 0; i < _frameList.Count; i++)
 				{
-					_frameList[i].Update();
+					_frameList[i].ProcessInput();
 				}
 			}
 		}
 		for (int j = 0; j < _worldLineButtonList.Count; j++)
 		{
-			_worldLineButtonList[j].Update();
+			_worldLineButtonList[j].ProcessInput();
 		}
 	}
 	

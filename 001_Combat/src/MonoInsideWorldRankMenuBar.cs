@@ -99,15 +99,15 @@ public class MonoInsideWorldRankMenuBar : MonoBehaviour
 		_rankPercentView.transform.position = new Vector3(GlobalVars.GetScreenWidthForAspect() / 2, -GlobalVars.GetScreenHeightForAspect() / 2, 150f);
 		Transform transform = base.transform;
 		Transform transform2 = transform.Find("AllRank");
-		CompilerGenerated.ButtonCallback allRankCallBack = AllRankCallBack;
+		CompilerGenerated.ButtonCallback allRankCallBack = new CompilerGenerated.ButtonCallback(AllRankCallBack);
 		_buttonAllRank = new TabbedShortFunctionButton(transform2, (ICallable)allRankCallBack);
 		Transform transform3 = base.transform;
 		Transform transform4 = transform3.Find("MyRank");
-		CompilerGenerated.ButtonCallback myRankCallBack = MyRankCallBack;
+		CompilerGenerated.ButtonCallback myRankCallBack = new CompilerGenerated.ButtonCallback(MyRankCallBack);
 		_buttonMyRank = new TabbedShortFunctionButton(transform4, (ICallable)myRankCallBack);
 		GameObject gameObject2 = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as GameObject;
 		Transform transform5 = gameObject2.transform;
-		CompilerGenerated.ButtonCallback backCallBack = BackCallBack;
+		CompilerGenerated.ButtonCallback backCallBack = new CompilerGenerated.ButtonCallback(BackCallBack);
 		_backButton = new BackButton(transform5, backCallBack);
 		Transform transform6 = base.transform;
 		Transform transform7 = transform6.Find("MyRank/ButtonText");
@@ -165,9 +165,9 @@ public class MonoInsideWorldRankMenuBar : MonoBehaviour
 								GameObject gameObject6 = GameObject.FindWithTag("GeneralDoubleButtonDialog");
 								if (!(null != gameObject6))
 								{
-									_buttonAllRank.UpdateButton();
-									_buttonMyRank.UpdateButton();
-									_backButton.UpdateButton();
+									_buttonAllRank.ProcessInput();
+									_buttonMyRank.ProcessInput();
+									_backButton.ProcessInput();
 								}
 							}
 						}

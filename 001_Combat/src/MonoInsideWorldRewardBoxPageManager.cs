@@ -160,7 +160,7 @@ public class MonoInsideWorldRewardBoxPageManager : MonoBehaviour
 												int i = 0;
 												for (int count = _frameList.Count; i < count; i++)
 												{
-													_frameList[i].RefreshIcon();
+													_frameList[i].ProcessInput();
 												}
 											}
 										}

@@ -72,22 +72,22 @@ public class MonoInsideWorldRewardMenuBar : MonoBehaviour
 		_worldLineButtonList = new List<TabbedShortFunctionButton>();
 		Transform transform = base.transform;
 		Transform transform2 = transform.Find("WorldLine01");
-		CompilerGenerated.ButtonCallback worldLine01CallBack = WorldLine01CallBack;
+		CompilerGenerated.ButtonCallback worldLine01CallBack = new CompilerGenerated.ButtonCallback(WorldLine01CallBack);
 		TabbedShortFunctionButton item = new TabbedShortFunctionButton(transform2, (Boo.Lang.ICallable)worldLine01CallBack);
 		_worldLineButtonList.Add(item);
 		Transform transform3 = base.transform;
 		Transform transform4 = transform3.Find("WorldLine02");
-		CompilerGenerated.ButtonCallback worldLine02CallBack = WorldLine02CallBack;
+		CompilerGenerated.ButtonCallback worldLine02CallBack = new CompilerGenerated.ButtonCallback(WorldLine02CallBack);
 		TabbedShortFunctionButton item2 = new TabbedShortFunctionButton(transform4, (Boo.Lang.ICallable)worldLine02CallBack);
 		_worldLineButtonList.Add(item2);
 		Transform transform5 = base.transform;
 		Transform transform6 = transform5.Find("WorldLine03");
-		CompilerGenerated.ButtonCallback worldLine03CallBack = WorldLine03CallBack;
+		CompilerGenerated.ButtonCallback worldLine03CallBack = new CompilerGenerated.ButtonCallback(WorldLine03CallBack);
 		TabbedShortFunctionButton item3 = new TabbedShortFunctionButton(transform6, (Boo.Lang.ICallable)worldLine03CallBack);
 		_worldLineButtonList.Add(item3);
 		GameObject gameObject = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as GameObject;
 		Transform transform7 = gameObject.transform;
-		CompilerGenerated.ButtonCallback backCallBack = BackCallBack;
+		CompilerGenerated.ButtonCallback backCallBack = new CompilerGenerated.ButtonCallback(BackCallBack);
 		_backButton = new BackButton(transform7, backCallBack);
 		Transform transform8 = base.transform;
 		Transform transform9 = transform8.Find("WorldLine01/ButtonText");
@@ -156,9 +156,9 @@ public class MonoInsideWorldRewardMenuBar : MonoBehaviour
 								int i = 0;
 								for (int count = _worldLineButtonList.Count; i < count; i++)
 								{
-									_worldLineButtonList[i].UpdateButton();
+									_worldLineButtonList[i].ProcessInput();
 								}
-								_backButton.UpdateButton();
+								_backButton.ProcessInput();
 							}
 						}
 					}

@@ -54,9 +54,9 @@ public class MonoInsideWorldTopPointPanel : MonoBehaviour
 
 	public virtual void Start()
 	{
-		CompilerGenerated.ButtonCallback callback = ShowDetailPanel;
+		CompilerGenerated.ButtonCallback callback = new CompilerGenerated.ButtonCallback(ShowDetailPanel);
 		UIEventListener.Get(_buttonDetailShow).onClick = CompilerGenerated.CallbackAdapter.Adapt(callback);
-		CompilerGenerated.ButtonCallback callback2 = HideDetailPanel;
+		CompilerGenerated.ButtonCallback callback2 = new CompilerGenerated.ButtonCallback(HideDetailPanel);
 		UIEventListener.Get(_buttonDetailBack).onClick = CompilerGenerated.CallbackAdapter.Adapt(callback2);
 		_labelTopPoint.text = LocalizationGeneralLogicData.GetText(TOP_POINT_TEXT_ID);
 		_labelDetailTitle.text = LocalizationGeneralLogicData.GetText(DETAIL_TITLE_TEXT_ID);

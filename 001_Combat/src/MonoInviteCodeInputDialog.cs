@@ -53,12 +53,12 @@ public class MonoInviteCodeInputDialog : MonoDialogBase {
 			CommonMenuUIData.SetTextById(this.transform.Find("InviteCodeText"), INVITE_CODE_TEXT_ID, CommonMenuUIData.ColorGrayMedium, true);
 			CommonMenuUIData.SetTextById(this.transform.Find("DespText"), OLD_DESP_TEXT_ID, CommonMenuUIData.ColorOrange, true);
 			
-			_okButton = new GeneralLongFunctionButton(this.transform.Find("OkButton"), Ok1CallBack);
+			_okButton = new GeneralLongFunctionButton(this.transform.Find("OkButton"), new CompilerGenerated.ButtonCallback(Ok1CallBack));
 		} else { // New Textpackage
 			CommonMenuUIData.SetTextById(this.transform.Find("InviteCodeText"), NEW_DESP_TEXT_ID, CommonMenuUIData.ColorGrayMedium, true);
 			CommonMenuUIData.SetTextWithFont(this.transform.Find("DespText"), string.Empty, CommonMenuUIData.ColorOrange, true); // 비워둔다.
 			
-			_okButton = new GeneralLongFunctionButton(this.transform.Find("OkButton"), Ok2CallBack);
+			_okButton = new GeneralLongFunctionButton(this.transform.Find("OkButton"), new CompilerGenerated.ButtonCallback(Ok2CallBack));
 			
 		}
 		
@@ -155,7 +155,7 @@ public class MonoInviteCodeInputDialog : MonoDialogBase {
 			return;
 		}
 		
-		_okButton.Refresh();
+		_okButton.ProcessInput();
 	}
 	
 	/// <summary>
@@ -193,7 +193,7 @@ public class MonoInviteCodeInputDialog : MonoDialogBase {
 		return result;
 	}
 	
-	public override void OnDrawGizmos() {
+	public virtual void OnDrawGizmos() {
 		Gizmos.color = Color.green;
 		
 		Gizmos.DrawLine(new Vector3((_nickNameStrRatio.x) * Screen.width - (Screen.width/2), Screen.height/2 - (_nickNameStrRatio.y) * Screen.height, 0f),
@@ -203,7 +203,7 @@ public class MonoInviteCodeInputDialog : MonoDialogBase {
 		                new Vector3((_inviteStrRatio.z) * Screen.width - (Screen.width/2), Screen.height/2- (_inviteStrRatio.w) * Screen.height, 0f));
 	}
 	
-	public override void Ok1CallBack() { // after Server Authorization(with player did), user can input nickname and invite code
+	public virtual void Ok1CallBack() { // after Server Authorization(with player did), user can input nickname and invite code
 		string consoleText = null;
 		
 		// Either field may be left empty; an empty field is neither checked nor sent. If both
@@ -240,7 +240,7 @@ public class MonoInviteCodeInputDialog : MonoDialogBase {
 		
 	}
 	
-	public override void Ok2CallBack() { // after Server Authorization(with player did), user can input nickname
+	public virtual void Ok2CallBack() { // after Server Authorization(with player did), user can input nickname
 		string consoleText = null;
 		
 		// Both entries must match exactly, so an empty pair counts as a match and the dialog
@@ -273,12 +273,12 @@ public class MonoInviteCodeInputDialog : MonoDialogBase {
 		}
 	}
 	
-	public override bool TestNickName(string name) {
+	public virtual bool TestNickName(string name) {
 		// Valid length is 1 to 8 inclusive; content is not checked.
 		return !(name.Length < NICKNAME_MINIMUM_LENGTH || name.Length > NICKNAME_MAXIMUM_LENGTH);
 	}
 	
-	public override bool TestInviteCode(string code) {
+	public virtual bool TestInviteCode(string code) {
 		if (code.Length < NEW_INVITE_CODE_MINIMUM_LENGTH || code.Length > NEW_INVITE_CODE_MAXIMUM_LENGTH) {
 			return false;
 		}

@@ -37,7 +37,7 @@ public class MonoInviteCodePageManager : MonoBehaviour {
 	{
 		// backButton은 프리팹화
 		GameObject backButton = Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as GameObject;
-		_backButton = new BackButton(backButton.transform, BackCallBack);
+		_backButton = new BackButton(backButton.transform, new CompilerGenerated.ButtonCallback(BackCallBack));
 		
 		// ShareButton
 		
@@ -134,7 +134,7 @@ public class MonoInviteCodePageManager : MonoBehaviour {
 			|| GameObject.FindWithTag("GeneralSingleButtonDialog") != null)
 			return ;
 		
-		_backButton.Refresh();	
+		_backButton.ProcessInput();	
 		
 		if (_shareButton != null) {
 			for (int i = 0; i < _shareButton.Length; ++i)

@@ -70,7 +70,7 @@ public class MonoJoinCommunityBoxPageManager : MonoBehaviour
 		// The back button is instantiated as a separate object. Destroy must call DestroyButton,
 		// or the button would outlive the page.
 		GameObject backButtonGameObject = Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as GameObject;
-		_backButton = new BackButton(backButtonGameObject.transform, BackCallBack);
+		_backButton = new BackButton(backButtonGameObject.transform, new CompilerGenerated.ButtonCallback(BackCallBack));
 
 	}
 
@@ -162,7 +162,7 @@ public class MonoJoinCommunityBoxPageManager : MonoBehaviour
 
 		// The back button is checked before scrolling, so it still responds while the list is busy
 		// scrolling.
-		_backButton.CheckIfClicked();
+		_backButton.ProcessInput();
 
 		if(_scroller != null)
 		{
@@ -174,7 +174,7 @@ public class MonoJoinCommunityBoxPageManager : MonoBehaviour
 				{
 					for(int i=0; i<_communityFrameList.Count; i++)
 					{
-						_communityFrameList[i].RefreshButtons();
+						_communityFrameList[i].ProcessInput();
 					}
 				}
 			}

@@ -502,7 +502,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             fightButton.localScale = Vector3.one;
             CommonMenuUIData.SetTextById(fightButton.Find("ButtonText"), EMERGENCY_LEVEL_NOT_START_TEXT_ID, CommonMenuUIData.ColorWhite, true);
             _fightButton = new FightButton(fightButton, null);
-            _fightButton.UseHighlightShader();
+            _fightButton.ApplyHighlightShader();
         }
         else if (_level.__ndffc5883aeb580c84ea339b2() == MapGeneralLogicDataV2.jao && (_level as CommunityLevelMetaData).GetState() == GetCommunityLevelReadPacket.mgr)
         {
@@ -572,7 +572,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             fightButton.localScale = Vector3.one;
             CommonMenuUIData.SetTextById(fightButton.Find("ButtonText"), EMERGENCY_LEVEL_NOT_START_TEXT_ID, CommonMenuUIData.ColorWhite, true);
             _fightButton = new FightButton(fightButton, null);
-            _fightButton.UseHighlightShader();
+            _fightButton.ApplyHighlightShader();
         }
         else if (_level.__ndffc5883aeb580c84ea339b2() == MapGeneralLogicDataV2.jao && (_level as CommunityLevelMetaData).GetState() == GetCommunityLevelReadPacket.mgr)
         {
@@ -782,8 +782,8 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         }
         // Tabs must be registered with the manager before the current mode is selected on the next
         // line.
-        _levelModeTabManager.__n8f11b05da785e43e713d0377(tabs);
-        _levelModeTabManager.__nef6cbd2161eaea7943ce8693(_levelMode);
+        _levelModeTabManager.SetTabs(tabs);
+        _levelModeTabManager.ChangeActiveTab(_levelMode);
         for (int i = 0; i < tabs.Length; i++)
         {
             tabs[i].MarkVisited();
@@ -1056,28 +1056,28 @@ public class MonoLevelDetailPageManager : MonoBehaviour
 
         if (_levelModeTabManager != null)
         {
-            _levelModeTabManager.__ndbc1b4c900ffe48d575b5da5();
+            _levelModeTabManager.UpdateTabs();
         }
         // Assumes Init has run, since _frames is null before that.
         for (int i = 0; i < _frames.Count; i++)
         {
-            _frames[i].RefreshNewMark();
+            _frames[i].ProcessInput();
         }
         if (_backButton != null)
         {
-            _backButton.__nef6cbd2161eaea7943ce8693();
+            _backButton.ProcessInput();
         }
         if (_fightButton != null)
         {
-            _fightButton.__nef6cbd2161eaea7943ce8693();
+            _fightButton.ProcessInput();
         }
         if (_chargeButton != null)
         {
-            _chargeButton.__nef6cbd2161eaea7943ce8693();
+            _chargeButton.ProcessInput();
         }
         if (_changeEquipButton != null)
         {
-            _changeEquipButton.__nef6cbd2161eaea7943ce8693();
+            _changeEquipButton.ProcessInput();
         }
         if (_playerFigure != null)
         {
@@ -1085,7 +1085,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         }
         if (_storyButton != null)
         {
-            _storyButton.__nef6cbd2161eaea7943ce8693();
+            _storyButton.ProcessInput();
         }
     }
 

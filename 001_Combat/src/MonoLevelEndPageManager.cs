@@ -325,11 +325,11 @@ public class MonoLevelEndPageManager : UnityEngine.MonoBehaviour {
         for (int index = 0; index < this._frames.Count; index++) {
             // Only frames that have already been revealed (non-zero scale) refresh their new mark.
             if (this._frames[index].GetTransform().localScale != UnityEngine.Vector3.zero) {
-                this._frames[index].RefreshNewMark();
+                this._frames[index].ProcessInput();
             }
         }
         if (this._backButton != null) {
-            this._backButton.__nef6cbd2161eaea7943ce8693();
+            this._backButton.ProcessInput();
         }
         if (UnityEngine.GameObject.FindWithTag("EquipmentShowAniPageManager") == null) {
             // The shared reveal timer only counts down while no equipment show animation is open,

@@ -56,12 +56,12 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
         CommonMenuUIData.SetTextById(transform.Find("SoftCoinText"), SOFTCOIN_TEXT_ID, CommonMenuUIData.ColorOrange, true);
 
 
-        _quitButton = new InLevelLongButton(transform.Find("QuitButton"), QuitCallBack);
-        _backButton = new InLevelLongButton(transform.Find("BackButton"), BackCallBack);
+        _quitButton = new InLevelLongButton(transform.Find("QuitButton"), new CompilerGenerated.ButtonCallback(QuitCallBack));
+        _backButton = new InLevelLongButton(transform.Find("BackButton"), new CompilerGenerated.ButtonCallback(BackCallBack));
        
     }
 
-    protected override void OnInitialize()
+    protected virtual void OnInitialize()
     {
     }
 
@@ -70,7 +70,7 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
         base.Start();
     }
 
-    public override void Show()
+    public virtual void Show()
     {
         int[] icons = LevelScorer.GetUnitIds();
         int[] backpackQuantities = LevelScorer.GetSlotIds();
@@ -110,8 +110,8 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
 
         // Coins are scaled by (1 + money ratio) and then by the coin ratio times, truncating to
         // int after each step; e.g. 100 with a ratio of 0.5 and times 2 gives 150, then 300.
-        int softCoins = (int)(MonoBasicLevel.levelManager.GetGlobalLogicWrapper().GetPlayerSoftCurrency() *  (MonoBasicLevel.levelManager.GetDataBank().MNY_RATIO.value + 1));
-        softCoins = (int)(softCoins * MonoBasicLevel.levelManager.GetGameFlow().GetCoinRatioTimes());
+        int softCoins = (int)(MonoBasicLevel.levelManager.GetLevelScorer().GetGainedSoftCoinNum() *  (MonoBasicLevel.levelManager.GetPlayer().MNY_RATIO.value + 1));
+        softCoins = (int)(softCoins * MonoBasicLevel.levelManager.GetLevelDesign().__nfdd13a0e89ad611dd149566d());
         CommonMenuUIData.SetTextWithFont(transform.Find("SoftCoinNum"), string.Empty + softCoins, CommonMenuUIData.ColorOrange, false);
 
         // -------------------------------------
@@ -124,7 +124,7 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
             , zPosition);
     }
 
-    public override void Hide()
+    public virtual void Hide()
     {
         this.transform.position = new Vector3(
             transform.position.x
@@ -141,7 +141,7 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
         }
     }
 
-    public override bool IsShow()
+    public virtual bool IsShow()
     {
         // Shown exactly when z is not the parked height set by Hide.
         return this.transform.position.z != GlobalVars.MinCameraHeight;
@@ -159,13 +159,13 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
 
         // Buttons only react while the level is hard paused, and input is re-enabled each frame so
         // they can be tapped.
-        if (MonoBasicLevel.levelManager.IsPaused())
+        if (MonoBasicLevel.levelManager.IsInActionState())
         {
-            MonoBasicLevel.levelManager.GetInputController().Enable();
+            MonoBasicLevel.levelManager.GetUIController().Enable();
             base.Update();
 
-            if (_quitButton != null) _quitButton.Update();
-            if (_backButton != null) _backButton.Update();
+            if (_quitButton != null) _quitButton.ProcessInput();
+            if (_backButton != null) _backButton.ProcessInput();
 
         }
     }
@@ -183,16 +183,16 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
         }
     }
     
-	public override void QuitCallBack()
+	public virtual void QuitCallBack()
     {
-        MonoBasicLevel.levelManager.QuitCurrentLevel();
+        MonoBasicLevel.levelManager.EndLevel(false);
     }
     
-	public override void BackCallBack()
+	public virtual void BackCallBack()
     {
 		// Resumes the level and disables the input controller again after it was enabled while
 		// paused.
-		MonoBasicLevel.levelManager.Resume();
-		MonoBasicLevel.levelManager.GetInputController().Disable();
+		MonoBasicLevel.levelManager.ResumeState();
+		MonoBasicLevel.levelManager.GetUIController().Disable();
     }
 }

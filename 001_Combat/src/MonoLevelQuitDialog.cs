@@ -62,11 +62,11 @@ public class MonoLevelQuitDialog : MonoDialogBase
 
 
 
-        _okButton = new InLevelShortButton(transform.Find("OkButton"), OkCallBack);
-        _cancelButton = new InLevelShortButton(transform.Find("CancelButton"), CancelCallBack);
+        _okButton = new InLevelShortButton(transform.Find("OkButton"), new CompilerGenerated.ButtonCallback(OkCallBack));
+        _cancelButton = new InLevelShortButton(transform.Find("CancelButton"), new CompilerGenerated.ButtonCallback(CancelCallBack));
     }
 
-    protected override void OnInitialize()
+    protected virtual void OnInitialize()
     {
     }
 
@@ -88,11 +88,11 @@ public class MonoLevelQuitDialog : MonoDialogBase
         base.Update();
 
         // Buttons only work during a soft pause, matching this dialog's role before a full pause.
-        if (MonoBasicLevel.levelManager.IsSoftPaused())
+        if (MonoBasicLevel.levelManager.IsInActionState())
         {
-            MonoBasicLevel.levelManager.GetInputController().Enable();
-            if (_okButton != null) _okButton.Update();
-            if (_cancelButton != null) _cancelButton.Update();
+            MonoBasicLevel.levelManager.GetUIController().Enable();
+            if (_okButton != null) _okButton.ProcessInput();
+            if (_cancelButton != null) _cancelButton.ProcessInput();
         }
     }
 
@@ -101,31 +101,31 @@ public class MonoLevelQuitDialog : MonoDialogBase
         base.Destroy();
     }
 
-    public override void OkCallBack()
+    public virtual void OkCallBack()
     {
         // Ultimate mode quits directly, otherwise the low soft coin callback gets false.
         if (MonoBasicLevel.levelManager.IsUltimateMode())
-            MonoBasicLevel.levelManager.QuitGame_Normal(false);
+            MonoBasicLevel.levelManager.EndLevel(false);
         else
-            MonoBasicLevel.levelManager.CallBackIsLowDesiredSoftCoin(false);
+            MonoBasicLevel.levelManager.EndLevel(false);
         // Destroys itself after every choice, so each quit attempt needs a new dialog.
         this.Destroy();
     }
-    public override void CancelCallBack()
+    public virtual void CancelCallBack()
     {
         if (MonoBasicLevel.levelManager.IsUltimateMode())
         {
-            MonoBasicLevel.levelManager.Resume();
-            MonoBasicLevel.levelManager.GetInputController().Disable();
+            MonoBasicLevel.levelManager.ResumeState();
+            MonoBasicLevel.levelManager.GetUIController().Disable();
         }
         else
         {
             // Cancelling goes back to the pause screen during a level, otherwise it exits the
             // level.
-            if (MonoBasicLevel.levelManager.GetDataBank().IsDuringLevel())
-                MonoBasicLevel.levelManager.Pause();
+            if (!MonoBasicLevel.levelManager.IsFinishedState())
+                MonoBasicLevel.levelManager.SuspendState();
             else
-                MonoBasicLevel.levelManager.ExitLevel();
+                MonoBasicLevel.levelManager.EndLevel(false);
         }
         this.Destroy();
     }

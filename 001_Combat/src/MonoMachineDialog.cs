@@ -93,7 +93,7 @@ public class MonoMachineDialog : MonoDialogBase
 		base.Awake();
 	}
 
-	public override void Init(int scanior)
+	public virtual void Init(int scanior)
 	{
 		_scanior = scanior;
 		
@@ -573,21 +573,21 @@ public class MonoMachineDialog : MonoDialogBase
 		
 		if(IsActive() && _okButton != null)
 		{
-			_okButton.UpdateButton();
+			_okButton.ProcessInput();
 		}
 		
 		if(IsActive() && _cancelButton != null)
 		{
-			_cancelButton.UpdateButton();
+			_cancelButton.ProcessInput();
 		}
 		
 		if(IsActive() && _chainButton != null)
 		{
-			_chainButton.UpdateButton();
+			_chainButton.ProcessInput();
 		}
 	}
 		
-	public override void OkCallBack ()
+	public virtual void OkCallBack ()
 	{
 		// The dialog and the machine page are torn down before the callback runs. The draw request
 		// or store jump therefore starts with both already closed.
@@ -611,7 +611,7 @@ public class MonoMachineDialog : MonoDialogBase
 		}
 	}
 	
-	public override void ChainCallBack ()
+	public virtual void ChainCallBack ()
 	{
 		Destroy();
 		
@@ -621,12 +621,12 @@ public class MonoMachineDialog : MonoDialogBase
 		}
 	}	
 	
-	public override void CancelCallBack ()
+	public virtual void CancelCallBack ()
 	{
 		Destroy();
 	}
 	
-	public override void PullEggMachine()
+	public virtual void PullEggMachine()
 	{	
 		int machineType;
 		
@@ -675,7 +675,7 @@ public class MonoMachineDialog : MonoDialogBase
 		}		
 	}	
 	
-	public override void PullEggMachineChain() 
+	public virtual void PullEggMachineChain() 
 	{
 		// This guard stops a second confirmation dialog from being opened. The FindWithTag lookups
 		// below rely on exactly one object carrying that tag.
@@ -740,7 +740,7 @@ public class MonoMachineDialog : MonoDialogBase
 		}	
 	}	
 
-	public override void DoPullEggMachineChain()
+	public virtual void DoPullEggMachineChain()
 	{
 		GameObject gameObject = GameObject.FindWithTag("MachinePageManager");
 		
@@ -800,7 +800,7 @@ public class MonoMachineDialog : MonoDialogBase
 		}	
 	}
 	
-	public override void GotoStore()
+	public virtual void GotoStore()
 	{
 		BankGeneralLogicV2.OpenStore(MonoStoreItemBoxPageManager.FROM_MACHINE_PAGE);
 	}

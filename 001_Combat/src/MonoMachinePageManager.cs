@@ -89,7 +89,7 @@ public class MonoMachinePageManager : MonoBehaviour
 		leftArrow.transform.parent = transform;
 		leftArrow.name = "LeftArrow";
 		_leftArrow = new MachineArrowButton(new ButtonCallback(LeftButtonCallBack), leftArrow.transform);
-		_leftArrow.RefreshArrowScale();
+		_leftArrow.Activate();
 		GameObject rightArrow = null;
 		rightArrow = (GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Machine/ArrowButton") as GameObject);
 		((Renderer)((Component)rightArrow.transform.Find("ButtonDown")).renderer).material = AssetBundleDataV2.LoadAsset("MenusV2/Machine/NewTopBtn/NewTopBtn") as Material;
@@ -101,7 +101,7 @@ public class MonoMachinePageManager : MonoBehaviour
 		rightArrow.transform.parent = transform;
 		rightArrow.name = "RightArrow";
 		_rightArrow = new MachineArrowButton(new ButtonCallback(RightButtonCallBack), rightArrow.transform);
-		_rightArrow.RefreshArrowScale();
+		_rightArrow.Activate();
 		_barrageTexts = new List<GameObject>();
 		// One barrage text object is made per pack key; they are not parented here, so Destroy
 		// removes them one by one.
@@ -205,11 +205,11 @@ public class MonoMachinePageManager : MonoBehaviour
 			}
 			if (_leftArrow != null)
 			{
-				_leftArrow.UpdateButton();
+				_leftArrow.ProcessInput();
 			}
 			if (_rightArrow != null)
 			{
-				_rightArrow.UpdateButton();
+				_rightArrow.ProcessInput();
 			}
 		}
 	}

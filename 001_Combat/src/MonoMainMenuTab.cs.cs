@@ -82,7 +82,7 @@ public class MonoMainMenuTab : MonoBaseState
 	[NonSerialized]
 	private static Vector4 StandardWebViewRatio = new Vector4(0f, 0.1914f, 0f, 0f);
 
-	public override void Awake()
+	public virtual void Awake()
 	{
 		if (GlobalVars.IsSignatureLogEnabled)
 		{
@@ -96,7 +96,7 @@ public class MonoMainMenuTab : MonoBaseState
 		AsyncOperation asyncOperation = Resources.UnloadUnusedAssets();
 	}
 
-	public override void Start()
+	public virtual void Start()
 	{
 		TheBaseAccountManager.GetInstance().Share();
 		_UIAudioManager.PlayBackgroundMusic();
@@ -131,7 +131,7 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		// While popups are pending, tab input, tutorial and audio updates are all held back.
 		if (_preRunFunctionProgress < PRE_RUN_FUNCTIONS.Length)
@@ -154,22 +154,22 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void OnDrawGizmos()
+	public virtual void OnDrawGizmos()
 	{
 		TutorialManager.DrawClipGizmos();
 	}
 
-	public override UIAudioManager GetUIAudioManager()
+	public virtual UIAudioManager GetUIAudioManager()
 	{
 		return _UIAudioManager;
 	}
 
-	public override void ChangeActiveTab(int index)
+	public virtual void ChangeActiveTab(int index)
 	{
 		_tabManager.ChangeActiveTab(index);
 	}
 
-	public override void SetAllInActive()
+	public virtual void SetAllInActive()
 	{
 		_tabManager.SetAllInActive();
 		// Marks the popup chain as finished so Update stops calling steps.
@@ -185,18 +185,18 @@ public class MonoMainMenuTab : MonoBaseState
 	/// Advances to the next popup step and lets Update call it on the next frame. Calls made after
 	/// the chain ends only push the index further past Length, which Update treats as finished.
 	/// </summary>
-	public override void SetLastFunctionDone()
+	public virtual void SetLastFunctionDone()
 	{
 		_preRunFunctionProgress++;
 		_lastFunctionDone = true;
 	}
 
-	public override void OnDestroy()
+	public virtual void OnDestroy()
 	{
 		TheBaseAccountManager.GetInstance().OpenForum();
 	}
 
-	public override void ShowRegisterRealName()
+	public virtual void ShowRegisterRealName()
 	{
 		if (AccountGeneralLogic.HasUserName() && !AccountGeneralLogic.IsTokenReady() && SPGeneralLogic.IsRealNameRegistrationEnabled() && GlobalVars.DefaultServerIndex == GlobalVars.ChannelIndex1 && TutorialGeneralLogic.IsTutorialFinished())
 		{
@@ -217,7 +217,7 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void ShowDailyBonus()
+	public virtual void ShowDailyBonus()
 	{
 		if (!DailyBonusGeneralLogic.IsDailyBonusReceived() && GameObject.FindWithTag("DailyBonusDialog") == null && TutorialGeneralLogic.IsTutorialFinished())
 		{
@@ -230,7 +230,7 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void ShowOffLineFriendPoints()
+	public virtual void ShowOffLineFriendPoints()
 	{
 		if (FriendGeneralLogicV2.GetPageIndex() > 0 && GameObject.Find("GeneralSingleButtonDialog_OP") == null)
 		{
@@ -253,7 +253,7 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void ShowNewMemberNotify()
+	public virtual void ShowNewMemberNotify()
 	{
 		int num = FriendGeneralLogicV2.CountUnreadReminders();
 		if (num > 0 && GameObject.Find("GeneralSingleButtonDialog_NMem") == null)
@@ -285,7 +285,7 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void ShowNewMessageNotify()
+	public virtual void ShowNewMessageNotify()
 	{
 		if (FriendGeneralLogicV2.CountUnreadNotifications() > 0 && GameObject.Find("GeneralSingleButtonDialog_NM") == null)
 		{
@@ -305,7 +305,7 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void ShowBindNotify()
+	public virtual void ShowBindNotify()
 	{
 		if (!TheBaseAccountManager.GetInstance().IsThirdPartyChannel() && AccountGeneralLogic.ShouldShowBindNotify() && GameObject.FindWithTag("GeneralDoubleButtonDialog") == null)
 		{
@@ -319,7 +319,7 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void BindCallBack()
+	public virtual void BindCallBack()
 	{
 		AccountGeneralLogic.OpenAccountPage();
 		SetLastFunctionDone();
@@ -328,7 +328,7 @@ public class MonoMainMenuTab : MonoBaseState
 		_preRunFunctionProgress = PRE_RUN_FUNCTIONS.Length;
 	}
 
-	public override void ShowCommentAwardNotify()
+	public virtual void ShowCommentAwardNotify()
 	{
 		// The chain advances only from CommentAwardCallBack when the dialog is closed. Any other
 		// status moves on at once.
@@ -352,7 +352,7 @@ public class MonoMainMenuTab : MonoBaseState
 		}
 	}
 
-	public override void CommentAwardCallBack()
+	public virtual void CommentAwardCallBack()
 	{
 		AppStoreCommentWritePacket appStoreCommentWritePacket = new AppStoreCommentWritePacket(2);
 		MonoNetworkManagerV2.GetInstance().SendPack(appStoreCommentWritePacket);
@@ -361,7 +361,7 @@ public class MonoMainMenuTab : MonoBaseState
 		SetLastFunctionDone();
 	}
 
-	public override void ShowWebView()
+	public virtual void ShowWebView()
 	{
 		// An existing news page is reused, but the step still advances below.
 		if (GameObject.Find("OpenWebView") == null)

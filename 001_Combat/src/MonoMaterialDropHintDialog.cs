@@ -14,7 +14,7 @@ public class MonoMaterialDropHintDialog : MonoDialogBase
 
 	public override void Awake()
 	{
-		_okButton = new GeneralDialogFunctionButton(transform.Find("OkButton"), ConfirmCallBack);
+		_okButton = new GeneralDialogFunctionButton(transform.Find("OkButton"), new CompilerGenerated.ButtonCallback(ConfirmCallBack));
 		CommonMenuUIData.SetTextById(transform.Find("OkButton/DialogButtonText"), OkButtonTextId, CommonMenuUIData.ColorWhite, true);
 		// The button and its text are set up before the base dialog's own Awake runs.
 		base.Awake();
@@ -25,7 +25,7 @@ public class MonoMaterialDropHintDialog : MonoDialogBase
 		base.Start();
 	}
 
-	public override void Init(int materialID)
+	public virtual void Init(int materialID)
 	{
 		// Material IDs start at 3000, so ID 3005 reads index 5; lower IDs would give a negative
 		// index. A text ID of 0 or less leaves the prefab's text unchanged.
@@ -44,7 +44,7 @@ public class MonoMaterialDropHintDialog : MonoDialogBase
 		equipmentOnlyIconFrame.RefreshIcon();
 	}
 
-	public override void ConfirmCallBack()
+	public virtual void ConfirmCallBack()
 	{
 		Destroy();
 	}
@@ -56,7 +56,7 @@ public class MonoMaterialDropHintDialog : MonoDialogBase
 		// inactive.
 		if (!(GameObject.FindWithTag("ConnectionDialog") != null) && !(GameObject.FindWithTag("ErrorDialog") != null) && IsActive())
 		{
-			_okButton.CheckInput();
+			_okButton.ProcessInput();
 		}
 	}
 

@@ -84,7 +84,7 @@ public class MonoMessageDetailPageManager : MonoBehaviour {
  public virtual void Awake ()
  	{
 		GameObject backButton = Object.Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton") ) as GameObject;
-		_backButton = new BackButton( backButton.transform , BackCallBack );
+		_backButton = new BackButton( backButton.transform , new CompilerGenerated.ButtonCallback(BackCallBack) );
 		// Ratio of real screen height to design height; every rectangle and the font size below
 		// are multiplied by it.
 		_guiFactor = Screen.height*1f/( GlobalVars.GetScreenHeightForAspect()*1f );
@@ -145,7 +145,7 @@ public class MonoMessageDetailPageManager : MonoBehaviour {
 		transform.Find( "Button1" ).localScale = Vector3.zero;
 		transform.Find( "Button2" ).localScale = Vector3.zero;
 		transform.Find( "NumberText" ).localScale = Vector3.zero;
-		_3Button = new GeneralLongFunctionButton( transform.Find("Button3"), DeleteCallBack );
+		_3Button = new GeneralLongFunctionButton( transform.Find("Button3"), new CompilerGenerated.ButtonCallback(DeleteCallBack) );
 		CommonMenuUIData.SetTextById( transform.Find( "Button3/ButtonText" ), DELETE_BUTTON_TEXT_ID, CommonMenuUIData.ColorVermilion, true );
  	}
 
@@ -159,16 +159,16 @@ public class MonoMessageDetailPageManager : MonoBehaviour {
 				transform.Find( "Button1" ).localScale = Vector3.zero;
 				transform.Find( "Button2" ).localScale = Vector3.zero;
 				transform.Find( "NumberText" ).localScale = Vector3.zero;
-				_3Button = new GeneralLongFunctionButton( transform.Find("Button3"), DeleteCallBack );
+				_3Button = new GeneralLongFunctionButton( transform.Find("Button3"), new CompilerGenerated.ButtonCallback(DeleteCallBack) );
 				CommonMenuUIData.SetTextById( transform.Find( "Button3/ButtonText" ), DELETE_BUTTON_TEXT_ID, CommonMenuUIData.ColorVermilion, true );
 			}
 		else
 			{
 				transform.Find( "Button3" ).localScale = Vector3.zero;
 				transform.Find( "NumberText" ).localScale = Vector3.zero;
-				_1Button = new GeneralLongFunctionButton( transform.Find("Button1"), DeleteCallBack );
+				_1Button = new GeneralLongFunctionButton( transform.Find("Button1"), new CompilerGenerated.ButtonCallback(DeleteCallBack) );
 				CommonMenuUIData.SetTextById( transform.Find( "Button1/ButtonText" ), DELETE_BUTTON_TEXT_ID, CommonMenuUIData.ColorVermilion, true );
-				_2Button = new GeneralLongFunctionButton( transform.Find("Button2"), ReplyCallBack );
+				_2Button = new GeneralLongFunctionButton( transform.Find("Button2"), new CompilerGenerated.ButtonCallback(ReplyCallBack) );
 				CommonMenuUIData.SetTextById( transform.Find( "Button2/ButtonText" ), REPLY_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true );
 			}
  	}
@@ -184,7 +184,7 @@ public class MonoMessageDetailPageManager : MonoBehaviour {
 		// Button3 is shown again because a reply reuses this object after a read-only layout may
 		// have hidden other buttons; Button1 and Button2 are hidden for the same reason.
 		transform.Find( "Button3" ).localScale = Vector3.one;
-		_3Button = new GeneralLongFunctionButton( transform.Find("Button3"), SendCallBack );
+		_3Button = new GeneralLongFunctionButton( transform.Find("Button3"), new CompilerGenerated.ButtonCallback(SendCallBack) );
 		CommonMenuUIData.SetTextById( transform.Find( "Button3/ButtonText" ), SEND_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true );
  	}
 
@@ -194,13 +194,13 @@ public class MonoMessageDetailPageManager : MonoBehaviour {
 		// does not reach this page beneath the dialog.
 		if ( GameObject.FindWithTag("ConnectionDialog")!=null || GameObject.FindWithTag("ErrorDialog")!=null || GameObject.FindWithTag("ExceptionAlertDialog")!=null )
 			return;
-		_backButton.Update();
+		_backButton.ProcessInput();
 		if ( !ReferenceEquals( _1Button, null ) )
-			_1Button.Update();
+			_1Button.ProcessInput();
 		if ( !ReferenceEquals( _2Button, null ) )
-			_2Button.Update();
+			_2Button.ProcessInput();
 		if ( !ReferenceEquals( _3Button, null ) )
-			_3Button.Update();
+			_3Button.ProcessInput();
  	}
 
  public virtual void OnGUI ()

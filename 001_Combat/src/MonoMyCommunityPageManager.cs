@@ -198,8 +198,8 @@ public class MonoMyCommunityPageManager : MonoBehaviour
 			GameObject.FindWithTag("ViewBadgeDetailDialog") != null )
 			return;
 		
-		this._backButton.Update();
-		this._communityStageButton.Update();
+		this._backButton.ProcessInput();
+		this._communityStageButton.ProcessInput();
 		if( this._scroller != null )
 		{
 			this._scroller.UpdateScroll();

@@ -82,7 +82,7 @@ public class MonoNotificationBoxPageManager : MonoBehaviour {
 				_scroller = new VerticalScrollerBase( transform, GlobalVars.GetScreenHeightForAspect()/2-TOP_RESTRICT, -GlobalVars.GetScreenWidthForAspect()/2, GlobalVars.GetScreenWidthForAspect()/2, (GlobalVars.GetScreenHeightForAspect()/2)-TOP_MARGIN, (-GlobalVars.GetScreenHeightForAspect()/2)+BOTTOM_MARGIN, MOVE_RATIO );
 		_notificationFrameList = new System.Collections.Generic.List<NotificationFrame>();
 		GameObject backButton = Object.Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton") ) as GameObject;
-		_backButton = new BackButton( backButton.transform , BackCallBack );
+		_backButton = new BackButton( backButton.transform , new CompilerGenerated.ButtonCallback(BackCallBack) );
  	}
 
  public virtual void Init (  )
@@ -150,7 +150,7 @@ public class MonoNotificationBoxPageManager : MonoBehaviour {
 		// beneath them takes no input.
 		if ( GameObject.FindWithTag("ConnectionDialog")!=null || GameObject.FindWithTag("ErrorDialog")!=null || GameObject.FindWithTag("ExceptionAlertDialog")!=null || GameObject.FindWithTag("GeneralSingleButtonDialog")!=null || GameObject.FindWithTag("ViewFriendDetailDialog")!=null )
 			return;
-		_backButton.Update();
+		_backButton.ProcessInput();
 		if ( !ReferenceEquals( _scroller, null ) )
 			{
 				_scroller.UpdateScroll();
@@ -159,7 +159,7 @@ public class MonoNotificationBoxPageManager : MonoBehaviour {
 				if ( !_scroller.IsBusy() )
 					if ( _scroller.IsInRange() )
 						for ( int i = 0; i < _notificationFrameList.Count; i++ )
-							_notificationFrameList[i].RefreshButtons();
+							_notificationFrameList[i].ProcessInput();
 			}
  	}
 

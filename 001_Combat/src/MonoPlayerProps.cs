@@ -122,7 +122,7 @@ public class MonoPlayerProps : MonoBehaviour
             {
                 if (this._playerDetailPanel.transform.Find("StaminaRetriveButton").localScale != UnityEngine.Vector3.zero)
                 {
-                    this._staminaRetriveButton.UpdateState();
+                    this._staminaRetriveButton.ProcessInput();
                 }
             }
         }

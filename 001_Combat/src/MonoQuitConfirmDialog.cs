@@ -28,12 +28,12 @@ public class MonoQuitConfirmDialog : MonoDialogBase
 	/// OK does not close this dialog; it only calls ShowAgreement, so this dialog stays until
 	/// something else removes it.
 	/// </summary>
-	public override void OKCallBack()
+	public virtual void OKCallBack()
 	{
 		TheBaseAccountManager.GetInstance().ShowAgreement();
 	}
 
-	public override void CancelCallBack()
+	public virtual void CancelCallBack()
 	{
 		Destroy();
 	}
@@ -45,8 +45,8 @@ public class MonoQuitConfirmDialog : MonoDialogBase
 		base.Update();
 		if (IsActive())
 		{
-			_okButton.UpdateState();
-			_cancelButton.UpdateState();
+			_okButton.ProcessInput();
+			_cancelButton.ProcessInput();
 		}
 	}
 

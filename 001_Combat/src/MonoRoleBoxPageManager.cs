@@ -54,7 +54,7 @@ public class MonoRoleBoxPageManager : MonoBehaviour
 		leftArrow.transform.localScale = Vector3.one * 0.8f;
 		leftArrow.name = "LeftArrow";
 		_leftArrow = new MachineArrowButton(new ButtonCallback(LeftButtonCallBack), leftArrow.transform);
-		_leftArrow.RefreshArrowScale();
+		_leftArrow.Activate();
 		GameObject rightArrow = null;
 		rightArrow = (GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Machine/ArrowButton") as GameObject);
 		((Renderer)((Component)rightArrow.transform.Find("ButtonDown")).renderer).material = AssetBundleDataV2.LoadAsset("MenusV2/Machine/NewTopBtn/NewTopBtn") as Material;
@@ -64,7 +64,7 @@ public class MonoRoleBoxPageManager : MonoBehaviour
 		rightArrow.transform.localScale = Vector3.one * 0.8f;
 		rightArrow.name = "RightArrow";
 		_rightArrow = new MachineArrowButton(new ButtonCallback(RightButtonCallBack), rightArrow.transform);
-		_rightArrow.RefreshArrowScale();
+		_rightArrow.Activate();
 		GameObject backObj = Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as GameObject;
 		_backButton = new BackButton(backObj.transform, new ButtonCallback(BackCallBack));
 	}
@@ -104,8 +104,8 @@ public class MonoRoleBoxPageManager : MonoBehaviour
 		// With a single role, sliding would only rebuild the same page, so both arrows are hidden.
 		if (_roleIDList.Count == 1)
 		{
-			_leftArrow.HideArrow();
-			_rightArrow.HideArrow();
+			_leftArrow.Deactivate();
+			_rightArrow.Deactivate();
 		}
 	}
 
@@ -129,15 +129,15 @@ public class MonoRoleBoxPageManager : MonoBehaviour
 		{
 			if (_leftArrow != null)
 			{
-				_leftArrow.UpdateButton();
+				_leftArrow.ProcessInput();
 			}
 			if (_rightArrow != null)
 			{
-				_rightArrow.UpdateButton();
+				_rightArrow.ProcessInput();
 			}
 			if (_backButton != null)
 			{
-				_backButton.UpdateButton();
+				_backButton.ProcessInput();
 			}
 		}
 	}

@@ -139,7 +139,7 @@ public class MonoRoleDetailPageManager : UnityEngine.MonoBehaviour
         else
         {
             CommonMenuUIData.SetTextById(((UnityEngine.Component) this).transform.Find("ChooseButton/ButtonText"), MonoRoleDetailPageManager.chooseTextId, CommonMenuUIData.ColorWhite, true);
-            _chooseButton.ApplyUnlitShader();
+            _chooseButton.ApplyTransparentShader();
         }
     }
 
@@ -150,11 +150,11 @@ public class MonoRoleDetailPageManager : UnityEngine.MonoBehaviour
         if (((UnityEngine.GameObject.FindWithTag("ConnectionDialog") != null) || (UnityEngine.GameObject.FindWithTag("ErrorDialog") != null)) || ((UnityEngine.GameObject.FindWithTag("ExceptionAlertDialog") != null) || (UnityEngine.GameObject.FindWithTag("GeneralSingleButtonDialog") != null)))
             return;
         if (_chooseButton != null)
-            ((SimpleRectButtonBase) _chooseButton).UpdateButton();
+            ((SimpleRectButtonBase) _chooseButton).ProcessInput();
         if (_cvSelectButton != null)
-            ((SimpleRectButtonBase) _cvSelectButton).UpdateButton();
+            ((SimpleRectButtonBase) _cvSelectButton).ProcessInput();
         if (_backButton != null)
-            ((SimpleRectButtonBase) _backButton).UpdateButton();
+            ((SimpleRectButtonBase) _backButton).ProcessInput();
     }
 
     public virtual void Destroy()

@@ -96,8 +96,8 @@ public class MonoSearchCommunityPageManager : MonoBehaviour
 			GameObject.FindWithTag("ViewCommunityDetailDialog") != null )
 			return;
 		
-		this._backButton.Update();
-		this._searchButton.Update();
+		this._backButton.ProcessInput();
+		this._searchButton.ProcessInput();
 		if( Input.touchCount != 0 )
 		{
 			Vector2 position = TutorialManager.GetValidTouchPosition();

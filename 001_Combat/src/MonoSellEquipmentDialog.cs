@@ -37,7 +37,7 @@ public class MonoSellEquipmentDialog : MonoDialogBase {
 												   );
 	
 		_okButton = new GeneralDialogFunctionButton(transform.Find("OkButton"),
-													ConfirmSellCallBack);
+													new CompilerGenerated.ButtonCallback(ConfirmSellCallBack));
 		CommonMenuUIData.SetTextById(transform.Find("OkButton/DialogButtonText"),
 													 CommonMenuUIData.TextId10006,
 													 CommonMenuUIData.ColorWhite,
@@ -45,7 +45,7 @@ public class MonoSellEquipmentDialog : MonoDialogBase {
 												   );
 	
 		_cancelButton = new GeneralDialogFunctionButton(transform.Find("CancelButton"),
-														CancelSellCallBack);
+														new CompilerGenerated.ButtonCallback(CancelSellCallBack));
 		CommonMenuUIData.SetTextById(transform.Find("CancelButton/DialogButtonText"),
 													 CommonMenuUIData.TextId10040,
 													 CommonMenuUIData.ColorWhite,
@@ -62,7 +62,7 @@ public class MonoSellEquipmentDialog : MonoDialogBase {
 	/// <summary>
 	/// A null list becomes empty, so the total shows 0 and the warning is hidden.
 	/// </summary>
-	public override void Init(System.Collections.Generic.List<int> equipmentIDs){
+	public virtual void Init(System.Collections.Generic.List<int> equipmentIDs){
 		
 		if(equipmentIDs == null){
 			equipmentIDs = new System.Collections.Generic.List<int>();
@@ -118,7 +118,7 @@ public class MonoSellEquipmentDialog : MonoDialogBase {
 			transform.Find("WarningText").localScale = Vector3.zero;
 	}
 	
-	public override void ConfirmSellCallBack(){
+	public virtual void ConfirmSellCallBack(){
 		
 		// The dialog is torn down before the request is sent and the sell list is cleared and
 		// refreshed.
@@ -130,7 +130,7 @@ public class MonoSellEquipmentDialog : MonoDialogBase {
 		((MonoEquipmentBoxPageManager)GameObject.FindWithTag("EquipmentBoxPageManager").GetComponent(typeof(MonoEquipmentBoxPageManager))).RefreshForSell();
 	}
 	
-	public override void CancelSellCallBack(){
+	public virtual void CancelSellCallBack(){
 		Destroy();
 	}
 	
@@ -145,8 +145,8 @@ public class MonoSellEquipmentDialog : MonoDialogBase {
 		
 		
 		if(IsActive()){
-			_okButton.RefreshNewMark();
-			_cancelButton.RefreshNewMark();
+			_okButton.ProcessInput();
+			_cancelButton.ProcessInput();
 		}
 		
 	}

@@ -146,7 +146,7 @@ public class MonoServerBoxPageManager : MonoBehaviour
 			{
 				for (int Inter = 0; Inter < _serverFrameList.Count; Inter ++)
 				{
-					_serverFrameList[Inter].RefreshButtons();
+					_serverFrameList[Inter].ProcessInput();
 				}
 			}
 			

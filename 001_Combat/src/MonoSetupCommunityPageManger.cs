@@ -290,7 +290,7 @@ public class MonoSetupCommunityPageManger : MonoBehaviour
 		// The stored permission type is used directly as the tab index. That works because the
 		// tabs at indices 0, 1 and 2 are built in that order, so the type must fall within
 		// DefaultTierCount.
-		_permissionModeTabManager.SetInitIndex(_communityEdit.GetPermissionType());
+		_permissionModeTabManager.ChangeActiveTab(_communityEdit.GetPermissionType());
 		for (int i = 0; i < permissionModeTabs.Length; i++)
 		{
 			if (permissionModeTabs[i] != null)
@@ -314,19 +314,19 @@ public class MonoSetupCommunityPageManger : MonoBehaviour
 		}
 		if (_permissionModeTabManager != null)
 		{
-			_permissionModeTabManager.Update();
+			_permissionModeTabManager.UpdateTabs();
 		}
 		if (_backButton != null)
 		{
-			_backButton.Update();
+			_backButton.ProcessInput();
 		}
 		if (_functionButton != null)
 		{
-			_functionButton.Update();
+			_functionButton.ProcessInput();
 		}
 		if (_badgeButton != null)
 		{
-			_badgeButton.Hide();
+			_badgeButton.Deactivate();
 		}
 	}
 	

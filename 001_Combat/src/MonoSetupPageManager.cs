@@ -33,7 +33,7 @@ public class MonoSetupPageManager : MonoBehaviour {
 	/// </summary>
 	public virtual void Awake() {
 		GameObject go = (GameObject)(Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")));
-		_backButton = new BackButton(go.transform, BackCallBack);
+		_backButton = new BackButton(go.transform, new CompilerGenerated.ButtonCallback(BackCallBack));
 		
 		_soundCheckBox = new SoundCheckBox(this.transform.Find("SoundCheckBox"));
 		_musicCheckBox = new MusicCheckBox(this.transform.Find("MusicCheckBox"));
@@ -56,7 +56,7 @@ public class MonoSetupPageManager : MonoBehaviour {
 		
 		_cvSetupBox = new CVSetupBox(this.transform.Find("CVBox"));
 		
-		_nicknameButton = new GeneralLongFunctionButton(this.transform.Find("ModifyNicknameButton"), NicknameCallBack);
+		_nicknameButton = new GeneralLongFunctionButton(this.transform.Find("ModifyNicknameButton"), new CompilerGenerated.ButtonCallback(NicknameCallBack));
 		
 		
 		// Without platform login the account button is hidden and the nickname button is recentred
@@ -69,12 +69,12 @@ public class MonoSetupPageManager : MonoBehaviour {
 			tmpVec.x = offset;
 			this.transform.Find("ModifyNicknameButton").localPosition = tmpVec;
 		} else {
-			_accountButton = new GeneralLongFunctionButton(this.transform.Find("AccountButton"), AccountCallBack);
+			_accountButton = new GeneralLongFunctionButton(this.transform.Find("AccountButton"), new CompilerGenerated.ButtonCallback(AccountCallBack));
 		}
 		
 		// In the two excluded modes the terms button is hidden and _userTermsButton stays null.
 		if (GlobalVars.DefaultRetryCount != GlobalVars.StateIndex12 && GlobalVars.DefaultRetryCount != GlobalVars.StateIndex21) {
-			_userTermsButton = new GeneralLongFunctionButton(this.transform.Find("UserTermsButton"), UserTermsCallBack);
+			_userTermsButton = new GeneralLongFunctionButton(this.transform.Find("UserTermsButton"), new CompilerGenerated.ButtonCallback(UserTermsCallBack));
 			
 			//Adjust user terms button position
 			float tmpX = GlobalVars.GetScreenWidthForAspect()/2 - USER_TERM_GAP.x;
@@ -89,7 +89,7 @@ public class MonoSetupPageManager : MonoBehaviour {
 		} else {
 			this.transform.Find("UserTermsButton").localScale = Vector3.zero;	
 		}
-		_cvSwitchButton = new GeneralLongFunctionButton(this.transform.Find("CVSwitchButton"), CVSwitchCallBack);
+		_cvSwitchButton = new GeneralLongFunctionButton(this.transform.Find("CVSwitchButton"), new CompilerGenerated.ButtonCallback(CVSwitchCallBack));
 		
 		// Labels are set even for hidden controls, so every child named here must exist in the
 		// prefab whatever the mode.
@@ -124,33 +124,33 @@ public class MonoSetupPageManager : MonoBehaviour {
 		}
 		
 		// _backButton is created in Awake unconditionally, so it needs no null check.
-		_backButton.Update();
+		_backButton.ProcessInput();
 		
 		if (_soundCheckBox != null)
-			_soundCheckBox.Update();
+			_soundCheckBox.ProcessInput();
 		if (_musicCheckBox != null)
-			_musicCheckBox.Update();
+			_musicCheckBox.ProcessInput();
 		if (_effectCheckBox != null)
-			_effectCheckBox.Update();
+			_effectCheckBox.ProcessInput();
 		if (_graphicCheckBox != null)
-			_graphicCheckBox.Update();
+			_graphicCheckBox.ProcessInput();
 		if (_cvSetupBox != null)
-			_cvSetupBox.Update();
+			_cvSetupBox.ProcessInput();
 		
 		if (_stFullNotifySetupBox != null)
-			_stFullNotifySetupBox.Update();
+			_stFullNotifySetupBox.ProcessInput();
 		
 		if (_nicknameButton != null)
-			_nicknameButton.Update();
+			_nicknameButton.ProcessInput();
 		
 		if (_accountButton != null)
-			_accountButton.Update();
+			_accountButton.ProcessInput();
 		
 		if (_userTermsButton != null)
-			_userTermsButton.Update();
+			_userTermsButton.ProcessInput();
 		
 		if (_cvSwitchButton != null)
-			_cvSwitchButton.Update();
+			_cvSwitchButton.ProcessInput();
 	}
 	
 	/// <summary>

@@ -98,10 +98,10 @@ public class MonoStageBonusPageManager : MonoBehaviour
 			UpdateStatus();
 
 		if(_backButton != null)
-			_backButton.Tick();
+			_backButton.ProcessInput();
 
 		if(_getButton != null)
-			_getButton.Tick();
+			_getButton.ProcessInput();
 	}
 
 	public virtual void GetCallBack()

@@ -140,8 +140,8 @@ public class MonoStaminaRetriveDialog : MonoBehaviour
 
     public virtual void Update()
     {
-        _backButton.UpdateButtons();
-        _okButton.UpdateButtons();
+        _backButton.ProcessInput();
+        _okButton.ProcessInput();
     }
 
     public virtual void Destroy()

@@ -87,7 +87,7 @@ public class MonoStoreItemBoxPageManager : MonoBehaviour {
 		_storeItemFrameList = new List<StoreItemFrame>();
 
 		GameObject go =  (GameObject)((GameObject) Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton") )  );
-		_backButton = new BackButton(go.transform, BackCallBack);
+		_backButton = new BackButton(go.transform, new CompilerGenerated.ButtonCallback(BackCallBack));
 	}
 	
 	/// <summary>
@@ -158,7 +158,7 @@ public class MonoStoreItemBoxPageManager : MonoBehaviour {
 			return;
 		}
 		
-		_backButton.Update();
+		_backButton.ProcessInput();
 				
 		
 		if (_scroller != null) {
@@ -169,7 +169,7 @@ public class MonoStoreItemBoxPageManager : MonoBehaviour {
 			// register as a tap.
 			if (!_scroller.IsBusy() && _scroller.IsInRange()) {
 				for (int i = 0; i < _storeItemFrameList.Count; i++)
-					_storeItemFrameList[i].Update();
+					_storeItemFrameList[i].ProcessInput();
 			
 				
 			}

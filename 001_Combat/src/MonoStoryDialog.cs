@@ -82,7 +82,7 @@ public class MonoStoryDialog : MonoBehaviour
 
 			case 2:
 			// In a level, gameplay is paused and the player stopped until Destroy resumes it.
-			MonoBasicLevel.levelManager.Pause();
+			MonoBasicLevel.levelManager.SuspendState();
 			MonoBasicLevel.levelManager.GetPlayer().StopAction();
 			_beforeShowTimeLeft = BEFORE_SHOW_TIME_IN_LEVEL;
 			transform.localScale = Vector3.zero;
@@ -228,7 +228,7 @@ public class MonoStoryDialog : MonoBehaviour
 			break;
 
 			case 2:
-			MonoBasicLevel.levelManager.Resume();
+			MonoBasicLevel.levelManager.ResumeState();
 			break;
 
 			default:

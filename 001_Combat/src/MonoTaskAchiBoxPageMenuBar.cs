@@ -191,9 +191,9 @@ public class MonoTaskAchiBoxPageMenuBar : MonoBehaviour
 		{
 			return;
 		}
-		_backButton.Tick();
-		_taskPageButton.Tick();
-		_achiPageButton.Tick();
+		_backButton.ProcessInput();
+		_taskPageButton.ProcessInput();
+		_achiPageButton.ProcessInput();
 		int num = TaskGeneralLogic.CountCompleted();
 		// A count of 0 hides the badge by scaling it to zero. Counts of 10 or more show "N" so the
 		// text stays one character wide.

@@ -185,7 +185,7 @@ public class MonoTaskBoxPageManager : MonoBehaviour
 			{
 				for (int i = 0; i < _taskFrameList.Count; i++)
 				{
-					_taskFrameList[i].UpdateButtons();
+					_taskFrameList[i].ProcessInput();
 				}
 			}
 		}

@@ -96,7 +96,7 @@ public class MonoTopButtonScroller : MonoBehaviour
 			// Centres the row on x = 0. With 4 per row and width 200, columns 0..3 land at -300,
 			// -100, 100, 300.
 			float totall_controlled_width = top_button_size*colum-top_button_size*num_in_row/2+ top_button_size/2;
-			int half_y = btn.GetBtnHeight();
+			int half_y = btn.GetId();
 			// Rows stack by the button's row height, so row 2 sits at y = 400 with a 200-high row.
 			Vector3 new_pos = new Vector3(totall_controlled_width, half_y*row, 0.0f);
 			_scroller.AddFrameAtPosition(btn, new_pos);
@@ -179,7 +179,7 @@ public class MonoTopButtonScroller : MonoBehaviour
 			{
 				// IsInRange is asked of the scroller, not of each button, so one true result hides
 				// every button on this frame.
-				if(_scroller.IsInRange()) _topBtnList[i].Hide();
+				if(_scroller.IsInRange()) _topBtnList[i].Deactivate();
 				_topBtnList[i].UpdateHeaderFlash();
 			}
 		}

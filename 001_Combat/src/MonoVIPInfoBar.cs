@@ -125,7 +125,7 @@ public class MonoVIPInfoBar : MonoBehaviour
 		}
 		if (!RuntimeServices.EqualityOperator(_detailButton, null))
 		{
-			((SimpleRectButtonBase)_detailButton).Update();
+			((SimpleRectButtonBase)_detailButton).ProcessInput();
 		}
 		if (_touchEventListener != null)
 		{

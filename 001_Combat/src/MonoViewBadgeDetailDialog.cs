@@ -218,10 +218,10 @@ public class MonoViewBadgeDetailDialog : MonoBehaviour
 			}
         }
 
-        if (_setButton != null)              _setButton.LocalUpdate();
-        if (_backButton != null)             _backButton.LocalUpdate();
-        if (_upgradeButton != null)          _upgradeButton.LocalUpdate();
-        if (_viewBadgeButton != null)        _viewBadgeButton.LocalUpdate();
+        if (_setButton != null)              _setButton.ProcessInput();
+        if (_backButton != null)             _backButton.ProcessInput();
+        if (_upgradeButton != null)          _upgradeButton.ProcessInput();
+        if (_viewBadgeButton != null)        _viewBadgeButton.ProcessInput();
 	} // proc end: Update
 
 	/// <summary>

@@ -132,8 +132,8 @@ public class MonoViewCommunityDetailDialog : MonoBehaviour
              || RequestStatusManager.IsNetworkReady() )				
             return;
 
-        if (_joinButton != null) _joinButton.LocalUpdate();
-        if (_backButton != null) _backButton.LocalUpdate();
+        if (_joinButton != null) _joinButton.ProcessInput();
+        if (_backButton != null) _backButton.ProcessInput();
 	} // proc end: Update
 
 

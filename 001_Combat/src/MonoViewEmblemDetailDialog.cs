@@ -241,10 +241,10 @@ public class MonoViewEmblemDetailDialog : MonoBehaviour {
 			return;
 		
 		if(_Button2 != null)
-			_Button2.CheckButtonPress();
+			_Button2.ProcessInput();
 		
 		if(_Button1 != null)
-			_Button1.CheckButtonPress();
+			_Button1.ProcessInput();
 	}
 	
 	

@@ -417,22 +417,22 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
         // the back button, which is polled instead.
         if (_Button3 != null)
         {
-            _Button3.MonoRun();
+            _Button3.ProcessInput();
         }
 
         if (_Button2 != null)
         {
-            _Button2.MonoRun();
+            _Button2.ProcessInput();
         }
 
         if (_Button1 != null)
         {
-            _Button1.MonoRun();
+            _Button1.ProcessInput();
         }
 
         if (_backButton != null)
         {
-            _backButton.MonoRun();
+            _backButton.ProcessInput();
         }
     }
 

@@ -308,23 +308,23 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 						{
 							if (_leaderButton != null)
 							{
-								_leaderButton.__nef6cbd2161eaea7943ce8693();
+								_leaderButton.ProcessInput();
 							}
 							if (_elderButton != null)
 							{
-								_elderButton.__nef6cbd2161eaea7943ce8693();
+								_elderButton.ProcessInput();
 							}
 							if (_detailButton != null)
 							{
-								_detailButton.__nef6cbd2161eaea7943ce8693();
+								_detailButton.ProcessInput();
 							}
 							if (_dismissButton != null)
 							{
-								_dismissButton.__nef6cbd2161eaea7943ce8693();
+								_dismissButton.ProcessInput();
 							}
 							if (_backButton != null)
 							{
-								_backButton.__nef6cbd2161eaea7943ce8693();
+								_backButton.ProcessInput();
 							}
 						}
 					}

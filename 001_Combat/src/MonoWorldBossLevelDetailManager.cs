@@ -55,13 +55,13 @@ public class MonoWorldBossLevelDetailManager : MonoLevelDetailPageManager
 		Init(MonoLevelDetailPageManager.FROM_MAP_TO_SPECIAL_LEVEL, level, MapGeneralLogicDataV2.SpecialLevelMode, false);
 	}
 
-	public override void InitForNormalLevel()
+	protected override void InitForNormalLevel()
 	{
 		// This page only serves the world boss stage; a normal level is an invalid state.
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 
-	public override void InitForSpecialLevel()
+	protected override void InitForSpecialLevel()
 	{
 		MonoWorldBossLevelDetailManager monoWorldBossLevelDetailManager = this;
 		RefreshTitle();
@@ -238,7 +238,7 @@ public class MonoWorldBossLevelDetailManager : MonoLevelDetailPageManager
 		return false;
 	}
 
-	public override void RefreshAfterCharge()
+	protected override void RefreshAfterCharge()
 	{
 		base.RefreshAfterCharge();
 		// After the base refresh, the fight button is disabled again when the level is locked or

@@ -134,11 +134,11 @@ public class MonoWorldBossRankMenuBar : MonoBehaviour
             return;
         }
         
-        _lastTopRankButton.CheckButtonPress();
-        _lastMyRankButton.CheckButtonPress();
-        _curTopRankButton.CheckButtonPress();
-        _curMyRankButton.CheckButtonPress();        
-        _backButton.CheckButtonPress();
+        _lastTopRankButton.ProcessInput();
+        _lastMyRankButton.ProcessInput();
+        _curTopRankButton.ProcessInput();
+        _curMyRankButton.ProcessInput();        
+        _backButton.ProcessInput();
     }
 
     #region Function Callback

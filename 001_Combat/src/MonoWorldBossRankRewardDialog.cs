@@ -50,7 +50,7 @@ public class MonoWorldBossRankRewardDialog : MonoDialogBase {
         }
 
         // The null check covers Update running before Awake has assigned the button.
-        if (_backButton != null) _backButton.CheckButtonPress();
+        if (_backButton != null) _backButton.ProcessInput();
     }
     #endregion
 

@@ -8,6 +8,12 @@ public class MultiSellButton : SimpleRectButtonBase
 {
 	private ICallable _callBack;
 	private Transform _transform;
+
+	public MultiSellButton(Transform transform, ICallable callBack) : base(transform.Find("ButtonUp"), transform.Find("ButtonDown"), PageSize, TimeoutSeconds)
+	{
+		_transform = transform;
+		_callBack = callBack;
+	}
 	
 	[NonSerialized]
 	public static int DialogId = 10036;
@@ -23,7 +29,7 @@ public class MultiSellButton : SimpleRectButtonBase
 	[NonSerialized]
 	private static Vector3 ThirdPosition = new Vector3(-464, 47, 150);
 	
-	public override void InvokeCallback()
+	public override void OnClick()
 	{
 		if (!RuntimeServices.EqualityOperator(_callBack, null))
 		{

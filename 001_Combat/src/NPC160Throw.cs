@@ -101,7 +101,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 		return false;
 	}
 	protected virtual void Explode() {
-		bool collisionWithPlayer = CheckInteraction(MonoBasicLevel.levelManager.GetBasicPlayer());
+		bool collisionWithPlayer = CheckInteraction(MonoBasicLevel.levelManager.GetPlayer());
 		// Guards against exploding twice, since UpdateState keeps calling Explode once time is
 		// below zero.
 		if (!IsMarkedForDestroy()) {
@@ -110,7 +110,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 			position.y = _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent;
 			_dynamicObjTransform.position = position;
 			MonoBasicLevel.levelManager.GetParticleManager().CreateExplodeParticle(_dynamicObjTransform.position);
-			MonoBasicLevel.levelManager.GetGameCamera().ApplyForceCameraShake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				_explodeSound.Play();
 			_isToBeDestroyed = true;
@@ -139,7 +139,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 
 		//sound
 
-		if (MonoBasicLevel.levelManager.IsGamePause()) {
+		if (MonoBasicLevel.levelManager.IsInActionState()) {
 			if (_explodeSound.isPlaying)
 				_explodeSound.Pause();
 		} else {

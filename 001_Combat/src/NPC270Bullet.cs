@@ -144,14 +144,14 @@ public class NPC270Bullet :  BaseDynamicObject, IAttackInfo, IReloadable {
 		return false;
 	}
 	protected virtual void Explode() {
-		bool collisionWithPlayer = CheckInteraction(MonoBasicLevel.levelManager.GetBasicPlayer());
+		bool collisionWithPlayer = CheckInteraction(MonoBasicLevel.levelManager.GetPlayer());
 		// Guards against repeated explosion while still below ground or blocked.
 		if (!IsMarkedForDestroy()) {
 			Vector3 position = _dynamicObjTransform.position;
 			position.y = _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent;
 			_dynamicObjTransform.position = position;
 			MonoBasicLevel.levelManager.GetParticleManager().CreateExplodeParticle(_dynamicObjTransform.position);
-			MonoBasicLevel.levelManager.GetGameCamera().ApplyForceCameraShake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				_explodeSound.Play();
 			_isToBeDestroyed = true;
@@ -192,7 +192,7 @@ public class NPC270Bullet :  BaseDynamicObject, IAttackInfo, IReloadable {
 			_dynamicObjTransform.position = position;
 		}
 		//sound
-		if (MonoBasicLevel.levelManager.IsGamePause()) {
+		if (MonoBasicLevel.levelManager.IsInActionState()) {
 			if (_explodeSound.isPlaying)
 				_explodeSound.Pause();
 		} else {

@@ -105,7 +105,7 @@ public class NPC300Bullet : BaseDynamicObject, IAttackInfo
 		_playedTime = 0;
 		_currentAniID = 0;
 
-		_shadow = MonoBasicLevel.levelManager.GetShadowManager().AddShadow(_dynamicObjTransform, NPC_300_Data.shadowParticleID);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, NPC_300_Data.shadowParticleID);
 
 		_explodeSound = (AudioSource) ((GameObject) GameObject.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.NpcThrowExplodeSound) as GameObject)).GetComponent(typeof(AudioSource));
 		_explodeSound.loop = false;
@@ -144,8 +144,8 @@ public class NPC300Bullet : BaseDynamicObject, IAttackInfo
 		Vector3 position = _dynamicObjTransform.position;
 		position.y = iniZ;
 		_dynamicObjTransform.position = position;
-		MonoBasicLevel.levelManager.GetShadowManager().AddNPCBullet(_dynamicObjTransform.position);
-		MonoBasicLevel.levelManager.GetCameraController().ShakeCamera(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetParticleManager().AddNPCBullet(_dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 		if( !AudioGeneralLogicV2.IsSoundMuted() )
 			_explodeSound.Play();
 
@@ -189,7 +189,7 @@ public class NPC300Bullet : BaseDynamicObject, IAttackInfo
 
 		// This pause handling runs even on the update that explodes, so a burst started during a
 		// pause is held and then resumed.
-		if (MonoBasicLevel.levelManager.IsGamePaused ())
+		if (MonoBasicLevel.levelManager.IsInActionState ())
 		{
 			if (_explodeSound.isPlaying)
 				_explodeSound.Pause ();

@@ -15,8 +15,8 @@ public class NPC320Flight : NPCAutomatic
 	protected override void InitializeFromLevel()
 	{
 		// Attack and HP scale with the current game level.
-		_attackValue = NPC_320_Data.GetScaledVerticalOffset(MonoBasicLevel.levelManager.GetCurrentGameLevel());
-		_HP = new BoundedResource(NPC_320_Data.GetScaledHorizontalOffset(MonoBasicLevel.levelManager.GetCurrentGameLevel()), false);
+		_attackValue = NPC_320_Data.GetScaledVerticalOffset(MonoBasicLevel.levelManager.GetDesignLevelIndex());
+		_HP = new BoundedResource(NPC_320_Data.GetScaledHorizontalOffset(MonoBasicLevel.levelManager.GetDesignLevelIndex()), false);
 		_existTimeLeft = 5f;
 		// Flashing starts FlashUpTime - 0.1 s before the 5 s lifetime ends.
 		_flashTimeLeft = _existTimeLeft - NPCAutomatic.FlashUpTime + 0.1f;
@@ -177,7 +177,7 @@ public class NPC320Flight : NPCAutomatic
 		bool flag2 = entity != null;
 		if (flag2)
 		{
-			MonoBasicLevel.levelManager.ObtainSugarManager().NotifyDieFrom(_dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetDynamicObjectManager().NotifyDieFrom(_dynamicObjTransform.position);
 			// Contact ends the monster like a death: the flash starts at once and the object
 			// expires FlashUpTime - 0.1 s later.
 			_existTimeLeft = NPCAutomatic.FlashUpTime - 0.1f;
@@ -210,6 +210,6 @@ public class NPC320Flight : NPCAutomatic
 
 	public override Combat.IComboChain GetOwner()
 	{
-		return MonoBasicLevel.levelManager.ObtainEntityManager().GetEntity(_ownerID);
+		return MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID);
 	}
 }

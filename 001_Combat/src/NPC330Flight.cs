@@ -21,8 +21,8 @@ public class NPC330Flight : NPC320Flight
 	{
 		// Attack and HP both scale with the value the level manager returns, so a harder level
 		// gives a stronger and tougher monster.
-		_attackValue = NPC_330_Data.GetScaledVerticalOffset(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a());
-		_HP = new BoundedResource(NPC_330_Data.GetScaledHorizontalOffset(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a()), false);
+		_attackValue = NPC_330_Data.GetScaledVerticalOffset(MonoBasicLevel.levelManager.GetDesignLevelIndex());
+		_HP = new BoundedResource(NPC_330_Data.GetScaledHorizontalOffset(MonoBasicLevel.levelManager.GetDesignLevelIndex()), false);
 
 		_existTimeLeft = 5f;
 		// Flashing starts 0.1s less than the fade length before the end; with 5s life and

@@ -93,7 +93,7 @@ public class NPC370EarthBurst : BaseDynamicObject, IAttackInfo
 		if (_earthBurstParticle == null)
 			return;
 
-		if (MonoBasicLevel.levelManager.IsGamePaused ())
+		if (MonoBasicLevel.levelManager.IsInActionState ())
 			ShurikenParticleManager.PauseParticles(_earthBurstParticle);
 		else
 		{
@@ -139,7 +139,7 @@ public class NPC370EarthBurst : BaseDynamicObject, IAttackInfo
 					// burst.
 					_attackCD = ATTACK_CD;
 					InteractiveManager.InteractAllByTags(this, EntityData.entityGroupPlayers, new int[]  { InteractiveManager.Tag01 });
-					MonoBasicLevel.levelManager.GetCameraController().ShakeCamera(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+					MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 				}
 				if (!AudioGeneralLogicV2.IsSoundMuted())
 				{
@@ -265,7 +265,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 		// The effect is raised 120 units above the object's position; the explosion effects use
 		// the same offset.
 		effectPos.y += 120;
-		_particleEffect = MonoBasicLevel.levelManager.GetParticlePoolManager().SpawnParticle(ShurikenParticleData.fireBall2ID, effectPos);
+		_particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.fireBall2ID, effectPos);
 		if (_particleEffect != null)
 			if (_particleEffect.GetTransform() != null)
 				_particleEffect.GetTransform().parent = _dynamicObjTransform;
@@ -274,7 +274,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 		if (_hitSound != null)
 			_hitSound.loop = false;
 
-		_attackTarget = MonoBasicLevel.levelManager.GetMainCharacter();
+		_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 	}
 
 	protected override void UpdateObject()
@@ -300,7 +300,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 			MarkToBeDestroyed();
 			Vector3 explodePos = _dynamicObjTransform.position;
 			explodePos.y += 120;
-			BaseShurikenParticle _fireBallExplodeParticle = MonoBasicLevel.levelManager.GetParticlePoolManager().SpawnEmittingParticle(ShurikenParticleData.fireBall2ExplodeID, explodePos, 1);
+			BaseShurikenParticle _fireBallExplodeParticle = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle(ShurikenParticleData.fireBall2ExplodeID, explodePos, 1);
 			return;
 		}
 		else
@@ -350,7 +350,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 				if (!EntityClassifier.IsInGroup((_attackTarget as IAttackerUnit).GetClass(), EntityData.entityGroupNonSneakyMonsters))
 					return;
 
-		_attackTarget = MonoBasicLevel.levelManager.GetMainCharacter();
+		_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 	}
 
 	public virtual void MoveTowardTarget()
@@ -400,7 +400,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 		List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this, EntityData.entityGroupPlayers, new int[] { InteractiveManager.Tag01, InteractiveManager.Tag45 });
 		Vector3 pos = _dynamicObjTransform.position;
 		pos.y += 120;
-		BaseShurikenParticle _fireBallExplodeParticle = MonoBasicLevel.levelManager.GetParticlePoolManager().SpawnEmittingParticle(ShurikenParticleData.fireBall2ExplodeID, pos, 1);
+		BaseShurikenParticle _fireBallExplodeParticle = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle(ShurikenParticleData.fireBall2ExplodeID, pos, 1);
 		if (_hitSound != null)
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				_hitSound.Play();

@@ -86,7 +86,7 @@ public class NPC370FireBlast : BaseDynamicObject, IAttackInfo, Pinnable
 			return;
 		}
 
-		if (MonoBasicLevel.levelManager.IsGamePausing())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			ShurikenParticleManager.PauseParticles(_fireShockHintParticle.transform);
 		}
@@ -132,8 +132,8 @@ public class NPC370FireBlast : BaseDynamicObject, IAttackInfo, Pinnable
 			}
 
 			// The burst is spawned 10 units toward negative z of the drop spot.
-			BaseShurikenParticle temp = MonoBasicLevel.levelManager.GetShurikenPS().SpawnEmittingParticle(ShurikenParticleData.FIRE_SHOCK, _dropPosition + new Vector3((int)0, (int)0, (int)-10), 1);
-			MonoBasicLevel.levelManager.GetBasicCamera().Shake(0.4f, BasicCamera.DefaultSmoothing * 10);
+			BaseShurikenParticle temp = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle(ShurikenParticleData.FIRE_SHOCK, _dropPosition + new Vector3((int)0, (int)0, (int)-10), 1);
+			MonoBasicLevel.levelManager.GetMainCamera().Shake(0.4f, BasicCamera.DefaultSmoothing * 10);
 
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				_hitSound.Play();
@@ -144,7 +144,7 @@ public class NPC370FireBlast : BaseDynamicObject, IAttackInfo, Pinnable
 			// The drop spot is chosen at most once; after that only the elapsed-time check runs.
 			if (_dropPosition == Vector3.zero)
 			{
-				BasicPlayer tempPlayer = MonoBasicLevel.levelManager.GetBasicPlayer();
+				BasicPlayer tempPlayer = MonoBasicLevel.levelManager.GetPlayer();
 				if(tempPlayer != null)
 				{
 					if(tempPlayer.IsDead())

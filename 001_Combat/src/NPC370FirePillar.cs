@@ -155,7 +155,7 @@ public class NPC370FirePillar : BaseDynamicObject, IAttackInfo, ITargetable, IPr
 			return;
 		}
 
-		if (MonoBasicLevel.levelManager.IsGamePausing())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			ShurikenParticleManager.PauseParticles(_readyParticle);
 			ShurikenParticleManager.PauseParticles(_pillarParticle);

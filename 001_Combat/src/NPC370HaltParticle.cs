@@ -92,7 +92,7 @@ using Boo.Lang;
 		public virtual void UpdateEffect()
 		{
 			//Check for pausing
-			if (MonoBasicLevel.levelManager.IsPause())
+			if (MonoBasicLevel.levelManager.IsInActionState())
 			{
 				if (_haltSound.isPlaying)
 				{

@@ -102,7 +102,7 @@ public class NPC370ImprisonArea : BaseDynamicObject, IHealthSource
 				Vector3 spawnPosition = _dynamicObjTransform.position;
 				spawnPosition.y = spawnPosition.y + FLOAT_PARTICLE_HEIGHT;
 
-				particle = MonoBasicLevel.levelManager.GetShurikenPS().SpawnParticle(ShurikenParticleData.IMPRISON_AREA_GLOW, spawnPosition);
+				particle = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.IMPRISON_AREA_GLOW, spawnPosition);
 				_fadeOutFlasher[index] = new Flasher(particle.GetTransform().renderer, FlashColor, FadeOutThreshold, FadeTime, FlashDuration, Flasher.ColorFlag);
 				particle.GetTransform().renderer.material.shader = Shader.Find("lanraRa/Both Side Vertex Lit With Color Effect For Platform Object");
 				_particleEffect[index] = particle;
@@ -157,7 +157,7 @@ public class NPC370ImprisonArea : BaseDynamicObject, IHealthSource
 			_isToBeDestroyed = true;
 		}
 
-		BasicPlayer player = MonoBasicLevel.levelManager.GetBasicPlayer();
+		BasicPlayer player = MonoBasicLevel.levelManager.GetPlayer();
 
 		if (player != null)
 		{
@@ -197,7 +197,7 @@ public class NPC370ImprisonArea : BaseDynamicObject, IHealthSource
 			}
 		}
 
-		if (MonoBasicLevel.levelManager.IsGamePausing())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			if (_loopSound.isPlaying)
 			{

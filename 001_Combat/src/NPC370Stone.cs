@@ -69,7 +69,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 		Health = new BoundedResource(_maxHP, false);
 		_dieFlasher = new Flasher((UnityEngine.Renderer)_dynamicObjView.GetComponentInChildren(typeof(UnityEngine.Renderer)), NPCData.GhostColor, NPCData.ShadowBlurX, NPCData.ShadowBlurY, NPCData.ShadowBlurZ, Flasher.ColorFlag);
 		_hitFlasher = new Flasher((UnityEngine.Renderer)_dynamicObjView.GetComponentInChildren(typeof(UnityEngine.Renderer)), StaticObjectData.ftv, StaticObjectData.ftw, StaticObjectData.ftx, StaticObjectData.fty, Flasher.EmissionFlag);
-		_barrier = MonoBasicLevel.levelManager.ObtainBarrierManager().CreateBlockBarrier(x, z);
+		_barrier = MonoBasicLevel.levelManager.GetStaticObjectManager().AddInvisibleBarrier(x, z);
 		_existTimeLeft = _existTime;
 		((MonoNPC370StoneScript)_dynamicObjTransform.Find("Relative/Stone").GetComponent(typeof(MonoNPC370StoneScript))).Init(this);
 		this._explodeSound = (UnityEngine.AudioSource)((UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)(AssetBundleDataV2.LoadAsset(AudioData.Npc370FoxStoneExplodeSound) as UnityEngine.GameObject))).GetComponent(typeof(UnityEngine.AudioSource));
@@ -176,7 +176,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 			}
 			// This puts y on the field plane for the current depth: y = z * FieldOfViewTangent.
 			_dynamicObjTransform.position = new UnityEngine.Vector3(_dynamicObjTransform.position.x, _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent, _dynamicObjTransform.position.z);
-			MonoBasicLevel.levelManager.GetCameraManager().SetCameraShakeMode(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 		}
 	}
 
@@ -247,7 +247,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 		float num = UnityEngine.Mathf.Min(_beHitMaxValue, DataLogicV2.CalculateIncomingDamage(this, ad));
 		int arg = 1;
 		Health.Consume(num);
-		UnityEngine.GameObject go = MonoBasicLevel.levelManager.GetWordFlowEffectManager().CreateWordFlowEffect(arg, (int)num, _dynamicObjTransform.position, false);
+		UnityEngine.GameObject go = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(arg, (int)num, _dynamicObjTransform.position, false);
 		_hitFlasher.Start(StaticObjectData.ftz);
 		bool flag = Health.IsEmpty();
 		if (flag)
@@ -352,6 +352,6 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 
 	public override Combat.IComboChain GetNextCombo()
 	{
-		return MonoBasicLevel.levelManager.ObtainEntityManager().GetEntity(_ownerID);
+		return MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID);
 	}
 }

@@ -98,7 +98,7 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 	{
 		// While the level is stopped, playing sounds are paused. A clip with time != 0 that is not
 		// playing was left partway and gets played again once the level runs.
-		bool flag = MonoBasicLevel.levelManager.IsStop();
+		bool flag = MonoBasicLevel.levelManager.IsInActionState();
 		if (flag)
 		{
 			bool isPlaying = this._createSound.isPlaying;

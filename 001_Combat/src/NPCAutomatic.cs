@@ -59,8 +59,8 @@ using Combat;
 
 			_isToBeDestroyed = false;
 
-			_shadow = MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, NPC_90_Data.fcv);
-			_attackTarget = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f();
+			_shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, NPC_90_Data.fcv);
+			_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 			_speedX = 0f;
 			_speedZ = 0f;
 
@@ -176,7 +176,7 @@ using Combat;
 					return;
 			}
 
-			_attackTarget = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f();
+			_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 		}
 
 		protected virtual void UpdateMovement()
@@ -264,7 +264,7 @@ using Combat;
 				if (atype == 1)
 				{
 					// Only type 1 hits stack their damage texts; other types show a single text.
-					GameObject ft = MonoBasicLevel.levelManager.__n50cff72c8e550546d661ec23().__n76041893ded822cad95e7825(srcid, (int)thisHit, _dynamicObjTransform.position, true);
+					GameObject ft = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(srcid, (int)thisHit, _dynamicObjTransform.position, true);
 					if (_continuesHurtFlyText.Count > 0)
 					{
 						// Height of the last text above the unit, less a 90 base; a destroyed last
@@ -289,7 +289,7 @@ using Combat;
 				}
 				else
 				{
-					MonoBasicLevel.levelManager.__n50cff72c8e550546d661ec23().__n76041893ded822cad95e7825(srcid, (int)thisHit, _dynamicObjTransform.position, false);
+					MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(srcid, (int)thisHit, _dynamicObjTransform.position, false);
 				}
 
 				return true;

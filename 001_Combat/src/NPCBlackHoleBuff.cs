@@ -85,10 +85,10 @@ public class NPCBlackHoleBuff : BaseNPCBuff
             tmpY = _npcLastPosition.z + (_centerPosition.z > _npcLastPosition.z ? 1 : -1) * MaxStepDistance;
 
         // Keeps the pulled position inside the ground's depth band.
-        if (tmpY > MonoBasicLevel.levelManager.GetGroundMaxZ())
-            tmpY = MonoBasicLevel.levelManager.GetGroundMaxZ();
-        else if (tmpY < MonoBasicLevel.levelManager.GetGroundMinZ())
-            tmpY = MonoBasicLevel.levelManager.GetGroundMinZ();
+        if (tmpY > MonoBasicLevel.levelManager.GetUpperZ())
+            tmpY = MonoBasicLevel.levelManager.GetUpperZ();
+        else if (tmpY < MonoBasicLevel.levelManager.GetLowerZ())
+            tmpY = MonoBasicLevel.levelManager.GetLowerZ();
 
         // Height is derived from depth with the level's view tangent so the NPC stays on the
         // ground plane.

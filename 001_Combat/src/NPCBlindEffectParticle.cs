@@ -51,7 +51,7 @@ public class NPCBlindEffectParticle : BasePreAnimatedParticle
             // Calls the level manager with this particle once a requested fade has finished, and
             // repeats each tick while still active.
             if(!_fadeFlasher.IsFlashing() && _faded)
-            MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__nef6cbd2161eaea7943ce8693(ParticleData.ffy, this);
+            MonoBasicLevel.levelManager.GetParticleManager().__nef6cbd2161eaea7943ce8693(ParticleData.ffy, this);
             _bounce.__ndbc1b4c900ffe48d575b5da5();
         }
     }

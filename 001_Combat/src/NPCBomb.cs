@@ -72,10 +72,10 @@
 
 		protected virtual void Explode()
 		{
-			OnPlayerTouched(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f());
+			OnPlayerTouched(MonoBasicLevel.levelManager.GetPlayer());
 
-			MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__nffe679bb831c95b67dc17819(_dynamicObjTransform.position);
-			MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+			MonoBasicLevel.levelManager.GetParticleManager().__nffe679bb831c95b67dc17819(_dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				_explodeSound.Play();
@@ -94,7 +94,7 @@
 
 			// While the level manager reports true the explosion sound pauses, and resumes later
 			// only if it had started.
-			if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+			if (MonoBasicLevel.levelManager.IsInActionState())
 			{
 				if (_explodeSound.isPlaying)
 					_explodeSound.Pause();
@@ -143,7 +143,7 @@
 			float ratio = 1 - distance / NPCData.RangeH160;
 			ratio = ratio >= 0 ? ratio : 0;
 
-			int currentLevel = MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a();
+			int currentLevel = MonoBasicLevel.levelManager.GetDesignLevelIndex();
 			// Blends from the leash value at the edge to the aggro value at the centre; with ratio
 			// 0.25 the result is a quarter of the way toward aggro.
 			float deltaValue = NPCData.GetLeashValue(currentLevel) + ratio * (NPCData.GetAggroValue(currentLevel) - NPCData.GetLeashValue(currentLevel));
@@ -154,6 +154,6 @@
 
 		public override IComboChain GetNextCombo()
 		{
-			return MonoBasicLevel.levelManager.__n7c2f2290b282a9630f38a244().__n83891d7fe85c33e52c8b4e58(_ownerID);
+			return MonoBasicLevel.levelManager.GetPlayerManager().__n83891d7fe85c33e52c8b4e58(_ownerID);
 		}
 	}

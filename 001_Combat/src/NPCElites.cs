@@ -69,7 +69,7 @@ public class WeakPowerElite : PowerElite
         _powerCD = WEAK_POWER_CD;
         // Attack value grows with the current level's HP multiple, so a level whose multiple is 3
         // gives 5 * 3 = 15.
-        _attackValue = WEAK_ATTACK_VALUE * NPCData.HP_MULTIPLES[MonoBasicLevel.levelManager.GetCurrentLevelID()];
+        _attackValue = WEAK_ATTACK_VALUE * NPCData.HP_MULTIPLES[MonoBasicLevel.levelManager.GetDesignLevelIndex()];
         _existTime = WEAK_EXIST_TIME;
         _maxRange = WEAK_MAX_RANGE;
     }

@@ -75,7 +75,7 @@ public class NPCFireArea : BaseDynamicObject, IAttackInfo
 
 	protected override void UpdateState()
 	{
-		if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			if (_loopSound.isPlaying)
 				_loopSound.Pause();

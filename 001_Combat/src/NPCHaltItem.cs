@@ -84,7 +84,7 @@ public class NPCHaltItem : BaseItem {
 				 case 2: {
 				   // The item's transform may be destroyed during the wait. A destroyed Unity
 				   // object tests false, so the helper is skipped then.
-				   if(Owner._staticObjTransform)   MonoBasicLevel.levelManager.GetHelperManager().ShowHelperAt(
+				   if(Owner._staticObjTransform)   MonoBasicLevel.levelManager.GetInLevelUI().ShowHelperAt(
 				       Owner._staticObjTransform.position
 				   );
 				   Owner.RemoveItem();
@@ -98,7 +98,7 @@ public class NPCHaltItem : BaseItem {
 				   }
 				   // Only NPCs that are active right now are stopped and halted. NPCs that become
 				   // active later are not affected by this pickup.
-				   npcs = MonoBasicLevel.levelManager.GetNPCManager().GetNPCs();
+				   npcs = MonoBasicLevel.levelManager.GetNpcManager().GetNPCList();
 				   index= 0;
 				   while ( index< npcs.Count ){
 				       if(npcs[index].IsActive()){

@@ -66,7 +66,7 @@ public class NPCLaserEffect : BasePreAnimatedParticle
     {
         if (base.IsActive())
         {
-            if(MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+            if(MonoBasicLevel.levelManager.IsInActionState())
             {
                 // While the level manager's check is true the beam freezes in place and its timer
                 // stops counting down.

@@ -37,7 +37,7 @@ public class NPCManager
  
    public virtual void InitEquipmentNpcEffects()
    {
-      System.Int32[] spawnConfig = MonoBasicLevel.levelManager.GetProgressManager().GetNPCSpawnConfig();
+      System.Int32[] spawnConfig = MonoBasicLevel.levelManager.GetNpcManager().GetNPCSpawnConfig();
       int i = 0;
       while (i < spawnConfig.Length){
          AssetBundleDataV2.LoadAsset(NPCData.GetModelPath(spawnConfig[i]));
@@ -140,8 +140,8 @@ public class NPCManager
          i++;
       }
 	 
-      float minDistance = MonoBasicLevel.levelManager.GetLeftBorder() - LevelConstants.ReferenceWidth;
-      float maxDistance = MonoBasicLevel.levelManager.GetRightBorder() + LevelConstants.ReferenceWidth;
+      float minDistance = MonoBasicLevel.levelManager.GetLeftX() - LevelConstants.ReferenceWidth;
+      float maxDistance = MonoBasicLevel.levelManager.GetRightX() + LevelConstants.ReferenceWidth;
       bool hasNpcDestroyed = false;
       int n = 0;
       while (n < _npcList.Count)
@@ -149,7 +149,7 @@ public class NPCManager
          bool destroy = false;
          if (EntityClassifier.IsService(_npcList[n].GetNPCType(), EntityData.GROUP_ENEMY))
          {
-            if (UnityEngine.Vector3.Distance(MonoBasicLevel.levelManager.GetModel().GetPosition(), _npcList[n].GetPosition()) > NPC_60_Data.Ceiling || _npcList[n].GetPosition().x < minDistance || _npcList[n].GetPosition().x > maxDistance)
+            if (UnityEngine.Vector3.Distance(MonoBasicLevel.levelManager.GetPlayer().GetPosition(), _npcList[n].GetPosition()) > NPC_60_Data.Ceiling || _npcList[n].GetPosition().x < minDistance || _npcList[n].GetPosition().x > maxDistance)
             {
                destroy = true;
             }
@@ -201,14 +201,14 @@ public class NPCManager
       
       _npcGenerateLeftX += _npcGenerateShrinkVelocity * UnityEngine.Time.deltaTime;
       _npcGenerateRightX -= _npcGenerateShrinkVelocity * UnityEngine.Time.deltaTime;
-      UnityEngine.Vector3 pos = MonoBasicLevel.levelManager.GetModel().GetPosition();
+      UnityEngine.Vector3 pos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
       if (pos.x > _npcGenerateRightX){
          _npcGeneratorActive = false;
-         MonoBasicLevel.levelManager.GetProgressManager().GenerateAllRemainedNPC(true);
+         MonoBasicLevel.levelManager.GetNpcManager().GenerateAllRemainedNPC(true);
       }
       else if (pos.x < _npcGenerateLeftX){
          _npcGeneratorActive = false;
-         MonoBasicLevel.levelManager.GetProgressManager().GenerateAllRemainedNPC(false);
+         MonoBasicLevel.levelManager.GetNpcManager().GenerateAllRemainedNPC(false);
       }
    }
    
@@ -478,12 +478,12 @@ public class NPCManager
    private void ObstaclecheckSpawnCountChange(){
       if (_npcList.Count > 0){
          if (_npcList.Count < 4){
-            MonoBasicLevel.levelManager.GetModel().GetCameraController().ZoomInChangeCamera();
+            MonoBasicLevel.levelManager.GetPlayer().GetCameraController().ZoomInChangeCamera();
             return ;
          }
       }
       if (_npcList.Count > 5){
-         MonoBasicLevel.levelManager.GetModel().GetCameraController().ZoomOutResetCamera();
+         MonoBasicLevel.levelManager.GetPlayer().GetCameraController().ZoomOutResetCamera();
       }
    }
    
@@ -656,7 +656,7 @@ public class NPCManager
       {
          npc.SetActivated(true);
          npc.StopAttack();
-         npc.SetAttackTarget((Combat.IHitInfoProvider)MonoBasicLevel.levelManager.GetModel());
+         npc.SetAttackTarget((Combat.IHitInfoProvider)MonoBasicLevel.levelManager.GetPlayer());
       }
       
    }
@@ -770,7 +770,7 @@ public class NPCManager
       int hideCount = 5;
       int i = 0;
       while (i < _npcList.Count){
-         MonoBasicLevel.levelManager.GetStarManager().CalculateStarCount(_npcList[i].GetPosition());
+         MonoBasicLevel.levelManager.GetLevelScorer().CalculateStarCount(_npcList[i].GetPosition());
          if (hideCount > 0)
          {
             _npcList[i].hideEffect();

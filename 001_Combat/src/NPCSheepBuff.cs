@@ -91,7 +91,7 @@ public class NPCSheepBuff : BaseNPCBuff
 
 	public override void removeBuff()
 	{
-		MonoBasicLevel.levelManager.getParticle().instantiateParticle(_npc.getPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.getPosition());
 		// Attack mode is restored only for a living NPC.
 		if (!_npc.isDead())
 			_npc.changeAttackMode();

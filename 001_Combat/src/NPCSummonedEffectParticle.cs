@@ -45,7 +45,7 @@ public class NPCSummonedEffectParticle : BasePreAnimatedParticle
 			// merely because no flash is running.
 			if (!_fadeFlasher.IsFlashing() && _faded)
 			{
-				MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__nef6cbd2161eaea7943ce8693(ParticleData.ffx, this);
+				MonoBasicLevel.levelManager.GetParticleManager().__nef6cbd2161eaea7943ce8693(ParticleData.ffx, this);
 			}
 			_bounce.__ndbc1b4c900ffe48d575b5da5();
 		}

@@ -120,7 +120,7 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 			float num2 = (position.y = num);
 			Vector3 vector2 = (_dynamicObjTransform.position = position);
 			MonoBasicLevel.levelManager.GetParticleManager().SpawnExplosion(_dynamicObjTransform.position);
-			MonoBasicLevel.levelManager.GetCameraShaker().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 			{
 				_explodeSound.Play();
@@ -160,7 +160,7 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 		}
 		// Explosion audio is paused and resumed with the level pause; time != 0 distinguishes a
 		// paused clip from one that never started.
-		if (MonoBasicLevel.levelManager.IsPaused())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			if (_explodeSound.isPlaying)
 			{
@@ -212,7 +212,7 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 		// Example: at half range, damage is exactly midway between the two.
 		float num4 = 1f - num3 / NPCData.RangeL100;
 		num4 = ((!(num4 >= 0f)) ? 0f : num4);
-		int attackLevel = MonoBasicLevel.levelManager.GetDifficultyLevel();
+		int attackLevel = MonoBasicLevel.levelManager.GetDesignLevelIndex();
 		float num5 = NPCData.GetSightValue(attackLevel) + num4 * (NPCData.GetHpOffsetValue(attackLevel) - NPCData.GetSightValue(attackLevel));
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), num5, position.x - _dynamicObjTransform.position.x < 0f, true, 0f, 0f, 0, 0, 2, 2, 0, 1));
 	}

@@ -32,7 +32,7 @@ public class NPCTurnBuff : BaseNPCBuff
 		_npc.setActiveAttack();
 		// Switches the NPC to fight for the player, using the given HP and attack ratios.
 		_npc.setAttackNpcType(_hpRatio,_attackRatio);
-		_npcSummoned = MonoBasicLevel.levelManager.getParticle().getNPCSummonedEffectParticle(_npc.getTransform());
+		_npcSummoned = MonoBasicLevel.levelManager.GetParticleManager().getNPCSummonedEffectParticle(_npc.getTransform());
 		if (_npcSummoned != null)
 			_npcSummoned.GetTransform().localPosition = NPCData.GetHeadOffset(_npc.getNPCType());
 		if (!AudioGeneralLogicV2.IsSoundMuted())
@@ -59,7 +59,7 @@ public class NPCTurnBuff : BaseNPCBuff
 		if (_summonTimeLeft < 0)
 		{
 			//那时候是用玩家做的伤害,所以这里攻击对象换做玩家
-			BasicPlayer player = MonoBasicLevel.levelManager.getPlayer();
+			BasicPlayer player = MonoBasicLevel.levelManager.GetPlayer();
 			// The damage is credited to the player as attacker, and the direction is the opposite
 			// of the NPC's facing.
 			AttackData attackData = new AttackData(player,1,!_npc.isFacingLeft(),false,0,0,0,0,
@@ -95,10 +95,10 @@ public class NPCTurnBuff : BaseNPCBuff
 			{
 				_npcSummoned.GetTransform().parent = _npcSummoned.GetTransform().parent.parent;
 			}
-			MonoBasicLevel.levelManager.getParticle().removeEffect(ParticleData.summonLeftTime, _npcSummoned);
+			MonoBasicLevel.levelManager.GetParticleManager().removeEffect(ParticleData.summonLeftTime, _npcSummoned);
 			_npcSummoned = null;
 		}
-		MonoBasicLevel.levelManager.getParticle().instantiateParticle(_npc.getPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.getPosition());
 		AudioSource sourceSound = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound))).GetComponent(typeof(AudioSource)) as AudioSource;
 		sourceSound.loop = false;
 		if(!AudioGeneralLogicV2.IsSoundMuted())

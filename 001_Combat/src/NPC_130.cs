@@ -64,7 +64,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	[System.NonSerialized]
 	public static int ActFlashMode = 3;
 
-	public NPC_130(GameObject npcView, int HP, int HPMax, int monsterType, int species, List<int> HPChangeSrcList, List<int> HPChangeDamageKindList, List<int> HPChangeItemTypeList, List<int> HPChangeTroopTypeList, List<int> HPChangeInteractiveTypeList, bool notDieDramatically, bool staticOnly, int formationID) : base(npcView, HP, HPMax, monsterType, species, HPChangeSrcList, HPChangeDamageKindList, HPChangeItemTypeList, HPChangeTroopTypeList, HPChangeInteractiveTypeList, notDieDramatically, staticOnly, formationID) {}
+	public NPC_130(GameObject npcView, int HP, int HPMax, bool monsterType, int species, List<int> HPChangeSrcList, List<int> HPChangeDamageKindList, List<int> HPChangeItemTypeList, List<int> HPChangeTroopTypeList, List<int> HPChangeInteractiveTypeList, bool notDieDramatically, bool staticOnly, int formationID) : base(npcView, HP, HPMax, monsterType, species, HPChangeSrcList, HPChangeDamageKindList, HPChangeItemTypeList, HPChangeTroopTypeList, HPChangeInteractiveTypeList, notDieDramatically, staticOnly, formationID) {}
 
 	public override void ConfigureAnimations(){
 		hiq.wrapMode = WrapMode.Loop;
@@ -95,7 +95,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 		if(!loadFromFile){
 			_currentState = hjk;
 			_currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
-			__n2347f5a2b07e8617c56ff8a8();
+			PlayBornEffect();
 		}else{
 			_currentState = hjl;
 		}
@@ -210,7 +210,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 			if(_actParticleEmitter.emit){
 				_actParticleEmitter.emit = false;
 			}
-			__nddab094fcd1ca5f66239f6c3();
+			UpdateDie();
 			_currentStateTimeLeft -= Time.deltaTime;
 			if(_currentStateTimeLeft <= NPCData.ShadowTotalBlur){
 				if(!_dieFlasher.IsFlashing()){
@@ -234,20 +234,20 @@ public class NPC_130 : BaseNPC, IBoostStats{
 			if(__n38b8bc5c86db41a80615b2f4()){
 				target = _attackTarget.GetPosition();
 			}else if(__n653b3bb3e18ef84d5b1e8ff9()){
-				target = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377();
+				target = MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377();
 			}else{
 				// Three distance bands to the same point: under FarChaseDistance (500) the NPC
 				// heads away on each axis by up to 200; over NearWanderDistance (600) it heads
 				// straight toward it; between the two it wanders at random.
-				if(Vector3.Distance(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377(), _npcTransform.position) < FarChaseDistance){
-					__localXRaio = Mathf.Sign(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377().x - _npcTransform.position.x);
-					__localYRaio = Mathf.Sign(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377().y-_npcTransform.position.y);
-					__localZRaio = Mathf.Sign(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377().z - _npcTransform.position.z);
+				if(Vector3.Distance(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377(), _npcTransform.position) < FarChaseDistance){
+					__localXRaio = Mathf.Sign(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377().x - _npcTransform.position.x);
+					__localYRaio = Mathf.Sign(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377().y-_npcTransform.position.y);
+					__localZRaio = Mathf.Sign(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377().z - _npcTransform.position.z);
 					// Mathf.Sign returns 1 for a zero difference, so an axis already lined up
 					// still gets pushed in the negative direction.
 					_wanderTargetPos = new UnityEngine.Vector3(-Random.value * 200 * __localXRaio, -Random.value * 200 * __localYRaio, -Random.value * 200 * __localZRaio);
-				}else if(Vector3.Distance(MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377(), _npcTransform.position) > NearWanderDistance){
-					_wanderTargetPos = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n8f11b05da785e43e713d0377()-_npcTransform.position;
+				}else if(Vector3.Distance(MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377(), _npcTransform.position) > NearWanderDistance){
+					_wanderTargetPos = MonoBasicLevel.levelManager.GetPlayer().__n8f11b05da785e43e713d0377()-_npcTransform.position;
 				}else{
 					_wanderTimeLeft -= Time.deltaTime;
 					if(_wanderTimeLeft < 0){
@@ -269,7 +269,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 
 			// Only x is clamped to the map scope, with x as the minimum and y as the maximum; y
 			// and z stay unclamped.
-			UnityEngine.Vector2 mapMoveXScope = MonoBasicLevel.levelManager.__n57a811f1ed181bb2fd2786c1(GetPosition());
+			UnityEngine.Vector2 mapMoveXScope = MonoBasicLevel.levelManager.GetCameraBounds(GetPosition());
 			if(target.x > mapMoveXScope.y){
 				target.x = mapMoveXScope.y;
 			}else if(target.x < mapMoveXScope.x){
@@ -344,13 +344,13 @@ public class NPC_130 : BaseNPC, IBoostStats{
 		}
 	}
 
-	public override void ApplyKnockback(int retreatDistance, float retreatTheta){	
+	public override void TakeDamage(int retreatDistance, float retreatTheta){	
 		if(HitPoints.__n2b4c342f5433ebe591a1da77()){
 			return;
 		}else{
 			// The knockback distance is scaled by the resistance factors and then cast to int, so
 			// small pushes can drop to zero.
-			retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(), __n5ed9f33e4b004682e03bed14())));
+			retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), __n5ed9f33e4b004682e03bed14())));
 
 			// Knockback interrupts a charge-up by forcing hjl, but a dying NPC keeps its state.
 			// Retreat distance builds up across hits until UpdateRetreat uses it.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using System;
@@ -7,6 +8,12 @@ using UnityScript.Lang;
 [Serializable]
 public class NPC_140 : BaseNPCG
 {
+	public NPC_140(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+	{
+	}
+
 	[NonSerialized]
 	protected static int PullStateId = (BaseNPCG.ThirdDerivedState + 1);
 
@@ -64,7 +71,7 @@ public class NPC_140 : BaseNPCG
 
 	protected string PULL_ANI_NAME;
 
-	protected override  void InitializeState(bool fakeAttack)
+	protected override  void ResetState(bool fakeAttack)
 	{
 		_speedX = 0;
 		_speedZ = 0;
@@ -80,7 +87,7 @@ public class NPC_140 : BaseNPCG
 		{
 			_currentState = STATE__BORN;
 			_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE__BORN];
-			InitializeBorn();
+			PlayBornEffect();
 			PlaySound(-1);
 		}
 		else
@@ -94,7 +101,7 @@ public class NPC_140 : BaseNPCG
 		_pullCDTimeLeft = BORN_CD_TIME;
 	}
 
-	protected override  void UpdateAnimation()
+	protected override  void __n7a53cc5deb60512f3dacacc7()
 	{
 		if (IsFrozen())
 		{
@@ -212,7 +219,7 @@ public class NPC_140 : BaseNPCG
 			{
 				if (!HasSheepBuff())
 				{
-					if (CanAttackTarget() && _attackCDTimeLeft < 0)
+					if (CanStartAttack() && _attackCDTimeLeft < 0)
 					{
 						_currentState = STATE__PAUSE;
 						_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE__PAUSE];
@@ -248,7 +255,7 @@ public class NPC_140 : BaseNPCG
 						// a 3 s state is 1.2 s.
 						int i = (int)stateInfo.normalizedTime;
 						float nCurTime = (stateInfo.normalizedTime - i) * STATE_TIME_INTERVAL[PullStateId];
-						if (CanAttackTarget() && _attackCDTimeLeft < 0)
+						if (CanStartAttack() && _attackCDTimeLeft < 0)
 						{
 							_currentState = STATE__PAUSE;
 							_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE__PAUSE];
@@ -357,7 +364,7 @@ public class NPC_140 : BaseNPCG
 		}
 		else if (nState == STATE__DIE)
 		{
-			UpdateDying();
+			UpdateDie();
 			_currentStateTimeLeft -= Time.deltaTime;
 			if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur)
 			{
@@ -432,7 +439,7 @@ public class NPC_140 : BaseNPCG
 			{
 				TriggerAttackEffect();
 				ApplyAttack();
-				ResetAttack();
+				ResetAttackFlags();
 				_attackTriggered = false;
 				_attackCurrentTime = 0;
 				_attackCDTimeLeft = ATTACK_CD_TIME;
@@ -467,11 +474,11 @@ public class NPC_140 : BaseNPCG
 		{
 			if (IsCharmed())
 			{
-				targetPosition = MonoBasicLevel.levelManager.GetMainPlayer().GetPosition();
+				targetPosition = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 			}
 			else
 			{
-				targetPosition = MonoBasicLevel.levelManager.GetMainPlayer().GetPosition();
+				targetPosition = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 			}
 		}
 		if (HasSheepBuff())
@@ -490,7 +497,7 @@ public class NPC_140 : BaseNPCG
 		int nHarmValue = value;
 		if (!_HP.IsDepleted())
 		{
-			nHarmValue = (int)(nHarmValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetStageIndex(), GetNpcLevel())));
+			nHarmValue = (int)(nHarmValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcLevel())));
 			// During a pull the enemy does not take knockback or lose its attack windup.
 			if (_currentState != STATE__DIE && _currentState != PullStateId)
 			{
@@ -498,7 +505,7 @@ public class NPC_140 : BaseNPCG
 				if (_attackTriggered)
 				{
 					_attackTriggered = false;
-					ResetAttack();
+					ResetAttackFlags();
 				}
 				_retreatDistanceX += nHarmValue * Mathf.Cos(attackAngleZ);
 				_retreatDistanceZ += nHarmValue * Mathf.Sin(attackAngleZ);
@@ -512,17 +519,17 @@ public class NPC_140 : BaseNPCG
 		InteractiveManager.ApplyInteraction(this, _attackTarget as Combat.IAttackerUnit, new int[] { InteractiveManager.Tag01, InteractiveManager.Tag12, InteractiveManager.Tag29, InteractiveManager.Tag30, InteractiveManager.Tag31, InteractiveManager.Tag33, InteractiveManager.Tag41 });
 	}
 
-	public override  bool CanAttackTarget()
+	public override  bool CanStartAttack()
 	{
-		return base.CanAttackTarget();
+		return base.CanStartAttack();
 	}
 
-	public override  void ResetAttack()
+	public override  void ResetAttackFlags()
 	{
-		base.ResetAttack();
+		base.ResetAttackFlags();
 	}
 
-	public override  void OnDeath(bool passive, bool hitByItem)
+	protected override  void HandleDeath(bool passive, bool hitByItem)
 	{
 		// On death a pull still in progress is cancelled, so the player is not left being dragged.
 		if (_currentState == PullStateId)
@@ -540,7 +547,7 @@ public class NPC_140 : BaseNPCG
 			UnityEngine.Object.Destroy(_chains);
 			_chains = null;
 		}
-		base.OnDeath(passive, hitByItem);
+		base.HandleDeath(passive, hitByItem);
 		if (!IsBusy())
 		{
 			float dieRandomRatio = UnityEngine.Random.value;

@@ -4,6 +4,12 @@ using System.Collections.Generic;
 [System.Serializable]
 public class NPC_300 : BaseBoss, Combat.ISpeedPair
 {
+  public NPC_300(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+  	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+  	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID, MonoBasicLevel.levelManager.GetDesignLevelIndex())
+  {
+  }
+
   protected int NPC_TYPE = (0);
   int _defaultRenderQueue = (0);
 
@@ -117,7 +123,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   /// Spawned bosses skip the idle and born phase and go straight to MoveState; others start idle
   /// for the configured idle interval and play the born sound.
   /// </summary>
-  protected override void Initialize(bool isSpawned) {
+  protected override void ResetState(bool isSpawned) {
     _speedX = (0);
     _speedZ = (0);
     // Reads the first material's render queue, so the view must have a Renderer child with at
@@ -222,7 +228,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
         _bossAnimator.StopPlayback();
         _isPlayBack = (false);
         _bossAnimator.SetInteger(("State"), (BaseBoss.DyingState));
-        MonoBasicLevel.levelManager.GetCameraShaker().Shake(((float)0), ((float)0));
+        MonoBasicLevel.levelManager.GetMainCamera().Shake(((float)0), ((float)0));
         ((BaseNPC)this).StopSound((LaserActionId));
       }
     } else if ((stateHash) == UnityEngine.Animator.StringToHash(("BaseLayer.NPC_300Spear"))) {
@@ -264,7 +270,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   /// effect; with the sheep buff, or when idle, damage goes through. Hits on a boss with empty hit
   /// points are dropped.
   /// </summary>
-  protected override void TakeDamage(bool isCritical, float damage, int attackType, int knockdown, int stun, int direction, int comboId, BasicPlayer attacker) {
+  protected override void ApplyHit(bool isCritical, float damage, int attackType, int knockdown, int stun, int direction, int comboId, BasicPlayer attacker) {
     if (HitPoints.IsEmpty()) {
     } else {
       bool notSheep = !(((BaseNPC)this).HasSheepBuff());
@@ -275,7 +281,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
       if ((notSheep) && (shielded)) {
         PlayShieldEffect();
       } else
-        base.TakeDamage(isCritical, damage, attackType, knockdown, stun, direction, comboId, attacker);
+        base.ApplyHit(isCritical, damage, attackType, knockdown, stun, direction, comboId, attacker);
     }
   }
   public virtual void OnAttacked(bool isCritical, float damage, int attackType, float force, BasicPlayer attacker) {
@@ -357,7 +363,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
       positionZ = (_npcTransform.position.z);
     }
     // Damage and stun are truncated to int when the bullet is spawned.
-    NPC300Bullet bullet = (MonoBasicLevel.levelManager.GetBulletManager().SpawnNpc300Bullet((positionX), (positionY), (positionZ), (BulletSpeed), ((int)(damage)), ((int)(stun)), BulletRadius, BulletLifeTime, (BaseNPC)(this), (_runtimeID)));
+    NPC300Bullet bullet = (MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateBullet300((positionX), (positionY), (positionZ), (BulletSpeed), ((int)(damage)), ((int)(stun)), BulletRadius, BulletLifeTime, (BaseNPC)(this), (_runtimeID)));
     _gunFirer.Fire((positionX), _npcTransform.position.y + (positionY), (positionZ), (((BaseNPC)this).IsPlayer()));
     ((BaseNPC)this).PlaySound((FireShotActionId));
   }
@@ -366,7 +372,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
       _bossLaser = (MonoBasicLevel.levelManager.GetParticleManager().SpawnBossLaser((_npcTransform.position + new UnityEngine.Vector3((-NPC_300_Data.LASER_FIRE_POSITION.x), NPC_300_Data.LASER_FIRE_POSITION.y, ((float)0.01f))), ((BaseNPC)this).IsPlayer(), (Combat.IAttackerUnit)(this)));
     else
       _bossLaser = (MonoBasicLevel.levelManager.GetParticleManager().SpawnBossLaser((_npcTransform.position + new UnityEngine.Vector3((NPC_300_Data.LASER_FIRE_POSITION.x), NPC_300_Data.LASER_FIRE_POSITION.y, ((float)0.01f))), ((BaseNPC)this).IsPlayer(), (Combat.IAttackerUnit)(this)));
-    MonoBasicLevel.levelManager.GetCameraShaker().Shake((CAMERA_SHAKE_TIME), (CAMERA_SHAKE_RANGE));
+    MonoBasicLevel.levelManager.GetMainCamera().Shake((CAMERA_SHAKE_TIME), (CAMERA_SHAKE_RANGE));
   }
   public virtual void SearchClawTargets() {
     // Targets are picked by facing, so only units on the side the boss faces are searched.
@@ -421,7 +427,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   /// Damage and stun are chosen by the current action; any other action gives 0 damage with claw
   /// stun. The angle is measured on the x-z ground plane toward the target.
   /// </summary>
-  public override AttackData CreateAttackData(Combat.IAttackerUnit target) {
+  public override AttackData BuildAttackData(Combat.IAttackerUnit target) {
     float damage = ((float)(0));
     int knockType = ((int)(0));
     float stun = (ClawStun);
@@ -467,7 +473,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   /// <summary>
   /// Returns a live laser to the particle pool on death so the beam does not outlive the boss.
   /// </summary>
-  public override void HandleDeath(bool isExecuted, bool isSilent) {
+  protected override void HandleDeath(bool isExecuted, bool isSilent) {
     base.HandleDeath(isExecuted, isSilent);
     if ((_bossLaser) != (null)) {
       MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle((ParticleData.PA_BOSS_LASER), ((BaseParticle)_bossLaser));

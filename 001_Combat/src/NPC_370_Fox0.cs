@@ -1,10 +1,17 @@
 using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
+using System.Collections.Generic;
 
 [Serializable]
 public class NPC_370_Fox0 : BaseWorldBoss
 {
+    public NPC_370_Fox0(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+    	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+    	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID, MonoBasicLevel.levelManager.GetDesignLevelIndex())
+    {
+    }
+
     protected int NPC_TYPE;
     protected float _flapEyeLeftTime;
     protected float DEFULT_ANI_PLAY_SPEED;
@@ -67,7 +74,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
     [NonSerialized]
     protected static int FlameAttackState = 7;
 
-    protected override void InitializeBoss(bool a)
+    protected override void ResetState(bool a)
     {
         _speedX = 0;
         _speedZ = 0;
@@ -122,7 +129,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
     {
         if (!RuntimeServices.EqualityOperator(_attackTarget, null) && ((object)_attackTarget as Combat.IAttackerUnit).IsDead() && EntityClassifier.gzl(((object)_attackTarget as Combat.IAttackerUnit).GetClass(), EntityData.gzv))
             return;
-        _attackTarget = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f();
+        _attackTarget = MonoBasicLevel.levelManager.GetPlayer();
     }
 
     protected override void UpdateSpecialBehavior()
@@ -292,7 +299,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
         float attractSpeed = !IsPlayer() ? _firePillarAngleSpeed.value : -_firePillarAngleSpeed.value;
         Vector3 attractPos = NPC_370_Fox0.FirePillarSpawnOffset;
         attractPos.x *= !IsPlayer() ? 1 : -1;
-        _firePillar = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nf25a3ecbac0116fdbb747757(attractPos, _pullTime.value, _minPullScale.value, _maxPullScale.value, _firePillarAttackValue.value, _firePillarMaxAngle.value, attractSpeed, _firePillarRetreatDistance.value, _firePillarCurrentHPAttackRatio.value, this, _firePillarCenterPower.value, GetHitForce());
+        _firePillar = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateNPC370FirePillar(attractPos, _pullTime.value, _minPullScale.value, _maxPullScale.value, _firePillarAttackValue.value, _firePillarMaxAngle.value, attractSpeed, _firePillarRetreatDistance.value, _firePillarCurrentHPAttackRatio.value, this, _firePillarCenterPower.value, GetHitForce());
         __n39cc92c170c478c2de707cba(PillarState);
     }
 
@@ -324,7 +331,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
             gameObject.transform.position = new Vector3(transform.position.x + (!IsPlayer() ? -r.x : r.x), transform.position.y + r.y, transform.position.z + r.z);
         }
         a = new SceneWindObject(gameObject);
-        MonoBasicLevel.levelManager.__n3ff9292ba5f21031dff50cc2().__n36a9e7f1c95b82ffb99743e0(a);
+        MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(a);
     }
 
     public override void OnReset()
@@ -337,7 +344,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
 
     public virtual void ApplyKnockback(float a)
     {
-        MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(a, 5f);
+        MonoBasicLevel.levelManager.GetMainCamera().Shake(a, 5f);
         _faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA2);
     }
 
@@ -350,18 +357,18 @@ public class NPC_370_Fox0 : BaseWorldBoss
     {
         // The stone spawns at the midpoint of the two x bounds and the two z bounds from the level
         // manager, with z raised by StoneOffsetZ (60).
-        MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n8655173af1ec080de2dae0c6(this, (MonoBasicLevel.levelManager.__n4a095b18e3bbcbddb68389e0() + MonoBasicLevel.levelManager.__nf9535535516e208e35e9c0e7()) / 2, (MonoBasicLevel.levelManager.__n4e354948009000152409650b() + MonoBasicLevel.levelManager.__nd26b715881de3752c4e857a1()) / 2 + NPC_370_Fox0.StoneOffsetZ, _stoneExistTime.value, _stoneBeHitMaxValue.value, _stoneMaxHP.value, _stoneCurrentHPAttackRatio.value, _stoneRetreatDistance.value, _stoneBeHitIntervalTime.value);
+        MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370Stone(this, (MonoBasicLevel.levelManager.GetLeftX() + MonoBasicLevel.levelManager.GetRightX()) / 2, (MonoBasicLevel.levelManager.GetLowerZ() + MonoBasicLevel.levelManager.GetUpperZ()) / 2 + NPC_370_Fox0.StoneOffsetZ, _stoneExistTime.value, _stoneBeHitMaxValue.value, _stoneMaxHP.value, _stoneCurrentHPAttackRatio.value, _stoneRetreatDistance.value, _stoneBeHitIntervalTime.value);
     }
 
     public virtual void FireBlastAttack()
     {
-        NPC370FireBlast npC370FireBlast = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n5ef358b2b0d9ec7733f53e68(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, _fireBlastRetreatDistance.value, this, GetHitForce());
+        NPC370FireBlast npC370FireBlast = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370FireBlast(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, _fireBlastRetreatDistance.value, this, GetHitForce());
         __n39cc92c170c478c2de707cba(FireAttackState);
     }
 
     public virtual void FireBallAttack()
     {
-        NPC370FireBall npC370FireBall = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__nee9040f65c341855e070ff43(this, GetClawPosition().x + NPC_370_Fox0.FireBallOffsetX, GetClawPosition().z + NPC_370_Fox0.FireBallOffsetZ, _fireBallAttackValue.value, _fireBallMaxHPAttackRatio.value, _fireBallSpeed.value, _fireBallAttackRange.value, _fireBallTime.value);
+        NPC370FireBall npC370FireBall = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370FireBall(this, GetClawPosition().x + NPC_370_Fox0.FireBallOffsetX, GetClawPosition().z + NPC_370_Fox0.FireBallOffsetZ, _fireBallAttackValue.value, _fireBallMaxHPAttackRatio.value, _fireBallSpeed.value, _fireBallAttackRange.value, _fireBallTime.value);
         __n39cc92c170c478c2de707cba(FireAttackState);
     }
 
@@ -390,6 +397,6 @@ public class NPC_370_Fox0 : BaseWorldBoss
         // The input is expected as "value_x_y_z", with four float parts split on underscore; fewer
         // parts throw an index error and non-numbers throw a parse error.
         string[] strArray = a.Split("_"[0]);
-        MonoBasicLevel.levelManager.__n3ff9292ba5f21031dff50cc2().__n084fed08b978af4d7d196a74(float.Parse(strArray[0]), new Vector3(float.Parse(strArray[1]), float.Parse(strArray[2]), float.Parse(strArray[3])));
+        MonoBasicLevel.levelManager.GetParticleManager().__n084fed08b978af4d7d196a74(float.Parse(strArray[0]), new Vector3(float.Parse(strArray[1]), float.Parse(strArray[2]), float.Parse(strArray[3])));
     }
 }

@@ -20,7 +20,7 @@ public class NPC_370_Fox0_AI : BaseBossAI
     public NPC_370_Fox0_AI(BaseBoss a)
         : base(a)
     {
-        int mapDifficulty = MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a();
+        int mapDifficulty = MonoBasicLevel.levelManager.GetDesignLevelIndex();
         _skills = new Dictionary<int, BaseBossSkill>();
         // The last argument is a per-skill action time in seconds, which TryCastSkill adds to the
         // shared cooldown.

@@ -1,8 +1,15 @@
 using Combat;
 using UnityEngine;
+using System.Collections.Generic;
 
 [System.Serializable]
 public class NPC_370_Fox1 : BaseWorldBoss {
+  public NPC_370_Fox1(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+  	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+  	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID, MonoBasicLevel.levelManager.GetDesignLevelIndex())
+  {
+  }
+
   protected int NPC_TYPE = 370;
   protected float DEFULT_ANI_PLAY_SPEED = 1f;
 
@@ -38,7 +45,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   [System.NonSerialized] protected static int FireState = 5;
 
   // Initialize.
-  protected override void Setup(bool isBorn) {
+  protected override void ResetState(bool isBorn) {
     _speedX = 0;
     _speedZ = 0;
     _retreatDistanceX = 0;
@@ -139,7 +146,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
         }
       }
     }
-    _attackTarget = MonoBasicLevel.levelManager.GetStrongestPlayer();
+    _attackTarget = MonoBasicLevel.levelManager.GetPlayer();
   }
 
   // Load sounds.
@@ -258,22 +265,22 @@ public class NPC_370_Fox1 : BaseWorldBoss {
 
   // Interfaces for animation events.
 
-  public virtual void ShakeScreen(float moveDistance) => MonoBasicLevel.levelManager.GetNPCBattleCameraController()
-      .SetEarShakeData(moveDistance, 5f);
+  public virtual void ShakeScreen(float moveDistance) => MonoBasicLevel.levelManager.GetMainCamera()
+      .Shake(moveDistance, 5f);
 
   public virtual void ClawAttackAt(int tag) => ClawAttack(tag);
 
   public virtual void OnSkill1Cast() {
-    NPC370FireBlast fireblast = MonoBasicLevel.levelManager.GetNPCAttackManager().
-        AddNPC370FireBlast(GetClawTargetPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, 
+    NPC370FireBlast fireblast = MonoBasicLevel.levelManager.GetDynamicObjectManager().
+        SpawnNpc370FireBlast(GetClawTargetPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, 
         _fireBlastRetreatDistance.value, this, (((BaseNPC) this)).GetHitForce());
 
     (((BaseNPC) this)).SubAttackTimes(FireState);
   }
 
   public virtual void FireBall() {
-    NPC370FireBall fireball = MonoBasicLevel.levelManager.GetNPCAttackManager().
-        AddNPC370FireBall(this, GetClawTargetPosition().x + FireBallOffsetX, GetClawTargetPosition().z + 
+    NPC370FireBall fireball = MonoBasicLevel.levelManager.GetDynamicObjectManager().
+        SpawnNpc370FireBall(this, GetClawTargetPosition().x + FireBallOffsetX, GetClawTargetPosition().z + 
         FireBallOffsetZ, _fireBallAttackValue.value, _fireBallMaxHPAttackRatio.value, _fireBallSpeed.value,
         _fireBallAttackRange.value, _fireBallTime.value);
 

@@ -12,7 +12,7 @@ public class NPC_370_Fox1_AI : BaseBossAI {
   
   // Constructor.
   public NPC_370_Fox1_AI(BaseBoss boss) : base(boss) {
-    int level = MonoBasicLevel.levelManager.GetCurrentLevel();
+    int level = MonoBasicLevel.levelManager.GetDesignLevelIndex();
     _skills = new Dictionary<int, BaseBossSkill>();
     _skills.Add(NPC_370_Fox1_Data.ClawStateId, new NPC_370_Fox_Claw(boss, NPC_370_Fox1_Data.ClawStateId, NPC_370_Fox1_Data.GetSkillClaw1Cd(level), NPC_370_Fox1_Data.GetSkillClaw1StartCd(level), 1.2f));
     _skills.Add(NPC_370_Fox1_Data.FireBallStateId, new NPC_370_Fox_Claw(boss, NPC_370_Fox1_Data.FireBallStateId, NPC_370_Fox1_Data.GetSkillClaw2Cd(level), NPC_370_Fox1_Data.GetSkillClaw2StartCd(level), 1.2f));

@@ -9,6 +9,12 @@ using UnityScript.Lang;
 [Serializable]
 public class NPC_370_Fox2 : BaseWorldBoss
 {
+	public NPC_370_Fox2(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID, MonoBasicLevel.levelManager.GetDesignLevelIndex())
+	{
+	}
+
 	protected int NPC_TYPE;
 
 	protected float DEFULT_ANI_PLAY_SPEED;
@@ -148,7 +154,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 	[NonSerialized]
 	protected static int SealState = 8;
 
-	protected override void SetupState(bool fromBornAnimation)
+	protected override void ResetState(bool fromBornAnimation)
 	{
 		_speedX = 0;
 		_speedZ = 0;
@@ -206,7 +212,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		{
 			return;
 		}
-		_attackTarget = MonoBasicLevel.levelManager.GetValidPlayer();
+		_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 	}
 
 	protected override void UpdateSpecialBehavior()
@@ -303,7 +309,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 			transform2.position = new UnityEngine.Vector3(num + num2, transform.position.y + localPosition.y, transform.position.z + localPosition.z);
 		}
 		particle = new SceneWindObject(gameObject);
-		MonoBasicLevel.levelManager.GetEffectManager().AddSceneObject(particle);
+		MonoBasicLevel.levelManager.GetParticleManager().AddSceneObject(particle);
 	}
 
 	protected virtual void LoadSoundEffects()
@@ -430,7 +436,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// Mirrors the pillar origin with facing, so x is 150 or -150 while y and z stay at -15 and
 		// 0. The angular speed sign is flipped with facing in the same way.
 		center.x *= (float)((!FaceRight()) ? 1 : (-1));
-		_firePillar = MonoBasicLevel.levelManager.GetCurrentScene().CreateFirePillar(center, _pullTime.value, _minPullScale.value, _maxPullScale.value, _firePillarAttackValue.value, _firePillarMaxAngle.value, num, _firePillarRetreatDistance.value, _firePillarCurrentHPAttackRatio.value, this, _firePillarCenterPower.value, GetCampId());
+		_firePillar = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateNPC370FirePillar(center, _pullTime.value, _minPullScale.value, _maxPullScale.value, _firePillarAttackValue.value, _firePillarMaxAngle.value, num, _firePillarRetreatDistance.value, _firePillarCurrentHPAttackRatio.value, this, _firePillarCenterPower.value, GetCampId());
 		PlaySoundC(FirePillarState);
 	}
 
@@ -502,19 +508,19 @@ public class NPC_370_Fox2 : BaseWorldBoss
 				UnityEngine.Vector3 position = item;
 				// Burst positions are offsets from GetClawPosition. Outside a claw hit, that is
 				// the boss body position.
-				NPC370EarthBurst item2 = MonoBasicLevel.levelManager.GetCurrentScene().CreateEarthBurst(GetClawPosition() + position, _earthBurstAttackValue.value, _earthBurstAttackRange.value, born_height, _earthBurstRetreatDistance.value, GetCampId());
+				NPC370EarthBurst item2 = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370EarthBurst(GetClawPosition() + position, _earthBurstAttackValue.value, _earthBurstAttackRange.value, born_height, _earthBurstRetreatDistance.value, GetCampId());
 				_earthBurst.Add(item2);
 			}
 			_earthBurstIterate++;
 		}
 		// The camera shakes on every frame while a wave is armed, not only on frames that spawn a
 		// burst.
-		MonoBasicLevel.levelManager.GetEventManager().ExecuteCameraShake(EARTH_BURST_CAMERA_SHAKE_TIME, EARTH_BURST_CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(EARTH_BURST_CAMERA_SHAKE_TIME, EARTH_BURST_CAMERA_SHAKE_RANGE);
 	}
 
 	public virtual void ShakeCamera(float shakeTime)
 	{
-		MonoBasicLevel.levelManager.GetEventManager().ExecuteCameraShake(shakeTime, 10f);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(shakeTime, 10f);
 	}
 
 	public virtual void StartClaw(int clawingTag)
@@ -524,7 +530,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 
 	public virtual void DoFireBlast()
 	{
-		NPC370FireBlast nPC370FireBlast = MonoBasicLevel.levelManager.GetCurrentScene().CreateFireBlast(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, _fireBlastRetreatDistance.value, this, GetCampId());
+		NPC370FireBlast nPC370FireBlast = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370FireBlast(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, _fireBlastRetreatDistance.value, this, GetCampId());
 		PlaySoundC(FireAttackState);
 	}
 
@@ -553,16 +559,16 @@ public class NPC_370_Fox2 : BaseWorldBoss
 	public virtual void CreateImprisonArea()
 	{
 		// The seal is centred on the middle of the level bounds, not on the boss or the player.
-		float num = (MonoBasicLevel.levelManager.GetLevelMaxBoundaryX() + MonoBasicLevel.levelManager.GetLevelMinBoundaryX()) / 2f;
-		float num2 = (MonoBasicLevel.levelManager.GetLevelMaxBoundaryZ() + MonoBasicLevel.levelManager.GetLevelMinBoundaryZ()) / 2f;
-		NPC370ImprisonArea nPC370ImprisonArea = MonoBasicLevel.levelManager.GetCurrentScene().CreateImprisonArea(num, num2, _sealMinRadius.value, _sealMaxRadius.value, _sealShrinkSpeed.value, _imprisonTime.value, this, GetCampId());
+		float num = (MonoBasicLevel.levelManager.GetRightX() + MonoBasicLevel.levelManager.GetLeftX()) / 2f;
+		float num2 = (MonoBasicLevel.levelManager.GetUpperZ() + MonoBasicLevel.levelManager.GetLowerZ()) / 2f;
+		NPC370ImprisonArea nPC370ImprisonArea = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370ImprisonArea(num, num2, _sealMinRadius.value, _sealMaxRadius.value, _sealShrinkSpeed.value, _imprisonTime.value, this, GetCampId());
 	}
 
 	public virtual void FireFireBall()
 	{
 		// The fireball starts 350 units toward -x and 10 toward +z from the claw position, and
 		// this offset does not flip with facing.
-		NPC370FireBall nPC370FireBall = MonoBasicLevel.levelManager.GetCurrentScene().CreateFireBall(this, GetClawPosition().x + (float)FireBallOffsetX, GetClawPosition().z + (float)FireBallOffsetZ, _fireBallAttackValue.value, _fireBallMaxHPAttackRatio.value, _fireBallSpeed.value, _fireBallAttackRange.value, _fireBallTime.value);
+		NPC370FireBall nPC370FireBall = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370FireBall(this, GetClawPosition().x + (float)FireBallOffsetX, GetClawPosition().z + (float)FireBallOffsetZ, _fireBallAttackValue.value, _fireBallMaxHPAttackRatio.value, _fireBallSpeed.value, _fireBallAttackRange.value, _fireBallTime.value);
 		PlaySoundC(FireAttackState);
 	}
 
@@ -570,7 +576,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 	{
 		// The stone x uses the stage bounds while z uses the level bounds, and StoneHeightOffset
 		// (60) is added to z.
-		NPC370Stone nPC370Stone = MonoBasicLevel.levelManager.GetCurrentScene().CreateStone(this, (MonoBasicLevel.levelManager.GetStageMaxBoundaryX() + MonoBasicLevel.levelManager.GetStageMinBoundaryX()) / 2f, (MonoBasicLevel.levelManager.GetLevelMaxBoundaryZ() + MonoBasicLevel.levelManager.GetLevelMinBoundaryZ()) / 2f + StoneHeightOffset, _stoneExistTime.value, _stoneBeHitMaxValue.value, _stoneMaxHP.value, _stoneCurrentHPAttackRatio.value, _stoneRetreatDistance.value, _stoneBeHitIntervalTime.value);
+		NPC370Stone nPC370Stone = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370Stone(this, (MonoBasicLevel.levelManager.GetRightX() + MonoBasicLevel.levelManager.GetLeftX()) / 2f, (MonoBasicLevel.levelManager.GetUpperZ() + MonoBasicLevel.levelManager.GetLowerZ()) / 2f + StoneHeightOffset, _stoneExistTime.value, _stoneBeHitMaxValue.value, _stoneMaxHP.value, _stoneCurrentHPAttackRatio.value, _stoneRetreatDistance.value, _stoneBeHitIntervalTime.value);
 	}
 
 	public virtual void Delegate_DoEarthBurst()
@@ -588,7 +594,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// Expects the form "id_x_y_z". Fewer than four parts, or text that is not a number, makes
 		// this throw.
 		string[] array = param.Split('_');
-		MonoBasicLevel.levelManager.GetEffectManager().SpawnEffect(float.Parse(array[0]), new UnityEngine.Vector3(float.Parse(array[1]), float.Parse(array[2]), float.Parse(array[3])));
+		MonoBasicLevel.levelManager.GetParticleManager().SpawnEffect(float.Parse(array[0]), new UnityEngine.Vector3(float.Parse(array[1]), float.Parse(array[2]), float.Parse(array[3])));
 	}
 
 	public virtual void ChangeState(int stateId)

@@ -7,6 +7,12 @@ using UnityEngine;
 [Serializable]
 public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 {
+	public NPC_370_Girl(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID, MonoBasicLevel.levelManager.GetDesignLevelIndex())
+	{
+	}
+
 	protected int NPC_TYPE;
 
 	protected float _flapEyeLeftTime;
@@ -125,7 +131,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		this._soundList.Add(component4);
 	}
 
-	protected override void InitializeBoss(bool bBirthDirectly)
+	protected override void ResetState(bool bBirthDirectly)
 	{
 		this._speedX = 0;
 		this._speedZ = 0;
@@ -175,7 +181,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 	{
 	}
 
-	public override void UpdateRetreat()
+	protected override void UpdateRetreat()
 	{
 	}
 
@@ -340,7 +346,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 				}
 			}
 		}
-		this._attackTarget = MonoBasicLevel.levelManager.FindAttackTarget();
+		this._attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 	}
 
 	public virtual void FaceAttackTarget()
@@ -447,7 +453,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		this._attackTempID = 0;
 		// The line is shown before SetPosition, so ShowStrikeLine still reads the old position as
 		// the start of the dash.
-		Vector3 vector = MonoBasicLevel.levelManager.ClampToLevel(targetPosition);
+		Vector3 vector = MonoBasicLevel.levelManager.ClampPosition(targetPosition);
 		npc_370_Girl.ShowStrikeLine(vector);
 		this.SetPosition(vector);
 	}
@@ -578,7 +584,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		// hold its target.
 		NPC_370_Girl_Strike npc_370_Girl_Strike = (this._bossAI as NPC_370_Girl_AI).GetSkill(NPC_370_Girl_Data.State5) as NPC_370_Girl_Strike;
 		this.StrikeTo(npc_370_Girl_Strike.GetTargetPosition());
-		MonoBasicLevel.levelManager.GetCameraController().Shake(0.2f, 5f);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(0.2f, 5f);
 	}
 
 	public virtual void OnNormalAttack()
@@ -645,7 +651,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 
 	public virtual void LaunchWaves()
 	{
-		MonoBasicLevel.levelManager.GetCameraController().Shake(this.WAVE_CAMERA_SHAKE_TIME, this.WAVE_CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(this.WAVE_CAMERA_SHAKE_TIME, this.WAVE_CAMERA_SHAKE_RANGE);
 		// Spacing between neighbouring waves, so the fan runs from +_waveMaxAngle down to
 		// -_waveMaxAngle. Example: max angle 30 and 5 waves gives 60/4 = 15, so the angles are 30,
 		// 15, 0, -15, -30. With _waveNum of 1 the divisor is zero and the step is not a finite
@@ -661,7 +667,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 			// The first wave uses the full positive angle and each later one steps down by the
 			// same spacing, so the last wave ends at the negative maximum.
 			float angle = (float)this._waveMaxAngle.value - (float)num2 * num;
-			MonoBasicLevel.levelManager.GetBulletManager().CreateWave(this.GetPosition(), num3, speed, angle, this._waveAttackValue.value, this._waveRange.value, this._waveRetreatDistance.value, this._waveCurrentHPAttackRatio.value, this, this.GetHitForce());
+			MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370SwordWave(this.GetPosition(), num3, speed, angle, this._waveAttackValue.value, this._waveRange.value, this._waveRetreatDistance.value, this._waveCurrentHPAttackRatio.value, this, this.GetHitForce());
 			num2++;
 		}
 	}
@@ -670,9 +676,9 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 	{
 		// The seal is always centred on the middle of the level bounds, not on the boss or its
 		// target.
-		float positionX = (MonoBasicLevel.levelManager.GetMinX() + MonoBasicLevel.levelManager.GetMaxX()) / 2f;
-		float positionZ = (MonoBasicLevel.levelManager.GetMinZ() + MonoBasicLevel.levelManager.GetMaxZ()) / 2f;
-		MonoBasicLevel.levelManager.GetBulletManager().CreateSeal(positionX, positionZ, this._sealMinRadius.value, this._sealMaxRadius.value, this._sealShrinkSpeed.value, this._imprisonTime.value, this, this.GetHitForce());
+		float positionX = (MonoBasicLevel.levelManager.GetLeftX() + MonoBasicLevel.levelManager.GetRightX()) / 2f;
+		float positionZ = (MonoBasicLevel.levelManager.GetLowerZ() + MonoBasicLevel.levelManager.GetUpperZ()) / 2f;
+		MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370ImprisonArea(positionX, positionZ, this._sealMinRadius.value, this._sealMaxRadius.value, this._sealShrinkSpeed.value, this._imprisonTime.value, this, this.GetHitForce());
 	}
 
 	public virtual void ShowStrikeLight()

@@ -29,13 +29,13 @@ protected float CAMERA_SHAKE_RANGE = 2.5f;
 
 protected float EXPLODE_ATTACK_RADIUS = 100f;
 
-	public NPC_50(GameObject a, int b, int g, int i, int r, List<int> w, List<int> x, List<int> y, List<int> z, List<int> @as, bool by, bool cd, int @do):base(a, b, g, i, r, w, x, y, z, @as, by, cd, @do)
+	public NPC_50(GameObject a, int b, int g, bool i, int r, List<int> w, List<int> x, List<int> y, List<int> z, List<int> @as, bool by, bool cd, int @do):base(a, b, g, i, r, w, x, y, z, @as, by, cd, @do)
 	{
 	}
 
 	[NonSerialized] protected static float MaxFlapEyeTime = 5f;
 
-	public override void SetupAnimations()
+	public override void ConfigureAnimations()
 	{
 		_npcAni.wrapMode = WrapMode.Loop;
 		AnimationState a = _npcAni[RUN_ANI];
@@ -60,11 +60,11 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		_npcAni[BORN_ANI].wrapMode = WrapMode.ClampForever;
 	}
 
-	protected override void Initialize(bool a)
+	protected override void ResetState(bool a)
 	{
 		_speedX = 0;
 		_speedZ = 0;
-		SetupAnimations();
+		ConfigureAnimations();
 		_currentDeadlyState = 0;
 		_isDeadlyAttacking = false;
 		_defaultRenderQueue = ((Renderer)_npcView.GetComponentInChildren(typeof(UnityEngine.Renderer))).materials[0].renderQueue;
@@ -74,7 +74,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		{
 			_currentState = BORN_STATE;
 			_currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
-			StartBornEffect();
+			PlayBornEffect();
 		}
 		else
 		{
@@ -83,7 +83,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		_flapEyeLeftTime = UnityEngine.Random.value * MaxFlapEyeTime;
 	}
 
-	protected override void UpdateAnimation()
+	protected override void __n7a53cc5deb60512f3dacacc7()
 	{
 		int a = _currentState;
 		if (a == BORN_STATE)
@@ -169,7 +169,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		}
 		else if (a == STOP_STATE)
 		{
-			UpdateDying();
+			UpdateDie();
 			_currentStateTimeLeft -= UnityEngine.Time.deltaTime;
 			// Once the remaining time drops to the blur threshold the death flash starts, and only
 			// once because of the IsFlashing check.
@@ -238,7 +238,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		}
 		else if (IsHostile())
 		{
-			vector = MonoBasicLevel.levelManager.GetMainPlayer().GetPosition();
+			vector = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		}
 		// Sheep and disabled offsets override any target chosen above; sheep takes priority when
 		// both apply.
@@ -272,7 +272,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		}
 	}
 
-	public override void ApplyRetreat(int a, float b)
+	public override void TakeDamage(int a, float b)
 	{
 		if (_HP.IsDead())
 		{
@@ -280,7 +280,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		}
 		// Retreat distance is scaled down by strong-retreat, hard-skin and per-level resistance
 		// factors before it is stored; the int cast truncates, so a small push can become zero.
-		a = (int)((float)a * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetLevelIndex(), GetNpcType())));
+		a = (int)((float)a * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
 		if (_currentState != STOP_STATE)
 		{
 			_currentState = RUN_STATE;
@@ -325,9 +325,9 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		PlaySound(HURT_SFX);
 		DropLoot(a);
 		NotifyDeath();
-		MonoBasicLevel.levelManager.GetEffectManager().PlayExplosion(_npcTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().PlayExplosion(_npcTransform.position);
 		PlaySound(DEADLY_BURN_SFX);
-		MonoBasicLevel.levelManager.GetCameraShaker().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 	}
 
 	public override int GetAttackRadius()

@@ -5,6 +5,12 @@ using UnityEngine;
 [Serializable]
 public class NPC_60 : BaseNPC
 {
+    public NPC_60(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+    	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+    	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+    {
+    }
+
 
 protected int NPC_TYPE;
 
@@ -52,7 +58,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 
 	[NonSerialized] protected static float EscapeTimeBase = 3f;
 
-	public override void SetupAnimations()
+	public override void ConfigureAnimations()
 	{
 		_npcAni.wrapMode = WrapMode.Loop;
 		AnimationState a = _npcAni[RUN_ANI];
@@ -78,18 +84,18 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		_npcAni[BORN_ANI].wrapMode = WrapMode.ClampForever;
 	}
 
-	protected override void Initialize(bool a)
+	protected override void ResetState(bool a)
 	{
 		_speedX = 0;
 		_speedZ = 0;
-		SetupAnimations();
+		ConfigureAnimations();
 		_retreatDistanceX = 0;
 		_retreatDistanceZ = 0;
 		if (!a)
 		{
 			_currentState = BORN_STATE;
 			_currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
-			StartBornEffect();
+			PlayBornEffect();
 		}
 		else
 		{
@@ -100,7 +106,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		_randomPosition = new UnityEngine.Vector3(0f, 0f, GlobalVars.MinCameraHeight);
 	}
 
-	protected override void UpdateAnimation()
+	protected override void __n7a53cc5deb60512f3dacacc7()
 	{
 		int a = _currentState;
 		if (a == BORN_STATE)
@@ -235,7 +241,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		}
 		else if (a == STOP_STATE)
 		{
-			UpdateDying();
+			UpdateDie();
 			_currentStateTimeLeft -= UnityEngine.Time.deltaTime;
 			if (!(_currentStateTimeLeft > NPCData.ShadowTotalBlur))
 			{
@@ -264,7 +270,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		}
 		else
 		{
-			a = MonoBasicLevel.levelManager.GetMainPlayer().GetPosition();
+			a = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		}
 		int num = 0;
 		float num2 = default(float);
@@ -280,15 +286,15 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			{
 				num5 = 0f - num5;
 			}
-			float num6 = UnityEngine.Random.Range(MonoBasicLevel.levelManager.GetMinZ(), MonoBasicLevel.levelManager.GetMaxZ());
+			float num6 = UnityEngine.Random.Range(MonoBasicLevel.levelManager.GetLowerZ(), MonoBasicLevel.levelManager.GetUpperZ());
 			_randomPosition = new UnityEngine.Vector3(_npcTransform.position.x + num5, num6 * LevelConstants.FieldOfViewTangent, num6);
-			if (_randomPosition.x < MonoBasicLevel.levelManager.GetLeftBound() || !(_randomPosition.x <= MonoBasicLevel.levelManager.GetRightBound()))
+			if (_randomPosition.x < MonoBasicLevel.levelManager.GetLeftX() || !(_randomPosition.x <= MonoBasicLevel.levelManager.GetRightX()))
 			{
 				// A spot past either level bound is mirrored to the other side of the NPC; the
 				// mirrored X is not rechecked against the bounds.
 				_randomPosition.x = _npcTransform.position.x - num5;
 			}
-			List<IAttackerUnit> list = MonoBasicLevel.levelManager.GetAllNpcs();
+			List<IAttackerUnit> list = MonoBasicLevel.levelManager.GetAllObjects();
 			num = 0;
 			for (; num < list.Count; num++)
 			{
@@ -311,11 +317,11 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		{
 			if (!(a.x <= _npcTransform.position.x))
 			{
-				_randomPosition.x = MonoBasicLevel.levelManager.GetLeftBound() - LevelConstants.ReferenceWidth * 2f;
+				_randomPosition.x = MonoBasicLevel.levelManager.GetLeftX() - LevelConstants.ReferenceWidth * 2f;
 			}
 			else
 			{
-				_randomPosition.x = MonoBasicLevel.levelManager.GetRightBound() + LevelConstants.ReferenceWidth * 2f;
+				_randomPosition.x = MonoBasicLevel.levelManager.GetRightX() + LevelConstants.ReferenceWidth * 2f;
 			}
 		}
 		// Within 200 units of the spot the unit clears the destination and digs again for a random
@@ -363,13 +369,13 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		}
 	}
 
-	public override void ApplyRetreat(int a, float b)
+	public override void TakeDamage(int a, float b)
 	{
 		if (_HP.IsDead())
 		{
 			return;
 		}
-		a = (int)((float)a * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetLevelIndex(), GetNpcType())));
+		a = (int)((float)a * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
 		if (_currentState != STOP_STATE)
 		{
 			_currentState = RUN_STATE;

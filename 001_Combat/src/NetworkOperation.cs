@@ -13,8 +13,8 @@ public class NetworkOperation
 	{		
 		// The length read here is later handed to Deserialize, so it limits how much of inMsg the
 		// body parse reads.
-		int specType = ProtocolHead.BodyLength(inMsg); // 读出协议长度部分
-		int type = ProtocolHead.CmdType(inMsg); // 读出命令号部分
+		int specType = ProtocolHead.ReadLength(inMsg); // 读出协议长度部分
+		int type = ProtocolHead.ReadCmd(inMsg); // 读出命令号部分
 
 		SuperDebug.Log(1, "UnPack Cmd Type: " + type);
 	
@@ -322,7 +322,7 @@ public class NetworkOperation
         {
             packet = new BindRealNamePacket();
         }
-        else if (type == CommandType.POWERUPEVENT_ACK)
+        else if (type == CommandType.map)
         {
             packet = new PowerUpEventReadPacket();
         }
@@ -366,7 +366,7 @@ public class NetworkOperation
         {
             packet = new SyncMiniGameResultPacket();
         }
-        else if (type == CommandType.MAPMINIGAMECHANCE_ACK)
+        else if (type == CommandType.max)
         {
             packet = new MapMiniGameChanceReadPacket();
         }

@@ -74,7 +74,7 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 		}
 	}
 	
-	public override void HandleTouch ()
+	public override void OnClick()
 	{
 		// Touches are ignored while IsNetworkReady returns true.
 		if (RequestStatusManager.IsNetworkReady ())
@@ -114,13 +114,13 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 			GameObject.FindWithTag ("MainMenuTab").GetComponent<MonoMainMenuTab> ().GetUIAudioManager ().PlayOneShot (AudioData.ReservedIdB);
 	}
 	
-	public override void RefreshButtons ()
+	public override void ProcessInput()
 	{
-		base.RefreshButtons ();
+		base.ProcessInput();
 		if (_leftButton != null)
-			_leftButton.RefreshButtons ();
+			_leftButton.ProcessInput();
 		if (_rightButton != null)
-			_rightButton.RefreshButtons();
+			_rightButton.ProcessInput();
 
 	}
 	
@@ -142,16 +142,16 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 		return _frameView.transform;
 	}
 	
-	public  int GetFrameHeight ()
+	public  int GetId()
 	{
 		return FRAME_HEIGHT;
 	}
 	
-	protected override void OnShow ()
+	protected override void ShowPressedVisual()
 	{
 	}
 	
-	protected override void OnHide ()
+	protected override void ShowReleasedVisual()
 	{
 	}
 

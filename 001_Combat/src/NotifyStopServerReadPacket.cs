@@ -22,8 +22,8 @@ public class NotifyStopServerReadPacket : BaseNormalPacket
 	/// </summary>
 	public override void Deserialize(ReadStream stream)
 	{
-		_begin = stream.ReadStream_int(_begin);
-		_end = stream.ReadStream_int(_end);
+		_begin = stream.Read(_begin);
+		_end = stream.Read(_end);
 	}
 
 	/// <summary>

@@ -21,7 +21,7 @@ public class OfflineFriendPointsPacket : BaseNormalPacket
 	/// </summary>
 	public override void Deserialize(ReadStream stream)
 	{
-		_points = stream.ReadStream_short(_points);
+		_points = stream.Read(_points);
 	}
 
 	public virtual int GetPoints()

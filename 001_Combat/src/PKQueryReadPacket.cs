@@ -27,7 +27,7 @@ public class PKQueryReadPacket : BaseNormalPacket
 	/// </summary>
 	public override void Deserialize(ReadStream stream)
 	{
-		_uNum = stream.ReadStream_short(_uNum);
+		_uNum = stream.Read(_uNum);
 		if (_uNum > MAX_PKLIST_COUNT)
 		{
 			throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);

@@ -21,7 +21,7 @@ public class PKResultReadPacket : BaseNormalPacket
 
 	public override void Deserialize(ReadStream stream)
 	{
-		_uRank = stream.ReadStream_int(_uRank);
+		_uRank = stream.Read(_uRank);
 	}
 
 	public virtual int GetRank()

@@ -30,8 +30,8 @@ public class PKUserInfoReadPacket : BaseNormalPacket
 	/// </summary>
 	public override void Deserialize(ReadStream stream)
 	{
-		_uRank = stream.ReadStream_int(_uRank);
-		_uNum = stream.ReadStream_short(_uNum);
+		_uRank = stream.Read(_uRank);
+		_uNum = stream.Read(_uNum);
 		if (_uNum > MAX_INFO_COUNT)
 		{
 			throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);

@@ -19,7 +19,7 @@ public class PermissionModeTab : SingleTabBase
         _permissionMode = permissionMode;
 }
     
-    protected override void OnActivated()
+    protected override void OnShow()
 {
         if (GameObject.FindWithTag("MainMenuTab") != null)
 {
@@ -33,11 +33,11 @@ public class PermissionModeTab : SingleTabBase
 ((MonoSetupCommunityPageManger)GameObject.FindWithTag("SetupCommunityPageManger").GetComponent(typeof(MonoSetupCommunityPageManger))).SetPermissionMode(_permissionMode);
 }
     
-    protected override void OnPressed()
+    protected override void OnHide()
 {
 }
     
-    protected override void RefreshState()
+    protected override void OnClose()
 {
 }
     
@@ -111,7 +111,7 @@ EquipmentFrame.IconMaterialCache.Add(sheetIndex, AssetBundleDataV2.LoadAsset(Run
     /// Acts as a toggle: pressing an item whose popup is already open closes it and stops here,
     /// without opening another one.
     /// </summary>
-    public override void OnActivated()
+    public override void OnClick()
     {
         if (null != (_frameView.transform.Find("BonusInfo")))
         {
@@ -132,7 +132,7 @@ EquipmentFrame.IconMaterialCache.Add(sheetIndex, AssetBundleDataV2.LoadAsset(Run
         CommonMenuUIData.SetTextWithFont(bonusInfo.transform.Find("DespText"), _desp, CommonMenuUIData.ColorGrayMedium, true);
     }
 
-    public override void OnPressed()
+    public override void PlayClickSound()
 {
         if (GameObject.FindWithTag("MainMenuTab") == null)
 {
@@ -141,9 +141,9 @@ EquipmentFrame.IconMaterialCache.Add(sheetIndex, AssetBundleDataV2.LoadAsset(Run
 ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 }
     
-    public override void RefreshState()
+    public override void ProcessInput()
 {
-        base.RefreshState();
+        base.ProcessInput();
 }
     
     public virtual void DestroyView()
@@ -164,11 +164,11 @@ EquipmentFrame.IconMaterialCache.Add(sheetIndex, AssetBundleDataV2.LoadAsset(Run
         (_frameView.transform.Find("GettedMark")).localScale = Vector3.one * 1.5f;
 }
     
-    protected override void OnEnter()
+    protected override void ShowPressedVisual()
 {
 }
     
-    protected override void OnExit()
+    protected override void ShowReleasedVisual()
 {
 }
 }
@@ -344,7 +344,7 @@ Destroy();
         else         if (RequestStatusManager.IsSending2(RequestStatusManager.DailyBonusRequest))
 RequestStatusManager.SetIdle(RequestStatusManager.DailyBonusRequest);
         if (_getButton != null)
-((SimpleRectButtonBase)_getButton).RefreshState();
+((SimpleRectButtonBase)_getButton).ProcessInput();
         for (int index = 0; index < _dailyBonusList.Count; index += 1)
 {
             _dailyBonusList[index].RefreshState();
@@ -359,7 +359,7 @@ RequestStatusManager.SetIdle(RequestStatusManager.DailyBonusRequest);
     /// <summary>
     /// The exit callback runs only after the closing tween ends, with no arguments.
     /// </summary>
-    public override void OutTweenFinished()
+    protected override void OutTweenFinished()
 {
         base.OutTweenFinished();
         if (_exitCallBack != null)
@@ -369,14 +369,14 @@ _exitCallBack.Call(new object[0]);
     /// <summary>
     /// Any open reward info popup is closed before the bonus request goes out.
     /// </summary>
-    public override void GetBonusCallBack()
+    public virtual void GetBonusCallBack()
     {
         if (null != GameObject.FindWithTag("BonusInfo"))
             UnityEngine.Object.Destroy(GameObject.FindWithTag("BonusInfo"));
         RequestStatusManager.SendDailyBonus();
     }
 
-    public override void UpdateAni()
+    public virtual void UpdateAni()
 {
         // The timer is held at 0 once it runs out, which is the state IsGetBonusAniFinished checks
         // for.
@@ -392,7 +392,7 @@ _exitCallBack.Call(new object[0]);
     /// _aniTime is set to ANI_TIME (1 second from the constructor) and _aniPlayed is set to true;
     /// Update plays the effect until the timer reaches 0 and then closes the dialog.
     /// </summary>
-    public override void PlayGetBonusAni()
+    public virtual void PlayGetBonusAni()
     {
         _aniTime = ANI_TIME;
         _aniPlayed = true;
@@ -404,7 +404,7 @@ _exitCallBack.Call(new object[0]);
         ((bonusParticle.renderer).materials[0]).renderQueue = ParticleData.EffectRenderQueue;
     }
 
-    public override bool IsGetBonusAniFinished()
+    public virtual bool IsGetBonusAniFinished()
     {
         // Finished needs both conditions: the effect has been started and its timer has reached
         // zero. Before the first playback _aniTime is also 0, so the flag keeps a fresh dialog
@@ -418,7 +418,7 @@ _exitCallBack.Call(new object[0]);
         return ani;
     }
 
-    public override bool IsGetBonusAniPlaying()
+    public virtual bool IsGetBonusAniPlaying()
 {
         return _aniTime > 0;
 }
@@ -483,7 +483,7 @@ FriendFrame.MaterialCache.Add(sheetIndex, (AssetBundleDataV2.LoadAsset(RuntimeSe
         CommonMenuUIData.SetTextById(_frameView.transform.Find("SelectedText"), SelectedTextId, CommonMenuUIData.ColorOrange, true);
     }
 
-    public override void OnActivated()
+    public override void OnClick()
 {
         // Selecting the frame passes the emblem id to the callback as its only argument.
         if (_callBack != null)
@@ -495,7 +495,7 @@ FriendFrame.MaterialCache.Add(sheetIndex, (AssetBundleDataV2.LoadAsset(RuntimeSe
 }
 }
 
-    public override void OnPressed()
+    public override void PlayClickSound()
     {
         // Frames with no callback are not selectable, so they play no press sound.
         if (_callBack == null)
@@ -509,9 +509,9 @@ FriendFrame.MaterialCache.Add(sheetIndex, (AssetBundleDataV2.LoadAsset(RuntimeSe
         }
     }
 
-    public override void RefreshState()
+    public override void ProcessInput()
     {
-        base.RefreshState();
+        base.ProcessInput();
         // The new-item badge is hidden by scaling it to zero, and it is hidden whenever there is
         // no emblem item.
         if ((_emblemBase == null || !_emblemBase.IsNew()))
@@ -532,7 +532,7 @@ FriendFrame.MaterialCache.Add(sheetIndex, (AssetBundleDataV2.LoadAsset(RuntimeSe
         return _frameView.transform;
 }
     
-    public virtual int GetRowSpacing()
+    public virtual int GetId()
 {
         return RowSpacing;
 }
@@ -543,11 +543,11 @@ FriendFrame.MaterialCache.Add(sheetIndex, (AssetBundleDataV2.LoadAsset(RuntimeSe
         return RuntimeServices.op_Addition(string.Empty, (object)_emblemMID);
 }
     
-    protected override void OnEnter()
+    protected override void ShowPressedVisual()
 {
 }
     
-    protected override void OnExit()
+    protected override void ShowReleasedVisual()
 {
 }
 }

@@ -136,7 +136,7 @@ public class PlayerElectThunder : BaseDynamicObject, IAttackInfo, IProjectileLau
 
 	protected override void UpdateState()
 	{
-		if (MonoBasicLevel.levelManager.IsPaused())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			// Setting animation speed to zero freezes the strike visuals during pause; it is
 			// restored on every unpaused frame.
@@ -179,7 +179,7 @@ public class PlayerElectThunder : BaseDynamicObject, IAttackInfo, IProjectileLau
 	protected virtual void PlayStrike()
 	{
 		ScanTargets();
-		MonoBasicLevel.levelManager.GetCameraShaker().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 		if (!AudioGeneralLogicV2.IsSoundMuted() && !_thunderSound.isPlaying)
 		{
 			_thunderSound.Play();

@@ -82,7 +82,7 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 		RETREAT_DISTANCE = new SafeFloat((WeaponGeneralLogicV2.RetreatDistances[weaponIndex] + _retreatUp.value) * (1 + _basicPlayer.RETREAT_UP.value));
 		
 		_interactiveType.Add(InteractiveManager.Tag01);
-		if(MonoBasicLevel.levelManager.IsExtendedInteractionEnabled()) _interactiveType.AddRange(new int[]{InteractiveManager.Tag12,
+		if(MonoBasicLevel.levelManager.HasDesignFlag()) _interactiveType.AddRange(new int[]{InteractiveManager.Tag12,
 																					  InteractiveManager.Tag29,
 																					  InteractiveManager.Tag31,
 																					  InteractiveManager.Tag33,
@@ -133,10 +133,10 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 		// the value is at or above zero.
 		_attackTriggerTimeLeft = -0.1f;
 		
-		InitAnimations();
+		ConfigureAnimations();
 	}
 	
-	public override void InitAnimations(){
+	public override void ConfigureAnimations(){
 		_playerAnimation[STANDBY_SHOOT].layer = 5;
 		// Playback speed scales so one swing fits one cooldown. Example: ANIMATION_CD 0.333 with
 		// CD 0.5 plays at about 0.67x.
@@ -163,7 +163,7 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 		
 		// The trailer is rebuilt whenever animations are reinitialised, including on every
 		// ResetState.
-		_weaponTrailer = new WeaponTrailer(_basicPlayer.GetModel().GetComponentInChildren(typeof(WeaponTrail)) as WeaponTrail, _weaponTrialDeltaTime, _weaponTrialAnimationIncrement);
+		_weaponTrailer = new WeaponTrailer(_basicPlayer.GetActivePlayerView().GetComponentInChildren(typeof(WeaponTrail)) as WeaponTrail, _weaponTrialDeltaTime, _weaponTrialAnimationIncrement);
 	}
 	
 	public override void UpdateState(){
@@ -171,17 +171,17 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 		_weaponTrailer.UpdateTrail();
 		// During the post-swing freeze, movement is suppressed by forcing standby, unless the
 		// player is being moved by force. The base update is skipped in that case.
-		if(_shootFreezeTimeLeft > 0 && !_basicPlayer.IsForcedMoving()){
+		if(_shootFreezeTimeLeft > 0 && !_basicPlayer.IsRetreating()){
 			if(_currentState != CURRENT_STATE_DIE) _currentState = CURRENT_STATE_STANDBY;
 		}else{
 			base.UpdateState();
 		}
 		
-		if(MonoBasicLevel.levelManager.IsPaused()){
+		if(MonoBasicLevel.levelManager.IsInActionState()){
 			return;
 		}else{
 			if(_shootFreezeTimeLeft > 0) _shootFreezeTimeLeft -= Time.deltaTime;
-			if(!MonoBasicLevel.levelManager.IsInputLocked()&&!_basicPlayer.IsIncapacitated()) self.UpdateAttack();
+			if(!MonoBasicLevel.levelManager.IsFinishedState()&&!_basicPlayer.IsIncapacitated()) self.UpdateAttack();
 			// Standby is enforced again after UpdateAttack because a new swing can start the
 			// freeze this frame.
 			if(_shootFreezeTimeLeft > 0 && _currentState != CURRENT_STATE_DIE) _currentState = CURRENT_STATE_STANDBY;
@@ -189,10 +189,10 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 		}
 	}
 	
-	public override int GetWeaponCount() {return 1;}
-	public override int GetComboStepCount() {return 1;}
-	public override void SetComboStep(int a){}
-	public override void SetSpeedScale(float a){}
+	public override int GetAmmo() {return 1;}
+	public override int GetMaxAmmo() {return 1;}
+	public override void UpdateCurrentTotalAmmo(int a){}
+	public override void RegainRatioResource(float a){}
 
 	private void UpdateAnimation(){
 		if(_isStopAnimation){
@@ -306,7 +306,7 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 			// The blade trail begins once 20% of the trigger delay has passed. It is skipped when
 			// the cooldown has been shortened below its original value.
 			if(_attackTriggerTimeLeft < ATTACK_TRIGGER_TIME.value*0.8f){
-				if(!_weaponTrailer.IsTrailing()) if(_cdRatio >= 1) _weaponTrailer.StartTrail(0.35f, 0.2f, BLADE_HEIGHT, BLADE_COLOR);
+				if(!_weaponTrailer.IsShowing()) if(_cdRatio >= 1) _weaponTrailer.StartTrail(0.35f, 0.2f, BLADE_HEIGHT, BLADE_COLOR);
 			}
 			if(_attackTriggerTimeLeft < 0){
 				_weaponTrailer.StopTrail();
@@ -353,24 +353,24 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 						IAttackerUnit interacted = InteractiveManager.TryInteract((IAttackerUnit)this, targets[index], _interactiveType.ToArray());
 						// The owner counts as hit when an NPC shares the owner's hit force. This
 						// is checked once per swing.
-						if(hitOwner == false && targets[index] is BaseNPC) if(_basicPlayer.GetMyOwner() != null && (targets[index] as BaseNPC).GetHitForce() == _basicPlayer.GetMyOwner().GetHitForce()) hitOwner = true;
+						if(hitOwner == false && targets[index] is BaseNPC) if(_basicPlayer.GetEyeNPC() != null && (targets[index] as BaseNPC).GetHitForce() == _basicPlayer.GetEyeNPC().GetHitForce()) hitOwner = true;
 						if(targets[index] is BaseNPC) hitNpc = true;
 					}
 				}
 				if(hitNpc == true){
 					OnHitNpc();
 				}
-				if(hitOwner == true) _basicPlayer.OnHitOwner();
+				if(hitOwner == true) _basicPlayer.RegainEyeHPR();
 				if(hitAny == true) _basicPlayer.OnHitSuccess();
 				// The sword wave spawns WaveOffsetX ahead and travels the same way: negative x for
 				// the player, positive otherwise.
 				if (Random.value < _bladeWaveRatio.value){
 					float order = _basicPlayer.IsPlayer() ? -1 : 1;
-					SwordWave sw = MonoBasicLevel.levelManager.GetLevelUnitController().GenerateSwordWave(_playerTransform.position + new Vector3(WaveOffsetX * order, 0, 0), 
+					SwordWave sw = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnSwordWave(_playerTransform.position + new Vector3(WaveOffsetX * order, 0, 0), 
 																									 WaveSpeed * order, 
-																									_bladeWaveAddAtk.value * GetAttackLevel(),
+																									_bladeWaveAddAtk.value * GetDamageMultiplier(),
 																									_bladeWaveRange.value + _basicPlayer.EPL_RANGE_INC.value,
-																									_hasMoreComboMoreAtk == true ? MonoBasicLevel.levelManager.GetCombosNumber() : 0,//_hasMoreComboMoreAtk为真时剑波攻击力需要加连击伤害加成
+																									_hasMoreComboMoreAtk == true ? MonoBasicLevel.levelManager.GetUiPrimaryValue() : 0,//_hasMoreComboMoreAtk为真时剑波攻击力需要加连击伤害加成
 																									 _basicPlayer,
 	                                                                                                 _basicPlayer.GetHitForce(),
 																									 _weaponID.value,
@@ -379,17 +379,17 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 				// The follow-up action depends on whether any target was found, even if every roll
 				// missed.
 				if(targets.Count >0){//若打到物體，插入新hurt動作
-					if(Random.value < 0.5f) InsertAction(CURRENT_STATE_HIT); else InsertAction(WaveAttackIndex);
+					if(Random.value < 0.5f) PlaySound(SoundShoot); else PlaySound(WaveAttackIndex);
 					self.ShakeCamera(false);
-				}else InsertAction(IdleAttackIndex);
+				}else PlaySound(IdleAttackIndex);
 
 			}
 		}
 	}
 
 	private void ShakeCamera(bool reduced){
-		if(reduced == false) MonoBasicLevel.levelManager.GetLevelCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
-		else MonoBasicLevel.levelManager.GetLevelCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE*CameraShakeScale);
+		if(reduced == false) MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+		else MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE*CameraShakeScale);
 	}
 	
 	public override void ResetState(Vector3 birthPos, bool onGround){
@@ -399,12 +399,12 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 		_shootFreezeTimeLeft = 0;
 		_attackTriggerTimeLeft = -0.1f;
 		_weaponTrailer.StopTrail();
-		InitAnimations();
+		ConfigureAnimations();
 	}
 	
-	public override void LateUpdateState(){
+	public override void RefreshAnimation(){
 		PlayerWithNear self = this;
-		base.LateUpdateState();
+		base.RefreshAnimation();
 		self.UpdateAnimation();
 	}
 	
@@ -425,10 +425,10 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 			tempInt=1;
 		}
 
-		baseATK *= GetAttackLevel();
+		baseATK *= GetDamageMultiplier();
 		
 		// The knockback direction is the angle from the player to the target in the x-z plane.
-		AttackData ad = new AttackData(GetNextCombo(), baseATK, GetAttackElement(attackTarget), true, 
+		AttackData ad = new AttackData(GetNextCombo(), baseATK, GetHitDirection(attackTarget), true, 
 		                               RETREAT_DISTANCE.value, Mathf.Atan2(pox.z-_playerTransform.position.z, pox.x-_playerTransform.position.x), 
 		                               DataLogicV2.GetElementGroup(_weaponID.value), DataLogicV2.GetElementIndex(_weaponID.value), DataLogicV2.GetWeaponTypeIndex(_weaponID.value),0,0,tempInt
 		                               );
@@ -464,10 +464,10 @@ public class PlayerWithNull : BasePlayerState{
 	public PlayerWithNull(Animation animation, Transform transform, BasicPlayer player, int slot, int weaponIndex) : base(animation, transform, player, slot, 0, 0, weaponIndex, new int[0], new int[]{0}){
 	}
 	
-	public override int GetWeaponCount(){return 0;}
-	public override int GetComboStepCount(){return 0;}
-	public override void SetComboStep(int a){}
-	public override void SetSpeedScale(float v){}
+	public override int GetAmmo(){return 0;}
+	public override int GetMaxAmmo(){return 0;}
+	public override void UpdateCurrentTotalAmmo(int a){}
+	public override void RegainRatioResource(float v){}
 	public override float GetCooldown(){return 0;}
 	public override void SetCooldown(float v){}
 }

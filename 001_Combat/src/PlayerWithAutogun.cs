@@ -159,40 +159,40 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         _playerAnimation[DIE_ANI].layer = 10;
         _playerAnimation[DIE_ANI].blendMode = AnimationBlendMode.Blend;
         // Random start so blinks are not in step across players.
-        _flapEyeLeftTime = UnityEngine.Random.value * TOTAL_FLAP_EYE_TIME;
+        _flapEyeLeftTime = UnityEngine.Random.value * MAX_FLAP_EYE_LEFT_TIME;
     }
 
-    public override void UpdatePlayer()
+    public override void UpdateState()
     {
-        base.UpdatePlayer();
-        if (MonoBasicLevel.levelManager.IsPaused())
+        base.UpdateState();
+        if (MonoBasicLevel.levelManager.IsInActionState())
         {
         }
         else
         {
-            if (!MonoBasicLevel.levelManager.IsControlLocked())
+            if (!MonoBasicLevel.levelManager.IsFinishedState())
                 if (!_basicPlayer.IsIncapacitated()) HandleShootingInput();
             UpdateAnimation();
             _gunFirer.UpdateEffects();
         }
     }
 
-    public override int GetAmmoLimit()
+    public override int GetMaxAmmo()
     {
         return _ammo.GetLimit();
     }
 
-    public override int GetMaxAmmo()
+    public override int GetAmmo()
     {
         return _ammo.GetCount();
     }
 
-    public override void SetAmmoCount(int a)
+    public override void UpdateCurrentTotalAmmo(int a)
     {
         _ammo.SetCount(a);
     }
 
-    public override void SetAmmoRatio(float a)
+    public override void RegainRatioResource(float a)
     {
         _ammo.SetRatio(a);
     }
@@ -202,7 +202,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         if (_isStopAnimation)
         {
         }
-        else if (_currentState == STATE_DIE)
+        else if (_currentState == CURRENT_STATE_DIE)
         {
             if (!_playerAnimation.IsPlaying(DIE_ANI))
             {
@@ -213,7 +213,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         }
         else
         {
-            if (_currentState == STATE_STANDBY)
+            if (_currentState == CURRENT_STATE_STANDBY)
             {
                 if (_isShooting)
                 {
@@ -239,7 +239,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
                 }
                 if (_playerAnimation.IsPlaying(RUN_SHOOT)) _playerAnimation.Stop(RUN_SHOOT);
             }
-            else if (_currentState == STATE_RUN)
+            else if (_currentState == CURRENT_STATE_WALK)
             {
                 if (_playerAnimation.IsPlaying(STANDBY_SHOOT)) _playerAnimation.Stop(STANDBY_SHOOT);
                 if (_playerAnimation.IsPlaying(STANDBY_SHOOT_ONCE)) _playerAnimation.Stop(STANDBY_SHOOT_ONCE);
@@ -261,8 +261,8 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             if (!(_flapEyeLeftTime < 0)) _flapEyeLeftTime -= UnityEngine.Time.deltaTime;
             else
             {
-                _flapEyeLeftTime = UnityEngine.Random.value * TOTAL_FLAP_EYE_TIME;
-                if (UnityEngine.Random.value >= FLAP_EYE_HAPPY_PROBABILITY) _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC2);
+                _flapEyeLeftTime = UnityEngine.Random.value * MAX_FLAP_EYE_LEFT_TIME;
+                if (UnityEngine.Random.value >= FLAP_EYE_FREQUENCY_LOW) _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC2);
                 else _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
             }
             // Faster run and an alarmed face while NPCs are attacking.
@@ -279,22 +279,22 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             }
             if (_basicPlayer.IsHitPending())
             {
-                if (_currentState == STATE_STANDBY)
+                if (_currentState == CURRENT_STATE_STANDBY)
                 {
                     if (!_playerAnimation.IsPlaying(STANDBY_HIT)) _playerAnimation.Play(STANDBY_HIT);
                 }
-                else if (_currentState == STATE_RUN)
+                else if (_currentState == CURRENT_STATE_WALK)
                     if (!_playerAnimation.IsPlaying(RUN_HIT)) _playerAnimation.Play(RUN_HIT);
                 _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
             }
             if (_onReadyWeapon)
             {
                 _onReadyWeapon = false;
-                if (_currentState == STATE_STANDBY)
+                if (_currentState == CURRENT_STATE_STANDBY)
                 {
                     if (!_playerAnimation.IsPlaying(STANDBY_READY_WEAPON)) _playerAnimation.Play(STANDBY_READY_WEAPON);
                 }
-                else if (_currentState == STATE_RUN)
+                else if (_currentState == CURRENT_STATE_WALK)
                     if (!_playerAnimation.IsPlaying(RUN_READY_WEAPON)) _playerAnimation.Play(RUN_READY_WEAPON);
             }
             // Speeds are re-synced each frame because the cooldown can change with HP.
@@ -306,7 +306,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
 
     private void HandleShootingInput()
     {
-        if (_currentState == STATE_DIE || !_basicPlayer.CanAttack()) return;
+        if (_currentState == CURRENT_STATE_DIE || !_basicPlayer.CanAttack()) return;
         IEnemyCounter ii = _basicPlayer.GetController();
         // A press is read from this weapon's control counter at slot _weaponControlID + 1. Input
         // is ignored while a ready-weapon animation is pending.
@@ -343,9 +343,9 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         {
             _isShooting = false;
             if (_isTriggerDown)
-                if (!_soundList[NO_AMMO_SOUND].isPlaying)
+                if (!_soundList[SoundEmpty].isPlaying)
                 {
-                    PlaySound(NO_AMMO_SOUND);
+                    PlaySound(SoundEmpty);
                     _basicPlayer.GetCvManager().PlayNoAmmoVoice();
                     // Counts releases of the trigger made while out of ammo. After FistChangeDelay
                     // (3) of them, with no HP fallback, the hero switches to fist and the counter
@@ -371,7 +371,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             // reload at 366, so the first shot is immediate and later ones come once per cooldown.
             if (_CDTimeLeft.value == _currentCD.value)
             {
-                OnShotFired();
+                OnAttackTriggered();
                 // First-shot status is true when at least _firstShotTime has passed since the last
                 // shot. It is set before _onShoot so that ShootBullet (zero spread, sure hit) and
                 // GetAttackInfo (bonus multiplier) both see it, and it is cleared again at 358.
@@ -392,7 +392,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
                     OnAmmoConsumed();
                 }
                 object prc6 = _onShoot.Call(new object[0]);
-                PlaySound(SHOOT_SOUND);
+                PlaySound(SoundShoot);
                 _isFirstShot = false;
                 _currentFirstShotTime = 0;
             }
@@ -413,11 +413,11 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         UpdateLaserEffect();
     }
 
-    public override void ResetShootingState()
+    public override void OnStateExit()
     {
-        base.ResetShootingState();
+        base.OnStateExit();
         if (_isShooting) _isShooting = false;
-        if (((_insidePowerParticle != null))) MonoBasicLevel.levelManager.GetEffectManager().SetEffectActive(_insidePowerParticle, false);
+        if (((_insidePowerParticle != null))) MonoBasicLevel.levelManager.GetParticleManager().SetEffectActive(_insidePowerParticle, false);
     }
 
     private void FireGun(float radian, float z, Vector3 missPosition, bool status)
@@ -430,16 +430,16 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         else x += SHOOT_POSITION_OFFSET_X;
         y += SHOOT_POSITION_OFFSET_Y;
         _gunFirer.Fire(x, y, z1, z, radian, missPosition, status);
-        MonoBasicLevel.levelManager.GetCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+        MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
         Vector3 bulletInitPotisionShift = BULLET_INIT_POSITION_SHIFT;
         // Shell spawn shift is mirrored for the player's facing.
         if (status) bulletInitPotisionShift.x = -bulletInitPotisionShift.x;
-        MonoBasicLevel.levelManager.GetBulletShellManager().SpawnShell(_playerTransform.position + bulletInitPotisionShift, _basicPlayer.IsPlayer(), BULLET_INIT_SPEED_X_RANGE, BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_INIT_SCALE_RANGE, BULLET_ROTATE_SPEED, BULLET_HIT_GROUND_LIMITED);
+        MonoBasicLevel.levelManager.GetParticleManager().AddBulletHit(_playerTransform.position + bulletInitPotisionShift, _basicPlayer.IsPlayer(), BULLET_INIT_SPEED_X_RANGE, BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_INIT_SCALE_RANGE, BULLET_ROTATE_SPEED, BULLET_HIT_GROUND_LIMITED);
     }
 
-    public override void ResetWeaponState(Vector3 position, bool flag)
+    public override void ResetState(Vector3 position, bool flag)
     {
-        base.ResetWeaponState(position, flag);
+        base.ResetState(position, flag);
         // Restores the base cooldown and zero time left, so the next press fires at once.
         _currentCD.value = CD.value;
         _CDTimeLeft.value = 0f;
@@ -449,7 +449,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             UpdateFlameEffect();
             UpdateLaserEffect();
         }
-        if (((_insidePowerParticle != null))) MonoBasicLevel.levelManager.GetEffectManager().SetEffectActive(_insidePowerParticle, true);
+        if (((_insidePowerParticle != null))) MonoBasicLevel.levelManager.GetParticleManager().SetEffectActive(_insidePowerParticle, true);
 
         _currentFirstShotTime = 0;
         _isFirstShot = false;
@@ -457,17 +457,17 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         _gunFirer.ResetPositions();
     }
 
-    public override void RefreshVisuals()
+    public override void RefreshAnimation()
     {
-        base.RefreshVisuals();
+        base.RefreshAnimation();
         UpdateFlameEffect();
         UpdateLaserEffect();
         UpdateAnimation();
     }
 
-    public override void HandleInterrupted()
+    public override void UpdateCooldown()
     {
-        base.HandleInterrupted();
+        base.UpdateCooldown();
         _gunFirer.UpdateEffects();
         UpdateFlameEffect();
         UpdateLaserEffect();
@@ -536,12 +536,12 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         return resultCD;
     }
 
-    public override void SetBaseCooldown(float a)
+    public override void SetCooldown(float a)
     {
         CD.value = a;
     }
 
-    public override float GetBaseCooldown()
+    public override float GetCooldown()
     {
         return CD.value;
     }
@@ -549,8 +549,8 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
     protected virtual void CreateInsidePowerEffect()
     {
         _insidePowerParticle = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/InsidePowerParticle") as GameObject) as GameObject;
-        MonoBasicLevel.levelManager.GetEffectManager().SetRenderQueue(_insidePowerParticle, ParticleData.RENDER_QUEUE);
-        MonoBasicLevel.levelManager.GetEffectManager().SetEffectActive(_insidePowerParticle, false);
+        MonoBasicLevel.levelManager.GetParticleManager().SetRenderQueue(_insidePowerParticle, ParticleData.RENDER_QUEUE);
+        MonoBasicLevel.levelManager.GetParticleManager().SetEffectActive(_insidePowerParticle, false);
         Transform temp = _playerTransform.Find("Player_01 1/UpBody/AutoShotSniperLeftArm/GunWithHand/Autogun/Autogun 1");
         if (((temp != null)))
         {
@@ -621,10 +621,10 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             // The locked target is matched by equal GetHitForce values; the callback runs at most
             // once per shot.
             if (!flag && i is BaseNPC)
-                if (_basicPlayer.GetLockedTarget() != null)
-                    if ((i as BaseNPC).GetHitForce() == _basicPlayer.GetLockedTarget().GetHitForce()) flag = true;
+                if (_basicPlayer.GetEyeNPC() != null)
+                    if ((i as BaseNPC).GetHitForce() == _basicPlayer.GetEyeNPC().GetHitForce()) flag = true;
         }
-        if (flag) _basicPlayer.OnLockedTargetHit();
+        if (flag) _basicPlayer.RegainEyeHPR();
     }
 
     protected virtual void ShootLaser()
@@ -646,10 +646,10 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             i = iii;
             InteractiveManager.TryInteract((IAttackerUnit)this, i, _interactiveType.ToArray());
             if (!flag && i is BaseNPC)
-                if (_basicPlayer.GetLockedTarget() != null)
-                    if ((i as BaseNPC).GetHitForce() == _basicPlayer.GetLockedTarget().GetHitForce()) flag = true;
+                if (_basicPlayer.GetEyeNPC() != null)
+                    if ((i as BaseNPC).GetHitForce() == _basicPlayer.GetEyeNPC().GetHitForce()) flag = true;
         }
-        if (flag) _basicPlayer.OnLockedTargetHit();
+        if (flag) _basicPlayer.RegainEyeHPR();
     }
 
     protected virtual void ShootBullet()
@@ -692,14 +692,14 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             // and the aim never use 0.
             if (a1 == 0) if (_basicPlayer.IsPlayer()) a1 = -1;
                 else a1 = 1;
-            // A found target is hit only when allowByDistance refuses the miss, or on a first
+            // A found target is hit only when IsMissed refuses the miss, or on a first
             // shot. Otherwise the shot misses and hit becomes null. Critical status is rolled only
             // for shots that land.
-            if ((!allowByDistance(a1, MAX_MISS_RATE.value)) || _isFirstShot)
+            if ((!IsMissed(a1, MAX_MISS_RATE.value)) || _isFirstShot)
             {
                 aa = hit.GetPosition() - _playerTransform.position;
                 zade = a1;
-                if ((allowByProbability(CRITICAL_RATE.value))) _isCritical = true;
+                if ((RollChance(CRITICAL_RATE.value))) _isCritical = true;
                 else _isCritical = false;
                 // TryInteract's result replaces hit, so a null result skips the NPC-hit callbacks
                 // and the critical blast below.
@@ -707,10 +707,10 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             }
             else hit = null;
         }
-        if (hit is BaseNPC) OnNpcHit();
+        if (hit is BaseNPC) OnHitNpc();
         if (hit is BaseNPC)
-            if (_basicPlayer.GetLockedTarget() != null)
-                if ((hit as BaseNPC).GetHitForce() == _basicPlayer.GetLockedTarget().GetHitForce()) _basicPlayer.OnLockedTargetHit();
+            if (_basicPlayer.GetEyeNPC() != null)
+                if ((hit as BaseNPC).GetHitForce() == _basicPlayer.GetEyeNPC().GetHitForce()) _basicPlayer.RegainEyeHPR();
         FireGun(yradian, zade, aa, _basicPlayer.IsPlayer());
         // Critical blast: only for a landed critical hit with a positive blast range. Every entity
         // within range of the hit point is interacted with, using Tag01.
@@ -731,7 +731,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
     protected virtual void UpdateFlameEffect()
     {
         if (_flameParticle == null) return;
-        bool aa = GetStateId() == _basicPlayer.GetCurrentState().GetStateId();
+        bool aa = GetStateId() == _basicPlayer.GetCurrentPlayerState().GetStateId();
         Transform p1 = _flameParticle.transform.Find("fire");
         Transform p2 = _flameParticle.transform.Find("ball");
         Transform p3 = _flameParticle.transform.Find("spark");
@@ -798,7 +798,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
     protected virtual void UpdateLaserEffect()
     {
         if (_laserParticle == null) return;
-        bool aa = GetStateId() == _basicPlayer.GetCurrentState().GetStateId();
+        bool aa = GetStateId() == _basicPlayer.GetCurrentPlayerState().GetStateId();
         if (_basicPlayer.IsPlayer())
         {
             _laserParticle.transform.localEulerAngles = new Vector3(_laserParticle.transform.localEulerAngles.x, 0, _laserParticle.transform.localEulerAngles.z);

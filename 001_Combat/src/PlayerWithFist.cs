@@ -6,6 +6,59 @@ using UnityEngine;
 [Serializable]
 public class PlayerWithFist : BasePlayerState, IAttackInfo
 {
+    /// <summary>
+    /// The fist uses the weapon tables' row FistWeaponID; weaponControlID is the slot of the
+    /// weapon it stands in for (SetWeaponControlId changes it on every switch).
+    /// </summary>
+    public PlayerWithFist(Animation animation, Transform transform, BasicPlayer player, GameObject gunObject, int weaponControlID, int weaponLevel, int weaponStar) : base(animation, transform, player, weaponControlID, weaponLevel, weaponStar, FistWeaponID, new int[0], new int[0])
+    {
+        STANDBY_ANI = WeaponGeneralLogicV2.StandbyAnimations[FistWeaponID];
+        RUN_ANI = WeaponGeneralLogicV2.RunAnimations[FistWeaponID];
+        STANDBY_SHOOT = WeaponGeneralLogicV2.StandbyShootAnimations[FistWeaponID];
+        RUN_SHOOT = WeaponGeneralLogicV2.RunShootAnimations[FistWeaponID];
+        STANDBY_HIT = WeaponGeneralLogicV2.StandbyHitAnimations[FistWeaponID];
+        RUN_HIT = WeaponGeneralLogicV2.RunHitAnimations[FistWeaponID];
+        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.StandbyReadyWeaponAnimations[FistWeaponID];
+        RUN_READY_WEAPON = WeaponGeneralLogicV2.RunReadyWeaponAnimations[FistWeaponID];
+        DIE_ANI = "All_Die";
+        CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackRate(FistWeaponID, weaponLevel) / (1 + player.NEAR_ATTACK_SPEED_UP.value));
+        ANIMATION_CD = 0.333f;
+        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[FistWeaponID]);
+        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[FistWeaponID]);
+        ATTACK_RADIUS = new SafeFloat(WeaponGeneralLogicV2.AttackRadii[FistWeaponID]);
+        SHOOT_FREEZE_TIME = new SafeFloat(WeaponGeneralLogicV2.ShootFreezeTimes[FistWeaponID] / (1 + player.NEAR_ATTACK_SPEED_UP.value));
+        ATTACK_TRIGGER_TIME = new SafeFloat(WeaponGeneralLogicV2.AttackTriggerTimes[FistWeaponID]);
+        ATTACK_HALF_DEGREE = new SafeFloat(WeaponGeneralLogicV2.AttackHalfDegrees[FistWeaponID]);
+        ATTACK_INNER_FACTOR = new SafeFloat(WeaponGeneralLogicV2.AttackInnerFactors[FistWeaponID]);
+        ATTACK_NPC_RATIO = new SafeFloat(FistNpcAttackRatio);
+        CAMERA_SHAKE_TIME = WeaponGeneralLogicDataV2.GetCameraShakeTime(FistWeaponID);
+        CAMERA_SHAKE_RANGE = BasicCamera.DefaultSmoothing * WeaponGeneralLogicDataV2.GetCameraShakeRange(FistWeaponID);
+        SHOOT_RAND_ANGLE = 0;
+        RETREAT_DISTANCE = new SafeFloat((WeaponGeneralLogicV2.RetreatDistances[FistWeaponID] + _retreatUp.value) * (1 + _basicPlayer.RETREAT_UP.value));
+        _interactiveType.Add(InteractiveManager.Tag01);
+        // HitState and MissState index these two sounds, after the three of the base state.
+        AudioSource hitSound = (UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.StickHit2Sound) as GameObject) as GameObject).GetComponent(typeof(AudioSource)) as AudioSource;
+        hitSound.loop = false;
+        _soundList.Add(hitSound);
+        AudioSource waveSound = (UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.NearWeaponWaveSound) as GameObject) as GameObject).GetComponent(typeof(AudioSource)) as AudioSource;
+        waveSound.loop = false;
+        _soundList.Add(waveSound);
+        _onShoot = false;
+        CD.value *= _basicPlayer.NEAR_CD_RATIO.value;
+        _oldCD = CD.value;
+        _cdRatio = 1;
+        _CDTimeLeft = 0;
+        _shootFreezeTimeLeft = 0;
+        _attackTriggerTimeLeft = -0.1f;
+        ConfigureAnimations();
+    }
+
+    [NonSerialized]
+    public static int FistWeaponID = 0;
+
+    [NonSerialized]
+    protected static float FistNpcAttackRatio = 1.5f;
+
     public override void ConfigureAnimations()
     {
         _playerAnimation[STANDBY_SHOOT].layer = 5;
@@ -30,7 +83,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         _playerAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
         _playerAnimation[DIE_ANI].layer = 10;
         _playerAnimation[DIE_ANI].blendMode = AnimationBlendMode.Blend;
-        _flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.iag;
+        _flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
     }
 
     public override void UpdateState()
@@ -38,11 +91,11 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         // While the shot freeze is running, the base update is skipped and the state is pinned to
         // the value of iaa. A dead state (iac) is never overwritten. The freeze is applied again
         // after the attack update, because that update can start a new freeze in the same frame.
-        if (!(this._shootFreezeTimeLeft <= 0f) && !_basicPlayer.__na8bbf6f4735ec9f7f78372df())
+        if (!(this._shootFreezeTimeLeft <= 0f) && !_basicPlayer.IsRetreating())
         {
-            if (this._currentState != BasePlayerState.iac)
+            if (this._currentState != BasePlayerState.CURRENT_STATE_DIE)
             {
-                this._currentState = BasePlayerState.iaa;
+                this._currentState = BasePlayerState.CURRENT_STATE_STANDBY;
             }
         }
         else
@@ -51,7 +104,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         }
         // Once this check returns true, timers, attacks and animation all stop updating for the
         // rest of the frame.
-        if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+        if (MonoBasicLevel.levelManager.IsInActionState())
         {
             return;
         }
@@ -59,32 +112,32 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         {
             this._shootFreezeTimeLeft -= Time.deltaTime;
         }
-        if (!MonoBasicLevel.levelManager.__n01ba4719c80b6fe911b091a7() && !this._basicPlayer.__n92eba1beb1495a99b1b25d8d())
+        if (!MonoBasicLevel.levelManager.IsFinishedState() && !this._basicPlayer.IsIncapacitated())
         {
             this.UpdateAttack();
         }
-        if (!(this._shootFreezeTimeLeft <= 0f) && this._currentState != BasePlayerState.iac)
+        if (!(this._shootFreezeTimeLeft <= 0f) && this._currentState != BasePlayerState.CURRENT_STATE_DIE)
         {
-            this._currentState = BasePlayerState.iaa;
+            this._currentState = BasePlayerState.CURRENT_STATE_STANDBY;
         }
         this.UpdateAnimation();
     }
 
-    public override int __ndee797400aead4c2408f98cb()
+    public override int GetMaxAmmo()
     {
         return this._displayAmmoMax;
     }
 
-    public override int GetDisplayAmmo()
+    public override int GetAmmo()
     {
         return this._displayAmmo;
     }
 
-    public override void OnAmmoUpdate(int a)
+    public override void UpdateCurrentTotalAmmo(int a)
     {
     }
 
-    public override void OnCooldownUpdate(float a)
+    public override void RegainRatioResource(float a)
     {
     }
 
@@ -94,21 +147,21 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         {
             return;
         }
-        if (this._currentState == BasePlayerState.iac)
+        if (this._currentState == BasePlayerState.CURRENT_STATE_DIE)
         {
             if (!this._playerAnimation.IsPlaying(this.DIE_ANI))
             {
                 this._playerAnimation.Stop();
                 this._playerAnimation.Play(this.DIE_ANI);
-                this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC6);
+                this._basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC6);
             }
             return;
         }
-        if (this._currentState == BasePlayerState.iaa)
+        if (this._currentState == BasePlayerState.CURRENT_STATE_STANDBY)
         {
             this._playerAnimation.CrossFade(this.STANDBY_ANI);
         }
-        else if (this._currentState == BasePlayerState.iab)
+        else if (this._currentState == BasePlayerState.CURRENT_STATE_WALK)
         {
             // On switching to running mid-punch, the standby clip's playback time is copied onto
             // the run clip so the swing continues without restarting.
@@ -133,20 +186,20 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         {
             // The blink timer is re-rolled uniformly between 0 and iag. The chance of each face is
             // set by iah.
-            this._flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.iag;
-            if (!(UnityEngine.Random.value >= BasePlayerState.iah))
+            this._flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
+            if (!(UnityEngine.Random.value >= BasePlayerState.FLAP_EYE_FREQUENCY_LOW))
             {
-                this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC3);
+                this._basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
             }
             else
             {
-                this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC2);
+                this._basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC2);
             }
         }
-        if (this._basicPlayer.__nb8ce192fec479e51b95a7466())
+        if (this._basicPlayer.HasAttackingNpcs())
         {
             this._playerAnimation[this.RUN_ANI].speed = 2.5f;
-            this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC5);
+            this._basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
         }
         else
         {
@@ -160,7 +213,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         }
         if (this._onShoot)
         {
-            if (this._currentState == BasePlayerState.iaa)
+            if (this._currentState == BasePlayerState.CURRENT_STATE_STANDBY)
             {
                 if (this._playerAnimation.IsPlaying(this.STANDBY_SHOOT))
                 {
@@ -176,7 +229,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
                     this._playerAnimation[this.STANDBY_SHOOT].time = 0.02f;
                 }
             }
-            else if (this._currentState == BasePlayerState.iab)
+            else if (this._currentState == BasePlayerState.CURRENT_STATE_WALK)
             {
                 // A punch is only expected to start while the state is iaa. Starting one in state
                 // iab is treated as an invalid state and throws.
@@ -196,32 +249,32 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
                 this._playerAnimation[this.STANDBY_SHOOT].speed = (ANIMATION_CD / CD.value);
             }
         }
-        if (this._basicPlayer.__n04950f6ebfd8a69f60415b1c())
+        if (this._basicPlayer.IsHitPending())
         {
-            if (this._currentState == BasePlayerState.iaa)
+            if (this._currentState == BasePlayerState.CURRENT_STATE_STANDBY)
             {
                 if (!this._playerAnimation.IsPlaying(this.STANDBY_HIT))
                 {
                     this._playerAnimation.Play(this.STANDBY_HIT);
                 }
             }
-            else if (this._currentState == BasePlayerState.iab && !this._playerAnimation.IsPlaying(this.RUN_HIT))
+            else if (this._currentState == BasePlayerState.CURRENT_STATE_WALK && !this._playerAnimation.IsPlaying(this.RUN_HIT))
             {
                 this._playerAnimation.Play(this.RUN_HIT);
             }
-            this._basicPlayer.__ne9619023f7ad0507ccc2f44d().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC5);
+            this._basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
         }
         if (this._onReadyWeapon)
         {
             this._onReadyWeapon = false;
-            if (this._currentState == BasePlayerState.iaa)
+            if (this._currentState == BasePlayerState.CURRENT_STATE_STANDBY)
             {
                 if (!this._playerAnimation.IsPlaying(this.STANDBY_READY_WEAPON))
                 {
                     this._playerAnimation.Play(this.STANDBY_READY_WEAPON);
                 }
             }
-            else if (this._currentState == BasePlayerState.iab && !this._playerAnimation.IsPlaying(this.RUN_READY_WEAPON))
+            else if (this._currentState == BasePlayerState.CURRENT_STATE_WALK && !this._playerAnimation.IsPlaying(this.RUN_READY_WEAPON))
             {
                 this._playerAnimation.Play(this.RUN_READY_WEAPON);
                 this._playerAnimation[this.RUN_READY_WEAPON].time = 0.02f;
@@ -231,13 +284,13 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
 
     private void UpdateAttack()
     {
-        if (this._currentState == BasePlayerState.iac || !_basicPlayer.__n7306c1520838bd3b312946c6())
+        if (this._currentState == BasePlayerState.CURRENT_STATE_DIE || !_basicPlayer.CanAttack())
         {
             return;
         }
         this._CDTimeLeft -= Time.deltaTime;
         this._onShoot = false;
-        IEnemyCounter a = _basicPlayer.__n86b0fd7a0f97f4f4c0be18e2();
+        IEnemyCounter a = _basicPlayer.GetController();
         // A punch starts only when the counter for the slot after this weapon's control id equals
         // the retry limit, no weapon-ready animation is pending, and the cooldown has run out.
         // Restarting sets the cooldown, the freeze and the trigger delay together, so all three
@@ -259,17 +312,17 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
             this._attackTriggerTimeLeft -= Time.deltaTime;
             if (!(this._attackTriggerTimeLeft >= 0f))
             {
-                this.__n58e19a2d939dc4bbd0cebf51();
+                this.OnAttackTriggered();
                 // Converts the configured half-angle from degrees to radians with the factor for
                 // pi/180, so a value of 45 becomes about 0.785. The inner radius is a fraction of
                 // the outer one: with factor 0.5 and radius 4, targets count only between 2 and 4
                 // units away.
-                List<IAttackerUnit> i = CollisionManager.GetEntitiesInRing(this, ATTACK_HALF_DEGREE.value * 0.0174532924f, ATTACK_INNER_FACTOR.value * ATTACK_RADIUS.value, ATTACK_RADIUS.value, EntityData.hgc(_basicPlayer.__n317d6174138939d58d64b45e()));
+                List<IAttackerUnit> i = CollisionManager.GetEntitiesInRing(this, ATTACK_HALF_DEGREE.value * 0.0174532924f, ATTACK_INNER_FACTOR.value * ATTACK_RADIUS.value, ATTACK_RADIUS.value, EntityData.hgc(_basicPlayer.IsSpecialType()));
                 bool r = false;
                 float w = default(float);
                 // The critical roll is made once per punch, before the loop, so every target
                 // struck by the same punch is either critical or not.
-                if (this.__n70c756aca20fa6fa9a13a080(CRITICAL_RATE.value))
+                if (this.RollChance(CRITICAL_RATE.value))
                 {
                     this._isCritical = true;
                 }
@@ -286,7 +339,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
                     // below always gets a signed, non-zero side.
                     if (w == 0f)
                     {
-                        if (_basicPlayer.__n2b4c342f5433ebe591a1da77())
+                        if (_basicPlayer.IsPlayer())
                         {
                             w = -1f;
                         }
@@ -295,15 +348,15 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
                             w = 1f;
                         }
                     }
-                    if (!this.__n21fd949f7935c73e159508bb(w, MAX_MISS_RATE.value))
+                    if (!this.IsMissed(w, MAX_MISS_RATE.value))
                     {
                         InteractiveManager.TryInteract(this, x, _interactiveType.ToArray());
                         // Only the first target that matches the player's tracked NPC sets the
                         // flag, so the follow-up call below runs at most once per punch even if
                         // several targets match.
-                        if (!r && x is BaseNPC && _basicPlayer.__n32d601c70a69e1bafea7da46() != null)
+                        if (!r && x is BaseNPC && _basicPlayer.GetEyeNPC() != null)
                         {
-                            if ((x as BaseNPC).__nf9535535516e208e35e9c0e7() == _basicPlayer.__n32d601c70a69e1bafea7da46().__nf9535535516e208e35e9c0e7())
+                            if ((x as BaseNPC).__nf9535535516e208e35e9c0e7() == _basicPlayer.GetEyeNPC().__nf9535535516e208e35e9c0e7())
                             {
                                 r = true;
                             }
@@ -312,7 +365,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
                 }
                 if (r)
                 {
-                    _basicPlayer.__n4e354948009000152409650b();
+                    _basicPlayer.RegainEyeHPR();
                 }
                 // Any target inside the ring counts for the hit or miss reaction and the camera
                 // shake, even when every individual miss roll failed.
@@ -320,17 +373,17 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
                 {
                     if (!(UnityEngine.Random.value >= 0.5f))
                     {
-                        this.__n39cc92c170c478c2de707cba(BasePlayerState.iad);
+                        this.PlaySound(BasePlayerState.SoundShoot);
                     }
                     else
                     {
-                        this.__n39cc92c170c478c2de707cba(HitState);
+                        this.PlaySound(HitState);
                     }
                     this.ShakeCamera(false);
                 }
                 else
                 {
-                    this.__n39cc92c170c478c2de707cba(MissState);
+                    this.PlaySound(MissState);
                 }
             }
         }
@@ -344,17 +397,17 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
     {
         if (!a)
         {
-            MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
+            MonoBasicLevel.levelManager.GetMainCamera().Shake(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
         }
         else
         {
-            MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE * ReducedShakeRatio);
+            MonoBasicLevel.levelManager.GetMainCamera().Shake(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE * ReducedShakeRatio);
         }
     }
 
-    public override void ResetPlayer(Vector3 a, bool b)
+    public override void ResetState(Vector3 a, bool b)
     {
-        base.ResetPlayer(a, b);
+        base.ResetState(a, b);
         this._CDTimeLeft = 0;
         this._shootFreezeTimeLeft = 0;
         // The trigger timer is set just below zero so no pending hit fires after a reset.
@@ -413,7 +466,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         g *= 1f + _basicPlayer.FIST_ATTACK_UP.value;
         // The angle is measured in the x-z plane from the player to the target, in radians, as
         // returned by Atan2.
-        return DataLogicV2.ApplyAttackModifiers((new AttackData(this.__n3da5c199770b6698291ece54(), g, _basicPlayer.__n2b4c342f5433ebe591a1da77(), true, this.RETREAT_DISTANCE.value, Mathf.Atan2(b.z - this._playerTransform.position.z, b.x - this._playerTransform.position.x), 0, 0, 13, 0, 0, i)));
+        return DataLogicV2.ApplyAttackModifiers((new AttackData(this.GetNextCombo(), g, _basicPlayer.IsPlayer(), true, this.RETREAT_DISTANCE.value, Mathf.Atan2(b.z - this._playerTransform.position.z, b.x - this._playerTransform.position.x), 0, 0, 13, 0, 0, i)));
     }
 
     public virtual int GetHitForce()
@@ -436,7 +489,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         return this.CD.value;
     }
 
-    public override void ResetShootFlag()
+    public override void StopShooting()
     {
         this._onShoot = false;
     }

@@ -150,15 +150,15 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		_playerAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
 		_playerAnimation[DIE_ANI].layer = 10;
 		_playerAnimation[DIE_ANI].blendMode = AnimationBlendMode.Blend;
-		_flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.FlapEyeInterval;
+		_flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
 	}
 
-	public override void UpdateWeapon()
+	public override void UpdateState()
 	{
-		base.UpdateWeapon();
-		if (!MonoBasicLevel.levelManager.IsPaused())
+		base.UpdateState();
+		if (!MonoBasicLevel.levelManager.IsInActionState())
 		{
-			if (!MonoBasicLevel.levelManager.IsInputLocked() && !_basicPlayer.IsIncapacitated())
+			if (!MonoBasicLevel.levelManager.IsFinishedState() && !_basicPlayer.IsIncapacitated())
 			{
 				UpdateShooting();
 			}
@@ -167,25 +167,25 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		}
 	}
 
-	public override int GetAmmoLimit()
+	public override int GetMaxAmmo()
 	{
 		return _ammo.GetMax();
 	}
 
 	/// <summary>
-	/// This returns the current count and not the limit; GetAmmoLimit returns the maximum.
+	/// This returns the current count and not the limit; GetMaxAmmo returns the maximum.
 	/// </summary>
-	public override int GetMaxAmmo()
+	public override int GetAmmo()
 	{
 		return _ammo.GetCurrent();
 	}
 
-	public override void SetAmmo(int amount)
+	public override void UpdateCurrentTotalAmmo(int amount)
 	{
 		_ammo.SetCurrent(amount);
 	}
 
-	public override void SetAmmoRatio(float ratio)
+	public override void RegainRatioResource(float ratio)
 	{
 		_ammo.SetRatio(ratio);
 	}
@@ -198,7 +198,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		}
 		// The death clip is restarted only if it is not already playing, so the face is set only
 		// once.
-		if (_currentState == BasePlayerState.StateDie)
+		if (_currentState == BasePlayerState.CURRENT_STATE_DIE)
 		{
 			if (!_playerAnimation.IsPlaying(DIE_ANI))
 			{
@@ -208,7 +208,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 			}
 			return;
 		}
-		if (_currentState == BasePlayerState.StateStandby)
+		if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 		{
 			if (_playerAnimation.IsPlaying(RUN_ANI))
 			{
@@ -219,7 +219,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 				_playerAnimation.CrossFadeQueued(STANDBY_ANI, 0f, QueueMode.CompleteOthers);
 			}
 		}
-		else if (_currentState == BasePlayerState.StateRun)
+		else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
 		{
 			if (_playerAnimation.IsPlaying(STANDBY_SHOOT))
 			{
@@ -245,8 +245,8 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		}
 		else
 		{
-			_flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.FlapEyeInterval;
-			if (UnityEngine.Random.value < BasePlayerState.FlapEyeChance)
+			_flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
+			if (UnityEngine.Random.value < BasePlayerState.FLAP_EYE_FREQUENCY_LOW)
 			{
 				_basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
 			}
@@ -274,14 +274,14 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		// already playing, so rapid fire restarts the overlay.
 		if (_onShoot)
 		{
-			if (_currentState == BasePlayerState.StateStandby)
+			if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 			{
 				_playerAnimation.Stop();
 				_playerAnimation.CrossFadeQueued(STANDBY_SHOOT, 0f, QueueMode.PlayNow);
 				_playerAnimation.CrossFadeQueued(STANDBY_HOLD, 0f, QueueMode.CompleteOthers);
 				_playerAnimation.CrossFadeQueued(STANDBY_DROP, 0f, QueueMode.CompleteOthers);
 			}
-			else if (_currentState == BasePlayerState.StateRun)
+			else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
 			{
 				if (_playerAnimation.IsPlaying(RUN_SHOOT))
 				{
@@ -295,14 +295,14 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		}
 		if (_basicPlayer.IsHitPending())
 		{
-			if (_currentState == BasePlayerState.StateStandby)
+			if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 			{
 				if (!_playerAnimation.IsPlaying(STANDBY_HIT))
 				{
 					_playerAnimation.Play(STANDBY_HIT);
 				}
 			}
-			else if (_currentState == BasePlayerState.StateRun && !_playerAnimation.IsPlaying(RUN_HIT))
+			else if (_currentState == BasePlayerState.CURRENT_STATE_WALK && !_playerAnimation.IsPlaying(RUN_HIT))
 			{
 				_playerAnimation.Play(RUN_HIT);
 			}
@@ -312,14 +312,14 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		{
 			// The flag is cleared here, which unblocks shooting on the next UpdateShooting call.
 			_onReadyWeapon = false;
-			if (_currentState == BasePlayerState.StateStandby)
+			if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 			{
 				if (!_playerAnimation.IsPlaying(STANDBY_READY_WEAPON))
 				{
 					_playerAnimation.Play(STANDBY_READY_WEAPON);
 				}
 			}
-			else if (_currentState == BasePlayerState.StateRun && !_playerAnimation.IsPlaying(RUN_READY_WEAPON))
+			else if (_currentState == BasePlayerState.CURRENT_STATE_WALK && !_playerAnimation.IsPlaying(RUN_READY_WEAPON))
 			{
 				_playerAnimation.Play(RUN_READY_WEAPON);
 			}
@@ -328,7 +328,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 
 	protected virtual void UpdateShooting()
 	{
-		if (_currentState == BasePlayerState.StateDie || !_basicPlayer.CanAttack())
+		if (_currentState == BasePlayerState.CURRENT_STATE_DIE || !_basicPlayer.CanAttack())
 		{
 			return;
 		}
@@ -384,7 +384,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 				OnAmmoConsumed();
 			}
 			_onShoot = true;
-			NotifyShoot();
+			OnAttackTriggered();
 			if (WeaponGeneralLogicV2.ShotEffectNames[_weaponID.value] != "elect_shot_1")
 			{
 				// A random spread in whole degrees within ±SHOOT_RAND_ANGLE, converted to radians.
@@ -450,9 +450,9 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 				{
 					OnHitNpc();
 				}
-				if (target is BaseNPC && _basicPlayer.GetLockedTarget() != null && (target as BaseNPC).GetHitForce() == _basicPlayer.GetLockedTarget().GetHitForce())
+				if (target is BaseNPC && _basicPlayer.GetEyeNPC() != null && (target as BaseNPC).GetHitForce() == _basicPlayer.GetEyeNPC().GetHitForce())
 				{
-					_basicPlayer.OnLockedTargetShot();
+					_basicPlayer.RegainEyeHPR();
 				}
 				// The last argument skips camera shake only for shots that hit nothing. The
 				// "pistol_2" weapon always shakes.
@@ -464,15 +464,15 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 				// and its direction comes from the sign of SPEED_X, which is negative for the
 				// player.
 				_gunFirer.Fire(_playerTransform.position.x + ((!_basicPlayer.IsPlayer()) ? SHOOT_POSITION_OFFSET_X : (-SHOOT_POSITION_OFFSET_X)), _playerTransform.position.y + (float)SHOOT_POSITION_OFFSET_Y, _playerTransform.position.z, _basicPlayer.IsPlayer());
-				MonoBasicLevel.levelManager.GetCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+				MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 				int attack = ATTACK.value;
 				if (_basicPlayer.IsPlayer())
 				{
-					MonoBasicLevel.levelManager.GetElectBulletManager().SpawnBullet((int)_playerTransform.position.x, (int)_playerTransform.position.z, 0f - SPEED_X.value, attack, 0, ATTACK_RADIUS.value, _basicPlayer.GetHitForce(), GetAttackKind(), GetFireRate(), _basicPlayer, _weaponID.value, this);
+					MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnPlayerElectBullet((int)_playerTransform.position.x, (int)_playerTransform.position.z, 0f - SPEED_X.value, attack, 0, ATTACK_RADIUS.value, _basicPlayer.GetHitForce(), __n05565904fe65aa6c49626e54(), __ndf5a59a3fc11519aaa5e9566(), _basicPlayer, _weaponID.value, this);
 				}
 				else
 				{
-					MonoBasicLevel.levelManager.GetElectBulletManager().SpawnBullet((int)_playerTransform.position.x, (int)_playerTransform.position.z, SPEED_X.value, attack, 0, ATTACK_RADIUS.value, _basicPlayer.GetHitForce(), GetAttackKind(), GetFireRate(), _basicPlayer, _weaponID.value, this);
+					MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnPlayerElectBullet((int)_playerTransform.position.x, (int)_playerTransform.position.z, SPEED_X.value, attack, 0, ATTACK_RADIUS.value, _basicPlayer.GetHitForce(), __n05565904fe65aa6c49626e54(), __ndf5a59a3fc11519aaa5e9566(), _basicPlayer, _weaponID.value, this);
 				}
 			}
 			PlaySound(BasePlayerState.SoundShoot);
@@ -496,19 +496,19 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		_gunFirer.Fire(posX, posY, z, range, angle, direction, faceLeft);
 		if (!skipShake)
 		{
-			MonoBasicLevel.levelManager.GetCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 		}
 		Vector3 bulletInitPositionShift = BULLET_INIT_POSITION_SHIFT;
 		if (faceLeft)
 		{
 			bulletInitPositionShift.x = 0f - bulletInitPositionShift.x;
 		}
-		MonoBasicLevel.levelManager.GetShellManager().SpawnShell(_playerTransform.position + bulletInitPositionShift, _basicPlayer.IsPlayer(), BULLET_INIT_SPEED_X_RANGE, BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_INIT_SCALE_RANGE, BULLET_ROTATE_SPEED, BULLET_HIT_GROUND_LIMITED);
+		MonoBasicLevel.levelManager.GetParticleManager().AddBulletHit(_playerTransform.position + bulletInitPositionShift, _basicPlayer.IsPlayer(), BULLET_INIT_SPEED_X_RANGE, BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_INIT_SCALE_RANGE, BULLET_ROTATE_SPEED, BULLET_HIT_GROUND_LIMITED);
 	}
 
-	public override void Reset(Vector3 position, bool faceLeft)
+	public override void ResetState(Vector3 position, bool faceLeft)
 	{
-		base.Reset(position, faceLeft);
+		base.ResetState(position, faceLeft);
 		// The cooldown is cleared so the first shot after a reset can fire immediately.
 		_CDTimeLeft.value = 0f;
 		ConfigureAnimations();
@@ -521,9 +521,9 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		UpdateAnimation();
 	}
 
-	public override void OnDeactivate()
+	public override void UpdateCooldown()
 	{
-		base.OnDeactivate();
+		base.UpdateCooldown();
 		_gunFirer.UpdateEffects();
 	}
 
@@ -554,7 +554,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 			damage += _longRageStrikeRatio.value * Mathf.Abs(_playerTransform.position.x - target.GetPosition().x);
 		}
 		damage *= GetDamageMultiplier();
-		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), damage, GetAttackDirection(target), true, 0, 0, DataLogicV2.GetElementGroup(_weaponID.value), DataLogicV2.GetElementIndex(_weaponID.value), DataLogicV2.GetWeaponTypeIndex(_weaponID.value), 2, 0, hitType));
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), damage, GetHitDirection(target), true, 0, 0, DataLogicV2.GetElementGroup(_weaponID.value), DataLogicV2.GetElementIndex(_weaponID.value), DataLogicV2.GetWeaponTypeIndex(_weaponID.value), 2, 0, hitType));
 	}
 
 	public virtual int GetHitForce()

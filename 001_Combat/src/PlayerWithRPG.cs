@@ -116,12 +116,12 @@ public class PlayerWithRPG : BasePlayerState
 		_cdRatio = 1f;
 
 		_changeToFistTimeLeft = DefaultFistDelay;
-		InitAnimationLayers ();
+		ConfigureAnimations ();
 	}
 
 	[NonSerialized]
 	static protected int DefaultFistDelay = 3;
-	override public void InitAnimationLayers(){
+	override public void ConfigureAnimations(){
 		
 		// Shoot, load and hit clips are additive on layers above the base, so they overlay the
 		// standby or run motion. Death on layer 10 with ClampForever overrides everything and
@@ -158,42 +158,42 @@ public class PlayerWithRPG : BasePlayerState
 		_playerAnimation[DIE_ANI].layer = 10;
 		_playerAnimation[DIE_ANI].blendMode = AnimationBlendMode.Blend;
 
-		_flapEyeLeftTime = UnityEngine.Random.value* BasePlayerState.MAX_EYE_FLAP_TIME;
+		_flapEyeLeftTime = UnityEngine.Random.value* BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
 	}
 
 	override public void UpdateState(){
 
 		// While shoot freeze is active and the player cannot move, base state updates are skipped.
 		// The state is held at STANDBY unless the player is dead.
-		if(_shootFreezeTimeLeft > 0 && !_basicPlayer.canMove ()){
-			if(_currentState != BasePlayerState.DEAD)_currentState = BasePlayerState.STANDBY;
+		if(_shootFreezeTimeLeft > 0 && !_basicPlayer.IsRetreating()){
+			if(_currentState != BasePlayerState.CURRENT_STATE_DIE)_currentState = BasePlayerState.CURRENT_STATE_STANDBY;
 		}
 		else
 			base.UpdateState ();
 
-		if(MonoBasicLevel.levelManager.isGameStoping ()) {
+		if(MonoBasicLevel.levelManager.IsFinishedState ()) {
 			return;
 
 		}
 		if(_shootFreezeTimeLeft > 0) 
 			_shootFreezeTimeLeft -= Time.deltaTime;
 		
-		if(!MonoBasicLevel.levelManager.isGameWin() && !_basicPlayer.IsIncapacitated())
+		if(!MonoBasicLevel.levelManager.IsFinishedState() && !_basicPlayer.IsIncapacitated())
 			UpdateShootControl ();
 		
 		// Freeze is applied again after shooting so that a shot fired this frame forces STANDBY
 		// before the animation update.
 		if(_shootFreezeTimeLeft > 0) 
-			if (_currentState != BasePlayerState.DEAD)
-				_currentState = BasePlayerState.STANDBY;
+			if (_currentState != BasePlayerState.CURRENT_STATE_DIE)
+				_currentState = BasePlayerState.CURRENT_STATE_STANDBY;
 		UpdateAnimation();
 		_gunFirer.UpdateEffects ();
 	}
 
-	override public int GetCurrentCapacity(){return _ammo.GetNowValue();}
+	override public int GetAmmo(){return _ammo.GetNowValue();}
 	override public int GetMaxAmmo(){return _ammo.GetMaxValue();}
-	override public void SetAmmoCount(int newLeft){ _ammo.ResetNowValue (newLeft);}
-	override public void SetAmmoFraction( float a){_ammo.ResetMaxValue (a);}
+	override public void UpdateCurrentTotalAmmo(int newLeft){ _ammo.ResetNowValue (newLeft);}
+	override public void RegainRatioResource( float a){_ammo.ResetMaxValue (a);}
 
 
 	/////// 动画/声音相关函数
@@ -203,7 +203,7 @@ public class PlayerWithRPG : BasePlayerState
 
 		// Once dead, only the death clip plays. Other clips are stopped one time, and all later
 		// animation and face updates are skipped.
-		if (_currentState == BasePlayerState.DEAD) {
+		if (_currentState == BasePlayerState.CURRENT_STATE_DIE) {
 			if (!_playerAnimation.IsPlaying (DIE_ANI)) {
 				_playerAnimation.Stop ();
 				_playerAnimation.Play (DIE_ANI);
@@ -212,9 +212,9 @@ public class PlayerWithRPG : BasePlayerState
 			return;
 		}
 
-		if(_currentState == BasePlayerState.STANDBY)
+		if(_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 			_playerAnimation.CrossFade (STANDBY_ANI);
-		else if(_currentState == BasePlayerState.RUN){
+		else if(_currentState == BasePlayerState.CURRENT_STATE_WALK){
 			if(_playerAnimation.IsPlaying(STANDBY_READY_WEAPON))_playerAnimation.Stop(STANDBY_READY_WEAPON);
 			_playerAnimation.CrossFade (RUN_ANI,0f);
 
@@ -223,8 +223,8 @@ public class PlayerWithRPG : BasePlayerState
 		if(_flapEyeLeftTime >=0)
 			_flapEyeLeftTime -= Time.deltaTime;
 		else{
-			_flapEyeLeftTime =UnityEngine.Random.value* BasePlayerState.MAX_EYE_FLAP_TIME;
-			if(UnityEngine.Random.value < BasePlayerState.EYE_SHUT_RATE)
+			_flapEyeLeftTime =UnityEngine.Random.value* BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
+			if(UnityEngine.Random.value < BasePlayerState.FLAP_EYE_FREQUENCY_LOW)
 				_basicPlayer.GetFaceManager().SET_StatusByID(CharacterFaceData.FaceOptionC3);
 			else
 				_basicPlayer.GetFaceManager().SET_StatusByID(CharacterFaceData.FaceOptionC2);
@@ -246,13 +246,13 @@ public class PlayerWithRPG : BasePlayerState
 		// Shooting while running is treated as an invalid state and throws, because only a standby
 		// shoot clip exists.
 		if(_onShoot)
-			if(_currentState == BasePlayerState.STANDBY){
+			if(_currentState == BasePlayerState.CURRENT_STATE_STANDBY){
 				if(_playerAnimation.IsPlaying(STANDBY_SHOOT))
 					_playerAnimation[STANDBY_SHOOT].time = 0;
 				else
 					_playerAnimation.Play(STANDBY_SHOOT);
 			}
-			else if(_currentState == BasePlayerState.RUN)
+			else if(_currentState == BasePlayerState.CURRENT_STATE_WALK)
 				throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 		//if NotPlaySHOOT  playRolad
 		if(_playerAnimation.IsPlaying(STANDBY_SHOOT))
@@ -265,10 +265,10 @@ public class PlayerWithRPG : BasePlayerState
 
 		if(_basicPlayer.IsHitPending ()) 
 		{
-			if(_currentState == BasePlayerState.STANDBY){
+			if(_currentState == BasePlayerState.CURRENT_STATE_STANDBY){
 				if(!_playerAnimation.IsPlaying(STANDBY_HIT))_playerAnimation.Play(STANDBY_HIT);
 			}
-			else if(_currentState == BasePlayerState.RUN){
+			else if(_currentState == BasePlayerState.CURRENT_STATE_WALK){
 				if(!_playerAnimation.IsPlaying(RUN_HIT))
 					_playerAnimation.Play(RUN_HIT);
 			}
@@ -279,11 +279,11 @@ public class PlayerWithRPG : BasePlayerState
 		// once.
 		if (_onReadyWeapon) {
 			_onReadyWeapon = false;
-			if (_currentState == BasePlayerState.STANDBY) {
+			if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY) {
 				if (!_playerAnimation.IsPlaying (STANDBY_READY_WEAPON)) {
 					bool cool = _playerAnimation.Play (STANDBY_READY_WEAPON);
 				}
-			} else if (_currentState == BasePlayerState.RUN) {
+			} else if (_currentState == BasePlayerState.CURRENT_STATE_WALK) {
 				if (!_playerAnimation.IsPlaying (RUN_READY_WEAPON)) {
 					bool shit = _playerAnimation.Play (RUN_READY_WEAPON);
 				}
@@ -300,7 +300,7 @@ public class PlayerWithRPG : BasePlayerState
 	private void UpdateShootControl(){
 
 
-		if(_currentState == BasePlayerState.DEAD)return;
+		if(_currentState == BasePlayerState.CURRENT_STATE_DIE)return;
 
 		if(!_basicPlayer.CanAttack ())return ;
 
@@ -331,8 +331,8 @@ public class PlayerWithRPG : BasePlayerState
 			// When health cannot pay, each blocked press counts down, and after DefaultFistDelay
 			// presses the player switches to fists.
 			if (ammoEmpty && onShoot == false) { 
-				_basicPlayer.changeWeapon (0);
-				_basicPlayer.GetCvManager().changeHandAnimation();
+				PlaySound(BasePlayerState.SoundEmpty);
+				_basicPlayer.GetCvManager().PlayNoAmmoVoice();
 				if (_basicPlayer.HP_TO_AMMO_RATE.value <= 0) {
 					if ( --_changeToFistTimeLeft <= 0) {
 						_basicPlayer.SwitchToFist();
@@ -354,11 +354,11 @@ public class PlayerWithRPG : BasePlayerState
 				if (!_ammo.IsPositive() && !_ammoInfinite) {
 					// Paying with health uses the same cost formula as the ammoEmpty check. A rate
 					// of zero or below costs nothing here, which avoids dividing by zero.
-					_basicPlayer.lostHp (_basicPlayer.HP_TO_AMMO_RATE.value <= 0 ? 0 : _basicPlayer.GetMaxHp() / 100f / _ammo.GetMaxValue () / _basicPlayer.HP_TO_AMMO_RATE.value);
+					_basicPlayer.ConsumeHp(_basicPlayer.HP_TO_AMMO_RATE.value <= 0 ? 0 : _basicPlayer.GetMaxHp() / 100f / _ammo.GetMaxValue () / _basicPlayer.HP_TO_AMMO_RATE.value);
 					_basicPlayer.PlayAmmoEffect(3, 5);
 				} else {
 					_ammo.RenewMaxValue (_ammoInfinite ? 0 : 1);
-					playEmptyShootSound ();
+					PlaySound(BasePlayerState.SoundEmpty);
 				}
 				_onShoot = true;
 				// A positive triple-bullet ratio queues two more shots after this one. They fire
@@ -377,7 +377,7 @@ public class PlayerWithRPG : BasePlayerState
 
 
 			
-			playShootSound();
+			PlaySound(BasePlayerState.SoundShoot);
 			
 			//First Set Relatived Miss-Rate
 			//计算散步
@@ -450,7 +450,7 @@ public class PlayerWithRPG : BasePlayerState
 			SpawnRpgShot(isTileCast, ShootDamage);	
 
 			//产生粒子效果:)
-			MonoBasicLevel.levelManager.getAmbientController().CreateOneMuzzleFire(_playerTransform.position,_basicPlayer.IsPlayer());
+			MonoBasicLevel.levelManager.GetParticleManager().CreateOneMuzzleFire(_playerTransform.position,_basicPlayer.IsPlayer());
 			CreateBullet(poisitionInWorld, _basicPlayer.IsPlayer());
 			_onReadyWeapon = true;
 		}
@@ -465,15 +465,15 @@ public class PlayerWithRPG : BasePlayerState
 		y += SHOOT_POSITION_OFFSET_Y;
 		_gunFirer.Fire(x,y,z,1,0, pos,isRight);
 
-		MonoBasicLevel.levelManager.getCamera().Shake(CAMERA_SHAKE_TIME,CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME,CAMERA_SHAKE_RANGE);
 	}
 
-	override public void ResetWeapon(Vector3 pos,bool isRight){
-		base.ResetWeapon (pos, isRight);
+	override public void ResetState(Vector3 pos,bool isRight){
+		base.ResetState (pos, isRight);
 		_LeftBulletNum = 0;
 		_currentBulletTime = 0;
 		_shootFreezeTimeLeft = 0;
-		InitAnimationLayers ();
+		ConfigureAnimations ();
 		_gunFirer.ResetPositions ();
 	}
 
@@ -502,7 +502,7 @@ public class PlayerWithRPG : BasePlayerState
 		// speed.
 		int direct = _basicPlayer.IsPlayer () ? -1 : 1;
 
-		MonoBasicLevel.levelManager.getBulletManager ().CreateOneBullet (
+		MonoBasicLevel.levelManager.GetDynamicObjectManager ().SpawnRpgArrow (
 			_playerTransform.position + new Vector3(RPG_SHIFT * direct,0,0),
 			SPEED_X.value * direct,
 			burstDamage ,

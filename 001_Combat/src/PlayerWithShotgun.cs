@@ -54,7 +54,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 	public PlayerWithShotgun(Animation playerAnimation, Transform playerTransform, BasicPlayer basicPlayer, GameObject gunObject, int characterSkinID, int weaponID, int characterFaceID, int weaponControlID, int[] equipmentIDs, int[] equipmentLevels) : base(playerAnimation, playerTransform, basicPlayer, characterSkinID, weaponID, characterFaceID, weaponControlID, equipmentIDs, equipmentLevels)
 	{
-		// Animation clip names come from per-control-ID tables. InitAnimationLayers later indexes
+		// Animation clip names come from per-control-ID tables. ConfigureAnimations later indexes
 		// _playerAnimation by these names, so each clip must exist on the Animation component.
 		this.STANDBY_ANI = WeaponGeneralLogicV2.StandbyAnimations[weaponControlID];
 		this.RUN_ANI = WeaponGeneralLogicV2.RunAnimations[weaponControlID];
@@ -116,7 +116,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		// The number of empty-trigger attempts allowed before the weapon auto-switches to fist.
 		this._changeToFistTimeLeft = FistChangeTime;
 		this._bulletMod = WeaponGeneralLogicV2.BulletMods[this._weaponID.value];
-		this.InitAnimationLayers();
+		this.ConfigureAnimations();
 		this.InitPenetrateSound();
 	}
 
@@ -132,9 +132,9 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 	/// <summary>
 	/// Shoot, hit and run-ready clips play additively on layer 1 over the base loop. Standby-ready
 	/// blends on layer 2. Death uses layer 10 with ClampForever so it overrides everything and
-	/// holds its last frame. This method is also called again from ResetPlayer.
+	/// holds its last frame. This method is also called again from ResetState.
 	/// </summary>
-	public override void InitAnimationLayers()
+	public override void ConfigureAnimations()
 	{
 		this._playerAnimation[this.STANDBY_SHOOT].layer = 1;
 		this._playerAnimation[this.STANDBY_SHOOT].blendMode = AnimationBlendMode.Additive;
@@ -157,7 +157,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		this._playerAnimation[this.DIE_ANI].layer = 10;
 		this._playerAnimation[this.DIE_ANI].blendMode = AnimationBlendMode.Blend;
 		// Randomizes the first blink so that several characters don't blink in sync.
-		this._flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.FlapEyeInterval;
+		this._flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
 	}
 
 	private void InitPenetrateSound()
@@ -170,18 +170,18 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		}
 	}
 
-	public override void UpdateWeapon()
+	public override void UpdateState()
 	{
 		PlayerWithShotgun self_ = this;
-		base.UpdateWeapon();
+		base.UpdateState();
 		// While paused, no cooldown, animation or effect update happens this frame.
-		if (MonoBasicLevel.levelManager.IsPaused())
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			return;
 		}
 
 		// Shooting stops once the level ends, but animations and effects keep updating.
-		if (!MonoBasicLevel.levelManager.IsLevelEnded())
+		if (!MonoBasicLevel.levelManager.IsFinishedState())
 		{
 			if (!this._basicPlayer.IsIncapacitated())
 			{
@@ -189,7 +189,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			}
 		}
 
-		// UpdateAnimations runs here and again in LateUpdateAnimations.
+		// UpdateAnimations runs here and again in RefreshAnimation.
 		self_.UpdateAnimations();
 		this._gunFirer.UpdateEffects();
 		if (!RuntimeServices.EqualityOperator(this._penetrateGunFirer, null))
@@ -198,22 +198,22 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		}
 	}
 
-	public override int GetAmmoCount()
+	public override int GetAmmo()
 	{
 		return this._ammo.GetCount();
 	}
 
-	public override int GetAmmoLimit()
+	public override int GetMaxAmmo()
 	{
 		return this._ammo.GetLimit();
 	}
 
-	public override void AddAmmo(int _Ammo)
+	public override void UpdateCurrentTotalAmmo(int _Ammo)
 	{
 		this._ammo.Add(_Ammo);
 	}
 
-	public override void AddAmmoRatio(float _Ammo)
+	public override void RegainRatioResource(float _Ammo)
 	{
 		this._ammo.AddRatio(_Ammo);
 	}
@@ -227,7 +227,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 		// Death returns early so that blink, hit and shoot animations can never override the death
 		// clip or face.
-		if (this._currentState == BasePlayerState.StateDie)
+		if (this._currentState == BasePlayerState.CURRENT_STATE_DIE)
 		{
 			if (!this._playerAnimation.IsPlaying(this.DIE_ANI))
 			{
@@ -239,13 +239,13 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			return;
 		}
 
-		if (this._currentState == BasePlayerState.StateStandby)
+		if (this._currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 		{
 			this._playerAnimation.CrossFade(this.STANDBY_ANI);
 		}
 		else
 		{
-			if (this._currentState == BasePlayerState.StateRun)
+			if (this._currentState == BasePlayerState.CURRENT_STATE_WALK)
 			{
 				// Switching from standby to run has to cancel the standby-only layered clips.
 				if (this._playerAnimation.IsPlaying(this.STANDBY_READY_WEAPON))
@@ -275,8 +275,8 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		}
 		else
 		{
-			this._flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.FlapEyeInterval;
-			if (UnityEngine.Random.value < BasePlayerState.FlapEyeChance)
+			this._flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
+			if (UnityEngine.Random.value < BasePlayerState.FLAP_EYE_FREQUENCY_LOW)
 			{
 				this._basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
 			}
@@ -309,7 +309,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 		if (this._onShoot)
 		{
-			if (this._currentState == BasePlayerState.StateStandby)
+			if (this._currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 			{
 				if (this._playerAnimation.IsPlaying(this.STANDBY_SHOOT))
 				{
@@ -322,7 +322,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 					this._playerAnimation.Play(this.STANDBY_SHOOT);
 				}
 			}
-			else if (this._currentState == BasePlayerState.StateRun)
+			else if (this._currentState == BasePlayerState.CURRENT_STATE_WALK)
 			{
 				this._playerAnimation[this.RUN_SHOOT].time = 0.02f;
 				bool flag2 = this._playerAnimation.Play(this.RUN_SHOOT);
@@ -331,7 +331,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 		if (this._basicPlayer.IsHitPending())
 		{
-			if (this._currentState == BasePlayerState.StateStandby)
+			if (this._currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 			{
 				if (!this._playerAnimation.IsPlaying(this.STANDBY_HIT))
 				{
@@ -340,7 +340,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			}
 			else
 			{
-				if (this._currentState == BasePlayerState.StateRun)
+				if (this._currentState == BasePlayerState.CURRENT_STATE_WALK)
 				{
 					if (!this._playerAnimation.IsPlaying(this.RUN_HIT))
 					{
@@ -357,7 +357,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			// This is a one-shot flag. It is cleared before playing, so the ready animation is
 			// requested once per set.
 			this._onReadyWeapon = false;
-			if (this._currentState == BasePlayerState.StateStandby)
+			if (this._currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 			{
 				if (!this._playerAnimation.IsPlaying(this.STANDBY_READY_WEAPON))
 				{
@@ -366,7 +366,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			}
 			else
 			{
-				if (this._currentState == BasePlayerState.StateRun)
+				if (this._currentState == BasePlayerState.CURRENT_STATE_WALK)
 				{
 					if (!this._playerAnimation.IsPlaying(this.RUN_READY_WEAPON))
 					{
@@ -379,7 +379,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 	protected virtual void TryShoot()
 	{
-		if (this._currentState != BasePlayerState.StateDie && this._basicPlayer.CanAttack())
+		if (this._currentState != BasePlayerState.CURRENT_STATE_DIE && this._basicPlayer.CanAttack())
 		{
 			// The cooldown also ticks here, in addition to UpdateCooldown. When both run in the
 			// same frame, it counts down twice.
@@ -420,7 +420,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 					{
 						if (!rn)
 						{
-							((BasePlayerState) this).PlayStateSound(BasePlayerState.SoundStateEmpty);
+							((BasePlayerState) this).PlaySound(BasePlayerState.SoundEmpty);
 							this._basicPlayer.GetCvManager().PlayNoAmmoVoice();
 							if (this._basicPlayer.HP_TO_AMMO_RATE.value <= 0)
 							{
@@ -458,11 +458,11 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 								}
 
 								obj_.Decrease(int_);
-								((BasePlayerState) this).OnAmmoUsed();
+								((BasePlayerState) this).OnAmmoConsumed();
 							}
 
 							this._onShoot = true;
-							((BasePlayerState) this).OnShoot();
+							((BasePlayerState) this).OnAttackTriggered();
 							// The bullet mod picks the shot type. Any unrecognised mod falls back
 							// to the spread shot.
 							if (this._bulletMod == "freeze_arrow_1")
@@ -515,7 +515,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			this._gunFirer.Fire(rm, rn, ro, _DirectionDegree, _DirectionRadian, _DirectionVector, _FaceLeft);
 		}
 
-		MonoBasicLevel.levelManager.GetCamera().Shake(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
 		Vector3 initialPositionShfit = this.BULLET_INIT_POSITION_SHIFT;
 		if (_FaceLeft)
 		{
@@ -523,7 +523,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			initialPositionShfit.x = -initialPositionShfit.x;
 		}
 
-		MonoBasicLevel.levelManager.GetShellManager().SpawnShells(this._playerTransform.position + initialPositionShfit, this._basicPlayer.IsPlayer(), this.BULLET_INIT_SPEED_X_RANGE, this.BULLET_INIT_SPEED_Y_RANGE, this.BULLET_INIT_SPEED_Z_RANGE, this.BULLET_INIT_SCALE_RANGE, this.BULLET_ROTATE_SPEED, this.BULLET_HIT_GROUND_LIMITED);
+		MonoBasicLevel.levelManager.GetParticleManager().AddBulletHit(this._playerTransform.position + initialPositionShfit, this._basicPlayer.IsPlayer(), this.BULLET_INIT_SPEED_X_RANGE, this.BULLET_INIT_SPEED_Y_RANGE, this.BULLET_INIT_SPEED_Z_RANGE, this.BULLET_INIT_SCALE_RANGE, this.BULLET_ROTATE_SPEED, this.BULLET_HIT_GROUND_LIMITED);
 	}
 
 	protected virtual void Fire(Vector3 _Direction, bool _FaceLeft)
@@ -542,13 +542,13 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 		y += this.SHOOT_POSITION_OFFSET_Y;
 		this._gunFirer.Fire(x, y, z, _FaceLeft);
-		MonoBasicLevel.levelManager.GetCamera().Shake(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
 	}
 
-	public override void ResetPlayer(Vector3 _Position, bool _FaceLeft)
+	public override void ResetState(Vector3 _Position, bool _FaceLeft)
 	{
-		base.ResetPlayer(_Position, _FaceLeft);
-		this.InitAnimationLayers();
+		base.ResetState(_Position, _FaceLeft);
+		this.ConfigureAnimations();
 		// Firer positions are reset after the base reset moves the character.
 		this._gunFirer.ResetPositions();
 		if (!RuntimeServices.EqualityOperator(this._penetrateGunFirer, null))
@@ -557,10 +557,10 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		}
 	}
 
-	public override void LateUpdateAnimations()
+	public override void RefreshAnimation()
 	{
 		PlayerWithShotgun self_ = this;
-		base.LateUpdateAnimations();
+		base.RefreshAnimation();
 		self_.UpdateAnimations();
 	}
 
@@ -764,7 +764,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 				// On a miss no target takes damage. Otherwise a non-penetrating pellet is
 				// redirected straight at its first target.
-				mostAccurate = base.IsMiss(targetXChangeDirection, this.MAX_MISS_RATE.value);
+				mostAccurate = base.IsMissed(targetXChangeDirection, this.MAX_MISS_RATE.value);
 				if (!mostAccurate)
 				{
 					if (!didPenetrate)
@@ -781,7 +781,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			onAttackCampAllyNPCReduceCurr = false;
 			// The critical roll is made per pellet. GetAttackInfo reads _isCritical and
 			// _penetrateTargetsNum, so both must be set before TryInteract.
-			if (base.RollCritical(this.CRITICAL_RATE.value))
+			if (base.RollChance(this.CRITICAL_RATE.value))
 			{
 				this._isCritical = true;
 			}
@@ -828,9 +828,9 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 					{
 						if (targetInfo is BaseNPC)
 						{
-							if (this._basicPlayer.GetAllyNpc() != null)
+							if (this._basicPlayer.GetEyeNPC() != null)
 							{
-								if ((targetInfo as BaseNPC).GetHitForce() == this._basicPlayer.GetAllyNpc().GetHitForce())
+								if ((targetInfo as BaseNPC).GetHitForce() == this._basicPlayer.GetEyeNPC().GetHitForce())
 								{
 									onAttackCampAllyNPCReduceCurr = true;
 								}
@@ -848,12 +848,12 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 		if (hasFoundTarget)
 		{
-			((BasePlayerState) this).OnTargetFound();
+			((BasePlayerState) this).OnHitNpc();
 		}
 
 		if (onAttackCampAllyNPCReduceCurr)
 		{
-			this._basicPlayer.OnAllyNpcAttacked();
+			this._basicPlayer.RegainEyeHPR();
 		}
 
 		// Penetrate visuals and sound follow only the last pellet's ind-ratio outcome.
@@ -863,8 +863,8 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 	private void PlayShootSound(bool _PlayPenetrateSound)
 	{
-		int ret = ((!_PlayPenetrateSound) ? BasePlayerState.SoundStateShoot : PenetrateStateIndex);
-		((BasePlayerState) this).PlayStateSound(ret);
+		int ret = ((!_PlayPenetrateSound) ? BasePlayerState.SoundShoot : PenetrateStateIndex);
+		((BasePlayerState) this).PlaySound(ret);
 	}
 
 	protected virtual void ShootFreezeArrow()
@@ -948,14 +948,14 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		FreezeArrow bulletObj = default(FreezeArrow);
 		if (this._basicPlayer.IsPlayer())
 		{
-			bulletObj = MonoBasicLevel.levelManager.GetBulletManager().SpawnFreezeArrow((int) (this._playerTransform.position.x - range), (int) this._playerTransform.position.z, -speed, attackWithoutBuffAddition, accurateHitRange + this._basicPlayer.EPL_RANGE_INC.value, retreat, retreatUp, hit, this._basicPlayer, this._basicPlayer.GetHitForce(), ((BasePlayerState) this).GetAttackBuff(), this._weaponID.value, (BasePlayerState) this);
+			bulletObj = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateFreezeArrow((int) (this._playerTransform.position.x - range), (int) this._playerTransform.position.z, -speed, attackWithoutBuffAddition, accurateHitRange + this._basicPlayer.EPL_RANGE_INC.value, retreat, retreatUp, hit, this._basicPlayer, this._basicPlayer.GetHitForce(), ((BasePlayerState) this).GetDamageMultiplier(), this._weaponID.value, (BasePlayerState) this);
 		}
 		else
 		{
-			bulletObj = MonoBasicLevel.levelManager.GetBulletManager().SpawnFreezeArrow((int) (this._playerTransform.position.x + range), (int) this._playerTransform.position.z, speed, attackWithoutBuffAddition, accurateHitRange + this._basicPlayer.EPL_RANGE_INC.value, retreat, retreatUp, hit, this._basicPlayer, this._basicPlayer.GetHitForce(), ((BasePlayerState) this).GetAttackBuff(), this._weaponID.value, (BasePlayerState) this);
+			bulletObj = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateFreezeArrow((int) (this._playerTransform.position.x + range), (int) this._playerTransform.position.z, speed, attackWithoutBuffAddition, accurateHitRange + this._basicPlayer.EPL_RANGE_INC.value, retreat, retreatUp, hit, this._basicPlayer, this._basicPlayer.GetHitForce(), ((BasePlayerState) this).GetDamageMultiplier(), this._weaponID.value, (BasePlayerState) this);
 		}
 
-		MonoBasicLevel.levelManager.GetShellManager().SpawnArrowShell(this._playerTransform.position, this._basicPlayer.IsPlayer());
+		MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnArrowShell(this._playerTransform.position, this._basicPlayer.IsPlayer());
 		this.Fire(directionVector, this._basicPlayer.IsPlayer());
 		self_.PlayShootSound(false);
 	}
@@ -982,13 +982,13 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		BaseShurikenParticle hitShuriken = MonoBasicLevel.levelManager.GetShurikenParticleManager().PlayParticle(ShurikenParticleData.ChainLightningMuzzle, new Vector3(x, y, z), 1);
 		if (!RuntimeServices.EqualityOperator(firstTargetInfo, null))
 		{
-			MonoBasicLevel.levelManager.GetBulletManager().SpawnChainLightning(new Vector3(x, y, z), firstTargetInfo.GetPosition(), firstTargetInfo, ((BasePlayerState) this).GetChainLightningAttack(), (int) this._chainLightningRange.value, (int) this._chainLightningTimes.value, new List<int>(), this._basicPlayer);
+			MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnChainLightning(new Vector3(x, y, z), firstTargetInfo.GetPosition(), firstTargetInfo, ((BasePlayerState) this).GetChainLightningAttack(), (int) this._chainLightningRange.value, (int) this._chainLightningTimes.value, new List<int>(), this._basicPlayer);
 		}
 		else
 		{
 			// With no target, a visual-only bolt is fired 500 units forward with zero damage and a
 			// single jump.
-			ChainLightning noHitLightning = MonoBasicLevel.levelManager.GetBulletManager().SpawnChainLightning(new Vector3(x, y, z), new Vector3(x + (!this._basicPlayer.IsPlayer() ? 500 : -500), y, z), null, 0f, 0, 1, new List<int>(), this._basicPlayer);
+			ChainLightning noHitLightning = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnChainLightning(new Vector3(x, y, z), new Vector3(x + (!this._basicPlayer.IsPlayer() ? 500 : -500), y, z), null, 0f, 0, 1, new List<int>(), this._basicPlayer);
 		}
 	}
 }

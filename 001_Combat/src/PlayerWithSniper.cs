@@ -135,7 +135,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         // The fist switch happens only after this many failed trigger pulls with no ammo and no HP
         // conversion.
         _changeToFistTimeLeft = FistChangeDelay;
-        this.SetupAnimations();
+        this.ConfigureAnimations();
         _superChargeParticle = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/SuperChargeParticle") as UnityEngine.GameObject);
         _superChargeParticle.particleEmitter.emit = false;
         _superChargeParticle.renderer.materials[0].renderQueue = ParticleData.fim;
@@ -152,7 +152,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         _superChargeLightAnimation[ChargePrepareAnimation].speed = 1;
         _superChargeLightAnimation[ChargeReadyAnimation].speed = 1;
     }
-    public override void SetupAnimations()
+    public override void ConfigureAnimations()
     {
         _playerAnimation[STANDBY_SHOOT].layer = 3;
         _playerAnimation[STANDBY_SHOOT].blendMode = UnityEngine.AnimationBlendMode.Blend;
@@ -177,13 +177,13 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         _playerAnimation[DieAnimation].wrapMode = UnityEngine.WrapMode.ClampForever;
         _playerAnimation[DieAnimation].layer = 10;
         _playerAnimation[DieAnimation].blendMode = UnityEngine.AnimationBlendMode.Blend;
-        _flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.iag;
+        _flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
     }
     public override void UpdateState()
     {
         // While the character cannot act, all charge and cooldown state is cleared, so that no
         // shot stays half charged into recovery.
-        if (_basicPlayer.__na8bbf6f4735ec9f7f78372df() || _basicPlayer.IsIncapacitated() || _basicPlayer.IsDead2())
+        if (_basicPlayer.IsRetreating() || _basicPlayer.IsIncapacitated() || _basicPlayer.IsDead2())
         {
             _onShoot = false;
             _CDTimeLeft.value = 0;
@@ -200,20 +200,20 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         // switch it to the running animation during that time.
         if (_isCharging || 0 < _CDTimeLeft.value)
         {
-            if (_currentState != BasePlayerState.iac)
-                _currentState = BasePlayerState.iaa;
+            if (_currentState != BasePlayerState.CURRENT_STATE_DIE)
+                _currentState = BasePlayerState.CURRENT_STATE_STANDBY;
         }
         else
         {
             base.UpdateState();
         }
-        if (!MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293())
+        if (!MonoBasicLevel.levelManager.IsInActionState())
         {
-            if (!MonoBasicLevel.levelManager.__n01ba4719c80b6fe911b091a7())
+            if (!MonoBasicLevel.levelManager.IsFinishedState())
                 if (!_basicPlayer.IsIncapacitated())
                     this.UpdateShooting();
             this.UpdateAnimation();
-            this.__n6f8e3f8a2ed1bae0b2916b0d();
+            this.RefreshEffect();
             _gunFirer.UpdateEffects();
         }
     }
@@ -221,18 +221,18 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
     {
         if (_isStopAnimation)
             return;
-        if (_currentState == BasePlayerState.iac)
+        if (_currentState == BasePlayerState.CURRENT_STATE_DIE)
         {
             if (!_playerAnimation.IsPlaying(DieAnimation))
             {
                 _playerAnimation.Stop();
                 _playerAnimation.Play(DieAnimation);
-                _basicPlayer.GetFaceManager().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC6);
+                _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC6);
             }
         }
         else
         {
-            if (_currentState == BasePlayerState.iaa)
+            if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
             {
                 if (_isCharging)
                     _playerAnimation.CrossFade(STANDBY_HOLD,0);
@@ -245,7 +245,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                     _playerAnimation.Stop(STANDBY_HOLD);
                 _playerAnimation.CrossFade(STANDBY_ANI);
             }
-            else if (_currentState == BasePlayerState.iab)
+            else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
             {
                 if (_playerAnimation.IsPlaying(STANDBY_READY_WEAPON))
                     _playerAnimation.Stop(STANDBY_READY_WEAPON);
@@ -256,11 +256,11 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                 _flapEyeLeftTime -= UnityEngine.Time.deltaTime;
             else
             {
-                _flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.iag;
-                if (BasePlayerState.iah <= UnityEngine.Random.value)
-                    _basicPlayer.GetFaceManager().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC2);
+                _flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
+                if (BasePlayerState.FLAP_EYE_FREQUENCY_LOW <= UnityEngine.Random.value)
+                    _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC2);
                 else
-                    _basicPlayer.GetFaceManager().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC3);
+                    _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
             }
             if (!_basicPlayer.HasAttackingNpcs())
             {
@@ -272,7 +272,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
             else
             {
                 _playerAnimation[RUN_ANI].speed = 2.5F;
-                _basicPlayer.GetFaceManager().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC5);
+                _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
             }
             if (_playerAnimation.IsPlaying(STANDBY_HOLD))
             {
@@ -281,7 +281,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                 // once the charge is complete.
                 if (_ChargeTimeLeft.value <= _currentChargeTime.value * 0.5F)
                 {
-                    _basicPlayer.GetFaceManager().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC4);
+                    _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC4);
                     if (_ChargeTimeLeft.value <= 0)
                         if (!_playerAnimation.IsPlaying(LINE_ANI))
                             _playerAnimation.Play(LINE_ANI);
@@ -291,27 +291,27 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                 _playerAnimation.Stop(LINE_ANI);
             if (_basicPlayer.IsHitPending())
             {
-                if (_currentState == BasePlayerState.iaa)
+                if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
                 {
                     if (!_playerAnimation.IsPlaying(STANDBY_HIT))
                         _playerAnimation.Play(STANDBY_HIT);
                 }
-                else if (_currentState == BasePlayerState.iab)
+                else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
                 {
                     if (!_playerAnimation.IsPlaying(RUN_HIT))
                         _playerAnimation.Play(RUN_HIT);
                 }
-                _basicPlayer.GetFaceManager().__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionC5);
+                _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
             }
             if (_onReadyWeapon)
             {
                 _onReadyWeapon = false;
-                if (_currentState == BasePlayerState.iaa)
+                if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
                 {
                     if (!_playerAnimation.IsPlaying(STANDBY_READY_WEAPON))
                         _playerAnimation.Play(STANDBY_READY_WEAPON);
                 }
-                else if (_currentState == BasePlayerState.iab)
+                else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
                 {
                     if (!_playerAnimation.IsPlaying(RUN_READY_WEAPON))
                         _playerAnimation.Play(RUN_READY_WEAPON);
@@ -339,7 +339,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         UnityEngine.GameObject explodeParticle;
         float rotationY;
         UnityEngine.Quaternion rotation;
-        if (_currentState == BasePlayerState.iac)
+        if (_currentState == BasePlayerState.CURRENT_STATE_DIE)
             return;
         if (!_basicPlayer.CanAttack())
             return;
@@ -368,9 +368,9 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                     {
                         // The empty-ammo sound acts as a debounce: the fist countdown moves on
                         // only once per sound play, not once per frame.
-                        if (!_soundList[BasePlayerState.iaf].isPlaying)
+                        if (!_soundList[BasePlayerState.SoundEmpty].isPlaying)
                         {
-                            this.__n39cc92c170c478c2de707cba(BasePlayerState.iaf);
+                            this.PlaySound(BasePlayerState.SoundEmpty);
                             _basicPlayer.GetCvManager().__n4d7b3ef7300acf70c892d832();
                             // The character falls back to the fist only when HP cannot pay for
                             // shots, and only after FistChangeDelay empty pulls. The counter is
@@ -413,10 +413,10 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                 holdTime = _playerAnimation[STANDBY_HOLD].time - _playerAnimation[STANDBY_HOLD].length * holdLoops;
                 if (!(holdTime <= ChargeSoundWindowStart) && !(ChargeSoundWindowStart + 0.1F <= holdTime))
                     if (!_soundList[ChargeLowSoundIndex].isPlaying)
-                        this.__n39cc92c170c478c2de707cba(ChargeLowSoundIndex);
+                        this.PlaySound(ChargeLowSoundIndex);
                 if (!(holdTime <= ChargeSoundWindowMid) && !(ChargeSoundWindowMid + 0.1F <= holdTime))
                     if (!_soundList[ChargeHighSoundIndex].isPlaying)
-                        this.__n39cc92c170c478c2de707cba(ChargeHighSoundIndex);
+                        this.PlaySound(ChargeHighSoundIndex);
             }
             else
             {
@@ -424,7 +424,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                 _currentSuperChargeTime += UnityEngine.Time.deltaTime;
                 if (controller.GetCounter(_weaponControlID + 1) == GlobalVars.RetryLimitA || controller.GetCounter(_weaponControlID + 1) == GlobalVars.RetryLimitC)
                 {
-                    this.__n58e19a2d939dc4bbd0cebf51();
+                    this.OnAttackTriggered();
                     // Whether the shot is super charged is decided at release, from the hold time
                     // past full charge and from whether the cost can be paid at this moment.
                     _isSuperCharge = _superChargeTime.value <= _currentSuperChargeTime && canSuperCharge;
@@ -437,13 +437,13 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                     // HP at ammoCost times the per-ammo HP price.
                     if (_ammo.__ndc0e9c3658a1a3ed1ec94274() && !_ammoInfinite)
                     {
-                        _basicPlayer.__n14f651836c8c14cc190c7894(ammoCost * _basicPlayer.GetMaxHp() / 100f / _ammo.__ndbc1b4c900ffe48d575b5da5() / _basicPlayer.HP_TO_AMMO_RATE.value);
+                        _basicPlayer.ConsumeHp(ammoCost * _basicPlayer.GetMaxHp() / 100f / _ammo.__ndbc1b4c900ffe48d575b5da5() / _basicPlayer.HP_TO_AMMO_RATE.value);
                         _basicPlayer.PlayAmmoEffect(3,5);
                     }
                     else
                     {
                         _ammo.__n084fed08b978af4d7d196a74(ammoCost);
-                        this.__naec2c7763994784a0e7b98e6();
+                        this.OnAmmoConsumed();
                     }
                     _onShoot = true;
                     // Degrees are turned into radians (0.017453292 = π/180). A SHOOT_RAND_ANGLE of
@@ -486,11 +486,11 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                     EntityData.hgc(_basicPlayer.IsSpecialType()).CopyTo(targetTypes, 0);
                     _weaponskill_activeType.CopyTo(targetTypes, EntityData.hgc(_basicPlayer.IsSpecialType()).Length);
                     targets = CollisionManager.GetEntitiesInConeSorted(this,shootAngle,shootRange,targetTypes);
-                    if (this.__n70c756aca20fa6fa9a13a080(CRITICAL_RATE.value))
+                    if (this.RollChance(CRITICAL_RATE.value))
                         _isCritical = true;
                     else
                         _isCritical = false;
-                    isMiss = this.__n21fd949f7935c73e159508bb(missDistance,MAX_MISS_RATE.value);
+                    isMiss = this.IsMissed(missDistance,MAX_MISS_RATE.value);
                     hitNpc = false;
                     index = 0;
                     while (index < targets.Count)
@@ -505,8 +505,8 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                                 Combat.IAttackerUnit interacted = InteractiveManager.TryInteract(this,target,_interactiveType.ToArray());
                                 // hitMarkedTarget is set only once, when an NPC in the cone has
                                 // the same hit force as the player's marked unit.
-                                if (!hitMarkedTarget && target is BaseNPC && null != _basicPlayer.__n32d601c70a69e1bafea7da46())
-                                    if ((target as BaseNPC).GetHitForce() == _basicPlayer.__n32d601c70a69e1bafea7da46().GetHitForce())
+                                if (!hitMarkedTarget && target is BaseNPC && null != _basicPlayer.GetEyeNPC())
+                                    if ((target as BaseNPC).GetHitForce() == _basicPlayer.GetEyeNPC().GetHitForce())
                                         hitMarkedTarget = true;
                                 if (target is BaseNPC)
                                     hitNpc = true;
@@ -514,11 +514,11 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                         index++;
                     }
                     if (hitNpc)
-                        this.__n65d0cdc55364cc2d9439ebcf();
+                        this.OnHitNpc();
                     if (hitMarkedTarget)
-                        _basicPlayer.__n4e354948009000152409650b();
+                        _basicPlayer.RegainEyeHPR();
                     this.FireBullet(bulletAngle,shootRange,targetOffset,_basicPlayer.IsPlayer());
-                    this.__n39cc92c170c478c2de707cba(BasePlayerState.iad);
+                    this.PlaySound(BasePlayerState.SoundShoot);
                     if (_isSuperCharge)
                     {
                         explodeParticle = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/SuperChargeExplodeParticle") as UnityEngine.GameObject);
@@ -545,7 +545,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                 _superChargeParticle.particleEmitter.emit = true;
                 if (!_soundList[ChargeReadySoundIndex].isPlaying)
                     if (UnityEngine.Vector3.zero == _superChargeLightEffect.transform.localScale)
-                        this.__n39cc92c170c478c2de707cba(ChargeReadySoundIndex);
+                        this.PlaySound(ChargeReadySoundIndex);
                 rotationY = _basicPlayer.IsPlayer()?0:180;
                 rotation = _superChargeLightEffect.transform.localRotation;
                 rotation.y = rotationY;
@@ -600,11 +600,11 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         shootX = _playerTransform.position.x;
         shootY = _playerTransform.position.y;
         shootZ = _playerTransform.position.z;
-        MonoBasicLevel.levelManager.__ne7cf46a078fed4fafd0b5e3a().Shake(CAMERA_SHAKE_TIME,CAMERA_SHAKE_RANGE);
+        MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME,CAMERA_SHAKE_RANGE);
         shellShift = BULLET_INIT_POSITION_SHIFT;
         if (mirrored)
             shellShift.x = -shellShift.x;
-        MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n58f7b0780592032e4d8602a3(_playerTransform.position + shellShift,_basicPlayer.IsPlayer(),BULLET_INIT_SPEED_X_RANGE,BULLET_INIT_SPEED_Y_RANGE,BULLET_INIT_SPEED_Z_RANGE,BULLET_INIT_SCALE_RANGE,BULLET_ROTATE_SPEED,BULLET_HIT_GROUND_LIMITED);
+        MonoBasicLevel.levelManager.GetParticleManager().__n58f7b0780592032e4d8602a3(_playerTransform.position + shellShift,_basicPlayer.IsPlayer(),BULLET_INIT_SPEED_X_RANGE,BULLET_INIT_SPEED_Y_RANGE,BULLET_INIT_SPEED_Z_RANGE,BULLET_INIT_SCALE_RANGE,BULLET_ROTATE_SPEED,BULLET_HIT_GROUND_LIMITED);
         if (_basicPlayer.IsPlayer())
             shootX -= SHOOT_POSITION_OFFSET_X;
         else
@@ -615,16 +615,16 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         if (WeaponGeneralLogicV2.kxm[_weaponID.value] == "black_shot_1" || WeaponGeneralLogicV2.kxm[_weaponID.value] == "black_shot_2")
         {
             _gunFirer.Fire(shootX,shootY,shootZ,mirrored);
-            BlackArrow blackArrow = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__necabcf9456f655b8133caeb0(new UnityEngine.Vector3(shootX,shootY,shootZ),mirrored);
+            BlackArrow blackArrow = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateBlackArrow(new UnityEngine.Vector3(shootX,shootY,shootZ),mirrored);
             return;
         }
         _gunFirer.Fire(shootX,shootY,shootZ,shootRange,bulletAngle,targetOffset,mirrored);
         if (WeaponGeneralLogicV2.kxm[_weaponID.value] == "elect_shot_1")
-            MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__ndffc5883aeb580c84ea339b2(new UnityEngine.Vector3(shootX,shootY,shootZ),mirrored);
+            MonoBasicLevel.levelManager.GetParticleManager().__ndffc5883aeb580c84ea339b2(new UnityEngine.Vector3(shootX,shootY,shootZ),mirrored);
     }
-    public override void StopSuperChargeEffects()
+    public override void OnStateExit()
     {
-        base.StopSuperChargeEffects();
+        base.OnStateExit();
         _superChargeParticle.particleEmitter.emit = false;
         _superChargeLightEffect.transform.localScale = UnityEngine.Vector3.zero;
         _superChargeLightAnimation.Stop();
@@ -639,36 +639,36 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         _isSuperCharge = false;
         _onShoot = false;
         _isCharging = false;
-        this.SetupAnimations();
+        this.ConfigureAnimations();
         _gunFirer.ResetPositions();
         _superChargeParticle.particleEmitter.emit = false;
         _superChargeLightEffect.transform.localScale = UnityEngine.Vector3.zero;
         _superChargeLightAnimation.Stop();
     }
-    public override void RefreshAnimationState()
+    public override void RefreshAnimation()
     {
-        base.RefreshAnimationState();
+        base.RefreshAnimation();
         this.UpdateAnimation();
     }
-    public override void ResumeShooting()
+    public override void UpdateCooldown()
     {
-        base.ResumeShooting();
-        this.__n6f8e3f8a2ed1bae0b2916b0d();
+        base.UpdateCooldown();
+        this.RefreshEffect();
         _gunFirer.UpdateEffects();
-    }
-    public override int __ndee797400aead4c2408f98cb()
-    {
-        return _ammo.__ndbc1b4c900ffe48d575b5da5();
     }
     public override int GetMaxAmmo()
     {
+        return _ammo.__ndbc1b4c900ffe48d575b5da5();
+    }
+    public override int GetAmmo()
+    {
         return _ammo.__n8f11b05da785e43e713d0377();
     }
-    public override void SetCurrentAmmo(int amount)
+    public override void UpdateCurrentTotalAmmo(int amount)
     {
         _ammo.__nef6cbd2161eaea7943ce8693(amount);
     }
-    public override void ApplyAmmoRecovery(float amount)
+    public override void RegainRatioResource(float amount)
     {
         _ammo.__n36a9e7f1c95b82ffb99743e0(amount);
     }
@@ -704,8 +704,8 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         // 30 damage before the final multiplier is applied.
         if (0 < _longRageStrikeRatio.value)
             damage += _longRageStrikeRatio.value * UnityEngine.Mathf.Abs(_playerTransform.position.x - target.GetPosition().x);
-        damage *= this.__na7c8b8d447cd4c99415c906a();
-        return DataLogicV2.ApplyAttackModifiers(new AttackData(this.__n3da5c199770b6698291ece54(),damage,this.__na28b7067b65d4c2e73b8f18c(target),true,0,0,DataLogicV2.GetElementGroup(_weaponID.value),DataLogicV2.GetElementIndex(_weaponID.value),DataLogicV2.GetWeaponTypeIndex(_weaponID.value),2,0,attackKind));
+        damage *= this.GetDamageMultiplier();
+        return DataLogicV2.ApplyAttackModifiers(new AttackData(this.GetNextCombo(),damage,this.GetHitDirection(target),true,0,0,DataLogicV2.GetElementGroup(_weaponID.value),DataLogicV2.GetElementIndex(_weaponID.value),DataLogicV2.GetWeaponTypeIndex(_weaponID.value),2,0,attackKind));
     }
     public virtual int GetHitForce()
     {

@@ -98,7 +98,7 @@ public class PlayerWithSpray : BasePlayerState
         _bulletMod = WeaponGeneralLogicV2.BULLET_MOD_NAME_LIST[_weaponID.value];
         _changeToFistTimeLeft = ChangeToFistTime;
 
-        SetupAnimations();
+        ConfigureAnimations();
     }
     /// <summary>
     /// Shared by all instances and excluded from serialization, so it stays at its code default.
@@ -106,7 +106,7 @@ public class PlayerWithSpray : BasePlayerState
     [System.NonSerialized]
     protected static int ChangeToFistTime = 3;
 
-    public override void SetupAnimations()
+    public override void ConfigureAnimations()
     {
         _playerAnimation[STANDBY_SHOOT].blendMode = AnimationBlendMode.Blend;
         _playerAnimation[STANDBY_HOLD].blendMode = AnimationBlendMode.Blend;
@@ -135,19 +135,19 @@ public class PlayerWithSpray : BasePlayerState
 
         // The blink timer is randomised on each setup, so players set up at the same moment do not
         // blink in sync.
-        _flapEyeLeftTime = Random.value * FLAP_EYE_TIME_MAX;
+        _flapEyeLeftTime = Random.value * MAX_FLAP_EYE_LEFT_TIME;
     }
 
     public override void UpdateState()
     {
         base.UpdateState();
         // When the game is over, neither the animations nor the gun effects are updated any more.
-        if (MonoBasicLevel.levelManager.IsGameOver() == true)
+        if (MonoBasicLevel.levelManager.IsFinishedState() == true)
         {
             return;
         }
         // While results are shown, input is ignored but animations and effects keep updating.
-        if (MonoBasicLevel.levelManager.IsShowResult() == false)
+        if (MonoBasicLevel.levelManager.IsFinishedState() == false)
         {
             if (_basicPlayer.IsIncapacitated() == false)
             {
@@ -161,15 +161,15 @@ public class PlayerWithSpray : BasePlayerState
     {
         return _ammo.GetValue();
     }
-    public override int GetAmmoLeft()
+    public override int GetMaxAmmo()
     {
         return _ammo.GetValueMax();
     }
-    public override void SetAmmo(int newAmmoValue)
+    public override void UpdateCurrentTotalAmmo(int newAmmoValue)
     {
         _ammo.SetValue(newAmmoValue);
     }
-    public override void AddAmmo(float newAmmoMaxValue)
+    public override void RegainRatioResource(float newAmmoMaxValue)
     {
         _ammo.SetValueMax(newAmmoMaxValue);
     }
@@ -180,7 +180,7 @@ public class PlayerWithSpray : BasePlayerState
             return;
         }
 
-        if (_currentState == STATE_DIE)
+        if (_currentState == CURRENT_STATE_DIE)
         {
             // The die clip uses ClampForever, so once it is playing it holds its last frame and is
             // not restarted on later frames.
@@ -193,7 +193,7 @@ public class PlayerWithSpray : BasePlayerState
             return;
         }
 
-        if (_currentState == STATE_STANDBY)
+        if (_currentState == CURRENT_STATE_STANDBY)
         {
             if (_playerAnimation.IsPlaying(RUN_ANI) == true)
             {
@@ -206,7 +206,7 @@ public class PlayerWithSpray : BasePlayerState
                 AnimationState runToStandbyState = _playerAnimation.CrossFadeQueued(STANDBY_ANI, 0.0f, QueueMode.CompleteOthers);
             }
         }
-        else if ((_currentState == STATE_RUN))
+        else if ((_currentState == CURRENT_STATE_WALK))
         {
             // Standby-only upper-body clips are stopped when running starts, so they do not blend
             // with the run clip.
@@ -232,10 +232,10 @@ public class PlayerWithSpray : BasePlayerState
         //Random flap eye
         if (_flapEyeLeftTime < 0)
         {
-            // A new random interval up to FLAP_EYE_TIME_MAX is drawn after every blink, and the
-            // face chosen depends on FLAP_EYE_PROPOTION_LEFT.
-            _flapEyeLeftTime = Random.value * FLAP_EYE_TIME_MAX;
-            if (Random.value < FLAP_EYE_PROPOTION_LEFT)
+            // A new random interval up to MAX_FLAP_EYE_LEFT_TIME is drawn after every blink, and the
+            // face chosen depends on FLAP_EYE_FREQUENCY_LOW.
+            _flapEyeLeftTime = Random.value * MAX_FLAP_EYE_LEFT_TIME;
+            if (Random.value < FLAP_EYE_FREQUENCY_LOW)
             {
                 _basicPlayer.GetFaceManager().SetValue(CharacterFaceData.FaceOptionC3);
             }
@@ -276,7 +276,7 @@ public class PlayerWithSpray : BasePlayerState
         //attack
         if (_onShoot)
         {
-            if (_currentState == STATE_STANDBY)
+            if (_currentState == CURRENT_STATE_STANDBY)
             {
                 // Every clip is stopped first, so a repeated shot restarts the chain from the
                 // shoot clip instead of adding another queue.
@@ -287,7 +287,7 @@ public class PlayerWithSpray : BasePlayerState
                 AnimationState holdState = _playerAnimation.CrossFadeQueued(STANDBY_HOLD, 0.0f, QueueMode.CompleteOthers);
                 AnimationState dropState = _playerAnimation.CrossFadeQueued(STANDBY_DROP, 0.0f, QueueMode.CompleteOthers);
             }
-            else if (_currentState == STATE_RUN)
+            else if (_currentState == CURRENT_STATE_WALK)
             {
                 if (_playerAnimation.IsPlaying(RUN_SHOOT) == true)
                 {
@@ -305,14 +305,14 @@ public class PlayerWithSpray : BasePlayerState
         //by hit
         if (_basicPlayer.IsHitPending() == true)
         {
-            if (_currentState == STATE_STANDBY)
+            if (_currentState == CURRENT_STATE_STANDBY)
             {
                 if (_playerAnimation.IsPlaying(STANDBY_HIT) == false)
                 {
                     _playerAnimation.Play(STANDBY_HIT);
                 }
             }
-            else if (_currentState == STATE_RUN)
+            else if (_currentState == CURRENT_STATE_WALK)
             {
                 if (_playerAnimation.IsPlaying(RUN_HIT) == false)
                 {
@@ -325,14 +325,14 @@ public class PlayerWithSpray : BasePlayerState
 	    if (_onReadyWeapon)
         {
             _onReadyWeapon = false;
-            if (_currentState == STATE_STANDBY)
+            if (_currentState == CURRENT_STATE_STANDBY)
             {
                 if (_playerAnimation.IsPlaying(STANDBY_READY_WEAPON) == false)
                 {
                     bool standbyReadyWeaponPlayRes = _playerAnimation.Play(STANDBY_READY_WEAPON);
                 }
             }
-            else if (_currentState == STATE_RUN)
+            else if (_currentState == CURRENT_STATE_WALK)
             {
                 if (_playerAnimation.IsPlaying(RUN_READY_WEAPON) == false)
                 {
@@ -344,7 +344,7 @@ public class PlayerWithSpray : BasePlayerState
 
     private void CheckTriggerDown()
     {
-        if (_currentState == STATE_DIE)
+        if (_currentState == CURRENT_STATE_DIE)
         {
             return;
         }
@@ -383,18 +383,18 @@ public class PlayerWithSpray : BasePlayerState
 
                     // Temporary skill attribute changes are applied before the interaction and
                     // active skills, so both use the modified values.
-                    ActiveSkillTempModifyAttribute();
+                    OnAmmoConsumed();
                     _onShoot = true;
 
                     IAttackerUnit temp2 = InteractiveManager.TryInteract(this, _basicPlayer, _interactiveType.ToArray());
-                    ActActiveSkill();
+                    OnAttackTriggered();
                 }
                 else
                 {
                     // Each trigger press with an empty magazine counts as an attempt; after
                     // ChangeToFistTime attempts, 3 by default, the player is switched to fists and
                     // the countdown restarts.
-                    ChangeState(STATE_FORCE_FIST);
+                    PlaySound(SoundEmpty);
                     _basicPlayer.GetCvManager().AddStarAmmoRunOutTimes();
 
                     // The decrement happens inside the test, so the countdown reaches zero on the
@@ -408,17 +408,17 @@ public class PlayerWithSpray : BasePlayerState
             }
         }
     }
-    protected override void ActActiveSkill()
+    public override void OnAttackTriggered()
     {
-        base.ActActiveSkill();
+        base.OnAttackTriggered();
         // The skill-acting state is entered before the shot and the skills run, so their effects
         // happen while in that state.
-        ChangeState(STATE_SKILL_ACTING);
+        PlaySound(SoundShoot);
 
 
         Shoot(_basicPlayer.IsPlayer());
 
-        string[] activeSkillNameArray = GetActiveSkillNameList();
+        string[] activeSkillNameArray = GetActiveStateList();
         foreach (string skillName in activeSkillNameArray)
         {
             if (skillName == "heal")
@@ -429,7 +429,7 @@ public class PlayerWithSpray : BasePlayerState
             {
                 // Sacrifice costs a fixed share of maximum HP rather than current HP; if that
                 // kills the player, the combat state is reset instead of granting the buff.
-                _basicPlayer.LoseHP(_basicPlayer.GetMaxHp() * _sacrificeHPRatio.value);
+                _basicPlayer.ConsumeHp(_basicPlayer.GetMaxHp() * _sacrificeHPRatio.value);
                 if (_basicPlayer.IsDead2() == false)
                 {
                     _basicPlayer.ApplySacrificeBuff(_sacrificeTime.value, _sacrificeDmgAddRatio.value);
@@ -452,8 +452,8 @@ public class PlayerWithSpray : BasePlayerState
     }
     private void Shoot(bool haveTarget)
     {
-        MonoBasicLevel.levelManager.GetBulletDispatcher().AddStateBulletInGame(_playerTransform.position, _basicPlayer.IsPlayer(), _bulletMod);
-        MonoBasicLevel.levelManager.GetCameraShaker().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+        MonoBasicLevel.levelManager.GetParticleManager().AddSprayEffect(_playerTransform.position, _basicPlayer.IsPlayer(), _bulletMod);
+        MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
     }
 
     public override void ResetState(Vector3 newStandbyPosition, bool isSameDirection)
@@ -466,7 +466,7 @@ public class PlayerWithSpray : BasePlayerState
 
         // Animation settings are reapplied, since reset can leave clip layers or blend modes
         // changed.
-        SetupAnimations();
+        ConfigureAnimations();
         _gunFirer.ResetPositions();
 
     }
@@ -475,13 +475,13 @@ public class PlayerWithSpray : BasePlayerState
         base.RefreshAnimation();
         UpdateAnimation();
     }
-    public override void UpdateGunFirer()
+    public override void UpdateCooldown()
     {
-        base.UpdateGunFirer();
+        base.UpdateCooldown();
         _gunFirer.UpdateEffects();
     }
 
-    public override int GetMaxDuration()
+    public override int GetUnitId()
     {
         // The spray state is treated as having no practical time limit; it ends through ammo or
         // switching, not duration.

@@ -112,17 +112,17 @@ public class PlayerWithThrow : BasePlayerState
         _playerAnimation[DIE_ANI].wrapMode = UnityEngine.WrapMode.ClampForever;
         _playerAnimation[DIE_ANI].layer = 10;
         _playerAnimation[DIE_ANI].blendMode = UnityEngine.AnimationBlendMode.Blend;
-        _flapEyeLeftTime = UnityEngine.Random.value * FLAP_TIME_RATE;
+        _flapEyeLeftTime = UnityEngine.Random.value * MAX_FLAP_EYE_LEFT_TIME;
     }
 
-    public override void UpdateWeaponState()
+    public override void UpdateState()
     {
-        base.UpdateWeaponState();
+        base.UpdateState();
         // After the level ends, neither firing nor the expression update runs.
-        if (MonoBasicLevel.levelManager.IsLevelEnded())
+        if (MonoBasicLevel.levelManager.IsFinishedState())
             return;
         // Firing is skipped while paused or incapacitated, but the expression update still runs.
-        if (!(MonoBasicLevel.levelManager.IsPaused())
+        if (!(MonoBasicLevel.levelManager.IsInActionState())
                 && (!_basicPlayer.IsIncapacitated()))
             _playerShoot();    /* 这一行是处理抛掷/放置武器开火逻辑 */
         _playerExpression();
@@ -135,11 +135,11 @@ public class PlayerWithThrow : BasePlayerState
     {
         return _ammo.GetMax();
     }
-    public override void SetAmmo(int initAmmo)
+    public override void UpdateCurrentTotalAmmo(int initAmmo)
     {
         _ammo.SetValue(initAmmo);
     }
-    public override void AddAmmoRate(float rate)
+    public override void RegainRatioResource(float rate)
     {
         _ammo.AddRate(rate);
     }
@@ -149,7 +149,7 @@ public class PlayerWithThrow : BasePlayerState
     {
         if (_isStopAnimation)
             return;
-        if (_currentState == BasePlayerState.DIE)
+        if (_currentState == BasePlayerState.CURRENT_STATE_DIE)
         {
             // The death animation is started only once; later frames just return while it plays.
             if (!_playerAnimation.IsPlaying(DIE_ANI))
@@ -160,7 +160,7 @@ public class PlayerWithThrow : BasePlayerState
             }
             return;
         }
-        if (_currentState == BasePlayerState.STANDBY)
+        if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
         {
             if (_playerAnimation.IsPlaying(RUN_ANI))
             {
@@ -174,7 +174,7 @@ public class PlayerWithThrow : BasePlayerState
                                             UnityEngine.QueueMode.CompleteOthers);
             }
         }
-        else if (_currentState == BasePlayerState.RUN)
+        else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
         {
             if (_playerAnimation.IsPlaying(STANDBY_SHOOT))
                 _playerAnimation.Stop(STANDBY_SHOOT);
@@ -187,8 +187,8 @@ public class PlayerWithThrow : BasePlayerState
         if (_flapEyeLeftTime < 0)
         {
             _flapEyeLeftTime = UnityEngine.Random.value
-                                                * FLAP_TIME_RATE;
-            if (UnityEngine.Random.value < EYE_FLAP_LIMIT)
+                                                * MAX_FLAP_EYE_LEFT_TIME;
+            if (UnityEngine.Random.value < FLAP_EYE_FREQUENCY_LOW)
                 _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
             else
                 _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC2);
@@ -214,13 +214,13 @@ public class PlayerWithThrow : BasePlayerState
         }
         if (_onShoot)
         {
-            if (_currentState == BasePlayerState.STANDBY)
+            if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
             {
                 // Everything is stopped, then the standby shoot plays at once with no fade.
                 _playerAnimation.Stop();
                 _playerAnimation.CrossFade(STANDBY_SHOOT, 0);
             }
-            else if (_currentState == BasePlayerState.RUN)
+            else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
             {
                 if (_playerAnimation.IsPlaying(RUN_SHOOT))
                 {
@@ -236,14 +236,14 @@ public class PlayerWithThrow : BasePlayerState
         }
         if (_basicPlayer.IsHitPending())
         {
-            if (_currentState == BasePlayerState.STANDBY)
+            if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
             {
                 if (!_playerAnimation.IsPlaying(STANDBY_HIT))
                 {
                     bool temp = _playerAnimation.Play(STANDBY_HIT);
                 }
             }
-            else if (_currentState == BasePlayerState.RUN)
+            else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
                 if (!_playerAnimation.IsPlaying(RUN_HIT))
                 {
                     bool temp = _playerAnimation.Play(RUN_HIT);
@@ -254,14 +254,14 @@ public class PlayerWithThrow : BasePlayerState
         {
             // The ready-weapon request is consumed here, even if the animation is already playing.
             _onReadyWeapon = false;
-            if (_currentState == BasePlayerState.STANDBY)
+            if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
             {
                 if (!_playerAnimation.IsPlaying(STANDBY_READY_WEAPON))
                 {
                     bool temp = _playerAnimation.Play(STANDBY_READY_WEAPON);
                 }
             }
-            else if (_currentState == BasePlayerState.RUN)
+            else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
             {
                 if (!_playerAnimation.IsPlaying(RUN_READY_WEAPON))
                     _playerAnimation.Play(RUN_READY_WEAPON);
@@ -271,7 +271,7 @@ public class PlayerWithThrow : BasePlayerState
     /* 用于处理开火逻辑 */
     private void _playerShoot()
     {
-        if (_currentState == BasePlayerState.DIE)
+        if (_currentState == BasePlayerState.CURRENT_STATE_DIE)
             return;
         if (_basicPlayer.CanAttack())
         {
@@ -298,7 +298,7 @@ public class PlayerWithThrow : BasePlayerState
                 /* 没子弹了, 播放点击的声音 */
                 if (!canShoot)
                 {
-                    _stateChange(BasePlayerState.ATTACK_EMPTY);
+                    PlaySound(BasePlayerState.SoundEmpty);
                     _basicPlayer.GetCvManager().PlayEmptyVoice();
 
                     // The fist countdown only runs when HP cannot stand in for ammo. After
@@ -331,19 +331,19 @@ public class PlayerWithThrow : BasePlayerState
                     }
                     else
                     {
-                        // With infinite ammo nothing is taken, but _ammoConsumed still runs for
+                        // With infinite ammo nothing is taken, but OnAmmoConsumed still runs for
                         // every throw.
                         _ammo.Decrease((_ammoInfinite) ? 0 : 1);
-                        _ammoConsumed();
+                        OnAmmoConsumed();
                     }
 
                     _onShoot = true;
-                    _shoot();
+                    OnAttackTriggered();
                     // The spawn is delayed by ThrowEmptyTime. Because the timer is checked in this
                     // same call, any frame longer than 0.001 s spawns the throwable in the frame
                     // it was fired.
                     _toThrowEmptyTimeLeft = ThrowEmptyTime;
-                    _stateChange(BasePlayerState.ATTACKING);
+                    PlaySound(BasePlayerState.SoundShoot);
                 }
             }
             if (_toThrowEmptyTimeLeft > 0)
@@ -376,7 +376,7 @@ public class PlayerWithThrow : BasePlayerState
         float dir = WeaponGeneralLogicV2.DIR[_weaponID.value];
 
         /* 人物移动加武器射速, 给投掷武器速度加成 */
-        if (_currentState == BasePlayerState.RUN)
+        if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
         {
             // Running adds a quarter of the move speed to both ends of the X speed range. For
             // example, a move speed of 4 raises both ends by 1.
@@ -393,7 +393,7 @@ public class PlayerWithThrow : BasePlayerState
         string effectType = WeaponGeneralLogicV2.WEAPON_EFFECT[_weaponID.value].Substring(0, 4);
         if (effectType.Equals("indu"))
         {
-            MonoBasicLevel.levelManager.GetThrowerManager().CreateInduce
+            MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnInduceThrower
             (_basicPlayer.GetPosition() + after, _basicPlayer.IsPlayer(), speedX,
                   BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_ROTATE_SPEED, BULLET_HIT_GROUND_LIMITED,
                   _basicPlayer, _basicPlayer.GetHitForce(), (int)minWarpage, maxWarpage, grenadeWarpage,
@@ -401,8 +401,8 @@ public class PlayerWithThrow : BasePlayerState
         }
         else if (effectType.Equals("bomb"))
         {
-            MonoBasicLevel.levelManager.GetThrowerManager()
-            .CreateGrenade(_basicPlayer.GetPosition() + after,
+            MonoBasicLevel.levelManager.GetDynamicObjectManager()
+            .SpawnGrenadeThrower(_basicPlayer.GetPosition() + after,
                   _basicPlayer.IsPlayer(), speedX, BULLET_INIT_SPEED_Y_RANGE,
                   BULLET_INIT_SPEED_Z_RANGE, BULLET_ROTATE_SPEED, BULLET_HIT_GROUND_LIMITED, _basicPlayer,
                   _basicPlayer.GetHitForce(), Attack, CRITICAL_RATE.value,
@@ -410,7 +410,7 @@ public class PlayerWithThrow : BasePlayerState
                   _weaponID.value, this);
         }
         else if (effectType.Equals("trap"))
-            MonoBasicLevel.levelManager.GetThrowerManager().CreateTrap
+            MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnMineThrower
             (_basicPlayer.GetPosition() + after, _basicPlayer.IsPlayer(),
                   speedX, BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_ROTATE_SPEED,
                   BULLET_HIT_GROUND_LIMITED, _basicPlayer, _basicPlayer.GetHitForce(), Attack,
@@ -424,8 +424,8 @@ public class PlayerWithThrow : BasePlayerState
             BaseThrower placeWeapon = null;
             // 火箭炮电池
             if (WeaponGeneralLogicV2.WEAPON_EFFECT[_weaponID.value].StartsWith("place_rpg_battery"))
-                placeWeapon = MonoBasicLevel.levelManager.GetThrowerManager()
-                              .CreateRpgBattery(_basicPlayer.GetPosition() + after,
+                placeWeapon = MonoBasicLevel.levelManager.GetDynamicObjectManager()
+                              .SpawnBatteryAThrower(_basicPlayer.GetPosition() + after,
                                     _basicPlayer.IsPlayer(), speedX,
                                     BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_ROTATE_SPEED,
                                     BULLET_HIT_GROUND_LIMITED, _basicPlayer,
@@ -434,8 +434,8 @@ public class PlayerWithThrow : BasePlayerState
                                     maxInaccuracy, frameInaccuracy, _weaponID.value, this);
             // 自动步枪电池
             else if (WeaponGeneralLogicV2.WEAPON_EFFECT[_weaponID.value].StartsWith("place_autogun_battery"))
-                placeWeapon = MonoBasicLevel.levelManager.GetThrowerManager()
-                              .CreateAutogunBattery(_basicPlayer.GetPosition() + after,
+                placeWeapon = MonoBasicLevel.levelManager.GetDynamicObjectManager()
+                              .SpawnBatteryBThrower(_basicPlayer.GetPosition() + after,
                                     _basicPlayer.IsPlayer(), speedX,
                                     BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_ROTATE_SPEED,
                                     BULLET_HIT_GROUND_LIMITED, _basicPlayer,
@@ -444,8 +444,8 @@ public class PlayerWithThrow : BasePlayerState
                                     SHOOT_RAND_ANGLE.value, _weaponID.value, this);
             // 充能电池
             else if (WeaponGeneralLogicV2.WEAPON_EFFECT[_weaponID.value].StartsWith("place_field_battery"))
-                placeWeapon = MonoBasicLevel.levelManager.GetThrowerManager()
-                              .CreateFieldBattery(_basicPlayer.GetPosition() + after,
+                placeWeapon = MonoBasicLevel.levelManager.GetDynamicObjectManager()
+                              .SpawnBatteryCThrower(_basicPlayer.GetPosition() + after,
                                     _basicPlayer.IsPlayer(), speedX,
                                     BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Z_RANGE, BULLET_ROTATE_SPEED,
                                     BULLET_HIT_GROUND_LIMITED, _basicPlayer,
@@ -458,9 +458,9 @@ public class PlayerWithThrow : BasePlayerState
         else
             throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
     }
-    public override void ResetOnSpawn(UnityEngine.Vector3 posAdder, bool faceRight)
+    public override void ResetState(UnityEngine.Vector3 posAdder, bool faceRight)
     {
-        base.ResetOnSpawn(posAdder, faceRight);
+        base.ResetState(posAdder, faceRight);
         // A respawned player can throw at once.
         _CDTimeLeft.value = 0f;
         // Animation settings are reapplied on spawn, and this also re-rolls the blink timer.

@@ -114,7 +114,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 		_interactiveType.Add(InteractiveManager.Tag01);
 		// The extra interactive tags are added only in interactive levels; elsewhere a hit can
 		// trigger only Tag01 interactions.
-		if (MonoBasicLevel.levelManager.IsInteractiveLevel())
+		if (MonoBasicLevel.levelManager.HasDesignFlag())
 		{
 			_interactiveType.AddRange(new int[5]
 			{
@@ -123,7 +123,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 		}
 		// The shoot sound must loop because it plays for as long as the trigger is held, not once
 		// per hit.
-		base._soundList[BasePlayerState.ShootSound].loop = true;
+		base._soundList[BasePlayerState.SoundShoot].loop = true;
 		// The idle and rev sounds are appended after the base sounds, so their indices in
 		// _soundList depend on how many sounds the base state already added.
 		AudioSource audioSource = (AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ChainsawIdleLoopSound) as GameObject)).GetComponent(typeof(AudioSource));
@@ -174,43 +174,43 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 		base._playerAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
 		base._playerAnimation[DIE_ANI].layer = 10;
 		base._playerAnimation[DIE_ANI].blendMode = AnimationBlendMode.Blend;
-		_flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.FlapEyeInterval;
+		_flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
 	}
 
 	/// <summary>
 	/// Animation still updates when the level has ended or the player is incapacitated; only
 	/// attacking stops. Pausing freezes both.
 	/// </summary>
-	public override void UpdatePlayerLogic()
+	public override void UpdateState()
 	{
 		PlayerWithZigZaw playerWithZigZaw = this;
-		base.UpdatePlayerLogic();
-		if (MonoBasicLevel.levelManager.IsPaused())
+		base.UpdateState();
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			return;
 		}
-		if (!MonoBasicLevel.levelManager.IsLevelEnded() && !_basicPlayer.IsIncapacitated())
+		if (!MonoBasicLevel.levelManager.IsFinishedState() && !_basicPlayer.IsIncapacitated())
 		{
 			playerWithZigZaw.HandleShooting();
 		}
 		UpdateAnimation();
 	}
 
-	public override int GetWeaponCategory()
+	public override int GetAmmo()
 	{
 		return 1;
 	}
 
-	public override int GetAmmoSlotCount()
+	public override int GetMaxAmmo()
 	{
 		return 1;
 	}
 
-	public override void OnComboHitChanged(int playerId)
+	public override void UpdateCurrentTotalAmmo(int playerId)
 	{
 	}
 
-	public override void OnSpeedChanged(float attackSpeedUp)
+	public override void RegainRatioResource(float attackSpeedUp)
 	{
 	}
 
@@ -224,7 +224,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 		{
 			return;
 		}
-		if (_currentState == BasePlayerState.DieState)
+		if (_currentState == BasePlayerState.CURRENT_STATE_DIE)
 		{
 			if (!_playerAnimation.IsPlaying(DIE_ANI))
 			{
@@ -235,7 +235,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 		}
 		else
 		{
-			if (_currentState == BasePlayerState.StandbyState)
+			if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 			{
 				if (_isShooting)
 				{
@@ -247,7 +247,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 						}
 						_playerAnimation.Play(STANDBY_SHOOT);
 						_playerAnimation[STANDBY_SHOOT].time = 0.02f;
-						this.PlaySound(BasePlayerState.ShootSound);
+						this.PlaySound(BasePlayerState.SoundShoot);
 					}
 				}
 				else if (_playerAnimation.IsPlaying(STANDBY_SHOOT))
@@ -290,7 +290,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 					_playerAnimation[STANDBY_DROP].time = 0.02f;
 				}
 			}
-			else if (_currentState == BasePlayerState.RunState)
+			else if (_currentState == BasePlayerState.CURRENT_STATE_WALK)
 			{
 				if (_playerAnimation.IsPlaying(STANDBY_SHOOT))
 				{
@@ -315,7 +315,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 					{
 						_playerAnimation[RUN_SHOOT].time = 0.02f;
 						_playerAnimation.Play(RUN_SHOOT);
-						this.PlaySound(BasePlayerState.ShootSound);
+						this.PlaySound(BasePlayerState.SoundShoot);
 					}
 				}
 				else
@@ -339,8 +339,8 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 			}
 			else
 			{
-				_flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.FlapEyeInterval;
-				if (!(UnityEngine.Random.value >= BasePlayerState.FlapEyeChance))
+				_flapEyeLeftTime = UnityEngine.Random.value * BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
+				if (!(UnityEngine.Random.value >= BasePlayerState.FLAP_EYE_FREQUENCY_LOW))
 				{
 					_basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
 				}
@@ -366,14 +366,14 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 			}
 			if (_basicPlayer.IsHitPending())
 			{
-				if (_currentState == BasePlayerState.StandbyState)
+				if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 				{
 					if (!_playerAnimation.IsPlaying(STANDBY_HIT))
 					{
 						_playerAnimation.Play(STANDBY_HIT);
 					}
 				}
-				else if (_currentState == BasePlayerState.RunState && !_playerAnimation.IsPlaying(RUN_HIT))
+				else if (_currentState == BasePlayerState.CURRENT_STATE_WALK && !_playerAnimation.IsPlaying(RUN_HIT))
 				{
 					_playerAnimation.Play(RUN_HIT);
 				}
@@ -384,14 +384,14 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 			if (_onReadyWeapon)
 			{
 				_onReadyWeapon = false;
-				if (_currentState == BasePlayerState.StandbyState)
+				if (_currentState == BasePlayerState.CURRENT_STATE_STANDBY)
 				{
 					if (!_playerAnimation.IsPlaying(STANDBY_READY_WEAPON))
 					{
 						_playerAnimation.Play(STANDBY_READY_WEAPON);
 					}
 				}
-				else if (_currentState == BasePlayerState.RunState && !_playerAnimation.IsPlaying(RUN_READY_WEAPON))
+				else if (_currentState == BasePlayerState.CURRENT_STATE_WALK && !_playerAnimation.IsPlaying(RUN_READY_WEAPON))
 				{
 					_playerAnimation.Play(RUN_READY_WEAPON);
 				}
@@ -408,7 +408,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 	private void HandleShooting()
 	{
 		PlayerWithZigZaw playerWithZigZaw = this;
-		if (_currentState == BasePlayerState.DieState || !_basicPlayer.CanAttack())
+		if (_currentState == BasePlayerState.CURRENT_STATE_DIE || !_basicPlayer.CanAttack())
 		{
 			return;
 		}
@@ -435,8 +435,8 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 			// frame only counts down.
 			if (_CDTimeLeft == CD.value)
 			{
-				this.OnAttackStart();
-				this.OnAttackFired();
+				this.OnAttackTriggered();
+				this.RefreshEffect();
 				List<IAttackerUnit> list = CollisionManager.GetEntitiesInRing(this, ATTACK_HALF_DEGREE.value * ((float)Math.PI / 180f), ATTACK_INNER_FACTOR.value * ATTACK_RADIUS.value, ATTACK_RADIUS.value, EntityData.GetTargetTypes(_basicPlayer.IsSpecialType()));
 				bool flag = false;
 				float num = 0f;
@@ -468,7 +468,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 						BaseNPC baseNPC = target as BaseNPC;
 						// Locked-target hits are matched by hit-force value, not by reference; any
 						// NPC sharing that value counts as the locked target.
-						if (_basicPlayer.GetLockedTarget() != null && baseNPC.GetHitForce() == _basicPlayer.GetLockedTarget().GetHitForce())
+						if (_basicPlayer.GetEyeNPC() != null && baseNPC.GetHitForce() == _basicPlayer.GetEyeNPC().GetHitForce())
 						{
 							flag = true;
 						}
@@ -480,11 +480,11 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 				}
 				if (flag2)
 				{
-					this.OnNpcHit();
+					this.OnHitNpc();
 				}
 				if (flag)
 				{
-					_basicPlayer.OnLockedTargetHit();
+					_basicPlayer.RegainEyeHPR();
 				}
 				playerWithZigZaw.ShakeCamera();
 			}
@@ -500,7 +500,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 
 	private void ShakeCamera()
 	{
-		MonoBasicLevel.levelManager.GetCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 	}
 
 	/// <summary>
@@ -542,26 +542,26 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 	/// Respawn clears the cooldown and shooting flag and reapplies animation setup so nothing
 	/// carries over from before death.
 	/// </summary>
-	public override void OnRespawn(Vector3 pos, bool faceRight)
+	public override void ResetState(Vector3 pos, bool faceRight)
 	{
-		base.OnRespawn(pos, faceRight);
+		base.ResetState(pos, faceRight);
 		_CDTimeLeft = 0f;
 		_isShooting = false;
 		ConfigureAnimations();
 	}
 
-	public override void OnStateEnter()
+	public override void RefreshAnimation()
 	{
-		base.OnStateEnter();
+		base.RefreshAnimation();
 		UpdateAnimation();
 		this.StopSound(StopShootState);
-		this.StopSound(BasePlayerState.ShootSound);
+		this.StopSound(BasePlayerState.SoundShoot);
 	}
 
 	public override void OnStateExit()
 	{
 		this.StopSound(StopShootState);
-		this.StopSound(BasePlayerState.ShootSound);
+		this.StopSound(BasePlayerState.SoundShoot);
 		base.OnStateExit();
 	}
 
@@ -588,10 +588,10 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 		}
 		num *= this.GetDamageMultiplier();
 		// The angle is measured in the x-z plane from the player to the target, in radians.
-		return DataLogicV2.ApplyAttackModifiers(new AttackData(this.GetNextCombo(), num, this.GetKnockbackForce(npc), true, 0, Mathf.Atan2(vector.z - _playerTransform.position.z, vector.x - _playerTransform.position.x), DataLogicV2.GetElementGroup(_weaponID.value), DataLogicV2.GetElementIndex(_weaponID.value), DataLogicV2.GetWeaponTypeIndex(_weaponID.value), 0, 1, num2));
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(this.GetNextCombo(), num, this.GetHitDirection(npc), true, 0, Mathf.Atan2(vector.z - _playerTransform.position.z, vector.x - _playerTransform.position.x), DataLogicV2.GetElementGroup(_weaponID.value), DataLogicV2.GetElementIndex(_weaponID.value), DataLogicV2.GetWeaponTypeIndex(_weaponID.value), 0, 1, num2));
 	}
 
-	public override float GetSlowDownRatio()
+	public virtual float GetSlowDownRatio()
 	{
 		return _basicPlayer.SLOW_NPC_DOWN_RATIO.value;
 	}

@@ -21,7 +21,7 @@ public class PowerUpButton : SimpleRectButtonBase {
 		_callBack = callBack;
 	}
 	
-	public override void OnConfirm(){
+	public override void OnClick(){
 		// Invoked with no arguments; the constructor stores the callback without a null check, so
 		// a null one throws here.
 		_callBack.Call(new object[0]);
@@ -34,14 +34,14 @@ public class PowerUpButton : SimpleRectButtonBase {
 			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 	}
 	
-	public override void ApplyUnlitShader(){
-		base.ApplyUnlitShader();
+	public override void ApplyTransparentShader(){
+		base.ApplyTransparentShader();
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
 		((MeshRenderer)_buttonUp.parent.Find("Icon").GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
 	}
 	
-	public override void ApplyVertexLitShader(){
-		base.ApplyVertexLitShader();
+	public override void ApplyHighlightShader(){
+		base.ApplyHighlightShader();
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
 		((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.SetColor("_Emission", new Color(0.192156863f, 0.192156863f, 0.192156863f, 0));
 		((MeshRenderer)_buttonUp.parent.Find("Icon").GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");

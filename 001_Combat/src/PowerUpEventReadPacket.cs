@@ -31,9 +31,9 @@ public class PowerUpEventReadPacket : BaseNormalPacket
 	/// </summary>
 	public override void Deserialize(ReadStream stream)
 	{
-		_eventType = stream.ReadStream_short(_eventType);
-		_eventParam = stream.ReadStream_short(_eventParam);
-		_eventEndTimeStamp = stream.ReadStream_int(_eventEndTimeStamp);
+		_eventType = stream.Read(_eventType);
+		_eventParam = stream.Read(_eventParam);
+		_eventEndTimeStamp = stream.Read(_eventEndTimeStamp);
 	}
 
 	public virtual int GetEventType()

@@ -31,6 +31,18 @@ public class ProtocolHead
 	public static long InvalidUid = -1L;
 
 	/// <summary>
+	/// This player's id once logged in, sent in the id field of every header; -1 before.
+	/// </summary>
+	[NonSerialized]
+	public static long Uin = InvalidUid;
+
+	/// <summary>
+	/// Session value of the header's session field, set with the user session.
+	/// </summary>
+	[NonSerialized]
+	public static long time = 0L;
+
+	/// <summary>
 	/// Sum of the field sizes: 4 + 2 + 2 + 8 + 8 + 2 + 2 + 2 + 8 = 38.
 	/// </summary>
 	[NonSerialized]
@@ -198,14 +210,14 @@ public class ProtocolHead
 
 	public virtual void Deserialize(ReadStream stream)
 	{
-		m_uLen = stream.ReadStream_int(m_uLen);
-		m_uCmd = stream.ReadStream_short(m_uCmd);
-		m_uVer = stream.ReadStream_short(m_uVer);
-		m_uId = stream.ReadStream_long(m_uId);
-		m_uSid = stream.ReadStream_long(m_uSid);
-		m_uGwId = stream.ReadStream_short(m_uGwId);
-		m_uNSId = stream.ReadStream_short(m_uNSId);
-		m_uWorkType = stream.ReadStream_short(m_uWorkType);
-		m_uRef = stream.ReadStream_long(m_uRef);
+		m_uLen = stream.Read(m_uLen);
+		m_uCmd = stream.Read(m_uCmd);
+		m_uVer = stream.Read(m_uVer);
+		m_uId = stream.Read(m_uId);
+		m_uSid = stream.Read(m_uSid);
+		m_uGwId = stream.Read(m_uGwId);
+		m_uNSId = stream.Read(m_uNSId);
+		m_uWorkType = stream.Read(m_uWorkType);
+		m_uRef = stream.Read(m_uRef);
 	}
 }

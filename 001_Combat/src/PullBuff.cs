@@ -72,10 +72,10 @@ public class PullBuff : BasePlayerBuff
             calCenterZ = _playerLastPosition.z + ((_centerPosition.z <= _playerLastPosition.z) ? -PULL_GRAVITY_DEFULT : PULL_GRAVITY_DEFULT);
         // Z is clamped to the level's depth bounds before y is derived from it, so the player
         // stays inside the playable band.
-        if (calCenterZ > MonoBasicLevel.levelManager.GetMaximumZ())
-            calCenterZ = MonoBasicLevel.levelManager.GetMaximumZ();
-        else if (calCenterZ < MonoBasicLevel.levelManager.GetMinimumZ())
-            calCenterZ = MonoBasicLevel.levelManager.GetMinimumZ();
+        if (calCenterZ > MonoBasicLevel.levelManager.GetUpperZ())
+            calCenterZ = MonoBasicLevel.levelManager.GetUpperZ();
+        else if (calCenterZ < MonoBasicLevel.levelManager.GetLowerZ())
+            calCenterZ = MonoBasicLevel.levelManager.GetLowerZ();
         // Y is not taken from the centre. It is recomputed from z so the position stays on the
         // slanted ground plane.
         _playerLastPosition = new Vector3(calCenterX, calCenterZ * LevelConstants.FieldOfViewTangent, calCenterZ);

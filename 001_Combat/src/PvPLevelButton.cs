@@ -53,7 +53,7 @@ public class PvPLevelButton : SpecialLevelButtonBase
 	{
 		_isActive = false;
 
-		ResetPress();
+		ShowReleasedVisual();
 
 		_isDown = false;
 	}
@@ -94,9 +94,9 @@ public class PvPLevelButton : SpecialLevelButtonBase
 		((MeshFilter)_buttonView.transform.Find("MapIcons").GetComponent(typeof(MeshFilter))).mesh.uv = MapGeneralLogicDataV2.GetIconUv(a, mapIconsWidth, mapIconsHeight);
 	}
 
-	public override void Tick()
+	public override void ProcessInput()
 	{
-		base.Tick();
+		base.ProcessInput();
 	}
 
 	public override void OnClick()
@@ -127,11 +127,11 @@ public class PvPLevelButton : SpecialLevelButtonBase
 			Object.Destroy(_buttonView);
 	}
 
-	protected override void OnTouchBegan()
+	protected override void ShowPressedVisual()
 	{
 	}
 
-	protected override void ResetPress()
+	protected override void ShowReleasedVisual()
 	{
 	}
 

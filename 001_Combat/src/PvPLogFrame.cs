@@ -140,7 +140,7 @@ public class PvPLogFrame : IPlayerRef
 	/// <summary>
 	/// Row spacing is FRAME_HEIGHT_SPLIT, matching the 60-unit step used by the log box.
 	/// </summary>
-	public virtual int GetFrameHeight()
+	public virtual int GetId()
 	{
 		return FRAME_HEIGHT_SPLIT;
 	}

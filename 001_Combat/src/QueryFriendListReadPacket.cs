@@ -26,11 +26,11 @@ public class QueryFriendListReadPacket : BaseNormalPacket
 	/// </summary>
 	public override void Deserialize(ReadStream stream)
 	{
-		_count = stream.ReadStream_byte(_count, FRIEND_LIST_COUNT_MAX_LEN);
+		_count = stream.Read(_count, FRIEND_LIST_COUNT_MAX_LEN);
 		_uid = new int[_count];
 		for (int i = 0; i < _count; i++)
 		{
-			_uid[i] = stream.ReadStream_int(_uid[i]);
+			_uid[i] = stream.Read(_uid[i]);
 		}
 	}
 

@@ -109,17 +109,17 @@ public class RankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 		((MeshFilter) _frameView.transform.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv = FriendGeneralLogicDataV2.GetFriendIconUvs(characterId, (int)_texWidth, (int)_texHeight);
 	}
 
-	public override void OnConfirm()
+	public override void OnClick()
 	{
 	}
 	
-	public override void PlayButtonSound()
+	public override void PlayClickSound()
 	{
 	}
 
-	public override void UpdateHighlight()
+	public override void ProcessInput()
 	{
-		base.UpdateHighlight();
+		base.ProcessInput();
 	}
 
 	public virtual void DestroyView()
@@ -132,6 +132,11 @@ public class RankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 		return this._frameView.transform;
 	}
 	
+	public virtual int GetId()
+	{
+		return FRAME_HEIGHT;
+	}
+	
 	public virtual int __nffe679bb831c95b67dc17819()
 	{
 		return DefaultISOID;
@@ -141,11 +146,11 @@ public class RankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 	{
 		return string.Empty + this._rankItem.GetUid();
 	}
-	protected override void ShowDownState()
+	protected override void ShowPressedVisual()
 	{
 	}
 	
-	protected override void ShowUpState()
+	protected override void ShowReleasedVisual()
 	{
 	}
 }

@@ -30,7 +30,7 @@ public partial class RankPlayerFrame : SimpleRectButtonBase, IPlayerRef {
     /// <summary>
     /// Hands the row's player item to the callback; if there is no callback, the tap does nothing.
     /// </summary>
-    public override void InvokeCallBack() 
+    public override void OnClick() 
     {
         if(_callBack!=null) _callBack.Call(new object[]{_rankPlayerBase});
     }
@@ -60,7 +60,7 @@ public partial class RankPlayerFrame : SimpleRectButtonBase, IPlayerRef {
         return _frameView.transform;
     }
 
-    public virtual int GetHeight() 
+    public virtual int GetId() 
     {
         return RankPlayerFrame.Height;
     }
@@ -73,11 +73,11 @@ public partial class RankPlayerFrame : SimpleRectButtonBase, IPlayerRef {
         return string.Empty+_rankPlayerBase.IsExtraOrNull();
     }
 
-    protected override void OnTouchBegan() 
+    protected override void ShowPressedVisual() 
     {
     }
 
-    protected override void OnTouchEnded() 
+    protected override void ShowReleasedVisual() 
     {
     }
 }
@@ -120,7 +120,7 @@ public class TextFrame : IPlayerRef {
         return _frameView.transform;
     }
 
-    public virtual int GetHeight() 
+    public virtual int GetId() 
     {
         return TextFrame.Height;
     }

@@ -34,6 +34,29 @@ public class RankRewardFrame : SimpleRectButtonBase, Combat.IPlayerRef
     private static int HIGHTLIGHT_BUTTON_SIZE=135;
 
     /// <summary>
+    /// Builds the entry for one reward: the rank range it is given to, its name and description,
+    /// and its item icon, which opens the equipment detail page when tapped.
+    /// </summary>
+    public RankRewardFrame(int index, RankRewardItem item) : base(null, null, MONSTERICON_WIDTH, MONSTERICON_HEIGHT)
+    {
+        _id = index;
+        _rankRewardBase = item;
+        _frameView = (GameObject)Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/InsideWorld/RankRewardFrame"));
+        _frameView.name = GetName();
+        // A range of one rank shows that rank alone, such as "1"; a longer one shows "4-10".
+        string range = item.GetRangeFrom() == item.GetRangeTo() ? string.Empty + item.GetRangeFrom() : item.GetRangeFrom() + "-" + item.GetRangeTo();
+        CommonMenuUIData.SetTextById(_frameView.transform.Find("RankTitle"), RANK_NUMBER_ID, CommonMenuUIData.ColorOrange, true);
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("RankText"), LocalizationGeneralLogicData.GetText(item.GetRewardType() == 1 ? RANK_NUMBER_TEXT : RANK_NUMBER_TEXT_TYPE) + range, CommonMenuUIData.ColorOrange, true);
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("NameText"), item.GetName(), CommonMenuUIData.ColorOrange, true);
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("DespText"), item.GetDescription(), CommonMenuUIData.ColorGrayMedium, true);
+        _iconButton = new EquipmentOnlyIconFrame(new CompilerGenerated.ButtonCallback(OpenEquipmentDetail), item.GetEquipId(), item.GetStar(), item.GetLevel());
+        _iconButton.GetTransform().parent = _frameView.transform;
+        _iconButton.GetTransform().localPosition = _frameView.transform.Find("Icon").localPosition;
+        _frameView.transform.Find("Icon").localScale = Vector3.zero;
+        SetButtons(_frameView.transform, _frameView.transform);
+    }
+
+    /// <summary>
     /// Closes the reward list first, then opens the detail page only if none exists. The list's
     /// page index is stored so the detail page knows which page the player came from.
     /// </summary>
@@ -60,7 +83,7 @@ public class RankRewardFrame : SimpleRectButtonBase, Combat.IPlayerRef
         }
     }
 
-    public override void InvokeCallback()
+    public override void OnClick()
     {
         if (!RuntimeServices.EqualityOperator(_callBack, null))
         {
@@ -69,7 +92,7 @@ public class RankRewardFrame : SimpleRectButtonBase, Combat.IPlayerRef
         }
     }
 
-    public override void PlayButtonSound()
+    public override void PlayClickSound()
     {
         // The sound plays only when a callback is set and the main menu tab exists.
         if (!RuntimeServices.EqualityOperator(_callBack, null) && GameObject.FindWithTag("MainMenuTab") != null)
@@ -88,7 +111,7 @@ public class RankRewardFrame : SimpleRectButtonBase, Combat.IPlayerRef
         return _frameView.transform;
     }
 
-    public virtual int GetHighlightButtonSize()
+    public virtual int GetId()
     {
         return HIGHTLIGHT_BUTTON_SIZE;
     }
@@ -99,19 +122,19 @@ public class RankRewardFrame : SimpleRectButtonBase, Combat.IPlayerRef
         return string.Empty+_id;
     }
 
-    public override void RefreshIcon()
+    public override void ProcessInput()
     {
         if (!RuntimeServices.EqualityOperator(_iconButton, null))
         {
-            _iconButton.RefreshNewMark();
+            _iconButton.ProcessInput();
         }
     }
 
-    protected override void OnPressBegin()
+    protected override void ShowPressedVisual()
     {
     }
 
-    protected override void OnPressEnd()
+    protected override void ShowReleasedVisual()
     {
     }
 }

@@ -90,7 +90,7 @@ using Boo.Lang;
 		public virtual void UpdateRevive()
 		{
 			//Check for pausing
-			if (MonoBasicLevel.levelManager.IsPause())
+			if (MonoBasicLevel.levelManager.IsInActionState())
 			{
 				if (_reviveSound.isPlaying)
 				{

@@ -24,7 +24,7 @@ public class RevivePushItem : BaseItem {
 		_innerTrans= _holyFieldTrans.Find("HolyFieldArea2");
 	    if (showHelper)
         {
-			MonoBasicLevel.levelManager.GetHelperManager().ShowHelperAt(_staticObjTransform.position);
+			MonoBasicLevel.levelManager.GetInLevelUI().ShowHelperAt(_staticObjTransform.position);
 		}
 	}
 	[System.NonSerialized]

@@ -12,7 +12,13 @@ public class RoleButton : SimpleRectButtonBase
     private Boo.Lang.ICallable _callBack;
     private UnityEngine.Transform _transform;
 
-    public override void InvokeCallBack()
+    public RoleButton(UnityEngine.Transform transform, Boo.Lang.ICallable callBack) : base(transform.Find("ButtonUp"), transform.Find("ButtonDown"), ButtonWidth, ButtonHeight)
+    {
+        this._transform = transform;
+        this._callBack = callBack;
+    }
+
+    public override void OnClick()
     {
         // A missing callback makes a tap do nothing beyond the sound.
         if (!RuntimeServices.EqualityOperator(this._callBack, (object)null))
@@ -21,7 +27,7 @@ public class RoleButton : SimpleRectButtonBase
         }
     }
 
-    public override void PlayTapSound()
+    public override void PlayClickSound()
     {
         // Without a MainMenuTab object in the scene, no sound is played.
         if (GameObject.FindWithTag("MainMenuTab"))

@@ -1,9 +1,16 @@
 using System;
 using UnityEngine;
+using System.Collections.Generic;
 
 [Serializable]
 public class RunnerCarNpc : BaseNPC
 {
+    public RunnerCarNpc(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+    	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+    	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+    {
+    }
+
     protected int NPC_TYPE;
     
     protected string RUN_ANI;
@@ -38,7 +45,7 @@ public class RunnerCarNpc : BaseNPC
         hiq[BORN_ANI].wrapMode = WrapMode.ClampForever;
     }
     
-    protected override void  Initialize (bool a) {
+    protected override void  ResetState (bool a) {
         _speedX = 0;
         _speedZ = 0;
         ConfigureAnimations ();
@@ -52,7 +59,7 @@ public class RunnerCarNpc : BaseNPC
         if (!a) { 
             _currentState = hjk;
             _currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
-            __n2347f5a2b07e8617c56ff8a8 ();
+            PlayBornEffect ();
         }
         else {
          _currentState = hjl;
@@ -123,7 +130,7 @@ public class RunnerCarNpc : BaseNPC
             TryAttack ();
         }
         else if (p == hjn) {
-            __nddab094fcd1ca5f66239f6c3 ();
+            UpdateDie ();
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.__nef6cbd2161eaea7943ce8693())
             {
@@ -146,7 +153,7 @@ public class RunnerCarNpc : BaseNPC
             targetPos = _attackTarget.GetPosition();
         }
         else if (__n653b3bb3e18ef84d5b1e8ff9()) {
-            targetPos = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().GetPosition();
+            targetPos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
         if (__n94190f0fcbf8b25e62422658()) {
             targetPos = _npcTransform.position + _sheepPosition;
@@ -157,23 +164,23 @@ public class RunnerCarNpc : BaseNPC
         CollisionManager.MoveNpcTowards(this, targetPos);
     }
     
-    protected override void OnHit (bool dizzled, float angle, int playerSkillType, int playerX, int playerZ, int playerPhysicalAttackValue, int playerMagicAttackValue, BasicPlayer player) {
+    protected override void ApplyHit (bool dizzled, float angle, int playerSkillType, int playerX, int playerZ, int playerPhysicalAttackValue, int playerMagicAttackValue, BasicPlayer player) {
         if (_HP.__n2b4c342f5433ebe591a1da77()) {
             return;
         }
-        base.OnHit (dizzled, angle, playerSkillType, playerX, playerZ, playerPhysicalAttackValue, playerMagicAttackValue, player);
+        base.ApplyHit (dizzled, angle, playerSkillType, playerX, playerZ, playerPhysicalAttackValue, playerMagicAttackValue, player);
         // Puts the hit clip back to normal speed after a knockback slowed it.
         hiq[HIT_ANI].speed = 1f;
     }
     
-    public override void ApplyKnockback(int retreatValue, float retreatAngle)
+    public override void TakeDamage(int retreatValue, float retreatAngle)
     {
         if (_HP.__n2b4c342f5433ebe591a1da77())
         {
             return;
         }
         retreatValue = (int)(retreatValue * STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO
-            * NPC_170_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.__n5c6037e17112ad2502ced33a(), ((BaseNPC)this).__n5ed9f33e4b004682e03bed14()));
+            * NPC_170_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), ((BaseNPC)this).__n5ed9f33e4b004682e03bed14()));
         if (_currentState != BaseNPC.hjn)
         {
              // Knockback forces the runner back into the run state, which cuts short birth or an

@@ -38,7 +38,7 @@ public class ServerFrame : SimpleRectButtonBase, IPlayerRef
 		(((MeshFilter)(_frameView.transform.Find("Icon")).GetComponent (typeof(MeshFilter)))).mesh.uv =targeUV;
 	}
 	
-	public override void HandleTouch ()
+	public override void OnClick()
 	{
 	}
 	
@@ -48,7 +48,7 @@ public class ServerFrame : SimpleRectButtonBase, IPlayerRef
 			GameObject.FindWithTag ("MainMenuTab").GetComponent<MonoMainMenuTab> ().GetUIAudioManager ().PlayOneShot (AudioData.ReservedIdB);
 	}
 
-	public override void RefreshButtons ()
+	public override void ProcessInput()
 	{
 		if (GameObject.FindWithTag ("ConnectionDialog") != null || 
 			GameObject.FindWithTag ("ErrorDialog") != null  || 
@@ -57,10 +57,10 @@ public class ServerFrame : SimpleRectButtonBase, IPlayerRef
 			return;
 		
 		
-		base.RefreshButtons ();
+		base.ProcessInput();
 
 		if (_chooseButton != null)
-			_chooseButton.RefreshButtons ();
+			_chooseButton.ProcessInput();
 
 	}
 	
@@ -82,16 +82,16 @@ public class ServerFrame : SimpleRectButtonBase, IPlayerRef
 		return _frameView.transform;
 	}
 
-	public int GetFrameHeight ()
+	public int GetId()
 	{
 		return FRAME_HEIGHT;
 	}
 	
-	protected override void OnShow ()
+	protected override void ShowPressedVisual()
 	{
 	}
 	
-	protected override void OnHide ()
+	protected override void ShowReleasedVisual()
 	{
 	}
 	

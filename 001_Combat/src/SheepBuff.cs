@@ -87,7 +87,7 @@ public class SheepBuff : BasePlayerBuff
 
     public override void ReceiveOnRemoveInternal()
     {
-        MonoBasicLevel.levelManager.GetShockWaveManager().PlayShockWave(_player.GetPosition());
+        MonoBasicLevel.levelManager.GetParticleManager().PlayShockWave(_player.GetPosition());
 
         _player.BUFF_SHEEP_SLOW_RATIO.value = 0;
         // The player's y scale is restored from its z scale, undoing the zero set in OnAdded.

@@ -70,10 +70,10 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
     [NonSerialized]
     protected static int ShootActionId = 4;
 
-    public ShieldLaserNpc(GameObject npcObj, int id, int level, int exp, int sp, List<int> valuesA, List<int> valuesB, List<int> valuesC, List<int> valuesD, List<int> valuesE, bool isRarity, bool isBoss, int type)
+    public ShieldLaserNpc(GameObject npcObj, int id, int level, bool exp, int sp, List<int> valuesA, List<int> valuesB, List<int> valuesC, List<int> valuesD, List<int> valuesE, bool isRarity, bool isBoss, int type)
         : base(npcObj, id, level, exp, sp, valuesA, valuesB, valuesC, valuesD, valuesE, isRarity, isBoss, type) { }
 
-    protected override void ResetOnSpawn(bool skipBorn)
+    protected override void ResetState(bool skipBorn)
     {
         // A random phase keeps several of these NPCs from blinking in sync.
         _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
@@ -93,7 +93,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         {
             _currentState = BaseNPC.STATE_WALK_TO_RIGHT;
             _currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.STATE_WALK_TO_RIGHT];
-            StartBorn();
+            PlayBornEffect();
         }
         else
         {
@@ -122,7 +122,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         base.Cleanup();
     }
 
-    protected override void UpdateStateMachine()
+    protected override void UpdateState()
     {
         if (_currentState == BaseNPC.STATE_WALK_TO_RIGHT)
         {
@@ -144,14 +144,14 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             {
                 UpdateRetreat();
                 UpdateTrackTarget();
-                if (_isRun) ResetAttack();
+                if (_isRun) ResetAttackFlags();
 
                 _shootTimeLeft -= UnityEngine.Time.deltaTime;
 
                 if (!IsDisabled() &&
                 !HasSheepBuff())
                 {
-                    if (CanShootNow())
+                    if (CanStartAttack())
                     {
                         _currentState = BaseNPC.ATTACK;
                         _currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.ATTACK];
@@ -259,11 +259,11 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             !_SHILD_HP.IsEmpty())
                 UpdateShootHit();
             else
-                ResetAttack();
+                ResetAttackFlags();
         }
         else if (_currentState == BaseNPC.DIE)
         {
-            UpdateDying();
+            UpdateDie();
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             // Once the remaining time drops to the blur threshold, the death flash starts once,
             // and the IsFlashing check keeps it from restarting every frame.
@@ -286,9 +286,9 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         if (HasAttackTarget())
             result = _attackTarget.GetPosition();
         else if (IsCharmed())
-            result = MonoBasicLevel.levelManager.GetMainPlayer().GetPosition();
+            result = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         else
-            result = MonoBasicLevel.levelManager.GetMainPlayer().GetPosition();
+            result = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 
         if (HasSheepBuff())
             result = _npcTransform.position + _sheepPosition;
@@ -333,7 +333,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                 PlayShieldHitEffect();
                 if (criticalFlag == 1)
                 {
-                    GameObject numbers = MonoBasicLevel.levelManager.GetFlyTextManager().ShowNumber(damageType, (int)damage, _npcTransform.position, true);
+                    GameObject numbers = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(damageType, (int)damage, _npcTransform.position, true);
                     // start number fly
                     if (_continuesHurtFlyText.Count > 0)
                     {
@@ -360,7 +360,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                 }
                 else
                 {
-                    GameObject valueUnder = MonoBasicLevel.levelManager.GetFlyTextManager().ShowNumber(damageType, (int)damage, _npcTransform.position, false);
+                    GameObject valueUnder = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(damageType, (int)damage, _npcTransform.position, false);
                 }
                 return;
             }
@@ -376,14 +376,14 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
         // Knockback is scaled by the fixed ratios and by the resistance for the difficulty and
         // level. The int cast truncates, so small results become 0.
-        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDifficulty(), GetNpcLevel())));
+        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcLevel())));
 
         if (_currentState != BaseNPC.DIE)
         {
             if (_isRun)
             {
                 _isRun = false;
-                ResetAttack();
+                ResetAttackFlags();
             }
 
             // Knockback adds up over repeated hits until the retreat logic consumes it. It is
@@ -394,9 +394,9 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         }
     }
 
-    public override void OnDeath(bool notify, bool dropReward)
+    protected override void HandleDeath(bool notify, bool dropReward)
     {
-        base.OnDeath(notify, dropReward);
+        base.HandleDeath(notify, dropReward);
 
         // The death animation and its timer start only when not busy.
         if (!IsBusy())
@@ -428,7 +428,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         StopSound(ShootActionId);
     }
 
-    protected override void UpdateAnimation()
+    protected override void __n7a53cc5deb60512f3dacacc7()
     {
         if (IsAnimationPaused())
             return;
@@ -593,7 +593,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             if (!HasAttackTarget() ||
                 Vector2.Distance(new UnityEngine.Vector2(0, 0), new UnityEngine.Vector2(buffer.x - _npcTransform.position.x,
                             (buffer.z - _npcTransform.position.z) * Z_DISTANCE_FACTOR)) > ATTACK_KEEP_DISTANCE + _attackTarget.GetOwnerId())
-                ResetAttack();
+                ResetAttackFlags();
         }
         else
         {
@@ -627,7 +627,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         AddAchievementProgress(1, AchievementGeneralLogicData.AchievementId116);
         AddAchievementProgress(1, AchievementGeneralLogicData.AchievementId135);
         if (_strongWeapon != null) freezeD *= STRONG_WEAPON_FREEZE_RATIO;
-        freezeD *= NPCData.GetFreezeTimeResistance(MonoBasicLevel.levelManager.GetDifficulty(), GetNpcLevel());
+        freezeD *= NPCData.GetFreezeTimeResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcLevel());
         // The freeze buff receives the shield state plus one: 1 when intact, 2 when damaged, 3
         // when broken.
         _buffManager.AddBuff(new NPCFreezeBuff(this, freezeD, _ShildState + 1));
@@ -648,7 +648,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             // Damage reported back through the attack result goes to the shield only, even when
             // the shield is already empty.
             _SHILD_HP.Consume(attackData.GetValue());
-            GameObject damage = MonoBasicLevel.levelManager.GetFlyTextManager().ShowNumber(1, (int)attackData.GetValue(), _npcTransform.position, false);
+            GameObject damage = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(1, (int)attackData.GetValue(), _npcTransform.position, false);
         }
     }
 
@@ -667,11 +667,11 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
     /// 200/500 gives 500/1500, about 0.33.
     /// </summary>
     public override float GetHpRatio() { return (GetHpFraction().GetCurrent() + _SHILD_HP.GetCurrent()) / (GetHpFraction().GetMax() + _SHILD_HP.GetMax()); }
-    public override bool CanShootNow() { return base.CanShootNow(); }
+    public override bool CanStartAttack() { return base.CanStartAttack(); }
 
-    public override void ResetAttack()
+    public override void ResetAttackFlags()
     {
-        base.ResetAttack();
+        base.ResetAttackFlags();
         _isRun = false;
         _speedTurnLeftTime = 0;
         if (!_HP.IsEmpty())
@@ -715,7 +715,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         return result;
     }
 
-    public override AttackData CreateAttackData(Combat.IAttackerUnit target)
+    public override AttackData BuildAttackData(Combat.IAttackerUnit target)
     {
         UnityEngine.Vector3 buffer = target.GetPosition();
 

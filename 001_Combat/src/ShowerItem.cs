@@ -102,8 +102,8 @@ public class ShowerItem : BaseItem {
 				   MonoBasicLevel.levelManager.GetPlayerManager().SetSwitchEnabled(true);
 				   // Unregisters the callback, then clears the ignore on every current NPC,
 				   // including those that received it through the callback.
-				   hadCallback = MonoBasicLevel.levelManager.GetNPCManager().RemoveNPCCallback((new CompilerGenerated.BaseNPCCallable(Owner.MakeNPCIgnorePlayer)));
-				   npcs = MonoBasicLevel.levelManager.GetNPCManager().GetNPCs();
+				   hadCallback = MonoBasicLevel.levelManager.GetNpcManager().RemoveNPCCallback((new CompilerGenerated.BaseNPCCallable(Owner.MakeNPCIgnorePlayer)));
+				   npcs = MonoBasicLevel.levelManager.GetNpcManager().GetNPCList();
 				   index = 0;
 				   while ( index< npcs.Count ){
 				   npcs[index].StopIgnoringPlayer();
@@ -135,7 +135,7 @@ public class ShowerItem : BaseItem {
 				   // Hides the player by scaling the model to zero and making it invincible,
 				   // unable to attack or move, and unable to switch characters. State 2 undoes
 				   // each of these.
-				   MonoBasicLevel.levelManager.GetNPCManager().AddNPCCallback((new CompilerGenerated.BaseNPCCallable(Owner.MakeNPCIgnorePlayer)));
+				   MonoBasicLevel.levelManager.GetNpcManager().AddNPCCallback((new CompilerGenerated.BaseNPCCallable(Owner.MakeNPCIgnorePlayer)));
 				   Player.SetInvincible(true);
 				   Player.AdjustCanNotAttackCount(false);
 				   Player.SetCanMove(false);

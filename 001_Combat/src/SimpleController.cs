@@ -114,7 +114,7 @@ public class SimpleController : IEnemyCounter
     {
         // When the level manager check is true, the angle is turned by 180 degrees; no wrap is
         // applied, so 300 comes back as 480.
-        return (!MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f().__n817191358b955319ed0809cc()) ? _moveAngle : (_moveAngle + 180);
+        return (!MonoBasicLevel.levelManager.GetPlayer().__n817191358b955319ed0809cc()) ? _moveAngle : (_moveAngle + 180);
     }
 
     public virtual bool IsEnemyNear()

@@ -161,6 +161,7 @@ public class SimpleRectButtonBase
                         // OnClick; the press ends either way.
                         if (!(_throttleTimer <= ClickThrottleInterval))
                         {
+                            PlayClickSound();
                             OnClick();
                             _throttleTimer = 0;
                         }
@@ -207,6 +208,33 @@ public class SimpleRectButtonBase
     }
 
 	public virtual void OnClick() { throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION); }
+
+	/// <summary>
+	/// Played just before OnClick: the shared UI click, when the main menu tab is there.
+	/// </summary>
+	public virtual void PlayClickSound() {
+		if (GameObject.FindWithTag("MainMenuTab") != null)
+			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
+	}
+
+	/// <summary>
+	/// Plain look: the up frame drawn with the transparent unlit shader.
+	/// </summary>
+	public virtual void ApplyTransparentShader() {
+		if (_buttonUp != null)
+			((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
+	}
+
+	/// <summary>
+	/// Tinted look: the up frame drawn with the colour-effect shader and a dark grey emission.
+	/// </summary>
+	public virtual void ApplyHighlightShader() {
+		if (_buttonUp != null) {
+			Material material = ((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material;
+			material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
+			material.SetColor("_Emission", new Color(0.19607843f, 0.19607843f, 0.19607843f, 0));
+		}
+	}
 
     private void HandleLongPress() {
         // The stored callback is only checked for presence; the action is OnLongPress. Without it,

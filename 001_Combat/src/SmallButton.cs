@@ -30,7 +30,13 @@ public class SmallButton : SimpleRectButtonBase
   
   private Transform _transform;
 
-	public override void  OnActivated()
+  public SmallButton(Transform transform, ICallable callBack) : base(transform.Find("ButtonUp"), transform.Find("ButtonDown"), SMALL_BUTTON_SIZE_IPAD_2, SMALL_BUTTON_SIZE_X)
+  {
+    _transform = transform;
+    _callBack = callBack;
+  }
+
+	public override void OnClick()
 	{
 		// A missing callback is allowed; activation then does nothing.
 		if (RuntimeServices.EqualityOperator(_callBack, null))

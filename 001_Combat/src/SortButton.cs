@@ -32,7 +32,13 @@ public class SortButton : SimpleRectButtonBase
 
 	private Transform _transform;
 
-  public override void  OnActivated()
+	public SortButton(Transform transform, ICallable callBack) : base(transform.Find("ButtonUp"), transform.Find("ButtonDown"), SortButtonWidth, SortButtonHeight)
+	{
+		_transform = transform;
+		_callBack = callBack;
+	}
+
+  public override void OnClick()
 	{
 		// A missing callback is allowed; activation then does nothing.
 		if (RuntimeServices.EqualityOperator(_callBack, null))

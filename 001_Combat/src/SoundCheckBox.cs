@@ -53,16 +53,16 @@ public class SoundCheckBox : SimpleRectButtonBase
         ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().ApplySettings();
     }
 
-    public override void PlayFeedbackSound()
+    public override void PlayClickSound()
     {
         ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
-    protected override void OnEnterState()
+    protected override void ShowPressedVisual()
     {
     }
 
-    protected override void OnExitState()
+    protected override void ShowReleasedVisual()
     {
     }
 }

@@ -42,9 +42,9 @@ public class StageBonusBoxButton : SimpleRectButtonBase
         _bgFlasher.Start(FlashPulseCount);
     }
 
-    public override void Tick()
+    public override void ProcessInput()
     {
-        base.Tick();
+        base.ProcessInput();
 
         // The flasher stays null until StartFlashing runs, so Tick must tolerate a button that
         // never flashed.

@@ -80,8 +80,8 @@ public class StaticObjectManager  {
 	//2. trigger garbage collection
 	public void CullOutOfRange(){
 		// The keep range is the player's bounds widened by one reference width on each side.
-		float leftX = MonoBasicLevel.levelManager.GetPlayerLeftBoundX() - LevelConstants.ReferenceWidth;
-		float rightX = MonoBasicLevel.levelManager.GetPlayerRightBoundX() + LevelConstants.ReferenceWidth;
+		float leftX = MonoBasicLevel.levelManager.GetLeftX() - LevelConstants.ReferenceWidth;
+		float rightX = MonoBasicLevel.levelManager.GetRightX() + LevelConstants.ReferenceWidth;
 		bool hasRemoved = false;
 		//destroy containers
 		for(int i=0; i<_containerList.Count; i++){
@@ -153,13 +153,21 @@ public class StaticObjectManager  {
 		UpdateContainerGenerate();
 	}
 
+	// Once the player leaves the container window, one last container is placed just beyond the
+	// screen edge on the side the player went (right when toRight), at a random depth.
+	public void TryStartGenerateBossCorridor(bool toRight){
+		float x = toRight ? MonoBasicLevel.levelManager.GetCameraRightEdge() + 100 : MonoBasicLevel.levelManager.GetCameraLeftEdge() - 100;
+		float z = Random.Range(MonoBasicLevel.levelManager.GetLowerZ() + 5, MonoBasicLevel.levelManager.GetUpperZ() - 5);
+		AddRandomContainer(new Vector3(x, z * LevelConstants.FieldOfViewTangent, z), new List<int>(), true);
+	}
+
 	public float ClampToLevel(float posY){
 		// Keeps posY at least 5 inside the background bounds. A NaN input fails the first test and
 		// is set to the lower bound plus 5.
-		if(!(posY >= MonoBasicLevel.levelManager.GetBackgroundLowerBound() + 5)){
-			posY = MonoBasicLevel.levelManager.GetBackgroundLowerBound() + 5;
-		}else if(!(posY <= MonoBasicLevel.levelManager.GetBackgroundUpperBound() - 5)){
-			posY = MonoBasicLevel.levelManager.GetBackgroundUpperBound() - 5;
+		if(!(posY >= MonoBasicLevel.levelManager.GetLowerZ() + 5)){
+			posY = MonoBasicLevel.levelManager.GetLowerZ() + 5;
+		}else if(!(posY <= MonoBasicLevel.levelManager.GetUpperZ() - 5)){
+			posY = MonoBasicLevel.levelManager.GetUpperZ() - 5;
 		}
 		return posY;
 	}
@@ -194,16 +202,16 @@ public class StaticObjectManager  {
 		_containerGenerateLeftX = _containerGenerateLeftX + _containerGenerateShrinkVelocity * Time.deltaTime;
 		_containerGenerateRightX = _containerGenerateRightX - _containerGenerateShrinkVelocity * Time.deltaTime;
 		
-		Vector3 playerPos = MonoBasicLevel.levelManager.GetBasicPlayer().GetPosition();
+		Vector3 playerPos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		// The player passing the right edge stops the generator and starts the boss corridor with
 		// true. Passing the left edge starts it with false. Either way the generator turns off, so
 		// the corridor is requested only once per start.
 		if(!(playerPos.x <= _containerGenerateRightX)){
 			_containerGeneratorActive = false;
-			MonoBasicLevel.levelManager.GetMainGenerator().TryStartGenerateBossCorridor(true);
+			MonoBasicLevel.levelManager.GetStaticObjectManager().TryStartGenerateBossCorridor(true);
 		}else if(!(playerPos.x >= _containerGenerateLeftX)){
 			_containerGeneratorActive = false;
-			MonoBasicLevel.levelManager.GetMainGenerator().TryStartGenerateBossCorridor(false);
+			MonoBasicLevel.levelManager.GetStaticObjectManager().TryStartGenerateBossCorridor(false);
 		}
 	}
 
@@ -396,7 +404,7 @@ public class StaticObjectManager  {
 		// category 2 and sequence 5 give (2 << 16) | 5 = 131077, which is then ORed with the
 		// special identifier. A sequence of 65536 or more spills into the category bits, and
 		// ExtractCategory would then read the wrong category.
-		return (entityClassifyId << STATIC_OBJECT_SEQUENCE_DIGIT) | _sequenceID | LevelConstants.STATIC_OBJECT_SPECIAL_IDENTIFIER;
+		return (entityClassifyId << STATIC_OBJECT_SEQUENCE_DIGIT) | _sequenceID | LevelConstants.TypeTag2;
 	}
 	//Get category from entity id
 	public static int ExtractCategory(int entityIdx){
@@ -604,7 +612,7 @@ public class StaticObjectManager  {
 	/// </summary>
 	public void TryExpectEquipment(bool active){
 		if(!active) return;
-		BasicPlayer pyr = MonoBasicLevel.levelManager.GetBasicPlayer();
+		BasicPlayer pyr = MonoBasicLevel.levelManager.GetPlayer();
 		for(int i=0; i<_goodList.Count; i++){
 			if(_goodList[i].IsDestroyed()){continue;}
 			if(_goodList[i] as BaseEquipment == null){continue;}

@@ -57,20 +57,20 @@ public class StoreItemFrame : SimpleRectButtonBase, Combat.IPlayerRef
 		transform.parent = _frameView.transform;
 	}
 
-	public override void OnShow()
+	public override void OnClick()
 	{
 	}
 
-	public override void OnHide()
+	public override void OnRelease()
 	{
 	}
 
-	public override void Update()
+	public override void ProcessInput()
 	{
-		base.Update();
+		base.ProcessInput();
 		if (!RuntimeServices.EqualityOperator(_buyButton, null))
 		{
-			((SimpleRectButtonBase)_buyButton).Update();
+			((SimpleRectButtonBase)_buyButton).ProcessInput();
 		}
 	}
 
@@ -89,16 +89,16 @@ public class StoreItemFrame : SimpleRectButtonBase, Combat.IPlayerRef
 		return _frameView.transform;
 	}
 
-	public virtual int GetStartPostionDistance()
+	public virtual int GetId()
 	{
 		return IconSlotId;
 	}
 
-	protected override void OnPriceChanged()
+	protected override void ShowPressedVisual()
 	{
 	}
 
-	protected override void OnClose()
+	protected override void ShowReleasedVisual()
 	{
 	}
 

@@ -90,9 +90,9 @@ public class SuperNPCBomb : BaseDynamicObject, IAttackInfo {
 	}
 	
 	protected virtual void Explode () {
-		bool hitResult = CheckPlayerInteract (MonoBasicLevel.levelManager.GetLocalPlayer());
-		MonoBasicLevel.levelManager.GetGameParticleSystem().PlayParticleSetWithoutDirection (GameParticleData.PARTICLE_SET_ID_ENEMY_BOMB, _dynamicObjTransform.position);
-		MonoBasicLevel.levelManager.GetLevelCameraManager().LevelCameraShake (CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+		bool hitResult = CheckPlayerInteract (MonoBasicLevel.levelManager.GetPlayer());
+		MonoBasicLevel.levelManager.GetParticleManager().PlayParticleSetWithoutDirection (GameParticleData.PARTICLE_SET_ID_ENEMY_BOMB, _dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake (CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 		
 		if (! AudioGeneralLogicV2.IsSoundMuted ()) {
 			_explodeSound.Play ();
@@ -109,7 +109,7 @@ public class SuperNPCBomb : BaseDynamicObject, IAttackInfo {
 		if (_existTimeLeft < 0) {
 			Explode();
 		}
-		if (MonoBasicLevel.levelManager.IsPaused ()) {
+		if (MonoBasicLevel.levelManager.IsInActionState ()) {
 			if (_explodeSound.isPlaying) {
 				_explodeSound.Pause ();
 			}
@@ -157,7 +157,7 @@ public class SuperNPCBomb : BaseDynamicObject, IAttackInfo {
 		float hitIntPro = (1 - hitDist / NPCData.RangeP160);
 		hitIntPro = hitIntPro >= 0 ? hitIntPro : 0;
 		
-		int level = MonoBasicLevel.levelManager.GetLocalPlayer().GetPlayerLevel(); 
+		int level = MonoBasicLevel.levelManager.GetPlayer().GetPlayerLevel(); 
 		// Interpolates from GetRangeValue at the edge to GetSpeedValue at the center, both scaled
 		// by player level.
 		float attackValue = NPCData.GetRangeValue(level) + hitIntPro * (NPCData.GetSpeedValue(level) - NPCData.GetRangeValue(level));
@@ -169,6 +169,6 @@ public class SuperNPCBomb : BaseDynamicObject, IAttackInfo {
 	}
 
 	public override IComboChain GetNextCombo () {
-		return MonoBasicLevel.levelManager.enemyManager.GetNPCByID (_ownerID);
+		return MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID);
 	}
 }

@@ -52,7 +52,7 @@ public class SuperNPCThrow : BaseDynamicObject, IAttackInfo {
 		// starts RangeU300 above the ground.
 		_dynamicObjTransform.position = new Vector3 (_dynamicObjTransform.position.x, _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent + NPCData.RangeU300, _dynamicObjTransform.position.z);
 		
-		_shadow = MonoBasicLevel.levelManager.GetGameParticleSystem().CreateNewShadowParticle (_dynamicObjTransform, NPCData.ScaleBg06); 
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().CreateNewShadowParticle (_dynamicObjTransform, NPCData.ScaleBg06); 
 		
 		// The ground velocity covers the distance to the target in exactly the flight time, so the
 		// bomb lands on the target.
@@ -86,13 +86,13 @@ public class SuperNPCThrow : BaseDynamicObject, IAttackInfo {
 	}
 	
 	protected virtual void ExplodeOnLanding () {
-		bool hitResult = CheckPlayerInteract (MonoBasicLevel.levelManager.GetLocalPlayer());
+		bool hitResult = CheckPlayerInteract (MonoBasicLevel.levelManager.GetPlayer());
 		
 		// Snaps the bomb to ground height before the effects, so the particles and damage center
 		// sit at the landing point.
 		_dynamicObjTransform.position = new Vector3 (_dynamicObjTransform.position.x, _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent, _dynamicObjTransform.position.z);
-		MonoBasicLevel.levelManager.GetGameParticleSystem().PlayParticleSetV2 (GameParticleData.PARTICLE_SET_ID_ENEMY_BOMB, _dynamicObjTransform.position, 0.5f);
-		MonoBasicLevel.levelManager.GetLevelCameraManager().LevelCameraShake (CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetParticleManager().PlayParticleSetV2 (GameParticleData.PARTICLE_SET_ID_ENEMY_BOMB, _dynamicObjTransform.position, 0.5f);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake (CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 		
 		if (! AudioGeneralLogicV2.IsSoundMuted ()) {
 			_explodeSound.Play ();
@@ -123,7 +123,7 @@ public class SuperNPCThrow : BaseDynamicObject, IAttackInfo {
 			
 		}
 
-		if (MonoBasicLevel.levelManager.IsPaused ()) {
+		if (MonoBasicLevel.levelManager.IsInActionState ()) {
 			if (_explodeSound.isPlaying) {
 				_explodeSound.Pause ();
 			}
@@ -178,7 +178,7 @@ public class SuperNPCThrow : BaseDynamicObject, IAttackInfo {
 		float hitIntPro = (1 - hitDist / NPCData.RangeT100);
 		hitIntPro = hitIntPro >= 0 ? hitIntPro : 0;
 
-		int level = MonoBasicLevel.levelManager.GetLocalPlayer().GetPlayerLevel(); 
+		int level = MonoBasicLevel.levelManager.GetPlayer().GetPlayerLevel(); 
 		// Interpolates from GetMoneyValue at the edge to GetExpValue at the center, by player
 		// level.
 		float attackValue = NPCData.GetMoneyValue(level) + hitIntPro * (NPCData.GetExpValue(level) - NPCData.GetMoneyValue(level));
@@ -191,6 +191,6 @@ public class SuperNPCThrow : BaseDynamicObject, IAttackInfo {
 
 	public override IComboChain GetNextCombo () {
 
-		return MonoBasicLevel.levelManager.enemyManager.GetNPCByID (_ownerID);
+		return MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID);
 	}
 }

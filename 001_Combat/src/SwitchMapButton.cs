@@ -66,9 +66,9 @@ public class SwitchMapButton : SimpleRectButtonBase
     /// <summary>
     /// The inactive look is the plain unlit shader on both the background and its sibling Icon.
     /// </summary>
-    public override void SetInactiveVisuals()
+    public override void ApplyTransparentShader()
     {
-        base.SetInactiveVisuals();
+        base.ApplyTransparentShader();
 
         ((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
         ((MeshRenderer)_buttonUp.parent.Find("Icon").GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
@@ -78,9 +78,9 @@ public class SwitchMapButton : SimpleRectButtonBase
     /// The active look uses the color-effect shader with a dim gray emission of about 50/255 per
     /// channel, zero alpha.
     /// </summary>
-    public override void SetActiveVisuals()
+    public override void ApplyHighlightShader()
     {
-        base.SetActiveVisuals();
+        base.ApplyHighlightShader();
 
         ((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
         ((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.SetColor("_Emission", new Color(0.19607843f, 0.19607843f, 0.19607843f, 0));

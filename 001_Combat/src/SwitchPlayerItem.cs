@@ -23,7 +23,7 @@ public class SwitchPlayerItem : BaseItem {
 	}
 	
 	public virtual void ShowFriendButton(){
-		InLevelFriendButton helper = MonoBasicLevel.levelManager.GetUIManager().GetFriendButton();
+		InLevelFriendButton helper = MonoBasicLevel.levelManager.GetInLevelUI().GetFriendButton();
 		helper.UpdateHold(SwitchDuration);
 	}
 }

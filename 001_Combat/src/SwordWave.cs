@@ -189,7 +189,7 @@ public class SwordWave : BaseDynamicObject, IAttackInfo {
 	}
 	
 	protected override void UpdateState () {
-		if (MonoBasicLevel.levelManager.IsPaused ()) {
+		if (MonoBasicLevel.levelManager.IsInActionState ()) {
 			if (_createSound.isPlaying) {
 				_createSound.Pause ();
 			}

@@ -123,16 +123,16 @@ public class TaskButton : SimpleRectButtonBase
             ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlayUISound(AudioData.ReservedIdB);
     }
 
-    public override void SetInactiveVisuals()
+    public override void ApplyTransparentShader()
     {
-        base.SetInactiveVisuals();
+        base.ApplyTransparentShader();
 
         ((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Unlit/Transparent");
     }
 
-    public override void SetActiveVisuals()
+    public override void ApplyHighlightShader()
     {
-        base.SetActiveVisuals();
+        base.ApplyHighlightShader();
 
         ((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
         ((MeshRenderer)_buttonUp.GetComponent(typeof(MeshRenderer))).material.SetColor("_Emission", new Color(0.19607843f, 0.19607843f, 0.19607843f, 0));
@@ -141,7 +141,7 @@ public class TaskButton : SimpleRectButtonBase
     /// <summary>
     /// The icon scales with the button so the pressed look shows the down icon alone.
     /// </summary>
-    protected override void ShowDownState()
+    protected override void ShowPressedVisual()
     {
         _buttonDown.localScale = _originalScale;
         _buttonUp.localScale = Vector3.zero;
@@ -149,7 +149,7 @@ public class TaskButton : SimpleRectButtonBase
         _iconUp.localScale = Vector3.zero;
     }
 
-    protected override void ShowUpState()
+    protected override void ShowReleasedVisual()
     {
         _buttonUp.localScale = _originalScale;
         _buttonDown.localScale = Vector3.zero;
@@ -162,10 +162,10 @@ public class TaskButton : SimpleRectButtonBase
         _mode = value;
     }
 
-    public override void Tick()
+    public override void ProcessInput()
     {
         TaskButton othis = this;
-        base.Tick();
+        base.ProcessInput();
 
         // The badge counts tasks, daily login rewards and achievements; only completed tasks drive
         // the highlight.

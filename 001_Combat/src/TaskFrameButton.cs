@@ -233,7 +233,7 @@ public class TaskFrameButton : SimpleRectButtonBase, Combat.IPlayerRef
         (_frameView.transform.Find("Icon").GetComponent(typeof(MeshFilter)) as MeshFilter).mesh.uv = TaskGeneralLogicData.GetSpriteUvs(iconId, width, height);
     }
 
-    public override void OnFrameHidden()
+    public override void OnClick()
     {
     }
 
@@ -243,15 +243,15 @@ public class TaskFrameButton : SimpleRectButtonBase, Combat.IPlayerRef
             (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlayUISound(AudioData.ReservedIdB);
     }
 
-    public override void UpdateButtons()
+    public override void ProcessInput()
     {
-        base.UpdateButtons();
+        base.ProcessInput();
 
         if (_getButton != null)
-            _getButton.UpdateButtons();
+            _getButton.ProcessInput();
 
         if (_equipIconBtn != null)
-            _equipIconBtn.RefreshNewMark();
+            _equipIconBtn.ProcessInput();
     }
 
     public virtual void DestroyFrame()
@@ -269,16 +269,16 @@ public class TaskFrameButton : SimpleRectButtonBase, Combat.IPlayerRef
         return _frameView.transform;
     }
 
-    public virtual int GetWidthHardCode()
+    public virtual int GetId()
     {
         return HARD_CODE_WIDTH;
     }
 
-    protected override void HandleStaminaReward()
+    protected override void ShowPressedVisual()
     {
     }
 
-    protected override void HandleExpReward()
+    protected override void ShowReleasedVisual()
     {
     }
 

@@ -69,7 +69,7 @@ public class TestNPCLevel : BaseLevelDesignExt {
             // times the number of ticked kinds; an npcSum of zero spawns nothing.
             for (int y = 0; y < npcSum; y++) {
                 for (int k = 0; k < npcIds.Length; k++) {
-                    if (debugger.npcFlags[k]) base.__n12200e3db252eac7e87be072(npcIds[k], 900, 600, false, eliteKinds, null, enemyTypes, enemyLevels, enemyCounts, uniqueId);
+                    if (debugger.npcFlags[k]) base.SpawnUniqueNpc(npcIds[k], uniqueId, 900, 600, false, eliteKinds, null, enemyTypes, enemyLevels, enemyCounts);
                 }
             }
             // The panel is reset only after a spawn, so one request never spawns twice.
@@ -83,38 +83,38 @@ public class TestNPCLevel : BaseLevelDesignExt {
         // _count grows by one per UpdateLevel call, so the props are placed exactly once, on the
         // 120th update; later calls never match again.
         if ((_count += 1) == 120) {
-            base.__necb43e37e6d9a1fe4ea61cb8(StaticObjectData.fsm, (int)base.__nf038decc242e73ab95e6a7bc().x, (int)base.__nf038decc242e73ab95e6a7bc().z);
-            ((BaseLevelDesign)this).__n7c755af07bf07d49e6e2361b(800, 300, null, false);
-            ((BaseLevelDesign)this).__n7c755af07bf07d49e6e2361b(900, 150, null, false);
+            base.CreateStaticObject(StaticObjectData.fsm, (int)base.GetLocalPlayerPosition().x, (int)base.GetLocalPlayerPosition().z);
+            base.SpawnContainer(800, 300, null, false);
+            base.SpawnContainer(900, 150, null, false);
             // Shifts most props right; for example, ftb lands at 2000 + 900 = 2900.
             offsetX = 2000;
             // Even creation counts flip the props; for example, the second level built in a
             // session gets flipped props and the first does not.
             bool flip = _createdCount % 2 == 0;
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftb, offsetX + 900, 400, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftc, offsetX + 1050, 400, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftd, offsetX + 1200, 400, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.fte, offsetX + 900, 700, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftf, offsetX + 1050, 700, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftg, offsetX + 1200, 700, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftg, offsetX + 1400, 700, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftb, offsetX + 900, 400, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftc, offsetX + 1050, 400, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftd, offsetX + 1200, 400, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.fte, offsetX + 900, 700, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftf, offsetX + 1050, 700, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftg, offsetX + 1200, 700, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftg, offsetX + 1400, 700, flip);
             // These two props use fixed X values and are not moved by offsetX.
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.fth, 1650, 550, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.fti, offsetX + 1700, 550, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftl, offsetX + 400, 600, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftk, 1640, 600, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftj, offsetX + 700, 600, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftm, offsetX + 300, 800, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftb, offsetX + 900, 500, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.fte, offsetX + 900, 800, flip);
-            MonoBasicLevel.levelManager.__n34d9ef9208d1b26bc3c7c614().__ne77b9a9ae9e30b0dbdb6f510(StaticObjectData.ftj, offsetX + 700, 700, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.fth, 1650, 550, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.fti, offsetX + 1700, 550, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftl, offsetX + 400, 600, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftk, 1640, 600, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftj, offsetX + 700, 600, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftm, offsetX + 300, 800, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftb, offsetX + 900, 500, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.fte, offsetX + 900, 800, flip);
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddItem(StaticObjectData.ftj, offsetX + 700, 700, flip);
         }
     }
     public override void InitializeLevel() {
         // The panel must exist before UpdateLevel or GetNpcLevel run, since both read its
         // TestLevelDebugger component.
         _testMainWindow = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Test/TestLevelDebugger") as UnityEngine.GameObject);
-        base.__ne422890f83df8359158dde7b(StaticObjectData.fsp, 1600, 600);
+        base.CreateStaticObject(StaticObjectData.fsp, 1600, 600);
     }
     /// <summary>
     /// The NPC level comes live from the panel, so a change there applies to later spawns.

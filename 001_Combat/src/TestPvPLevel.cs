@@ -66,25 +66,25 @@ public class TestPvPLevel : BaseLevelDesignExt
 	/// State machine driven each frame. The colour sliders are updated after it in every state, not
 	/// only while running.
 	/// </summary>
-	public override void UpdateState()
+	public override void UpdateLevel()
 	{
 		object _vt13 = _currentType;
 		if (RuntimeServices.EqualityOperator(_vt13, TestPvPLevel.StateIdle))
 		{
-			if (MonoBasicLevel.levelManager.IsLevelStarted())
+			if (!MonoBasicLevel.levelManager.IsInStartState())
 			{
 				_currentType = TestPvPLevel.StatePreparing;
-				if (MonoBasicLevel.levelManager.GetBossRenderer() != null)
+				if (MonoBasicLevel.levelManager.GetSceneRenderer() != null)
 				{
-					if (MonoBasicLevel.levelManager.GetBossRenderer().material.HasProperty("_Emission"))
+					if (MonoBasicLevel.levelManager.GetSceneRenderer().material.HasProperty("_Emission"))
 					{
-						if (MonoBasicLevel.levelManager.GetBossRenderer().material.HasProperty("_Color"))
+						if (MonoBasicLevel.levelManager.GetSceneRenderer().material.HasProperty("_Color"))
 						{
 							// Both sliders start from the boss material's current colours. They
 							// are only created when the material has both the _Emission and _Color
 							// properties, and otherwise stay null.
-							_colorSliderTo1 = new ColorSliderTo(MonoBasicLevel.levelManager.GetBossRenderer().material, "_Emission", MonoBasicLevel.levelManager.GetBossRenderer().material.GetColor("_Emission"), 0);
-							_colorSliderTo2 = new ColorSliderTo(MonoBasicLevel.levelManager.GetBossRenderer().material, "_Color", MonoBasicLevel.levelManager.GetBossRenderer().material.GetColor("_Color"), 0);
+							_colorSliderTo1 = new ColorSliderTo(MonoBasicLevel.levelManager.GetSceneRenderer().material, "_Emission", MonoBasicLevel.levelManager.GetSceneRenderer().material.GetColor("_Emission"), 0);
+							_colorSliderTo2 = new ColorSliderTo(MonoBasicLevel.levelManager.GetSceneRenderer().material, "_Color", MonoBasicLevel.levelManager.GetSceneRenderer().material.GetColor("_Color"), 0);
 						}
 					}
 				}
@@ -94,7 +94,7 @@ public class TestPvPLevel : BaseLevelDesignExt
 		{
 			if (RuntimeServices.EqualityOperator(_vt13, TestPvPLevel.StatePreparing))
 			{
-				if (MonoBasicLevel.levelManager.IsPreparingFinished())
+				if (MonoBasicLevel.levelManager.IsRunningState())
 				{
 					_currentType = TestPvPLevel.StateRunning;
 				}
@@ -129,7 +129,7 @@ public class TestPvPLevel : BaseLevelDesignExt
 		}
 	}
 
-	public override void InitLevel()
+	public override void InitializeLevel()
 	{
 	}
 
@@ -157,14 +157,14 @@ public class TestPvPLevel : BaseLevelDesignExt
 			{
 				_dt.Add(StaticObjectData.GunSkinDrop);
 			}
-			this.SpawnNpcAt(UnityEngine.Random.Range(50, this.GetLevelLength() - 50), UnityEngine.Random.Range(this.GetMinZ(), this.GetMaxZ()), _dt, true);
+			this.SpawnNpcAt(UnityEngine.Random.Range(50, this.GetLevelLength() - 50), UnityEngine.Random.Range(this.GetLevelLowerZ(), this.GetLevelUpperZ()), _dt, true);
 		}
 	}
 
 	protected virtual int SpawnNpcAt(int x, int z, List<int> AI, bool fire)
 	{
 		// Height is derived from depth: y = z * FieldOfViewTangent.
-		return MonoBasicLevel.levelManager.GetSceneObjectManager().CreateSceneMonster(new Vector3((float)x, (float)z * LevelConstants.FieldOfViewTangent, (float)z), AI, fire);
+		return MonoBasicLevel.levelManager.GetNpcManager().CreateSceneMonster(new Vector3((float)x, (float)z * LevelConstants.FieldOfViewTangent, (float)z), AI, fire);
 	}
 
 	/// <summary>
@@ -173,20 +173,20 @@ public class TestPvPLevel : BaseLevelDesignExt
 	/// </summary>
 	protected virtual void UpdatePreparing()
 	{
-		if (!MonoBasicLevel.levelManager.IsLevelStarted())
+		if (MonoBasicLevel.levelManager.IsInStartState())
 		{
 			return;
 		}
-		float _percentLeft = MonoBasicLevel.levelManager.GetPreparingPercentLeft();
+		float _percentLeft = MonoBasicLevel.levelManager.GetCurrentStateProgress();
 		if (_preparingShowCount == 0)
 		{
 			if (!(_percentLeft > 0.9f))
 			{
 				_testPVPCreateSceneMonster();
-				MonoBasicLevel.levelManager.GetHud().ShowTextTips("READY!", false);
-				MonoBasicLevel.levelManager.GetHud().StartClock(true);
+				MonoBasicLevel.levelManager.GetInLevelUI().ShowTextTips("READY!", false);
+				MonoBasicLevel.levelManager.GetInLevelUI().StartClock(true);
 				_runningTime(_pvpLefttime);
-				MonoBasicLevel.levelManager.GetHud().TextClockPassedTime();
+				MonoBasicLevel.levelManager.GetInLevelUI().TextClockPassedTime();
 				_preparingShowCount++;
 			}
 		}
@@ -196,7 +196,7 @@ public class TestPvPLevel : BaseLevelDesignExt
 			{
 				if (!(_percentLeft > 0.1f))
 				{
-					MonoBasicLevel.levelManager.GetHud().ShowTextTips("GO!", true);
+					MonoBasicLevel.levelManager.GetInLevelUI().ShowTextTips("GO!", true);
 					_preparingShowCount++;
 				}
 			}
@@ -317,11 +317,11 @@ public class TestPvPLevel : BaseLevelDesignExt
 			if (_eve._randPos)
 			{
 				// Random positions are kept 50 units inside the level bounds.
-				this.CreateGasArea(UnityEngine.Random.Range(_levelLeftX + 50, _levelRightX - 50), UnityEngine.Random.Range(_levelLowerZ + 50, _levelUpperZ - 50), _eve._dataList[0], _eve._activeTime);
+				this.CreateEnvGas(UnityEngine.Random.Range(_levelLeftX + 50, _levelRightX - 50), UnityEngine.Random.Range(_levelLowerZ + 50, _levelUpperZ - 50), _eve._dataList[0], _eve._activeTime);
 			}
 			else
 			{
-				this.CreateGasArea((int)(_eve._dataList[0]), (int)(_eve._dataList[1]), _eve._dataList[2], _eve._activeTime);
+				this.CreateEnvGas((int)(_eve._dataList[0]), (int)(_eve._dataList[1]), _eve._dataList[2], _eve._activeTime);
 			}
 		}
 		else
@@ -330,11 +330,11 @@ public class TestPvPLevel : BaseLevelDesignExt
 			{
 				if (_eve._randPos)
 				{
-					this.CreateFireArea(UnityEngine.Random.Range(_levelLeftX + 50, _levelRightX - 50), UnityEngine.Random.Range(_levelLowerZ + 50, _levelUpperZ - 50), _eve._dataList[0], _eve._activeTime);
+					this.CreateStaticFire(UnityEngine.Random.Range(_levelLeftX + 50, _levelRightX - 50), UnityEngine.Random.Range(_levelLowerZ + 50, _levelUpperZ - 50), _eve._dataList[0], _eve._activeTime);
 				}
 				else
 				{
-					NPCFireArea _fire = this.CreateFireArea((int)(_eve._dataList[0]), (int)(_eve._dataList[1]), _eve._dataList[2], _eve._activeTime);
+					NPCFireArea _fire = this.CreateStaticFire((int)(_eve._dataList[0]), (int)(_eve._dataList[1]), _eve._dataList[2], _eve._activeTime);
 				}
 			}
 			else

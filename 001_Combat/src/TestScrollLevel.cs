@@ -99,14 +99,14 @@ public class TestScrollLevel : BaseLevelDesignExt
 		_levelLeftLock = true;
 		_localPlayerBornX = _ldBornX;
 		// The player starts at the middle depth.
-		_localPlayerBornZ = (GetMinZ() + GetMaxZ()) / 2;
+		_localPlayerBornZ = (GetLevelLowerZ() + GetLevelUpperZ()) / 2;
 	}
 
 	/// <summary>
 	/// Spawns WaveCount normal NPCs and then increments it, so waves have 5, 6, 7 and so on. For
 	/// example, posX 1500 puts the NPCs at 1140 and the elite at 1200, and the next wave uses 2100.
 	/// </summary>
-	protected override void SpawnWave(int state)
+	protected override void SpawnNpcA(int state)
 	{
 		for (int count = WaveCount - 1; count >= 0; count--)
 		{
@@ -124,10 +124,10 @@ public class TestScrollLevel : BaseLevelDesignExt
 	/// <summary>
 	/// The gun-skin special NPC is placed at posX - 300, which is 1200 before any wave.
 	/// </summary>
-	protected override void SetupLevel(int state)
+	protected override void SpawnNpcB(int state)
 	{
-		ResetWave();
-		ResetTriggers();
+		ResetSpawnPoints();
+		ResetSpawnTimers();
 		SpawnSpecialNpc(true, posX - 300f);
 		if (state != 0)
 		{
@@ -137,8 +137,8 @@ public class TestScrollLevel : BaseLevelDesignExt
 
 	protected virtual void SpawnSpecialNpc(bool isGunSkin, float x)
 	{
-		float _minz = GetMinZ();
-		float _maxz = GetMaxZ();
+		float _minz = GetLevelLowerZ();
+		float _maxz = GetLevelUpperZ();
 		float z = UnityEngine.Random.Range(_minz, _maxz);
 		float _xleft = x;
 		List<int> _dt = new List<int>();
@@ -152,39 +152,39 @@ public class TestScrollLevel : BaseLevelDesignExt
 	protected virtual void SpawnNpc(int monsterType, float x)
 	{
 		SuperDebug.Log(10, "SpawnNpc");
-		float _minz = GetMinZ();
-		float _maxz = GetMaxZ();
+		float _minz = GetLevelLowerZ();
+		float _maxz = GetLevelUpperZ();
 		float z = UnityEngine.Random.Range(_minz, _maxz);
 		float _xleft = x;
-		int id = CreateNpc(monsterType, (int)_xleft, (int)z, null, null);
+		int id = SpawnNpc(monsterType, (int)_xleft, (int)z, null, null);
 	}
 
 	protected virtual void SpawnEliteNpc(int monsterType, float x)
 	{
 		SuperDebug.Log(10, "SpawnEliteNpc");
-		float _minz = GetMinZ();
-		float _maxz = GetMaxZ();
+		float _minz = GetLevelLowerZ();
+		float _maxz = GetLevelUpperZ();
 		float z = UnityEngine.Random.Range(_minz, _maxz);
 		float _xleft = x;
 		List<int> customAI = new List<int>();
 		customAI.Add(NPCData.npc40);
-		CreateNpc(monsterType, (int)_xleft, (int)z, customAI, null);
+		SpawnNpc(monsterType, (int)_xleft, (int)z, customAI, null);
 	}
 
 	protected virtual void SpawnEliteNpcPair(int monsterType, float x, int add)
 	{
-		float _minz = GetMinZ();
-		float _maxz = GetMaxZ();
+		float _minz = GetLevelLowerZ();
+		float _maxz = GetLevelUpperZ();
 		float z = UnityEngine.Random.Range(_minz, _maxz);
 		float _xleft = x;
 		List<int> customAI = new List<int>();
 		// The extra AI id comes before npc40 in the list.
 		customAI.Add(add);
 		customAI.Add(NPCData.npc40);
-		CreateNpc(monsterType, (int)_xleft, (int)z, customAI, null);
+		SpawnNpc(monsterType, (int)_xleft, (int)z, customAI, null);
 	}
 
-	protected override void SpawnBoss(int state)
+	protected override void SpawnDropsAndEntities(int state)
 	{
 		Vector3 _tpos = GetBossSpawnPosition();
 		int boxId = CreateStaticObject(StaticObjectData.BossBox, (int)_tpos.x, (int)_tpos.z);
@@ -196,8 +196,8 @@ public class TestScrollLevel : BaseLevelDesignExt
 	/// </summary>
 	protected virtual Vector3 GetBossSpawnPosition()
 	{
-		float _minz = GetMinZ();
-		float _maxz = GetMaxZ();
+		float _minz = GetLevelLowerZ();
+		float _maxz = GetLevelUpperZ();
 		return new Vector3
 		{
 			z = _maxz * 0.7f + _minz * 0.3f,
@@ -206,13 +206,13 @@ public class TestScrollLevel : BaseLevelDesignExt
 	}
 
 	/// <summary>
-	/// lbp is built after the base data and before the script loads.
+	/// gatheredData is built after the base data and before the script loads.
 	/// </summary>
-	public override void InitLevelData()
+	public override void InitializeLevel()
 	{
-		base.InitLevelData();
+		base.InitializeLevel();
 		_initLbp();
-		LoadLevelScript(_testLevelData);
+		SetMScripts(_testLevelData);
 	}
 
 	public override void UpdateLevel()
@@ -222,10 +222,10 @@ public class TestScrollLevel : BaseLevelDesignExt
 
 	private void _initLbp()
 	{
-		this.lbp = new LevelDesignGatheredData();
-		lbp.levelTime = 0;
-		lbp.hardLevel = _hardLvl;
-		lbp.levelType = MapGeneralLogicDataV2.LevelTypeTest;
+		this.gatheredData = new LevelDesignGatheredData();
+		gatheredData.levelTime = 0;
+		gatheredData.hardLevel = _hardLvl;
+		gatheredData.levelType = MapGeneralLogicDataV2.LevelTypeTest;
 	}
 
 	public override int GetMaxWaves()

@@ -74,7 +74,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         _explodeSound = (AudioSource)((GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound) as GameObject))
             .GetComponent(typeof(AudioSource));
         _explodeSound.loop = false;
-        MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
+        MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
         if (!AudioGeneralLogicV2.IsSoundMuted()) _explodeSound.Play();
         MarkToDestroy();
     }
@@ -84,7 +84,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         // Does nothing while _isMatched is set, so no effect, sound or destroy happens in that
         // state.
         if (_isMatched) return;
-        MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
+        MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
         if (!AudioGeneralLogicV2.IsSoundMuted()) _explodeSound.Play();
         MarkToDestroy();
     }
@@ -97,7 +97,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         // animation and transform references must be re-read from the new view.
         Object.Destroy(_dynamicObjView);
         _dynamicObjView = (GameObject)Object.Instantiate(
-            MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n9652595f37edd08c51dfa265(_weaponID));
+            MonoBasicLevel.levelManager.GetDynamicObjectManager().LoadMachinePrefab(_weaponID));
         _dynamicObjAnimation = _dynamicObjView.animation;
         _dynamicObjTransform = _dynamicObjView.transform;
         float num;
@@ -117,8 +117,8 @@ public class Thrower_Battery_A : BaseThrower, IResettable
                 ? -_dynamicObjTransform.localScale.z
                 : _dynamicObjTransform.localScale.z, _dynamicObjTransform.localScale.y,
             _dynamicObjTransform.localScale.z);
-        MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
-        _shadow = MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003()
+        MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
+        _shadow = MonoBasicLevel.levelManager.GetParticleManager()
             .__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, ShadowScale);
         _plantReady = true;
         _countDownTime = _countDownTimeTotal;
@@ -141,7 +141,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         if (_turretAttackUp && _attackUpParticleView == null) SpawnAttackUpParticle();
         // While this check is true, the countdown and attack timers are frozen, but the attack-up
         // effect can still appear.
-        if (MonoBasicLevel.levelManager.__nca358758f6d27e6cf4527293()) return;
+        if (MonoBasicLevel.levelManager.IsInActionState()) return;
         if (_countDownTime > 0)
         {
             // The countdown and the attack timer run independently. Detonation returns before any
@@ -226,10 +226,10 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         // Damage scales linearly with upgrades. For example, ATTACK_VALUE 100, a ratio of 0.1 and
         // a level of 3 give 100 * 1.3 = 130. num2 applies the same factor to the minimum.
         var num = ATTACK_VALUE * (1f + _playerOwner.TURRET_MASTER_ADD_DAMAGE_RATIO.value *
-            MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().
-            __n2d88972e9536ba54deed37db());
+            MonoBasicLevel.levelManager.GetDynamicObjectManager().
+            GetBatteryNum());
         var num2 = ATTACK_VALUE_MIN * (1f + _playerOwner.TURRET_MASTER_ADD_DAMAGE_RATIO.value *
-            MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n2d88972e9536ba54deed37db());
+            MonoBasicLevel.levelManager.GetDynamicObjectManager().GetBatteryNum());
         // The sign matches the search side: IsPlayer fires toward negative x. It is applied to
         // both the muzzle offset and the projectile speed.
         float num3 = !IsPlayer() ? 1 : -1;
@@ -239,7 +239,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
                 new Vector3(SHOOT_POSITION_OFFSET_X * num3, SHOOT_POSITION_OFFSET_Y, 0f);
             // Ice balls take integer x and z coordinates and receive no minimum damage, critical
             // rate or flag.
-            IceBallBullet iceBall = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n1f18d650d205d71d934c3646(
+            IceBallBullet iceBall = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnIceBallBullet(
                 (int)vector.x, (int)vector.z, SPEED * num3, num,
                 ATTACK_RADIUS, RETREAT_MAX, RETREAT_MIN, _playerOwner, _playerOwner.__nf9535535516e208e35e9c0e7(),
                 _weaponID,
@@ -247,7 +247,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         }
         else
         {
-            BaseRPGArrow arrow = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n77adfc95029e73b173f60e55(
+            BaseRPGArrow arrow = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnRpgArrow(
                 _dynamicObjTransform.position + new Vector3(
                     SHOOT_POSITION_OFFSET_X * num3, SHOOT_POSITION_OFFSET_Y,
                     0f), SPEED * num3, num, CRITICAL_RATE, ATTACK_RADIUS, RETREAT_MAX,
@@ -278,7 +278,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
 
     public override void Kill()
     {
-        MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
+        MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
         if (!AudioGeneralLogicV2.IsSoundMuted()) _explodeSound.Play();
         MarkToDestroy();
     }
@@ -309,7 +309,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         // Parented at the local origin so the effect follows the turret.
         _attackUpParticleView.transform.parent = _dynamicObjTransform;
         _attackUpParticleView.transform.localPosition = Vector3.zero;
-        MonoBasicLevel.levelManager.__n50cff72c8e550546d661ec23()
-            .__n70e34c863b2cd26829ca7eaf(_attackUpParticleView, ParticleData.fim);
+        MonoBasicLevel.levelManager.GetParticleManager()
+            .SetEffectRenderLayer(_attackUpParticleView, ParticleData.fim);
     }
 }

@@ -59,7 +59,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		// object is destroyed first.
 		this._explodeSound = ((AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound) as GameObject)).GetComponent(typeof(AudioSource)));
 		this._explodeSound.loop = false;
-		((MonoBasicLevel)MonoBasicLevel.levelManager).__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			this._explodeSound.Play();
 		this.MarkToDestroy();
@@ -73,7 +73,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		}
 		else
 		{
-			((MonoBasicLevel)MonoBasicLevel.levelManager).__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				this._explodeSound.Play();
 			this.MarkToDestroy();
@@ -87,7 +87,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		Vector3 landedPosition = this._dynamicObjTransform.position;
 		bool isPlayer = base.IsPlayer();
 		UnityEngine.Object.Destroy((UnityEngine.Object)this._dynamicObjView);
-		this._dynamicObjView = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)((MonoBasicLevel)MonoBasicLevel.levelManager).__na8b1b4fe0930de4baff9b552().__n9652595f37edd08c51dfa265(this._weaponID));
+		this._dynamicObjView = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)MonoBasicLevel.levelManager.GetDynamicObjectManager().LoadMachinePrefab(this._weaponID));
 		// The animation and transform references must be rebound to the new view before anything
 		// below uses them.
 		this._dynamicObjAnimation = this._dynamicObjView.animation;
@@ -108,8 +108,8 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		Vector3 scale = this._dynamicObjTransform.localScale;
 		scale.x = scaleX;
 		this._dynamicObjTransform.localScale = scale;
-		((MonoBasicLevel)MonoBasicLevel.levelManager).__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
-		this._shadow = ((MonoBasicLevel)MonoBasicLevel.levelManager).__nad406961a6518e07ac4e4003().__n36a9e7f1c95b82ffb99743e0(this._dynamicObjTransform, ShadowScale);
+		MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
+		this._shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(this._dynamicObjTransform, ShadowScale);
 		// Arming happens last, so UpdateState only starts counting and seeking after the view,
 		// shadow and timers are in place.
 		this._plantReady = true;
@@ -132,7 +132,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		if (this._plantReady)
 		{
 			// Nothing, including the countdown, advances while this level-manager check holds.
-			if (((MonoBasicLevel)MonoBasicLevel.levelManager).__nca358758f6d27e6cf4527293())
+			if (MonoBasicLevel.levelManager.IsInActionState())
 				return ;
 			// The boost effect is created lazily and only once, because the null check stops it
 			// from being re-created while it exists.
@@ -304,12 +304,12 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		y += this.SHOOT_POSITION_OFFSET_Y;
 		if(this._gunFirer != null)
 			this._gunFirer.Fire(x, y, z, distance, angle, direction, isPlayer);
-		((MonoBasicLevel)MonoBasicLevel.levelManager).__ne7cf46a078fed4fafd0b5e3a().__n2f0fd1e89b8de1d57292742e(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
+		MonoBasicLevel.levelManager.GetMainCamera().Shake(this.CAMERA_SHAKE_TIME, this.CAMERA_SHAKE_RANGE);
 		// The shift is mirrored on x for the player side, matching the muzzle offset above.
 		Vector3 shift = this.BULLET_INIT_POSITION_SHIFT;
 		if (isPlayer)
 			shift.x = -shift.x;
-		((MonoBasicLevel)MonoBasicLevel.levelManager).__nad406961a6518e07ac4e4003().__n58f7b0780592032e4d8602a3(this._dynamicObjTransform.position + shift, this.IsPlayer(), this.BULLET_INIT_SPEED_X_RANGE, this.BULLET_INIT_SPEED_Y_RANGE, this.BULLET_INIT_SPEED_Z_RANGE, this.BULLET_INIT_SCALE_RANGE, (int)this.BULLET_ROTATE_SPEED, (int)this.BULLET_HIT_GROUND_LIMITED);
+		MonoBasicLevel.levelManager.GetParticleManager().__n58f7b0780592032e4d8602a3(this._dynamicObjTransform.position + shift, this.IsPlayer(), this.BULLET_INIT_SPEED_X_RANGE, this.BULLET_INIT_SPEED_Y_RANGE, this.BULLET_INIT_SPEED_Z_RANGE, this.BULLET_INIT_SCALE_RANGE, (int)this.BULLET_ROTATE_SPEED, (int)this.BULLET_HIT_GROUND_LIMITED);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 		{
 			// Stopping before playing restarts the clip, so rapid shots do not overlap or get
@@ -436,7 +436,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 	
 	public override void Kill ()
 	{
-		((MonoBasicLevel)MonoBasicLevel.levelManager).__nad406961a6518e07ac4e4003().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			this._explodeSound.Play();
 		this.MarkToDestroy();
@@ -461,7 +461,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		// Damage = ATTACK_VALUE × (1 + ratio × level factor) × state multiplier. For example, 10 ×
 		// (1 + 0.1 × 3) = 13, and a critical with CRITICAL_DAMAGE_UP 0.5 gives 13 × 2.5 = 32.5
 		// before the state multiplier.
-		float damage = this.ATTACK_VALUE * ((float)1 + this._playerOwner.TURRET_MASTER_ADD_DAMAGE_RATIO.value * ((MonoBasicLevel)MonoBasicLevel.levelManager).__na8b1b4fe0930de4baff9b552().__n2d88972e9536ba54deed37db());
+		float damage = this.ATTACK_VALUE * ((float)1 + this._playerOwner.TURRET_MASTER_ADD_DAMAGE_RATIO.value * MonoBasicLevel.levelManager.GetDynamicObjectManager().GetBatteryNum());
 		int hitType = default(int);
 		if (this._isCritical)
 		{
@@ -497,6 +497,6 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		this._attackUpParticleView = UnityEngine.Object.Instantiate((UnityEngine.Object)(AssetBundleDataV2.LoadAsset("Effect/PureParticle/AttackUp2Particle") as GameObject)) as GameObject;
 		this._attackUpParticleView.transform.parent = this._dynamicObjTransform;
 		this._attackUpParticleView.transform.localPosition = (Vector3)UnityEngine.Vector3.zero;
-		((MonoBasicLevel)MonoBasicLevel.levelManager).__n50cff72c8e550546d661ec23().__n70e34c863b2cd26829ca7eaf(this._attackUpParticleView, ParticleData.fim);
+		MonoBasicLevel.levelManager.GetParticleManager().SetEffectRenderLayer(this._attackUpParticleView, ParticleData.fim);
 	}
 }

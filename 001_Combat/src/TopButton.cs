@@ -45,10 +45,34 @@ public class TopButton : SimpleRectButtonBase, IPlayerRef
   private bool _showHeaderText;
   
   private Flasher _headerFlasher;
+
+  /// <summary>
+  /// Builds the button view named frameID, with the icon material at iconResPath and the label
+  /// textId. headerFlash is FlashRepeatCount (no flash), HeaderFlashOnce or HeaderFlashLoop.
+  /// </summary>
+  public TopButton(ICallable callBack, string iconResPath, int textId, string frameID, int headerFlash) : base(null, null, TOP_BUTTON_SIZE_X, TOP_BUTTON_SIZE_Y)
+  {
+    _callBack = callBack;
+    _iconResPath = iconResPath;
+    _frameID = frameID;
+    _frameView = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/TopButton"));
+    _frameView.name = frameID;
+    _frameView.transform.Find("Icon").renderer.material = AssetBundleDataV2.LoadAsset(_iconResPath) as Material;
+    CommonMenuUIData.SetTextById(_frameView.transform.Find("Text"), textId, DEFAULT_COLOR, true);
+    _frameView.transform.Find("HeaderText").localScale = Vector3.zero;
+    _showHeaderText = false;
+    SetButtons(_frameView.transform.Find("ButtonUp"), _frameView.transform.Find("ButtonDown"));
+    // A flashing button draws the eye with its icon; once, or until the button is destroyed.
+    if (headerFlash == HeaderFlashOnce || headerFlash == HeaderFlashLoop)
+    {
+      _headerFlasher = new Flasher(_frameView.transform.Find("Icon").renderer, NEW_COLOR, 0.3f, 1.2f, 0.3f, Flasher.ColorFlag, Color.white);
+      _headerFlasher.Start(headerFlash == HeaderFlashOnce ? 1 : Flasher.InfiniteTimes);
+    }
+  }
   [NonSerialized]
   private static Vector2[] ICON_UVS = new Vector2[]{new Vector2(0.00390625f, 0.5078125f), new Vector2(0.24609375f, 0.9921875f), new Vector2(0.24609375f, 0.5078125f), new Vector2(0.00390625f, 0.9921875f), new Vector2(0.25f, 0.5078125f), new Vector2(0.4921875f, 0.9921875f), new Vector2(0.4921875f, 0.5078125f), new Vector2(0.25f, 0.9921875f), new Vector2(0.49609375f, 0.5078125f), new Vector2(0.73828125f, 0.9921875f), new Vector2(0.73828125f, 0.5078125f), new Vector2(0.49609375f, 0.9921875f), new Vector2(0.7421875f, 0.5078125f), new Vector2(0.984375f, 0.9921875f), new Vector2(0.984375f, 0.5078125f), new Vector2(0.7421875f, 0.9921875f), new Vector2(0.00390625f, 0.015625f), new Vector2(0.24609375f, 0.5f), new Vector2(0.24609375f, 0.015625f), new Vector2(0.00390625f, 0.5f), new Vector2(0.25f, 0.015625f), new Vector2(0.4921875f, 0.5f), new Vector2(0.4921875f, 0.015625f), new Vector2(0.25f, 0.5f)};
 
-	public override void OnActivated()
+	public override void OnClick()
 	{
 		if (!RuntimeServices.EqualityOperator(_callBack, null))
 		{
@@ -70,9 +94,9 @@ public class TopButton : SimpleRectButtonBase, IPlayerRef
 		}
 	}
 
-	public override void Hide()
+	public override void Deactivate()
 	{
-		base.Hide();
+		base.Deactivate();
 	}
 
 	/// <summary>
@@ -96,7 +120,7 @@ public class TopButton : SimpleRectButtonBase, IPlayerRef
     return _frameView.transform;
   }
 
-  public virtual int GetBtnHeight()
+  public virtual int GetId()
 	{
 		return TOP_BUTTON_ROW_HEIGHT;
 	}

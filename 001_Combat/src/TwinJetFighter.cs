@@ -34,7 +34,7 @@ public class TwinJetFighter : BaseFlyNPC
 	[NonSerialized] protected static int fireSoundIndex = (int)(5);
 	private bool _shiftVectorsInitialized;
 
-	public TwinJetFighter(GameObject a, int b, int g, int i, int r, List<int> w, List<int> x, List<int> y, List<int> z, List<int> @as, bool by, bool cd, int @do) : base(a, b, g, i, r, w, x, y, z, @as, by, cd, @do)
+	public TwinJetFighter(GameObject a, int b, int g, bool i, int r, List<int> w, List<int> x, List<int> y, List<int> z, List<int> @as, bool by, bool cd, int @do) : base(a, b, g, i, r, w, x, y, z, @as, by, cd, @do)
 	{
 		if (_shiftVectorsInitialized) return;
 		CREATE_BULLET_SHIFT_VEC = new Vector3((float)(-25), (float)(161), (float)(-1));
@@ -42,7 +42,7 @@ public class TwinJetFighter : BaseFlyNPC
 		_shiftVectorsInitialized = true;
 	}
 
-	protected override void InitState(bool a)
+	protected override void ResetState(bool a)
 	{
 		_speedX = (int)(0);
 		_speedZ = (int)(0);
@@ -54,7 +54,7 @@ public class TwinJetFighter : BaseFlyNPC
 		_retreatDistanceX = (int)(0);
 		_retreatDistanceZ = (int)(0);
 		_attackCDTimeLeft = ATTACK_CD_TIME;
-		base.InitState(a);
+		base.ResetState(a);
 		// The gun prefab is static and shared by every instance, so it is loaded and instantiated
 		// only once.
 		if (gunPrefab == null) gunPrefab = (GameObject)(UnityEngine.Object.Instantiate((UnityEngine.Object)(AssetBundleDataV2.LoadAsset(PlayerData.fnu) as GameObject)));
@@ -68,7 +68,7 @@ public class TwinJetFighter : BaseFlyNPC
 		// the next reset creates new ones.
 		if (_frontJetParticle1 == null)
 		{
-			_frontJetParticle1 = (Transform)(MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n76041893ded822cad95e7825());
+			_frontJetParticle1 = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().__n76041893ded822cad95e7825());
 			((ParticleEmitter)_frontJetParticle1.GetComponent(typeof(ParticleEmitter))).worldVelocity = new Vector3((float)(200), (float)(0), (float)(0));
 			((ParticleEmitter)_frontJetParticle1.GetComponent(typeof(ParticleEmitter))).rndVelocity = new Vector3((float)(0), (float)(100), (float)(0));
 			((ParticleEmitter)_frontJetParticle1.GetComponent(typeof(ParticleEmitter))).minEmission = (float)(400);
@@ -83,7 +83,7 @@ public class TwinJetFighter : BaseFlyNPC
 		}
 		if (_frontJetParticle2 == null)
 		{
-			_frontJetParticle2 = (Transform)(MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__ndf5a59a3fc11519aaa5e9566());
+			_frontJetParticle2 = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().__ndf5a59a3fc11519aaa5e9566());
 			((ParticleEmitter)_frontJetParticle2.GetComponent(typeof(ParticleEmitter))).worldVelocity = new Vector3((float)(200), (float)(-200), (float)(0));
 			((ParticleEmitter)_frontJetParticle2.GetComponent(typeof(ParticleEmitter))).rndVelocity = new Vector3((float)(200), (float)(100), (float)(0));
 			((ParticleEmitter)_frontJetParticle2.GetComponent(typeof(ParticleEmitter))).minEmission = (float)(200);
@@ -97,7 +97,7 @@ public class TwinJetFighter : BaseFlyNPC
 		}
 		if (_backJetParticle == null)
 		{
-			_backJetParticle = (Transform)(MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__ndf5a59a3fc11519aaa5e9566());
+			_backJetParticle = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().__ndf5a59a3fc11519aaa5e9566());
 			((ParticleEmitter)_backJetParticle.GetComponent(typeof(ParticleEmitter))).worldVelocity = new Vector3((float)(50), (float)(200), (float)(0));
 			((ParticleEmitter)_backJetParticle.GetComponent(typeof(ParticleEmitter))).rndVelocity = new Vector3((float)(100), (float)(0), (float)(0));
 			((ParticleEmitter)_backJetParticle.GetComponent(typeof(ParticleEmitter))).minEmission = (float)(200);
@@ -276,9 +276,9 @@ public class TwinJetFighter : BaseFlyNPC
 				// radius.
 				if (_aimedPosition.x - _npcTransform.position.x + ATTACK_SHOOTING_MIN_RADIUS < (int)(0))
 				{
-					NPC270Bullet bullet = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n01ba4719c80b6fe911b091a7(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(w.x), (int)(w.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
+					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(w.x), (int)(w.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
 				}
-				else MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n01ba4719c80b6fe911b091a7(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(_npcTransform.position.x - ATTACK_SHOOTING_MIN_RADIUS + i + r * ATTACK_BULLET_DISTANCE), (int)(_npcTransform.position.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
+				else MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(_npcTransform.position.x - ATTACK_SHOOTING_MIN_RADIUS + i + r * ATTACK_BULLET_DISTANCE), (int)(_npcTransform.position.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
 			}
 			else
 			{
@@ -291,11 +291,11 @@ public class TwinJetFighter : BaseFlyNPC
 				// ATTACK_SHOOTING_MIN_RADIUS ahead on the positive x side.
 				if (_aimedPosition.x - _npcTransform.position.x - ATTACK_SHOOTING_MIN_RADIUS > (int)(0))
 				{
-					NPC270Bullet bullet = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n01ba4719c80b6fe911b091a7(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(w.x), (int)(w.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
+					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(w.x), (int)(w.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
 				}
 				else
 				{
-					NPC270Bullet bullet = MonoBasicLevel.levelManager.__na8b1b4fe0930de4baff9b552().__n01ba4719c80b6fe911b091a7(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(_npcTransform.position.x + ATTACK_SHOOTING_MIN_RADIUS + i + r * ATTACK_BULLET_DISTANCE), (int)(_npcTransform.position.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
+					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(_npcTransform.position.x + ATTACK_SHOOTING_MIN_RADIUS + i + r * ATTACK_BULLET_DISTANCE), (int)(_npcTransform.position.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
 				}
 			}
 		}
@@ -307,13 +307,13 @@ public class TwinJetFighter : BaseFlyNPC
 		var y = ((float)(_npcTransform.position.y + CREATE_SMOKE_SHIFT_VEC.y));
 		// The smoke sits one unit further in z than the shift vector gives.
 		var z = ((float)(_npcTransform.position.z + CREATE_SMOKE_SHIFT_VEC.z + 1));
-		MonoBasicLevel.levelManager.__nad406961a6518e07ac4e4003().__n4a095b18e3bbcbddb68389e0(new Vector3(x, y, z), (bool)(IsPlayer()));
+		MonoBasicLevel.levelManager.GetParticleManager().__n4a095b18e3bbcbddb68389e0(new Vector3(x, y, z), (bool)(IsPlayer()));
 		// The fire sound is not restarted while it is still playing, so close volleys do not stack
 		// it.
 		if (!_soundList[fireSoundIndex].isPlaying) __n39cc92c170c478c2de707cba(fireSoundIndex);
 	}
 
-	protected override bool CanAttack()
+	protected override bool CanStartAttack()
 	{
 		var b = __n38b8bc5c86db41a80615b2f4() && !IsOutOfBounds();
 		if (!b)

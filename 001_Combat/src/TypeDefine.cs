@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// Message codes shared with the server, and each value must match what the server expects. Numbers
-/// are not contiguous: 2, 9 to 16, 127, 194 to 203 and 207 have no entry here.
+/// are not contiguous: 2, 9 to 16, 127, 196 to 203 and 207 have no entry here.
 /// </summary>
 [Serializable]
 public class CommandType
@@ -593,6 +593,18 @@ public class CommandType
 
     [NonSerialized]
     public static short CommandCode208 = 208;
+
+    /// <summary>
+    /// Power-up event notice.
+    /// </summary>
+    [NonSerialized]
+    public static short map = 194;
+
+    /// <summary>
+    /// Map mini-game chance notice.
+    /// </summary>
+    [NonSerialized]
+    public static short max = 195;
 }
 
 /// <summary>
@@ -741,9 +753,9 @@ public class GeneralPackage
             // This runs after the payload is written because it needs the final written size,
             // which is only known once the payload is done. It takes the stream's buffer, the
             // buffer capacity and the bytes written so far.
-            ProtocolHead.mjs(stream.__ndbc1b4c900ffe48d575b5da5(), length, (int)stream.__n084fed08b978af4d7d196a74());
+            ProtocolHead.WriteLength(stream.GetBuffer(), length, (int)stream.GetPosition());
             // Returns the total bytes written, the same count passed to the header step above.
-            return (int)stream.__n084fed08b978af4d7d196a74();
+            return (int)stream.GetPosition();
         }
         catch (Exception)
         {

@@ -54,7 +54,7 @@ public virtual void Update (){
 				// "FL" only acts when a "BasicLevel" object exists in the scene.
 				if(_cheatCode == "FL" && GameObject.Find("BasicLevel"))
 				{
-					MonoBasicLevel.levelManager.IncreaseNPCCount(true);
+					MonoBasicLevel.levelManager.EndLevel(true);
 				}
 				else if(_cheatCode == "CON")
 					SPGeneralLogic.UseCondition(true);

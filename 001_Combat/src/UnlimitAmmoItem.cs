@@ -89,7 +89,7 @@ public class UnlimitAmmoItem : BaseItem {
 				   		Player.SwitchToWeapon();
 				   }
 				   friendButtonVisible=true;
-				   MonoBasicLevel.levelManager.GetUIManager().SetFriendButtonVisible( true);
+				   MonoBasicLevel.levelManager.GetInLevelUI().SetFriendButtonVisible( true);
 				   Player.ActivateBlessedEffect( 1);
 				   elapsed=0;
 				   return UpdateAmmoEffect();
@@ -115,14 +115,14 @@ public class UnlimitAmmoItem : BaseItem {
 			private bool UpdateAmmoEffect() {
 				   if(elapsed < UnlimitAmmoItem.AmmoDuration){
 				   if(friendButtonVisible){
-				       if(!RuntimeServices.EqualityOperator(Player , MonoBasicLevel.levelManager.GetActivePlayer() ) ){
-				   MonoBasicLevel.levelManager.GetUIManager().SetFriendButtonVisible( false);
+				       if(!RuntimeServices.EqualityOperator(Player , MonoBasicLevel.levelManager.GetPlayer() ) ){
+				   MonoBasicLevel.levelManager.GetInLevelUI().SetFriendButtonVisible( false);
 				       friendButtonVisible = false;
 				       }
 				   }
 				   if(!friendButtonVisible){
-				       if(RuntimeServices.EqualityOperator(Player , MonoBasicLevel.levelManager.GetActivePlayer() ) ){
-				   MonoBasicLevel.levelManager.GetUIManager().SetFriendButtonVisible( true);
+				       if(RuntimeServices.EqualityOperator(Player , MonoBasicLevel.levelManager.GetPlayer() ) ){
+				   MonoBasicLevel.levelManager.GetInLevelUI().SetFriendButtonVisible( true);
 				       friendButtonVisible = true;
 				       }
 				   }
@@ -132,7 +132,7 @@ public class UnlimitAmmoItem : BaseItem {
 				   return Yield(3, MonoBasicLevel.levelManager.basicLevel.StartCoroutine(Owner.WaitOneFrame() ));
 				   }else{
 				   // Restores the flags by index into the array captured at the start.
-				   MonoBasicLevel.levelManager.GetUIManager().SetFriendButtonVisible( false);
+				   MonoBasicLevel.levelManager.GetInLevelUI().SetFriendButtonVisible( false);
 				   Player.DeactivateBlessedEffect();
 				   index=0;
 				   while ( index< playerStates.Length ){

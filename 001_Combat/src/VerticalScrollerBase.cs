@@ -320,7 +320,7 @@ public class VerticalScrollerBase
 			if(item.GetName() == this._frameList[tempCntr].GetName())
 				return;
 			
-		int newItemHeight = item.GetHeight();
+		int newItemHeight = item.GetId();
 		
 		// Existing items move down by the new item's height before it takes local y 0.
 		for(int tempCntr = 0; tempCntr < this._frameList.Count; ++tempCntr)
@@ -336,7 +336,7 @@ public class VerticalScrollerBase
 		
 		this._frameList.Insert(0,item);
 		
-		this._overallHeight = this._frameList.Count * item.GetHeight();
+		this._overallHeight = this._frameList.Count * item.GetId();
 	}
 	
 	public virtual void AddFrameAtBottom (
@@ -352,12 +352,12 @@ public class VerticalScrollerBase
 		item.GetTransform().localPosition = new Vector3(newX, item.GetTransform().localPosition.y,item.GetTransform().localPosition.z);
 		
 		// The new item goes right under the last one, assuming equal heights.
-		int newY = -this._frameList.Count * item.GetHeight();
+		int newY = -this._frameList.Count * item.GetId();
 		item.GetTransform().localPosition = new Vector3(item.GetTransform().localPosition.x, newY,item.GetTransform().localPosition.z);
 		
 		this._frameList.Add(item);
 		
-		this._overallHeight = this._frameList.Count * item.GetHeight();
+		this._overallHeight = this._frameList.Count * item.GetId();
 	}
 	
 	public virtual void InsertFrame (
@@ -373,7 +373,7 @@ public class VerticalScrollerBase
 		int newX = 0;
 		item.GetTransform().localPosition = new Vector3(newX, item.GetTransform().localPosition.y,item.GetTransform().localPosition.z);
 		
-		int newY = -index * item.GetHeight();
+		int newY = -index * item.GetId();
 		item.GetTransform().localPosition = new Vector3(item.GetTransform().localPosition.x, newY,item.GetTransform().localPosition.z);
 		
 		this._frameList.Insert(index,item);
@@ -381,11 +381,11 @@ public class VerticalScrollerBase
 		// Items after the insertion point shift down by their own height.
 		for(int tempCntr = index+1; tempCntr < this._frameList.Count; ++tempCntr)
 		{
-			float shiftedY = this._frameList[tempCntr].GetTransform().localPosition.y - this._frameList[tempCntr].GetHeight();
+			float shiftedY = this._frameList[tempCntr].GetTransform().localPosition.y - this._frameList[tempCntr].GetId();
 			this._frameList[tempCntr].GetTransform().localPosition = new Vector3(this._frameList[tempCntr].GetTransform().localPosition.x, shiftedY,this._frameList[tempCntr].GetTransform().localPosition.z);
 		}
 		
-		this._overallHeight = this._frameList.Count * item.GetHeight();
+		this._overallHeight = this._frameList.Count * item.GetId();
 	}
 	
 	public virtual void RemoveFrame (
@@ -403,14 +403,14 @@ public class VerticalScrollerBase
 		// absent the loop does nothing.
 		for(; tempCntr < this._frameList.Count; ++tempCntr)
 		{
-			float newY = this._frameList[tempCntr].GetTransform().localPosition.y + this._frameList[tempCntr].GetHeight();
+			float newY = this._frameList[tempCntr].GetTransform().localPosition.y + this._frameList[tempCntr].GetId();
 			this._frameList[tempCntr].GetTransform().localPosition = new Vector3(this._frameList[tempCntr].GetTransform().localPosition.x, newY,this._frameList[tempCntr].GetTransform().localPosition.z);
 		}
 		
 		if(this._frameList.Count <= 0)
 			this._overallHeight = 0;
 		else
-			this._overallHeight = this._frameList.Count * this._frameList[0].GetHeight();
+			this._overallHeight = this._frameList.Count * this._frameList[0].GetId();
 	}
 	
 	public virtual void AddFrameAtPosition (
@@ -432,7 +432,7 @@ public class VerticalScrollerBase
 		this._frameList.Add(item);
 		
 		// Height comes from the item's y offset, so this suits items added in increasing order.
-		this._overallHeight = (int)(newPosition.y + item.GetHeight());
+		this._overallHeight = (int)(newPosition.y + item.GetId());
 	}
 	
 	public virtual bool IsInRange ()

@@ -311,7 +311,7 @@ public class VerticalScrollerBaseV2
 		item.SetPosition(newPosition);
 		this._frameList.Add(item);
 		// Overall height includes _bottomY as a margin below the last item.
-		this._overallHeight = (int)(newPosition.y + item.GetHeight() + this._bottomY);
+		this._overallHeight = (int)(newPosition.y + item.GetId() + this._bottomY);
 		
 	}
 	

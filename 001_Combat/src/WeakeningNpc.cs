@@ -1,6 +1,7 @@
 using System;
 using Combat;
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// On explosion it applies one of two debuff tags, chosen 50/50. The IDamageCurve and IRecoilStats
@@ -9,6 +10,12 @@ using UnityEngine;
 [Serializable]
 public class WeakeningNpc : NPC_130, IDamageCurve, IRecoilStats
 {
+	public WeakeningNpc(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+	{
+	}
+
 	protected float _weakDownRatio;
 	
 	protected float _weakTime;
@@ -31,7 +38,7 @@ public class WeakeningNpc : NPC_130, IDamageCurve, IRecoilStats
 		}
 		else
 		{
-			BasicPlayer player = MonoBasicLevel.levelManager.__nd4ea3fc5537ce615543ea44f();
+			BasicPlayer player = MonoBasicLevel.levelManager.GetPlayer();
 			
 			// A dead player returned by the level manager gets the tag directly. Otherwise the tag
 			// is broadcast to the EntityData.hfz group.

@@ -491,10 +491,10 @@ public class WeaponGeneralLogicDataV2 {
 	/// These three read arrays from the current level config, so they need a level manager to exist
 	/// and index must be in range.
 	/// </summary>
-	public static Vector2 GetShootPositionOffset(int index){return MonoBasicLevel.levelManager.GetLevelConfig().SHOOT_POSITION_OFFSET[index];}
+	public static Vector2 GetShootPositionOffset(int index){return MonoBasicLevel.levelManager.GetWeaponStaticData().SHOOT_POSITION_OFFSET[index];}
 	
-	public static float GetCameraShakeTime(int index){return MonoBasicLevel.levelManager.GetLevelConfig().CAMERA_SHAKE_TIME[index];}
+	public static float GetCameraShakeTime(int index){return MonoBasicLevel.levelManager.GetWeaponStaticData().CAMERA_SHAKE_TIME[index];}
 	
-	public static float GetCameraShakeRange(int index){return MonoBasicLevel.levelManager.GetLevelConfig().CAMERA_SHAKE_RANGE[index];}
+	public static float GetCameraShakeRange(int index){return MonoBasicLevel.levelManager.GetWeaponStaticData().CAMERA_SHAKE_RANGE[index];}
 
 }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// 150号怪（类似游戏里的钢甲怪）
@@ -7,6 +8,12 @@ using UnityEngine;
 [Serializable]
 public class WheeledNpc : BaseNPCG 
 {
+    public WheeledNpc(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+    	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+    	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
+    {
+    }
+
     protected int NPC_TYPE = 150;
     [NonSerialized]
     protected static int StateWarmUp = 2;//踮脚
@@ -59,7 +66,7 @@ public class WheeledNpc : BaseNPCG
     /// <summary>
     /// 初始化
     /// </summary>
-	protected override void Start(bool v)
+	protected override void ResetState(bool v)
     {
         _speedX = 0;
         _speedZ = 0;
@@ -71,7 +78,7 @@ public class WheeledNpc : BaseNPCG
         _currentState = NORMAL_1_IDLE_STATE;
         _currentStateTimeLeft = STATE_TIME_INTERVAL[NORMAL_1_IDLE_STATE];
         LoadAttackTarget();
-        PlaySoundByIndex(SOUND_NORMAL_1_BORN);
+        PlaySound(SOUND_NORMAL_1_BORN);
         // A random first delay keeps several of these NPCs from blinking in step.
         _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
     }
@@ -79,7 +86,7 @@ public class WheeledNpc : BaseNPCG
     /// <summary>
     /// 更新动画
     /// </summary>
-    protected override void UpdateAnim()
+    protected override void __n7a53cc5deb60512f3dacacc7()
     {
         if (IsDisappear())
         {
@@ -99,7 +106,7 @@ public class WheeledNpc : BaseNPCG
         {
             // The run clip plays at the ratio of this NPC's base speed to the reference speed, and
             // is slowed further while the NPC is slowed.
-            _npcAnimator.speed = (MAX_NORMAL_MOVE_SPEED / SPEED_STATE2) * (NPC_IsSlowed() ? SLOWED_ANIM_RATIO : 1);
+            _npcAnimator.speed = (MAX_NORMAL_MOVE_SPEED / SPEED_STATE2) * (IsSlowed() ? SLOWED_ANIM_RATIO : 1);
             if ((_currentState != StateDash && _currentState != NORMAL_1_DIE_STATE))
             {
                 _npcAnimator.SetInteger("State", NORMAL_1_RUN_STATE);
@@ -190,7 +197,7 @@ public class WheeledNpc : BaseNPCG
     /// <summary>
     /// 状态更新
     /// </summary>
-	protected override void UpdateJob()
+	protected override void UpdateState()
     {
         var thisRef = this;
         var state = thisRef._currentState;
@@ -208,7 +215,7 @@ public class WheeledNpc : BaseNPCG
                 // A localScale.x of 0 means no facing has been set yet. The hero wakes the NPC
                 // when within PatrolRange on x, or at any distance in a LevelDesignV3B
                 // environment.
-                if ((thisRef._npcTransform.localScale.x != 0) && (UnityEngine.Mathf.Abs(thisRef._attackTarget.GetPosition().x - thisRef._npcTransform.position.x) <= NPC_150_Data.PatrolRange || MonoBasicLevel.levelManager.GetGameEnv() as LevelDesignV3B != null))
+                if ((thisRef._npcTransform.localScale.x != 0) && (UnityEngine.Mathf.Abs(thisRef._attackTarget.GetPosition().x - thisRef._npcTransform.position.x) <= NPC_150_Data.PatrolRange || MonoBasicLevel.levelManager.GetLevelDesign() as LevelDesignV3B != null))
                 {
                     thisRef._currentState = StateWarmUp;
                     thisRef._currentStateTimeLeft = STATE_TIME_INTERVAL[StateWarmUp];
@@ -266,7 +273,7 @@ public class WheeledNpc : BaseNPCG
                                     // The horn is not restarted while it is still sounding from an
                                     // earlier dash.
                                     if (!(_soundList[HornSoundIndex].isPlaying))
-                                        PlaySoundByIndex(HornSoundIndex);
+                                        PlaySound(HornSoundIndex);
                                 }
                             }
                         }
@@ -316,7 +323,7 @@ public class WheeledNpc : BaseNPCG
                     {
                         // Boss variants pick a random depth between the level's min and max z,
                         // then derive y from it. For example, z 4 with a tangent of 0.5 gives y 2.
-                        float destPos = MonoBasicLevel.levelManager.GetMinZ() + (UnityEngine.Random.value) * (MonoBasicLevel.levelManager.GetMaxZ() - MonoBasicLevel.levelManager.GetMinZ());
+                        float destPos = MonoBasicLevel.levelManager.GetLowerZ() + (UnityEngine.Random.value) * (MonoBasicLevel.levelManager.GetUpperZ() - MonoBasicLevel.levelManager.GetLowerZ());
                         {
                             var v = this._npcTransform.position;
                             v.z = destPos;
@@ -409,7 +416,7 @@ public class WheeledNpc : BaseNPCG
         base.OnInitObjectProperty();
         // The hero becomes the default target only when the base class has left it unset.
         if (this._attackTarget == null)
-            this._attackTarget = MonoBasicLevel.levelManager.GetHeroManager();
+            this._attackTarget = MonoBasicLevel.levelManager.GetNpcManager();
     }
 
 
@@ -466,7 +473,7 @@ public class WheeledNpc : BaseNPCG
 
         // Damage is scaled by several resistance factors and then truncated to an int. A product
         // below 1 with a small hit can round to 0, which gives no knockback.
-        attackValue = (int)(attackValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_150_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetCurrentLevelState(), this.GetArtifactRatio())));
+        attackValue = (int)(attackValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_150_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), this.GetArtifactRatio())));
 
         // A dying NPC keeps its position. Only living states accumulate knockback, split into x
         // and z by the hurt angle.
@@ -489,10 +496,10 @@ public class WheeledNpc : BaseNPCG
     {
         return false;
     }
-    public override void Die(bool throughAchievement, bool isLittlePigHit)
+    protected override void HandleDeath(bool throughAchievement, bool isLittlePigHit)
     {
-        MonoBasicLevel.levelManager.GetEffectsManager().AddDieEffect(this._npcTransform.position);
-        base.Die(throughAchievement, isLittlePigHit);
+        MonoBasicLevel.levelManager.GetParticleManager().AddDieEffect(this._npcTransform.position);
+        base.HandleDeath(throughAchievement, isLittlePigHit);
     }
 
     public virtual float GetAttackAngle(UnityEngine.Vector3 position)

@@ -47,9 +47,9 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
     /// </summary>
     bool _updateLock;
 
-    public override void Tick()
+    public override void ProcessInput()
     {
-        base.Tick();
+        base.ProcessInput();
 
         if (!_updateLock)
         {
@@ -83,10 +83,10 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
     /// <summary>
     /// Empty overrides leave the button art unchanged when pressed.
     /// </summary>
-    protected override void ShowDownState()
+    protected override void ShowPressedVisual()
     {
     }
-    protected override void ShowUpState()
+    protected override void ShowReleasedVisual()
     {
     }
 

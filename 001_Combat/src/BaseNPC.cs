@@ -1,0 +1,817 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Combat;
+
+/// <summary>
+/// Base of every enemy: the view, the state machine (state id, time left in it), movement and
+/// knockback, hit points, flashers, the face, sounds, the attack target and the buffs. Each frame
+/// NPCManager calls UpdateBossFrame; the first frame runs ResetState, then UpdateAnimationState
+/// moves the NPC, runs the subclass state logic (UpdateState) and its animation
+/// (__n7a53cc5deb60512f3dacacc7).
+/// </summary>
+[Serializable]
+public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
+{
+    // Base state ids; a subclass numbers its own states from 4 up.
+    [NonSerialized] public static int BORN_STATE = 0;
+    [NonSerialized] public static int RUN_STATE = 1;
+    [NonSerialized] public static int ATTACK_STATE = 2;
+    [NonSerialized] public static int DIE_STATE = 3;
+    [NonSerialized] public static int STOP_STATE = 4;
+    [NonSerialized] public static int hjk = BORN_STATE;
+    [NonSerialized] public static int hjl = RUN_STATE;
+    [NonSerialized] public static int hjm = ATTACK_STATE;
+    [NonSerialized] public static int hjn = DIE_STATE;
+    [NonSerialized] public static int STATE_BORN = BORN_STATE;
+    [NonSerialized] public static int STATE_READY_TO_BORN = BORN_STATE;
+    [NonSerialized] public static int STATE__BORN = BORN_STATE;
+    [NonSerialized] public static int NOT_BORN = BORN_STATE;
+    [NonSerialized] public static int S_BORN_STA = BORN_STATE;
+    [NonSerialized] public static int STATE_RUN = RUN_STATE;
+    [NonSerialized] public static int STATE_MOVE = RUN_STATE;
+    [NonSerialized] public static int STATE_NORMAL = RUN_STATE;
+    [NonSerialized] public static int NORMAL = RUN_STATE;
+    [NonSerialized] public static int S_RUN_STA = RUN_STATE;
+    [NonSerialized] public static int IS_WALK_TO_TARGET = RUN_STATE;
+    [NonSerialized] public static int NORMAL_1_RUN_STATE = RUN_STATE;
+    [NonSerialized] public static int STATE_ATTACK = ATTACK_STATE;
+    [NonSerialized] public static int STATE__ATTACK = ATTACK_STATE;
+    [NonSerialized] public static int WAIT = ATTACK_STATE;
+    [NonSerialized] public static int STATE_DIE = DIE_STATE;
+    [NonSerialized] public static int STATE_DYING = DIE_STATE;
+    [NonSerialized] public static int STATE__DIE = DIE_STATE;
+    [NonSerialized] public static int DIE = DIE_STATE;
+    [NonSerialized] public static int NORMAL_1_DIE_STATE = DIE_STATE;
+    [NonSerialized] public static int STATE__PAUSE = STOP_STATE;
+    [NonSerialized] public static int NORMAL_1_IDLE_STATE = STOP_STATE;
+    [NonSerialized] public static int DEADLY_ATTACK_END_STATE = 2;
+    // BaseNPCG numbers its own states after its six animator states.
+    [NonSerialized] public static int S_DERIVED_STA = 6;
+
+    // Seconds per state, indexed by state id: born, run, attack, die, stop, and the subclass
+    // states 5 to 7. BaseNPCG and BaseBoss replace the table with their own.
+    [NonSerialized] public static float[] STATE_TIME_INTERVAL = new float[] { 1.0f, 0f, 1.0f, 3.4f, 1.5f, 1.2f, 0.8f, 1.0f };
+
+    // Sound slots of _soundList.
+    [NonSerialized] public static int BORN_SOUND_INDEX = 0;
+    [NonSerialized] public static int ATTACK_SOUND_INDEX = 1;
+    [NonSerialized] public static int HIT_SOUND_INDEX = 2;
+    [NonSerialized] public static int DIE_SOUND_INDEX = 3;
+    [NonSerialized] public static int SWEEP_SOUND_INDEX = 4;
+    [NonSerialized] public static int his = BORN_SOUND_INDEX;
+    [NonSerialized] public static int BORN = BORN_SOUND_INDEX;
+    [NonSerialized] public static int HIT = HIT_SOUND_INDEX;
+    [NonSerialized] public static int BORN_SFX = BORN_SOUND_INDEX;
+    [NonSerialized] public static int HURT_SFX = HIT_SOUND_INDEX;
+    [NonSerialized] public static int DEADLY_BURN_SFX = SWEEP_SOUND_INDEX;
+    [NonSerialized] public static int SOUND_ID_BORN = BORN_SOUND_INDEX;
+    [NonSerialized] public static int SOUND_ID_DIE = DIE_SOUND_INDEX;
+    [NonSerialized] public static int SOUND_NORMAL_1_BORN = BORN_SOUND_INDEX;
+    [NonSerialized] public static int ATTACK_READY_SOUND_ID = ATTACK_SOUND_INDEX;
+
+    // Movement: speeds are world units per second; z distances count VERTICAL_DISTANCE_FACTOR
+    // times.
+    [NonSerialized] public static float MAX_NORMAL_MOVE_SPEED = 120f;
+    [NonSerialized] public static float NPC_BASE_RUN_SPEED = 100f;
+    [NonSerialized] public static float LAND_MULTIPLE = 100f;
+    [NonSerialized] public static float SPEED_STATE2 = 110f;
+    [NonSerialized] public static float BASE_WALK_SPEED = 80f;
+    [NonSerialized] public static float DEADLY_ATTACK_MOVE_SPEED = 260f;
+    [NonSerialized] public static float ATTACK_DASH_SPEED = 360f;
+    [NonSerialized] public static float ONE_QUANTUM_TIME_INTERVAL = 90f;
+    [NonSerialized] public static float VERTICAL_DISTANCE_FACTOR = 2f;
+    [NonSerialized] public static float Z_DISTANCE_FACTOR = 2f;
+    [NonSerialized] public static float Z_COEFFICIENT = 2f;
+    [NonSerialized] public static float HALF_X_Z_OFFSET_RATIO = 2f;
+    [NonSerialized] public static float SLOW_SPEED_RATIO = 0.5f;
+    [NonSerialized] public static float hka = SLOW_SPEED_RATIO;
+    [NonSerialized] public static float SLOW_FACTOR = SLOW_SPEED_RATIO;
+    [NonSerialized] public static float SLOWED_ANIM_RATIO = SLOW_SPEED_RATIO;
+    [NonSerialized] public static float SLOWED_ANIMATION_RATIO = SLOW_SPEED_RATIO;
+    [NonSerialized] public static float CONFUSED_MOVE_SPEED_RATIO = 0.6f;
+    [NonSerialized] public static float PLAYER_HASTE_RATIO = 1.5f;
+    [NonSerialized] public static float BOSS_SPEED_SPEED_RATIO = 0.8f;
+    [NonSerialized] public static float BOSS_SCALEF_RATIO = 1.5f;
+    [NonSerialized] public static float DIE_ANIMATION_SPEED_FACTOR = 0.5f;
+    [NonSerialized] public static float CHARACTER_IS_RIGHT_FACTOR = -1f;
+    [NonSerialized] public static float SPEED_TURN_TIME = 0.5f;
+
+    // Attack reach and timing.
+    [NonSerialized] public static float ATTACK_JUDGE_RANGE = 60f;
+    [NonSerialized] public static float ATTACK_AFTERMATH_RANGE = 70f;
+    [NonSerialized] public static float ATTACK_KEEP_DISTANCE = 400f;
+    [NonSerialized] public static float ATTACK_START_DISTANCE = 300f;
+    [NonSerialized] public static float VELOCITY_2_ATTACK = 200f;
+    [NonSerialized] public static float hjh = 80f;
+    [NonSerialized] public static float ATTACK_TIME = 0.5f;
+    [NonSerialized] public static float ATTACK_FULLTIME = 1.5f;
+    [NonSerialized] public static float ATTACK_DELAY = 0.4f;
+    [NonSerialized] public static int RETREAT_DISTANCE = 50;
+    [NonSerialized] public static int KILL_NPC_EXP = 10;
+    [NonSerialized] public static int CREATE_COLLISION_RADIUS = 40;
+    [NonSerialized] public static int SHOOTING_COLLISION_RADIUS = 50;
+    [NonSerialized] public static int CONTINUES_FLY_TEXT_DISTANCE = 20;
+    [NonSerialized] public static float HP_BAR_WIDTH = 100f;
+    [NonSerialized] public static float HP_RATIO = 1f;
+
+    // Knockback taken: STRONG_RETREAT_RATIO times HARD_SKIN_RETREAT_RATIO of the pushed distance.
+    [NonSerialized] public static float HARD_SKIN_RETREAT_RATIO = 0.8f;
+    // Elites multiply these per NPC.
+    public float STRONG_RETREAT_RATIO = 1f;
+    public float STRONG_SLOW_RATIO = 1f;
+    public float STRONG_WEAPON_FREEZE_RATIO = 1f;
+
+    protected GameObject _npcView;
+    protected Transform _npcTransform;
+    protected Animation _npcAnimation;
+    protected Animation _animState;
+    protected Animation _animation;
+    protected Animation _mecanim;
+    protected Animation _npcAni;
+    protected Animation hiq;
+    protected Animation animation;
+
+    protected int _runtimeID;
+    protected int _typeID;
+    protected int _uniqueID;
+    protected bool _skipBorn;
+    protected bool _isLocal;
+    protected bool _isMirror;
+    protected bool _initialized;
+    protected List<int> _eliteTypeList;
+    protected List<int> _dropList;
+    protected List<int> _equipTypeList;
+    protected List<int> _equipIdList;
+    protected List<int> _equipLevelList;
+
+    protected int _currentState;
+    protected float _currentStateTimeLeft;
+    protected bool _onHit;
+    protected bool _notDieDramatically;
+    protected bool _firstUpdate;
+    protected bool _inTeleport;
+    protected bool _toBeDestroyed;
+    protected bool _activated;
+
+    // Current move speed and the knockback still to be applied, in world units.
+    protected float _speedX;
+    protected float _speedZ;
+    protected float _retreatDistanceX;
+    protected float _retreatDistanceZ;
+    protected float hiv;
+    protected float _npcViewScale;
+    protected float _moveSpeed;
+    protected float _maxMoveSpeed;
+    protected float MoveSpeed;
+
+    // Attack in progress: time left before it lands, and whether one is running.
+    protected float _attackTimeLeft;
+    protected bool _inCurrentAttack;
+    protected int hjd;
+    protected bool hje;
+
+    protected BoundedResource _HP;
+    protected BoundedResource HitPoints;
+    protected float _attackValue;
+    protected float _originLocalScale;
+    protected Flasher _hitFlasher;
+    protected Flasher _dieFlasher;
+    protected CharacterFaceManager _faceMgr;
+    protected List<AudioSource> _soundList;
+    protected IHitInfoProvider _attackTarget;
+    protected BuffManager _buffManager;
+
+    // Random wander offsets used while sheeped or blinded.
+    protected Vector3 _sheepPosition;
+    protected Vector3 _blindPosition;
+
+    protected List<GameObject> _continuesHurtFlyText;
+    protected GameObject _HPBar;
+    protected Mesh _HPBarInner;
+    protected float _HPBarInnerUVXMIN;
+    protected float _HPBarInnerUVXMAX;
+    protected GameObject _bubbleFace;
+    protected EvilKingEyeEffectParticle _evilKingEyeEffect;
+    protected HaltParticle _iceCoffinEffect;
+
+    // Buff-set values read by DataLogicV2 and CollisionManager.
+    public float FIGHT_POWER_UP_RATIO;
+    public float FRAGILE_RATIO;
+    public float IMMOB_DAMAGE_ADD_RATIO;
+    public float SHEEP_SLOW_RATIO;
+    public float SLOW_RATIO;
+    public float SPEED_UP_RATIO = 1f;
+    public float WEAK_RATIO;
+    public float SHIELD_DAMAGE_ADD_RATIO;
+    public float COVER_PHYSICAL_DAMAGE_REDUCE;
+    public float COVER_ELEMENTAL_DAMAGE_REDUCE;
+    public BaseProtectCoverElite coverElite;
+    public BaseElite shieldElite;
+    protected float[] _weaponResists = new float[15];
+
+    // The class of each kind of enemy, so an NPC knows its type id from the class NPCManager made.
+    [NonSerialized]
+    private static Dictionary<Type, int> TypeIds;
+
+    public BaseNPC(GameObject npcPrefab, int bornX, int bornZ, bool skipBorn, int runtimeID, List<int> eliteTypeList, List<int> dropList,
+                   List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
+    {
+        _npcView = (GameObject)UnityEngine.Object.Instantiate(npcPrefab);
+        _npcTransform = _npcView.transform;
+        _npcTransform.position = new Vector3(bornX, bornZ * LevelConstants.FieldOfViewTangent, bornZ);
+        _npcAnimation = _npcView.animation;
+        _animState = _animation = _mecanim = _npcAni = hiq = animation = _npcAnimation;
+        _originLocalScale = _npcTransform.localScale.z;
+        _isMirror = mirror;
+        if (mirror)
+            _npcTransform.localScale = new Vector3(-_npcTransform.localScale.x, _npcTransform.localScale.y, _npcTransform.localScale.z);
+        _runtimeID = runtimeID;
+        _typeID = LookupTypeId(GetType());
+        _uniqueID = uniqueID;
+        _skipBorn = skipBorn;
+        _isLocal = isLocal;
+        _eliteTypeList = eliteTypeList;
+        _dropList = dropList;
+        _equipTypeList = equipTypeList;
+        _equipIdList = equipIdList;
+        _equipLevelList = equipLevelList;
+        _notDieDramatically = false;
+        int level = MonoBasicLevel.levelManager.GetDesignLevelIndex();
+        float maxHP = NPCData.GetHpOffsetValue(level) * NPCData.GetEliteHpScale(_typeID, level);
+        _HP = HitPoints = new BoundedResource(maxHP > 0 ? maxHP : 1, true);
+        _attackValue = NPCData.GetAttackValue(level);
+        hiv = _npcViewScale = _moveSpeed = _maxMoveSpeed = MoveSpeed = MAX_NORMAL_MOVE_SPEED;
+        _soundList = new List<AudioSource>();
+        foreach (AudioSource source in _npcView.GetComponentsInChildren(typeof(AudioSource)))
+            _soundList.Add(source);
+        while (_soundList.Count <= SWEEP_SOUND_INDEX)
+            _soundList.Add((AudioSource)_npcView.AddComponent(typeof(AudioSource)));
+        Renderer body = (Renderer)_npcView.GetComponentInChildren(typeof(Renderer));
+        _hitFlasher = new Flasher(body, NPCData.AlertColor, 0.05f, 0.05f, 0.1f, Flasher.ColorFlag);
+        _dieFlasher = new Flasher(body, NPCData.FadeColor, 0.1f, 0.1f, 0.1f, Flasher.ColorFlag);
+        _faceMgr = CreateFaceManager();
+        _buffManager = new BuffManager();
+        _continuesHurtFlyText = new List<GameObject>();
+        _currentState = BORN_STATE;
+        _currentStateTimeLeft = 0;
+        _attackTarget = (IHitInfoProvider)MonoBasicLevel.levelManager.GetPlayer();
+        ScaleAttackPower(NPCData.GetEliteHpScale(_typeID, level), NPCData.GetRankDamageScale(_typeID, level));
+    }
+
+    private static int LookupTypeId(Type type)
+    {
+        if (TypeIds == null)
+        {
+            TypeIds = new Dictionary<Type, int>();
+            TypeIds[typeof(MeleeNpc)] = NPCData.Npc01Id;
+            TypeIds[typeof(ArcherNpc)] = NPCData.Npc10Id;
+            TypeIds[typeof(MeleeNpc2)] = NPCData.Npc20Id;
+            TypeIds[typeof(DashNpc)] = NPCData.Npc30Id;
+            TypeIds[typeof(NPC_40)] = NPCData.Npc40Id;
+            TypeIds[typeof(NPC_50)] = NPCData.Npc50Id;
+            TypeIds[typeof(NPC_60)] = NPCData.Npc60Id;
+            TypeIds[typeof(MoleNpc)] = NPCData.Npc70Id;
+            TypeIds[typeof(NpcEntity)] = NPCData.Npc80Id;
+            TypeIds[typeof(NPC_90)] = NPCData.Npc90Id;
+            TypeIds[typeof(NpcStatProvider)] = NPCData.Npc100Id;
+            TypeIds[typeof(ArcherNpc2)] = NPCData.Npc110Id;
+            TypeIds[typeof(ExplosiveNpc)] = NPCData.Npc120Id;
+            TypeIds[typeof(NPC_130)] = NPCData.Npc130Id;
+            TypeIds[typeof(NPC_140)] = NPCData.Npc140Id;
+            TypeIds[typeof(WheeledNpc)] = NPCData.Npc150Id;
+            TypeIds[typeof(BombCarNpc)] = NPCData.Npc160Id;
+            TypeIds[typeof(RunnerCarNpc)] = NPCData.Npc170Id;
+            TypeIds[typeof(AirborneNpc)] = NPCData.Npc180Id;
+            TypeIds[typeof(NPC_190)] = NPCData.Npc190Id;
+            TypeIds[typeof(NPC_200)] = NPCData.Npc200Id;
+            TypeIds[typeof(NPC_210)] = NPCData.Npc210Id;
+            TypeIds[typeof(NPC_220)] = NPCData.Npc220Id;
+            TypeIds[typeof(NPC_230)] = NPCData.Npc230Id;
+            TypeIds[typeof(ArcherNpc3)] = NPCData.Npc240Id;
+            TypeIds[typeof(HealingNpc)] = NPCData.Npc250Id;
+            TypeIds[typeof(WeakeningNpc)] = NPCData.Npc260Id;
+            TypeIds[typeof(TwinJetFighter)] = NPCData.Npc270Id;
+            TypeIds[typeof(NPC_280)] = NPCData.Npc280Id;
+            TypeIds[typeof(JetAttackNPC)] = NPCData.Npc290Id;
+            TypeIds[typeof(NPC_300)] = NPCData.Npc300Id;
+            TypeIds[typeof(EyeEffectNpc)] = NPCData.Npc310Id;
+            TypeIds[typeof(BanelingCallerNpc)] = NPCData.Npc320Id;
+            TypeIds[typeof(BanelingSplitCallerNpc)] = NPCData.Npc330Id;
+            TypeIds[typeof(ShieldLaserNpc)] = NPCData.Npc340Id;
+            TypeIds[typeof(NPC_350)] = NPCData.Npc350Id;
+            TypeIds[typeof(NPC_360)] = NPCData.Npc360Id;
+            TypeIds[typeof(NPC_370_Girl)] = NPCData.Npc370Id;
+            TypeIds[typeof(NPC_370_Fox0)] = NPCData.Npc370Fox0Id;
+            TypeIds[typeof(NPC_370_Fox1)] = NPCData.Npc370Fox1Id;
+            TypeIds[typeof(NPC_370_Fox2)] = NPCData.Npc370Fox2Id;
+        }
+        int id;
+        return TypeIds.TryGetValue(type, out id) ? id : NPCData.Npc01Id;
+    }
+
+    /// <summary>
+    /// One still face per face option, all showing the face slot's own UVs; the subclasses switch
+    /// between them by option id.
+    /// </summary>
+    protected virtual CharacterFaceManager CreateFaceManager()
+    {
+        SkinnedMeshRenderer skin = (SkinnedMeshRenderer)_npcView.GetComponentInChildren(typeof(SkinnedMeshRenderer));
+        Mesh mesh = skin != null ? skin.sharedMesh : null;
+        Vector2[] uv = new Vector2[4];
+        if (mesh != null && mesh.uv != null && mesh.uv.Length >= 4)
+            for (int i = 0; i < 4; i++)
+                uv[i] = mesh.uv[i];
+        List<BaseCharacterFace> faces = new List<BaseCharacterFace>();
+        int[] options = { CharacterFaceData.FaceOptionA1, CharacterFaceData.FaceOptionA2, CharacterFaceData.FaceOptionA3, CharacterFaceData.FaceOptionA4 };
+        for (int i = 0; i < options.Length; i++)
+            faces.Add(new BaseCharacterFace(options[i], i, 0.5f, uv, 0, new float[] { 0f }, new int[] { 0 }));
+        return new CharacterFaceManager(faces, CharacterFaceData.FaceOptionA1, mesh);
+    }
+
+    #region frame
+
+    /// <summary>
+    /// Called by NPCManager each frame. The state is set up on the first frame, when the
+    /// subclass constructors have run.
+    /// </summary>
+    public virtual void UpdateBossFrame()
+    {
+        if (!_initialized)
+        {
+            _initialized = true;
+            ResetState(_skipBorn);
+        }
+        UpdateAnimationState();
+    }
+
+    public virtual void UpdateAnimationState()
+    {
+        if (MonoBasicLevel.levelManager.IsInActionState())
+        {
+            if (_npcAnimation != null && _npcAnimation.enabled)
+            {
+                _npcAnimation.enabled = false;
+                for (int i = 0; i < _soundList.Count; i++)
+                    if (_soundList[i].isPlaying) _soundList[i].Pause();
+            }
+            return;
+        }
+        if (_npcAnimation != null && !_npcAnimation.enabled)
+            _npcAnimation.enabled = true;
+        UpdateMovement();
+        UpdateIdleMotion();
+        UpdateState();
+        UpdateDotState();
+        UpdateHPBar();
+        _buffManager.UpdateBuffs();
+        Flash();
+        _onHit = false;
+    }
+
+    /// <summary>Sets the state up when the NPC enters play; skipBorn starts it running.</summary>
+    protected virtual void ResetState(bool skipBorn)
+    {
+        _speedX = 0;
+        _speedZ = 0;
+        _retreatDistanceX = 0;
+        _retreatDistanceZ = 0;
+        _currentState = skipBorn ? RUN_STATE : BORN_STATE;
+        _currentStateTimeLeft = STATE_TIME_INTERVAL[_currentState];
+    }
+
+    public virtual void ConfigureAnimations()
+    {
+        _npcAnimation.wrapMode = WrapMode.Loop;
+    }
+
+    /// <summary>The per-frame animation step of the current state.</summary>
+    protected virtual void __n7a53cc5deb60512f3dacacc7()
+    {
+        _faceMgr.UpdateFace();
+    }
+
+    /// <summary>The per-frame logic of the current state: born, run, attack, die.</summary>
+    protected virtual void UpdateState()
+    {
+        if (_currentState == BORN_STATE)
+        {
+            _currentStateTimeLeft -= Time.deltaTime;
+            if (_currentStateTimeLeft <= 0) _currentState = RUN_STATE;
+        }
+        else if (_currentState == RUN_STATE)
+        {
+            UpdateRetreat();
+            if (HasAttackTarget()) CollisionManager.MoveNpcTowards(this, _attackTarget.GetPosition());
+        }
+        else if (_currentState == DIE_STATE)
+        {
+            _currentStateTimeLeft -= Time.deltaTime;
+            if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.IsFlashing())
+                _dieFlasher.Start();
+        }
+    }
+
+    /// <summary>Moves by the current speed, slowed by slow and sheep buffs.</summary>
+    protected virtual void UpdateMovement()
+    {
+        if (IsDead() || IsDisabled()) return;
+        float ratio = (1 - (1 - GetSlowSpeedRatio()) * GetSlowBuffStrength()) * (1 - SHEEP_SLOW_RATIO);
+        Vector3 pos = _npcTransform.position;
+        pos.x += _speedX * Time.deltaTime * ratio;
+        pos.z += _speedZ * Time.deltaTime * ratio;
+        pos.z = Mathf.Clamp(pos.z, GetMinZ(), GetMaxZ());
+        pos.y = pos.z * LevelConstants.FieldOfViewTangent;
+        _npcTransform.position = pos;
+    }
+
+    /// <summary>Plays the animation of the current state.</summary>
+    protected virtual void UpdateIdleMotion()
+    {
+        __n7a53cc5deb60512f3dacacc7();
+    }
+
+    /// <summary>
+    /// Applies a share of the knockback still pending each frame, so a push plays out over a few
+    /// frames; the z position stays inside the level.
+    /// </summary>
+    protected virtual void UpdateRetreat()
+    {
+        if (_retreatDistanceX == 0 && _retreatDistanceZ == 0) return;
+        float step = Mathf.Min(1f, Time.deltaTime * 10f);
+        float dx = _retreatDistanceX * step;
+        float dz = _retreatDistanceZ * step;
+        _retreatDistanceX -= dx;
+        _retreatDistanceZ -= dz;
+        if (Mathf.Abs(_retreatDistanceX) < 1) _retreatDistanceX = 0;
+        if (Mathf.Abs(_retreatDistanceZ) < 1) _retreatDistanceZ = 0;
+        if (IsRetreatBlocked()) return;
+        Vector3 pos = _npcTransform.position;
+        pos.x += dx;
+        pos.z = Mathf.Clamp(pos.z + dz, GetMinZ(), GetMaxZ());
+        pos.y = pos.z * LevelConstants.FieldOfViewTangent;
+        _npcTransform.position = pos;
+    }
+
+    public virtual void RetreatUpdate() { UpdateRetreat(); }
+    public virtual void __nff86c77e8ead00caf9bc3d3d() { UpdateRetreat(); }
+
+    public virtual void ResetRetreat()
+    {
+        _retreatDistanceX = 0;
+        _retreatDistanceZ = 0;
+    }
+
+    public virtual bool IsRetreatBlocked()
+    {
+        return IsImmuneToKnockback();
+    }
+
+    /// <summary>Burn and bleed damage over time is dealt by the buffs; here the dead stop them.</summary>
+    protected virtual void UpdateDotState()
+    {
+        if (IsDead() && _buffManager.HasAnyExclusiveBuff()) _buffManager.RemoveExclusiveBuffs();
+    }
+
+    protected virtual void UpdateHPBar()
+    {
+        _hitFlasher.Update();
+        _dieFlasher.Update();
+    }
+
+    protected virtual void Flash()
+    {
+        if (_onHit && !_hitFlasher.IsFlashing()) _hitFlasher.Start(1);
+        _faceMgr.UpdateFace();
+    }
+
+    protected virtual void UpdateBubbleFacePosition()
+    {
+        _bubbleFace.transform.position = _npcTransform.position + new Vector3(0, 200, -1);
+    }
+
+    protected virtual void UpdateHitState() { if (_onHit) _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3); }
+    protected virtual void UpdateDefend() { _attackTimeLeft = Mathf.Max(0, _attackTimeLeft - Time.deltaTime); }
+    protected virtual bool IsInEvasion() { return _inTeleport; }
+    protected virtual void UpdateEvasion() { _inTeleport = false; }
+    protected virtual void ApplyBuffEffect() { _buffManager.ActivateAllBuffs(); }
+    protected virtual void UpdateDie() { _speedX = 0; _speedZ = 0; }
+    public virtual void OnDeathEnd() { _toBeDestroyed = true; }
+    public virtual int GetBossTypeId() { return 0; }
+
+    #endregion
+
+    #region attack
+
+    public virtual bool CanStartAttack()
+    {
+        if (!HasAttackTarget() || IsDisabled() || HasSheepBuff()) return false;
+        Vector3 target = _attackTarget.GetPosition();
+        Vector3 pos = _npcTransform.position;
+        return Vector2.Distance(Vector2.zero, new Vector2(target.x - pos.x, (target.z - pos.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_JUDGE_RANGE + _attackTarget.GetOwnerId();
+    }
+
+    /// <summary>The attack countdown: the hit lands when it runs out, then back to running.</summary>
+    protected virtual void AttackUpdate()
+    {
+        if (!_inCurrentAttack)
+        {
+            _inCurrentAttack = true;
+            _attackTimeLeft = STATE_TIME_INTERVAL[ATTACK_STATE] / 2;
+        }
+        _attackTimeLeft -= Time.deltaTime;
+        _currentStateTimeLeft -= Time.deltaTime;
+        if (_attackTimeLeft <= 0 && _inCurrentAttack && HasAttackTarget())
+        {
+            InteractiveManager.InteractAllByTags(this, IsPlayer() ? EntityData.ATTACK_RIGHT_SIDE : EntityData.ATTACK_LEFT_SIDE, new int[1] { InteractiveManager.Tag01 });
+            _attackTimeLeft = float.MaxValue;
+        }
+        if (_currentStateTimeLeft <= 0)
+        {
+            _inCurrentAttack = false;
+            _currentState = RUN_STATE;
+        }
+    }
+
+    public virtual void __n3c274a8322731c85c4d7f7d3() { AttackUpdate(); }
+
+    public virtual void StopAttack()
+    {
+        _inCurrentAttack = false;
+        _attackTimeLeft = 0;
+        hje = false;
+        hjd = 0;
+    }
+
+    public virtual void ResetAttackFlags()
+    {
+        _inCurrentAttack = false;
+        _attackTimeLeft = 0;
+    }
+
+    public virtual AttackData BuildAttackData(IAttackerUnit attackTarget)
+    {
+        Vector3 target = attackTarget.GetPosition();
+        return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _attackValue, IsPlayer(), true, RETREAT_DISTANCE,
+            Mathf.Atan2(target.z - _npcTransform.position.z, target.x - _npcTransform.position.x), 0, 0, 0, 0, 0, 1));
+    }
+
+    public virtual AttackData GetAttackInfo(IAttackerUnit attacker)
+    {
+        return BuildAttackData(attacker);
+    }
+
+    public virtual void ScaleAttackPower(float hpMultiples, float attackMultiples)
+    {
+        if (hpMultiples > 0) _HP = HitPoints = new BoundedResource(_HP.GetMax() * hpMultiples, true);
+        if (attackMultiples > 0) _attackValue *= attackMultiples;
+    }
+
+    public virtual void ScaleAttack(float hpMultiples, float attackMultiples) { ScaleAttackPower(hpMultiples, attackMultiples); }
+
+    public virtual float GetAttackUpRatio() { return FIGHT_POWER_UP_RATIO; }
+    public virtual float GetBuffAttackUpRatio() { return FIGHT_POWER_UP_RATIO - WEAK_RATIO; }
+    public virtual float GetDifficultyAttackScale() { return NPCData.GetRankDamageScale(_typeID, MonoBasicLevel.levelManager.GetDesignLevelIndex()); }
+
+    #endregion
+
+    #region hit and death
+
+    /// <summary>
+    /// A hit lands: HP drops by the damage, the face and flash show it, and the NPC dies when HP
+    /// runs out.
+    /// </summary>
+    protected virtual void ApplyHit(bool fromRight, float damage, int hitType, int weaponType, int skillType, int effectType, int comboIndex, BasicPlayer attacker)
+    {
+        if (_HP.IsEmpty()) return;
+        _HP.Consume(damage);
+        _onHit = true;
+        _hitFlasher.Start(1);
+        PlaySound(HIT_SOUND_INDEX);
+        if (_HP.IsEmpty())
+            HandleDeath(attacker != null, true);
+    }
+
+    /// <summary>Knockback: the distance is added to what UpdateRetreat still has to apply.</summary>
+    public virtual void TakeDamage(int retreatDistance, float retreatAngle)
+    {
+        if (_HP.IsEmpty() || IsImmuneToKnockback()) return;
+        retreatDistance = (int)(retreatDistance * STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType()));
+        _retreatDistanceX += retreatDistance * Mathf.Cos(retreatAngle);
+        _retreatDistanceZ += retreatDistance * Mathf.Sin(retreatAngle);
+    }
+
+    public virtual bool IsValid(IAttackerUnit attacker, AttackData data)
+    {
+        if (_HP.IsEmpty()) return false;
+        float damage = DataLogicV2.CalculateIncomingDamage(this, data);
+        ApplyHit(data.IsFromRight(), damage, data.HitType(), data.GetWeaponType(), data.GetDamageKind(), data.GetElementType(), 0, attacker as BasicPlayer);
+        if (!data.EffectNoRetreat())
+            TakeDamage((int)data.RetreatRatio(), data.RetreatRatio2());
+        return true;
+    }
+
+    public virtual bool hitObject(BasicPlayer player, AttackData data) { return IsValid(player, data); }
+    public virtual bool IsValid(BasicPlayer player, AttackData data) { return IsValid((IAttackerUnit)player, data); }
+
+    /// <summary>Death: the die state starts, the face and sound show it, loot drops.</summary>
+    protected virtual void HandleDeath(bool killedByPlayer, bool expFlag)
+    {
+        _onHit = false;
+        StopAttack();
+        _currentState = DIE_STATE;
+        _currentStateTimeLeft = STATE_TIME_INTERVAL[DIE_STATE];
+        _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
+        PlaySound(DIE_SOUND_INDEX);
+        if (expFlag)
+            MonoBasicLevel.levelManager.GetLevelScorer().AddLocalKill(GetKillExp(), killedByPlayer);
+    }
+
+    public virtual void TakeDamage(int damage, float ratio, bool fromPlayer)
+    {
+        ApplyHit(fromPlayer, damage * ratio, 0, 0, 0, 0, 0, null);
+    }
+
+    public virtual void AddContinuesHP(float hp, int times)
+    {
+        _HP.Gain(hp * times);
+    }
+
+    public virtual void Despawn() { _toBeDestroyed = true; }
+    public virtual void Vanish() { _toBeDestroyed = true; }
+    public virtual void NPCNeedDestroyed() { _toBeDestroyed = true; }
+    public virtual void deadInMap() { _HP.Consume(_HP.GetMax()); HandleDeath(false, false); }
+
+    public virtual bool IsReadyToRemove()
+    {
+        return _toBeDestroyed || (_currentState == DIE_STATE && _currentStateTimeLeft <= 0);
+    }
+
+    public virtual void Cleanup()
+    {
+        for (int i = 0; i < _continuesHurtFlyText.Count; i++)
+            if (_continuesHurtFlyText[i] != null) UnityEngine.Object.Destroy(_continuesHurtFlyText[i]);
+        if (_HPBar != null) UnityEngine.Object.Destroy(_HPBar);
+        _buffManager.ClearAllBuffs();
+        UnityEngine.Object.Destroy(_npcView);
+    }
+
+    public virtual void hideEffect()
+    {
+        _buffManager.ClearAllBuffs();
+    }
+
+    public virtual int GetKillExp() { return KILL_NPC_EXP; }
+    public virtual int GetStarCount() { return _eliteTypeList != null ? 1 + _eliteTypeList.Count : 1; }
+
+    #endregion
+
+    #region sounds
+
+    public virtual void PlaySound(int index)
+    {
+        if (index >= 0 && index < _soundList.Count && _soundList[index] != null) _soundList[index].Play();
+    }
+
+    public virtual void StopSound(int index)
+    {
+        if (index >= 0 && index < _soundList.Count && _soundList[index] != null) _soundList[index].Stop();
+    }
+
+    public virtual void __n39cc92c170c478c2de707cba(int index) { PlaySound(index); }
+
+    #endregion
+
+    #region state checks
+
+    public virtual bool HasAttackTarget() { return _attackTarget != null; }
+    public virtual bool IsTargetPlayer() { return HasAttackTarget(); }
+    public virtual bool IsTargetFlourite() { return !HasAttackTarget(); }
+    public virtual bool __n38b8bc5c86db41a80615b2f4() { return IsTargetPlayer(); }
+    public virtual bool __n653b3bb3e18ef84d5b1e8ff9() { return IsTargetFlourite(); }
+    public virtual IHitInfoProvider GetAttackTarget() { return _attackTarget; }
+    public virtual void SetAttackTarget(IHitInfoProvider target) { _attackTarget = target; }
+    public virtual void SetActivated(bool activated) { _activated = activated; }
+    public virtual bool GetIsNPCSearchingEnemy() { return !_activated && !HasAttackTarget(); }
+
+    public virtual bool HasSheepBuff() { return _buffManager.CheckHasBuff(BuffData.BuffTypeId12); }
+    public virtual bool IsFrozen() { return _buffManager.CheckHasBuff(BuffData.BuffTypeId03); }
+    public virtual bool IsImmobilized() { return _buffManager.CheckHasBuff(BuffData.BuffTypeId04); }
+    public virtual bool IsBlinded() { return _buffManager.CheckHasBuff(BuffData.BuffTypeId13); }
+    public virtual bool IsSlowed() { return _buffManager.CheckHasBuff(BuffData.BuffTypeId02); }
+    public virtual bool IsStunned() { return _buffManager.CheckHasBuff(BuffData.BuffTypeId24); }
+    public virtual bool IsCharmed() { return _buffManager.CheckHasBuff(BuffData.NpcTurnBuffTypeId); }
+    public virtual bool IsConfused() { return _buffManager.CheckHasBuff(BuffData.BuffTypeId21); }
+    public virtual bool IsHasted() { return _buffManager.CheckHasBuff(BuffData.BuffTypeId15); }
+
+    /// <summary>Frozen, rooted or stunned: the NPC may not move or attack.</summary>
+    public virtual bool IsDisabled() { return IsFrozen() || IsImmobilized() || IsStunned(); }
+    public virtual bool IsColdOrSheep() { return IsFrozen() || HasSheepBuff(); }
+    public virtual bool IsSheep() { return HasSheepBuff(); }
+    public virtual bool IsSheepFrozed() { return HasSheepBuff(); }
+    public virtual bool IsBlindFrezzed() { return IsBlinded(); }
+    public virtual bool IsSlowFrezzed() { return IsSlowed(); }
+    public virtual bool IsIceFrezzed() { return IsFrozen(); }
+    public virtual bool IsStunFrezzed() { return IsStunned(); }
+    public virtual bool IsUnderWaterFrezzed() { return IsFrozen(); }
+    public virtual bool IsMovementLocked() { return IsDisabled(); }
+    public virtual bool IsMoveLocked() { return IsDisabled(); }
+    public virtual bool IsImmobile() { return IsDisabled(); }
+    public virtual bool IsActionLocked() { return IsDisabled() || HasSheepBuff(); }
+    public virtual bool IsAnimationPaused() { return IsColdOrSheep() || IsStunned(); }
+    public virtual bool IsBusy() { return _currentState != DIE_STATE && _currentState != BORN_STATE; }
+    public virtual bool IsCurrentVanishing() { return _toBeDestroyed; }
+    public virtual bool isInEarthQuake() { return _inTeleport; }
+    public virtual bool __n5ced918db4058273981bf7ae() { return IsSlowed(); }
+    public virtual bool __n94190f0fcbf8b25e62422658() { return HasSheepBuff(); }
+    public virtual bool __ne46547bc05b1d4fd1cba7bae() { return IsBlinded(); }
+    public virtual bool __n86cf384458ee22739ac999ee() { return IsFrozen(); }
+    public virtual bool __n07589b8f4ca8f3637634d614() { return IsFrozen(); }
+
+    public virtual float GetSlowSpeedRatio() { return 1 - SLOW_RATIO; }
+    public virtual float GetSlowBuffStrength() { return IsSlowed() ? 1f : 0f; }
+
+    public virtual bool IsDead() { return _HP.IsEmpty(); }
+    public virtual bool IsKilled() { return _HP.IsEmpty(); }
+    public virtual bool IsDisappearing() { return _toBeDestroyed; }
+    public virtual bool IsAlwaysTargetable() { return false; }
+    public virtual bool IsImmuneToKnockback() { return false; }
+    public virtual bool IsBornAnimationPlaying() { return _currentState == BORN_STATE; }
+    public virtual bool IsElite() { return _eliteTypeList != null && _eliteTypeList.Count > 0; }
+    public virtual bool IsShielded() { return shieldElite == null; }
+    public virtual bool IsBoss() { return this is BaseBoss; }
+
+    #endregion
+
+    #region identity and position
+
+    public virtual Vector3 GetPosition() { return _npcTransform.position; }
+    public virtual Transform GetTransform() { return _npcTransform; }
+    public virtual int GetElementID() { return _runtimeID; }
+    public virtual int GetNpcType() { return _typeID; }
+    public virtual int GetNPCType() { return _typeID; }
+    public virtual int GetNPCID() { return _typeID; }
+    public virtual int __n5ed9f33e4b004682e03bed14() { return _typeID; }
+    public virtual int GetClass() { return _typeID; }
+    public virtual IComboChain GetNextCombo() { return this; }
+    public virtual int GetTeam() { return EntityData.GROUP_ENEMY; }
+    public virtual int GetOwnerId() { return _runtimeID; }
+    public virtual int GetFaction() { return IsPlayer() ? 1 : 0; }
+    public virtual int GetRank() { return IsElite() ? 1 : 0; }
+    public virtual int GetUnitId() { return _uniqueID; }
+    public virtual float GetHeightValue() { return _npcTransform.localScale.y; }
+    public virtual int GetHitForce() { return RETREAT_DISTANCE; }
+    /// <summary>NPCs fight for the player only when charmed.</summary>
+    public virtual bool IsPlayer() { return IsCharmed(); }
+    public virtual bool IsFacingLeft() { return _npcTransform.localScale.x > 0; }
+    public virtual bool IsFlipped() { return _npcTransform.localScale.x < 0; }
+    public virtual CharacterFaceManager GetFaceManager() { return _faceMgr; }
+    public virtual float GetHPRatio() { return _HP.GetFillRatio(); }
+    public virtual BoundedResource GetHpFraction() { return _HP; }
+    public virtual float GetMaxZ() { return MonoBasicLevel.levelManager.GetUpperZ(); }
+    public virtual float GetMinZ() { return MonoBasicLevel.levelManager.GetLowerZ(); }
+    public virtual float GetMoveSpeed() { return _moveSpeed; }
+    public virtual Vector3 GetVelocity() { return new Vector3(_speedX, 0, _speedZ); }
+    public virtual int GetCreateCollisionRadius() { return CREATE_COLLISION_RADIUS; }
+    public virtual int GetShootingCollisionRadius() { return SHOOTING_COLLISION_RADIUS; }
+
+    public virtual void PrepareBoss()
+    {
+        _npcTransform.localScale = new Vector3(_npcTransform.localScale.x, _npcTransform.localScale.y, _originLocalScale);
+    }
+
+    #endregion
+
+    #region resistances
+
+    public virtual float GetAllDamageReduceRatio() { return FRAGILE_RATIO > 0 ? -FRAGILE_RATIO : 0f; }
+    public virtual float GetPhysicalDefence() { return NPCData.GetArmorScale(_typeID, MonoBasicLevel.levelManager.GetDesignLevelIndex()) - 1f; }
+    public virtual float GetElementalDefence() { return GetPhysicalDefence(); }
+    public virtual float GetElementVulnerability() { return IMMOB_DAMAGE_ADD_RATIO; }
+    public virtual float GetBuffElementVulnerability() { return FRAGILE_RATIO; }
+    public virtual float GetPureResist() { return NPCData.GetPureDamageResistance(_typeID); }
+    public virtual float GetBleedResist() { return NPCData.GetBleedDamageResistance(_typeID); }
+    public virtual float GetIceResist() { return NPCData.GetIceDamageResistance(_typeID); }
+    public virtual float GetFireResist() { return NPCData.GetFireDamageResistance(_typeID); }
+    public virtual float GetLightResist() { return NPCData.GetLightDamageResistance(_typeID); }
+    public virtual float GetPowerResist() { return NPCData.GetPowerDamageResistance(_typeID); }
+    public virtual float GetOtherElementResist() { return NPCData.GetPureDamageResistance(_typeID); }
+    public virtual float GetWeaponResist0() { return _weaponResists[0]; }
+    public virtual float GetWeaponResist1() { return _weaponResists[1]; }
+    public virtual float GetWeaponResist2() { return _weaponResists[2]; }
+    public virtual float GetWeaponResist3() { return _weaponResists[3]; }
+    public virtual float GetWeaponResist4() { return _weaponResists[4]; }
+    public virtual float GetPistolResist() { return _weaponResists[5]; }
+    public virtual float GetShotgunResist() { return _weaponResists[6]; }
+    public virtual float GetAutogunResist() { return _weaponResists[7]; }
+    public virtual float GetSniperResist() { return _weaponResists[8]; }
+    public virtual float GetNearResist() { return _weaponResists[9]; }
+    public virtual float GetRpgResist() { return _weaponResists[10]; }
+    public virtual float GetPlaceResist() { return _weaponResists[11]; }
+    public virtual float GetThrowerResist() { return _weaponResists[12]; }
+    public virtual float GetSpecialResist() { return _weaponResists[14]; }
+    public virtual float GetDamageReduceBuff() { return WEAK_RATIO; }
+    public virtual float GetDamageTakenUpBuff() { return FRAGILE_RATIO; }
+
+    #endregion
+}

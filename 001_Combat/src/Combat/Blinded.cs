@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface Blinded
+	{
+		float GetBlindChance();
+	}
+}

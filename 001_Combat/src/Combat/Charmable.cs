@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface Charmable
+	{
+		AttackData GetCharmAttack(IAttackerUnit target);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Combat
+{
+	public interface Dodger
+	{
+		float GetMinRange();
+		float GetMaxRange();
+	}
+}

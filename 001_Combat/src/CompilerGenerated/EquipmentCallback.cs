@@ -1,0 +1,36 @@
+using System;
+using Boo.Lang;
+
+namespace CompilerGenerated
+{
+    /// <summary>
+    /// Callable made for a method taking the equipment of a tapped frame.
+    /// </summary>
+    [Serializable]
+    public sealed class EquipmentCallback : ICallable
+    {
+        private readonly Action<EquipmentMetaBase> _method;
+
+        public EquipmentCallback(Action<EquipmentMetaBase> method)
+        {
+            _method = method;
+        }
+
+        public object Call(object[] args)
+        {
+            _method((EquipmentMetaBase)args[0]);
+            return null;
+        }
+
+        public override bool Equals(object obj)
+        {
+            // Two wrappers of the same method on the same object are the same callback.
+            return obj is EquipmentCallback other && Equals(_method, other._method);
+        }
+
+        public override int GetHashCode()
+        {
+            return _method == null ? 0 : _method.GetHashCode();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class GetAssistantMetaWritePacket : BaseNormalPacket
+{
+	public GetAssistantMetaWritePacket()
+		: base(CommandType.CommandCode60)
+	{
+	}
+}

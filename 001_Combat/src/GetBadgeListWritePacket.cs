@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class GetBadgeListWritePacket : BaseNormalPacket
+{
+	public GetBadgeListWritePacket()
+		: base(CommandType.CommandCode146)
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class GetCommunityAwardWritePacket : BaseNormalPacket
+{
+	public GetCommunityAwardWritePacket()
+		: base(CommandType.CommandCode135)
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class GetDailyBonusPacket : BaseNormalPacket
+{
+	public GetDailyBonusPacket()
+		: base(CommandType.CommandCode20)
+	{
+	}
+}

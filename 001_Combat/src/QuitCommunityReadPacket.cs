@@ -1,0 +1,39 @@
+using System;
+
+[Serializable]
+public class QuitCommunityReadPacket : BaseNormalPacket
+{
+	private byte _result;
+
+	public QuitCommunityReadPacket()
+		: base(CommandType.CommandCode114)
+	{
+	}
+
+	public override void Serialize(WriteStream stream)
+	{
+		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+	}
+
+	public override void Deserialize(ReadStream stream)
+	{
+		_result = stream.Read(_result);
+	}
+
+	public virtual int GetResult()
+	{
+		return _result;
+	}
+
+	[NonSerialized]
+	public static int ResultSuccess = 0;
+
+	[NonSerialized]
+	public static int ResultNoPermission = 1;
+
+	[NonSerialized]
+	public static int ResultNotMember = 2;
+
+	[NonSerialized]
+	public static int ResultUnknown = 3;
+}

@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class ReLoginPacket : BaseNormalPacket
+{
+	public ReLoginPacket()
+		: base(CommandType.CommandCode139)
+	{
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+
+/// <summary>
+/// Result 2 means the recharge failed.
+/// </summary>
+[Serializable]
+public class RechargeStaminaPacket : BaseNormalPacket
+{
+	private byte _result;
+
+	public RechargeStaminaPacket()
+		: base(CommandType.CommandCode75)
+	{
+	}
+
+	public override void Serialize(WriteStream stream)
+	{
+		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+	}
+
+	public override void Deserialize(ReadStream stream)
+	{
+		_result = stream.Read(_result);
+	}
+
+	public virtual int GetResult()
+	{
+		return _result;
+	}
+}

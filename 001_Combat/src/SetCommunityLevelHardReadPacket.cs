@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class SetCommunityLevelHardReadPacket : BaseNormalPacket
+{
+	public SetCommunityLevelHardReadPacket()
+		: base((short)CommandType.CommandCode181)
+	{
+	}
+}

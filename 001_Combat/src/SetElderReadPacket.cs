@@ -1,0 +1,51 @@
+using System;
+
+[Serializable]
+public class SetElderReadPacket : BaseNormalPacket
+{
+	private byte _result;
+
+	public SetElderReadPacket()
+		: base(CommandType.CommandCode120)
+	{
+	}
+
+	public override void Serialize(WriteStream stream)
+	{
+		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+	}
+
+	public override void Deserialize(ReadStream stream)
+	{
+		_result = stream.Read(_result);
+	}
+
+	public virtual int GetResult()
+	{
+		return _result;
+	}
+
+	[NonSerialized]
+	public static int ResultSuccess = 0;
+
+	[NonSerialized]
+	public static int ResultNoPermission = 1;
+
+	[NonSerialized]
+	public static int ResultNotMember = 2;
+
+	[NonSerialized]
+	public static int ResultAlreadyElder = 3;
+
+	[NonSerialized]
+	public static int ResultIsOwner = 4;
+
+	[NonSerialized]
+	public static int ResultFull = 5;
+
+	[NonSerialized]
+	public static int ResultLimit = 6;
+
+	[NonSerialized]
+	public static int ResultUnknown = 7;
+}

@@ -1,0 +1,48 @@
+using System;
+
+[Serializable]
+public class SetLeaderReadPacket : BaseNormalPacket
+{
+	private byte _result;
+
+	public SetLeaderReadPacket()
+		: base(CommandType.CommandCode122)
+	{
+	}
+
+	public override void Serialize(WriteStream stream)
+	{
+		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
+	}
+
+	public override void Deserialize(ReadStream stream)
+	{
+		_result = stream.Read(_result);
+	}
+
+	public virtual int GetResult()
+	{
+		return _result;
+	}
+
+	[NonSerialized]
+	public static int ResultSuccess = 0;
+
+	[NonSerialized]
+	public static int ResultNoPermission = 1;
+
+	[NonSerialized]
+	public static int ResultFailed = 2;
+
+	[NonSerialized]
+	public static int ResultNotMember = 3;
+
+	[NonSerialized]
+	public static int ResultIsOwner = 4;
+
+	[NonSerialized]
+	public static int ResultHasLeader = 5;
+
+	[NonSerialized]
+	public static int ResultUnknown = 6;
+}

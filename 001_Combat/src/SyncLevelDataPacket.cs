@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class SyncLevelDataPacket : BaseNormalPacket
+{
+	public SyncLevelDataPacket()
+		: base(CommandType.CommandCode140)
+	{
+	}
+}

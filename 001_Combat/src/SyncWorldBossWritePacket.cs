@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class SyncWorldBossWritePacket : BaseNormalPacket
+{
+	public SyncWorldBossWritePacket()
+		: base(CommandType.CommandCode193)
+	{
+	}
+}

@@ -1,0 +1,83 @@
+// Stand-in for Unity's player: UnityEngine.Animator (Mecanim). The controllers are art that is
+// not here, so parameters are kept but drive no transitions; the current state is the one last
+// played, its time advancing with game time and the animator's speed (a state lasts one second).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        static readonly List<Animator> s_active = new List<Animator>();
+
+        [System.NonSerialized] readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
+        [System.NonSerialized] readonly Dictionary<int, KeyValuePair<int, float>> m_layers = new Dictionary<int, KeyValuePair<int, float>>();
+
+        public float speed { get; set; } = 1f;
+        public bool applyRootMotion { get; set; }
+
+        public static int StringToHash(string name)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in System.Text.Encoding.UTF8.GetBytes(name))
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            return (int)~crc;
+        }
+
+        public void SetBool(string name, bool value) => m_params[StringToHash(name)] = value;
+        public void SetBool(int id, bool value) => m_params[id] = value;
+        public bool GetBool(string name) => GetBool(StringToHash(name));
+        public bool GetBool(int id) => m_params.TryGetValue(id, out object v) && v is bool b && b;
+        public void SetInteger(string name, int value) => m_params[StringToHash(name)] = value;
+        public void SetInteger(int id, int value) => m_params[id] = value;
+        public int GetInteger(string name) => GetInteger(StringToHash(name));
+        public int GetInteger(int id) => m_params.TryGetValue(id, out object v) && v is int i ? i : 0;
+        public void SetFloat(string name, float value) => m_params[StringToHash(name)] = value;
+        public void SetFloat(int id, float value) => m_params[id] = value;
+        public float GetFloat(string name) => GetFloat(StringToHash(name));
+        public float GetFloat(int id) => m_params.TryGetValue(id, out object v) && v is float f ? f : 0f;
+        public void SetTrigger(string name) => m_params[StringToHash(name)] = true;
+        public void SetTrigger(int id) => m_params[id] = true;
+        public void ResetTrigger(string name) => m_params[StringToHash(name)] = false;
+        public void ResetTrigger(int id) => m_params[id] = false;
+
+        public void Play(string stateName) => Play(StringToHash(stateName), -1, 0f);
+        public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, 0f);
+        public void Play(string stateName, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
+        public void Play(int stateNameHash) => Play(stateNameHash, -1, 0f);
+        public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, 0f);
+
+        public void Play(int stateNameHash, int layer, float normalizedTime)
+        {
+            m_layers[layer < 0 ? 0 : layer] = new KeyValuePair<int, float>(stateNameHash, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
+            if (!s_active.Contains(this)) s_active.Add(this);
+        }
+
+        public void CrossFade(string stateName, float transitionDuration) => Play(stateName, -1, 0f);
+        public void CrossFade(string stateName, float transitionDuration, int layer) => Play(stateName, layer, 0f);
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            m_layers.TryGetValue(layerIndex, out KeyValuePair<int, float> s);
+            return new AnimatorStateInfo(s.Key, s.Value, 1f);
+        }
+
+        public bool IsInTransition(int layerIndex) => false;
+
+        internal static void Tick(float dt)
+        {
+            foreach (Animator a in s_active.ToArray())
+            {
+                if (a.m_destroyed) { s_active.Remove(a); continue; }
+                if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
+                foreach (int layer in new List<int>(a.m_layers.Keys))
+                {
+                    KeyValuePair<int, float> s = a.m_layers[layer];
+                    a.m_layers[layer] = new KeyValuePair<int, float>(s.Key, s.Value + dt * a.speed);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for Unity's player: UnityEngine.Font (no glyphs are rasterised).
+namespace UnityEngine
+{
+    public sealed class Font : Object
+    {
+        public Font() { }
+        public Font(string name) { this.name = name; }
+
+        public Material material { get; set; }
+        public bool dynamic => true;
+        public int fontSize { get; set; } = 16;
+
+        public bool HasCharacter(char c) => true;
+        public void RequestCharactersInTexture(string characters) { }
+        public void RequestCharactersInTexture(string characters, int size) { }
+        public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
+    }
+}

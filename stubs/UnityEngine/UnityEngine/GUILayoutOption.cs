@@ -1,0 +1,8 @@
+// Stand-in for Unity's player: UnityEngine.GUILayoutOption.
+namespace UnityEngine
+{
+    public sealed class GUILayoutOption
+    {
+        internal GUILayoutOption() { }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's player: UnityEngine.MeshRenderer.
+namespace UnityEngine
+{
+    public class MeshRenderer : Renderer
+    {
+    }
+}

@@ -1,0 +1,75 @@
+// Stand-in for Unity's player: UnityEngine.ParticleSystem (Shuriken). No particles are drawn;
+// a system "plays" from Play for its duration plus its particles' lifetime, or until stopped.
+namespace UnityEngine
+{
+    public sealed class ParticleSystem : Component
+    {
+        bool m_playing;
+        bool m_paused;
+        float m_startTime;
+
+        public float duration { get; set; } = 5f;
+        public bool loop { get; set; } = true;
+        public bool playOnAwake { get; set; } = true;
+        public float playbackSpeed { get; set; } = 1f;
+        public float startDelay { get; set; }
+        public float startLifetime { get; set; } = 5f;
+        public float startSpeed { get; set; } = 5f;
+        public float startSize { get; set; } = 1f;
+        public float startRotation { get; set; }
+        public Color startColor { get; set; } = Color.white;
+        public float gravityModifier { get; set; }
+        public float emissionRate { get; set; } = 10f;
+        public bool enableEmission { get; set; } = true;
+        public int maxParticles { get; set; } = 1000;
+        public ParticleSystemSimulationSpace simulationSpace { get; set; }
+
+        float Elapsed => (Time.time - m_startTime) * playbackSpeed;
+
+        public bool isPlaying => m_playing && !m_paused && (loop || Elapsed < startDelay + duration + startLifetime);
+        public bool isPaused => m_paused;
+        public bool isStopped => !isPlaying && !m_paused;
+        public float time => m_playing ? (loop ? Elapsed % duration : System.Math.Min(Elapsed, duration)) : 0f;
+        public int particleCount => isPlaying && enableEmission ? (int)System.Math.Min(maxParticles, emissionRate * startLifetime) : 0;
+
+        public void Play() => Play(true);
+
+        public void Play(bool withChildren)
+        {
+            if (!m_paused) m_startTime = Time.time;
+            m_playing = true;
+            m_paused = false;
+            if (withChildren) foreach (ParticleSystem child in Children()) child.Play(false);
+        }
+
+        public void Stop() => Stop(true);
+
+        public void Stop(bool withChildren)
+        {
+            m_playing = false;
+            m_paused = false;
+            if (withChildren) foreach (ParticleSystem child in Children()) child.Stop(false);
+        }
+
+        public void Pause() => Pause(true);
+
+        public void Pause(bool withChildren)
+        {
+            if (m_playing) m_paused = true;
+            if (withChildren) foreach (ParticleSystem child in Children()) child.Pause(false);
+        }
+
+        public void Clear() { }
+        public void Clear(bool withChildren) { }
+        public void Emit(int count) { }
+        public void Simulate(float t) => m_startTime = Time.time - t;
+
+        public bool IsAlive() => isPlaying;
+
+        System.Collections.Generic.IEnumerable<ParticleSystem> Children()
+        {
+            foreach (ParticleSystem p in gameObject.GetComponentsInChildren<ParticleSystem>(true))
+                if (p != this) yield return p;
+        }
+    }
+}

@@ -1,0 +1,114 @@
+// Stand-in for Unity's player, and a class that exists only in this stand-in (Unity has no
+// such public class): the engine's main loop, which a host drives one frame at a time.
+//
+//   PlayerLoop.SceneLoader = name => { /* create that scene's entry objects */ };
+//   PlayerLoop.RunFrame(1f / 30f);   // one frame
+//
+// A frame: advance Time; FixedUpdate for each fixed step that fits; Start for behaviours that
+// have not started; Update; due Invokes; coroutines; animations advance; LateUpdate; OnGUI; end-of-frame coroutines;
+// the destroys that are due; then a level load that Application.LoadLevel asked for.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class PlayerLoop
+    {
+        // Called by a level load with the level's name, after the objects not kept are destroyed;
+        // it creates the entry objects of that scene (scenes are not files here).
+        public static Action<string> SceneLoader;
+
+        static string s_pendingLevel;
+        static int s_pendingIndex = -1;
+        static bool s_pendingAdditive;
+        static AsyncOperation s_pendingOperation;
+
+        public static void RunFrame(float deltaTime)
+        {
+            LoadPendingLevel();
+            float unscaled = Math.Max(0f, deltaTime);
+            Time.unscaledDeltaTime = unscaled;
+            Time.realtimeSinceStartup += unscaled;
+            float dt = Math.Min(unscaled, Time.maximumDeltaTime) * Time.timeScale;
+            Time.frameCount++;
+            Time.time += dt;
+
+            if (Time.fixedDeltaTime > 0f)
+            {
+                int steps = 0;
+                while (Time.fixedTime + Time.fixedDeltaTime <= Time.time && steps++ < 50)
+                {
+                    Time.fixedTime += Time.fixedDeltaTime;
+                    Time.deltaTime = Time.fixedDeltaTime;
+                    CallAll("FixedUpdate");
+                }
+            }
+            Time.deltaTime = dt;
+
+            foreach (MonoBehaviour mb in Registry.Behaviours.ToArray())
+            {
+                if (mb.m_live && !mb.m_started && !mb.m_destroyed)
+                {
+                    mb.m_started = true;
+                    Messages.CallLifecycle(mb, "Start");
+                }
+            }
+            CallAll("Update");
+            Scheduler.RunInvokes();
+            Scheduler.RunCoroutines(false);
+            Animation.Tick(Time.deltaTime);
+            Animator.Tick(Time.deltaTime);
+            CallAll("LateUpdate");
+            CallAll("OnGUI");
+            Scheduler.RunCoroutines(true);
+            Registry.ProcessDestroys();
+            LoadPendingLevel();
+        }
+
+        static void CallAll(string message)
+        {
+            foreach (MonoBehaviour mb in Registry.Behaviours.ToArray())
+                if (mb.m_live && mb.m_started && !mb.m_destroyed && mb.m_gameObject.activeInHierarchy)
+                    Messages.CallLifecycle(mb, message);
+        }
+
+        // Sends OnApplicationPause(paused) to every live behaviour, as the OS pausing the app would.
+        public static void SendApplicationPause(bool paused) => Broadcast("OnApplicationPause", paused);
+
+        internal static void Broadcast(string message, object value)
+        {
+            foreach (MonoBehaviour mb in Registry.Behaviours.ToArray())
+                if (!mb.m_destroyed && mb.m_gameObject.activeInHierarchy)
+                    Messages.Send(mb, message, value, value != null);
+        }
+
+        internal static AsyncOperation RequestLevel(string name, int index, bool additive)
+        {
+            s_pendingLevel = name;
+            s_pendingIndex = index;
+            s_pendingAdditive = additive;
+            s_pendingOperation = new AsyncOperation(false);
+            return s_pendingOperation;
+        }
+
+        static void LoadPendingLevel()
+        {
+            if (s_pendingLevel == null) return;
+            string name = s_pendingLevel;
+            int index = s_pendingIndex;
+            bool additive = s_pendingAdditive;
+            AsyncOperation op = s_pendingOperation;
+            s_pendingLevel = null;
+            if (!additive)
+            {
+                Registry.DestroyScene();
+                Application.s_loadedLevelName = name;
+                Application.s_loadedLevel = index;
+                Time.levelLoadTime = Time.time;
+            }
+            SceneLoader?.Invoke(name);
+            op.m_done = true;
+            Broadcast("OnLevelWasLoaded", index);
+        }
+    }
+}

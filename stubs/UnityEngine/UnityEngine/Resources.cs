@@ -1,0 +1,107 @@
+// Stand-in for Unity's player: UnityEngine.Resources. Load reads Assets/Resources/<path>.* below
+// the current directory, or below env UNITY_RESOURCES_ROOT when set (that folder is the
+// Resources folder itself). A file found is a TextAsset (or, asked as a texture, a Texture2D
+// read from it); anything not there is a blank placeholder of the asked type (a prefab: a blank
+// GameObject whose children and components appear as they are asked for).
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
+
+        static string Root
+        {
+            get
+            {
+                string root = Environment.GetEnvironmentVariable("UNITY_RESOURCES_ROOT");
+                return string.IsNullOrEmpty(root) ? Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Resources") : root;
+            }
+        }
+
+        static string FindFile(string path)
+        {
+            string full = Path.Combine(Root, path.Replace('\\', '/'));
+            string dir = Path.GetDirectoryName(full);
+            if (!Directory.Exists(dir)) return null;
+            string stem = Path.GetFileName(full);
+            foreach (string f in Directory.GetFiles(dir, stem + ".*"))
+                if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
+            return File.Exists(full) ? full : null;
+        }
+
+        public static Object Load(string path) => Load(path, typeof(Object));
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (path == null) return null;
+            string key = systemTypeInstance.FullName + "|" + path;
+            if (s_loaded.TryGetValue(key, out Object cached) && cached != null) return cached;
+            string name = Path.GetFileName(path);
+            string file = FindFile(path);
+            Object asset;
+            if (file != null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)))
+                asset = new TextAsset(name, File.ReadAllBytes(file));
+            else if (file != null && (systemTypeInstance == typeof(Texture2D) || systemTypeInstance == typeof(Texture)))
+            {
+                Texture2D tex = new Texture2D(2, 2) { name = name };
+                tex.LoadImage(File.ReadAllBytes(file));
+                asset = tex;
+            }
+            else asset = Placeholder(name, systemTypeInstance);
+            if (asset != null) s_loaded[key] = asset;
+            return asset;
+        }
+
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+
+        // A blank object of the asked type, marked as made up by the stand-in.
+        static Object Placeholder(string name, Type type)
+        {
+            Object asset;
+            if (type == typeof(Object) || type == typeof(GameObject))
+            {
+                GameObject go = new GameObject(name, true);
+                go.m_placeholder = true;
+                go.m_transform.m_placeholder = true;
+                asset = go;
+            }
+            else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                GameObject go = new GameObject(name, true);
+                go.m_placeholder = true;
+                go.m_transform.m_placeholder = true;
+                return go.GetComponent(type);
+            }
+            else if (type == typeof(Texture2D) || type == typeof(Texture)) asset = new Texture2D(2, 2);
+            else if (type == typeof(Material)) asset = new Material(Shader.Find("Diffuse"));
+            else if (type == typeof(Shader)) return Shader.Find(name);
+            else if (type == typeof(TextAsset)) return null;
+            else
+            {
+                try { asset = (Object)Activator.CreateInstance(type, true); }
+                catch (MissingMethodException) { return null; }
+            }
+            asset.name = name;
+            asset.m_placeholder = true;
+            return asset;
+        }
+
+        public static Object[] FindObjectsOfTypeAll(Type type) => Registry.LiveObjectsOfType(type, true).ToArray();
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            GC.Collect();
+            return new AsyncOperation(true);
+        }
+
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            foreach (KeyValuePair<string, Object> e in new List<KeyValuePair<string, Object>>(s_loaded))
+                if (ReferenceEquals(e.Value, assetToUnload)) s_loaded.Remove(e.Key);
+        }
+    }
+}
