@@ -92,7 +92,7 @@ public class ArcherNpc : BaseNPC
     public override void ConfigureAnimations()
     {
         _animState.wrapMode = WrapMode.Loop;
-        _animState[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / LAND_MULTIPLE * (IsSlowFrezzed() ? SLOW_SPEED_RATIO : 1);
+        _animState[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / LAND_MULTIPLE * (IsSlowed() ? SLOW_SPEED_RATIO : 1);
 
         _animState[HIT_ANI].layer = (int)AnimLayer.Hit;
         _animState[HIT_ANI].blendMode = AnimationBlendMode.Additive;
@@ -193,9 +193,9 @@ public class ArcherNpc : BaseNPC
             {
                 if (!_soundList[FirstAttackSoundIndex].isPlaying)
                 {
-                    if (!IsStunFrezzed() &&
-                        !IsUnderWaterFrezzed() &&
-                        !IsSheepFrozed())
+                    if (!IsStunned() &&
+                        !IsFrozen() &&
+                        !HasSheepBuff())
                         PlaySound(FirstAttackSoundIndex);
                 }
             }
@@ -203,16 +203,16 @@ public class ArcherNpc : BaseNPC
             {
                 if (!_soundList[SecondAttackSoundIndex].isPlaying)
                 {
-                    if (!IsStunFrezzed() &&
-                        !IsUnderWaterFrezzed() &&
-                        !IsSheepFrozed())
+                    if (!IsStunned() &&
+                        !IsFrozen() &&
+                        !HasSheepBuff())
                         PlaySound(SecondAttackSoundIndex);
                 }
             }
         }
         else if (currentState == DIE_STATE)
         {
-            if (!IsUnderWaterFrezzed())
+            if (!IsFrozen())
             {
                 if (_notDieDramatically) DIE_ANI = "NPC_10Die_2";
                 bool isPlaySucceed = _animState.Play(DIE_ANI);
@@ -242,10 +242,10 @@ public class ArcherNpc : BaseNPC
         }
         else if (currentState == RUN_STATE)
         {
-            RetreatUpdate();
+            UpdateRetreat();
             MoveTowardTarget();
-            if (!IsBlindFrezzed() &&
-                !IsSheepFrozed())
+            if (!IsBlinded() &&
+                !HasSheepBuff())
             {
                 // Close range wins over long range; a shot is only tried when the target is not
                 // yet close.
@@ -394,7 +394,7 @@ public class ArcherNpc : BaseNPC
 
     protected virtual void MoveTowardTarget()
     {
-        if (IsIceFrezzed()) return;
+        if (IsFrozen()) return;
         Vector3 targetPosition = _npcTransform.position;
         if (IsTargetPlayer())
         {
@@ -404,11 +404,11 @@ public class ArcherNpc : BaseNPC
         {
             targetPosition = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
-        if (IsSheepFrozed())
+        if (HasSheepBuff())
         {
             targetPosition = _npcTransform.position + _sheepPosition;
         }
-        else if (IsBlindFrezzed())
+        else if (IsBlinded())
         {
             targetPosition = _npcTransform.position + _blindPosition;
         }

@@ -216,7 +216,7 @@ public class ArcherNpc2 : BaseNPC
                     {
                         if (IsBusy() == false && HasSheepBuff() == false)
                         {
-                            _playSoundEffect(RushSoundIndex);
+                            PlaySound(RushSoundIndex);
                         }
                     }
                 }
@@ -231,7 +231,7 @@ public class ArcherNpc2 : BaseNPC
                     {
                         if (IsBusy() == false && HasSheepBuff() == false)
                         {
-                            _playSoundEffect(ShortRangeSoundIndex);
+                            PlaySound(ShortRangeSoundIndex);
                         }
                     }
                 }
@@ -264,7 +264,7 @@ public class ArcherNpc2 : BaseNPC
             // full interval.
             if (_currentStateTimeLeft == STATE_TIME_INTERVAL[NOT_BORN])
             {
-                _playSoundEffect(BORN);
+                PlaySound(BORN);
             }
 
             _currentStateTimeLeft -= Time.deltaTime;
@@ -398,7 +398,7 @@ public class ArcherNpc2 : BaseNPC
 				//sound
 				if(_soundList[HIT].isPlaying == false)
 				{
-					_playSoundEffect(HIT);
+					PlaySound(HIT);
 				}
 			}	
 			
@@ -702,9 +702,9 @@ public class ArcherNpc2 : BaseNPC
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), SHORT_RANGE_ATTACK_VALUE, IsPlayer(), true, RETREAT_DISTANCE, Mathf.Atan2(kPos.z - _npcTransform.position.z, kPos.x - _npcTransform.position.x), 0, 0, 0, 0, 0, 1));
 	}
 
-	public override void ScaleAttack(float stageRatio, float attackRatio)
+	public override void ScaleAttackPower(float stageRatio, float attackRatio)
 	{
-		base.ScaleAttack(stageRatio, attackRatio);
+		base.ScaleAttackPower(stageRatio, attackRatio);
 		SHORT_RANGE_ATTACK_VALUE *= attackRatio;
         // ArrowPower is static, so this scaling applies to every archer and builds up with each
         // call.

@@ -29,7 +29,7 @@ public class BackButton : SimpleRectButtonBase {
 
     public override void PlayClickSound() {                                                                                            //function for button play press sound
         if (GameObject.FindWithTag("MainMenuTab"))
-            ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().playSoundEffect(AudioData.ReservedIdB);
+            ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
     public virtual void DestroyButton() {                                                                                              //destory the back button
         // The object held in _transform is destroyed, not the component itself.

@@ -122,7 +122,7 @@ public class BanelingCallerNpc : BaseNPCG
 			// are also skipped while the sheep or blind condition holds.
 			if(_isLocal)
 			{
-				__nff86c77e8ead00caf9bc3d3d();
+				UpdateRetreat();
 				UpdateMoveTarget();
 				
 				if (!__n94190f0fcbf8b25e62422658() && !__n653b3bb3e18ef84d5b1e8ff9())
@@ -135,7 +135,7 @@ public class BanelingCallerNpc : BaseNPCG
 		else
 		if(_currentState == hjn)
 		{
-			__nddab094fcd1ca5f66239f6c3();
+			UpdateDie();
 			
 			_currentStateTimeLeft -= Time.deltaTime;
 			// Starts the death flash once the remaining time falls to NPCData.ShadowTotalBlur. The

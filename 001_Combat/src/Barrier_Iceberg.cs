@@ -40,7 +40,7 @@ public class Barrier_Iceberg : BaseBarrier
 
         // Drawn in the particle render queue so the ice sorts with effects, not with level
         // geometry.
-        MonoBasicLevel.levelManager.GetStaticObjectManager().SetGameObjectRenderQueue( _icebergTrans.gameObject, ParticleData.ParticleRenderQueue );
+        MonoBasicLevel.levelManager.GetParticleManager().SetRenderQueue( _icebergTrans.gameObject, ParticleData.ParticleRenderQueue );
 
         _leftTime = lifeTime;
         _dieFlasher = new Flasher( _icebergTrans.Find("Iceberg").renderer,
@@ -60,7 +60,7 @@ public class Barrier_Iceberg : BaseBarrier
         if ( _leftTime < 0.6f && !_dieFlasher.IsFlashing() )
         {
             _dieFlasher.Start( NPCData.ShadowSampleCount );
-            MonoBasicLevel.levelManager.GetStaticObjectManager().SetGameObjectActive( _icebergTrans.gameObject, false );
+            MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible( _icebergTrans.gameObject, false );
         }
 
         // Kill only marks the barrier; the owner is expected to see IsDestroyed and call Release.

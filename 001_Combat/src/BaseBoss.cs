@@ -338,7 +338,7 @@ public class BaseBoss : BaseNPC
             ShowKillReward(killedByPlayer);
         }
         ReportDeath();
-        MonoBasicLevel.levelManager.GetLevelScorer().AddExp(GetKillExp(), expFlag);
+        MonoBasicLevel.levelManager.GetLevelScorer().AddLocalKill(GetKillExp(), expFlag);
     }
 
     protected virtual void UpdateSpecialBehavior()
@@ -451,7 +451,7 @@ public class BaseBoss : BaseNPC
             return;
         Vector3 targetPosition = _bossMoveTargetPosition;
         // Sheep and blind effects override the target with an offset from the current position.
-        if (IsSheep ())
+        if (HasSheepBuff ())
             targetPosition = _npcTransform.position + _sheepPosition;
         else
             if (IsBlinded ())

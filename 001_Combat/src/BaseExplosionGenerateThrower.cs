@@ -479,7 +479,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		_attackUpParticleView.transform.localPosition = Vector3.zero;
 
 		//パーティクルシステムの場合はエフェクトレンダラーに設定しましょう
-		MonoBasicLevel.levelManager.GetParticleManager().SetEffectRenderLayer(_attackUpParticleView,ParticleData.RENDER_QUEUE_PRIORITY_UPPER);
+		MonoBasicLevel.levelManager.GetParticleManager().SetRenderQueue(_attackUpParticleView,ParticleData.RENDER_QUEUE_PRIORITY_UPPER);
 	}
 
 }

@@ -163,7 +163,7 @@ public class BaseFlyNPC : BaseNPCG
                 // Animation speed scales with move speed. For example, a max normal speed of 10
                 // and a move speed of 5 give 2, and this is further multiplied by SLOW_FACTOR
                 // while slowed.
-                _npcAnimator.speed=((float)((MAX_NORMAL_MOVE_SPEED / _moveSpeed) * ((!(_IsSlowedDown()) ? 1 : SLOW_FACTOR))));
+                _npcAnimator.speed=((float)((MAX_NORMAL_MOVE_SPEED / _moveSpeed) * ((!(IsSlowed()) ? 1 : SLOW_FACTOR))));
                 _npcAnimator.SetInteger("State", BaseNPC.STATE_RUN);
             }
             if(_currentState!=STATE_DIE)
@@ -224,7 +224,7 @@ public class BaseFlyNPC : BaseNPCG
             // full interval; the decrement below makes this test false from then on.
             if(_currentStateTimeLeft==((float)(STATE_TIME_INTERVAL[STATE_BORN])))
             {
-                _PlayNPCSoundBySoundID(BaseNPC.SOUND_ID_BORN);
+                PlaySound(BaseNPC.SOUND_ID_BORN);
             }
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             if(!(_currentStateTimeLeft > 0))
@@ -238,7 +238,7 @@ public class BaseFlyNPC : BaseNPCG
             _attackCDTimeLeft -= UnityEngine.Time.deltaTime;
             _AdvanceBuff();
             UpdateMovement();
-            if(!(_IsBlinded()) && !(_IsSheeped()))
+            if(!(IsBlinded()) && !(HasSheepBuff()))
             {
                 // Attacks start only once the cooldown has gone negative, and never while blinded
                 // or sheeped.
@@ -266,7 +266,7 @@ public class BaseFlyNPC : BaseNPCG
         }
         else if(valState==STATE_DIE)
         {
-            _UpdateNPCDie();
+            UpdateDie();
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             // Once the remaining die time falls to NPCData.ShadowTotalBlur or below, the sprite
             // flash is ramped up until it is maxed.
@@ -294,11 +294,11 @@ public class BaseFlyNPC : BaseNPCG
             return;
         }
         Vector3 posTarget=_npcTransform.position;
-        if(_HasAttackTarget())
+        if(HasAttackTarget())
         {
             posTarget=_attackTarget.GetPosition();
         }
-        else if(_ShouldTargetPlayer())
+        else if(IsTargetPlayer())
         {
             posTarget=MonoBasicLevel.levelManager.GetPlayer().GetPosition();
         }
@@ -330,7 +330,7 @@ public class BaseFlyNPC : BaseNPCG
         {
             posMove.x -= MOVE_MIN_RADIUS;
         }
-        if(_IsSheeped())
+        if(HasSheepBuff())
         {
             // A sheeped unit ignores the circling target and moves by its sheep offset with plain
             // movement, without separation or the block check.
@@ -339,7 +339,7 @@ public class BaseFlyNPC : BaseNPCG
         }
         else
         {
-            if(_IsBlinded())
+            if(IsBlinded())
             {
                 posMove=_npcTransform.position + _blindPosition;
             }

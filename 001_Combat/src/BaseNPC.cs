@@ -114,6 +114,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     [NonSerialized] public static int CONTINUES_FLY_TEXT_DISTANCE = 20;
     [NonSerialized] public static float HP_BAR_WIDTH = 100f;
     [NonSerialized] public static float HP_RATIO = 1f;
+    [NonSerialized] public static int BORN_RENDER_QUEUE = 3100;
 
     // Knockback taken: STRONG_RETREAT_RATIO times HARD_SKIN_RETREAT_RATIO of the pushed distance.
     [NonSerialized] public static float HARD_SKIN_RETREAT_RATIO = 0.8f;
@@ -453,8 +454,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _npcTransform.position = pos;
     }
 
-    public virtual void RetreatUpdate() { UpdateRetreat(); }
-    public virtual void __nff86c77e8ead00caf9bc3d3d() { UpdateRetreat(); }
 
     public virtual void ResetRetreat()
     {
@@ -495,7 +494,23 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     protected virtual bool IsInEvasion() { return _inTeleport; }
     protected virtual void UpdateEvasion() { _inTeleport = false; }
     protected virtual void ApplyBuffEffect() { _buffManager.ActivateAllBuffs(); }
-    protected virtual void UpdateDie() { _speedX = 0; _speedZ = 0; }
+    /// <summary>A dying NPC stops walking but still slides out the knockback of the last hit.</summary>
+    protected virtual void UpdateDie()
+    {
+        _speedX = 0;
+        _speedZ = 0;
+        UpdateRetreat();
+    }
+
+    /// <summary>
+    /// The born phase starts: the born particle plays and the body draws above it until the
+    /// subclass restores its render queue when the phase ends.
+    /// </summary>
+    protected virtual void PlayBornEffect()
+    {
+        MonoBasicLevel.levelManager.GetParticleManager().AddBornEffect(_npcTransform.position, false);
+        ((Renderer)_npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue = BORN_RENDER_QUEUE;
+    }
     public virtual void OnDeathEnd() { _toBeDestroyed = true; }
     public virtual int GetBossTypeId() { return 0; }
 
@@ -533,7 +548,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         }
     }
 
-    public virtual void __n3c274a8322731c85c4d7f7d3() { AttackUpdate(); }
 
     public virtual void StopAttack()
     {
@@ -566,8 +580,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         if (hpMultiples > 0) _HP = HitPoints = new BoundedResource(_HP.GetMax() * hpMultiples, true);
         if (attackMultiples > 0) _attackValue *= attackMultiples;
     }
-
-    public virtual void ScaleAttack(float hpMultiples, float attackMultiples) { ScaleAttackPower(hpMultiples, attackMultiples); }
 
     public virtual float GetAttackUpRatio() { return FIGHT_POWER_UP_RATIO; }
     public virtual float GetBuffAttackUpRatio() { return FIGHT_POWER_UP_RATIO - WEAK_RATIO; }
@@ -611,8 +623,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         return true;
     }
 
-    public virtual bool hitObject(BasicPlayer player, AttackData data) { return IsValid(player, data); }
-    public virtual bool IsValid(BasicPlayer player, AttackData data) { return IsValid((IAttackerUnit)player, data); }
 
     /// <summary>Death: the die state starts, the face and sound show it, loot drops.</summary>
     protected virtual void HandleDeath(bool killedByPlayer, bool expFlag)
@@ -707,17 +717,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     /// <summary>Frozen, rooted or stunned: the NPC may not move or attack.</summary>
     public virtual bool IsDisabled() { return IsFrozen() || IsImmobilized() || IsStunned(); }
     public virtual bool IsColdOrSheep() { return IsFrozen() || HasSheepBuff(); }
-    public virtual bool IsSheep() { return HasSheepBuff(); }
-    public virtual bool IsSheepFrozed() { return HasSheepBuff(); }
-    public virtual bool IsBlindFrezzed() { return IsBlinded(); }
-    public virtual bool IsSlowFrezzed() { return IsSlowed(); }
-    public virtual bool IsIceFrezzed() { return IsFrozen(); }
-    public virtual bool IsStunFrezzed() { return IsStunned(); }
-    public virtual bool IsUnderWaterFrezzed() { return IsFrozen(); }
-    public virtual bool IsMovementLocked() { return IsDisabled(); }
-    public virtual bool IsMoveLocked() { return IsDisabled(); }
-    public virtual bool IsImmobile() { return IsDisabled(); }
-    public virtual bool IsActionLocked() { return IsDisabled() || HasSheepBuff(); }
     public virtual bool IsAnimationPaused() { return IsColdOrSheep() || IsStunned(); }
     public virtual bool IsBusy() { return _currentState != DIE_STATE && _currentState != BORN_STATE; }
     public virtual bool IsCurrentVanishing() { return _toBeDestroyed; }
@@ -749,7 +748,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual Transform GetTransform() { return _npcTransform; }
     public virtual int GetElementID() { return _runtimeID; }
     public virtual int GetNpcType() { return _typeID; }
-    public virtual int GetNPCType() { return _typeID; }
     public virtual int GetNPCID() { return _typeID; }
     public virtual int __n5ed9f33e4b004682e03bed14() { return _typeID; }
     public virtual int GetClass() { return _typeID; }

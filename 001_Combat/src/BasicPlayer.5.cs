@@ -462,13 +462,13 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				if (this._revivePlay && this._reviveActLeftTime > 0)
 				{
 					this._reviveActLeftTime -= Time.deltaTime;
-					if (this._reviveActLeftTime <= HalfThreshold && !RuntimeServices.EqualityOperator(this._revivePossiveSkill, null) && !this._revivePossiveSkill.IsEffectPlaying())
+					if (this._reviveActLeftTime <= HalfThreshold && !RuntimeServices.EqualityOperator(this._revivePossiveSkill, null) && !this._revivePossiveSkill.IsActed())
 					{
-						this._revivePossiveSkill.PlayEffect();
+						this._revivePossiveSkill.ActivateRevive();
 					}
 					if (this._reviveActLeftTime <= 0 && !RuntimeServices.EqualityOperator(this._revivePossiveSkill, null))
 					{
-						this._revivePossiveSkill.Finish();
+						this._revivePossiveSkill.ResetActed();
 						this._revivePlay = false;
 						this.Revive();
 					}
@@ -497,7 +497,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		this._buffManager.UpdateBuffs();
 		if (!RuntimeServices.EqualityOperator(this._furyPossiveSkill, null))
 		{
-			this._furyPossiveSkill.Update();
+			this._furyPossiveSkill.UpdateFury();
 		}
 		if (!RuntimeServices.EqualityOperator(this._unTouchPossiveSkill, null))
 		{
@@ -513,7 +513,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		if (!RuntimeServices.EqualityOperator(this._MTPossiveSkill, null))
 		{
-			this._MTPossiveSkill.Update();
+			this._MTPossiveSkill.UpdateMT();
 		}
 		if (!RuntimeServices.EqualityOperator(this._MTPossiveSkill, null) && !MonoBasicLevel.levelManager.IsCutsceneState() && !this._MTPossiveSkill.IsActive())
 		{
@@ -525,7 +525,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		if (!RuntimeServices.EqualityOperator(this._revivePossiveSkill, null))
 		{
-			this._revivePossiveSkill.Update();
+			this._revivePossiveSkill.UpdateRevive();
 		}
 		if (!RuntimeServices.EqualityOperator(this._wingmanPossiveSkill, null))
 		{
@@ -533,11 +533,11 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		if (!RuntimeServices.EqualityOperator(this._blackHoleStackPossiveSkill, null))
 		{
-			this._blackHoleStackPossiveSkill.Update();
+			this._blackHoleStackPossiveSkill.UpdateBuff();
 		}
 		if (!RuntimeServices.EqualityOperator(this._attackUpBuffPossiveSkill, null))
 		{
-			this._attackUpBuffPossiveSkill.Update();
+			this._attackUpBuffPossiveSkill.UpdateBuffs();
 		}
 		if (this.BEHIT_HPR_VALUE.value > 0 && this._behitRegenCD > 0)
 		{

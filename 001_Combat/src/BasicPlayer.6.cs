@@ -790,7 +790,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual void TriggerUntouchSkill(){
 		
 		if (_unTouchPossiveSkill != null){
-			_unTouchPossiveSkill.Update();
+			_unTouchPossiveSkill.Trigger();
 		}
 		else{
 			TheTalkingDataPlugin.ReportWarning(MoleExceptions.NULL_REFERENCE_WARNING);
@@ -800,7 +800,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual void TriggerSwordSwirlSkill(){
 		
 		if (_swordSwirlPossiveSkill != null){
-			_swordSwirlPossiveSkill.GetCurrentRole();
+			_swordSwirlPossiveSkill.Trigger();
 		}
 		else{
 			TheTalkingDataPlugin.ReportWarning(MoleExceptions.NULL_REFERENCE_WARNING);
@@ -810,7 +810,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual void ActivateMassTeleportPossiveSkill(){
 		
 		if (_MTPossiveSkill != null){
-			_MTPossiveSkill.GetCurrentRole();
+			_MTPossiveSkill.ActivateMT();
 		}
 		else{
 			TheTalkingDataPlugin.ReportWarning(MoleExceptions.NULL_REFERENCE_WARNING);

@@ -373,7 +373,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		if(triggerPower != 0)
 		{
 			_currentWeaponState.GetHurt();
-			if(_sneakPossiveSkill != null && _canMove)_sneakPossiveSkill.UnInteract();
+			if(_sneakPossiveSkill != null && _canMove)_sneakPossiveSkill.ResetState();
 			_hasBeenHit = true;
 			_beHitTimes++;
 		}

@@ -18,7 +18,7 @@ public class ChatButton : SimpleRectButtonBase
     {
             if (GameObject.FindWithTag("MainMenuTab"))
                 ((GameObject.FindWithTag("MainMenuTab").GetComponent(typeof (MonoMainMenuTab))) as MonoMainMenuTab)
-                    .GetUIAudioManager().__n7cb7c4547cf2653590d7a9ac(AudioData.ReservedIdB);
+                    .GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
     public override void ApplyTransparentShader()

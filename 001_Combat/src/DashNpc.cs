@@ -279,7 +279,7 @@ public class DashNpc : BaseNPC
 		}
 		else if (currentState == STATE_DIE)
 		{
-			UpdateDeath();
+			UpdateDie();
 			
 			// ani
 			_currentStateTimeLeft -= Time.deltaTime;

@@ -21,6 +21,6 @@ public class ErrorDialogOkButton : SimpleRectButtonBase {
     
     public override void PlayClickSound() {                                                                                            //function of when button pressed
         if (GameObject.FindWithTag("MainMenuTab"))
-            ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().playSoundEffect(AudioData.ReservedIdB);
+            ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 }

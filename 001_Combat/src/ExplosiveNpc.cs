@@ -237,7 +237,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
 				_actParticleEmitter.emit = false;
 			}
             
-            UpdateDying();
+            UpdateDie();
         
             _currentStateTimeLeft -= Time.deltaTime;
             // The die flasher starts once the remaining death time falls to

@@ -38,7 +38,7 @@ public class FightButton : SimpleRectButtonBase
 	{
 		if (GameObject.FindWithTag("MainMenuTab"))
 		{
-			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().__n7cb7c4547cf2653590d7a9ac(AudioData.ReservedIdB);
+			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 		}
 	}
 

@@ -20,7 +20,7 @@ public class GeneralArrowFunctionButton : SimpleRectButtonBase {
     
     public override void PlayClickSound() {                                                            //function for button play press sound
         if (GameObject.FindWithTag("MainMenuTab"))
-            ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().playSoundEffect(AudioData.ReservedIdB);
+            ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
     
     public override void ApplyTransparentShader() {                                                          //switch the button to the unlit shader

@@ -197,7 +197,7 @@ public class JetAttackNPC : BaseFlyNPC
 			// interval, before the first subtraction. A state entered with any other time left
 			// stays silent.
 			if(_currentStateTimeLeft==STATE_TIME_INTERVAL[AttackReadyState])
-				playSound(ATTACK_READY_SOUND_ID);
+				PlaySound(ATTACK_READY_SOUND_ID);
 			_currentStateTimeLeft-=Time.deltaTime;
 			if(_currentStateTimeLeft<=0)
 			{
@@ -212,7 +212,7 @@ public class JetAttackNPC : BaseFlyNPC
 			_farAttackCDTimeLeft-=Time.deltaTime;
 			rotateToAttack();
 			UpdateMovement();
-			if(!isHurtState()&&!isStunned())
+			if(!isHurtState()&&!IsStunned())
 			{
 				// When both attacks are ready, the near attack is tested first and wins.
 				if(CanNearAttack()&&_nearAttackCDTimeLeft<0)
@@ -247,7 +247,7 @@ public class JetAttackNPC : BaseFlyNPC
 		//死亡状态
 		else if(state==DieState)
 		{
-			updateDieMotion();
+			UpdateDie();
 			_currentStateTimeLeft-=Time.deltaTime;
 			// The death flash starts once, when the remaining time drops to ShadowTotalBlur. The
 			// isFlashing check stops it restarting each frame.
@@ -263,7 +263,7 @@ public class JetAttackNPC : BaseFlyNPC
 	{
 		// With no valid target the attack neither arms nor counts down, while the state timer in
 		// UpdateState keeps running.
-		if(!isValidAttackTarget())
+		if(!HasAttackTarget())
 			return;
 
 		Vector3 targetPosition=_attackTarget.GetPosition();
@@ -295,7 +295,7 @@ public class JetAttackNPC : BaseFlyNPC
 					// attack sounds index the list directly.
 					if(MoveSoundIndex<_soundList.Count)
 						if(!_soundList[MoveSoundIndex].isPlaying)
-							playSound(MoveSoundIndex);
+							PlaySound(MoveSoundIndex);
 				}
 			}
 			return;
@@ -341,12 +341,12 @@ public class JetAttackNPC : BaseFlyNPC
 			this,NEAR_ATTACK_DAMAGE_Z_RANGE/Z_COEFFICIENT,NEAR_ATTACK_DAMAGE_X_RANGE,enemyDir,_interactTypeList);
 
 		if(!_soundList[NearAttackSoundIndex].isPlaying)
-			playSound(NearAttackSoundIndex);
+			PlaySound(NearAttackSoundIndex);
 	}
 
 	protected virtual bool CanNearAttack()
 	{
-		if(!isValidAttackTarget())           return false;
+		if(!HasAttackTarget())           return false;
 		if(IsOutOfBounds())                  return false;
 
 		float deltaX=Mathf.Abs(_attackTarget.GetPosition().x-_npcTransform.position.x);
@@ -373,12 +373,12 @@ public class JetAttackNPC : BaseFlyNPC
 			startPos,isFlipX());
 
 		if(!_soundList[FarAttackSoundIndex].isPlaying)
-			playSound(FarAttackSoundIndex);
+			PlaySound(FarAttackSoundIndex);
 	}
 
 	protected virtual bool CanFarAttack()
 	{
-		if(!isValidAttackTarget())   return false;
+		if(!HasAttackTarget())   return false;
 		if(IsOutOfBounds())          return false;
 
 		float deltaX=Mathf.Abs(_attackTarget.GetPosition().x-_npcTransform.position.x);

@@ -30,6 +30,12 @@ public class LevelFinishPacket : BaseNormalPacket
 	[NonSerialized]
 	public static byte MaxChallengeCount = 10;
 
+	/// <summary>
+	/// No rank yet; the star ranks follow from FirstStarIndex.
+	/// </summary>
+	[NonSerialized]
+	public static int mLevelFinishPacketNone = 0;
+
 	[NonSerialized]
 	public static int FirstStarIndex = 1;
 

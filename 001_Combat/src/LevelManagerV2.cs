@@ -1323,7 +1323,7 @@ public class LevelManagerV2 : System.Object
 	public virtual System.Collections.Generic.List<Combat.IAttackerUnit> GetAllObjects()
 	{
 		System.Collections.Generic.List<Combat.IAttackerUnit> result = new System.Collections.Generic.List<Combat.IAttackerUnit>();
-		System.Collections.Generic.List<Combat.IAttackerUnit> staticObjects = _staticObjectManager.GetBarriersAndContainers();
+		System.Collections.Generic.List<BaseStaticObject> staticObjects = _staticObjectManager.GetBarriersAndContainers();
 		System.Collections.Generic.List<Combat.IAttackerUnit> dynamicObjects = _dynamicObjectManager.CreateEmptyTargetList();
 		int index = 0;
 		for (index = 0; (index < staticObjects.Count); index++)

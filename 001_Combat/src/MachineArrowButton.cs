@@ -45,7 +45,7 @@ public class MachineArrowButton : SimpleRectButtonBase
                 mainMenu = GameObject.FindWithTag( "MainMenuTab" );
             MonoMainMenuTab
                 mainTab = (MonoMainMenuTab)mainMenu.GetComponent( typeof( MonoMainMenuTab ) );
-            mainTab.GetUIAudioManager().PlayUIAudio( AudioData.ReservedIdB );
+            mainTab.GetUIAudioManager().PlaySound( AudioData.ReservedIdB );
         }
     }
 

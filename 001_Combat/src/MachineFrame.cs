@@ -181,7 +181,7 @@ public class MachineFrame
                                     mainMenu = GameObject.FindWithTag( "MainMenuTab" );
                                 MonoMainMenuTab
                                     mainTab = (MonoMainMenuTab)mainMenu.GetComponent( typeof( MonoMainMenuTab ) );
-                                mainTab.GetUIAudioManager().PlayUIAudio( AudioData.ReservedIdB );
+                                mainTab.GetUIAudioManager().PlaySound( AudioData.ReservedIdB );
                             }
                         }
                         break;

@@ -18,7 +18,7 @@ public class MapTab : SingleTabBase {
 	/// </summary>
 	protected override void OnShow() {
 		if (GameObject.FindWithTag("MainMenuTab")) {
-			(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().setClickSound(AudioData.ReservedIdB);
+			(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 		}
 		if (GameObject.FindWithTag("WebViewNotice")) {
 			Object.Destroy(GameObject.FindWithTag("WebViewNotice"));

@@ -38,7 +38,7 @@ public class MeleeNpc : BaseNPC
         // Run animation speed follows movement speed and is scaled down while slowed, so feet stay
         // in step with ground speed. Only set here, so it changes only when ConfigureAnimations
         // runs again.
-        _animState[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / LAND_MULTIPLE * (IsSlowFrezzed() ? SLOW_SPEED_RATIO : 1);
+        _animState[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / LAND_MULTIPLE * (IsSlowed() ? SLOW_SPEED_RATIO : 1);
 
         _animState[HIT_ANI].layer = (int)AnimLayer.Hit;
         // Hit is additive on its own layer so the flinch plays over run or attack without
@@ -112,7 +112,7 @@ public class MeleeNpc : BaseNPC
         }
         else if (currentState == DIE_STATE)
         {
-            if (!IsUnderWaterFrezzed())
+            if (!IsFrozen())
             {
                 // Swaps the die clip for the non-dramatic variant; the field stays changed for the
                 // rest of this NPC's life.
@@ -146,11 +146,11 @@ public class MeleeNpc : BaseNPC
         }
         else if (currentState == RUN_STATE)
         {
-            RetreatUpdate();
+            UpdateRetreat();
             MoveTowardTarget();
             // Blinded or sheep-transformed NPCs keep walking but may not start an attack.
-            if (!IsBlindFrezzed() &&
-                !IsSheepFrozed())
+            if (!IsBlinded() &&
+                !HasSheepBuff())
             {
                 if (CanStartAttack())
                 {
@@ -184,7 +184,7 @@ public class MeleeNpc : BaseNPC
     }
     protected virtual void MoveTowardTarget()
     {
-        if (IsIceFrezzed()) return;
+        if (IsFrozen()) return;
         Vector3 targetPosition = _npcTransform.position;
         if (IsTargetPlayer())
         {
@@ -196,11 +196,11 @@ public class MeleeNpc : BaseNPC
         }
         // Sheep and blind override the chosen target with a fixed offset from the NPC's own
         // position, so they wander instead of chasing.
-        if (IsSheepFrozed())
+        if (HasSheepBuff())
         {
             targetPosition = _npcTransform.position + _sheepPosition;
         }
-        else if (IsBlindFrezzed())
+        else if (IsBlinded())
         {
             targetPosition = _npcTransform.position + _blindPosition;
         }
@@ -226,7 +226,7 @@ public class MeleeNpc : BaseNPC
         retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNPCID())));
         if (_currentState != DIE_STATE)
         {
-            // Any knockback cancels an attack and returns to running, so RetreatUpdate can apply
+            // Any knockback cancels an attack and returns to running, so UpdateRetreat can apply
             // the accumulated push.
             _currentState = RUN_STATE;
             if (_inCurrentAttack == true)

@@ -188,7 +188,7 @@ public class MeleeNpc2 : BaseNPC
 		else
 			if (state == BaseNPC.hjl)
 			{
-				this.__nff86c77e8ead00caf9bc3d3d();
+				this.UpdateRetreat();
 				
 				this.ChaseTarget();
 				
@@ -209,7 +209,7 @@ public class MeleeNpc2 : BaseNPC
 			else
 				if (state == BaseNPC.hjm)
 				{
-					this.__n3c274a8322731c85c4d7f7d3();
+					this.AttackUpdate();
 				}
 				else
 					if (state == BaseNPC.hjn)

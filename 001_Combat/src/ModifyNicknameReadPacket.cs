@@ -25,6 +25,16 @@ public class ModifyNicknameReadPacket : BaseNormalPacket
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 
+	/// <summary>
+	/// The result code, then the nickname the server holds.
+	/// </summary>
+	public override void Deserialize(ReadStream stream)
+	{
+		_retcode = stream.Read(_retcode);
+		_strNickName = stream.Read(new DATA_STRING(GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+		_strNickNameStr = ToText(_strNickName);
+	}
+
 	public virtual byte GetRetcode()
 	{
 		return _retcode;

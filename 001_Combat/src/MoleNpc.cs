@@ -174,7 +174,7 @@ public class MoleNpc : BaseNPC
 
         if (currentState == hjl)
         {
-            __nff86c77e8ead00caf9bc3d3d();
+            UpdateRetreat();
             MoveTowardTarget();
             // Attack begins only when neither of these conditions holds and the attack is ready.
             if (!__ne46547bc05b1d4fd1cba7bae())
@@ -194,7 +194,7 @@ public class MoleNpc : BaseNPC
 
         if (currentState == hjm)
         {
-            __n3c274a8322731c85c4d7f7d3();
+            AttackUpdate();
             return;
         }
 

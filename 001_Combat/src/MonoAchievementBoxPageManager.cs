@@ -184,6 +184,6 @@ public class MonoAchievementBoxPageManager : MonoBehaviour
 	private void RestoreScrollPosition()
 	{
 		// Stores the value SetScrollY returns, which may differ from the saved one.
-		ScrollPosition = (int)_scroller.SetScrollY(ScrollPosition);
+		ScrollPosition = (int)_scroller.setPosition(ScrollPosition);
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using Boo.Lang.Runtime;
 using UnityEngine;
+using CompilerGenerated;
 
 /// <summary>
 /// Stamina refill dialog: pay premium coins, or go to the store if there are too few.

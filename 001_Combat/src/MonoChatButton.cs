@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;
+using CompilerGenerated;
 
 /// <summary>
 /// Bottom-left chat button on the map that opens the chat window and shows the last message as a

@@ -274,6 +274,6 @@ public class MonoChatWindow : MonoBehaviour {
         // The sound plays only when an object tagged "MainMenuTab" exists. Otherwise it is
         // silently skipped.
         if (GameObject.FindWithTag("MainMenuTab"))
-            ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().playSoundEffect(AudioData.ReservedIdB);
+            ((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab") as GameObject).GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 }

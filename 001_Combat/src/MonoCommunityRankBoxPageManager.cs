@@ -434,15 +434,15 @@ public class MonoCommunityRankBoxPageManager : MonoBehaviour
 		{
 			// MoveScrollValueTo's return value is stored back, so a clamped offset is what gets
 			// remembered next time.
-			communityRankScrollValue = _scroller.MoveScrollValueTo(communityRankScrollValue);
+			communityRankScrollValue = _scroller.setPosition(communityRankScrollValue);
 		}
 		else if(_rankType == CommunityGeneralLogic.TOTAL_RANK_TYPE)
 		{
-			communityRankCenterScrollValue = _scroller.MoveScrollValueTo(communityRankCenterScrollValue);
+			communityRankCenterScrollValue = _scroller.setPosition(communityRankCenterScrollValue);
 		}
 		else if(_rankType == CommunityGeneralLogic.MEMBER_PROGRESS_TYPE)
 		{
-			friendScrollValue = _scroller.MoveScrollValueTo(friendScrollValue);
+			friendScrollValue = _scroller.setPosition(friendScrollValue);
 		}
 	}
 

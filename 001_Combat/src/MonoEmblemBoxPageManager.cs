@@ -431,7 +431,7 @@ public class MonoEmblemBoxPageManager : MonoBehaviour
 		if (_scanior == FROM_TOP_TO_EMBLEM)
 		{
 			if(_scrollerOffset != 0)
-				_scrollerOffset = _scroller.SetScroller(_scrollerOffset);
+				_scrollerOffset = _scroller.setPosition(_scrollerOffset);
 		}
 		else
 			throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);

@@ -22,7 +22,7 @@ public class EquipmentBoxFullDialogButton : SimpleRectButtonBase {
 	
 	public override void PlayClickSound() {
 		if (GameObject.FindWithTag("MainMenuTab"))
-			((MonoMainMenuTab) GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlayAudioEffect(AudioData.ReservedIdB);
+			((MonoMainMenuTab) GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 	}
 }
 

@@ -387,8 +387,8 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 				{
 					MonoMainMenuTab mainMenuTab = (MonoMainMenuTab) GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab));
 					// For costumes only, one of two sounds is picked at random with equal odds.
-					if (UnityEngine.Random.value < 0.5f) mainMenuTab.GetUIAudioManager().PlayOneShot(AudioData.SoundIndex20);
-					else mainMenuTab.GetUIAudioManager().PlayOneShot(AudioData.POWER_UP);
+					if (UnityEngine.Random.value < 0.5f) mainMenuTab.GetUIAudioManager().PlaySound(AudioData.SoundIndex20);
+					else mainMenuTab.GetUIAudioManager().PlaySound(AudioData.POWER_UP);
 				}
 			}
 			// Each return target is reused if a page of that name already exists, otherwise it is

@@ -103,7 +103,7 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 		
 		_initEquipFrames();
 		if(GameObject.FindWithTag("MainMenuTab"))
-			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().playAudio(AudioData.SoundIndex11);
+			((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.SoundIndex11);
 	}
 	
 	private void _initEquipFrames()

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using CompilerGenerated;
 
 [System.Serializable]
 public class MonoEquipmentEvoUpPageManager : MonoBehaviour

@@ -1,6 +1,7 @@
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
+using CompilerGenerated;
 
 /// <summary>
 /// Result screen shown after an equipment power-up. The static source holds the equipment as it was

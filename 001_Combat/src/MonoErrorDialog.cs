@@ -25,7 +25,7 @@ public class MonoErrorDialog : MonoDialogBase {
         base.Start();
     }
     
-    public override void Init(string errCode, ICallable callBack) {
+    public virtual void Init(string errCode, ICallable callBack) {
         _callBackFunction = callBack;
         // Error codes longer than 16 characters are cut to their first 16 before being put into
         // "#1" of the localized title.

@@ -23,7 +23,7 @@ public class MonoExpandPackDialog : MonoDialogBase {
 		base.Start();
 	}
 	
-	public override void Init(int titleID, int contentID, int pointID, int warnID, int buttonID, ICallable callback, int cancleID, ICallable cancleCallback, bool longWarn) {
+	public virtual void Init(int titleID, int contentID, int pointID, int warnID, int buttonID, ICallable callback, int cancleID, ICallable cancleCallback, bool longWarn) {
 		CommonMenuUIData.SetTextById(transform.Find("TitleText"), titleID, CommonMenuUIData.ColorGrayMedium, true);
 		string content;
 		// A "#1" in the content text is replaced with the current bag capacity.

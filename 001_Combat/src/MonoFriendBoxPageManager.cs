@@ -1020,37 +1020,37 @@ public class MonoFriendBoxPageManager : MonoBehaviour
             // A stored 0 means the top or no saved position, so no move is made. The value is
             // replaced by what the scroller actually reached, which may be clamped.
             if (_curScrollPosYFriendBox != 0)
-                _curScrollPosYFriendBox = _scroller.fixedMoveToTargetPos(_curScrollPosYFriendBox);
+                _curScrollPosYFriendBox = _scroller.setPosition(_curScrollPosYFriendBox);
         }
         else if (_scanior == SEND_MSG_BOX)
         {
             if (_curScrollPosYMessageBox != 0)
-                _curScrollPosYMessageBox = _scroller.fixedMoveToTargetPos(_curScrollPosYMessageBox);
+                _curScrollPosYMessageBox = _scroller.setPosition(_curScrollPosYMessageBox);
         }
         else if (_scanior == CHOOSE_FIGHT_FRIEND_BOX)
         {
             if (_curScrollPosYFightBox != 0)
-                _curScrollPosYFightBox = _scroller.fixedMoveToTargetPos(_curScrollPosYFightBox);
+                _curScrollPosYFightBox = _scroller.setPosition(_curScrollPosYFightBox);
         }
         else if (_scanior == PVP_FRIEND_VIEW_BOX)
         {
             if (_curScrollPosYPvPFriendBox != 0)
-                _curScrollPosYPvPFriendBox = _scroller.fixedMoveToTargetPos(_curScrollPosYPvPFriendBox);
+                _curScrollPosYPvPFriendBox = _scroller.setPosition(_curScrollPosYPvPFriendBox);
         }
         else if (_scanior == PVP_COMMUNITY_VIEW_BOX)
         {
             if (_curScrollPosYPvPCommunityBox != 0)
-                _curScrollPosYPvPCommunityBox = _scroller.fixedMoveToTargetPos(_curScrollPosYPvPCommunityBox);
+                _curScrollPosYPvPCommunityBox = _scroller.setPosition(_curScrollPosYPvPCommunityBox);
         }
         else if (_scanior == CHOOSE_FIGHT_COMMUNITY_BOX)
         {
             if (_curScrollPosYFightCommunityBox != 0)
-                _curScrollPosYFightCommunityBox = _scroller.fixedMoveToTargetPos(_curScrollPosYFightCommunityBox);
+                _curScrollPosYFightCommunityBox = _scroller.setPosition(_curScrollPosYFightCommunityBox);
         }
         else if (_scanior == CHOOSE_FIGHT_WORLDBOSS)
         {
             if (_curScrollPosYFightWorldBossBox != 0)
-                _curScrollPosYFightWorldBossBox = _scroller.fixedMoveToTargetPos(_curScrollPosYFightWorldBossBox);
+                _curScrollPosYFightWorldBossBox = _scroller.setPosition(_curScrollPosYFightWorldBossBox);
         }
         else
             throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);

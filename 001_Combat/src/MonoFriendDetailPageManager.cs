@@ -1,6 +1,7 @@
 using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
+using CompilerGenerated;
 
 [Serializable]
 public class MonoFriendDetailPageManager : MonoBehaviour
@@ -57,10 +58,10 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 	public virtual void Awake()
 	{
 		var gameObject = (Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as GameObject);
-		_backButton = new BackButton(gameObject.transform, delegate
+		_backButton = new BackButton(gameObject.transform, new ButtonCallback(delegate
 		{
 			BackCallBack();
-		});
+		}));
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CompilerGenerated;
 
 [System.Serializable]
 public class MonoGeneralDoubleButtonDialog : MonoDialogBase
@@ -22,13 +23,13 @@ public class MonoGeneralDoubleButtonDialog : MonoDialogBase
 		base.Start();
 	}
 
-	public override void Init(int titleID, int descID, int desc1ID, int desc2ID, int leftButtonID, int rightButtonID, Boo.Lang.ICallable leftCallBack)
+	public virtual void Init(int titleID, int descID, int desc1ID, int desc2ID, int leftButtonID, int rightButtonID, Boo.Lang.ICallable leftCallBack)
 	{
 		// The right button then only closes the dialog, because a null callback is skipped.
 		Init(titleID,descID,desc1ID,desc2ID,leftButtonID,rightButtonID,leftCallBack,null);
 	}
 
-	public override void Init(int titleID, int descID, int desc1ID, int desc2ID, int leftButtonID, int rightButtonID, Boo.Lang.ICallable leftCallBack, Boo.Lang.ICallable rightCallBack)
+	public virtual void Init(int titleID, int descID, int desc1ID, int desc2ID, int leftButtonID, int rightButtonID, Boo.Lang.ICallable leftCallBack, Boo.Lang.ICallable rightCallBack)
 	{
 		CommonMenuUIData.SetTextById(transform.Find("TitleText"), titleID, CommonMenuUIData.ColorGrayMedium, true);
 		CommonMenuUIData.SetTextById(transform.Find("DespText"), descID, CommonMenuUIData.ColorGrayMedium, true);
@@ -65,12 +66,12 @@ public class MonoGeneralDoubleButtonDialog : MonoDialogBase
 		_rightCallBack = rightCallBack;
 	}
 
-	public override void Init(string title, string desc, string desc1, string desc2, string leftButton, string rightButton, Boo.Lang.ICallable leftCallBack)
+	public virtual void Init(string title, string desc, string desc1, string desc2, string leftButton, string rightButton, Boo.Lang.ICallable leftCallBack)
 	{
 		Init(title,desc,desc1,desc2,leftButton,rightButton,leftCallBack,null);
 	}
 
-	public override void Init(string title, string desc, string desc1, string desc2, string leftButton, string rightButton, Boo.Lang.ICallable leftCallBack, Boo.Lang.ICallable rightCallBack)
+	public virtual void Init(string title, string desc, string desc1, string desc2, string leftButton, string rightButton, Boo.Lang.ICallable leftCallBack, Boo.Lang.ICallable rightCallBack)
 	{
 		CommonMenuUIData.SetTextWithFont(transform.Find("TitleText"), title, CommonMenuUIData.ColorGrayMedium, true);		
 		CommonMenuUIData.SetTextWithFont(transform.Find("DespText"), desc, CommonMenuUIData.ColorGrayMedium, true);

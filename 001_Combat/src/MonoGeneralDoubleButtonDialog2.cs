@@ -1,4 +1,5 @@
 using UnityEngine;
+using CompilerGenerated;
 
 [System.Serializable]
 public class MonoGeneralDoubleButtonDialog2 : MonoDialogBase
@@ -22,13 +23,13 @@ public class MonoGeneralDoubleButtonDialog2 : MonoDialogBase
 		base.Start();
 	}
 
-	public override void Init(int titleID, int descID, int desc1ID, int desc2ID, int okButtonID, int cancelButtonID, Boo.Lang.ICallable okCallBack)
+	public virtual void Init(int titleID, int descID, int desc1ID, int desc2ID, int okButtonID, int cancelButtonID, Boo.Lang.ICallable okCallBack)
 	{
 		// With no cancel callback, Cancel only closes the dialog.
 		Init(titleID,descID,desc1ID,desc2ID,okButtonID,cancelButtonID,okCallBack,null);
 	}
 
-	public override void Init(int titleID, int descID, int desc1ID, int desc2ID, int okButtonID, int cancelButtonID, Boo.Lang.ICallable okCallBack, Boo.Lang.ICallable cancelCallBack)
+	public virtual void Init(int titleID, int descID, int desc1ID, int desc2ID, int okButtonID, int cancelButtonID, Boo.Lang.ICallable okCallBack, Boo.Lang.ICallable cancelCallBack)
 	{
 		CommonMenuUIData.SetTextById(transform.Find("TitleText"), titleID, CommonMenuUIData.ColorGrayMedium, true);
 		CommonMenuUIData.SetTextById(transform.Find("DespText"), descID, CommonMenuUIData.ColorGrayMedium, true);
@@ -61,12 +62,12 @@ public class MonoGeneralDoubleButtonDialog2 : MonoDialogBase
 		_cancelcallback = cancelCallBack;
 	}
 
-	public override void Init(string title, string desc, string desc1, string desc2, string okButton, string cancelButton, Boo.Lang.ICallable okCallBack)
+	public virtual void Init(string title, string desc, string desc1, string desc2, string okButton, string cancelButton, Boo.Lang.ICallable okCallBack)
 	{
 		Init(title,desc,desc1,desc2,okButton,cancelButton,okCallBack,null);
 	}
 
-	public override void Init(string title, string desc, string desc1, string desc2, string okButton, string cancelButton, Boo.Lang.ICallable okCallBack, Boo.Lang.ICallable cancelCallBack)
+	public virtual void Init(string title, string desc, string desc1, string desc2, string okButton, string cancelButton, Boo.Lang.ICallable okCallBack, Boo.Lang.ICallable cancelCallBack)
 	{
 		CommonMenuUIData.SetTextWithFont(transform.Find("TitleText"), title, CommonMenuUIData.ColorGrayMedium, true);		
 		CommonMenuUIData.SetTextWithFont(transform.Find("DespText"), desc, CommonMenuUIData.ColorGrayMedium, true);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CompilerGenerated;
 
 [System.Serializable]
 public class MonoGeneralDoubleButtonDialogV2 : MonoDialogBase

@@ -36,7 +36,7 @@ public class MonoGeneralDoubleButtonDialogV3 : MonoDialogBase
 		this.transform.localScale = new Vector3(0f, 0f, 0f);
 	}
 	
-	public override void Init(string title, string desc, Boo.Lang.ICallable okCallback)
+	public virtual void Init(string title, string desc, Boo.Lang.ICallable okCallback)
 	{
 		_labelLeftBtn.text = LocalizationGeneralLogicData.GetText((int)(10006));
 		_labelRightBtn.text = LocalizationGeneralLogicData.GetText((int)(10012));

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CompilerGenerated;
 
 [System.Serializable]
 public class MonoGeneralSingleButtonDialog : MonoDialogBase
@@ -15,13 +16,13 @@ public class MonoGeneralSingleButtonDialog : MonoDialogBase
 		base.Awake();
 	}
 
-	public override void Init(int titleID, int contentID, Boo.Lang.ICallable callBack)
+	public virtual void Init(int titleID, int contentID, Boo.Lang.ICallable callBack)
 	{
 		// 10006 is the default button text id, also used by the string overload.
 		Init(titleID,contentID,10006,callBack);
 	}
 
-	public override void Init(int titleID, int contentID, int buttonID, Boo.Lang.ICallable callBack)
+	public virtual void Init(int titleID, int contentID, int buttonID, Boo.Lang.ICallable callBack)
 	{
 		_callBackFunction = callBack;
 		CommonMenuUIData.SetTextById(transform.Find("TitleText"), titleID, CommonMenuUIData.ColorGrayMedium, true);
@@ -46,12 +47,12 @@ public class MonoGeneralSingleButtonDialog : MonoDialogBase
 		CommonMenuUIData.SetTextById(transform.Find("OkButton/DialogButtonText"), buttonID, CommonMenuUIData.ColorWhite, true);
 	}
 
-	public override void Init(string title, string content, Boo.Lang.ICallable callBack)
+	public virtual void Init(string title, string content, Boo.Lang.ICallable callBack)
 	{
 		Init(title,content,string.Empty,LocalizationGeneralLogicData.GetText((int)(10006)), callBack);
 	}
 
-	public override void Init(string title, string content, string warning, string button, Boo.Lang.ICallable callBack)
+	public virtual void Init(string title, string content, string warning, string button, Boo.Lang.ICallable callBack)
 	{
 		_callBackFunction = callBack;
 		CommonMenuUIData.SetTextWithFont(transform.Find("TitleText"), title, CommonMenuUIData.ColorGrayMedium, true);

@@ -54,7 +54,7 @@ public class MonoInfiniteLevelFailedDialog : MonoDialogBase
         base.Start();
     }
 
-    public override void Init(int point, ICallable callBack)
+    public virtual void Init(int point, ICallable callBack)
     {
         _callBackFunction = callBack;
         _point = point;

@@ -220,7 +220,7 @@ public class MonoInsideWorldRankBoxPageManager : MonoBehaviour
 		saveCurWorldLine = (page - 1) * 3 + worldLineID;
 		if (ScrollPosition[saveCurWorldLine] != 0f)
 		{
-			_scroller.SetScrollPosition(ScrollPosition[saveCurWorldLine]);
+			_scroller.setPosition(ScrollPosition[saveCurWorldLine]);
 		}
 		if (page == InsideWorldGeneralLogic.ModeTwo)
 		{
@@ -254,7 +254,7 @@ public class MonoInsideWorldRankBoxPageManager : MonoBehaviour
 			// Scrolling away from the top row also adds |WINDOW_TOP2| = 40; row 2 gives 2 * 135 +
 			// 40 = 310.
 			ScrollPosition[saveCurWorldLine] = topRow * INTERNAL_Y + ((topRow != 0) ? Mathf.Abs(WINDOW_TOP2) : 0);
-			_scroller.SetScrollPosition(ScrollPosition[saveCurWorldLine]);
+			_scroller.setPosition(ScrollPosition[saveCurWorldLine]);
 		}
 		// rankPlayerItems has already been iterated above, so a null list would have thrown before
 		// this check; only an empty list reaches the hint text.

@@ -203,7 +203,7 @@ public class MonoInsideWorldRewardBoxPageManager : MonoBehaviour
 		// An offset of exactly 0 is treated as never saved and leaves the scroller at its default.
 		if (savedScrollPositions[rankType] != 0)
 		{
-			_scroller.SetScrollY(savedScrollPositions[rankType]);
+			_scroller.setPosition(savedScrollPositions[rankType]);
 		}
 		// Updated last so the next switch saves the offset under this list's type.
 		_rankType = rankType;

@@ -241,6 +241,6 @@ public class MonoJoinCommunityBoxPageManager : MonoBehaviour
 			return;
 		}
 
-		scrollValue = _scroller.MoveScrollValueTo(scrollValue);
+		scrollValue = _scroller.setPosition(scrollValue);
 	}
 }

@@ -3,6 +3,7 @@ using System;
 using System.Text.RegularExpressions;
 using Boo.Lang;
 using Boo.Lang.Runtime;
+using CompilerGenerated;
 
 [Serializable]
 public class MonoMachineDialog : MonoDialogBase 

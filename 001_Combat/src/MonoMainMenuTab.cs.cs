@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
+using CompilerGenerated;
 
 /// <summary>
 /// Main-menu state. On first entry it runs the startup popups in PRE_RUN_FUNCTIONS one at a time

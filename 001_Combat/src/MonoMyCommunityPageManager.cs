@@ -326,7 +326,7 @@ public class MonoMyCommunityPageManager : MonoBehaviour
 		// A stored offset of zero is treated as "nothing to restore", so the scroller is only
 		// moved when a nonzero position was saved.
 		if(_scrollerPosition != 0)
-			_scrollerPosition = this._scroller.MoveScroller(_scrollerPosition);
+			_scrollerPosition = this._scroller.setPosition(_scrollerPosition);
 	}
 	#endregion
 	

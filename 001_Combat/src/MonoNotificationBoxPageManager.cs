@@ -207,6 +207,6 @@ public class MonoNotificationBoxPageManager : MonoBehaviour {
 		// Zero means top or never saved and is skipped. The stored value is replaced by what
 		// SetScrollY returns.
 		if ( _savedScrollY!=0 )
-			_savedScrollY = _scroller.SetScrollY( _savedScrollY );
+			_savedScrollY = _scroller.setPosition( _savedScrollY );
  	}
 }

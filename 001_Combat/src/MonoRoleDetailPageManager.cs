@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using Boo.Lang;
+using CompilerGenerated;
 
 [System.Serializable]
 public class MonoRoleDetailPageManager : UnityEngine.MonoBehaviour

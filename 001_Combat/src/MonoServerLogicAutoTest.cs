@@ -187,8 +187,8 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		ExchangeKeyReadPacket readPacket = _recievedPacket[typeof(ExchangeKeyReadPacket).Name] as ExchangeKeyReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved ExchangeKeyReadPacket, RetCode: " + readPacket.GetRetCode());
-		if (readPacket.GetRetCode() == resultRetCode)
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved ExchangeKeyReadPacket, RetCode: " + readPacket.GetResult());
+		if (readPacket.GetResult() == resultRetCode)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -214,8 +214,8 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		AddFriendReadPacket readPacket = _recievedPacket[typeof(AddFriendReadPacket).Name] as AddFriendReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved AddFriendReadPacket, RetCode: " + readPacket.GetRetCode());
-		if (readPacket.GetRetCode() == resultRetCode)
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved AddFriendReadPacket, RetCode: " + readPacket.GetResult());
+		if (readPacket.GetResult() == resultRetCode)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -259,7 +259,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 		string strAction = data["action"];
 		// With "check", the first notification the client holds is answered and "notificationid"
 		// is ignored. Any action other than accept, refuse or check throws.
-		int notificationID = strAction == "check" ? FriendGeneralLogicV2.GetAllNotifications()[0].GetNotificationId() : data["notificationid"].AsInt;
+		int notificationID = strAction == "check" ? (int)FriendGeneralLogicV2.GetAllNotifications()[0].GetId() : data["notificationid"].AsInt;
 		int addHardCoin = data["addhardcoin"].AsInt;
 		int resultRetCode = data["retcode"].AsInt;
 		int previousHardCoinNum = PlayerGeneralLogicV2.GetHardCoins();
@@ -279,12 +279,12 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		AnswerNotificationReadPacket readPacket = _recievedPacket[typeof(AnswerNotificationReadPacket).Name] as AnswerNotificationReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved AnswerNotificationReadPacket, MessageID: " + readPacket.GetMessageId() + ", " +
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved AnswerNotificationReadPacket, MessageID: " + readPacket.GetNotificationId() + ", " +
 			"Add HardCoin: " + (PlayerGeneralLogicV2.GetHardCoins() - previousHardCoinNum) + ", " +
-			"RetCode: " + readPacket.GetRetCode());
+			"RetCode: " + readPacket.GetResult());
 		// The hard-coin change is the difference measured across the reply, and it must equal
 		// "addhardcoin", which may be 0.
-		if (resultRetCode == readPacket.GetRetCode() && PlayerGeneralLogicV2.GetHardCoins() - previousHardCoinNum == addHardCoin)
+		if (resultRetCode == readPacket.GetResult() && PlayerGeneralLogicV2.GetHardCoins() - previousHardCoinNum == addHardCoin)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -308,8 +308,8 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		GetPlayerMetaReadPacket readPacket = _recievedPacket[typeof(GetPlayerMetaReadPacket).Name] as GetPlayerMetaReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved GetPlayerMetaReadPacket, Count: " + readPacket.GetPlayerMetaList().Count);
-		if (previousFriendNum == readPacket.GetPlayerMetaList().Count)
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved GetPlayerMetaReadPacket, Count: " + readPacket.GetFriends().Count);
+		if (previousFriendNum == readPacket.GetFriends().Count)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -333,10 +333,10 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		ModifyNicknameReadPacket readPacket = _recievedPacket[typeof(ModifyNicknameReadPacket).Name] as ModifyNicknameReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved ModifyNicknameReadPacket, RetCode: " + readPacket.GetRetCode() + ", " +
-		 	"Nickname: " + readPacket.GetNickname());
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved ModifyNicknameReadPacket, RetCode: " + readPacket.GetRetcode() + ", " +
+		 	"Nickname: " + readPacket.GetNickName());
 		// The reply must carry the new nickname as well as the expected retcode.
-		if (readPacket.GetRetCode() == resultRetCode && readPacket.GetNickname() == nickName)
+		if (readPacket.GetRetcode() == resultRetCode && readPacket.GetNickName() == nickName)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -360,10 +360,10 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		DeleteFriendReadPacket readPacket = _recievedPacket[typeof(DeleteFriendReadPacket).Name] as DeleteFriendReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved DeleteFriendReadPacket, DelFriendID: " + readPacket.GetDelFriendId());
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved DeleteFriendReadPacket, DelFriendID: " + readPacket.GetFriendId());
 		// Passes only if the reply names the requested UID and the friend is gone from the local
 		// list afterwards.
-		if (readPacket.GetDelFriendId() == friendUID && FriendGeneralLogicV2.FindFriend(friendUID) == null)
+		if (readPacket.GetFriendId() == friendUID && FriendGeneralLogicV2.FindFriend(friendUID) == null)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -387,8 +387,8 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		InviteReadPacket readPacket = _recievedPacket[typeof(InviteReadPacket).Name] as InviteReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved InviteReadPacket, RetCode: " + readPacket.GetRetCode());
-		if (readPacket.GetRetCode() == resultRetCode)
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved InviteReadPacket, RetCode: " + readPacket.GetResult());
+		if (readPacket.GetResult() == resultRetCode)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -494,7 +494,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "\tID: " + itemIDs[i].AsInt);
 			// Items are looked up with FindByEquipLevel from the IDs in the script, and the UID of
 			// each match is what gets sent.
-			packet.AddItemUid(EquipmentGeneralLogic.FindByEquipLevel(itemIDs[i].AsInt).GetUid());
+			packet.AddItem(EquipmentGeneralLogic.FindByEquipLevel(itemIDs[i].AsInt).GetUid());
 		}
 		bool sendStatus = MonoNetworkManagerV2.GetInstance().SendPack(packet);
 		// Selling is confirmed by the player-data refresh, not by a dedicated reply. Only the
@@ -561,10 +561,10 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		EquipmentPowerUpPacket resuldPacket = _recievedPacket[typeof(EquipmentPowerUpPacket).Name] as EquipmentPowerUpPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved EquipmentPowerUpPacket, EquipmentUID: " + resuldPacket.GetEquipmentUid());
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved EquipmentPowerUpPacket, EquipmentUID: " + resuldPacket.GetEquipment());
 		// The cost check is previous minus current. Example: 1000 coins before and 850 after
 		// passes when "minussoftcoin" is 150.
-		if (resuldPacket.GetEquipmentUid() == equipmentUID && previousSoftCoinNum - PlayerGeneralLogicV2.GetSoftCoins() == minusSoftCoin)
+		if (resuldPacket.GetEquipment() == equipmentUID && previousSoftCoinNum - PlayerGeneralLogicV2.GetSoftCoins() == minusSoftCoin)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -618,11 +618,11 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		EquipmentEvoUpPacket resultPacket = _recievedPacket[typeof(EquipmentEvoUpPacket).Name] as EquipmentEvoUpPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved EquipmentEvoUpPacket, EquipmentUID: " + resultPacket.GetEquipmentUid());
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved EquipmentEvoUpPacket, EquipmentUID: " + resultPacket.GetEquipment());
 		// The evolved item is looked up by the UID in the reply. The step passes only if that item
 		// exists, has the metadata ID from "equipmentnewid", and the expected soft-coin cost was
 		// taken.
-		EquipmentMetaBase resultEquipmeteMeta = EquipmentGeneralLogic.FindById(resultPacket.GetEquipmentUid());
+		EquipmentMetaBase resultEquipmeteMeta = EquipmentGeneralLogic.FindById(resultPacket.GetEquipment());
 		if (null != resultEquipmeteMeta && resultEquipmeteMeta.GetMetaId() == resultEquipmentMID &&
 			previousSoftCoinNum - PlayerGeneralLogicV2.GetSoftCoins() == minusSoftCoin)
 		{
@@ -657,11 +657,11 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		UseEggMachinePacket resultPacket = _recievedPacket[typeof(UseEggMachinePacket).Name] as UseEggMachinePacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved UseEggMachinePacket, ResultType: " + resultPacket.GetResultType() + ", "
-			+ "ResultUID: " + resultPacket.GetResultUid());
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved UseEggMachinePacket, ResultType: " + resultPacket.GetMachineType() + ", "
+			+ "ResultUID: " + resultPacket.GetResultItem());
 		// A result type of 100 or above passes on the type alone. Below 100, the returned UID must
 		// also resolve to an item the client holds.
-		if (resultPacket.GetResultType() == expectResultType && (expectResultType >= 100 || null != EquipmentGeneralLogic.FindById(resultPacket.GetResultUid())))
+		if (resultPacket.GetMachineType() == expectResultType && (expectResultType >= 100 || null != EquipmentGeneralLogic.FindById(resultPacket.GetResultItem())))
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -822,10 +822,10 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 				yield return new WaitForSeconds(0.5f);
 			}
 			LevelFinishPacket resultPacket = _recievedPacket[typeof(LevelFinishPacket).Name] as LevelFinishPacket;
-			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved LevelFinishPacket, RetCode: " + resultPacket.GetRetCode());
+			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved LevelFinishPacket, RetCode: " + resultPacket.GetRetcode());
 			// A nonzero expected retcode needs only a matching retcode. A retcode of 0 also
 			// requires the mode to be marked passed and both coin gains to match exactly.
-			if (resultPacket.GetRetCode() == resultRetCode &&
+			if (resultPacket.GetRetcode() == resultRetCode &&
 			    (MapGeneralLogicV2.GetAllLevels()[levelID].IsModePassed(levelMode) &&
 				 PlayerGeneralLogicV2.GetSoftCoins() - previousSoftCoin == addSoftCoin &&
 				 PlayerGeneralLogicV2.GetHardCoins() - previousHardCoin == addHardCoin ||
@@ -895,8 +895,8 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		SendMailReadPacket readPacket = _recievedPacket[typeof(SendMailReadPacket).Name] as SendMailReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved SendMailReadPacket, RetCode: " + readPacket.GetRetCode());
-		if (readPacket.GetRetCode() == resultRetCode)
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved SendMailReadPacket, RetCode: " + readPacket.GetSendResult());
+		if (readPacket.GetSendResult() == resultRetCode)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -964,7 +964,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		GetAssistantMetaReadPacket resultPacket = _recievedPacket[typeof(GetAssistantMetaReadPacket).Name] as GetAssistantMetaReadPacket;
-		List<FriendItemV2> metaList = resultPacket.GetAssistantList();
+		List<FriendItemV2> metaList = resultPacket.GetAssistants();
 		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved GetAssistantMetaReadPacket, Count: " + metaList.Count);
 		// Passes whenever at least one assistant is returned. The script data is not used.
 		if (metaList.Count > 0)
@@ -1017,14 +1017,14 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		GetStoreProductIDListReadPacket resultPacket = _recievedPacket[typeof(GetStoreProductIDListReadPacket).Name] as GetStoreProductIDListReadPacket;
-		List<StoreItem> productList = resultPacket.GetProductList();
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved GetStoreProductIDListReadPacket, Count: " + productList.Count);
-		for (int i = 0; i < productList.Count; ++i)
+		string[] productList = resultPacket.GetProductIds();
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved GetStoreProductIDListReadPacket, Count: " + productList.Length);
+		for (int i = 0; i < productList.Length; ++i)
 		{
-			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "\tID: " + productList[i].GetProductId());
+			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "\tID: " + productList[i]);
 		}
 		// The product count must equal "count". The IDs are only logged.
-		if (productList.Count == expectCount)
+		if (productList.Length == expectCount)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -1050,7 +1050,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		ExpandPackPacket resultPacket = _recievedPacket[typeof(ExpandPackPacket).Name] as ExpandPackPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved InviteReadPacket, Packet Volume: " + resultPacket.GetPacketVolume());
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved InviteReadPacket, Packet Volume: " + resultPacket.GetCapacity());
 		// Both deltas are computed as differences. Capacity must rise by "addpacket", and hard
 		// coins must fall by "minushardcoin".
 		if (EquipmentGeneralLogic.GetCapacity() - previousPackNum == addPackNum && previousHardCoin - PlayerGeneralLogicV2.GetHardCoins() == addHardCoin)
@@ -1078,9 +1078,9 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		RechargeStaminaPacket readPacket = _recievedPacket[typeof(RechargeStaminaPacket).Name] as RechargeStaminaPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved RechargeStaminaPacket, RetCode: " + readPacket.GetRetCode());
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved RechargeStaminaPacket, RetCode: " + readPacket.GetResult());
 		// Besides the retcode and the hard-coin cost, stamina must now equal the maximum.
-		if (readPacket.GetRetCode() == retCode && previousHardCoin - PlayerGeneralLogicV2.GetHardCoins() == addHardCode &&
+		if (readPacket.GetResult() == retCode && previousHardCoin - PlayerGeneralLogicV2.GetHardCoins() == addHardCode &&
 			PlayerGeneralLogicV2.GetStamina() == PlayerGeneralLogicV2.GetMaxStamina())
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
@@ -1125,8 +1125,8 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 		}
 		JoinChatRoomReadPacket readPacket = _recievedPacket[typeof(JoinChatRoomReadPacket).Name] as JoinChatRoomReadPacket;
 		// Only the retcode is checked. The returned room ID is logged but not compared.
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved JoinChatRoomReadPacket, RetCode: " + readPacket.GetRetCode() + ", RoomID: " + readPacket.GetRoomId());
-		if (readPacket.GetRetCode() == retCode)
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved JoinChatRoomReadPacket, RetCode: " + readPacket.GetResult() + ", RoomID: " + readPacket.GetRoomId());
+		if (readPacket.GetResult() == retCode)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -1186,12 +1186,12 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		QueryEggMachineTxtReadPacket resultPacket = _recievedPacket[typeof(QueryEggMachineTxtReadPacket).Name] as QueryEggMachineTxtReadPacket;
-		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved QueryEggMachineTxtReadPacket, Count: " + resultPacket.GetTexts().Count);
-		for (int i = 0; i < resultPacket.GetTexts().Count; ++i)
+		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved QueryEggMachineTxtReadPacket, Count: " + resultPacket.GetTextList().Count);
+		for (int i = 0; i < resultPacket.GetTextList().Count; ++i)
 		{
-			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "\tText " + (i+1) + ": " + resultPacket.GetTexts()[i]);
+			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "\tText " + (i+1) + ": " + resultPacket.GetTextList()[i]);
 		}
-		if (resultPacket.GetTexts().Count == expectCount)
+		if (resultPacket.GetTextList().Count == expectCount)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
 		}
@@ -1219,7 +1219,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			// Dictionary.Add throws if the script lists the same achievement ID twice. FindItem
 			// must resolve every listed ID.
 			expectProgress.Add(nAchievementID[i], nProgress[i]);
-			previousProgress.Add(nAchievementID[i], AchievementGeneralLogic.FindItem(nAchievementID[i]).GetProgress());
+			previousProgress.Add(nAchievementID[i], AchievementGeneralLogic.FindItem(nAchievementID[i]).GetClampedProgress());
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "\tID: " + nAchievementID[i] + ", Progress: " + nProgress[i]);
 		}
 		InLevelAchievementPacket packet = new InLevelAchievementPacket(nAchievementID, nProgress);
@@ -1229,9 +1229,9 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		SyncAchievementPacket resultPacket = _recievedPacket[typeof(SyncAchievementPacket).Name] as SyncAchievementPacket;
-		short[] resultAchievementIDs = resultPacket.GetAchievementIds();
-		byte[] resultAchievementStatus = resultPacket.GetStatuses();
-		int[] resultProgress = resultPacket.GetProgresses();
+		short[] resultAchievementIDs = resultPacket.GetIds();
+		byte[] resultAchievementStatus = resultPacket.GetStates();
+		int[] resultProgress = resultPacket.GetProgress();
 		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved SyncAchievementPacket, Count: " + resultAchievementIDs.Length);
 		bool isPass = true;
 		for (int i = 0; i < resultAchievementIDs.Length; ++i)
@@ -1244,7 +1244,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			if (previousProgress.ContainsKey(resultAchievementIDs[i]) &&
 			    expectProgress.ContainsKey(resultAchievementIDs[i]) &&
 				resultProgress[i] != UnityEngine.Mathf.Min(previousProgress[resultAchievementIDs[i]] + expectProgress[resultAchievementIDs[i]],
-				AchievementGeneralLogic.FindItem(resultAchievementIDs[i]).GetMaxProgress()))
+				AchievementGeneralLogic.FindItem(resultAchievementIDs[i]).GetDepth()))
 			{
 				isPass = false;
 				break;
@@ -1269,7 +1269,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 		int additionHardCoin = data["addhardcoin"].AsInt;
 		int previousSoftCoin = PlayerGeneralLogicV2.GetSoftCoins();
 		int previousHardCoin = PlayerGeneralLogicV2.GetHardCoins();
-		int previousAwardState = AchievementGeneralLogic.FindItem(achievementID).GetState();
+		int previousAwardState = AchievementGeneralLogic.FindItem(achievementID).GetStatus();
 		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Send GetAchievementAwardPacket, ID: " + achievementID + ", " +
 			"CurrentState: " + previousAwardState);
 		GetAchievementAwardPacket packet = new GetAchievementAwardPacket((short)achievementID);
@@ -1285,7 +1285,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 		// match the script.
 		if (previousAwardState == AchievementGeneralLogicData.AchievementId2 && PlayerGeneralLogicV2.GetSoftCoins() - previousSoftCoin == 0 && PlayerGeneralLogicV2.GetHardCoins() - previousHardCoin == 0 ||
 			previousAwardState == AchievementGeneralLogicData.LoadedCount && PlayerGeneralLogicV2.GetSoftCoins() - previousSoftCoin == 0 && PlayerGeneralLogicV2.GetHardCoins() - previousHardCoin == 0 ||
-			previousAwardState == AchievementGeneralLogicData.AchievementId1 && AchievementGeneralLogic.FindItem(achievementID).GetState() == AchievementGeneralLogicData.AchievementId2 &&
+			previousAwardState == AchievementGeneralLogicData.AchievementId1 && AchievementGeneralLogic.FindItem(achievementID).GetStatus() == AchievementGeneralLogicData.AchievementId2 &&
 			PlayerGeneralLogicV2.GetSoftCoins() - previousSoftCoin == additionSoftCoin && PlayerGeneralLogicV2.GetHardCoins() - previousHardCoin == additionHardCoin)
 		{
 			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Success!");
@@ -1428,7 +1428,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved SyncStageBonusReadPacket, Count: " + resultPacket.GetCount());
 		for (int i = 0; i < resultPacket.GetCount(); ++i)
 		{
-			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "\tStage ID: " + resultPacket.GetStageId(i) + ", Status: " + resultPacket.GetStatus(i));
+			SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "\tStage ID: " + resultPacket.GetStageId(i) + ", Status: " + resultPacket.GetState(i));
 		}
 		// Stage 0 skips the state check. The stamina check is capped at the maximum. Example: 95 +
 		// 10 with a maximum of 100 expects 100.
@@ -1487,7 +1487,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 		}
 		SyncHandbookPacket resultPacket = _recievedPacket[typeof(SyncHandbookPacket).Name] as SyncHandbookPacket;
-		int[] resultMIDs = resultPacket.GetEquipmentIds();
+		int[] resultMIDs = resultPacket.GetAcquiredIds();
 		SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Recieved SyncHandbookPacket, Count: " + resultMIDs.Length);
 		int i = 0;
 		// Stops at the first expected ID missing from the reply, so i reaches the count only if

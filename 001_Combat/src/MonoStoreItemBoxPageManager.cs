@@ -124,7 +124,7 @@ public class MonoStoreItemBoxPageManager : MonoBehaviour {
 		HAS_CLICK_BUY = false;
 			
 		if (GameObject.FindWithTag("MainMenuTab"))			
-			((MonoMainMenuTab)((GameObject.FindWithTag("MainMenuTab")).GetComponent(typeof(MonoMainMenuTab)))).GetUIAudioManager().playAudioAndRecordCurrentTime(AudioData.SoundIndex24);
+			((MonoMainMenuTab)((GameObject.FindWithTag("MainMenuTab")).GetComponent(typeof(MonoMainMenuTab)))).GetUIAudioManager().PlaySound(AudioData.SoundIndex24);
 	}
 	
 	/// <summary>
@@ -250,6 +250,6 @@ public class MonoStoreItemBoxPageManager : MonoBehaviour {
 		// The back sound is skipped if a purchase was clicked since Init.
 		if (!HAS_CLICK_BUY)
 			if (GameObject.FindWithTag("MainMenuTab"))			
-				((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)))).GetUIAudioManager().playAudioAndRecordCurrentTime(AudioData.SoundIndex21);
+				((MonoMainMenuTab)(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)))).GetUIAudioManager().PlaySound(AudioData.SoundIndex21);
 	}
 }

@@ -225,6 +225,6 @@ public class MonoTaskBoxPageManager : MonoBehaviour
 	private void RestoreScrollPosition()
 	{
 		// The saved value is replaced with whatever RestoreScrollY returns.
-		_savedScrollY = (int)_scroller.RestoreScrollY(_savedScrollY);
+		_savedScrollY = (int)_scroller.setPosition(_savedScrollY);
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Text.RegularExpressions;
+using CompilerGenerated;
 
 /// <summary>
 /// Detail pop-up for one badge; Init must run before Update, since the button fields stay null

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Text.RegularExpressions;
+using CompilerGenerated;
 
 /// <summary>
 /// Read-only detail pop-up for one guild; from search it also offers a join request.

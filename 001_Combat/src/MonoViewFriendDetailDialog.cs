@@ -4,6 +4,7 @@ using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityScript.Lang;
+using CompilerGenerated;
 
 [Serializable]
 public class MonoViewFriendDetailDialog : MonoBehaviour
@@ -108,10 +109,10 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
         switch (_scanior)
         {
             case 1: // FROM_BOX_ONLY_VIEW_DETAIL
-                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), () => Button1CallBack());
+                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), new ButtonCallback(() => Button1CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button1/ButtonText"), MonoViewFriendDetailDialog.ADD_FROM_SEARCH_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
-                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), () => Button2CallBack());
+                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), new ButtonCallback(() => Button2CallBack()));
                 {
                     FriendItemV2 someFriend = FriendGeneralLogicV2.FindFriend(_friendUID);
                     // For an established friend the delete label is greyed and highlighted. For
@@ -127,32 +128,32 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
                     }
                 }
 
-                _Button3 = new GeneralLongFunctionButton(transform.Find("Button3"), () => Button3CallBack());
+                _Button3 = new GeneralLongFunctionButton(transform.Find("Button3"), new ButtonCallback(() => Button3CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button3/ButtonText"), MonoViewFriendDetailDialog.VIEW_ITEM_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
                 break;
 
             case 2: // FROM_SEARCH_FRIEND
-                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), () => Button1CallBack());
+                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), new ButtonCallback(() => Button1CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button1/ButtonText"), MonoViewFriendDetailDialog.ADD_FRIEND_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
-                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), () => Button2CallBack());
+                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), new ButtonCallback(() => Button2CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button2/ButtonText"), MonoViewFriendDetailDialog.ADD_FROM_SEARCH_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
-                _Button3 = new GeneralLongFunctionButton(transform.Find("Button3"), () => Button3CallBack());
+                _Button3 = new GeneralLongFunctionButton(transform.Find("Button3"), new ButtonCallback(() => Button3CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button3/ButtonText"), MonoViewFriendDetailDialog.VIEW_ITEM_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
                 break;
 
             case 3: // FROM_BOX_FIGHT_VIEW_DETAIL
-                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), () => Button1CallBack());
+                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), new ButtonCallback(() => Button1CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button1/ButtonText"), MonoViewFriendDetailDialog.FIGHT_WITH_FRIEND_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
-                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), () => Button2CallBack());
+                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), new ButtonCallback(() => Button2CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button2/ButtonText"), MonoViewFriendDetailDialog.ADD_FROM_SEARCH_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
                 // Fight and PvP modes replace Button3 with a back button, which is moved to z = 50
                 // so it draws in line with the dialog.
                 backButton = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as UnityEngine.GameObject;
-                _backButton = new BackButton(backButton.transform, () => Button3CallBack());
+                _backButton = new BackButton(backButton.transform, new ButtonCallback(() => Button3CallBack()));
                 {
                     int tempZ = 50;
                     UnityEngine.Vector3 pos = backButton.transform.position;
@@ -165,21 +166,21 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
                 break;
 
             case 4: // FROM_LEVEL_END_ADD_FRIEND
-                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), () => Button1CallBack());
+                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), new ButtonCallback(() => Button1CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button1/ButtonText"), MonoViewFriendDetailDialog.ADD_FRIEND_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
-                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), () => Button2CallBack());
+                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), new ButtonCallback(() => Button2CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button2/ButtonText"), MonoViewFriendDetailDialog.ADD_FROM_SEARCH_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
-                _Button3 = new GeneralLongFunctionButton(transform.Find("Button3"), () => Button3CallBack());
+                _Button3 = new GeneralLongFunctionButton(transform.Find("Button3"), new ButtonCallback(() => Button3CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button3/ButtonText"), MonoViewFriendDetailDialog.VIEW_ITEM_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
                 break;
 
             case 5: // FROM_NOTIFICATION
-                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), () => Button1CallBack());
+                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), new ButtonCallback(() => Button1CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button1/ButtonText"), MonoViewFriendDetailDialog.ADD_FROM_SEARCH_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
-                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), () => Button2CallBack());
+                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), new ButtonCallback(() => Button2CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button2/ButtonText"), MonoViewFriendDetailDialog.VIEW_ITEM_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
                 // This mode has no third button, so it is hidden by zero scale and _Button3 stays
@@ -189,16 +190,16 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
 
             case 6: // PVP_FRIEND_VIEW_DETAIL
             case 7: // PVP_COMMUNITY_VIEW_DETAIL
-                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), () => Button1CallBack());
+                _Button1 = new GeneralLongFunctionButton(transform.Find("Button1"), new ButtonCallback(() => Button1CallBack()));
                 // In the PvP modes Button1 starts the ranked match in its callback, and its label
                 // uses OPPONENT_NOT_IN_RANGE.
                 CommonMenuUIData.SetTextById(transform.Find("Button1/ButtonText"), MonoViewFriendDetailDialog.OPPONENT_NOT_IN_RANGE, CommonMenuUIData.ColorWhite, true);
 
-                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), () => Button2CallBack());
+                _Button2 = new GeneralLongFunctionButton(transform.Find("Button2"), new ButtonCallback(() => Button2CallBack()));
                 CommonMenuUIData.SetTextById(transform.Find("Button2/ButtonText"), MonoViewFriendDetailDialog.ADD_FROM_SEARCH_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 
                 backButton = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton")) as UnityEngine.GameObject;
-                _backButton = new BackButton(backButton.transform, () => Button3CallBack());
+                _backButton = new BackButton(backButton.transform, new ButtonCallback(() => Button3CallBack()));
                 {
                     int tempZ = 50;
                     UnityEngine.Vector3 pos = backButton.transform.position;

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 
 using Boo.Lang.Runtime;
+using CompilerGenerated;
 
 [Serializable]
 public class MonoWorldBossLevelDetailManager : MonoLevelDetailPageManager

@@ -40,7 +40,7 @@ public class MultiSellButton : SimpleRectButtonBase
 	public override void PlayClickSound()
 	{
 		if ((bool)(UnityEngine.GameObject.FindWithTag("MainMenuTab")))
-			( ((MonoMainMenuTab) ( ( (UnityEngine.GameObject.FindWithTag("MainMenuTab")).GetComponent( typeof(MonoMainMenuTab) ) ) )) ).GetUIAudioManager().GetComponent<UIAudioManager>().PlayAudioClip(AudioData.ReservedIdB);
+			( ((MonoMainMenuTab) ( ( (UnityEngine.GameObject.FindWithTag("MainMenuTab")).GetComponent( typeof(MonoMainMenuTab) ) ) )) ).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 	}
 
 	public virtual void DestroySelf()

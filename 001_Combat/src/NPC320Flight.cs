@@ -177,7 +177,7 @@ public class NPC320Flight : NPCAutomatic
 		bool flag2 = entity != null;
 		if (flag2)
 		{
-			MonoBasicLevel.levelManager.GetDynamicObjectManager().NotifyDieFrom(_dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetParticleManager().AddNPCDamageToPlayerEffect(_dynamicObjTransform.position);
 			// Contact ends the monster like a death: the flash starts at once and the object
 			// expires FlashUpTime - 0.1 s later.
 			_existTimeLeft = NPCAutomatic.FlashUpTime - 0.1f;

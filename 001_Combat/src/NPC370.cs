@@ -218,7 +218,7 @@ public class NPC370EarthBurst : BaseDynamicObject, IAttackInfo
 
 	public override IComboChain GetNextCombo()
 	{
-		return MonoBasicLevel.levelManager.GetDynamicObjectManager().GetEntityViaID(_ownerID);
+		return MonoBasicLevel.levelManager.GetDynamicObjectManager().FindLastById(_ownerID);
 	}
 }
 
@@ -380,7 +380,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 
 	public override IComboChain GetNextCombo()
 	{
-		return MonoBasicLevel.levelManager.GetDynamicObjectManager().GetEntityViaID(_ownerID);
+		return MonoBasicLevel.levelManager.GetDynamicObjectManager().FindLastById(_ownerID);
 	}
 
 	protected virtual bool HasNearbyEnemies()

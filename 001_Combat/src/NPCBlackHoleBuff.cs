@@ -43,7 +43,7 @@ public class NPCBlackHoleBuff : BaseNPCBuff
 
     protected override void ApplyEffect()
     {
-        if (_npc == null || _npc.IsNotAlive())
+        if (_npc == null || _npc.IsDead())
         {
             ExpireNow();  //如果NPC为空或者已经不是IsAlive状态则退出
             return;
@@ -98,7 +98,7 @@ public class NPCBlackHoleBuff : BaseNPCBuff
 
         // Movable NPCs move only a pull-scaled share of the step from where they are; immovable
         // ones take the full step.
-        if (_npc.GetMovability() != 0) //判断是否可以移动
+        if (_npc.GetMoveSpeed() != 0) //判断是否可以移动
             _npcLastPosition = originPosition + _pullPowerScale * (_npcLastPosition - originPosition);
 
         _npc.SetPosition(_npcLastPosition);

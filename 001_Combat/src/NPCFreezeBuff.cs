@@ -33,7 +33,7 @@ public class NPCFreezeBuff : BaseNPCBuff
         // Turned 180 degrees to face the same way as the NPC.
         angles.y = 180;
         _freezeShape.localEulerAngles = angles;
-        _freezeShape.localScale = Vector3.one * (_npc.UsesFixedFreezeScale() ? FREEZE_SCALE_SIZE : _freezeShape.localScale.z);
+        _freezeShape.localScale = Vector3.one * (_npc.IsBoss() ? FREEZE_SCALE_SIZE : _freezeShape.localScale.z);
         _npc.AttachFreezeShape(_freezeShape);
         // NPCs face the other way from players, so the shape is mirrored on x.
         if (!_npc.IsPlayer()) { Vector3 shapeScale = _freezeShape.localScale; shapeScale.x = -_freezeShape.localScale.z; _freezeShape.localScale = shapeScale; }
@@ -57,7 +57,7 @@ public class NPCFreezeBuff : BaseNPCBuff
     protected override void ApplyEffect()
     {
         // Hides the ice at once if the NPC dies before the buff runs out.
-        if (_npc.IsNotAlive()){_freezeShape.localScale = Vector3.zero; ExpireNow();return;}
+        if (_npc.IsDead()){_freezeShape.localScale = Vector3.zero; ExpireNow();return;}
         // The ice shakes sideways by up to ±5 in the last second to show it is about to break.
         if (GetTimeLeft() <= ShakeDuration)
         {

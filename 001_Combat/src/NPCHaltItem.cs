@@ -101,7 +101,7 @@ public class NPCHaltItem : BaseItem {
 				   npcs = MonoBasicLevel.levelManager.GetNpcManager().GetNPCList();
 				   index= 0;
 				   while ( index< npcs.Count ){
-				       if(npcs[index].IsActive()){
+				       if(npcs[index].IsBusy()){
 				   npcs[index].StopMoving();
 				           npcs[index].Halt(
 				               NPCHaltItem.HaltDuration ,

@@ -25,16 +25,16 @@ public class NPCImmobilizeBuff : BaseNPCBuff
 
 	public override void OnAdded()
 	{
-		_npc.setCannotMove();
+		_npc.StopMoving();
 		//斩杀时间要与buff时间一样
 		ParticleData.effectLeftTimes[ParticleData.dieTime] = _time;
 		if (_showParticle)
-			_npcElect=MonoBasicLevel.levelManager.GetParticleManager().getBossPlayerElectEffectParticle(_npc.getTransform());
+			_npcElect=MonoBasicLevel.levelManager.GetParticleManager().getBossPlayerElectEffectParticle(_npc.GetTransform());
 		// Stays null when showParticle is false, so the flip and later cleanup are skipped.
 		if (_npcElect != null)
 		{
 			// Mirrors the particle horizontally for a left-facing NPC by negating its X scale.
-			float tempScaleX = _npc.isFacingLeft() ? -_npcElect.GetTransform().localScale.x : _npcElect.GetTransform().localScale.x;
+			float tempScaleX = _npc.IsFacingLeft() ? -_npcElect.GetTransform().localScale.x : _npcElect.GetTransform().localScale.x;
 			_npcElect.GetTransform().localScale = new Vector3(tempScaleX, _npcElect.GetTransform().localScale.y, _npcElect.GetTransform().localScale.z);
 		}
 		if (_npc.getHPBar() != null)
@@ -43,7 +43,7 @@ public class NPCImmobilizeBuff : BaseNPCBuff
 	}
 	protected override void ApplyEffect()
 	{
-		if (_npc.isDead())
+		if (_npc.IsDead())
 			ExpireNow();
 		else
 		{
@@ -58,7 +58,7 @@ public class NPCImmobilizeBuff : BaseNPCBuff
 		if (_npcElect != null)
 		{
 			//启动 Buff倒计时
-			if (_npcElect.GetTransform().parent == _npc.getTransform())
+			if (_npcElect.GetTransform().parent == _npc.GetTransform())
 			{
 				// Reparents the particle to the NPC's parent so it is no longer tied to the NPC
 				// before removal.

@@ -27,9 +27,9 @@ public class NPCSheepBuff : BaseNPCBuff
 
 	public override void OnAdded()
 	{
-		_npc.setActiveAttack();
+		_npc.StopAttack();
 		_sheepShape = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("NPC/SheepNPC"))).transform;
-		_sheepShape.position = _npc.getPosition();
+		_sheepShape.position = _npc.GetPosition();
 		//模拟我放反了朝向
 		float tempY = _sheepShape.localScale.z;
 		// Uses Z scale for both X and Y to reset orientation before applying the size factor.
@@ -40,7 +40,7 @@ public class NPCSheepBuff : BaseNPCBuff
 		_npc.attachTransform(_sheepShape);
 		// Sets the NPC's own Y scale to zero so only the sheep model shows; removeBuff restores Y
 		// from Z.
-		_npc.getTransform().localScale = new Vector3(_npc.getTransform().localScale.x, 0, _npc.getTransform().localScale.z);
+		_npc.GetTransform().localScale = new Vector3(_npc.GetTransform().localScale.x, 0, _npc.GetTransform().localScale.z);
 		//数值初始化
 		_changePositionTime = 0;
 		// Random target offset, each axis in the range -100 to 100.
@@ -58,7 +58,7 @@ public class NPCSheepBuff : BaseNPCBuff
 
 	protected override void ApplyEffect()
 	{
-		if (_npc.isDead())
+		if (_npc.IsDead())
 		{
 			// Hides the sheep at once on death, before expiry cleanup runs.
 			_sheepShape.localScale = Vector3.zero;
@@ -67,9 +67,9 @@ public class NPCSheepBuff : BaseNPCBuff
 		else
 		{
 			_npc.SHEEP_SLOW_RATIO = 0.5f;
-			_sheepShape.position = _npc.getPosition();
+			_sheepShape.position = _npc.GetPosition();
 			//模拟我左右朝向搞反
-			float tempX = _npc.isFacingLeft() ? _sheepShape.localScale.z : -_sheepShape.localScale.z;
+			float tempX = _npc.IsFacingLeft() ? _sheepShape.localScale.z : -_sheepShape.localScale.z;
 			_sheepShape.localScale = new Vector3(tempX, _sheepShape.localScale.y, _sheepShape.localScale.z);
 			_changePositionTime -= Time.deltaTime;
 			if (_changePositionTime < 0)
@@ -91,14 +91,14 @@ public class NPCSheepBuff : BaseNPCBuff
 
 	public override void removeBuff()
 	{
-		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.getPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.GetPosition());
 		// Attack mode is restored only for a living NPC.
-		if (!_npc.isDead())
+		if (!_npc.IsDead())
 			_npc.changeAttackMode();
 		_npc.SHEEP_SLOW_RATIO = 0;
 		// Restores Y scale from Z, matching the zero Y set in OnAdded; this assumes the NPC was
 		// uniformly scaled in Y and Z.
-		_npc.getTransform().localScale = new Vector3(_npc.getTransform().localScale.x,_npc.getTransform().localScale.z ,_npc.getTransform().localScale.z);
+		_npc.GetTransform().localScale = new Vector3(_npc.GetTransform().localScale.x,_npc.GetTransform().localScale.z ,_npc.GetTransform().localScale.z);
 		_npc.detachTransform();
 		// Zeroing the offset stops the sheep wandering.
 		_npc.changePosition(Vector3.zero);

@@ -31,14 +31,14 @@ public class NPCSlowBuff : BaseNPCBuff
 		{
 			_slowParticle = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/SlowNPCParticle"));
 			_slowParticle.renderer.materials[0].renderQueue = ParticleData.playerFrontLayer;
-			_slowParticle.transform.parent = _npc.getTransform();
+			_slowParticle.transform.parent = _npc.GetTransform();
 			_slowParticle.transform.localPosition = new Vector3(0, 0, -5);
 		}
 		else if (_slowType == NPC_SLOW_GENERAL)
 		{
 			// An existing child named AstrictEffect is reused so repeated slows share one animated
 			// effect.
-			Transform _particle = _npc.getTransform().Find("AstrictEffect");
+			Transform _particle = _npc.GetTransform().Find("AstrictEffect");
 			if (_particle != null)
 			{
 				_slowParticle = _particle.gameObject;
@@ -51,8 +51,8 @@ public class NPCSlowBuff : BaseNPCBuff
 			{
 				_slowParticle = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/Particle/AstrictEffect")) as GameObject;
 				_slowParticle.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-				_slowParticle.transform.position = _npc.getTransform().position + new Vector3(0, 77, -5);
-				_slowParticle.transform.parent = _npc.getTransform();
+				_slowParticle.transform.position = _npc.GetTransform().position + new Vector3(0, 77, -5);
+				_slowParticle.transform.parent = _npc.GetTransform();
 				// This name lets later slows find and reuse this object.
 				_slowParticle.name = "AstrictEffect";
 			}

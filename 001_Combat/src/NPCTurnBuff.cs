@@ -29,12 +29,12 @@ public class NPCTurnBuff : BaseNPCBuff
 
 	public override void OnAdded()
 	{
-		_npc.setActiveAttack();
+		_npc.StopAttack();
 		// Switches the NPC to fight for the player, using the given HP and attack ratios.
-		_npc.setAttackNpcType(_hpRatio,_attackRatio);
-		_npcSummoned = MonoBasicLevel.levelManager.GetParticleManager().getNPCSummonedEffectParticle(_npc.getTransform());
+		_npc.ScaleAttackPower(_hpRatio,_attackRatio);
+		_npcSummoned = MonoBasicLevel.levelManager.GetParticleManager().getNPCSummonedEffectParticle(_npc.GetTransform());
 		if (_npcSummoned != null)
-			_npcSummoned.GetTransform().localPosition = NPCData.GetHeadOffset(_npc.getNPCType());
+			_npcSummoned.GetTransform().localPosition = NPCData.GetHeadOffset(_npc.GetNpcType());
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 		{
 			_audioSource = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.SummonSound))).GetComponent(typeof(AudioSource)) as AudioSource;
@@ -62,12 +62,12 @@ public class NPCTurnBuff : BaseNPCBuff
 			BasicPlayer player = MonoBasicLevel.levelManager.GetPlayer();
 			// The damage is credited to the player as attacker, and the direction is the opposite
 			// of the NPC's facing.
-			AttackData attackData = new AttackData(player,1,!_npc.isFacingLeft(),false,0,0,0,0,
+			AttackData attackData = new AttackData(player,1,!_npc.IsFacingLeft(),false,0,0,0,0,
 			                                       15,2,0,4);
 			attackData = DataLogicV2.ApplyAttackModifiers(attackData);
-			bool hited = _npc.hitObject(player,attackData);
+			bool hited = _npc.IsValid(player,attackData);
 		}
-		if (_npc.isDead())
+		if (_npc.IsDead())
 		{
 			transferBuff();
 		}
@@ -76,7 +76,7 @@ public class NPCTurnBuff : BaseNPCBuff
 	protected virtual void transferBuff()
 	{
 		//将summon播到本身上
-		Transform chiledNPC = _npc.getTransform().Find("SummonNPCEffect(Clone)(Clone)");
+		Transform chiledNPC = _npc.GetTransform().Find("SummonNPCEffect(Clone)(Clone)");
 		if (chiledNPC)
 		{
 			//这一步是必须的,因为NPCSummpnePartical自己会remove自己
@@ -91,14 +91,14 @@ public class NPCTurnBuff : BaseNPCBuff
 		if (_npcSummoned != null)
 		{
 			//启动 Buff倒计时
-			if (_npcSummoned.GetTransform().parent == _npc.getTransform())
+			if (_npcSummoned.GetTransform().parent == _npc.GetTransform())
 			{
 				_npcSummoned.GetTransform().parent = _npcSummoned.GetTransform().parent.parent;
 			}
 			MonoBasicLevel.levelManager.GetParticleManager().removeEffect(ParticleData.summonLeftTime, _npcSummoned);
 			_npcSummoned = null;
 		}
-		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.getPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.GetPosition());
 		AudioSource sourceSound = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound))).GetComponent(typeof(AudioSource)) as AudioSource;
 		sourceSound.loop = false;
 		if(!AudioGeneralLogicV2.IsSoundMuted())

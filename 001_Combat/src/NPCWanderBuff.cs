@@ -38,7 +38,7 @@ public class NPCWanderBuff : BaseNPCBuff
 	protected override void ApplyEffect()
 	{
 		// A dead NPC gets no new wander targets, but the buff does not expire itself.
-		if (_npc.isDead())
+		if (_npc.IsDead())
 		{
 
 		}
@@ -51,12 +51,12 @@ public class NPCWanderBuff : BaseNPCBuff
 				_changePositionTime = 1+UnityEngine.Random.value/2;
 				_randPosition = new Vector3(UnityEngine.Random.value*200-100,UnityEngine.Random.value*200-100,UnityEngine.Random.value*200-100);
 			}
-			_npc.changeWanderPosition(_randPosition);
+			_npc.SetSecondaryRandomPosition(_randPosition);
 		}
 	}
 
 	public override void removeBuff()
 	{
-		_npc.changeWanderPosition(Vector3.zero);
+		_npc.SetSecondaryRandomPosition(Vector3.zero);
 	}
 }

@@ -30,7 +30,7 @@ public class NPCWeakBuff : BaseNPCBuff
 
 	protected override void ApplyEffect()
 	{
-		if (_npc.isDead())
+		if (_npc.IsDead())
 		{
 			ExpireNow();
 		}
@@ -39,7 +39,7 @@ public class NPCWeakBuff : BaseNPCBuff
 			// Reapplied every frame while alive; removeBuff resets it to 0.
 			_npc.WEAK_RATIO = _weakRatio;
 			if (_weakParticle)
-				_weakParticle.position = _npc.getTransform().position + new Vector3(0, 200, -5);
+				_weakParticle.position = _npc.GetTransform().position + new Vector3(0, 200, -5);
 		}
 	}
 	public override void removeBuff()

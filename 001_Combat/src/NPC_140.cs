@@ -461,7 +461,7 @@ public class NPC_140 : BaseNPCG
 
 	protected virtual  void UpdateMoveTarget()
 	{
-		if (IsMoveLocked())
+		if (IsDisabled())
 		{
 			return;
 		}

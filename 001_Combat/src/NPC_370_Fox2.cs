@@ -423,7 +423,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		_clawingTag = clawingTag;
 		List<IAttackerUnit> affectEntities = InteractiveManager.InteractAllByTags(this, targetType, new int[1] { InteractiveManager.Tag01 });
 		_clawingTag = 0;
-		PlaySoundC(ClawState);
+		PlaySound(ClawState);
 	}
 
 	private void _DoFireLand()
@@ -437,7 +437,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// 0. The angular speed sign is flipped with facing in the same way.
 		center.x *= (float)((!FaceRight()) ? 1 : (-1));
 		_firePillar = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateNPC370FirePillar(center, _pullTime.value, _minPullScale.value, _maxPullScale.value, _firePillarAttackValue.value, _firePillarMaxAngle.value, num, _firePillarRetreatDistance.value, _firePillarCurrentHPAttackRatio.value, this, _firePillarCenterPower.value, GetCampId());
-		PlaySoundC(FirePillarState);
+		PlaySound(FirePillarState);
 	}
 
 	private void _DoEndFireLand()
@@ -531,7 +531,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 	public virtual void DoFireBlast()
 	{
 		NPC370FireBlast nPC370FireBlast = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370FireBlast(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, _fireBlastRetreatDistance.value, this, GetCampId());
-		PlaySoundC(FireAttackState);
+		PlaySound(FireAttackState);
 	}
 
 	public virtual void SpawnAllBodyParticles()
@@ -569,7 +569,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// The fireball starts 350 units toward -x and 10 toward +z from the claw position, and
 		// this offset does not flip with facing.
 		NPC370FireBall nPC370FireBall = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370FireBall(this, GetClawPosition().x + (float)FireBallOffsetX, GetClawPosition().z + (float)FireBallOffsetZ, _fireBallAttackValue.value, _fireBallMaxHPAttackRatio.value, _fireBallSpeed.value, _fireBallAttackRange.value, _fireBallTime.value);
-		PlaySoundC(FireAttackState);
+		PlaySound(FireAttackState);
 	}
 
 	public virtual void CreateStone()
@@ -599,6 +599,6 @@ public class NPC_370_Fox2 : BaseWorldBoss
 
 	public virtual void ChangeState(int stateId)
 	{
-		PlaySoundC(stateId);
+		PlaySound(stateId);
 	}
 }

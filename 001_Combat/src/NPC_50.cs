@@ -227,7 +227,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 
 	protected virtual void MoveToGoal()
 	{
-		if (IsMovementLocked())
+		if (IsDisabled())
 		{
 			return;
 		}

@@ -259,7 +259,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 
 	protected virtual void MoveToGoal()
 	{
-		if (IsMovementLocked())
+		if (IsDisabled())
 		{
 			return;
 		}

@@ -373,7 +373,7 @@ public static  bool HandleKeepLive (KeepLivePacket a)
 	
 public static  bool HandleQueryFriendList (QueryFriendListReadPacket a)
 	{
-		SuperDebug.Log(1, "New Friends Count:"+a.GetNewFriendCount());
+		SuperDebug.Log(1, "New Friends Count:"+a.CountFriends());
 		return true;
 	}
 	
@@ -519,7 +519,7 @@ public static  bool HandleModifyNickname (ModifyNicknameReadPacket a)
 		// touched.
 		if(null == GameObject.Find("ModifyNickNamePageManager"))
 		{
-			if(a.GetResult() == 2)
+			if(a.GetRetcode() == 2)
 			{
 				PlayerGeneralLogicV2.SetNickName(a.GetNickName());
 			}
@@ -528,16 +528,16 @@ public static  bool HandleModifyNickname (ModifyNicknameReadPacket a)
 		
 		// Results 0 and 1 show the same error text. Result 1 also puts the returned name back into
 		// the input field.
-		if(a.GetResult() == 0)
+		if(a.GetRetcode() == 0)
 		{
 			(GameObject.Find("ModifyNickNamePageManager").GetComponent(typeof(MonoModifyNickNamePageManager)) as MonoModifyNickNamePageManager).SetErrorTextID(10128);
 		}
-		else if(a.GetResult() == 1)
+		else if(a.GetRetcode() == 1)
 		{
 			(GameObject.Find("ModifyNickNamePageManager").GetComponent(typeof(MonoModifyNickNamePageManager)) as MonoModifyNickNamePageManager).SetErrorTextID(10128);
 			(GameObject.Find("ModifyNickNamePageManager").GetComponent(typeof(MonoModifyNickNamePageManager)) as MonoModifyNickNamePageManager).SetInputText(a.GetNickName());
 		}
-		else if(a.GetResult() == 2)
+		else if(a.GetRetcode() == 2)
 		{
 			(GameObject.Find("ModifyNickNamePageManager").GetComponent(typeof(MonoModifyNickNamePageManager)) as MonoModifyNickNamePageManager).BackCallBack();
 			PlayerGeneralLogicV2.SetNickName(a.GetNickName());
@@ -802,8 +802,8 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandlePlayerLogin (PlayerLoginPacket a)
 	{			
-		long temPlayerID = a.GetPlayerId();
-		string temUUID = a.GetUuid();
+		long temPlayerID = a.GetRecvId();
+		string temUUID = a.GetRecvUuid();
 		// The id is cast to int before the test, so only its low 32 bits are compared with 0. A
 		// zero id shows the already-online dialog and logs out.
 		if(0 == (int)temPlayerID)
@@ -1155,7 +1155,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleOfflineFriendPoints (OfflineFriendPointsPacket a)
 	{
-		FriendGeneralLogicV2.SetPageIndex((short)a.GetFriendPoints());
+		FriendGeneralLogicV2.SetPageIndex((short)a.GetPoints());
 		
 		return true;
 	}
@@ -1181,14 +1181,14 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
         {
             GameObject.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog")).name = "GeneralSingleButtonDialog";
             string refreshRecordStr = LocalizationGeneralLogicData.GetText(10185);
-            // The placeholders #1 and #2 are replaced with the stop reason and the stop time.
+            // The placeholders #1 and #2 are replaced with the start and the end of the stop.
             // Regex.Replace replaces every occurrence of each placeholder.
             System.Text.RegularExpressions.Regex pattern = new System.Text.RegularExpressions.Regex("#1");
             if (pattern.IsMatch(refreshRecordStr))
-                refreshRecordStr = pattern.Replace(refreshRecordStr, a.GetReason());
+                refreshRecordStr = pattern.Replace(refreshRecordStr, a.begin_time());
             pattern = new System.Text.RegularExpressions.Regex("#2");
             if (pattern.IsMatch(refreshRecordStr))
-                refreshRecordStr = pattern.Replace(refreshRecordStr, a.GetStopTime());
+                refreshRecordStr = pattern.Replace(refreshRecordStr, a.GetEndTimeText());
             
             (GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog).Init(LocalizationGeneralLogicData.GetText(10183),LocalizationGeneralLogicData.GetText(10184), refreshRecordStr, LocalizationGeneralLogicData.GetText(10006), null);
         }
@@ -1263,7 +1263,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleQueryEggMachineTxt (QueryEggMachineTxtReadPacket a)
 	{
-		EquipmentGeneralLogic.SetPackKeys(a.GetMachineTexts());
+		EquipmentGeneralLogic.SetPackKeys(a.GetTextList());
 					
 		return true;
 	}
@@ -1392,22 +1392,22 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// This if has no braces, so it guards the whole following if/else. When the request is in
 		// neither of the two checked states, the packet is ignored entirely.
 		if(RequestStatusManager.IsSucceeded(RequestStatusManager.LevelFinishRequest) || RequestStatusManager.IsIdle(RequestStatusManager.LevelFinishRequest))
-		if( 0 == a.GetResult())
+		if( 0 == a.GetRetcode())
 		{
-			LevelGeneralLogicV2.SetFirstSlotCount(a.GetFirstSlotCount());
-			LevelGeneralLogicV2.SetRoundCounter(a.GetRoundCounter());
+			LevelGeneralLogicV2.SetFirstSlotCount(a.GetBuffFlag() ? 1 : 0);
+			LevelGeneralLogicV2.SetRoundCounter(a.GetContribution());
 			
-			LevelGeneralLogicV2.SetDefenseCount(a.GetDefenseCount());
-			LevelGeneralLogicV2.SetHealCount(a.GetHealCount());
+			LevelGeneralLogicV2.SetDefenseCount(a.GetWorldBossPoint());
+			LevelGeneralLogicV2.SetHealCount(a.GetInsideWorldPoint());
 
-			LevelGeneralLogicV2.SetSkillCount(a.GetSkillCount());
-			LevelGeneralLogicV2.SetItemCount(a.GetItemCount());
+			LevelGeneralLogicV2.SetSkillCount(a.GetInsideWorldEvaluation());
+			LevelGeneralLogicV2.SetItemCount(a.GetInsideWorldCoin());
 
-			LevelGeneralLogicV2.SetPlayerOrder(a.GetPlayerOrder());
-			LevelGeneralLogicV2.SetAllyOrder(a.GetAllyOrder());
-			LevelGeneralLogicV2.SetEnemyOrder(a.GetEnemyOrder());
+			LevelGeneralLogicV2.SetPlayerOrder(a.GetInsideWorldDropTypes());
+			LevelGeneralLogicV2.SetAllyOrder(a.GetInsideWorldDropID());
+			LevelGeneralLogicV2.SetEnemyOrder(a.GetInsideWorldDropLevel());
 			
-			LevelGeneralLogicV2.SetReserveOrder(a.GetReserveOrder());
+			LevelGeneralLogicV2.SetReserveOrder(a.GetInsideWorldDropStars());
 			
 			RequestStatusManager.SetFailed(RequestStatusManager.LevelFinishRequest);
 		}
@@ -2336,7 +2336,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	
 	public static  bool HandlePowerUpEvent (PowerUpEventReadPacket a)
 	{
-		PowerUpEventGeneralLogic.SetEvent(a.GetEventType(), a.GetStartTime(), a.GetEndTime());
+		PowerUpEventGeneralLogic.SetEvent(a.GetEventType(), a.GetEventParam(), a.GetEventEndTimeStamp());
 		return true;
 	}
 
@@ -2480,7 +2480,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleMapMiniGameChance (MapMiniGameChanceReadPacket a)
 	{
 		// The chance value is passed through unchanged.
-		MapMiniGameGeneralLogic.SetActiveSessions(a.GetChance());
+		MapMiniGameGeneralLogic.SetActiveSessions(a.GetChances());
 		return true;
 	}
 	
@@ -2742,7 +2742,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleGetEmblemList (GetEmblemListReadPacket a)
 	{
-		EmblemGeneralLogic.ReplaceItems(a.GetEmblems());
+		EmblemGeneralLogic.ReplaceItems(a.GetEmblemItems());
 		return false;
 	}
 

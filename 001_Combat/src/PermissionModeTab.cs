@@ -227,7 +227,7 @@ public class MonoDailyBonusDialog : MonoDialogBase
 {
         ANI_TIME = 1;
 }
-    public override void Init(ICallable callBack)
+    public virtual void Init(ICallable callBack)
 {
         _exitCallBack = callBack;
 }

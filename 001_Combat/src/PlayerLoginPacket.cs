@@ -83,6 +83,16 @@ public class PlayerLoginPacket : BaseNormalPacket
 	}
 
 	/// <summary>
+	/// The answer carries the player id in its header and the account uuid in its body.
+	/// </summary>
+	public override void Deserialize(ReadStream stream)
+	{
+		_recvBuff = stream.GetBuffer();
+		_recvUUID = stream.Read(new DATA_STRING(LIMIT_MAX_TOKEN_LEN));
+		_recvUUIDStr = ToText(_recvUUID);
+	}
+
+	/// <summary>
 	/// Reads the id at header offset 8 of the received buffer.
 	/// </summary>
 	public override long GetRecvId()

@@ -955,7 +955,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			bulletObj = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateFreezeArrow((int) (this._playerTransform.position.x + range), (int) this._playerTransform.position.z, speed, attackWithoutBuffAddition, accurateHitRange + this._basicPlayer.EPL_RANGE_INC.value, retreat, retreatUp, hit, this._basicPlayer, this._basicPlayer.GetHitForce(), ((BasePlayerState) this).GetDamageMultiplier(), this._weaponID.value, (BasePlayerState) this);
 		}
 
-		MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnArrowShell(this._playerTransform.position, this._basicPlayer.IsPlayer());
+		MonoBasicLevel.levelManager.GetParticleManager().AddPlayerIceArrowEffect(this._playerTransform.position, this._basicPlayer.IsPlayer());
 		this.Fire(directionVector, this._basicPlayer.IsPlayer());
 		self_.PlayShootSound(false);
 	}

@@ -28,6 +28,19 @@ public class QueryEggMachineTxtReadPacket : BaseNormalPacket
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 
+	/// <summary>
+	/// A count of at most 10, then that many texts.
+	/// </summary>
+	public override void Deserialize(ReadStream stream)
+	{
+		_count = stream.Read(_count, EGG_MACHINE_TEXT_LIST_MAX_LEN);
+		_textList = new List<string>();
+		for (int i = 0; i < _count; i++)
+		{
+			_textList.Add(ToText(stream.Read(new DATA_STRING(EGG_MACHINE_TEXT_MAX_LEN))));
+		}
+	}
+
 	public virtual List<string> GetTextList()
 	{
 		return _textList;

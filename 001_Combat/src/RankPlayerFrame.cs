@@ -45,7 +45,7 @@ public partial class RankPlayerFrame : SimpleRectButtonBase, IPlayerRef {
         {
             if(GameObject.FindWithTag("MainMenuTab"))
             {
-                ((MonoMainMenuTab) GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySoundGeneral(AudioData.ReservedIdB);
+                ((MonoMainMenuTab) GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
             }
         }
     }

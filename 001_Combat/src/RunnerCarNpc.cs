@@ -114,7 +114,7 @@ public class RunnerCarNpc : BaseNPC
             }
         }
         else if (p == hjl) {
-            __nff86c77e8ead00caf9bc3d3d ();
+            UpdateRetreat ();
             Move ();
             if (!__ne46547bc05b1d4fd1cba7bae()) {
                 if (!__n94190f0fcbf8b25e62422658()) {

@@ -45,7 +45,7 @@ public class ServerFrame : SimpleRectButtonBase, IPlayerRef
 	public override void PlayClickSound ()
 	{
 		if (GameObject.FindWithTag ("MainMenuTab"))
-			GameObject.FindWithTag ("MainMenuTab").GetComponent<MonoMainMenuTab> ().GetUIAudioManager ().PlayOneShot (AudioData.ReservedIdB);
+			GameObject.FindWithTag ("MainMenuTab").GetComponent<MonoMainMenuTab> ().GetUIAudioManager ().PlaySound(AudioData.ReservedIdB);
 	}
 
 	public override void ProcessInput()

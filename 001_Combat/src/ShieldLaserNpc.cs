@@ -159,7 +159,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                     }
 
                     //---boss shield begin
-                    if (!IsActionLocked() &&
+                    if (!IsDisabled() &&
                         _shootTimeLeft <= 0 &&
                         HasAttackTarget() &&
                         !_SHILD_HP.IsEmpty())
@@ -278,7 +278,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
     protected virtual void UpdateTrackTarget()
     {
-        if (IsImmobile())
+        if (IsDisabled())
             return;
 
         UnityEngine.Vector3 result = _npcTransform.position;

@@ -50,7 +50,7 @@ public class SoundCheckBox : SimpleRectButtonBase
             _buttonTransform.Find("Down").localScale = Vector3.one;
             _buttonTransform.Find("Up").localScale = Vector3.zero;
         }
-        ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().ApplySettings();
+        ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().RefreshMuteState();
     }
 
     public override void PlayClickSound()

@@ -68,7 +68,7 @@ public class StageBonusBoxButton : SimpleRectButtonBase
     public override void PlayClickSound()
     {
         if((bool)GameObject.FindWithTag("MainMenuTab"))
-            ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlayUISound(AudioData.ReservedIdB);
+            ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
     /// <summary>

@@ -120,7 +120,7 @@ public class TaskButton : SimpleRectButtonBase
     public override void PlayClickSound()
     {
         if((bool)GameObject.FindWithTag("MainMenuTab"))
-            ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlayUISound(AudioData.ReservedIdB);
+            ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
     public override void ApplyTransparentShader()

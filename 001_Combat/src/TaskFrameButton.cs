@@ -240,7 +240,7 @@ public class TaskFrameButton : SimpleRectButtonBase, Combat.IPlayerRef
     public override void PlayClickSound()
     {
         if ((bool)GameObject.FindWithTag("MainMenuTab"))
-            (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlayUISound(AudioData.ReservedIdB);
+            (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
     public override void ProcessInput()

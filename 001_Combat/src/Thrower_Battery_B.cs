@@ -497,6 +497,6 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		this._attackUpParticleView = UnityEngine.Object.Instantiate((UnityEngine.Object)(AssetBundleDataV2.LoadAsset("Effect/PureParticle/AttackUp2Particle") as GameObject)) as GameObject;
 		this._attackUpParticleView.transform.parent = this._dynamicObjTransform;
 		this._attackUpParticleView.transform.localPosition = (Vector3)UnityEngine.Vector3.zero;
-		MonoBasicLevel.levelManager.GetParticleManager().SetEffectRenderLayer(this._attackUpParticleView, ParticleData.fim);
+		MonoBasicLevel.levelManager.GetParticleManager().SetRenderQueue(this._attackUpParticleView, ParticleData.fim);
 	}
 }

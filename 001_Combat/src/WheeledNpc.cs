@@ -422,7 +422,7 @@ public class WheeledNpc : BaseNPCG
 
     protected virtual void NPC_MovementV2()
     {
-        if (this.IsMoveLocked())
+        if (this.IsDisabled())
             return;
         // If _speedX points against the current facing, for example just after a turn, it is
         // flipped first so the acceleration below builds on it rather than fighting it.

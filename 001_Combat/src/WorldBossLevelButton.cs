@@ -76,7 +76,7 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
         if (!RuntimeServices.EqualityOperator(_callBack, null))
         {
             if ((bool)GameObject.FindWithTag("MainMenuTab"))
-                ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlayUISound(AudioData.ReservedIdB);
+                ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
         }
     }
 
@@ -310,7 +310,7 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
         WorldBossLevelButton othis = this;
         othis._updateLock = true;
         if ((bool)GameObject.FindWithTag("MainMenuTab"))
-            ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlayUISound(AudioData.SoundIndex15);
+            ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.SoundIndex15);
 
         Transform effectTransform = othis._buttonView.transform.Find("SwitchEffects");
         ParticleSystem particle = ((Component)effectTransform).particleSystem;

@@ -33,11 +33,6 @@ public abstract class UITweener : MonoBehaviour
         set { mFactor = Mathf.Clamp01(value); }
     }
 
-    private void Start()
-    {
-        Update();
-    }
-
     private void Update()
     {
         float delta = Time.deltaTime;

@@ -53,9 +53,14 @@ namespace UnityEngine
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
         {
+            return Register(new TouchScreenKeyboard(text, keyboardType, multiline, secure));
+        }
+
+        internal static T Register<T>(T keyboard) where T : TouchScreenKeyboard
+        {
             if (s_open != null) s_open.active = false;
-            s_open = new TouchScreenKeyboard(text, keyboardType, multiline, secure);
-            return s_open;
+            s_open = keyboard;
+            return keyboard;
         }
     }
 }

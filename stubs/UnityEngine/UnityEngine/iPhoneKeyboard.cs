@@ -9,8 +9,7 @@ namespace UnityEngine
 
         public static iPhoneKeyboard Open(string text, iPhoneKeyboardType keyboardType, bool autocorrection)
         {
-            TouchScreenKeyboard.Open(text, (TouchScreenKeyboardType)keyboardType, autocorrection);
-            return new iPhoneKeyboard(text, keyboardType, false, false);
+            return Register(new iPhoneKeyboard(text, keyboardType, false, false));
         }
     }
 }
