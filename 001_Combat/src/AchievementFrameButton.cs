@@ -37,6 +37,27 @@ public class AchievementFrameButton : SimpleRectButtonBase, IPlayerRef
 	private static int ClaimableTextId = 10290;
 
 	private static int FinishedTextId = 10289;
+	/// <summary>
+	/// Builds the row of one achievement: its name and description, then the rewards, bar and
+	/// button that follow its status.
+	/// </summary>
+	public AchievementFrameButton(AchievementItem achievementItem) : base(null, null, FrameWidth, FrameInnerHeight)
+	{
+		_achievementItem = achievementItem;
+		_achieveID = achievementItem.GetId();
+		_frameView = Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Task/AchievementFrame")) as GameObject;
+		_frameView.name = GetName();
+		_frameView.transform.position = new Vector3(_frameView.transform.position.x, _frameView.transform.position.y, FrameDepth);
+		// The prefab holds the bar full: its middle at full scale and its right cap at the far end.
+		_expBarFullScale = _frameView.transform.Find("ProgressBar/InnerMiddle").localScale.x;
+		_expBarRightPositionMax = _frameView.transform.Find("ProgressBar/InnerRight").localPosition.x;
+		_expBarRightPositionMin = _frameView.transform.Find("ProgressBar/InnerMiddle").localPosition.x;
+		CommonMenuUIData.SetTextById(_frameView.transform.Find("TitleText"), achievementItem.GetNameTextId(), CommonMenuUIData.ColorOrange, true);
+		CommonMenuUIData.SetTextById(_frameView.transform.Find("DespText"), achievementItem.GetDespTextId(), CommonMenuUIData.ColorGrayMedium, true);
+		SetIconUv(achievementItem.GetIconId());
+		UpdateDisplay();
+		SetButtons(_frameView.transform, _frameView.transform);
+	}
 
 	public virtual void UpdateDisplay()
 	{

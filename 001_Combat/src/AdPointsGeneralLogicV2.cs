@@ -96,7 +96,7 @@ public class AdPointsGeneralLogicV2 {
 
         adPointReceiptList.Add ( receipt );
         SaveAdPointReceipts ();
-        GameDataStore.GetInstance ().AutoSave ();
+        GameDataStore.GetInstance ().Save ();
     }
 
     static void RemoveLocalPointRecordWithUUID ( string uuid ) {
@@ -112,7 +112,7 @@ public class AdPointsGeneralLogicV2 {
                 }
 
         SaveAdPointReceipts ();
-        GameDataStore.GetInstance ().AutoSave ();
+        GameDataStore.GetInstance ().Save ();
     }
 
     static void UploadLocalPointRecordsToServer () {
@@ -154,11 +154,11 @@ public class AdPointsGeneralLogicV2 {
 
             PlayerPrefsX.SetStringArray ( "AdPointReceiptCache", adPointReceiptArray );
         } else
-            GameDataStore.GetInstance ().RemoveKeyWithUncheck ( "AdPointReceiptCache" );
+            GameDataStore.GetInstance ().DeleteKey ( "AdPointReceiptCache" );
     }
 
     static void GetAdPointReceipts () {
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( "AdPointReceiptCache" ) == true )
+        if ( GameDataStore.GetInstance ().HasKey ( "AdPointReceiptCache" ) == true )
             {
                 string[] adPointReceiptArray = PlayerPrefsX.GetStringArray ( "AdPointReceiptCache" );
 

@@ -116,7 +116,7 @@ public class AirborneNpc : BaseNPC
 				{
 					this.animation.Play(this.HIT_ANI);
 					
-					this._faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA3);
+					this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 				}
 				
 				if (this._flapEyeLeftTime >= 0)
@@ -126,7 +126,7 @@ public class AirborneNpc : BaseNPC
 				{
 					this._flapEyeLeftTime = UnityEngine.Random.value * AirborneNpc.FlapEyeInterval;
 					
-					this._faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA2);
+					this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 				}
 			}
 			else
@@ -144,7 +144,7 @@ public class AirborneNpc : BaseNPC
 					{
 						this.animation.Play(this.DIE_ANI);
 						
-						this._faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA4);
+						this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 					}
 				}
 				else
@@ -254,11 +254,11 @@ public class AirborneNpc : BaseNPC
 	
 	#region 覆写属性的函数
 	
-	protected override void ClearHitFlag() => this._onHit = false;
+	protected virtual void ClearHitFlag() => this._onHit = false;
 	
 	protected override void ApplyHit(bool flag, float angle, int value1, int value2, int value3, int value4, int value5, BasicPlayer attacker)
 	{
-		if (this._HP.__n2b4c342f5433ebe591a1da77())
+		if (this._HP.IsEmpty())
 		{
 		}
 		else
@@ -271,7 +271,7 @@ public class AirborneNpc : BaseNPC
 	
 	public override void TakeDamage(int distance, float angle)
 	{
-		if (this._HP.__n2b4c342f5433ebe591a1da77())
+		if (this._HP.IsEmpty())
 		{
 		}
 		else

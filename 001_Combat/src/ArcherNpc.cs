@@ -158,12 +158,12 @@ public class ArcherNpc : BaseNPC
             if (_onHit == true)
             {
                 bool isPlaySucceed = _animState.Play(HIT_ANI);
-                _faceMgr.ChangeFaceTo(CharacterFaceData.FaceOptionA3);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }
             if (_flapEyeLeftTime < 0)
             {
                 _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeMaxInterval;
-                _faceMgr.ChangeFaceTo(CharacterFaceData.FaceOptionA2);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
             }
             if (_onLeaveLongRangeAttacking)
             {
@@ -216,7 +216,7 @@ public class ArcherNpc : BaseNPC
             {
                 if (_notDieDramatically) DIE_ANI = "NPC_10Die_2";
                 bool isPlaySucceed = _animState.Play(DIE_ANI);
-                _faceMgr.ChangeFaceTo(CharacterFaceData.FaceOptionA4);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
         else
@@ -258,7 +258,7 @@ public class ArcherNpc : BaseNPC
                 {
                     // Against the flourite, the archer shoots only when that class may not attack
                     // it directly.
-                    if (!IsTargetFlourite() || !EntityClassifier.IsMonsterAttackAble((_attackTarget as Combat.IAttackerUnit).GetClass(), EntityData.EntityType_Fourite))
+                    if (!IsTargetFlourite() || !EntityClassifier.IsOfClass((_attackTarget as Combat.IAttackerUnit).GetClass(), EntityData.EntityType_Fourite))
                     {
                         _currentState = LongRangeAttackState;
                         _currentStateTimeLeft = STATE_TIME_INTERVAL[LongRangeAttackState];
@@ -427,7 +427,7 @@ public class ArcherNpc : BaseNPC
     }
     protected override void ApplyHit(bool isKnife, float retreatAngle, int tmpSlowSpeed, int slowSpeedRatio, int sheepSpeed, int sheepSpeedRatio, int blindSpeed, BasicPlayer attackTarget)
     {
-        if (_HP.IsDie()) return;
+        if (_HP.IsEmpty()) return;
 
         base.ApplyHit(isKnife, retreatAngle, tmpSlowSpeed, slowSpeedRatio, sheepSpeed, sheepSpeedRatio, blindSpeed, attackTarget);
 
@@ -513,7 +513,7 @@ public class ArcherNpc : BaseNPC
     //[virtual]
     public override void TakeDamage(int retreatDistance, float retreatAngle)
     {
-        if (_HP.IsDie()) return;
+        if (_HP.IsEmpty()) return;
 
         retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNPCID())));
         if (_currentState != DIE_STATE)
@@ -541,11 +541,11 @@ public class ArcherNpc : BaseNPC
             base.StopAttack();
         }
     }
-    public override float GetShortRangeZRatio()
+    public virtual float GetShortRangeZRatio()
     {
         return SHORT_RANGE_ATTACK_RANGE_Z_RATIO;
     }
-    public override int GetAttackRange()
+    public virtual int GetAttackRange()
     {
         // The same widening as the hit checks, but only when the target is a player.
         return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (IsTargetPlayer() ? _attackTarget.GetOwnerId() : 0));

@@ -174,13 +174,13 @@ public class ArcherNpc2 : BaseNPC
             if (_onHit == true)
             {
                 _mecanim.Play(HIT_ANI);
-                _faceMgr.ChangeFace(CharacterFaceData.FaceOptionA3);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }
 
             if (_flapEyeLeftTime < 0)
             {
                 _flapEyeLeftTime = UnityEngine.Random.value * EyeFlapInterval;
-                _faceMgr.ChangeFace(CharacterFaceData.FaceOptionA2);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
             }
 
             if (_onLeaveLongRangeAttacking == true)
@@ -245,7 +245,7 @@ public class ArcherNpc2 : BaseNPC
             	// sets it back on reset.
             	if(_notDieDramatically) DIE_ANI = "NPC_110Die_2";
                 _mecanim.Play(DIE_ANI);
-                _faceMgr.ChangeFace(CharacterFaceData.FaceOptionA4);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
         else
@@ -297,7 +297,7 @@ public class ArcherNpc2 : BaseNPC
             {
                 // During a confront against a player of type 1, the archer stays in NORMAL without
                 // shooting, and the cooldown remains expired.
-                if (_cartoonConfront() == true && EntityClassifier.IsOfType((_attackTarget as IAttackerUnit).GetClass(), EntityData.PLAYER_TYPE_1) == true)
+                if (_cartoonConfront() == true && EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.PLAYER_TYPE_1) == true)
                 {
                     //we do nothing;
                 }
@@ -473,19 +473,19 @@ public class ArcherNpc2 : BaseNPC
     }
     
     //before being blind, one needs to reset the list at this stage.
-    override protected void HandleInterrupt(bool blind, bool sheepConfig)
+    override protected void InterruptAttacking(bool blind, bool sheepConfig)
     {
         if (this._isShortRangeAttacking == true)
         {
             this._isShortRangeAttacking = false;
             this.StopAttack();
         }
-		base.HandleInterrupt(blind, sheepConfig);
+		base.InterruptAttacking(blind, sheepConfig);
     }
 
     protected override void ApplyHit(bool playSound, float targetTime, int preY, int retreatDistance, int stunDist, int genre, int longLastingStrongBlindMaxLevel, BasicPlayer player)
     {
-		if (_HP.ReadToDie())
+		if (_HP.IsEmpty())
 		{
 			return ;
 		}
@@ -496,7 +496,7 @@ public class ArcherNpc2 : BaseNPC
     //retreat value.
     override public void TakeDamage(int retreatValue, float angle)
     {
-		if (_HP.ReadToDie())
+		if (_HP.IsEmpty())
 		{
 			return ;
 		}	
@@ -681,7 +681,7 @@ public class ArcherNpc2 : BaseNPC
         }
     }
     
-    override public float GetRangeZRatio()
+    virtual public float GetRangeZRatio()
     {
         return SHORT_RANGE_ATTACK_RANGE_Z_RATIO;
     }
@@ -689,7 +689,7 @@ public class ArcherNpc2 : BaseNPC
 
 
 
-    override public int GetFarAttackRange()
+    virtual public int GetFarAttackRange()
     {
         // The owner id offset is added only while the target is alive, matching the distance
         // checks elsewhere.

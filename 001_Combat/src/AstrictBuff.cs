@@ -28,7 +28,7 @@ public class AstrictBuff : BasePlayerBuff, ISkillStats
 		_timer += UnityEngine.Time.deltaTime;
 		if (_timer > buff_calculate_time)
 		{
-			InteractiveManager.InteractAllByTags(this, EntityData.getEnemyEntities(_player.IsSpecialType()), new int []{InteractiveManager.Tag15});
+			InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_player.IsSpecialType()), new int []{InteractiveManager.Tag15});
 			_timer = 0;
 		}
 	}

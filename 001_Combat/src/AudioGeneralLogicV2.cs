@@ -31,29 +31,29 @@ public class AudioGeneralLogicV2 {
 
     public static void InitializeDefaults () {
         // Each setting is written only when missing, so values the player has stored are kept.
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( Str_MuteMusicKey ) == false )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_MuteMusicKey, 0 ); //init to false
+        if ( GameDataStore.GetInstance ().HasKey ( Str_MuteMusicKey ) == false )
+            GameDataStore.GetInstance ().SetInt ( Str_MuteMusicKey, 0 ); //init to false
 
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( Str_MuteSoundKey ) == false )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_MuteSoundKey, 0 ); //init to false
+        if ( GameDataStore.GetInstance ().HasKey ( Str_MuteSoundKey ) == false )
+            GameDataStore.GetInstance ().SetInt ( Str_MuteSoundKey, 0 ); //init to false
 
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( Str_IsBloodOffKey ) == false )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_IsBloodOffKey, 0 ); //init to false
+        if ( GameDataStore.GetInstance ().HasKey ( Str_IsBloodOffKey ) == false )
+            GameDataStore.GetInstance ().SetInt ( Str_IsBloodOffKey, 0 ); //init to false
 
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( Str_IsGraphchicHighKey ) == false )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_IsGraphchicHighKey, 1 ); //Init to true
+        if ( GameDataStore.GetInstance ().HasKey ( Str_IsGraphchicHighKey ) == false )
+            GameDataStore.GetInstance ().SetInt ( Str_IsGraphchicHighKey, 1 ); //Init to true
 
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( Str_CVSelection ) == false )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_CVSelection, CvMuteDefault );
+        if ( GameDataStore.GetInstance ().HasKey ( Str_CVSelection ) == false )
+            GameDataStore.GetInstance ().SetInt ( Str_CVSelection, CvMuteDefault );
 
         // A voice index at or above the current maximum for its type is reset to the default. This
         // also covers a stored index that has gone out of range.
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( Str_CV_1_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetIntWithUncheck ( Str_CV_1_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 1 ) )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_CV_1_UsedModelIndex, GetDefaultCVIndex ( 1 ) );
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( Str_CV_2_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetIntWithUncheck ( Str_CV_2_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 2 ) )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_CV_2_UsedModelIndex, GetDefaultCVIndex ( 2 ) );
-        if ( GameDataStore.GetInstance ().HasKeyInMemory ( Str_CV_3_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetIntWithUncheck ( Str_CV_3_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 3 ) )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_CV_3_UsedModelIndex, GetDefaultCVIndex ( 3 ) );
+        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_1_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_1_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 1 ) )
+            GameDataStore.GetInstance ().SetInt ( Str_CV_1_UsedModelIndex, GetDefaultCVIndex ( 1 ) );
+        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_2_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_2_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 2 ) )
+            GameDataStore.GetInstance ().SetInt ( Str_CV_2_UsedModelIndex, GetDefaultCVIndex ( 2 ) );
+        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_3_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_3_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 3 ) )
+            GameDataStore.GetInstance ().SetInt ( Str_CV_3_UsedModelIndex, GetDefaultCVIndex ( 3 ) );
 
         SaveSettings ();
 
@@ -64,66 +64,66 @@ public class AudioGeneralLogicV2 {
     }
 
     public static void SaveSettings () {
-        GameDataStore.GetInstance ().AutoSave ();
+        GameDataStore.GetInstance ().Save ();
     }
 
     public static void ResetSettings () {
         // Only the first ARRAY_LENGTH (5) keys are removed. The three voice index keys survive a
         // reset.
         for ( int i = 0 ; i < ARRAY_LENGTH ; i++ )
-            GameDataStore.GetInstance ().RemoveKeyWithUncheck ( lanraRaGameDataKeyList[i] );
+            GameDataStore.GetInstance ().DeleteKey ( lanraRaGameDataKeyList[i] );
 
         SaveSettings ();
     }
 
     public static bool IsMusicMuted () {
-        return GameDataStore.GetInstance ().GetIntWithUncheck ( Str_MuteMusicKey ) == 1;
+        return GameDataStore.GetInstance ().GetInt ( Str_MuteMusicKey ) == 1;
     }
 
     public static void SetMusicMute ( bool mute ) {
         if ( mute )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_MuteMusicKey, 1 );
+            GameDataStore.GetInstance ().SetInt ( Str_MuteMusicKey, 1 );
         else
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_MuteMusicKey, 0 );
+            GameDataStore.GetInstance ().SetInt ( Str_MuteMusicKey, 0 );
 
         SaveSettings ();
     }
 
     public static bool IsSoundMuted () {
-        return GameDataStore.GetInstance ().GetIntWithUncheck ( Str_MuteSoundKey ) == 1;
+        return GameDataStore.GetInstance ().GetInt ( Str_MuteSoundKey ) == 1;
     }
 
     public static void SetSoundMute ( bool mute ) {
         if ( mute )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_MuteSoundKey, 1 );
+            GameDataStore.GetInstance ().SetInt ( Str_MuteSoundKey, 1 );
         else
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_MuteSoundKey, 0 );
+            GameDataStore.GetInstance ().SetInt ( Str_MuteSoundKey, 0 );
 
         SaveSettings ();
     }
 
     public static bool IsBloodOff () {
-        return GameDataStore.GetInstance ().GetIntWithUncheck ( Str_IsBloodOffKey ) == 1;
+        return GameDataStore.GetInstance ().GetInt ( Str_IsBloodOffKey ) == 1;
     }
 
     public static void SetBloodOff ( bool status ) {
         if ( status )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_IsBloodOffKey, 1 );
+            GameDataStore.GetInstance ().SetInt ( Str_IsBloodOffKey, 1 );
         else
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_IsBloodOffKey, 0 );
+            GameDataStore.GetInstance ().SetInt ( Str_IsBloodOffKey, 0 );
 
         SaveSettings ();
     }
 
     public static bool IsGraphicHigh () {
-        return GameDataStore.GetInstance ().GetIntWithUncheck ( Str_IsGraphchicHighKey ) == 1;
+        return GameDataStore.GetInstance ().GetInt ( Str_IsGraphchicHighKey ) == 1;
     }
 
     public static void SetGraphicHigh ( bool status ) {
         if ( status )
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_IsGraphchicHighKey, 1 );
+            GameDataStore.GetInstance ().SetInt ( Str_IsGraphchicHighKey, 1 );
         else
-            GameDataStore.GetInstance ().SetIntWithUncheck ( Str_IsGraphchicHighKey, 0 );
+            GameDataStore.GetInstance ().SetInt ( Str_IsGraphchicHighKey, 0 );
 
         // The quality level is applied before saving, so the change takes effect at once.
         InitSoundSettings ();
@@ -160,14 +160,14 @@ public class AudioGeneralLogicV2 {
     }
 
     public static bool IsCvMuted () {
-        return GameDataStore.GetInstance ().GetIntWithUncheck ( Str_CVSelection ) == CvMuteEnabled;
+        return GameDataStore.GetInstance ().GetInt ( Str_CVSelection ) == CvMuteEnabled;
     }
 
     /// <summary>
     /// Unlike the other setters, this one does not call SaveSettings.
     /// </summary>
     public static void SetCvMute ( int value ) {
-        GameDataStore.GetInstance ().SetIntWithUncheck ( Str_CVSelection, value );
+        GameDataStore.GetInstance ().SetInt ( Str_CVSelection, value );
     }
 
     static int GetDefaultCVIndex ( int type ) {
@@ -177,14 +177,14 @@ public class AudioGeneralLogicV2 {
     public static int GetCvIndex ( int type ) {
         // The key is built from the type, so it matches the CV_1..CV_3 constants only for types 1
         // to 3.
-        return GameDataStore.GetInstance ().GetIntWithUncheck ( "CV_" + type + "_INDEX" );
+        return GameDataStore.GetInstance ().GetInt ( "CV_" + type + "_INDEX" );
     }
 
     public static int SetCvIndex ( int type, int index ) {
         // Compared before writing, so sound reloading only happens when the index actually
         // changes.
         bool different = GetCvIndex ( type ) != index;
-        GameDataStore.GetInstance ().SetIntWithUncheck ( "CV_" + type + "_INDEX", index );
+        GameDataStore.GetInstance ().SetInt ( "CV_" + type + "_INDEX", index );
         SaveSettings ();
 
         if ( different ) {

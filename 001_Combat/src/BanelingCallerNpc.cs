@@ -234,9 +234,9 @@ public class BanelingCallerNpc : BaseNPCG
 		CollisionManager.MoveNpcTowards(this, targetPos);
 	}
 	
-	protected override void FindAttackTarget()
+	protected virtual void FindAttackTarget()
 	{
-		if(_HP.__n2b4c342f5433ebe591a1da77())
+		if(_HP.IsEmpty())
 		{
 			return;
 		}
@@ -257,7 +257,7 @@ public class BanelingCallerNpc : BaseNPCG
 				if(!target.IsDead())
 					invalid = true;
 				else 
-				if(!EntityClassifier.gzl( target.GetClass(), targetClasses))
+				if(!EntityClassifier.IsOfClass( target.GetClass(), targetClasses))
 					invalid = true;
 				else
 				if((target as IBurnable) == null || (target as IBurnable).__n2ddedf015e6c0e0dd7763db9())
@@ -278,7 +278,7 @@ public class BanelingCallerNpc : BaseNPCG
 				{
 					// Drops candidates of this NPC's own type. Removing at index and stepping back
 					// keeps the loop from skipping the element that shifts into that slot.
-					if(EntityClassifier.gzl(candidates[index].GetClass(), new int[]{NPC_TYPE}))
+					if(EntityClassifier.IsOfClass(candidates[index].GetClass(), new int[]{NPC_TYPE}))
 					{
 						candidates.RemoveAt(index);
 						index--;
@@ -345,7 +345,7 @@ public class BanelingCallerNpc : BaseNPCG
 					else
 						_npcAnimator.SetBool("OnHit", true);
 					
-					_faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA3);
+					_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 				}
 				else
 				{
@@ -362,7 +362,7 @@ public class BanelingCallerNpc : BaseNPCG
 				{
 					_flapEyeLeftTime = Random.value * FlapEyeInterval;
 					
-					_faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA2);
+					_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 				}
 			}
 			
@@ -382,7 +382,7 @@ public class BanelingCallerNpc : BaseNPCG
 			_npcAnimator.SetInteger("State", -1);
 			
 			if(!__n07589b8f4ca8f3637634d614())
-				_faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA4);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 			return;
 		}
 		else
@@ -399,7 +399,7 @@ public class BanelingCallerNpc : BaseNPCG
 	
 	public override void TakeDamage(int force, float angle)
 	{
-		if(_HP.__n2b4c342f5433ebe591a1da77())
+		if(_HP.IsEmpty())
 			return;
 		
 		// Scales incoming knockback by the resistance multipliers, then truncates to an int. A
@@ -636,7 +636,7 @@ public class BanelingCallerNpc : BaseNPCG
 		}
 	}
 	
-	public override int GetRepelDistance()
+	public virtual int GetRepelDistance()
 	{
 		return (int)REPEL_DISTANCE;
 	}

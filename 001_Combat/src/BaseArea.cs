@@ -61,7 +61,7 @@ public class BaseArea : BaseStaticObject
         Vector3 playerV3 = player.GetPosition();
         // The distance ignores y and is measured on the x/z ground plane.
         float dis = Vector2.Distance(new Vector2(playerV3.x, playerV3.z), new Vector2(_staticObjTransform.position.x, _staticObjTransform.position.z));
-        if (dis >= StaticObjectData.GetColliderScale(_typeID))
+        if (dis >= StaticObjectData.GetRadius(_typeID))
         {
             return;
         }

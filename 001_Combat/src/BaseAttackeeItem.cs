@@ -14,7 +14,7 @@ public class BaseAttackeeItem : BaseItem, IHitInfoProvider, IAttackValidator {
         base.InitializeVisuals();
         // HP starts at the per-type value from StaticObjectData. This runs during the base
         // constructor.
-        _HP = new BoundedResource(StaticObjectData.getHP(_typeID), false);
+        _HP = new BoundedResource(StaticObjectData.GetMaxHP(_typeID), false);
         _hitFlasher = new Flasher((Renderer)(_staticObjTransform.GetComponentInChildren(typeof(Renderer))), StaticObjectData.ITEMBEATK_FLASH_COLOR_1, StaticObjectData.ITEMBEATK_FLASH_COLOR_2, StaticObjectData.ITEMBEATK_FLASH_FREQ, StaticObjectData.ITEMBEATK_FLASH_FREQ_2, Flasher.EmissionFlag);
     }
 

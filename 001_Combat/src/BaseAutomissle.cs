@@ -242,7 +242,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 
 	protected virtual IAttackerUnit FindHitTarget()
 	{
-		IAttackerUnit interactableObject = CollisionManager.FindFirstHit(this, EntityData.hgd(this._playerOwner.IsSpecialType()), CollisionManager.FrontCheck);
+		IAttackerUnit interactableObject = CollisionManager.FindFirstHit(this, EntityData.GetTargetTypes(this._playerOwner.IsSpecialType()), CollisionManager.FrontCheck);
 		if (!RuntimeServices.EqualityOperator(interactableObject, null))
 		{
 			// Snaps the missile onto the hit target so the explosion and area damage are centred
@@ -257,7 +257,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 	{
 		// Damage is dealt by area: every tagged target in range is interacted with, not only the
 		// one first hit.
-		List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this, EntityData.hgd(this._playerOwner.IsSpecialType()), new int[]
+		List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(this._playerOwner.IsSpecialType()), new int[]
 		{
 			InteractiveManager.Tag01
 		});

@@ -167,7 +167,7 @@ public class BaseBoss : BaseNPC
                 UpdateRetreat();
         UpdateSpecialBehavior();
         if (!RuntimeServices.EqualityOperator(_faceMgr, null))
-            _faceMgr.Update();
+            _faceMgr.UpdateFace();
         _buffManager.Update();
         UpdateHPBar();
         if (_bubbleFace != null)
@@ -190,7 +190,7 @@ public class BaseBoss : BaseNPC
     public override void PrepareBoss()
     {
         _npcTransform.localScale = Vector3.one * _originLocalScale;
-        _faceMgr.SetFace(CharacterFaceData.FaceOptionA1);
+        _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA1);
         CreateHPBar();
         _npcTransform.localScale = Vector3.zero;
     }
@@ -215,18 +215,18 @@ public class BaseBoss : BaseNPC
     {
         _hitFlasher.Update();
         _dieFlasher.Update();
-        if (!_HP.IsDepleted()) {
+        if (!_HP.IsEmpty()) {
             // The big bar shows whole sectors and the small bar the fraction of the current one.
             // Example: ratio 0.55, 4 sectors gives 2 full sectors (2/3 of the big bar) and a 0.2
             // rest.
-            int hpSector = (int)(GetHPRatio() * _HPSectorNum);
-            float hpSectorRest = GetHPRatio() * _HPSectorNum - hpSector;
+            int hpSector = (int)(GetHpRatio() * _HPSectorNum);
+            float hpSectorRest = GetHpRatio() * _HPSectorNum - hpSector;
             // Dividing by sectors minus one makes the big bar full one sector before full HP;
             // _HPSectorNum of 1 divides by zero.
             float HPSectorRatio = ((float)hpSector + 0.0f) / (_HPSectorNum - 1);
             // An exact sector boundary above 0 HP shows a full small bar instead of an empty one.
             if (hpSectorRest == 0) {
-                if (GetHPRatio() != 0)
+                if (GetHpRatio() != 0)
                     hpSectorRest = 1.0f;
             }
             Vector3[] tempVerticesArray = _HPBarInner.vertices;
@@ -305,7 +305,7 @@ public class BaseBoss : BaseNPC
 
     public override void TakeDamage(int retreatDistance, float retreatAngle)
     {
-        if (_HP.IsDepleted())
+        if (_HP.IsEmpty())
             return;
         // Knockback is scaled by difficulty and NPC type resistance, and only accumulates while
         // moving; in other states it is dropped.
@@ -323,7 +323,7 @@ public class BaseBoss : BaseNPC
         _onHit = false;
         if (!IsColdOrSheep ()) {
             _bossAnimator.SetInteger("State", DyingState);
-            _faceMgr.SetFace(CharacterFaceData.FaceOptionA4);
+            _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
         }
         _currentState = DyingState;
         // The dying timer starts here; IsReadyToRemove becomes true once it runs out.
@@ -469,8 +469,8 @@ public class BaseBoss : BaseNPC
         _speedZ = alternativeMoveSpeed.z;
         // Speed is reduced by slow strength and the sheep ratio. Example: slow ratio 0.5, strength
         // 1, sheep 0 gives half speed.
-        float dx = (_speedX * Time.deltaTime * (1 - (1 - GetSlowSpeedRatio()) * GetSlowBuffStrength()) * (1 - SHEEP_SLOW_RATIO));
-        float dz = (_speedZ * Time.deltaTime * (1 - (1 - GetSlowSpeedRatio()) * GetSlowBuffStrength()) * (1 - SHEEP_SLOW_RATIO));
+        float dx = (_speedX * Time.deltaTime * (1 - (1 - GetSpeedRate()) * GetSlowWeight()) * (1 - SHEEP_SLOW_RATIO));
+        float dz = (_speedZ * Time.deltaTime * (1 - (1 - GetSpeedRate()) * GetSlowWeight()) * (1 - SHEEP_SLOW_RATIO));
 
         // Positive x scale faces left: moving right flips x negative, using |z| as the magnitude.
         if (deltaPositionX > 0 && _npcTransform.localScale.x > 0) {
@@ -524,7 +524,7 @@ public class BaseBoss : BaseNPC
         return _currentState;
     }
 
-    protected virtual bool TryStartAction(int actionId, float actionTime)
+    public virtual bool TryStartAction(int actionId, float actionTime)
     {
         // An action can start only while busy, i.e. in Move, or in Attack once its timer has gone
         // below zero.

@@ -142,7 +142,7 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		{
 			_isCritical = false;
 		}
-		List<IAttackerUnit> interactable_list = InteractiveManager.InteractAllByTags(this, EntityData.hgc(_playerOwner.IsSpecialType()), _interactiveType.ToArray());
+		List<IAttackerUnit> interactable_list = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), _interactiveType.ToArray());
 		bool is_npc = false;
 		int i = 0;
 		// is_npc only reflects entries up to the point where the loop breaks. The loop stops at

@@ -72,7 +72,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		_isAttack = true;
 		
 		List<IAttackerUnit> target = InteractiveManager.InteractAllByTags(
-			this , EntityData.GetEnemyEntity(_playerOwner.GetUserID()), 
+			this , EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), 
 			new int[]{InteractiveManager.Tag01});
 			
 		bool isHit = false;
@@ -293,7 +293,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 				int charaType = UnityEngine.Random.Range(0,CurseFieldIds.Length);
 				
 				InteractiveManager.InteractAllByTags(
-					this, EntityData.GetEnemyCharacterEntity(_playerOwner.GetUserID()), 
+					this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), 
 					new int[]{CurseFieldIds[charaType]});
 			}
 			
@@ -604,8 +604,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 		{
 			List<IAttackerUnit> target = 
 				InteractiveManager.InteractAllByTags(
-					this , EntityData.GetEnemyEntity(
-						_playerOwner.GetUserID()) , _interactiveType.ToArray());
+					this , EntityData.GetTargetTypes(_playerOwner.IsSpecialType()) , _interactiveType.ToArray());
 			
 			bool isHit = false;
 			int i = 0;
@@ -712,7 +711,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			// the grenade never collides in flight.
 			if (_playerState.GetApproachRate() != 1f)
 			{
-				IAttackerUnit hitTarget = CollisionManager.FindFirstHit(this, EntityData.GetEnemyEntity(_playerOwner.GetUserID()), CollisionManager.FrontCheck);
+				IAttackerUnit hitTarget = CollisionManager.FindFirstHit(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), CollisionManager.FrontCheck);
 				// Boo's equality operator is used for the null test.
 				if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hitTarget, null))
 				{

@@ -175,7 +175,7 @@ public class BaseFlyNPC : BaseNPCG
                     }else{
                         ((Animator)_npcAnimator).SetBool("OnHit", true);
                     }
-                    ((CharacterFace)_faceMgr)._ChangeFace(CharacterFaceData.FaceOptionA3);
+                    _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
                 }
                 else
                 {
@@ -191,7 +191,7 @@ public class BaseFlyNPC : BaseNPCG
                 if(!(_flapEyeLeftTime >= 0))
                 {
                     _flapEyeLeftTime=((UnityEngine.Random.value) * MaxFlapEyeTime);
-                    ((CharacterFace)_faceMgr)._ChangeFace(CharacterFaceData.FaceOptionA2);
+                    _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
                 }
             }
         }
@@ -200,7 +200,7 @@ public class BaseFlyNPC : BaseNPCG
             ((Animator)_npcAnimator).SetInteger("State", -1);
             if(!(_InFormation()))
             {
-                ((CharacterFace)_faceMgr)._ChangeFace(CharacterFaceData.FaceOptionA4);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
         else if(hashCurrStateName==Animator.StringToHash(ATTACK_ANI_NAME))
@@ -258,7 +258,7 @@ public class BaseFlyNPC : BaseNPCG
             {
                 // If HP is depleted when the attack timer runs out, the state stays at attack and
                 // does not go back to run.
-                if(!_HP._IsHPDepleted())
+                if(!_HP.IsEmpty())
                 {
                     _currentState=STATE_RUN;
                 }

@@ -156,7 +156,7 @@ public class BaseGood : BaseStaticObject {
         // Radius for this type plus the level's add-on. VIP classes add a second bonus when it is
         // positive, e.g. 2 + 1 + 1 = 4.
         int value = StaticObjectData.GetRadius(_typeID) + MonoBasicLevel.levelManager.GetPlayer().RAG_PICKER_ADD_RADIUS.value;
-        if (MonoBasicLevel.levelManager.GetPlayer().VIP_RAG_PICKER_ADD_RADIUS.value > 0) if (EntityClassifier.inClasses(_typeID, new int[]{EntityData.VIP_CLASS_1, EntityData.VIP_CLASS_2, EntityData.VIP_CLASS_3})) value += MonoBasicLevel.levelManager.GetPlayer().VIP_RAG_PICKER_ADD_RADIUS.value;
+        if (MonoBasicLevel.levelManager.GetPlayer().VIP_RAG_PICKER_ADD_RADIUS.value > 0) if (EntityClassifier.IsOfClass(_typeID, new int[]{EntityData.VIP_CLASS_1, EntityData.VIP_CLASS_2, EntityData.VIP_CLASS_3})) value += MonoBasicLevel.levelManager.GetPlayer().VIP_RAG_PICKER_ADD_RADIUS.value;
         return value;
     }
 }

@@ -59,6 +59,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     [NonSerialized] public static int HIT_SOUND_INDEX = 2;
     [NonSerialized] public static int DIE_SOUND_INDEX = 3;
     [NonSerialized] public static int SWEEP_SOUND_INDEX = 4;
+    [NonSerialized] public static int _SOUND_NPC_370_FOOT_STEP = 5;
     [NonSerialized] public static int his = BORN_SOUND_INDEX;
     [NonSerialized] public static int BORN = BORN_SOUND_INDEX;
     [NonSerialized] public static int HIT = HIT_SOUND_INDEX;
@@ -96,6 +97,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     [NonSerialized] public static float DIE_ANIMATION_SPEED_FACTOR = 0.5f;
     [NonSerialized] public static float CHARACTER_IS_RIGHT_FACTOR = -1f;
     [NonSerialized] public static float SPEED_TURN_TIME = 0.5f;
+    [NonSerialized] public static float SUMMON_TIME = 10f;
 
     // Attack reach and timing.
     [NonSerialized] public static float ATTACK_JUDGE_RANGE = 60f;
@@ -115,6 +117,27 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     [NonSerialized] public static float HP_BAR_WIDTH = 100f;
     [NonSerialized] public static float HP_RATIO = 1f;
     [NonSerialized] public static int BORN_RENDER_QUEUE = 3100;
+
+    // Ranks, as NPCData reads them: normal, elite, champion, boss.
+    [NonSerialized] public static int hjw = 0;
+    [NonSerialized] public static int hjx = 1;
+    [NonSerialized] public static int hjy = 2;
+    [NonSerialized] public static int hjz = 3;
+
+    // Size of what an NPC throws or shoots: slowed NPCs shoot smaller arrows, powered-up and big
+    // ones bigger shots.
+    [NonSerialized] public static float hjq = 0.8f;
+    [NonSerialized] public static float NPC_POWERUP_SIZE = 1.5f;
+    [NonSerialized] public static float BIG_NPC_SCALE_X_ZOOM_RATIO = 1.6f;
+
+    // World-boss melee reach: z counts hjb times, within hjc plus the target's radius.
+    [NonSerialized] public static float hjb = 2f;
+    [NonSerialized] public static float hjc = 120f;
+
+    // Pushing apart of crowded NPCs of one group (CollisionManager).
+    [NonSerialized] public static float SEPARATION_MIN_RANGE = 1f;
+    [NonSerialized] public static float SEPARATION_MAX_RANGE = 80f;
+    [NonSerialized] public static float REPULSION = 1f;
 
     // Knockback taken: STRONG_RETREAT_RATIO times HARD_SKIN_RETREAT_RATIO of the pushed distance.
     [NonSerialized] public static float HARD_SKIN_RETREAT_RATIO = 0.8f;
@@ -169,7 +192,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     // Attack in progress: time left before it lands, and whether one is running.
     protected float _attackTimeLeft;
     protected bool _inCurrentAttack;
-    protected int hjd;
+    protected float hjd;
     protected bool hje;
 
     protected BoundedResource _HP;
@@ -195,6 +218,11 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     protected GameObject _bubbleFace;
     protected EvilKingEyeEffectParticle _evilKingEyeEffect;
     protected HaltParticle _iceCoffinEffect;
+    protected HPBar _npcHPBar;
+    protected NPCStateController _stateController;
+    protected Transform _attachedShape;
+    protected bool _ignorePlayer;
+    protected float _damageScale = 1f;
 
     // Buff-set values read by DataLogicV2 and CollisionManager.
     public float FIGHT_POWER_UP_RATIO;
@@ -246,7 +274,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _soundList = new List<AudioSource>();
         foreach (AudioSource source in _npcView.GetComponentsInChildren(typeof(AudioSource)))
             _soundList.Add(source);
-        while (_soundList.Count <= SWEEP_SOUND_INDEX)
+        while (_soundList.Count <= _SOUND_NPC_370_FOOT_STEP)
             _soundList.Add((AudioSource)_npcView.AddComponent(typeof(AudioSource)));
         Renderer body = (Renderer)_npcView.GetComponentInChildren(typeof(Renderer));
         _hitFlasher = new Flasher(body, NPCData.AlertColor, 0.05f, 0.05f, 0.1f, Flasher.ColorFlag);
@@ -254,6 +282,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _faceMgr = CreateFaceManager();
         _buffManager = new BuffManager();
         _continuesHurtFlyText = new List<GameObject>();
+        _stateController = new NPCStateController();
         _currentState = BORN_STATE;
         _currentStateTimeLeft = 0;
         _attackTarget = (IHitInfoProvider)MonoBasicLevel.levelManager.GetPlayer();
@@ -417,7 +446,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     protected virtual void UpdateMovement()
     {
         if (IsDead() || IsDisabled()) return;
-        float ratio = (1 - (1 - GetSlowSpeedRatio()) * GetSlowBuffStrength()) * (1 - SHEEP_SLOW_RATIO);
+        float ratio = (1 - (1 - GetSpeedRate()) * GetSlowWeight()) * (1 - SHEEP_SLOW_RATIO);
         Vector3 pos = _npcTransform.position;
         pos.x += _speedX * Time.deltaTime * ratio;
         pos.z += _speedZ * Time.deltaTime * ratio;
@@ -473,6 +502,11 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     }
 
     protected virtual void UpdateHPBar()
+    {
+        UpdateEffects();
+    }
+
+    protected virtual void UpdateEffects()
     {
         _hitFlasher.Update();
         _dieFlasher.Update();
@@ -549,6 +583,31 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     }
 
 
+    /// <summary>A hit or a spell breaks the attack in progress; the NPC goes back to running.</summary>
+    protected virtual void InterruptAttacking(bool force, bool silent)
+    {
+        StopAttack();
+        if (_currentState == ATTACK_STATE && (force || !IsDead()))
+            _currentState = RUN_STATE;
+        if (!silent)
+            _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
+    }
+
+    /// <summary>The NPC stands idle for the given time (a boss returns to moving after it).</summary>
+    public virtual void ResetToIdle(float time)
+    {
+        StopAttack();
+        StopMoving();
+        _currentStateTimeLeft = time;
+    }
+
+    /// <summary>The action in progress is broken off and the NPC waits the given time.</summary>
+    public virtual void InterruptAction(float time)
+    {
+        InterruptAttacking(true, true);
+        _currentStateTimeLeft = time;
+    }
+
     public virtual void StopAttack()
     {
         _inCurrentAttack = false;
@@ -623,6 +682,15 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         return true;
     }
 
+
+    /// <summary>A hit from a unit that carries its own attack: the unit's attack is taken as any other.</summary>
+    public virtual void ApplyHit(IHitInfoProvider attacker)
+    {
+        IAttackInfo info = attacker as IAttackInfo;
+        IAttackerUnit unit = attacker as IAttackerUnit;
+        if (info != null && unit != null)
+            IsValid(unit, info.GetAttackInfo(this));
+    }
 
     /// <summary>Death: the die state starts, the face and sound show it, loot drops.</summary>
     protected virtual void HandleDeath(bool killedByPlayer, bool expFlag)
@@ -727,8 +795,8 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual bool __n86cf384458ee22739ac999ee() { return IsFrozen(); }
     public virtual bool __n07589b8f4ca8f3637634d614() { return IsFrozen(); }
 
-    public virtual float GetSlowSpeedRatio() { return 1 - SLOW_RATIO; }
-    public virtual float GetSlowBuffStrength() { return IsSlowed() ? 1f : 0f; }
+    public virtual float GetSpeedRate() { return 1 - SLOW_RATIO; }
+    public virtual float GetSlowWeight() { return IsSlowed() ? 1f : 0f; }
 
     public virtual bool IsDead() { return _HP.IsEmpty(); }
     public virtual bool IsKilled() { return _HP.IsEmpty(); }
@@ -739,6 +807,18 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual bool IsElite() { return _eliteTypeList != null && _eliteTypeList.Count > 0; }
     public virtual bool IsShielded() { return shieldElite == null; }
     public virtual bool IsBoss() { return this is BaseBoss; }
+    public virtual bool IsBigNPC() { return IsBoss() || IsElite(); }
+    public virtual bool IsPowerUp() { return FIGHT_POWER_UP_RATIO > 0; }
+    /// <summary>Charmed NPCs fight on the player's side; their hits heal them (see BasicPlayer).</summary>
+    public virtual bool IsFriendly() { return IsPlayer(); }
+    public virtual bool GetIsFriendly() { return IsPlayer(); }
+    public virtual bool IsAlly() { return IsPlayer(); }
+    public virtual bool IsPlayerForce() { return IsPlayer(); }
+    public virtual bool IsNavMeshRole() { return IsCharmed(); }
+    public virtual bool IsNotAlive() { return IsDead(); }
+    public virtual bool IsNPCDead() { return IsReadyToRemove(); }
+    public virtual bool IsDeflecting() { return shieldElite != null; }
+    public virtual bool __n1e41fa5a397c649fafed65ef() { return IsDead(); }
 
     #endregion
 
@@ -764,18 +844,149 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual bool IsFacingLeft() { return _npcTransform.localScale.x > 0; }
     public virtual bool IsFlipped() { return _npcTransform.localScale.x < 0; }
     public virtual CharacterFaceManager GetFaceManager() { return _faceMgr; }
-    public virtual float GetHPRatio() { return _HP.GetFillRatio(); }
+    public virtual float GetHpRatio() { return _HP.GetFillRatio(); }
     public virtual BoundedResource GetHpFraction() { return _HP; }
     public virtual float GetMaxZ() { return MonoBasicLevel.levelManager.GetUpperZ(); }
     public virtual float GetMinZ() { return MonoBasicLevel.levelManager.GetLowerZ(); }
     public virtual float GetMoveSpeed() { return _moveSpeed; }
     public virtual Vector3 GetVelocity() { return new Vector3(_speedX, 0, _speedZ); }
     public virtual int GetCreateCollisionRadius() { return CREATE_COLLISION_RADIUS; }
+    public virtual void SetPosition(Vector3 position) { _npcTransform.position = position; }
+    public virtual void SetVelocity(Vector3 velocity) { _speedX = velocity.x; _speedZ = velocity.z; }
+    public virtual float GetRepulsion() { return REPULSION * _npcTransform.localScale.z / (_originLocalScale != 0 ? _originLocalScale : 1); }
+    public virtual int GetSeparationGroup() { return IsPlayer() ? 1 : 0; }
+    public virtual float GetSeparationMinRange() { return SEPARATION_MIN_RANGE; }
+    public virtual float GetSeparationMaxRange() { return SEPARATION_MAX_RANGE; }
+    public virtual float GetColliderScaleValue() { Vector3 scale = NPCData.GetModelScale(_typeID); return scale.x > 0 ? scale.x : 1f; }
+    /// <summary>The danger an NPC poses falls with its remaining hit points.</summary>
+    public virtual float GetMaxDangerRatio() { return GetHpRatio(); }
+    public virtual int GetTrySpecialCharacterAIID() { return _uniqueID; }
+    public virtual Transform __n58691fae609bc279e385057c() { return _npcTransform; }
+    public virtual int __n9652595f37edd08c51dfa265() { return _typeID; }
+    public virtual Renderer __n8ee1a3c3b090eb0882d86423() { return GetRenderer(); }
+    public virtual int __nf9535535516e208e35e9c0e7() { return GetFaction(); }
     public virtual int GetShootingCollisionRadius() { return SHOOTING_COLLISION_RADIUS; }
 
     public virtual void PrepareBoss()
     {
         _npcTransform.localScale = new Vector3(_npcTransform.localScale.x, _npcTransform.localScale.y, _originLocalScale);
+    }
+
+    #endregion
+
+    #region buffs and effects
+
+    public virtual Renderer GetRenderer()
+    {
+        return (Renderer)_npcView.GetComponentInChildren(typeof(Renderer));
+    }
+
+    public virtual HPBar getHPBar() { return _npcHPBar; }
+    public virtual NPCStateController GetStateController() { return _stateController; }
+
+    /// <summary>A shape (sheep, ice) follows the NPC while a buff shows it.</summary>
+    public virtual void attachTransform(Transform shape)
+    {
+        _attachedShape = shape;
+        shape.parent = _npcTransform;
+    }
+
+    public virtual void AttachFreezeShape(Transform shape) { attachTransform(shape); }
+
+    public virtual void detachTransform()
+    {
+        if (_attachedShape != null && _attachedShape.parent == _npcTransform) _attachedShape.parent = null;
+        _attachedShape = null;
+    }
+
+    /// <summary>Wander offsets: sheeped NPCs walk to _sheepPosition, blinded and wandering ones to _blindPosition.</summary>
+    public virtual void changePosition(Vector3 offset) { _sheepPosition = offset; }
+    public virtual void SetSecondaryRandomPosition(Vector3 offset) { _blindPosition = offset; }
+
+    /// <summary>When a sheep spell ends, a living NPC goes back to chasing its target.</summary>
+    public virtual void changeAttackMode()
+    {
+        if (IsDead()) return;
+        StopAttack();
+        _currentState = RUN_STATE;
+    }
+
+    public virtual void Freeze()
+    {
+        StopAttack();
+        StopMoving();
+        if (_npcAnimation != null) _npcAnimation.enabled = false;
+        for (int i = 0; i < _soundList.Count; i++)
+            if (_soundList[i].isPlaying) _soundList[i].Pause();
+    }
+
+    public virtual void Unfreeze()
+    {
+        if (_npcAnimation != null) _npcAnimation.enabled = true;
+    }
+
+    public virtual void StopMoving()
+    {
+        _speedX = 0;
+        _speedZ = 0;
+        ResetRetreat();
+    }
+
+    /// <summary>A halt stops the NPC where it stands; Halt(duration, level) puts the halt buff on it.</summary>
+    public virtual void Halt()
+    {
+        StopAttack();
+        StopMoving();
+    }
+
+    public virtual void Halt(float duration, int level)
+    {
+        if (IsDead()) return;
+        _buffManager.TryAddBuff(new NPCHaltBuff(this, duration * (1 - NPCData.GetHaltResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), level))));
+    }
+
+    /// <summary>The player's summon passive turns the NPC to the player's side for a while.</summary>
+    public virtual void ApplySummonPossiveEffect()
+    {
+        if (IsDead() || IsBoss()) return;
+        _buffManager.TryAddBuff(new NPCTurnBuff(this, SUMMON_TIME, true, 1f, 1f));
+    }
+
+    public virtual void IgnorePlayer()
+    {
+        _ignorePlayer = true;
+        if (_attackTarget is BasicPlayer) _attackTarget = null;
+    }
+
+    public virtual void StopIgnoringPlayer()
+    {
+        _ignorePlayer = false;
+        if (_attackTarget == null) _attackTarget = (IHitInfoProvider)MonoBasicLevel.levelManager.GetModel();
+    }
+
+    public virtual void MarkedEffectStart()
+    {
+        if (_evilKingEyeEffect == null)
+            _evilKingEyeEffect = MonoBasicLevel.levelManager.GetParticleManager().AddEvilKingEyeEffect(this);
+        _evilKingEyeEffect.Activate();
+    }
+
+    public virtual void MarkedCancel()
+    {
+        if (_evilKingEyeEffect == null) return;
+        _evilKingEyeEffect.DestroyEffect();
+        _evilKingEyeEffect = null;
+    }
+
+    public virtual void SetHpScale(float scale)
+    {
+        _HP = HitPoints = new BoundedResource(_HP.GetMax() * scale, true);
+    }
+
+    public virtual void SetDamageScale(float scale)
+    {
+        _attackValue *= scale / _damageScale;
+        _damageScale = scale;
     }
 
     #endregion

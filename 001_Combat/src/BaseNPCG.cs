@@ -126,7 +126,7 @@ public class BaseNPCG : BaseNPC
     protected override void ApplyHit(bool hitFlag, float damage, int hitType, int weaponType, int skillType, int effectType, int comboIndex, BasicPlayer attacker)
     {
         // Zero damage or a dead NPC skips the hit entirely, so _retreatHit stays as it was.
-        if (!_HP.IsDepleted() && damage != 0) {
+        if (!_HP.IsEmpty() && damage != 0) {
             base.ApplyHit(hitFlag, damage, hitType, weaponType, skillType, effectType, comboIndex, attacker);
             _retreatHit = false;
         }
@@ -134,7 +134,7 @@ public class BaseNPCG : BaseNPC
 
     public override void TakeDamage(int retreatDistance, float retreatAngle)
     {
-        if (_HP.IsDepleted())
+        if (_HP.IsEmpty())
             return;
         base.TakeDamage(retreatDistance, retreatAngle);
         // Knockback taken while running is remembered until the next applied hit clears it.

@@ -203,7 +203,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 			}
 			if (flag)
 			{
-				System.Collections.Generic.List<IAttackerUnit> list2 = InteractiveManager.InteractAllByTags(this, EntityData.hgc(_playerOwner.IsSpecialType()), _interactiveType.ToArray());
+				System.Collections.Generic.List<IAttackerUnit> list2 = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), _interactiveType.ToArray());
 				bool flag2 = false;
 				// Stops at the first NPC whose value matches the owner's reference. The flag only
 				// records whether any NPC was among the units found before that point.
@@ -294,7 +294,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 	{
 		// Only the first hit counts as a collision. The whole blast then hits every unit found in
 		// UpdateState.
-		IAttackerUnit target = CollisionManager.FindFirstHit(this, EntityData.hgc(_playerOwner.IsSpecialType()), CollisionManager.FrontCheck);
+		IAttackerUnit target = CollisionManager.FindFirstHit(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), CollisionManager.FrontCheck);
 		if (target != null)
 		{
 			// Moves the arrow to one unit short of the target, on the side it came from, so the

@@ -8,12 +8,50 @@ public class BaseWorldBoss : BaseBoss
 	public BaseWorldBoss(GameObject objInput, int intArg1, int intArg2, bool intArg3, int intArg4, List<int> listArg1, List<int> listArg2, List<int> listArg3, List<int> listArg4, List<int> listArg5, bool flagArg1, bool flagArg2, int intArg5, int intArg6)
 		: base(objInput, intArg1, intArg2, intArg3, intArg4, listArg1, listArg2, listArg3, listArg4, listArg5, flagArg1, flagArg2, intArg5, intArg6)
 	{
+		// Each hard level takes one point off every hit.
+		_allDamageMinusCount = intArg6;
 	}
+
+	// Hard levels from which the boss strikes back at a player who drains it: two life returns,
+	// and one thunder called onto the attacker once per fight.
+	[System.NonSerialized]
+	protected static int LifeReturnALevel = 2;
+	[System.NonSerialized]
+	protected static int LifeReturnBLevel = 3;
+	[System.NonSerialized]
+	protected static int ThunderLevel = 4;
+
+	protected int _allDamageMinusCount;
+
+	protected bool _thunderCalled;
+
+	protected bool _killRegenGiven;
+
+	public virtual bool __n4bf0d03ca8f23a8fe59baa01() { return GetHardLevel() >= LifeReturnALevel; }
+
+	public virtual bool __n0bd232eeba591149df623af4() { return GetHardLevel() >= LifeReturnBLevel; }
+
+	public virtual bool __ncd3d0eba4b4b2f92d3505cb5() { return GetHardLevel() >= ThunderLevel; }
+
+	public virtual bool __n97203c850a13dee500082b8a() { return _thunderCalled; }
+
+	public virtual void __nfe1c811e922813a94675d5a8(bool called) { _thunderCalled = called; }
+
+	public virtual bool __n1b9182302d3fd5a06d908f10() { return _killRegenGiven; }
+
+	/// <summary>The claw hook of the fox bosses: its reach, its hit and where it lands.</summary>
+	public virtual int GetClawAttackRange() { return GetCreateCollisionRadius(); }
+
+	public virtual AttackData CreateClawAttack(Combat.IAttackerUnit target) { return BuildAttackData(target); }
+
+	public virtual Vector3 GetClawPosition() { return GetPosition(); }
+
+	public override AttackData GetAttackInfo(Combat.IAttackerUnit target) { return CreateClawAttack(target); }
 
 	protected override void ApplyHit(bool fromPlayer, float damage, int attackType, int hitType, int textType, int leechType, int flyTextMode, BasicPlayer attacker)
 	{
 		// Hits on a boss already at zero HP, or hits of zero damage, are ignored entirely.
-		if (_HP.__n2b4c342f5433ebe591a1da77() || damage == 0f)
+		if (_HP.IsEmpty() || damage == 0f)
 		{
 			return;
 		}
@@ -25,7 +63,7 @@ public class BaseWorldBoss : BaseBoss
 			if (_isLocal)
 			{
 				// HP is read before this hit lands, for the overkill cap.
-				float num = _HP.__ndbc1b4c900ffe48d575b5da5();
+				float num = _HP.GetCurrent();
 				float num2 = damage - (float)_allDamageMinusCount;
 				// Flat damage reduction never drops a hit below 1, so 3 damage against a reduction
 				// of 5 still deals 1.
@@ -102,8 +140,8 @@ public class BaseWorldBoss : BaseBoss
 					switch (hitType)
 					{
 					case 3:
-						__nfd43c46a32827174ded67c66(1, AchievementGeneralLogicData.AchievementId117);
-						__nfd43c46a32827174ded67c66(1, AchievementGeneralLogicData.AchievementId136);
+						AchievementGeneralLogic.AddToCounter(1, AchievementGeneralLogicData.AchievementId117);
+						AchievementGeneralLogic.AddToCounter(1, AchievementGeneralLogicData.AchievementId136);
 						break;
 					}
 				}
@@ -111,7 +149,7 @@ public class BaseWorldBoss : BaseBoss
 			// The flash and death check run on every client, while numbers, lifesteal and
 			// achievements run only where _isLocal is set.
 			_hitFlasher.__n8f11b05da785e43e713d0377(NPCData.ActiveStateA);
-			if (_HP.__n2b4c342f5433ebe591a1da77())
+			if (_HP.IsEmpty())
 			{
 				HandleDeath(fromPlayer, true);
 			}

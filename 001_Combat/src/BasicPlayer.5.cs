@@ -250,7 +250,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			// InteractAllByTags reads this player's current state.
 			this._currentInteractiveType = ComboStepFour;
 			this._pushBackPossiveSkill.Trigger();
-			List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this, EntityData.GetInteractiveTags(this.IsSpecialType()), new int[]
+			List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(this.IsSpecialType()), new int[]
 			{
 				InteractiveManager.Tag01
 			});
@@ -395,7 +395,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			this._currentWeaponState.UpdateState();
 			if (!this._CVManager.IsPaused())
 			{
-				this._CVManager.Pause();
+				this._CVManager.PauseAllSounds();
 			}
 			if (!this._buffManager.IsPaused())
 			{
@@ -405,7 +405,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		if (this._CVManager.IsPaused())
 		{
-			this._CVManager.Resume();
+			this._CVManager.ResumeAllSounds();
 		}
 		if (this._buffManager.IsPaused())
 		{
@@ -475,21 +475,21 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				}
 			}
 		}
-		this.UpdateHealthState();
-		this.UpdateAmmoState();
+		this._UpdateParalize();
+		this._UpdateHalt();
 		this.UpdateLowHPFuryParticle();
-		this.UpdateExtraSkillParticle();
+		this.UpdateLessEnemyFuryParticle();
 		this.UpdateDragonBornShieldParticle();
 		this.UpdateMoreHPStrongerSniperParticle();
 		this.UpdateLessHPFasterAutogunParticle();
-		this.UpdateControlState();
+		this._UpdateImmobilize();
 		this.AutoSwitchWeapon();
 		if (MonoBasicLevel.levelManager.IsFinishedState())
 		{
 			this._faceMgr.SetFace(CharacterFaceData.FaceOptionC1);
 		}
 		this._faceMgr.Update();
-		this._CVManager.Update();
+		this._CVManager.TickPlaybackTimer();
 		this.UpdateRetreat();
 		this._currentWeaponState.UpdateState();
 		this.UpdateWeaponStates();
@@ -592,7 +592,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		this._currentWeaponState.ResetState(position, flag);
 		this._currentWeaponState.Activate();
 		this.UpdateRoleView(this._currentWeaponState.GetWeaponTex());
-		this._CVManager.OnWeaponChanged();
+		this._CVManager.PlaySwitchWeaponSound();
 	}
 	public virtual void SwitchToFist()
 	{
@@ -605,7 +605,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		this._currentWeaponState = this._fistState;
 		this._currentWeaponState.ResetState(position, flag);
 		this._currentWeaponState.Activate();
-		this._CVManager.OnWeaponChanged();
+		this._CVManager.PlaySwitchWeaponSound();
 	}
 	private void UpdateAmmoHint()
 	{
@@ -745,7 +745,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 						this._currentWeaponState.ResetState(position, flag);
 						this._currentWeaponState.Activate();
 						this.UpdateRoleView(this._currentWeaponState.GetWeaponTex());
-						this._CVManager.OnWeaponChanged();
+						this._CVManager.PlaySwitchWeaponSound();
 					}
 				}
 			}

@@ -40,7 +40,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			}
 			else if(type == StaticObjectData.GOLD_COIN || type == StaticObjectData.LIMIT_GOLD_COIN){
 				_goodFlasher.Flash(PlayerData.HEALTH_FLASHER_COLOR);
-				_CVManager.GetMoney();
+				_CVManager.PlayPickMoneySound();
 				GetMoneyEffect();
 			}
 			else if(type == StaticObjectData.REVIVE_POT){
@@ -335,11 +335,10 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 
 		
-		// When playerHitEffect differs from IsPlayer() and CanDamageController() holds, the damage
-		// only widens enemy detection and HP is left alone. Otherwise the cap and AddHP below
-		// apply.
-		if (playerHitEffect != IsPlayer() && CanDamageController()){
-			UpdateEnemyDetectDistanceByHit(damageValue);
+		// When playerHitEffect differs from IsPlayer() and a protecting buff is on, the buff absorbs
+		// the damage and HP is left alone. Otherwise the cap and ConsumeHp below apply.
+		if (playerHitEffect != IsPlayer() && HasProtectBuff()){
+			_buffManager.AbsorbDamage(damageValue);
 		}
 		else{
 			// A damage cap applies only while DAMAGE_LIMIT_RATIO is below 1. A hit between
@@ -362,7 +361,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				}
 			}
 			
-			AddHP(damageValue);
+			ConsumeHp(damageValue);
 		}
 		
 		
@@ -380,7 +379,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				// the first. ApplyLeech also returns early while it is set.
 				if (!IsInitialized){
 					IsInitialized = true;
-					if (generatorRole != null && generatorRole.IsDead() && EntityClassifier.IsInField(generatorRole.GetClass(),new int[]{EntityData.SIMPLE_REMOTE_ID,EntityData.ENHANCE_REMOTE_ID})){
+					if (generatorRole != null && generatorRole.IsDead() && EntityClassifier.IsOfClass(generatorRole.GetClass(),new int[]{EntityData.SIMPLE_REMOTE_ID,EntityData.ENHANCE_REMOTE_ID})){
 						MonoBasicLevel.levelManager.GetParticleManager().AddReflexFacePlane(generatorRole.GetPosition());
 					}
 					
@@ -418,7 +417,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		
 		if (_shadow != null){
-			_shadow.Remove();
+			_shadow.MarkForDestruction();
 			_shadow = null;
 		}
 	}

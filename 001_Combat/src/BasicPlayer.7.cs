@@ -22,7 +22,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		else if(type == StaticObjectData.RETRIEVED_EQUIPMENT || type == StaticObjectData.RETRIEVED_UNTREASURED_EQUIPMENT)
 		{
 			_goodFlasher.Flash(PlayerData.goodFlashCol);
-			_CVManager.ReloadEquipment();
+			_CVManager.PlayAmmoChargeSound();
 			RefreshWeaponStates();
 		}
 		else if(type == StaticObjectData.RETRIEVED_HEART)
@@ -165,7 +165,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		if(_haltParticle!=null) _haltParticle.UpdateEffect();
 	}
 	// Other status the Player might get
-	public virtual void Immobilize(float time,float rate)
+	public virtual void Freeze(float time,float rate)
 	{
 		// Unlike halt and chaos, no HP-threshold or IMMUNITY_1 check applies here.
 		if(IsDead2() || IsInvulnerable() || _buffManager.HasAnyExclusiveBuff()) return;
@@ -336,7 +336,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		int triggerPower = attackData.TriggerPower();
 		
 		// Invulnerable or immune hits still return true, with no damage applied.
-		if(IsInvulnerable() || (EntityClassifier.Classify(attacker.GetClass(), new int[]{EntityData.HOP,EntityData.FLY,EntityData.TRACK,EntityData.GHOST,EntityData.BLINK,EntityData.TSCDOLL}) && IMMUNITY_1.value>0))
+		if(IsInvulnerable() || (EntityClassifier.IsOfClass(attacker.GetClass(), new int[]{EntityData.HOP,EntityData.FLY,EntityData.TRACK,EntityData.GHOST,EntityData.BLINK,EntityData.TSCDOLL}) && IMMUNITY_1.value>0))
 		{
 			return true;
 		}
@@ -367,7 +367,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		PlayHitFeedback(noHurt);
 		// The else binds to the inner if, so only boss attackers change the voice: quit when no
 		// NPC is engaged, battle otherwise.
-		if(EntityClassifier.Classify(attacker.GetClass(),EntityData.BOSS))if(_attackNPCList.Count==0)_CVManager.QuitBoss();else _CVManager.BattleBoss();//switch character voice
+		if(EntityClassifier.IsOfClass(attacker.GetClass(),EntityData.BOSS))if(_attackNPCList.Count==0)_CVManager.QuitBoss();else _CVManager.BattleBoss();//switch character voice
 		// A hit with trigger power 0 deals damage but is not counted and does not interrupt the
 		// weapon state.
 		if(triggerPower != 0)
@@ -402,10 +402,10 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// Set before interacting, since GetUnitId and GetAttackInfo pick range and damage from
 		// _currentInteractiveType.
 		_currentInteractiveType = ComboStepTwo;
-		System.Collections.Generic.List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this,EntityData.GetSoftTargetTypes(IsSpecialType()),new int[]{InteractiveManager.Tag01});
+		System.Collections.Generic.List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this,EntityData.GetTargetTypes(IsSpecialType()),new int[]{InteractiveManager.Tag01});
 		foreach(IAttackerUnit entity in list)
 		{
-			if(EntityClassifier.Classify(entity.GetClass(),EntityData.PLAYER))
+			if(EntityClassifier.IsOfClass(entity.GetClass(),EntityData.PLAYER))
 			{
 				AchievementGeneralLogic.AddToCounter(1,AchievementGeneralLogicData.AchievementId120);
 				AchievementGeneralLogic.AddToCounter(1,AchievementGeneralLogicData.AchievementId139);
@@ -419,7 +419,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		// Same ordering rule as Swap: the step must be set before InteractAllByTags runs.
 		_currentInteractiveType = ComboStepThree;
-		InteractiveManager.InteractAllByTags(this,EntityData.GetSoftTargetTypes(IsSpecialType()),new int[]{InteractiveManager.Tag01});
+		InteractiveManager.InteractAllByTags(this,EntityData.GetTargetTypes(IsSpecialType()),new int[]{InteractiveManager.Tag01});
 		TriggerSwordSwirlSkill();
 	}
 
@@ -635,7 +635,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			_summoneeList.RemoveAt(0);
 		}
 	}
-	public virtual void ApplyStimulateReHp(float hp,float time)
+	public virtual void Block(float hp,float time)
 	{
 		if(IsDead2())return;
 		Daze(hp);
@@ -645,7 +645,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		HitPoints.RestoreFraction(v);
 		for(int i = 0;i < WeaponGeneralLogicDataV2.DefaultSlotCount; i++)_weaponStateList[i].RegainRatioResource(v);
-		if(_currentWeaponState == _fistState)SwitchFist();
+		if(_currentWeaponState == _fistState)RestoreWeapon();
 	}
 	public virtual void ApplyPoison(float ratio)
 	{	
@@ -658,14 +658,14 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			if(_weaponStateList[i].GetAmmo()==0)noWpLeft = true;
 			_weaponStateList[i].RegainRatioResource(ratio);
 		}
-		if(noWpLeft)_CVManager.GetWeapon();
-		if(_currentWeaponState == _fistState)SwitchFist();
+		if(noWpLeft)_CVManager.PlayAmmoChargeSound();
+		if(_currentWeaponState == _fistState)RestoreWeapon();
 	}
 	public virtual void Stun(float ratio)
 	{
 		ratio = ratio * (1f+BIG_SUPPLY_RATIO.value);
 		// The low-HP voice uses the ratio from before healing.
-		if(HitPoints.GetFillRatio()<=0.5f)_CVManager.HPLow(true);else _CVManager.HPLow(false);
+		if(HitPoints.GetFillRatio()<=0.5f)_CVManager.PlayHPChargeSound(false);else _CVManager.PlayHPChargeSound(true);
 		HitPoints.RestoreFraction(ratio);
 		// The shown gain is ratio times max HP, e.g. 0.2 * 500 shows 100.
 		MonoBasicLevel.levelManager.GetInLevelUI().ShowHpGain((int)(ratio * HitPoints.GetMax()),_playerTransform.position);
@@ -679,7 +679,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// Despite the name, ratio is added as absolute HP after scaling, e.g. 50 with
 		// BIG_SUPPLY_RATIO 0.2 adds 60.
 		ratio = ratio * (1f+BIG_SUPPLY_RATIO.value);
-		if(fullScreenEffect)if(HitPoints.GetFillRatio()<=0.5f)_CVManager.HPLow(true);else _CVManager.HPLow(false);
+		if(fullScreenEffect)if(HitPoints.GetFillRatio()<=0.5f)_CVManager.PlayHPChargeSound(false);else _CVManager.PlayHPChargeSound(true);
 		HitPoints.Gain(ratio);
 		MonoBasicLevel.levelManager.GetInLevelUI().ShowHpGain((int)ratio,_playerTransform.position);
 	}

@@ -64,12 +64,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// checks see the reactivated state.
 		_buffManager.ActivateAllBuffs() ;
 		
-		if (Has_BlackHoleBuff())
-			Resolve_BlackHoleBuff() ;
-		if (Has_Burn())
-			Resolve_BurnBuff() ;
-		if (Has_FreezeBuff())
-			Resolve_FreezeEffect() ;
+		if (_buffManager.HasBuffTypeId20())
+			_buffManager.RemoveBuff(BuffData.BuffTypeId20) ;
+		if (_buffManager.HasBuffTypeId08())
+			_buffManager.RemoveBuff(BuffData.BuffTypeId08) ;
+		if (_buffManager.HasBuffTypeId03())
+			_buffManager.RemoveBuff(BuffData.BuffTypeId03) ;
 	}
 		
 
@@ -319,7 +319,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 		
 	
-	public virtual float GetElementBonusRatio() {
+	public virtual float GetThunderResistance() {
 		return 0 ;
 	}
 
@@ -375,11 +375,11 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		return 0.0f ;
 	}
 
-	public virtual void ReceiveBurnEffect_New(float inTime, float outTime, int damageCount) {
+	public virtual void Slow(float inTime, float outTime, int damageCount) {
 		ApplySlowBuff( inTime, outTime ) ;
 	}
 
-	public virtual float Get_BurnWorkRatio(bool isMainWeapon) {
+	public virtual float GetSlowResistance(bool isMainWeapon) {
 		return 0.0f ;
 	}
 	 
@@ -401,7 +401,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	/// special type, which differs from IsStunned.
 	/// </summary>
 	public virtual bool IsIncapacitated() {
-		bool nightmare = Has_FreezeBuff() ;
+		bool nightmare = _buffManager.HasBuffTypeId03() ;
 		if (!nightmare) {
 			nightmare = HasSheepBuff() ;
 		}
@@ -427,7 +427,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	/// This is the same chain as IsStunned, but without the disabled check.
 	/// </summary>
 	public virtual bool IsSilenced() {
-		bool nightmare = Has_FreezeBuff() ;
+		bool nightmare = _buffManager.HasBuffTypeId03() ;
 		if (!nightmare) {
 			nightmare = HasSheepBuff() ;
 		}
@@ -444,7 +444,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	
 	public virtual bool IsStunned() {
-		bool nightmare = Has_FreezeBuff() ;
+		bool nightmare = _buffManager.HasBuffTypeId03() ;
 		if (!nightmare) {
 			nightmare = HasSheepBuff() ;
 		}
@@ -604,7 +604,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		
 		// The blocking path is taken only when the weapon side differs from IsPlayer() and a melee
 		// monster is attacking from the front. Every other hit goes through the non-block path.
-		if (isFireAsMainWeapon != IsPlayer() && Is_MeleeAttackingMonsterAtFront()) {
+		if (isFireAsMainWeapon != IsPlayer() && HasAttackingNpcs()) {
 			Player_DoHit( hitDmg ) ;	
 		}
 		else {
@@ -691,7 +691,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 
 	 
-	public virtual bool IsBossInFrontOfMe_Another( IAttackerUnit caster ) {
+	public virtual bool CanGuardAgainst( IAttackerUnit caster ) {
 		// The front side is decided by x only: the player faces +x and other units face -x.
 		return ( IsPlayer() ? (caster.GetPosition().x > _playerTransform.position.x) : (caster.GetPosition().x < _playerTransform.position.x) ) ;
 	}
@@ -709,12 +709,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual bool Purify( float time ) {
 		_buffManager.RemoveExclusiveBuffs() ;
 
-		if (Has_BlackHoleBuff())
-			Resolve_BlackHoleBuff() ;
-		if (Has_Burn())
-			Resolve_BurnBuff() ;
-		if (Has_FreezeBuff())
-			Resolve_FreezeEffect() ;
+		if (_buffManager.HasBuffTypeId20())
+			_buffManager.RemoveBuff(BuffData.BuffTypeId20) ;
+		if (_buffManager.HasBuffTypeId08())
+			_buffManager.RemoveBuff(BuffData.BuffTypeId08) ;
+		if (_buffManager.HasBuffTypeId03())
+			_buffManager.RemoveBuff(BuffData.BuffTypeId03) ;
 		
 		bool hit = _buffManager.TryAddBuff( new PurifyBuff(time, this) ) ;
 		

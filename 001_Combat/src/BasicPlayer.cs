@@ -469,4 +469,112 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
     /// </summary>
     [NonSerialized]
     private static bool IsInitialized;
+
+	private void addFirstApperContinuesText(){
+		// Damage numbers of a quick run of hits keep this far apart on screen.
+		CONTINUES_FLY_TEXT_DISTANCE = 30;
+		_lastBeAttackLevel = 0;
+	}
+
+	/// <summary>
+	/// Takes v from the current HP, not below zero; the callers deal with a player it kills.
+	/// </summary>
+	public virtual void ConsumeHp(float v){
+		HitPoints.Consume(v);
+	}
+
+	/// <summary>
+	/// A melee hit from the front: MELEE_BLOCK_RATIO of it is blocked, at most MELEE_BLOCK_VALUE,
+	/// and the block effect and sound play when anything was blocked.
+	/// </summary>
+	protected virtual void Player_DoHit(float damage){
+		float blocked = Mathf.Min(damage * MELEE_BLOCK_RATIO.value, MELEE_BLOCK_VALUE.value);
+		if (blocked > 0){
+			MonoBasicLevel.levelManager.GetParticleManager().ShowParticleWithBillboard(_blockEffectView, IsPlayer());
+			if (!AudioGeneralLogicV2.IsSoundMuted()) _blockAudioSource.Play();
+		}
+		Player_DoNonblockHit(damage - Mathf.Max(0, blocked));
+	}
+
+	protected virtual void Player_DoNonblockHit(float damage){
+		if (damage <= 0) return;
+		ConsumeHp(damage);
+		_hitFlasher.Start();
+		if (HitPoints.IsEmpty()) ResetCombatState();
+	}
+
+	/// <summary>
+	/// A retrieved equipment refills every weapon.
+	/// </summary>
+	protected virtual void RefreshWeaponStates(){
+		for (int i = 0; i < _weaponStateList.Length; i++) _weaponStateList[i].RegainRatioResource(1f);
+	}
+
+	private bool HasSwordAuraChild(){ return _furyPossiveSkill != null; }
+	private void UpdateSwordAura(){ _furyPossiveSkill.ClearFury(); }
+	private bool HasSwordSwirlProtect(){ return _swordSwirlPossiveSkill != null; }
+	private void UpdateSwordSwirlProtect(){ _swordSwirlPossiveSkill.Reset(); }
+	private bool HasUnPossiveContinuesHP(){ return _unTouchPossiveSkill != null; }
+	private void UpdateUnPossiveContinuesHP(){ _unTouchPossiveSkill.Reset(); }
+	/// <summary>
+	/// While the mass teleport plays the player is not knocked back; it ends with the player.
+	/// </summary>
+	private bool HasPossiveKnife(){ return _MTPossiveSkill != null && _MTPossiveSkill.IsActive(); }
+	private void UpdatePossiveKnife(){ ReleaseMTPossiveSkill(); }
+
+	public virtual void ReleaseMTPossiveSkill(){
+		if (_MTPossiveSkill == null) return;
+		_MTPossiveSkill.DestroyEffect();
+		_MTPossiveSkill = null;
+	}
+
+	/// <summary>
+	/// A near swing hit: a block counter bonus waiting for it is used up.
+	/// </summary>
+	public virtual void OnHitSuccess(){
+		CURRENT_BLOCK_COUNTER_ATTACK_UP_RATIO.value = 0;
+		CURRENT_BLOCK_COUNTER_DAMAGE_REDUCE_RATIO.value = 0;
+	}
+
+	/// <summary>
+	/// The level's area bounds hold the player everywhere but in PvP, where the arena's range does.
+	/// </summary>
+	protected virtual bool UsesAreaBounds(){
+		return !MonoBasicLevel.levelManager.IsPvPLevel();
+	}
+
+	public virtual void PlayHurtAudio(float index, float ratio){
+		// ratio is the chance that the hurt voice plays at all.
+		if (UnityEngine.Random.value < ratio) _CVManager.PlayHitSound();
+	}
+
+	//the names the other classes call these members by
+	public virtual bool __n317d6174138939d58d64b45e(){ return IsSpecialType(); }
+	public virtual BaseNPC __n32d601c70a69e1bafea7da46(){ return GetEyeNPC(); }
+	public virtual BaseNPC GetLockedTarget(){ return GetEyeNPC(); }
+	public virtual void __n4e354948009000152409650b(){ RegainEyeHPR(); }
+	public virtual void OnLockedTargetHit(){ RegainEyeHPR(); }
+	public virtual Vector3 __n8f11b05da785e43e713d0377(){ return GetPosition(); }
+	public virtual int __nf9535535516e208e35e9c0e7(){ return GetHitForce(); }
+	public virtual int[] __n5cbce9f3c747dbf42c733cf4(){ return GetArmorList(); }
+	public virtual BasePlayerState GetCurrentState(){ return GetCurrentPlayerState(); }
+	public virtual GameObject GetModel(){ return GetActivePlayerView(); }
+	public virtual GameObject GetSkin(){ return GetActivePlayerView(); }
+	public virtual GameObject OnGet_PlayerSkin(){ return GetActivePlayerView(); }
+	public virtual void SwitchToWeapon(){ RestoreWeapon(); }
+	public virtual void OnGet_Healed(float v, bool fullScreenEffect){ AddHp(v, fullScreenEffect); }
+	public virtual int GetPlayerLevel(){ return _EXPLevel.value; }
+	public virtual void StartPull(float pullTime, float handleTime, Vector3 position){ ApplyPull(pullTime, handleTime, position); }
+	public virtual bool IsBeingPulled(){ return IsPulled(); }
+	public virtual void CancelPull(){ ClearPull(); }
+
+	/// <summary>
+	/// A halt (AddBuff) is resisted as much as an immobilize is shortened in PvP.
+	/// </summary>
+	public virtual float GetBuffResistance(bool isMainWeapon){ return PVP_IMMOBILIZE_TIME_DOWN_RATIO.value; }
+
+	/// <summary>
+	/// Burning is the protecting fire that Ignite puts on.
+	/// </summary>
+	public virtual bool IsBurning(){ return HasProtectBuff(); }
 }

@@ -24,9 +24,4 @@ public class BindRealNamePacket : BaseNormalPacket
 		stream.Write(_name);
 		stream.Write(_idNumber);
 	}
-
-	public override void Deserialize(ReadStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-	}
 }

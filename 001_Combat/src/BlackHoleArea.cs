@@ -61,9 +61,9 @@ public class @BlackHoleArea : BaseDynamicObject, Combat.IAttackInfo, Combat.IHit
 				if (_playerOwner != null) {
 					// Hits against Tag36 are passed to ApplyHitsToOwner before the Tag01 pass, so
 					// any hit there clears the owner's black-hole stack.
-					System.Collections.Generic.List<Combat.IAttackerUnit> hitUnits = InteractiveManager.InteractAllByTags(this, EntityData.GetHostileUnitTypes(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag36});
+					System.Collections.Generic.List<Combat.IAttackerUnit> hitUnits = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag36});
 					ApplyHitsToOwner(hitUnits);
-					InteractiveManager.InteractAllByTags(this, EntityData.GetHostileUnitTypes(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag01});
+					InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag01});
 				}
 				else {
 					InteractiveManager.InteractAllByTags(this, EntityData.AllUnitTypes, new int[]{InteractiveManager.Tag36, InteractiveManager.Tag01});

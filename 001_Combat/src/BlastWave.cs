@@ -67,7 +67,7 @@ public class @BlastWave : BaseDynamicObject, Combat.IAttackInfo {
 				_fadeFlasher = new Flasher(_particleView.renderer, new UnityEngine.Color(1f, 1f, 1f, 0f), LifeSpan - FadeStartTime, 1f, 0f, Flasher.ColorFlag);
 				MonoBasicLevel.levelManager.GetParticleManager().RegisterParticle(_particleView, ParticleData.BlastWaveParticle);
 				MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_particleView, true);
-				InteractiveManager.InteractAllAround(this, DynamicObjectData.ForceA * 0.5f, DynamicObjectData.ForceB, EntityData.GetEnemyUnitTypes(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag01});
+				InteractiveManager.InteractAllAround(this, DynamicObjectData.ForceA * 0.5f, DynamicObjectData.ForceB, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag01});
 			}
 			else if (!(_timer <= ParticleSpawnDelay)) {
 				_speedX += Acceleration * UnityEngine.Time.deltaTime;

@@ -56,7 +56,7 @@ public class BombCarNpc : BaseNPCG
 	[NonSerialized]
     protected static float BombInterval = 2f;
     
-    public override float GetMaxRunSpeed()
+    public virtual float GetMaxRunSpeed()
     {
         // The attack, run and throw states all share 1.2 times the normal top speed, scaled by the
         // speed-up ratio; every other state returns 0, so Move cannot advance the cart in them.
@@ -316,7 +316,7 @@ public class BombCarNpc : BaseNPCG
 					{
 						if (!__ne46547bc05b1d4fd1cba7bae())
 						{
-							if (!__n653b3bb3e18ef84d5b1e8ff9() || !EntityClassifier.gzl((_attackTarget as IAttackerUnit).GetClass(), EntityData.gzv))
+							if (!__n653b3bb3e18ef84d5b1e8ff9() || !EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.gzv))
 							{
 								if (_bombTriggerTimeLeft <= 0)
 								{
@@ -359,7 +359,7 @@ public class BombCarNpc : BaseNPCG
 		}
 	}
 	
-	protected override void  TryAttack ()
+	protected virtual void  TryAttack ()
 	{
         // The set of hit tags depends on the check at this call.
         int[] a = !__n653b3bb3e18ef84d5b1e8ff9() ? EntityData.hfy : EntityData.hfs;
@@ -459,7 +459,7 @@ public class BombCarNpc : BaseNPCG
 
     public override void TakeDamage(int retreatValue, float retreatAngle)
     {
-        if (_HP.__n2b4c342f5433ebe591a1da77())
+        if (_HP.IsEmpty())
         {
             return;
         }

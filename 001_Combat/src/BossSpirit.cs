@@ -228,7 +228,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 			IAttackerUnit attackTargetAsUnit = _attackTarget as IAttackerUnit;
 			if(attackTargetAsUnit.IsDead())
 			{
-				if(EntityClassifier.isEntityType(attackTargetAsUnit.GetClass(), EntityData.ENTITY_TYPE_PLAYER) == false)
+				if(EntityClassifier.IsOfClass(attackTargetAsUnit.GetClass(), EntityData.ENTITY_TYPE_PLAYER) == false)
 					return;
 			}
 		}

@@ -341,5 +341,26 @@ public class CVManager
 		if (PlayAudio(_switchWeaponSoundList, 0)) _lastSwitchWeaponTime = Time.time;
 	}
 	
+	/// <summary>
+	/// A boss starts attacking: the crowd line may play once, at the start of the fight.
+	/// </summary>
+	virtual public void BattleBoss()
+	{
+		if (_inBossBattle) return;
+		_inBossBattle = true;
+		PlayNewNPCCrowdSound();
+	}
+	
+	virtual public void QuitBoss()
+	{
+		_inBossBattle = false;
+	}
+	
+	virtual public void __n084fed08b978af4d7d196a74() { PlayWinSound(); }
+	
+	virtual public void __ndbc1b4c900ffe48d575b5da5() { PlayDieSound(); }
+	
+	protected bool _inBossBattle;
+	
 	#endregion
 }

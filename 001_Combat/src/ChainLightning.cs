@@ -102,7 +102,7 @@ public class ChainLightning : BaseDynamicObject, IAttackInfo
 		IAttackerUnit jumpResult = null;
 		
 		// Takes the first unit found that has not been struck yet; nothing sorts them by distance.
-		List<IAttackerUnit> entityList = CollisionManager.GetBlockersAlong(this, EntityData.ENTITY_TYPE_ATTACK_TARGET(_playerOwner.IsSpecialType()), CollisionManager.ReachCheck);
+		List<IAttackerUnit> entityList = CollisionManager.GetBlockersAlong(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), CollisionManager.ReachCheck);
 		foreach(IAttackerUnit otherEntity in entityList)
 		{
 			IHitInfoProvider otherEntityAsProvider = otherEntity as IHitInfoProvider;

@@ -101,7 +101,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 	
 	protected virtual bool CheckTargetsAround(BasicPlayer attacker)
 	{
-		List<IAttackerUnit> attackedObjs = InteractiveManager.InteractAllByTags(this, EntityData.ENTITY_TYPE_NPC(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag01});
+		List<IAttackerUnit> attackedObjs = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag01});
 		
 		return false;
 	}

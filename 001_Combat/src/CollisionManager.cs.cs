@@ -686,7 +686,7 @@ public class CollisionManager
         if (blocker != null) {
             // The gap is the centre distance minus the blocker's collision radius. When the unit
             // is already inside that radius, the gap is negative and the scaled movement reverses.
-            float gap = Vector2.Distance(new Vector2(blocker.GetPosition().x, blocker.GetPosition().z), new Vector2(unit.GetPosition().x, unit.GetPosition().z)) - StaticObjectData.GetCollisionRadius(blocker.GetClass());
+            float gap = Vector2.Distance(new Vector2(blocker.GetPosition().x, blocker.GetPosition().z), new Vector2(unit.GetPosition().x, unit.GetPosition().z)) - StaticObjectData.GetRadius(blocker.GetClass());
             float length = new Vector2(movement.x, movement.z).magnitude;
             if (gap > length) return movement;
             // Movement is shortened in proportion so the unit stops at the blocker's edge. For

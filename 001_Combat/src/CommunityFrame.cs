@@ -27,6 +27,33 @@ public class CommunityFrame : SimpleRectButtonBase, Combat.IPlayerRef
 	[NonSerialized]
 	private static int FrameHeight = 135;
 
+	/// <summary>
+	/// Builds the row of one guild: badge, name, level, declaration and member count, with the
+	/// button that asks to join it.
+	/// </summary>
+	public CommunityFrame(CommunityItem community) : base(null, null, FrameWidth, FrameInnerHeight)
+	{
+		this._community = community;
+		this._frameView = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/CommunityFrame")) as GameObject;
+		this._frameView.name = GetName();
+		SetIconLevel(community.GetBadgeId());
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("NameText"), LocalizationGeneralLogicData.GetText(CaptionTextId) + community.GetName(), CommonMenuUIData.ColorOrange, true);
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("LevelText"), LocalizationGeneralLogicData.GetText(LevelTextId) + community.GetLevel(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("InfoText"), LocalizationGeneralLogicData.GetText(InfoTextId) + community.GetDeclaration(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("MemberText"), LocalizationGeneralLogicData.GetText(MemberTextId) + community.GetMemberCount() + "/" + community.GetMaxMemberCount(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextById(this._frameView.transform.Find("DetailText"), DetailTextId, CommonMenuUIData.ColorGrayMedium, true);
+		this._joinButton = new GeneralShortFunctionButton(this._frameView.transform.Find("JoinButton"), new CompilerGenerated.ButtonCallback(JoinCommunity));
+		CommonMenuUIData.SetTextById(this._frameView.transform.Find("JoinButton/ButtonText"), JoinTextId, CommonMenuUIData.ColorWhite, true);
+		// A guild that takes no requests shows its status instead of the button.
+		if (community.GetPermissionType() == CommunityGeneralLogicData.UnusedGuildCounterA)
+		{
+			this._frameView.transform.Find("JoinButton").localScale = Vector3.zero;
+			this._joinButton.Deactivate();
+			CommonMenuUIData.SetTextById(this._frameView.transform.Find("StatusText"), StatusTextId, CommonMenuUIData.ColorGrayMedium, true);
+		}
+		SetButtons(this._frameView.transform, this._frameView.transform);
+	}
+
 	public virtual void SetIconLevel(int id)
 	{
 		int textureWidth;
@@ -39,7 +66,7 @@ public class CommunityFrame : SimpleRectButtonBase, Combat.IPlayerRef
 	public override void OnClick()
 	{
 		// A tap that lands on the join button must not also open the details dialog.
-		if(this._joinButton.IsPressed())
+		if(this._joinButton.IsInRange())
 			return;	
 		
 		if(GameObject.FindWithTag("ViewCommunityDetailDialog") == null)

@@ -23,6 +23,25 @@ public class CommunityRankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 	[NonSerialized]
 	private static int FrameHeight = 135;
 
+	/// <summary>
+	/// Builds the row of one guild in a ranking of rankType: its rank, badge, name, level, member
+	/// count, and the contribution or finish time that ranks it.
+	/// </summary>
+	public CommunityRankFrame(CommunityItem community, int rankType) : base(null, null, FrameWidth, FrameInnerHeight)
+	{
+		this._community = community;
+		this._rankType = rankType;
+		this._frameView = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/CommunityRankFrame")) as GameObject;
+		this._frameView.name = GetName();
+		SetIconLevel(community.GetBadgeId());
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("RankText"), GetRankValue() + string.Empty, CommonMenuUIData.ColorOrange, true);
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("NameText"), community.GetName(), CommonMenuUIData.ColorOrange, true);
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("LevelText"), LocalizationGeneralLogicData.GetText(LevelTextId) + community.GetLevel(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("MemberText"), LocalizationGeneralLogicData.GetText(MemberTextId) + community.GetMemberCount() + "/" + community.GetMaxMemberCount(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(this._frameView.transform.Find("DescText"), GetRankDescription(), CommonMenuUIData.ColorGrayMedium, true);
+		SetButtons(this._frameView.transform, this._frameView.transform);
+	}
+
 	public virtual void SetIconLevel(int id)
 	{
 		int textureWidth;

@@ -149,7 +149,7 @@ public class CostumeGeneralLogicV2
 
 	private static string[] Str(string name)
 	{
-		int c = Array.IndexOf(_header, name);
+		int c = System.Array.IndexOf(_header, name);
 		if (c < 0) throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 		string[] r = new string[CostumeGain + 1];
 		r[0] = string.Empty;

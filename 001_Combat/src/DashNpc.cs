@@ -194,13 +194,13 @@ public class DashNpc : BaseNPC
 			if(_onHit)
 			{
 				_animation.Play(HIT_ANI);
-				_faceMgr.PlayFace(CharacterFaceData.FaceOptionA3);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			
 			if (_flapEyeLeftTime < 0)
 			{
 				_flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
-				_faceMgr.PlayFace(CharacterFaceData.FaceOptionA2);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 		}
 		else if (currentState == STATE_ATTACK)
@@ -228,7 +228,7 @@ public class DashNpc : BaseNPC
 				if(_notDieDramatically)
 					DieAnimation		= DIE_ANI_NOT_DRAMATICALLY;
 				bool val 		= _animation.Play(DieAnimation);
-				_faceMgr.PlayFace(CharacterFaceData.FaceOptionA4);	// 死亡眼睛
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);	// 死亡眼睛
 			}
 		}
 		else
@@ -245,7 +245,7 @@ public class DashNpc : BaseNPC
 			// Equals the full interval only on the first frame of this state, so the born sound
 			// plays once.
 			if (_currentStateTimeLeft == STATE_TIME_INTERVAL[STATE_READY_TO_BORN])
-				PlaySound(BaseNPC.BORN_SOUND_ID);
+				PlaySound(BaseNPC.BORN_SOUND_INDEX);
 			
 			_currentStateTimeLeft -= Time.deltaTime;
 			if (_currentStateTimeLeft <= 0)
@@ -261,7 +261,7 @@ public class DashNpc : BaseNPC
 			MoveTowardsTarget();
 			// Attack also needs the attack cooldown to be negative; against the base, units of the
 			// protected class do not attack.
-			if(!IsDisabled() && !HasSheepBuff() && CanStartAttack() && _attackCDTimeLeft < 0 && (!IsTargetingBase() || !EntityClassifier.IsOfType((_attackTarget as IAttackerUnit).GetClass(), EntityData.ProtectedClass)))
+			if(!IsDisabled() && !HasSheepBuff() && CanStartAttack() && _attackCDTimeLeft < 0 && (!IsTargetingBase() || !EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.ProtectedClass)))
 			{
 				// 消除冲锋数据
 				_dashTargetPos.z = GlobalVars.MinCameraHeight;
@@ -298,7 +298,7 @@ public class DashNpc : BaseNPC
 	}
 	#endregion
 	
-	protected override void UpdateAttackState()
+	protected virtual void UpdateAttackState()
 	{
 		if(!HasAttackTarget()) return;
 		
@@ -339,7 +339,7 @@ public class DashNpc : BaseNPC
 				_aftermathCoolDown 	= 0;
 				_attackCDTimeLeft 	= ATTACK_CD_TIME;
 				// A depleted unit stays in STATE_ATTACK so death handling can take over.
-				if(!HitPoints.IsDepleted())
+				if(!HitPoints.IsEmpty())
 				{
 					_currentState = STATE_MOVE;
 					_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE_MOVE];
@@ -461,7 +461,7 @@ public class DashNpc : BaseNPC
 	protected override void ApplyHit(bool right, float direction, int damageTypeForAniAndSound, int damageToDisplay, int isEat, int EntityType, int hitTriggerType, BasicPlayer gameObjectConponent)
 	{
 		// 死了不做伤害结算
-		if(HitPoints.IsDepleted()) return;
+		if(HitPoints.IsEmpty()) return;
 		
 		base.ApplyHit(right, direction, damageTypeForAniAndSound, damageToDisplay, isEat, EntityType, hitTriggerType, gameObjectConponent);	// 播放声音
 		
@@ -471,7 +471,7 @@ public class DashNpc : BaseNPC
 	public override void TakeDamage(int value, float direction)
 	{
 		// 死了不做伤害结算
-		if(HitPoints.IsDepleted()) return;		
+		if(HitPoints.IsEmpty()) return;		
 		
 		// Knockback is scaled by the retreat ratios and a per-level, per-type resistance; the cast
 		// truncates toward zero.
@@ -503,7 +503,7 @@ public class DashNpc : BaseNPC
 	
 	#region 普通攻击相关逻辑
 	// 检查攻击是否生效逻辑
-	protected override void DoHit()
+	protected virtual void DoHit()
 	{
 		InteractiveManager.ApplyInteraction(this, _attackTarget as IAttackerUnit
 			, new int[] {InteractiveManager.Tag01, InteractiveManager.Tag12, InteractiveManager.Tag29, InteractiveManager.Tag30, InteractiveManager.Tag31, InteractiveManager.Tag33, InteractiveManager.Tag41});
@@ -539,32 +539,32 @@ public class DashNpc : BaseNPC
 	}
 	
 	#region
-	override public float GetLogicValueOne()
+	virtual public float GetLogicValueOne()
 	{
 		return PossiveGeneralLogicDataV2.SlotWidth;
 	}
 	
-	override public float GetLogicValueTwo()
+	virtual public float GetLogicValueTwo()
 	{
 		return PossiveGeneralLogicDataV2.ItemPaddingX;
 	}
 	
-	override public float GetLogicValueThree()
+	virtual public float GetLogicValueThree()
 	{
 		return PossiveGeneralLogicDataV2.BounceDuration;
 	}
 	
-	override public float GetLogicValueFour()
+	virtual public float GetLogicValueFour()
 	{
 		return PossiveGeneralLogicDataV2.HudOffsetX;
 	}
 	
-	override public float GetLogicValueFive()
+	virtual public float GetLogicValueFive()
 	{
 		return PossiveGeneralLogicDataV2.TooltipOffsetX;
 	}
 	
-	override public float GetLogicValueSix()
+	virtual public float GetLogicValueSix()
 	{
 		return PossiveGeneralLogicDataV2.PulseDuration;
 	}

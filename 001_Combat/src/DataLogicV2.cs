@@ -25,7 +25,7 @@ public class DataLogicV2
         float damage = baseDamage;
         // Stats are applied only when the attacker is classified as a player and also casts to
         // BasicPlayer. A player-category attacker of another type is left unchanged.
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(attacker, null) && EntityClassifier.IsInCategory(attacker.GetClass(), EntityData.PlayerCategory))
+        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(attacker, null) && EntityClassifier.IsOfClass(attacker.GetClass(), EntityData.PlayerCategory))
         {
             if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(player, null))
             {
@@ -106,7 +106,7 @@ public class DataLogicV2
             }
         }
         else if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(attacker, null) &&
-                 EntityClassifier.IsInCategory(attacker.GetClass(), EntityData.NpcCategory) &&
+                 EntityClassifier.IsOfClass(attacker.GetClass(), EntityData.NpcCategory) &&
                  !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(npc, null))
         {
             damage *= (1f - npc.WEAK_RATIO) * (1f + npc.FIGHT_POWER_UP_RATIO);
@@ -128,7 +128,7 @@ public class DataLogicV2
         BasicPlayer player = target as BasicPlayer;
         BaseNPC npc = target as BaseNPC;
         float damage = attackData.GetDamage();
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(target, null) && EntityClassifier.IsInCategory(target.GetClass(), EntityData.PlayerCategory))
+        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(target, null) && EntityClassifier.IsOfClass(target.GetClass(), EntityData.PlayerCategory))
         {
             if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(player, null))
             {
@@ -198,7 +198,7 @@ public class DataLogicV2
             }
         }
         else if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(target, null) &&
-                 EntityClassifier.IsInCategory(target.GetClass(), EntityData.NpcCategory) &&
+                 EntityClassifier.IsOfClass(target.GetClass(), EntityData.NpcCategory) &&
                  !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(npc, null))
         {
             // Every NPC resistance is clamped to [-1, 1]. Each factor therefore stays in [0, 2]:

@@ -44,7 +44,7 @@ public class DynamicObjectManager {
             // An object is removed either because it is marked for destruction, or because it is
             // outside the window and not one of the exempt thrown, battery or wingman classes.
             // Exempt objects stay however far they drift.
-            if (_dynamicObjectsList[i].IsMarkedForDestroy() || (!EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.THROW_INDUCE) && !EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.THROW_GRENADE) && !EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.THROW_MINE) && !EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.THROW_BATTERY_A) && !EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.THROW_BATTERY_B) && !EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.THROW_BATTERY_C) && !EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.WINGMAN_BASE) && (_dynamicObjectsList[i].GetPosition().x < startX || _dynamicObjectsList[i].GetPosition().x > endX)))
+            if (_dynamicObjectsList[i].IsMarkedForDestroy() || (!EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.THROW_INDUCE) && !EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.THROW_GRENADE) && !EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.THROW_MINE) && !EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.THROW_BATTERY_A) && !EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.THROW_BATTERY_B) && !EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.THROW_BATTERY_C) && !EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.WINGMAN_BASE) && (_dynamicObjectsList[i].GetPosition().x < startX || _dynamicObjectsList[i].GetPosition().x > endX)))
             {
                 // Release comes before RemoveAt so the object can free its resources while it is
                 // still reachable. The i-- makes sure the element that shifts into slot i is
@@ -59,7 +59,7 @@ public class DynamicObjectManager {
         _existBatteryNum = 0;
         for (var i = 0; i < _dynamicObjectsList.Count; i++)
         {
-            if (EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), new int[] { EntityData.MACHINE_BATTERY_A, EntityData.MACHINE_BATTERY_B, EntityData.MACHINE_BATTERY_C }))
+            if (EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), new int[] { EntityData.MACHINE_BATTERY_A, EntityData.MACHINE_BATTERY_B, EntityData.MACHINE_BATTERY_C }))
                 _existBatteryNum++;
         }
         //and than update all remains
@@ -911,7 +911,7 @@ public class DynamicObjectManager {
         EnvGas gas = null;
         for (var i = 0; i < _dynamicObjectsList.Count; i++) 
         {
-            if (EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.ENV_GAS) && !(_dynamicObjectsList[i] as EnvGas == null) && _dynamicObjectsList[i].GetHitForce() == atkType) 
+            if (EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.ENV_GAS) && !(_dynamicObjectsList[i] as EnvGas == null) && _dynamicObjectsList[i].GetHitForce() == atkType) 
             {
                 gas = _dynamicObjectsList[i] as EnvGas;
                 break;
@@ -1063,7 +1063,7 @@ public class DynamicObjectManager {
         NPCFireArea area = null;
         for (var i = 0; i < _dynamicObjectsList.Count; i++) 
         {
-            if (EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.NPC_FIRE_AREA) && !(_dynamicObjectsList[i] as NPCFireArea == null) && _dynamicObjectsList[i].GetHitForce() == atkType) 
+            if (EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.NPC_FIRE_AREA) && !(_dynamicObjectsList[i] as NPCFireArea == null) && _dynamicObjectsList[i].GetHitForce() == atkType) 
             {
                 area = _dynamicObjectsList[i] as NPCFireArea;
                 break;
@@ -1089,7 +1089,7 @@ public class DynamicObjectManager {
         WideFireArea area = null;
         for (var i = 0; i < _dynamicObjectsList.Count; i++) 
         {
-            if (EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), EntityData.WIDE_FIREAREA) && !(_dynamicObjectsList[i] as WideFireArea == null) && _dynamicObjectsList[i].GetHitForce() == atkType) 
+            if (EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), EntityData.WIDE_FIREAREA) && !(_dynamicObjectsList[i] as WideFireArea == null) && _dynamicObjectsList[i].GetHitForce() == atkType) 
             {
                 area = _dynamicObjectsList[i] as WideFireArea;
                 break;
@@ -1327,7 +1327,7 @@ public class DynamicObjectManager {
         {
             if (_dynamicObjectsList[i].GetLevel() == instanceID)
             {
-                if (EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), dynType))
+                if (EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), dynType))
                     dyn = _dynamicObjectsList[i];
             }
         }
@@ -1349,7 +1349,7 @@ public class DynamicObjectManager {
                 var currDynObj = _dynamicObjectsList[i];
                 if (currDynObj.IsMatched())
                     continue;
-                if (currDynObj.GetLevel() == searchId && EntityClassifier.Contains(currDynObj.GetClass(), searchClass)) 
+                if (currDynObj.GetLevel() == searchId && EntityClassifier.IsOfClass(currDynObj.GetClass(), searchClass)) 
                 {
                     currDynObj.SetMatched(payload);
                     yield break;
@@ -1401,7 +1401,7 @@ public class DynamicObjectManager {
         BaseThrower trapReturn = null;
         for (var i = 0; i < _dynamicObjectsList.Count; i++) 
         {
-            if (!EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), DynamicObjectData.ObjectIdEntry07))
+            if (!EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), DynamicObjectData.ObjectIdEntry07))
                 continue;
             if (!_dynamicObjectsList[i].IsMatched())
                 continue;
@@ -1420,7 +1420,7 @@ public class DynamicObjectManager {
         len = 0;
         for (; len < _dynamicObjectsList.Count; len++) 
         {
-            if (EntityClassifier.Contains(_dynamicObjectsList[len].GetClass(), DynamicObjectData.ObjectIdEntry07))
+            if (EntityClassifier.IsOfClass(_dynamicObjectsList[len].GetClass(), DynamicObjectData.ObjectIdEntry07))
                 refinedResult.Add(_dynamicObjectsList[len] as IHitInfoProvider);
         }
         return refinedResult;
@@ -1437,7 +1437,7 @@ public class DynamicObjectManager {
         len = 0;
         for (; len < _dynamicObjectsList.Count; len++) 
         {
-            if (EntityClassifier.Contains(_dynamicObjectsList[len].GetClass(), dynMask))
+            if (EntityClassifier.IsOfClass(_dynamicObjectsList[len].GetClass(), dynMask))
                 if (_dynamicObjectsList[len].GetLevel() == sceneID)
                     if (!(_dynamicObjectsList[len] as BaseThrower == null))
                         if ((_dynamicObjectsList[len] as BaseThrower).GetDefaultID() == type)
@@ -1454,7 +1454,7 @@ public class DynamicObjectManager {
         var refinedResult = new List<BaseDynamicObject>();
         for (var i = 0; i < _dynamicObjectsList.Count; i++) 
         {
-            if (EntityClassifier.Contains(_dynamicObjectsList[i].GetClass(), dynTypes))
+            if (EntityClassifier.IsOfClass(_dynamicObjectsList[i].GetClass(), dynTypes))
                 if (_dynamicObjectsList[i].GetLevel() == instanceID)
                     refinedResult.Add(_dynamicObjectsList[i]);
         }

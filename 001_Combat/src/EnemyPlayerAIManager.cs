@@ -137,11 +137,11 @@ public class EnemyPlayerAIManager
         _sameWeaponLeftTime -= Time.deltaTime;
         Vector3 selfPos = _controller.GetPlayerState().GetPosition();
         float dis = Mathf.Abs((_target.GetPosition() - selfPos).x);
-        int currentWeapon = _controller.GetPlayerState().GetWeaponState().GetWeaponState() + 1;
+        int currentWeapon = _controller.GetPlayerState().GetCurrentPlayerState().GetWeaponIndex() + 1;
         int newWeapon = 0;
         // An unusable weapon or one with no ammo shortens the stay on it to at most 0.5 s, so the
         // timed switch at the end comes sooner.
-        if (!_currentweaponAi.IsInited() || _controller.GetPlayerState().GetWeaponState().GetWeaponAmmo() <= 0)
+        if (!_currentweaponAi.IsInited() || _controller.GetPlayerState().GetCurrentPlayerState().GetAmmo() <= 0)
         {
             if (_sameWeaponLeftTime > 0.5f) _sameWeaponLeftTime = 0.5f;
         }

@@ -74,7 +74,7 @@ public class EquipmentGeneralLogic
 
     static void LoadData()
     {
-        if (GameDataStore.GetInstance().HasObject(mDataKeys[0]))
+        if (GameDataStore.GetInstance().HasKey(mDataKeys[0]))
         {
             // Loaded items carry only their uid; FromIntegerArray creates them with other fields
             // zero and the new flag false.
@@ -85,7 +85,7 @@ public class EquipmentGeneralLogic
             mEquipmentList.Clear();
         }
 
-        if (GameDataStore.GetInstance().HasObject(mDataKeys[1]))
+        if (GameDataStore.GetInstance().HasKey(mDataKeys[1]))
         {
             // Adds to the existing set without clearing it, so Initialize must have created a
             // fresh set first.
@@ -110,7 +110,7 @@ public class EquipmentGeneralLogic
         // takes the "missing key" branch next time.
         if (mEquipmentList.Count == 0)
         {
-            GameDataStore.GetInstance().DeleteObject(mDataKeys[0]);
+            GameDataStore.GetInstance().DeleteKey(mDataKeys[0]);
         }
         else
         {
@@ -119,7 +119,7 @@ public class EquipmentGeneralLogic
 
         if (mAcquiredEquipIDs.Count == 0)
         {
-            GameDataStore.GetInstance().DeleteObject(mDataKeys[1]);
+            GameDataStore.GetInstance().DeleteKey(mDataKeys[1]);
         }
         else
         {
@@ -135,7 +135,7 @@ public class EquipmentGeneralLogic
                 _dataForSync.Add(mEquipmentList[loop].GetUid(), mEquipmentList[loop].IsNew());
         }
 
-        GameDataStore.GetInstance().ForceSave();
+        GameDataStore.GetInstance().Save();
     }
 
     /// <summary>
@@ -1007,7 +1007,7 @@ public class EquipmentGeneralLogic
 
     public static bool IsPackDataSynced()
     {
-        return GameDataStore.GetInstance().HasObject(mDataKeys[2]);
+        return GameDataStore.GetInstance().HasKey(mDataKeys[2]);
     }
 
     public static void MarkPackDataSynced()
@@ -1017,7 +1017,7 @@ public class EquipmentGeneralLogic
 
     public static bool IsAllSuitsSynced()
     {
-        return GameDataStore.GetInstance().HasObject("Have_Synced_All_Suits");
+        return GameDataStore.GetInstance().HasKey("Have_Synced_All_Suits");
     }
 
     /// <summary>

@@ -13,11 +13,6 @@ public class ExpandPackPacket : BaseNormalPacket
 	{
 	}
 
-	public override void Serialize(WriteStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-	}
-
 	public override void Deserialize(ReadStream stream)
 	{
 		_capacity = stream.Read(_capacity);

@@ -121,13 +121,13 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             if (_onHit) 
 			{
                 _npcAnimation.Play (HIT_ANI);
-                _faceMgr.ShowFace(CharacterFaceData.FaceOptionA3);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }                
             
             if (_flapEyeLeftTime < 0) 
 			{
                 _flapEyeLeftTime = Random.value*EyeFlapInterval;
-                _faceMgr.ShowFace(CharacterFaceData.FaceOptionA2);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
             }
         }
         else if (state == ActingState)
@@ -143,7 +143,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
                 if (_notDieDramatically)
                     DIE_ANI = "NPC_120Die_2";
                 _npcAnimation.Play (DIE_ANI);
-                _faceMgr.ShowFace(CharacterFaceData.FaceOptionA4);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
         else
@@ -166,7 +166,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             // The born sound plays only on the first frame, while the time left still equals the
             // full interval; this relies on the timer being set to exactly that value.
             if (_currentStateTimeLeft == STATE_TIME_INTERVAL [STATE_BORN])
-                PlaySound (BaseNPC.BORN_SOUND);
+                PlaySound (BaseNPC.BORN_SOUND_INDEX);
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= 0) 
 			{
@@ -330,10 +330,10 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         }
     }
 
-    protected override void UpdateAttackTarget() 
+    protected virtual void UpdateAttackTarget() 
     {
         // A unit with depleted HP keeps whatever target it already had.
-        if (_HP.IsDepleted())
+        if (_HP.IsEmpty())
             return;
    
         int[] detectionList = null;
@@ -350,7 +350,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         if (newTarget != null)
         {
             if (!newTarget.IsDead() ||
-                !EntityClassifier.IsClassInList(newTarget.GetClass(), detectionList) ||
+                !EntityClassifier.IsOfClass(newTarget.GetClass(), detectionList) ||
                 newTarget as IKnockback == null ||
                 (newTarget as IKnockback).IsKnockedBack()
                 )
@@ -368,7 +368,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             // skipped.
             for (int i = 0; i < entities.Count; i++)
             {
-                if (EntityClassifier.IsClassInList(entities[i].GetClass(), new int[] {EntityData.NPC_FOX_CAMP_CAPTAIN_ID, EntityData.MONSTER_DARK_CAMP_CAPTAIN_ID}))
+                if (EntityClassifier.IsOfClass(entities[i].GetClass(), new int[] {EntityData.NPC_FOX_CAMP_CAPTAIN_ID, EntityData.MONSTER_DARK_CAMP_CAPTAIN_ID}))
                 {
                     entities.RemoveAt(i);
                     i--;
@@ -399,21 +399,21 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         _attackTarget = newTarget as IHitInfoProvider;
     }
 
-    protected override void OnDamaged(bool isHit, float direction, int damage, int injureType, int chainGangTimes, int chainGangTimesLimit, int chainGangDamageRatio, BasicPlayer hitter) 
+    protected override void ApplyHit(bool isHit, float direction, int damage, int injureType, int chainGangTimes, int chainGangTimesLimit, int chainGangDamageRatio, BasicPlayer hitter) 
     {
-        if (_HP.IsDepleted()) 
+        if (_HP.IsEmpty()) 
         {
             return;
         }
         
-        base.OnDamaged(isHit, direction, damage, injureType, chainGangTimes, chainGangTimesLimit, chainGangDamageRatio, hitter);
+        base.ApplyHit(isHit, direction, damage, injureType, chainGangTimes, chainGangTimesLimit, chainGangDamageRatio, hitter);
         
         _npcAnimation [HIT_ANI].speed = 1f;
     }
 
     public override void TakeDamage (int retreatDistance, float direction) 
     {
-        if (_HP.IsDepleted()) 
+        if (_HP.IsEmpty()) 
         {
             return;
         }
@@ -464,5 +464,5 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
     public virtual float GetBaseScale() { return _attackUpRatio; }
     public virtual float GetBonusScale() { return _speedUpRatio; }
     public virtual float GetFightingTime() { return _fightingTime; }
-    public override int GetFightingRange() { return (int)_fightingRange; }
+    public virtual int GetFightingRange() { return (int)_fightingRange; }
 }

@@ -107,7 +107,7 @@ public class FireArea : BaseDynamicObject, IAttackInfo, IResettable
             _attackCD = FIRE_ATTACK_CD;
             // The owner is dereferenced here before the null check on the next line, so this fire
             // needs an owner.
-            var targets = InteractiveManager.InteractAllByTags(this, EntityData.GetEnemyTypesByForceType(_playerOwner.IsSpecialType()), new int[] { InteractiveManager.Tag01 });
+            var targets = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), new int[] { InteractiveManager.Tag01 });
             // Explosions are only rolled when the owner has a positive explosion chance.
             if ((RuntimeServices.EqualityOperator(_playerOwner, null) == false) && _playerOwner.FIRE_AREA_EXPLOSION_RATIO.value > 0)
             {

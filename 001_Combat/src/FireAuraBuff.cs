@@ -35,7 +35,7 @@ public class FireAuraBuff : BasePlayerBuff, IAttackInfo, IComboChain
 			{
 				_cdTimeLeft =  CD;
 				//对区域内敌人造成伤害;
-				InteractiveManager.InteractAllByTags(this, EntityData.GetBasicEnemies(_player.IsSpecialType()), new int[]{ InteractiveManager.Tag01});
+				InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_player.IsSpecialType()), new int[]{ InteractiveManager.Tag01});
 			}
 		}
 		

@@ -69,7 +69,7 @@ public class FreeStoreItemFrame : StoreItemFrame
 		base.ProcessInput();
 		if (!object.ReferenceEquals(base._buyButton, null))
 		{
-			base._buyButton.CheckTouch();
+			base._buyButton.ProcessInput();
 		}
 	}
 

@@ -26,6 +26,22 @@ public class FriendFrame : SimpleRectButtonBase, IPlayerRef {
 	static private int _height = 120;
 		
 	static private int _index = 135;
+
+	/// <summary>
+	/// Builds the entry of the friend with uid friendUID: name, level, and the login and point
+	/// texts. callBack gets the uid when the entry is tapped.
+	/// </summary>
+	public FriendFrame(ICallable callBack, int friendUID) : base(null, null, _width, _height) {
+		_callBack = callBack;
+		_friendUID = friendUID;
+		_friendBase = FriendGeneralLogicV2.FindFriend(friendUID);
+		_frameView = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendFrame")) as GameObject;
+		_frameView.name = GetName();
+		CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("NameText"), _friendBase.GetDisplayName(), CommonMenuUIData.ColorOrange, true);
+		CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("LevelText"), LocalizationGeneralLogicData.GetText(_itemNameStrID) + _friendBase.GetLevel(), CommonMenuUIData.ColorGrayMedium, true);
+		RefreshStatusTexts(_isAssistant);
+		SetButtons(_frameView.transform, _frameView.transform);
+	}
 	
 	public virtual void RefreshStatusTexts(bool isAssistant){
 		

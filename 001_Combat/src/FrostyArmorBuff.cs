@@ -87,7 +87,7 @@ public class FrostyArmorBuff : BasePlayerBuff, IAttackInfo, IComboChain
                 _cdTimeLeft = CD;
                 // The returned list is not used; the hits are handled inside InteractAllByTags
                 // through this buff's IAttackInfo.
-                List<IAttackerUnit> tList = InteractiveManager.InteractAllByTags(this, EntityData.GetCategoryIndex(_player.IsSpecialType()), new int[] { InteractiveManager.Tag01 });
+                List<IAttackerUnit> tList = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_player.IsSpecialType()), new int[] { InteractiveManager.Tag01 });
             }
         }
 

@@ -96,7 +96,7 @@ using Boo.Lang;
 		public virtual void UpdateFury()
 		{
 			int killedEnemyNum;
-			if (_player.IsAnotherPlayerCharacter())
+			if (_player is EnemyPlayer)
 			{
 				killedEnemyNum =  MonoBasicLevel.levelManager.GetLevelScorer().GetRemoteKilledNum();
 			}

@@ -21,9 +21,4 @@ public class GMTalkPacket : BaseNormalPacket
 	{
 		stream.Write(_command);
 	}
-
-	public override void Deserialize(ReadStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-	}
 }

@@ -54,9 +54,9 @@ public class GetBadgeListReadPacket : BaseNormalPacket
 		return _result;
 	}
 
-	public virtual int[] GetBadgeLevels()
+	public virtual List<int> GetBadgeLevels()
 	{
-		return _badgeLevels;
+		return new List<int>(_badgeLevels);
 	}
 
 	public virtual List<BadgeItem> GetBadges()

@@ -15,11 +15,6 @@ public class GetStaminaToSavePacket : BaseNormalPacket
 	{
 	}
 
-	public override void Serialize(WriteStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-	}
-
 	public override void Deserialize(ReadStream stream)
 	{
 		_stamina = stream.Read(_stamina);

@@ -24,6 +24,25 @@ public class InLevelFriendButton : SimpleRectButtonBase
 
     private bool _joyStickIsDown;
 
+    /// <summary>
+    /// The friend button of the level UI. It starts with one use: the friend's normal icon shows,
+    /// and the grey one takes its place once the use is spent.
+    /// </summary>
+    public InLevelFriendButton(Transform buttonUp, Transform buttonDown, int width, int height) : base(buttonUp, buttonDown, width, height)
+    {
+        _frameView = buttonUp.parent.gameObject;
+        _leftUseTime = UseCountStep;
+        _joyStickIsDown = false;
+        _normalIconImg = new BaseFigure("InLevelUI/FriendIcon");
+        _greyIconImg = new BaseFigure("InLevelUI/FriendIconGrey");
+        _normalIconImg.GetTransform().parent = _frameView.transform;
+        _greyIconImg.GetTransform().parent = _frameView.transform;
+        _normalIconImg.GetTransform().localPosition = Vector3.zero;
+        _greyIconImg.GetTransform().localPosition = Vector3.zero;
+        _normalIconImg.GetTransform().localScale = Vector3.one * 0.8f;
+        _greyIconImg.GetTransform().localScale = Vector3.zero;
+    }
+
     public virtual void UpdateHold(float deltaTimeI)
     {
         // Does nothing unless the first check holds and the second does not.
@@ -46,9 +65,9 @@ public class InLevelFriendButton : SimpleRectButtonBase
             // Each hold that gets past the check adds one use. After that the button goes
             // transparent, and the normal icon is shown at 0.8 scale in place of the grey one.
             _leftUseTime++;
-            SetTransparentStyle();
-            _normalIconImg.__ndbc1b4c900ffe48d575b5da5().localScale = Vector3.one * 0.8f;
-            _greyIconImg.__ndbc1b4c900ffe48d575b5da5().localScale = Vector3.zero;
+            ApplyTransparentShader();
+            _normalIconImg.GetTransform().localScale = Vector3.one * 0.8f;
+            _greyIconImg.GetTransform().localScale = Vector3.zero;
         }
     }
 
@@ -110,9 +129,9 @@ public class InLevelFriendButton : SimpleRectButtonBase
         _leftUseTime--;
         if (_leftUseTime <= 0)
         {
-            ResetStyle();
-            _normalIconImg.__ndbc1b4c900ffe48d575b5da5().localScale = Vector3.zero;
-            _greyIconImg.__ndbc1b4c900ffe48d575b5da5().localScale = Vector3.one * 0.8f;
+            ApplyHighlightShader();
+            _normalIconImg.GetTransform().localScale = Vector3.zero;
+            _greyIconImg.GetTransform().localScale = Vector3.one * 0.8f;
         }
     }
 }

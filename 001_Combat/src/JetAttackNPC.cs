@@ -240,7 +240,7 @@ public class JetAttackNPC : BaseFlyNPC
 			{
 				// With empty HP the unit stays in AttackState rather than going back to
 				// NormalState.
-				if(!_HP.isEmpty())
+				if(!_HP.IsEmpty())
 					_currentState=NormalState;
 			}
 		}
@@ -259,7 +259,7 @@ public class JetAttackNPC : BaseFlyNPC
 			throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 
-	protected override void UpdateAttackState()
+	protected virtual void UpdateAttackState()
 	{
 		// With no valid target the attack neither arms nor counts down, while the state timer in
 		// UpdateState keeps running.
@@ -397,25 +397,25 @@ public class JetAttackNPC : BaseFlyNPC
 		return PossiveGeneralLogicDataV2.PanelMarginRight;
 	}
 
-	public override float GetTurnSpeed()
+	public virtual float GetTurnSpeed()
 	{
 		return PossiveGeneralLogicDataV2.IconSizeLarge;
 	}
 
-	public override float GetAttackRange()
+	public virtual float GetAttackRange()
 	{
 		return PossiveGeneralLogicDataV2.ShakeIntensity;
 	}
 
-	public override float GetRetreatDistance()
+	public virtual float GetRetreatDistance()
 	{
 		return PossiveGeneralLogicDataV2.HudPadding;
 	}
-	public override float GetChaseRange()
+	public virtual float GetChaseRange()
 	{
 		return PossiveGeneralLogicDataV2.TooltipHeight;
 	}
-	public override float GetPatrolSpeed()
+	public virtual float GetPatrolSpeed()
 	{
 		return PossiveGeneralLogicDataV2.TransitionSpeed;
 	}

@@ -129,7 +129,7 @@ public class LevelManagerV2 : System.Object
 		_levelHardLevel = LevelGeneralLogicV2.GetLevelVariant();
 		_useStaminaSaved = (LevelGeneralLogicV2.GetIsRetry() ? ((byte)1) : ((byte)0));
 		// The random generator is reseeded before the level design is generated.
-		LDRandom.lbx(LDRandom.lbx());
+		LDRandom.SetSeed(LDRandom.Random());
 		LevelGeneralLogicV2.ResetAllState();
 		_levelDesign = LevelDesignGlobalScript.GenerateLevelDesign();
 		_levelLeftLock = _levelDesign.__nea46a36dd6711d4b9757a4a3();
@@ -492,19 +492,19 @@ public class LevelManagerV2 : System.Object
 					// category.
 					if ((_levelType == MapGeneralLogicDataV2.izh && GlobalVars.IsOfflineMode) && !MonoAssetBundleLoaderV2.GetInstance().IsDownloadCompleted())
 					{
-						SceneGeneralLogic.kth(SceneGeneralLogicDataV2.UpdatingAssetsSceneName);
+						SceneGeneralLogic.setLevelProcessFileName(SceneGeneralLogicDataV2.UpdatingAssetsSceneName);
 					}
 					else if ((GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryStandard))
 					{
-						SceneGeneralLogic.kth(SceneGeneralLogicDataV2.MainMenuIPadSceneName);
+						SceneGeneralLogic.setLevelProcessFileName(SceneGeneralLogicDataV2.MainMenuIPadSceneName);
 					}
 					else if ((GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryUltraWide))
 					{
-						SceneGeneralLogic.kth(SceneGeneralLogicDataV2.MainMenuIPhone5SceneName);
+						SceneGeneralLogic.setLevelProcessFileName(SceneGeneralLogicDataV2.MainMenuIPhone5SceneName);
 					}
 					else
 					{
-						SceneGeneralLogic.kth(SceneGeneralLogicDataV2.MainMenuSceneName);
+						SceneGeneralLogic.setLevelProcessFileName(SceneGeneralLogicDataV2.MainMenuSceneName);
 					}
 					if (LevelGeneralLogicV2.GetHasOverride())
 					{

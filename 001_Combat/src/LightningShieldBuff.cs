@@ -57,7 +57,7 @@ public class LightningShieldBuff : BasePlayerBuff, IAttackInfo, IComboChain, IPr
             if (_cdTimeLeft <= 0)
             {
                 _cdTimeLeft = CD;
-                List<IAttackerUnit> tList = InteractiveManager.InteractAllByTags(this, EntityData.GetCategoryIndex(_player.IsSpecialType()), new int[] { InteractiveManager.Tag01, InteractiveManager.Tag04 });
+                List<IAttackerUnit> tList = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_player.IsSpecialType()), new int[] { InteractiveManager.Tag01, InteractiveManager.Tag04 });
             }
 
             // Balls update only while _cdTimeLeft is positive; after interruption sets it to 0

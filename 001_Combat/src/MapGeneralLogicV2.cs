@@ -43,15 +43,15 @@ public class MapGeneralLogicV2
     {
         MapGeneralLogicDataV2.LoadData();
 
-        if (!GameDataStore.instance.isKeyExist("InNormalStage"))
-            GameDataStore.instance.setOrUpdateInt("InNormalStage", 1);
-        mnInStageNormal = GameDataStore.instance.getInt("InNormalStage");
-        if (!GameDataStore.instance.isKeyExist("InSpecialStage"))
-            GameDataStore.instance.setOrUpdateInt("InSpecialStage", 1);
-        mnInStageSpecial = GameDataStore.instance.getInt("InSpecialStage");
-        if (!GameDataStore.instance.isKeyExist("InInsideWorldStage"))
-            GameDataStore.instance.setOrUpdateInt("InInsideWorldStage", 1);
-        mnInStageInsideWorld = GameDataStore.instance.getInt("InInsideWorldStage");
+        if (!GameDataStore.GetInstance().HasKey("InNormalStage"))
+            GameDataStore.GetInstance().SetInt("InNormalStage", 1);
+        mnInStageNormal = GameDataStore.GetInstance().GetInt("InNormalStage");
+        if (!GameDataStore.GetInstance().HasKey("InSpecialStage"))
+            GameDataStore.GetInstance().SetInt("InSpecialStage", 1);
+        mnInStageSpecial = GameDataStore.GetInstance().GetInt("InSpecialStage");
+        if (!GameDataStore.GetInstance().HasKey("InInsideWorldStage"))
+            GameDataStore.GetInstance().SetInt("InInsideWorldStage", 1);
+        mnInStageInsideWorld = GameDataStore.GetInstance().GetInt("InInsideWorldStage");
 
         mnMapType = MapGeneralLogicDataV2.N_MAPTYPE_NORMAL_WORLD;
 
@@ -62,7 +62,7 @@ public class MapGeneralLogicV2
 
     public static void SaveProgress()
     {
-        GameDataStore.instance.save();
+        GameDataStore.GetInstance().Save();
     }
 
     public static void ResetStageKeys()
@@ -70,7 +70,7 @@ public class MapGeneralLogicV2
         // The loop covers only the first N_STAGETYPE_AMOUNT keys, so the inside-world key is left
         // out.
         for (int i = 0; i < N_STAGETYPE_AMOUNT; i++)
-            GameDataStore.instance.deleteKey(aStageKeyName[i]);
+            GameDataStore.GetInstance().DeleteKey(aStageKeyName[i]);
 
         SaveProgress();
     }
@@ -582,21 +582,21 @@ public class MapGeneralLogicV2
     public static void SetNormalStage(int _value)
     {
         mnInStageNormal = _value;
-        GameDataStore.instance.setOrUpdateInt("InNormalStage", mnInStageNormal);
+        GameDataStore.GetInstance().SetInt("InNormalStage", mnInStageNormal);
         SaveProgress();
     }
 
     public static void SetSpecialStage(int _value)
     {
         mnInStageSpecial = _value - MapGeneralLogicDataV2.LV_STAGE_SPECIAL;
-        GameDataStore.instance.setOrUpdateInt("InSpecialStage", mnInStageSpecial);
+        GameDataStore.GetInstance().SetInt("InSpecialStage", mnInStageSpecial);
         SaveProgress();
     }
 
     public static void SetInsideWorldStage(int _value)
     {
         mnInStageInsideWorld = _value - MapGeneralLogicDataV2.LV_STAGE_INSIDE_WORLD + 1;
-        GameDataStore.instance.setOrUpdateInt("InInsideWorldStage", mnInStageInsideWorld);
+        GameDataStore.GetInstance().SetInt("InInsideWorldStage", mnInStageInsideWorld);
         SaveProgress();
     }
 

@@ -53,18 +53,18 @@ public class MapMiniGameGeneralLogic
         ResetBoardPositions();
         SetDefaultPieceLayout();
 
-        if (!GameDataStore.instance.isKeyExist(KEY_MINI_GAME_TIME[0]))
+        if (!GameDataStore.GetInstance().HasKey(KEY_MINI_GAME_TIME[0]))
         {
             // The first run stores a 1970 time, so the first check sees the reset span as long
             // past.
             _MINI_GAME_LAST_PLAYED_TIME = new DateTime(1970, 1, 1, 0, 0, 0);
-            GameDataStore.instance.setString(KEY_MINI_GAME_TIME[0], _MINI_GAME_LAST_PLAYED_TIME.ToString());
+            GameDataStore.GetInstance().SetString(KEY_MINI_GAME_TIME[0], _MINI_GAME_LAST_PLAYED_TIME.ToString());
         }
         else
-            _MINI_GAME_LAST_PLAYED_TIME = DateTime.Parse(GameDataStore.instance.getString(KEY_MINI_GAME_TIME[0]));
+            _MINI_GAME_LAST_PLAYED_TIME = DateTime.Parse(GameDataStore.GetInstance().GetString(KEY_MINI_GAME_TIME[0]));
 
-        if (!GameDataStore.instance.isKeyExist(KEY_MINI_GAME_TIME[1]))
-            GameDataStore.instance.setOrUpdateInt(KEY_MINI_GAME_TIME[1], 0);
+        if (!GameDataStore.GetInstance().HasKey(KEY_MINI_GAME_TIME[1]))
+            GameDataStore.GetInstance().SetInt(KEY_MINI_GAME_TIME[1], 0);
     }
 
     /// <summary>
@@ -91,14 +91,14 @@ public class MapMiniGameGeneralLogic
     public static void MarkPlayedNow()
     {
         _MINI_GAME_LAST_PLAYED_TIME = DateTime.Now;
-        GameDataStore.instance.setString(KEY_MINI_GAME_TIME[0], _MINI_GAME_LAST_PLAYED_TIME.ToString());
+        GameDataStore.GetInstance().SetString(KEY_MINI_GAME_TIME[0], _MINI_GAME_LAST_PLAYED_TIME.ToString());
     }
 
     public static int GetInProgressIndex () => 
-        GameDataStore.instance.getInt(KEY_MINI_GAME_TIME[1]);
+        GameDataStore.GetInstance().GetInt(KEY_MINI_GAME_TIME[1]);
 
     public static void SaveInProgressIndex(int _value) =>
-        GameDataStore.instance.setOrUpdateInt(KEY_MINI_GAME_TIME[1], _value);
+        GameDataStore.GetInstance().SetInt(KEY_MINI_GAME_TIME[1], _value);
 
     public static void SetActiveSessions(int iSessions) =>
         _active_sessions = iSessions;
@@ -218,7 +218,7 @@ public class MapMiniGameGeneralLogic
         // The start time is also rewound, so the cooldown check passes at once, but only the
         // last-played time is saved.
         MINI_GAME_START_TIME = new DateTime(1970, 1, 1, 0, 0, 0);
-        GameDataStore.instance.setString(KEY_MINI_GAME_TIME[0], _MINI_GAME_LAST_PLAYED_TIME.ToString());        
+        GameDataStore.GetInstance().SetString(KEY_MINI_GAME_TIME[0], _MINI_GAME_LAST_PLAYED_TIME.ToString());        
     }
 
     public static void SetEnabled(bool _bvalue) => 

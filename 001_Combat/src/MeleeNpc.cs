@@ -98,12 +98,12 @@ public class MeleeNpc : BaseNPC
             if (_onHit == true)
             {
                 bool isPlaySucceed = _animState.Play(HIT_ANI);
-                _faceMgr.ChangeFaceTo(CharacterFaceData.FaceOptionA3);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }
             if (_flapEyeLeftTime < 0)
             {
                 _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeMaxInterval;
-                _faceMgr.ChangeFaceTo(CharacterFaceData.FaceOptionA2);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
             }
         }
         else if (currentState == ATTACK_STATE)
@@ -118,7 +118,7 @@ public class MeleeNpc : BaseNPC
                 // rest of this NPC's life.
                 if(_notDieDramatically)DIE_ANI = "NPC_01Die_2";
                 bool isPlaySucceed = _animState.Play(DIE_ANI);
-                _faceMgr.ChangeFaceTo(CharacterFaceData.FaceOptionA4);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
         else
@@ -211,7 +211,7 @@ public class MeleeNpc : BaseNPC
     protected override void ApplyHit(bool isKnife, float retreatAngle, int tmpSlowSpeed, int slowSpeedRatio, int sheepSpeed, int sheepSpeedRatio, int blindSpeed, BasicPlayer attackTarget)
     {
         // A dead NPC must not be pushed back or flinch.
-        if (_HP.IsDie()) return;//Prevent Retreat After Die 
+        if (_HP.IsEmpty()) return;//Prevent Retreat After Die 
 
         base.ApplyHit(isKnife, retreatAngle, tmpSlowSpeed, slowSpeedRatio, sheepSpeed, sheepSpeedRatio, blindSpeed, attackTarget);
 
@@ -219,7 +219,7 @@ public class MeleeNpc : BaseNPC
     }
     public override void TakeDamage(int retreatDistance, float retreatAngle)
     {
-        if (_HP.IsDie()) return;
+        if (_HP.IsEmpty()) return;
 
         // Knockback is scaled by elite, hard-skin and per-level resistance, then truncated to int;
         // e.g. 100 * 0.5 * 1 * 0.8 = 40.

@@ -106,8 +106,8 @@ public class MoleNpc : BaseNPC
             if (_onHit)
             {
                 hiq.Play(HIT_ANI);
-                string type = CharacterFaceData.FaceOptionA3;
-                _faceMgr.__n8f11b05da785e43e713d0377(type);
+                int type = CharacterFaceData.FaceOptionA3;
+                _faceMgr.SwitchFace(type);
             }
 
             // When the countdown goes negative it is rerolled, so a blink comes at most every 5
@@ -116,7 +116,7 @@ public class MoleNpc : BaseNPC
             {
                 _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
                 string type2 = CharacterFaceData.FaceOptionA2;
-                _faceMgr.__n8f11b05da785e43e713d0377(type2);
+                _faceMgr.SwitchFace(type2);
             }
 
             return;
@@ -137,7 +137,7 @@ public class MoleNpc : BaseNPC
             {
                 hiq.Play(DieAnimation);
                 string type3 = CharacterFaceData.FaceOptionA4;
-                _faceMgr.__n8f11b05da785e43e713d0377(type3);
+                _faceMgr.SwitchFace(type3);
             }
 
             return;
@@ -250,7 +250,7 @@ public class MoleNpc : BaseNPC
     protected override void ApplyHit(bool useHitPos, float hitPosDegree, int otherPowerSkillId,
         int hitEffectSkillId, int attackId, int hitAniType, int playerSkillId, BasicPlayer atker)
     {
-        if (_HP.__n2b4c342f5433ebe591a1da77())
+        if (_HP.IsEmpty())
         {
             return;
         }
@@ -262,7 +262,7 @@ public class MoleNpc : BaseNPC
 
     public override void TakeDamage(int hitPower, float radians)
     {
-        if (_HP.__n2b4c342f5433ebe591a1da77())
+        if (_HP.IsEmpty())
         {
             return;
         }
@@ -279,7 +279,7 @@ public class MoleNpc : BaseNPC
             if (hje)
             {
                 hje = false;
-                ClearBlindState();
+                StopAttack();
             }
 
             // Pushes from several hits add up, and ResetState clears them.
@@ -296,8 +296,8 @@ public class MoleNpc : BaseNPC
         return base.CanStartAttack();
     }
 
-    public override void ClearBlindState()
+    public override void StopAttack()
     {
-        base.ClearBlindState();
+        base.StopAttack();
     }
 }

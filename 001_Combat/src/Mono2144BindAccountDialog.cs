@@ -12,7 +12,7 @@ using UnityEngine;
 /// the touch screen keyboard.
 /// </summary>
 [System.Serializable]
-public class Mono2144BindAccountDialog : MonoDialogBase
+public class Mono2144BindAccountDialog : MonoBindAccountDialog
 {
     /// <summary>
     /// These values match the cases in the switches on _scanior.
@@ -401,7 +401,7 @@ public class Mono2144BindAccountDialog : MonoDialogBase
     /// Opens a confirmation dialog that shows the entered name and password. Nothing happens if a
     /// double button dialog is already open.
     /// </summary>
-    public override void ShowDoubleCheckDialog ()
+    public virtual void ShowDoubleCheckDialog ()
     {
         GameObject doubleCheckDialog = null;
         string titleText = null;
@@ -438,7 +438,7 @@ public class Mono2144BindAccountDialog : MonoDialogBase
     /// Called from the confirmation dialog's first button. It sends the register request with the
     /// password given twice.
     /// </summary>
-    public override void DoubleCheckCallBack ()
+    public virtual void DoubleCheckCallBack ()
     {
         TheBaseAccountManager.GetInstance().SubmitPayment ( _userNameStr, _passwordStr, _passwordStr, "dump@mail.example" );
     }

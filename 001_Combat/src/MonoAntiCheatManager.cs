@@ -30,17 +30,17 @@ public class MonoAntiCheatManager : MonoBehaviour
 	/// </summary>
 	public static bool IsCheating ()
 	{
-		SuperDebug.Log (SuperLevel.INFO, "Start checking cheat processes.");
+		SuperDebug.Log (SuperDebug.DEFAULT, "Start checking cheat processes.");
 		Process[] procs = Process.GetProcesses ();
 		foreach (var item in procs) {
 			try {
 				string currentProcessName = item.ProcessName;
 				if (AntiCheatLogicData.IsBlacklisted (currentProcessName)) {
-					SuperDebug.Log (SuperLevel.INFO, "The Process's name is: " + currentProcessName);
+					SuperDebug.Log (SuperDebug.DEFAULT, "The Process's name is: " + currentProcessName);
 					return true;
 				}
 			} catch (Exception e) {
-				SuperDebug.Log (SuperLevel.INFO, e.Message);
+				SuperDebug.Log (SuperDebug.DEFAULT, e.Message);
 			}
 		}
 
@@ -52,7 +52,7 @@ public class MonoAntiCheatManager : MonoBehaviour
 	/// </summary>
 	public static void ShutDownTheGame ()
 	{
-		SuperDebug.Log (SuperLevel.INFO, "The Player is Trying to use a cheat process!");
+		SuperDebug.Log (SuperDebug.DEFAULT, "The Player is Trying to use a cheat process!");
 		throw new Exception (MoleExceptions.CHEATING_DATA_EXCEPTION);
 	}
 }

@@ -56,7 +56,7 @@ public class MonoCommentGuideDialog : MonoDialogBase
 		}
 	}
 
-	public override void OKCallBack()
+	public virtual void OKCallBack()
 	{
 		// The write notice is sent before the review page opens; the send's result is never
 		// checked, so OK behaves the same whether or not it succeeds.
@@ -66,7 +66,7 @@ public class MonoCommentGuideDialog : MonoDialogBase
 		Destroy();
 	}
 
-	public override void CancelCallBack()
+	public virtual void CancelCallBack()
 	{
 		Destroy();
 	}

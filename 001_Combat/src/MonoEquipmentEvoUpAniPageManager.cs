@@ -92,14 +92,14 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 		for(; figureName.Length<3; figureName = "0"+figureName);
 		
 		_equipFigure		=	new BaseFigure("MenusV2/Equipment/AllEquipmentFigures/"+figureName);
-		_equipFigure.obj().position	=	new Vector3(0,_equipmentTitle.GetTransform().position.y-200,0);	
-		_equipFigure.obj().parent	=	this.transform;	
+		_equipFigure.GetTransform().position	=	new Vector3(0,_equipmentTitle.GetTransform().position.y-200,0);	
+		_equipFigure.GetTransform().parent	=	this.transform;	
 		
 		GameObject.Find("GeneralFG").transform.localScale	=	CommonMenuUIData.ScaleLarge;
 		
 		// The ring sits one unit in front of the figure. The frames are placed a further 0.01 in
 		// front of the ring.
-		_ringTrans.position			=	_equipFigure.obj().position+new Vector3(0,0,-1);
+		_ringTrans.position			=	_equipFigure.GetTransform().position+new Vector3(0,0,-1);
 		
 		_initEquipFrames();
 		if(GameObject.FindWithTag("MainMenuTab"))
@@ -126,9 +126,9 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 		// Slots are a fifth of a turn apart whatever the material count, so a sixth material lands
 		// on the first slot.
 		float	radian	=	2*Mathf.PI/5*idx;
-		_equipFrame.obj().position	=	
+		_equipFrame.GetTransform().position	=	
 		new Vector3(   _ringBaseRadius*Mathf.Cos(radian)+_ringTrans.position.x,   _ringBaseRadius*Mathf.Sin(radian)+_ringTrans.position.y,   _ringTrans.position.z-0.01f);
-		_equipFrame.obj().localScale	=	_equipmentFrameBeginScale;
+		_equipFrame.GetTransform().localScale	=	_equipmentFrameBeginScale;
 		_equipFrame.updateAddPercent();
 	}
 
@@ -184,15 +184,15 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 				// This keeps the fixed fifth-of-a-turn spacing from initialization and adds the
 				// shared rotation, so the frames orbit together.
 				float	radian			=	2*Mathf.PI/5*i + _ringRadian;
-				_equipFrameList[i].obj().position		=	
-				new Vector3(   _ringRadius*Mathf.Cos(radian)+_ringTrans.position.x,   _ringRadius*Mathf.Sin(radian)+_ringTrans.position.y,   _equipFrameList[i].obj().position.z);
-				_equipFrameList[i].obj().localScale		=	Vector3.Lerp(_equipmentFrameBeginScale, Vector3.one*0, lerpParam);
+				_equipFrameList[i].GetTransform().position		=	
+				new Vector3(   _ringRadius*Mathf.Cos(radian)+_ringTrans.position.x,   _ringRadius*Mathf.Sin(radian)+_ringTrans.position.y,   _equipFrameList[i].GetTransform().position.z);
+				_equipFrameList[i].GetTransform().localScale		=	Vector3.Lerp(_equipmentFrameBeginScale, Vector3.one*0, lerpParam);
 			}
 		}
 		else
 		{
 			for(int i=0; i<_equipFrameList.Count; i++)
-				_equipFrameList[i].obj().localScale		=	Vector3.zero;
+				_equipFrameList[i].GetTransform().localScale		=	Vector3.zero;
 			_ringTrans.localScale			=	Vector3.zero;
 		}
 		
@@ -203,7 +203,7 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 			{
 				_zoomTimeLeft				-=	Time.deltaTime;
 				if(_zoomTimeLeft>0)
-					_equipFigure.obj().localScale = Vector3.Lerp(_equipFigure.obj().localScale, Vector3.zero, (_equipmentFigureZoomTime-_zoomTimeLeft)/_equipmentFigureZoomTime);	
+					_equipFigure.GetTransform().localScale = Vector3.Lerp(_equipFigure.GetTransform().localScale, Vector3.zero, (_equipmentFigureZoomTime-_zoomTimeLeft)/_equipmentFigureZoomTime);	
 			}
 		
 		// At 1 s left the reveal page is created. The flag checked here is set only when that page

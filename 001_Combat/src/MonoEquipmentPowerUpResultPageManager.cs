@@ -393,16 +393,16 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         image = new BaseFigure("MenusV2/Equipment/AllEquipmentFigures/" + url);
         // The figure is centred horizontally between the left screen edge and the general panel.
         float imageX = (-GlobalVars.GetScreenWidthForAspect() / 2 + this._equipGeneralDataPanel.GetTransform().position.x) / 2;
-        position = image.GetTrans().position;
+        position = image.GetTransform().position;
         position.x = imageX;
-        image.GetTrans().position = position;
-        position = image.GetTrans().position;
+        image.GetTransform().position = position;
+        position = image.GetTransform().position;
         position.y = -30;
-        image.GetTrans().position = position;
-        position = image.GetTrans().position;
+        image.GetTransform().position = position;
+        position = image.GetTransform().position;
         position.z = 150;
-        image.GetTrans().position = position;
-        image.GetTrans().parent = this.transform;
+        image.GetTransform().position = position;
+        image.GetTransform().parent = this.transform;
         UnityEngine.Transform costText = (UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSmallText")) as UnityEngine.GameObject).transform;
         costText.name = "CostText";
         // CostText is looked up by this name in RefreshEquipDynData.
@@ -411,7 +411,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         costText.parent = this.transform;
         UnityEngine.Transform functionButton = (UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralLongFunctionButton")) as UnityEngine.GameObject).transform;
         functionButton.name = "FunctionButton";
-        float buttonX = image.GetTrans().position.x;
+        float buttonX = image.GetTransform().position.x;
         position = functionButton.position;
         position.x = buttonX;
         functionButton.position = position;

@@ -15,13 +15,13 @@ public class MonoExceptionCatcher : MonoBehaviour
 	public virtual void OnEnable ()
 	{
 		Application.RegisterLogCallback (HandleLogEntry);
-		SuperDebug.Log (SuperLevel.INFO, "Log Handler Regsited");
+		SuperDebug.Log (SuperDebug.DEFAULT, "Log Handler Regsited");
 	}
 
 	public virtual void OnDisable ()
 	{
 		Application.RegisterLogCallback (null);
-		SuperDebug.Log (SuperLevel.INFO, "Log Handler UnRegsited");
+		SuperDebug.Log (SuperDebug.DEFAULT, "Log Handler UnRegsited");
 	}
 
 	public virtual void Awake ()

@@ -219,6 +219,7 @@ public class MonoNetworkManagerV2 : MonoBehaviour
 		CloseConnection();
 		if (clearUser)
 		{
+			_uuid = string.Empty;
 			_autoLogin = false;
 			_netAddrSet = false;
 		}

@@ -9,7 +9,7 @@ using Boo.Lang;
 [Serializable]
 public class  MonoOBBEntry : MonoBehaviour
 {
-    public override IEnumerator Start()
+    public virtual IEnumerator Start()
     {
         string expansionFilePath = GooglePlayDownloader.GetExpansionFilePath();
 

@@ -126,7 +126,7 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 		base.Start();
 	}
 
-	public override void Init(ICallable callback)
+	public virtual void Init(ICallable callback)
 	{
 		_confirmCallBack = callback;
 	}
@@ -222,7 +222,7 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 		((SimpleRectButtonBase)_confirmButton).Update();
 	}
 
-	public override void ConfirmCallBack()
+	public virtual void ConfirmCallBack()
 	{
 		// Placeholder and error texts never pass validation, even when their length happens to
 		// fit.
@@ -252,7 +252,7 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 		}
 	}
 
-	public override void OnDrawGizmos()
+	public virtual void OnDrawGizmos()
 	{
 		Gizmos.color = Color.green;
 		Gizmos.DrawLine(new Vector3(_nameStrRatio.x * (float)Screen.width - Screen.width / 2, Screen.height / 2 - _nameStrRatio.y * (float)Screen.height, 0f), new Vector3(_nameStrRatio.z * (float)Screen.width - Screen.width / 2, Screen.height / 2 - _nameStrRatio.w * (float)Screen.height, 0f));
@@ -264,7 +264,7 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 		base.Destroy();
 	}
 
-	public override bool TestName(string name)
+	public virtual bool TestName(string name)
 	{
 		if (name.Length < MIN_NAME_LENGTH || name.Length > MAX_NAME_LENGTH)
 		{
@@ -277,7 +277,7 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 	/// The ID must be 15 or 18 characters, all digits, except that the 18th character may also be
 	/// 'X' or 'x'.
 	/// </summary>
-	public override bool TestID(string id)
+	public virtual bool TestID(string id)
 	{
 		if (id.Length != ID_LENGTH_15 && id.Length != ID_LENGTH_18)
 		{

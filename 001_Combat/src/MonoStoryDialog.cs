@@ -167,7 +167,7 @@ public class MonoStoryDialog : MonoBehaviour
 	{
 		if(_figure != null)
 		{
-			_figure.Release();
+			_figure.DestroyView();
 			_figure = null;
 		}
 
@@ -237,7 +237,7 @@ public class MonoStoryDialog : MonoBehaviour
 
 		if(_figure != null)
 		{
-			_figure.Release();
+			_figure.DestroyView();
 			_figure = null;
 		}
 

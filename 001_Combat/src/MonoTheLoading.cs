@@ -56,7 +56,7 @@ public class MonoTheLoading : MonoBehaviour {
 
     public virtual void Awake()
     {
-		this._nextScene = SceneGeneralLogic.GetSceneFile();
+		this._nextScene = SceneGeneralLogic.GetNextScene();
         this._loadingCG = GameObject.Find("LoadingCG");
         // The standard category takes the *_i5 values and every other category the *_ip values.
         if (GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryStandard)

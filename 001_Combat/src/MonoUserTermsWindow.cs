@@ -50,13 +50,13 @@ public class MonoUserTermsWindow : MonoBehaviour
 		Component[] componentArray1 = ((Transform)transform).GetComponentsInChildren(typeof(UIFont));
 		int num = 0;
 		Component[] componentArray = components;
-		for (int num1 = ((Array)componentArray).Length; num < num1; num = num + 1)
+		for (int num1 = ((System.Array)componentArray).Length; num < num1; num = num + 1)
 		{
 			(componentArray[num] as UILabel).trueTypeFont = localFont1;
 		}
 		int num2 = 0;
 		Component[] componentArray2 = componentArray1;
-		for (int num3 = ((Array)componentArray2).Length; num2 < num3; num2 = num2 + 1)
+		for (int num3 = ((System.Array)componentArray2).Length; num2 < num3; num2 = num2 + 1)
 		{
 			(componentArray2[num2] as UIFont).dynamicFont = localFont1;
 		}

@@ -111,7 +111,7 @@ public class NPC270Bullet :  BaseDynamicObject, IAttackInfo, IReloadable {
 		_playedTime = 0;
 		_currentAniID = 0;
 
-		if (EntityClassifier.IsCatFinancing(_owner.GetClass(), EntityData.CATFINANCING))
+		if (EntityClassifier.IsOfClass(_owner.GetClass(), EntityData.CATFINANCING))
 			(_dynamicObjTransform.Find("Bullet").GetComponent(typeof(MeshFilter)) as MeshFilter).mesh.uv = _bossUV;
 	}
 

@@ -347,7 +347,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 	{
 		if (_attackTarget != null)
 			if ((_attackTarget as IAttackerUnit).IsDead())
-				if (!EntityClassifier.IsInGroup((_attackTarget as IAttackerUnit).GetClass(), EntityData.entityGroupNonSneakyMonsters))
+				if (!EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.entityGroupNonSneakyMonsters))
 					return;
 
 		_attackTarget = MonoBasicLevel.levelManager.GetPlayer();

@@ -172,7 +172,7 @@ using Combat;
 			{
 				// Keeps the current target only when it is dead and of the checked class; any
 				// other case asks the level manager again.
-				if ((_attackTarget as IAttackerUnit).IsDead() && EntityClassifier.gzl((_attackTarget as IAttackerUnit).GetClass(), EntityData.gzv))
+				if ((_attackTarget as IAttackerUnit).IsDead() && EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.gzv))
 					return;
 			}
 

@@ -173,7 +173,7 @@ public class NPCBlackFireBuff : BaseNPCBuff
         }
     }
 
-    public override void OnRemoved()
+    public override void Release()
     {
         // The mark and the sound object are instantiated per buff, so both are destroyed here.
         UnityEngine.Object.Destroy(_blackFireBuffTransform.gameObject);

@@ -22,7 +22,7 @@ public class NPCBlackHoleBuff : BaseNPCBuff
     {
         _centerPosition = blackHole.GetPosition();
         _blackHoleRange = blackHole.GetBlackholeRange();
-        // Each pulled NPC adds one to the stack skill's count; OnRemoved takes it back off.
+        // Each pulled NPC adds one to the stack skill's count; Release takes it back off.
         _buffAdder = blackHole.GetNextCombo() as BasicPlayer;
         if (_buffAdder != null)
             if (_buffAdder.GetBlackHoleStackSkill() != null)
@@ -58,7 +58,7 @@ public class NPCBlackHoleBuff : BaseNPCBuff
     }
 
     //清除这个Buff的时候要把BlackHole的数量减一
-    public override void OnRemoved()
+    public override void Release()
     {
         if (_buffAdder != null)
             if (_buffAdder.GetBlackHoleStackSkill() != null)

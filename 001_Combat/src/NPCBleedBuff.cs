@@ -66,7 +66,7 @@ public class NPCBleedBuff : BaseNPCBuff
         }
     }
 
-    public override void OnRemoved()
+    public override void Release()
     {
     }
 }

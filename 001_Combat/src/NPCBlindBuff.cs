@@ -43,7 +43,7 @@ public class NPCBlindBuff : BaseNPCBuff
                 _randPosition = new Vector3(UnityEngine.Random.value * 200 - 100, UnityEngine.Random.value * 200 - 100, UnityEngine.Random.value * 200 - 100);
             }
             _npc.SetSecondaryRandomPosition(_randPosition);
-            _npc.GetFaceManager().SetFace(CharacterFaceData.FaceOptionA3);
+            _npc.GetFaceManager().SwitchFace(CharacterFaceData.FaceOptionA3);
         }
     }
 
@@ -61,7 +61,7 @@ public class NPCBlindBuff : BaseNPCBuff
         }
     }
 
-    public override void OnRemoved()
+    public override void Release()
     {
         // Clears the wander offset so the NPC returns to its real position.
         _npc.SetSecondaryRandomPosition(Vector3.zero);

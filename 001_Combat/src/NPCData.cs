@@ -903,7 +903,7 @@ public class NPCData
             // Matching goes through EntityClassifier.gzl rather than ==, and the first table entry
             // that matches wins. The order of NpcIds therefore matters: if two ids both match one
             // npcId, the earlier index is returned.
-            if (EntityClassifier.gzl(npcId, NpcIds[i]))
+            if (EntityClassifier.IsOfClass(npcId, NpcIds[i]))
                 return i;
         }
         // An id that is in no table throws here. Every per-enemy getter below relies on this, so
@@ -1017,10 +1017,10 @@ public class NPCData
         // The chains are checked in order and the first match wins, so an id appears in at most
         // one multiplier. Example: kind 20 gives 0.9 * 0.5 = 0.45. Unlisted kinds keep 0.9. The
         // level argument is not used.
-        if (EntityClassifier.gzl(npcId, Npc150Id) || EntityClassifier.gzl(npcId, Npc160Id)) scale *= 0.3f;
-        else if (EntityClassifier.gzl(npcId, Npc20Id) || EntityClassifier.gzl(npcId, Npc210Id)) scale *= 0.5f;
-        else if (EntityClassifier.gzl(npcId, Npc120Id) || EntityClassifier.gzl(npcId, Npc250Id)) scale *= 0.6f;
-        else if (EntityClassifier.gzl(npcId, Npc50Id) || EntityClassifier.gzl(npcId, Npc230Id)) scale *= 0.67f;
+        if (EntityClassifier.IsOfClass(npcId, Npc150Id) || EntityClassifier.IsOfClass(npcId, Npc160Id)) scale *= 0.3f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc20Id) || EntityClassifier.IsOfClass(npcId, Npc210Id)) scale *= 0.5f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc120Id) || EntityClassifier.IsOfClass(npcId, Npc250Id)) scale *= 0.6f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc50Id) || EntityClassifier.IsOfClass(npcId, Npc230Id)) scale *= 0.67f;
         return scale;
     }
 
@@ -1038,16 +1038,16 @@ public class NPCData
         // or past the curve length throws. Example: curve value 3 for kind 40 gives 3 * 0.55 =
         // 1.65.
         float scale = StrongEliteHpRatioList[level];
-        if (EntityClassifier.gzl(npcId, Npc120Id) || EntityClassifier.gzl(npcId, Npc130Id) || EntityClassifier.gzl(npcId, Npc250Id)
-            || EntityClassifier.gzl(npcId, Npc260Id) || EntityClassifier.gzl(npcId, Npc320Id) || EntityClassifier.gzl(npcId, Npc330Id)
-            || EntityClassifier.gzl(npcId, Npc360Id)) scale *= 0.4f;
-        else if (EntityClassifier.gzl(npcId, Npc70Id) || EntityClassifier.gzl(npcId, Npc170Id) || EntityClassifier.gzl(npcId, Npc340Id)
-            || EntityClassifier.gzl(npcId, Npc350Id)) scale *= 0.6f;
-        else if (EntityClassifier.gzl(npcId, Npc40Id) || EntityClassifier.gzl(npcId, Npc220Id)) scale *= 0.55f;
-        else if (EntityClassifier.gzl(npcId, Npc50Id) || EntityClassifier.gzl(npcId, Npc230Id)) scale *= 0.8f;
-        else if (EntityClassifier.gzl(npcId, Npc280Id)) scale *= 0.7f;
-        else if (EntityClassifier.gzl(npcId, Npc270Id) || EntityClassifier.gzl(npcId, Npc310Id)) scale *= 0.65f;
-        else if (EntityClassifier.gzl(npcId, Npc290Id)) scale *= 0.6f;
+        if (EntityClassifier.IsOfClass(npcId, Npc120Id) || EntityClassifier.IsOfClass(npcId, Npc130Id) || EntityClassifier.IsOfClass(npcId, Npc250Id)
+            || EntityClassifier.IsOfClass(npcId, Npc260Id) || EntityClassifier.IsOfClass(npcId, Npc320Id) || EntityClassifier.IsOfClass(npcId, Npc330Id)
+            || EntityClassifier.IsOfClass(npcId, Npc360Id)) scale *= 0.4f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc70Id) || EntityClassifier.IsOfClass(npcId, Npc170Id) || EntityClassifier.IsOfClass(npcId, Npc340Id)
+            || EntityClassifier.IsOfClass(npcId, Npc350Id)) scale *= 0.6f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc40Id) || EntityClassifier.IsOfClass(npcId, Npc220Id)) scale *= 0.55f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc50Id) || EntityClassifier.IsOfClass(npcId, Npc230Id)) scale *= 0.8f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc280Id)) scale *= 0.7f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc270Id) || EntityClassifier.IsOfClass(npcId, Npc310Id)) scale *= 0.65f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc290Id)) scale *= 0.6f;
         return scale;
     }
 
@@ -1055,8 +1055,8 @@ public class NPCData
     {
         float scale = BaseDamageScale;
         // Example: kind 320 gives 9 * 0.4 = 3.6. The rank argument does not change the result.
-        if (EntityClassifier.gzl(npcId, Npc320Id) || EntityClassifier.gzl(npcId, Npc330Id)) scale *= 0.4f;
-        else if (EntityClassifier.gzl(npcId, Npc340Id) || EntityClassifier.gzl(npcId, Npc350Id)) scale *= 0.6f;
+        if (EntityClassifier.IsOfClass(npcId, Npc320Id) || EntityClassifier.IsOfClass(npcId, Npc330Id)) scale *= 0.4f;
+        else if (EntityClassifier.IsOfClass(npcId, Npc340Id) || EntityClassifier.IsOfClass(npcId, Npc350Id)) scale *= 0.6f;
         return scale;
     }
 

@@ -16,7 +16,7 @@ public class NPCFightingBuff : BaseNPCBuff
 
     public override void OnAdded()
     {
-        // Speed is multiplied, so OnRemoved must divide by the same factor to undo it.
+        // Speed is multiplied, so Release must divide by the same factor to undo it.
         _npc.SPEED_UP_RATIO *= 1 + _speedUpRatio;
         _npc.FIGHT_POWER_UP_RATIO += _powerUpRatio;
 
@@ -32,7 +32,7 @@ public class NPCFightingBuff : BaseNPCBuff
             _fightingParticle.position = _npc.GetTransform().position + new Vector3(0, 90, -5);
     }
 
-    public override void OnRemoved()
+    public override void Release()
     {
         _npc.SPEED_UP_RATIO /= (1 + _speedUpRatio);
         // Power boost is reset to zero rather than subtracted, so it also wipes boosts from any

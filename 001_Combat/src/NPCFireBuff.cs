@@ -98,7 +98,7 @@ public class NPCFireBuff : BaseNPCBuff
         }
     }
 
-    public override void OnRemoved()
+    public override void Release()
     {
         if (_fireParticle)
             _fireParticle.gameObject.particleEmitter.emit = false;

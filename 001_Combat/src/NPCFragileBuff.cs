@@ -43,7 +43,7 @@ public class NPCFragileBuff : BaseNPCBuff
         }
     }
 
-    public override void OnRemoved()
+    public override void Release()
     {
         // Set to zero on removal, not restored to an earlier value.
         _npc.FRAGILE_RATIO = 0.0f;

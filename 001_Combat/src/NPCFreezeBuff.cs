@@ -38,14 +38,14 @@ public class NPCFreezeBuff : BaseNPCBuff
         // NPCs face the other way from players, so the shape is mirrored on x.
         if (!_npc.IsPlayer()) { Vector3 shapeScale = _freezeShape.localScale; shapeScale.x = -_freezeShape.localScale.z; _freezeShape.localScale = shapeScale; }
         Vector3 npcScale = _npc.GetTransform().localScale;
-        // Hides the NPC model by flattening it; OnRemoved restores y from z, which assumes uniform
+        // Hides the NPC model by flattening it; Release restores y from z, which assumes uniform
         // scale.
         npcScale.y = 0;
         _npc.GetTransform().localScale = npcScale;
         _npc.Freeze();
         if (_npc.GetStateController() != null)
         {
-            // These states are turned off while frozen and turned back on in OnRemoved.
+            // These states are turned off while frozen and turned back on in Release.
             _npc.GetStateController().DisableStates(new int[] {
                 NPCData.KindIndex24,
                 NPCData.KindIndex25,
@@ -69,7 +69,7 @@ public class NPCFreezeBuff : BaseNPCBuff
             _freezeShape.position = _npc.GetPosition();
     }
 
-    public override void OnRemoved()
+    public override void Release()
     {
         Vector3 npcScale = _npc.GetTransform().localScale;
         npcScale.y = _npc.GetTransform().localScale.z;

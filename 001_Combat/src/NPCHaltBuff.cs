@@ -29,7 +29,7 @@ public class NPCHaltBuff : BaseNPCBuff
         _npcHalt.UpdateEffect();
     }
 
-    public override void OnRemoved()
+    public override void Release()
     {
         _npcHalt.Stop();
         _npcHalt.DestroyEffect();

@@ -50,7 +50,7 @@ public class NPCImmobilizeBuff : BaseNPCBuff
 			_npc.IMMOB_DAMAGE_ADD_RATIO = _damageRatio;
 		}
 	}
-	public override void removeBuff()
+	public override void Release()
 	{
 		// Clears the damage bonus before anything else, so the NPC stops taking extra damage even
 		// if particle cleanup fails.

@@ -147,7 +147,7 @@ public class NPCManager
       while (n < _npcList.Count)
       {
          bool destroy = false;
-         if (EntityClassifier.IsService(_npcList[n].GetNpcType(), EntityData.GROUP_ENEMY))
+         if (EntityClassifier.IsOfClass(_npcList[n].GetNpcType(), EntityData.GROUP_ENEMY))
          {
             if (UnityEngine.Vector3.Distance(MonoBasicLevel.levelManager.GetPlayer().GetPosition(), _npcList[n].GetPosition()) > NPC_60_Data.Ceiling || _npcList[n].GetPosition().x < minDistance || _npcList[n].GetPosition().x > maxDistance)
             {

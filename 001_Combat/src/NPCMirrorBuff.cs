@@ -24,10 +24,10 @@ public class NPCMirrorBuff : BaseNPCBuff
 	{
 		_npc.deadInMap();
 		// Runs removal directly so the puff effect and sound play at the moment of death.
-		removeBuff();
+		Release();
 	}
 
-	public override void removeBuff()
+	public override void Release()
 	{
 		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.GetPosition());
 		AudioSource sourceSound = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound))).GetComponent(typeof(AudioSource)) as AudioSource;

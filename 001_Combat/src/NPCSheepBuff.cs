@@ -38,7 +38,7 @@ public class NPCSheepBuff : BaseNPCBuff
 		_sheepShape.localScale = _sheepShape.localScale * _scale;
 		//attach
 		_npc.attachTransform(_sheepShape);
-		// Sets the NPC's own Y scale to zero so only the sheep model shows; removeBuff restores Y
+		// Sets the NPC's own Y scale to zero so only the sheep model shows; Release restores Y
 		// from Z.
 		_npc.GetTransform().localScale = new Vector3(_npc.GetTransform().localScale.x, 0, _npc.GetTransform().localScale.z);
 		//数值初始化
@@ -89,7 +89,7 @@ public class NPCSheepBuff : BaseNPCBuff
 		}
 	}
 
-	public override void removeBuff()
+	public override void Release()
 	{
 		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.GetPosition());
 		// Attack mode is restored only for a living NPC.

@@ -64,7 +64,7 @@ public class NPCSlowBuff : BaseNPCBuff
 		_npc.SLOW_RATIO = _slowValue;
 	}
 
-	public override void removeBuff()
+	public override void Release()
 	{
 		// A ratio of 1 means normal speed, which is the neutral value here.
 		_npc.SLOW_RATIO = 1;

@@ -86,7 +86,7 @@ public class NPCTurnBuff : BaseNPCBuff
 		}
 	}
 
-	public override void removeBuff()
+	public override void Release()
 	{
 		if (_npcSummoned != null)
 		{

@@ -55,7 +55,7 @@ public class NPCWanderBuff : BaseNPCBuff
 		}
 	}
 
-	public override void removeBuff()
+	public override void Release()
 	{
 		_npc.SetSecondaryRandomPosition(Vector3.zero);
 	}

@@ -36,13 +36,13 @@ public class NPCWeakBuff : BaseNPCBuff
 		}
 		else
 		{
-			// Reapplied every frame while alive; removeBuff resets it to 0.
+			// Reapplied every frame while alive; Release resets it to 0.
 			_npc.WEAK_RATIO = _weakRatio;
 			if (_weakParticle)
 				_weakParticle.position = _npc.GetTransform().position + new Vector3(0, 200, -5);
 		}
 	}
-	public override void removeBuff()
+	public override void Release()
 	{
 		_npc.WEAK_RATIO = 0;
 		if (_weakParticle)

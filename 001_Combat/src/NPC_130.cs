@@ -116,11 +116,11 @@ public class NPC_130 : BaseNPC, IBoostStats{
 			}
 			if(_onHit){
 				hiq.Play(HIT_ANI);
-				_faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA3);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			if(_flapEyeLeftTime < 0){
 				_flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
-				_faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA2);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 		}else if(_currentState == ActState){
 			hiq.CrossFade(ACT_ANI, 0.1f);
@@ -133,15 +133,15 @@ public class NPC_130 : BaseNPC, IBoostStats{
 				}else{
 					bool playResult = hiq.Play(DIE_ANI_2);
 				}
-				_faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA4);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 			}
 		}else{
 			throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 		}
 	}
 
-	protected override void __neacf92248fb326c695e12781(){
-		base.__neacf92248fb326c695e12781();
+	protected override void UpdateEffects(){
+		base.UpdateEffects();
 		_actFlasher.Update();
 	}
 
@@ -280,8 +280,8 @@ public class NPC_130 : BaseNPC, IBoostStats{
 		}
 	}
 
-	protected override void RetargetAttack(){
-		if(HitPoints.__n2b4c342f5433ebe591a1da77()){
+	protected virtual void RetargetAttack(){
+		if(HitPoints.IsEmpty()){
 			return;
 		}else{
 			int[] __targetMatchList = null;
@@ -294,7 +294,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 			IAttackerUnit t = _attackTarget as IAttackerUnit;
 			// A held target is dropped unless IsDead() returns true for it. The same IsDead() test
 			// is used to admit new candidates below, so the check is kept in step with that loop.
-			if(t != null && (!t.IsDead() || !EntityClassifier.gzl(t.GetClass(), __targetMatchList) || t as IBurnable == null || (t as IBurnable).__n2ddedf015e6c0e0dd7763db9())){
+			if(t != null && (!t.IsDead() || !EntityClassifier.IsOfClass(t.GetClass(), __targetMatchList) || t as IBurnable == null || (t as IBurnable).__n2ddedf015e6c0e0dd7763db9())){
 				t = null;
 			}
 			if(t == null){
@@ -306,7 +306,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 				// Removing by index inside a for loop needs the l-- so the element that shifts
 				// into slot l is not skipped.
 				for(var l=0; l<__checkList.Count; l++){
-					if(EntityClassifier.gzl(__checkList[l].GetClass(), new int[]{EntityData.hed, EntityData.heq})){
+					if(EntityClassifier.IsOfClass(__checkList[l].GetClass(), new int[]{EntityData.hed, EntityData.heq})){
 						__checkList.RemoveAt(l);
 						l--;
 					}
@@ -336,7 +336,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	}
 
 	protected override void ApplyHit(bool checkCD, float retreatTheta, int damageHP, int srcTag, int srcInstanceID, int damageKind, int itemType, BasicPlayer tar){
-		if(HitPoints.__n2b4c342f5433ebe591a1da77()){
+		if(HitPoints.IsEmpty()){
 			return;
 		}else{
 			base.ApplyHit(checkCD, retreatTheta, damageHP, srcTag, srcInstanceID, damageKind, itemType, tar);			
@@ -345,7 +345,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	}
 
 	public override void TakeDamage(int retreatDistance, float retreatTheta){	
-		if(HitPoints.__n2b4c342f5433ebe591a1da77()){
+		if(HitPoints.IsEmpty()){
 			return;
 		}else{
 			// The knockback distance is scaled by the resistance factors and then cast to int, so
@@ -395,7 +395,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	public virtual float GetBoostDuration(){
 		return _protectingTime;
 	}
-	public override int GetProtectingRange(){
+	public virtual int GetProtectingRange(){
 		return (int)_protectingRange;
 	}
 }

@@ -148,7 +148,7 @@ public class NPC_140 : BaseNPCG
 				_npcAnimator.SetInteger("State", -1);
 				if (!IsBusy())
 				{
-					_faceMgr.SetFace(CharacterFaceData.FaceOptionA4);
+					_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 				}
 				return;
 			}
@@ -179,7 +179,7 @@ public class NPC_140 : BaseNPCG
 				{
 					_npcAnimator.SetBool("OnHit", true);
 				}
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA3);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			else
 			{
@@ -193,7 +193,7 @@ public class NPC_140 : BaseNPCG
 			if (_flapEyeLeftTime < 0)
 			{
 				_flapEyeLeftTime = UnityEngine.Random.value * FlapEyeMaxTime;
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA2);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 		}
 	}
@@ -351,7 +351,7 @@ public class NPC_140 : BaseNPCG
 			{
 				// The enemy stays paused after the windup if its HP is depleted, leaving the death
 				// state to take over.
-				if (!_HP.IsDepleted())
+				if (!_HP.IsEmpty())
 				{
 					_currentState = STATE__ATTACK;
 				}
@@ -405,7 +405,7 @@ public class NPC_140 : BaseNPCG
 		}
 	}
 
-	protected override  void UpdateAttackWindup()
+	protected virtual  void UpdateAttackWindup()
 	{
 		if (!HasAttackTarget())
 		{
@@ -495,7 +495,7 @@ public class NPC_140 : BaseNPCG
 	public override  void TakeDamage(int value, float attackAngleZ)
 	{
 		int nHarmValue = value;
-		if (!_HP.IsDepleted())
+		if (!_HP.IsEmpty())
 		{
 			nHarmValue = (int)(nHarmValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcLevel())));
 			// During a pull the enemy does not take knockback or lose its attack windup.
@@ -514,7 +514,7 @@ public class NPC_140 : BaseNPCG
 		}
 	}
 
-	protected override  void ApplyAttack()
+	protected virtual  void ApplyAttack()
 	{
 		InteractiveManager.ApplyInteraction(this, _attackTarget as Combat.IAttackerUnit, new int[] { InteractiveManager.Tag01, InteractiveManager.Tag12, InteractiveManager.Tag29, InteractiveManager.Tag30, InteractiveManager.Tag31, InteractiveManager.Tag33, InteractiveManager.Tag41 });
 	}
@@ -571,32 +571,32 @@ public class NPC_140 : BaseNPCG
 		}
 	}
 
-	public override  float GetAttackCdScale()
+	public virtual  float GetAttackCdScale()
 	{
 		return PossiveGeneralLogicDataV2.PanelMarginLeft;
 	}
 
-	public override  float GetPullCdScale()
+	public virtual  float GetPullCdScale()
 	{
 		return PossiveGeneralLogicDataV2.IconSizeSmall;
 	}
 
-	public override  float GetBornCdScale()
+	public virtual  float GetBornCdScale()
 	{
 		return PossiveGeneralLogicDataV2.FadeOutDuration;
 	}
 
-	public override  float GetRetreatScale()
+	public virtual  float GetRetreatScale()
 	{
 		return PossiveGeneralLogicDataV2.HudSpacing;
 	}
 
-	public override  float GetDieScale()
+	public virtual  float GetDieScale()
 	{
 		return PossiveGeneralLogicDataV2.TooltipWidth;
 	}
 
-	public override  float GetHitScale()
+	public virtual  float GetHitScale()
 	{
 		return PossiveGeneralLogicDataV2.TransitionDelay;
 	}

@@ -89,12 +89,12 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
     bornSound.loop = (false);
     // The base sound object is destroyed before its slot is overwritten, or its GameObject would
     // stay in the scene with nothing referencing it.
-    UnityEngine.Object.Destroy(((UnityEngine.Component)_soundList[(BaseNPC.SOUND_BORN)]).gameObject);
-    _soundList[(BaseNPC.SOUND_BORN)] = bornSound;
+    UnityEngine.Object.Destroy(((UnityEngine.Component)_soundList[(BaseNPC.BORN_SOUND_INDEX)]).gameObject);
+    _soundList[(BaseNPC.BORN_SOUND_INDEX)] = bornSound;
     UnityEngine.AudioSource dieSound = (UnityEngine.AudioSource)((UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.FlyNpcDieAltSound) as UnityEngine.GameObject)).GetComponent(typeof(UnityEngine.AudioSource));
     dieSound.loop = (false);
-    UnityEngine.Object.Destroy(((UnityEngine.Component)_soundList[(BaseNPC.SOUND_DIE)]).gameObject);
-    _soundList[(BaseNPC.SOUND_DIE)] = dieSound;
+    UnityEngine.Object.Destroy(((UnityEngine.Component)_soundList[(BaseNPC.DIE_SOUND_INDEX)]).gameObject);
+    _soundList[(BaseNPC.DIE_SOUND_INDEX)] = dieSound;
     UnityEngine.AudioSource nearAttackSound = (UnityEngine.AudioSource)((UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.Npc300NearAttackSound) as UnityEngine.GameObject)).GetComponent(typeof(UnityEngine.AudioSource));
     nearAttackSound.loop = (false);
     // The appended sounds must stay in this order because the action id constants are used as
@@ -135,7 +135,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
       _currentState = (BaseBoss.IdleState);
       _currentStateTimeLeft = (BOSS_STATE_TIME_INTERVAL[BaseBoss.IdleState]);
       ((BaseNPC)this).StartRunning();
-      ((BaseNPC)this).PlaySound((BaseNPC.SOUND_BORN));
+      ((BaseNPC)this).PlaySound((BaseNPC.BORN_SOUND_INDEX));
     } else {
       _bossAnimator.SetInteger(("State"), (BaseBoss.MoveState));
       _currentState = (BaseBoss.MoveState);
@@ -166,7 +166,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
       _bossAnimator.speed = ((float)1);
       if (_onHit) {
         _bossAnimator.SetBool(("OnHit"), true);
-        _faceMgr.SetFace((CharacterFaceData.FaceOptionA3));
+        _faceMgr.SwitchFace((CharacterFaceData.FaceOptionA3));
       } else
         _bossAnimator.SetBool(("OnHit"), false);
       // The timer counts down only while it is non-negative; once it goes below zero it is reset
@@ -175,12 +175,12 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
         _flapEyeLeftTime -= UnityEngine.Time.deltaTime;
       if (_flapEyeLeftTime < 0) {
         _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
-        _faceMgr.SetFace((CharacterFaceData.FaceOptionA2));
+        _faceMgr.SwitchFace((CharacterFaceData.FaceOptionA2));
       }
     } else if ((stateHash) == UnityEngine.Animator.StringToHash(("BaseLayer.NPC_300Die"))) {
       _bossAnimator.speed = ((float)1);
       if (!(((BaseNPC)this).IsBusy()))
-        _faceMgr.SetFace((CharacterFaceData.FaceOptionA4));
+        _faceMgr.SwitchFace((CharacterFaceData.FaceOptionA4));
       _bossAnimator.SetInteger(("State"), (-1));
     } else if ((stateHash) == UnityEngine.Animator.StringToHash(("BaseLayer.NPC_300Fire"))) {
       // While the boss is moving, this attack animation is sped up to 999 so it ends almost at
@@ -417,10 +417,10 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   /// The diagonal of the AI rectangle, truncated; for example a width of 30 and a height of 40
   /// gives 50.
   /// </summary>
-  public override int GetBodyRadius() {
+  public virtual int GetBodyRadius() {
     return ((int)(UnityEngine.Mathf.Sqrt((NPC_300_Data.AI_RECTANGLE_WIDTH) * (NPC_300_Data.AI_RECTANGLE_WIDTH) + (NPC_300_Data.AI_RECTANGLE_HEIGHT) * (NPC_300_Data.AI_RECTANGLE_HEIGHT))));
   }
-  public override float GetSpeedScale() {
+  public virtual float GetSpeedScale() {
     return ((NPC_300_Data.SCENE_SCALE_Y_RATIO_TO_X));
   }
   /// <summary>
@@ -463,8 +463,8 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
     _laserAction.CancelLaser();
     _spearAction.CancelSpear();
   }
-  public override void Interrupt(float time) {
-    base.Interrupt(time);
+  public override void InterruptAction(float time) {
+    base.InterruptAction(time);
     _clawAction.CancelClaw();
     _fireAction.CancelFire();
     _laserAction.CancelLaser();

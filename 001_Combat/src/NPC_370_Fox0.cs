@@ -99,7 +99,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
         _earsLeftTime = UnityEngine.Random.value * EarsIdleInterval;
     }
 
-    protected override void OnStandbyEnter()
+    protected virtual void OnStandbyEnter()
     {
     }
 
@@ -115,19 +115,19 @@ public class NPC_370_Fox0 : BaseWorldBoss
         _npcTransform.localScale = Vector3.zero;
     }
 
-    protected override void __neacf92248fb326c695e12781()
+    protected override void UpdateEffects()
     {
         _hitFlasher.__ndbc1b4c900ffe48d575b5da5();
         _dieFlasher.__ndbc1b4c900ffe48d575b5da5();
     }
 
-    public override void __n67df21b268fabeed13b2f2e4()
+    public virtual void __n67df21b268fabeed13b2f2e4()
     {
     }
 
     protected override void UpdateNpcBase()
     {
-        if (!RuntimeServices.EqualityOperator(_attackTarget, null) && ((object)_attackTarget as Combat.IAttackerUnit).IsDead() && EntityClassifier.gzl(((object)_attackTarget as Combat.IAttackerUnit).GetClass(), EntityData.gzv))
+        if (!RuntimeServices.EqualityOperator(_attackTarget, null) && ((object)_attackTarget as Combat.IAttackerUnit).IsDead() && EntityClassifier.IsOfClass(((object)_attackTarget as Combat.IAttackerUnit).GetClass(), EntityData.gzv))
             return;
         _attackTarget = MonoBasicLevel.levelManager.GetPlayer();
     }
@@ -143,13 +143,13 @@ public class NPC_370_Fox0 : BaseWorldBoss
         {
             if (__n07589b8f4ca8f3637634d614())
                 return;
-            _faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA4);
+            _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
         }
         else if (currentAnimatorStateInfo == UnityEngine.Animator.StringToHash("BaseLayer.NPC_370Fox0Standby"))
         {
             _bossAnimator.speed = DEFULT_ANI_PLAY_SPEED;
             if (_onHit)
-                _faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA3);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             // The blink timer only counts down while it is non-negative; once it passes zero it is
             // re-rolled to a value in [0, FlapEyeInterval) and one blink face is shown.
             if ((double)_flapEyeLeftTime >= 0.0)
@@ -157,7 +157,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
             if ((double)_flapEyeLeftTime < 0.0)
             {
                 _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
-                _faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA2);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
             }
             // While the ear timer is still running, any ear animation left on is switched off, so
             // "Ears" stays true for about one frame after each trigger.
@@ -334,18 +334,18 @@ public class NPC_370_Fox0 : BaseWorldBoss
         MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(a);
     }
 
-    public override void OnReset()
+    public override void Cleanup()
     {
         // The land-fire particle is destroyed before the base reset runs.
         if (_bodyParticleLandFire != null)
             _bodyParticleLandFire.Destroy();
-        base.OnReset();
+        base.Cleanup();
     }
 
     public virtual void ApplyKnockback(float a)
     {
         MonoBasicLevel.levelManager.GetMainCamera().Shake(a, 5f);
-        _faceMgr.__n8f11b05da785e43e713d0377(CharacterFaceData.FaceOptionA2);
+        _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
     }
 
     public virtual void StartClawAttack(int a)

@@ -64,7 +64,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
     _earsLeftTime = (Random.value * EarsCooldownMax);
   }
 
-  protected override void OnBornStart() {
+  protected virtual void OnBornStart() {
   }
 
   protected override void HandleDeath(bool isBorn, bool isSkillPlusOn) {
@@ -77,7 +77,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   }
 
   // Initialize flasher.
-  protected override void InitializeFlasher() {
+  protected virtual void InitializeFlasher() {
     _hitFlasher.Deactivate();
     _dieFlasher.Deactivate();
   }
@@ -141,7 +141,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   protected override void UpdateNpcBase() {
     if (_attackTarget != null) {
       if (((_attackTarget as IAttackerUnit)).IsDead()) {
-        if ((EntityClassifier.IsInTypesArray(((_attackTarget as IAttackerUnit)).GetClass(), EntityData.PLAYER_TYPES))) {
+        if ((EntityClassifier.IsOfClass(((_attackTarget as IAttackerUnit)).GetClass(), EntityData.PLAYER_TYPES))) {
           return;
         }
       }
@@ -155,8 +155,8 @@ public class NPC_370_Fox1 : BaseWorldBoss {
               (AssetBundleDataV2.LoadAsset(AudioData.Npc370FoxRoarSound)) as 
                 GameObject))).GetComponent(typeof(AudioSource));
     newSource1.loop = false;
-    Object.Destroy((Object) (((Component) ((_soundList[BaseBoss.SOUND_ATTACK]))).gameObject));
-    _soundList[BaseBoss.SOUND_ATTACK] = newSource1;
+    Object.Destroy((Object) (((Component) ((_soundList[BaseNPC.ATTACK_SOUND_INDEX]))).gameObject));
+    _soundList[BaseNPC.ATTACK_SOUND_INDEX] = newSource1;
     AudioSource newSource2 = (AudioSource) ((GameObject) Object.Instantiate((Object) (
               (AssetBundleDataV2.LoadAsset(AudioData.Npc370FoxClawSound)) as 
                 GameObject))).GetComponent(typeof(AudioSource));
@@ -180,12 +180,12 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   public virtual void OnBasicPlayerHit(bool isCastSkill, float attackValueRatio, int tag, float clawRetreatRatio, BasicPlayer attackTarget) {
   }
 
-  public override void UpdateActionInBossFSM() {
+  public virtual void UpdateActionInBossFSM() {
   }
 
-  public override int GetAttackRange() => ((int)(_clawAttackRange.value));
+  public override int GetClawAttackRange() => ((int)(_clawAttackRange.value));
 
-  public override AttackData CreateClawAttackData(IAttackerUnit target) {
+  public override AttackData CreateClawAttack(IAttackerUnit target) {
     // The attack angle points from the boss to the target in the x/z plane, measured with
     // Atan2(dz, dx).
     Vector3 guardTargetPosition = target.GetPosition();
@@ -200,7 +200,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   /// toward +z. The x offset flips sign for player-side units. Any other tag returns the boss
   /// position unchanged.
   /// </summary>
-  public override Vector3 GetClawTargetPosition() {
+  public override Vector3 GetClawPosition() {
     Vector3 currentPosition = _npcTransform.position;
     switch (_clawingTag) {
       case 1:
@@ -221,7 +221,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   public virtual void ClawAttack(int tag) {
     int[] types = EntityData.NPC_INTERACTIVE_TYPES;
     // _clawingTag is only set for the duration of the interaction query, so that
-    // GetClawTargetPosition, which the query may call, sees the right side. It is reset to 0 right
+    // GetClawPosition, which the query may call, sees the right side. It is reset to 0 right
     // after.
     _clawingTag = tag;
     var targets = InteractiveManager.InteractAllByTags(this, types, new int[]{InteractiveManager.Tag01});
@@ -231,12 +231,12 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   }
 
   // Clean up the scene.
-  public override void OnDisableEffects() {
+  public override void Cleanup() {
     // Destroys the body fire effects before the base cleanup runs. SpawnBodyParticles only
     // recreates an effect while its field is null.
     if (_bodyParticleFront != null) _bodyParticleFront.Destroy();
     if (_bodyParticleLandFire != null) _bodyParticleLandFire.Destroy();
-    base.OnDisableEffects();
+    base.Cleanup();
   }
 
   private void CreateParticle(ref SceneWindObject particle, string path, float particleRenderQueueOffset, string parentPath, Vector3 offset) {
@@ -272,7 +272,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
 
   public virtual void OnSkill1Cast() {
     NPC370FireBlast fireblast = MonoBasicLevel.levelManager.GetDynamicObjectManager().
-        SpawnNpc370FireBlast(GetClawTargetPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, 
+        SpawnNpc370FireBlast(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, 
         _fireBlastRetreatDistance.value, this, (((BaseNPC) this)).GetHitForce());
 
     (((BaseNPC) this)).SubAttackTimes(FireState);
@@ -280,7 +280,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
 
   public virtual void FireBall() {
     NPC370FireBall fireball = MonoBasicLevel.levelManager.GetDynamicObjectManager().
-        SpawnNpc370FireBall(this, GetClawTargetPosition().x + FireBallOffsetX, GetClawTargetPosition().z + 
+        SpawnNpc370FireBall(this, GetClawPosition().x + FireBallOffsetX, GetClawPosition().z + 
         FireBallOffsetZ, _fireBallAttackValue.value, _fireBallMaxHPAttackRatio.value, _fireBallSpeed.value,
         _fireBallAttackRange.value, _fireBallTime.value);
 

@@ -181,7 +181,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		_earsLeftTime = UnityEngine.Random.value * EarsIntervalMax;
 	}
 
-	protected override void EnterDefaultState()
+	protected virtual void EnterDefaultState()
 	{
 	}
 
@@ -197,7 +197,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		_npcTransform.localScale = UnityEngine.Vector3.zero;
 	}
 
-	protected override void _InitHitAndDieFlasher()
+	protected virtual void _InitHitAndDieFlasher()
 	{
 		_hitFlasher.LockFlash();
 		_dieFlasher.LockFlash();
@@ -208,7 +208,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// Keeps the current target while it is a dead player, so the boss does not switch away
 		// from a player who has just died. In every other case the target is refreshed from the
 		// level each update.
-		if (_attackTarget != null && (_attackTarget as IAttackerUnit).IsDead() && EntityClassifier.IsPlayerForAI((_attackTarget as IAttackerUnit).GetClass(), EntityData._AI_PLAYER_TYPES))
+		if (_attackTarget != null && (_attackTarget as IAttackerUnit).IsDead() && EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData._AI_PLAYER_TYPES))
 		{
 			return;
 		}
@@ -354,11 +354,11 @@ public class NPC_370_Fox2 : BaseWorldBoss
 	{
 	}
 
-	public override void BossActive()
+	public virtual void BossActive()
 	{
 	}
 
-	public override void ReleaseBodyParticles()
+	public override void Cleanup()
 	{
 		if (_bodyParticleBack != null)
 		{
@@ -376,7 +376,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		{
 			_bodyParticleLandFire.Destroy();
 		}
-		base.ReleaseBodyParticles();
+		base.Cleanup();
 	}
 
 	public override int GetClawAttackRange()

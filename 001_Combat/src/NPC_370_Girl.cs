@@ -161,11 +161,11 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		// The face is set while the model is at its original scale, and the model is then hidden
 		// by scaling it to zero.
 		this._npcTransform.localScale = Vector3.one * this._originLocalScale;
-		this._faceMgr.SetFace(CharacterFaceData.FaceOptionA1);
+		this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA1);
 		this._npcTransform.localScale = Vector3.zero;
 	}
 
-	protected override void InitFlashers()
+	protected virtual void InitFlashers()
 	{
 		this._hitFlasher.Init();
 		this._dieFlasher.Init();
@@ -214,7 +214,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 			if (this._onHit)
 			{
 				this._bossAnimator.SetBool("OnHit", true);
-				this._faceMgr.SetFace(CharacterFaceData.FaceOptionA3);
+				this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			else
 			{
@@ -230,7 +230,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 			if (this._flapEyeLeftTime < 0f)
 			{
 				this._flapEyeLeftTime = UnityEngine.Random.value * NPC_370_Girl.FlapEyeMaxInterval;
-				this._faceMgr.SetFace(CharacterFaceData.FaceOptionA2);
+				this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 			return;
 		}
@@ -340,7 +340,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 			if (attackerUnit.IsDead())
 			{
 				IAttackerUnit targetUnit = this._attackTarget as IAttackerUnit;
-				if (EntityClassifier.IsOfType(targetUnit.GetClass(), EntityData.PlayerType))
+				if (EntityClassifier.IsOfClass(targetUnit.GetClass(), EntityData.PlayerType))
 				{
 					return;
 				}
@@ -363,10 +363,10 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		}
 	}
 
-	public override void Release()
+	public override void Cleanup()
 	{
 		UnityEngine.Object.Destroy(this._skillNormalEffect);
-		base.Release();
+		base.Cleanup();
 	}
 
 	protected virtual void LoadEffects()
@@ -564,12 +564,12 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 	{
 	}
 
-	public override float GetDistance()
+	public virtual float GetDistance()
 	{
 		return this._strikeCurrentHPAttackRatio.value;
 	}
 
-	public override float GetHeight()
+	public virtual float GetHeight()
 	{
 		return 0f;
 	}
@@ -631,17 +631,17 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 
 	public virtual void ShowFaceA()
 	{
-		this._faceMgr.SetFace(NPC_370_Girl_Data.IdA);
+		this._faceMgr.SwitchFace(NPC_370_Girl_Data.IdA);
 	}
 
 	public virtual void ShowFaceB()
 	{
-		this._faceMgr.SetFace(NPC_370_Girl_Data.IdB);
+		this._faceMgr.SwitchFace(NPC_370_Girl_Data.IdB);
 	}
 
 	public virtual void ShowDefaultFace()
 	{
-		this._faceMgr.SetFace(CharacterFaceData.FaceOptionA1);
+		this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA1);
 	}
 
 	public virtual void OnStrikeEnd()

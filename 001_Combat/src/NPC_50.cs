@@ -100,12 +100,12 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 			if (_onHit)
 			{
 				bool b = _npcAni.Play(HIT_ANI);
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA3);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			if (!(_flapEyeLeftTime >= 0))
 			{
 				_flapEyeLeftTime = UnityEngine.Random.value * MaxFlapEyeTime;
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA2);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 		}
 		else if (a == ATTACK_STATE)
@@ -123,7 +123,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 					DIE_ANI = "NPC_50Die_2";
 				}
 				bool w = _npcAni.Play(DIE_ANI);
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA4);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 			}
 		}
 		else
@@ -187,7 +187,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		}
 	}
 
-	protected override void ChaseTarget()
+	protected virtual void ChaseTarget()
 	{
 		if (!HasAttackTarget())
 		{
@@ -255,7 +255,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 
 	protected override void ApplyHit(bool a, float b, int g, int i, int r, int w, int x, BasicPlayer y)
 	{
-		if (_HP.IsDead())
+		if (_HP.IsEmpty())
 		{
 			return;
 		}
@@ -274,7 +274,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 
 	public override void TakeDamage(int a, float b)
 	{
-		if (_HP.IsDead())
+		if (_HP.IsEmpty())
 		{
 			return;
 		}
@@ -312,7 +312,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 	/// </summary>
 	public virtual void Die(bool a)
 	{
-		_HP.SetValue(0f);
+		_HP.SetCurrent(0f);
 		_onHit = false;
 		_currentState = STOP_STATE;
 		_currentStateTimeLeft = STATE_TIME_INTERVAL[STOP_STATE];
@@ -330,12 +330,12 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 	}
 
-	public override int GetAttackRadius()
+	public virtual int GetAttackRadius()
 	{
 		return (int)EXPLODE_ATTACK_RADIUS;
 	}
 
-	public override float GetAttackDelay()
+	public virtual float GetAttackDelay()
 	{
 		return ATTACK_DELAY;
 	}

@@ -139,12 +139,12 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			if (_onHit)
 			{
 				bool b = _npcAni.Play(HIT_ANI);
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA3);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			if (!(_flapEyeLeftTime >= 0))
 			{
 				_flapEyeLeftTime = UnityEngine.Random.value * MaxFlapEyeTime;
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA2);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 		}
 		else if (a == DigState)
@@ -156,7 +156,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			if (!(_flapEyeLeftTime >= 0))
 			{
 				_flapEyeLeftTime = UnityEngine.Random.value * MaxFlapEyeTime;
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA2);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 			// With more than two Dig2 lengths of escape time left the normal dig loop plays; after
 			// that Dig2 plays and the X scale flips sign on each full cycle, so the unit turns
@@ -194,7 +194,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			if (!IsBusy())
 			{
 				_npcAni.Play(DIE_ANI);
-				_faceMgr.SetFace(CharacterFaceData.FaceOptionA4);
+				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 			}
 		}
 		else
@@ -348,7 +348,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 
 	protected override void ApplyHit(bool a, float b, int g, int i, int r, int w, int x, BasicPlayer y)
 	{
-		if (_HP.IsDead())
+		if (_HP.IsEmpty())
 		{
 			return;
 		}
@@ -357,10 +357,10 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		// Damage is added up only while the unit lives; each time the total reaches 62.5% of max
 		// HP, goods drop and the total restarts. For example, with max HP 80, the drop comes at 50
 		// damage. Any hit also refills the escape timer.
-		if (!_HP.IsDead())
+		if (!_HP.IsEmpty())
 		{
 			_dropHitAccumulate += b;
-			if (!(_dropHitAccumulate < _HP.GetMaxValue() * DROP_GOOD_AFTER_HP_DECREASE_RATIO))
+			if (!(_dropHitAccumulate < _HP.GetMax() * DROP_GOOD_AFTER_HP_DECREASE_RATIO))
 			{
 				DropGoods();
 				_dropHitAccumulate = 0f;
@@ -371,7 +371,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 
 	public override void TakeDamage(int a, float b)
 	{
-		if (_HP.IsDead())
+		if (_HP.IsEmpty())
 		{
 			return;
 		}
@@ -385,7 +385,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		}
 	}
 
-	public override void OnTouchPlayer(BasicPlayer a, float b)
+	public virtual void OnTouchPlayer(BasicPlayer a, float b)
 	{
 	}
 }

@@ -32,6 +32,46 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 	private static int FRAME_HEIGHT = 135;
 	private static float TOP = 0.4f;
 
+	/// <summary>
+	/// Builds the entry of one notification: sender icon and name, the start of its text and how
+	/// long ago it came. Friend and community join requests also get accept and ignore buttons.
+	/// </summary>
+	public NotificationFrame(NotificationItemV2 notification) : base(null, null, WIDTH_OF_FRAME, HEIGHT_OF_FRAME)
+	{
+		_notifiBase = notification;
+		_frameView = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/NotificationFrame"));
+		_frameView.name = GetName();
+		SetIconImage(_notifiBase.GetSenderId() == -1 ? -1 : _notifiBase.GetAvatarIndex());
+		if (_notifiBase.GetSenderId() == -1)
+			CommonMenuUIData.SetTextById(_frameView.transform.Find("NameText"), SYS_MSG_HEADER_TXT_ID, CommonMenuUIData.ColorOrange, true);
+		else
+			CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("NameText"), _notifiBase.GetSenderName(), CommonMenuUIData.ColorOrange, true);
+		CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("BodyText"), LocalizationGeneralLogicData.GetText(BODY_TXT_ID) + _notifiBase.GetShortText(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("TimeText"), LocalizationGeneralLogicData.GetText(TIME_TXT_ID) + _notifiBase.GetTimeAgoText(), CommonMenuUIData.ColorGrayMedium, true);
+		if (_notifiBase.GetMessageType() == QueryNotificationListReadPacket.FriendNotificationType)
+		{
+			_leftButton = new GeneralShortFunctionButton(_frameView.transform.Find("LeftButton"), new CompilerGenerated.ButtonCallback(AcceptFriendRequest));
+			_rightButton = new GeneralShortFunctionButton(_frameView.transform.Find("RightButton"), new CompilerGenerated.ButtonCallback(RejectFriendRequest));
+		}
+		else if (_notifiBase.GetMessageType() == QueryNotificationListReadPacket.mkh)
+		{
+			_leftButton = new GeneralShortFunctionButton(_frameView.transform.Find("LeftButton"), new CompilerGenerated.ButtonCallback(AcceptCommunityJoin));
+			_rightButton = new GeneralShortFunctionButton(_frameView.transform.Find("RightButton"), new CompilerGenerated.ButtonCallback(RejectCommunityJoin));
+		}
+		if (_leftButton != null)
+		{
+			CommonMenuUIData.SetTextById(_frameView.transform.Find("LeftButton/ButtonText"), ACCEPT_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
+			CommonMenuUIData.SetTextById(_frameView.transform.Find("RightButton/ButtonText"), IGNORE_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
+		}
+		else
+		{
+			// Notices and mails have no buttons; tapping one opens its text.
+			_frameView.transform.Find("LeftButton").localScale = Vector3.zero;
+			_frameView.transform.Find("RightButton").localScale = Vector3.zero;
+		}
+		SetButtons(_frameView.transform, _frameView.transform);
+	}
+
 	public void SetIconImage(int friendID)
 	{
 		Vector2[] targeUV = new Vector2[4];
@@ -80,7 +120,7 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 		if (RequestStatusManager.IsNetworkReady ())
 			return;
 		
-		if (MouseEventButton (LEFT, TOP, WIDTH, HEIGHT))
+		if (IsTouched (LEFT, TOP, WIDTH, HEIGHT))
 		{
 			int FriendID = _notifiBase.GetSenderId ();
 			// Only positive sender IDs open a profile; the admin sender (-1) and zero do nothing.

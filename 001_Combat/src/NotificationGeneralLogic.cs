@@ -55,6 +55,6 @@ public class NotificationGeneralLogic
     public static void DisableFullStaminaNotify()
     {
         // This is the only hook with an effect. It clears the stored full-stamina alert flag.
-        GameDataStore.luc().IsNotifyFullStamina = false;
+        GameDataStore.GetInstance().IsNotifyFullStamina = false;
     }
 }

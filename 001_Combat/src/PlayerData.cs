@@ -244,7 +244,7 @@ public class PlayerData
 
 	public static float getRetreatFreeze(int playerType) => _retreatFreezeTimes[playerType];
 
-	private static bool IsPvP(int levelType) => levelType == MapGeneralLogicDataV2.PVP_LEVEL_BASE_ID;
+	private static bool IsPvP(int levelType) => levelType == MapGeneralLogicDataV2.LEVEL_TYPE_PVP;
 
 	public static float GetPvpImmobilizeTimeDownRatio(int levelType) => IsPvP(levelType) ? PVP_IMMOBILIZE_DOWN : 0f;
 	public static float GetPvpFreezeTimeDownRatio(int levelType) => IsPvP(levelType) ? PVP_FREEZE_DOWN : 0f;

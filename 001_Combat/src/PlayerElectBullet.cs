@@ -81,7 +81,7 @@ public class PlayerElectBullet : BaseDynamicObject, IAttackInfo, IProjectileLaun
 		{
 			// Only the first enemy touched is hit; the bullet is removed afterwards even if the
 			// interaction returns nothing.
-			IAttackerUnit iBasicEntity = InteractiveManager.InteractFirst(this, EntityData._getOpponentAttackState(_playerOwner.IsSpecialType()), new int[2] { InteractiveManager.Tag01, InteractiveManager.Tag04 });
+			IAttackerUnit iBasicEntity = InteractiveManager.InteractFirst(this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), new int[2] { InteractiveManager.Tag01, InteractiveManager.Tag04 });
 			if (iBasicEntity is BaseNPC)
 			{
 				_playerState.OnBulletHit();
@@ -97,7 +97,7 @@ public class PlayerElectBullet : BaseDynamicObject, IAttackInfo, IProjectileLaun
 
 	private bool IsHittingEnemy()
 	{
-		IAttackerUnit iBasicEntity = CollisionManager.FindFirstHit((IAttackerUnit)this, EntityData._getOpponentAttackState(_playerOwner.IsSpecialType()), CollisionManager.FrontCheck);
+		IAttackerUnit iBasicEntity = CollisionManager.FindFirstHit((IAttackerUnit)this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), CollisionManager.FrontCheck);
 		return !RuntimeServices.EqualityOperator(iBasicEntity, null);
 	}
 

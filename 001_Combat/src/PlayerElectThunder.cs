@@ -173,7 +173,7 @@ public class PlayerElectThunder : BaseDynamicObject, IAttackInfo, IProjectileLau
 
 	protected virtual void ScanTargets()
 	{
-		List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this, EntityData._getAllNPCAndBossStates(_owner.IsSpecialType()), new int[2] { InteractiveManager.Tag01, InteractiveManager.Tag04 });
+		List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this, EntityData.GetTargetTypes(_owner.IsSpecialType()), new int[2] { InteractiveManager.Tag01, InteractiveManager.Tag04 });
 	}
 
 	protected virtual void PlayStrike()

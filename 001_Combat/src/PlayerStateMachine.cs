@@ -329,7 +329,7 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 				}
 				// Targets lie in a ring sector: half-angle converted to radians, inner radius
 				// ATTACK_INNER_FACTOR times ATTACK_RADIUS, outer radius ATTACK_RADIUS.
-				List<IAttackerUnit> targets = CollisionManager.GetEntitiesInRing((IAttackerUnit)this, (ATTACK_HALF_DEGREE.value * 0.017453292f), ATTACK_INNER_FACTOR.value*ATTACK_RADIUS.value, ATTACK_RADIUS.value, EntityData.GetHitTypes(_basicPlayer.IsSpecialType()));
+				List<IAttackerUnit> targets = CollisionManager.GetEntitiesInRing((IAttackerUnit)this, (ATTACK_HALF_DEGREE.value * 0.017453292f), ATTACK_INNER_FACTOR.value*ATTACK_RADIUS.value, ATTACK_RADIUS.value, EntityData.GetTargetTypes(_basicPlayer.IsSpecialType()));
 				bool hitOwner = false;
 				float dx = default(float);
 				bool hitAny = false;

@@ -346,7 +346,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
                 if (!_soundList[SoundEmpty].isPlaying)
                 {
                     PlaySound(SoundEmpty);
-                    _basicPlayer.GetCvManager().PlayNoAmmoVoice();
+                    _basicPlayer.GetCvManager().PlayAmmoEmptySound();
                     // Counts releases of the trigger made while out of ammo. After FistChangeDelay
                     // (3) of them, with no HP fallback, the hero switches to fist and the counter
                     // starts over.

@@ -317,7 +317,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
                 // pi/180, so a value of 45 becomes about 0.785. The inner radius is a fraction of
                 // the outer one: with factor 0.5 and radius 4, targets count only between 2 and 4
                 // units away.
-                List<IAttackerUnit> i = CollisionManager.GetEntitiesInRing(this, ATTACK_HALF_DEGREE.value * 0.0174532924f, ATTACK_INNER_FACTOR.value * ATTACK_RADIUS.value, ATTACK_RADIUS.value, EntityData.hgc(_basicPlayer.IsSpecialType()));
+                List<IAttackerUnit> i = CollisionManager.GetEntitiesInRing(this, ATTACK_HALF_DEGREE.value * 0.0174532924f, ATTACK_INNER_FACTOR.value * ATTACK_RADIUS.value, ATTACK_RADIUS.value, EntityData.GetTargetTypes(_basicPlayer.IsSpecialType()));
                 bool r = false;
                 float w = default(float);
                 // The critical roll is made once per punch, before the loop, so every target
@@ -442,7 +442,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         Vector3 b = a.GetPosition();
         float z = this.ATTACK.value;
         float by;
-        if (EntityClassifier.gzl(a.GetClass(), EntityData.gzu))
+        if (EntityClassifier.IsOfClass(a.GetClass(), EntityData.gzu))
         {
             by = this.ATTACK_NPC_RATIO.value;
         }

@@ -356,7 +356,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 			if (!canShoot)
 			{
 				PlaySound(BasePlayerState.SoundEmpty);
-				_basicPlayer.GetCvManager().PlayNoAmmoVoice();
+				_basicPlayer.GetCvManager().PlayAmmoEmptySound();
 				// The fist switch happens only when HP cannot pay for shots. It waits for
 				// FistSwitchDelay empty trigger pulls, and the countdown is then restored for the
 				// next time.

@@ -207,7 +207,7 @@ public class PlayerWithRPG : BasePlayerState
 			if (!_playerAnimation.IsPlaying (DIE_ANI)) {
 				_playerAnimation.Stop ();
 				_playerAnimation.Play (DIE_ANI);
-				_basicPlayer.GetFaceManager ().SET_StatusByID (CharacterFaceData.FaceOptionC6);
+				_basicPlayer.GetFaceManager ().SetFace (CharacterFaceData.FaceOptionC6);
 			}
 			return;
 		}
@@ -225,14 +225,14 @@ public class PlayerWithRPG : BasePlayerState
 		else{
 			_flapEyeLeftTime =UnityEngine.Random.value* BasePlayerState.MAX_FLAP_EYE_LEFT_TIME;
 			if(UnityEngine.Random.value < BasePlayerState.FLAP_EYE_FREQUENCY_LOW)
-				_basicPlayer.GetFaceManager().SET_StatusByID(CharacterFaceData.FaceOptionC3);
+				_basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
 			else
-				_basicPlayer.GetFaceManager().SET_StatusByID(CharacterFaceData.FaceOptionC2);
+				_basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC2);
 		}
 		if(_basicPlayer.HasAttackingNpcs())
 		{
 			_playerAnimation[RUN_ANI].speed = 2.5f;
-			_basicPlayer.GetFaceManager().SET_StatusByID(CharacterFaceData.FaceOptionC5);
+			_basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
 		}
 		else
 		{
@@ -272,7 +272,7 @@ public class PlayerWithRPG : BasePlayerState
 				if(!_playerAnimation.IsPlaying(RUN_HIT))
 					_playerAnimation.Play(RUN_HIT);
 			}
-			_basicPlayer.GetFaceManager().SET_StatusByID(CharacterFaceData.FaceOptionC5);
+			_basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
 
 		}
 		// The ready-weapon flag is consumed here, so each shot triggers the ready clip at most
@@ -332,7 +332,7 @@ public class PlayerWithRPG : BasePlayerState
 			// presses the player switches to fists.
 			if (ammoEmpty && onShoot == false) { 
 				PlaySound(BasePlayerState.SoundEmpty);
-				_basicPlayer.GetCvManager().PlayNoAmmoVoice();
+				_basicPlayer.GetCvManager().PlayAmmoEmptySound();
 				if (_basicPlayer.HP_TO_AMMO_RATE.value <= 0) {
 					if ( --_changeToFistTimeLeft <= 0) {
 						_basicPlayer.SwitchToFist();
@@ -401,7 +401,7 @@ public class PlayerWithRPG : BasePlayerState
 				angleInWorld = -Mathf.PI - angleInWorld;
 			}
 
-			IAttackerUnit Tile_shoot_on = CollisionManager.FindNearestAhead (this, angle, EntityData.GetCollisionMask (_basicPlayer.IsSpecialType()));
+			IAttackerUnit Tile_shoot_on = CollisionManager.FindNearestAhead (this, angle, EntityData.GetTargetTypes (_basicPlayer.IsSpecialType()));
 			//calc Cast Range
 			float Range_X = GlobalVars.GetScreenWidthForAspect() *  2f ;
 			if(_basicPlayer.IsPlayer ())Range_X = -Range_X;

@@ -421,7 +421,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 						if (!rn)
 						{
 							((BasePlayerState) this).PlaySound(BasePlayerState.SoundEmpty);
-							this._basicPlayer.GetCvManager().PlayNoAmmoVoice();
+							this._basicPlayer.GetCvManager().PlayAmmoEmptySound();
 							if (this._basicPlayer.HP_TO_AMMO_RATE.value <= 0)
 							{
 								// Counts down consecutive dry fires. At zero it switches to fist
@@ -680,7 +680,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			if (UnityEngine.Random.value < this._penetrateRatio.value)
 			{
 				didPenetrate = true;
-				targetsInfo = CollisionManager.GetEntitiesInConeSorted(this, radian, !((BasePlayerState) this).IsPlayer() ? GlobalVars.GetScreenWidthForAspect() * 2 : -GlobalVars.GetScreenWidthForAspect() * 2, EntityData.GetTargetTags(this._basicPlayer.IsSpecialType()));
+				targetsInfo = CollisionManager.GetEntitiesInConeSorted(this, radian, !((BasePlayerState) this).IsPlayer() ? GlobalVars.GetScreenWidthForAspect() * 2 : -GlobalVars.GetScreenWidthForAspect() * 2, EntityData.GetTargetTypes(this._basicPlayer.IsSpecialType()));
 				for (j = 0; j < targetsInfo.Count; j++)
 				{
 					if (j < PenetrateLimit)
@@ -699,7 +699,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 				// next one. The chain stops at the first failed roll or at PenetrateLimit.
 				if (UnityEngine.Random.value < this._penetrateIndRatio.value)
 				{
-					targetsInfo = CollisionManager.GetEntitiesInConeSorted(this, radian, !((BasePlayerState) this).IsPlayer() ? GlobalVars.GetScreenWidthForAspect() * 2 : -GlobalVars.GetScreenWidthForAspect() * 2, EntityData.GetTargetTags(this._basicPlayer.IsSpecialType()));
+					targetsInfo = CollisionManager.GetEntitiesInConeSorted(this, radian, !((BasePlayerState) this).IsPlayer() ? GlobalVars.GetScreenWidthForAspect() * 2 : -GlobalVars.GetScreenWidthForAspect() * 2, EntityData.GetTargetTypes(this._basicPlayer.IsSpecialType()));
 					if (targetsInfo.Count > 0)
 					{
 						didPenetrateByFixIndRatio = true;
@@ -722,7 +722,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 				}
 				else
 				{
-					Combat.IAttackerUnit targetInfoNoPenetrate = CollisionManager.FindNearestAhead(this, radian, EntityData.GetTargetTags(this._basicPlayer.IsSpecialType()));
+					Combat.IAttackerUnit targetInfoNoPenetrate = CollisionManager.FindNearestAhead(this, radian, EntityData.GetTargetTypes(this._basicPlayer.IsSpecialType()));
 					if (!RuntimeServices.EqualityOperator(targetInfoNoPenetrate, null))
 					{
 						targetsInfoForFire.Add(targetInfoNoPenetrate);
@@ -894,7 +894,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			}
 		}
 
-		targetInfo = CollisionManager.FindNearestAhead(this, radianRaw, EntityData.GetTargetTags(this._basicPlayer.IsSpecialType()));
+		targetInfo = CollisionManager.FindNearestAhead(this, radianRaw, EntityData.GetTargetTypes(this._basicPlayer.IsSpecialType()));
 		float directionXMoveDistanceRaw = GlobalVars.GetScreenWidthForAspect() * 2;
 		if (this._basicPlayer.IsPlayer())
 		{
@@ -978,7 +978,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		float accurateHitRange = WeaponGeneralLogicV2.AccurateHitRanges[this._weaponID.value];
 		// Searches for the first target within the fan angle, between distances 20 and
 		// accurateHitRange.
-		Combat.IAttackerUnit firstTargetInfo = CollisionManager.FindNearestInRing(this, this.SHOOT_FAN_ANGLE * 0.017453292f, 20, accurateHitRange, EntityData.GetTargetTags(this._basicPlayer.IsSpecialType()));
+		Combat.IAttackerUnit firstTargetInfo = CollisionManager.FindNearestInRing(this, this.SHOOT_FAN_ANGLE * 0.017453292f, 20, accurateHitRange, EntityData.GetTargetTypes(this._basicPlayer.IsSpecialType()));
 		BaseShurikenParticle hitShuriken = MonoBasicLevel.levelManager.GetShurikenParticleManager().PlayParticle(ShurikenParticleData.ChainLightningMuzzle, new Vector3(x, y, z), 1);
 		if (!RuntimeServices.EqualityOperator(firstTargetInfo, null))
 		{

@@ -371,7 +371,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                         if (!_soundList[BasePlayerState.SoundEmpty].isPlaying)
                         {
                             this.PlaySound(BasePlayerState.SoundEmpty);
-                            _basicPlayer.GetCvManager().__n4d7b3ef7300acf70c892d832();
+                            _basicPlayer.GetCvManager().PlayAmmoEmptySound();
                             // The character falls back to the fist only when HP cannot pay for
                             // shots, and only after FistChangeDelay empty pulls. The counter is
                             // then reset for the next time.
@@ -482,9 +482,9 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                     // The base target types are followed by the types added by weapon skills. Both
                     // parts must be copied in this same order, at the offset of the first part's
                     // length.
-                    targetTypes = new int[EntityData.hgc(_basicPlayer.IsSpecialType()).Length + _weaponskill_activeType.Count];
-                    EntityData.hgc(_basicPlayer.IsSpecialType()).CopyTo(targetTypes, 0);
-                    _weaponskill_activeType.CopyTo(targetTypes, EntityData.hgc(_basicPlayer.IsSpecialType()).Length);
+                    targetTypes = new int[EntityData.GetTargetTypes(_basicPlayer.IsSpecialType()).Length + _weaponskill_activeType.Count];
+                    EntityData.GetTargetTypes(_basicPlayer.IsSpecialType()).CopyTo(targetTypes, 0);
+                    _weaponskill_activeType.CopyTo(targetTypes, EntityData.GetTargetTypes(_basicPlayer.IsSpecialType()).Length);
                     targets = CollisionManager.GetEntitiesInConeSorted(this,shootAngle,shootRange,targetTypes);
                     if (this.RollChance(CRITICAL_RATE.value))
                         _isCritical = true;
@@ -498,7 +498,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                         // A shot pierces only the first PierceTargetLimit (5) targets in sorted
                         // order. Entities of the class ObjectIdEntry33 are hit whatever their
                         // position.
-                        if (index < PierceTargetLimit || EntityClassifier.gzl(targets[index].GetClass(),DynamicObjectData.ObjectIdEntry33))
+                        if (index < PierceTargetLimit || EntityClassifier.IsOfClass(targets[index].GetClass(),DynamicObjectData.ObjectIdEntry33))
                             if (!isMiss)
                             {
                                 target = targets[index];

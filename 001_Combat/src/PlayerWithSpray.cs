@@ -188,7 +188,7 @@ public class PlayerWithSpray : BasePlayerState
             {
                 _playerAnimation.Stop();
                 bool playRes = _playerAnimation.Play(DIE_ANI);
-                _basicPlayer.GetFaceManager().SetValue(CharacterFaceData.FaceOptionC6);
+                _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC6);
             }
             return;
         }
@@ -237,11 +237,11 @@ public class PlayerWithSpray : BasePlayerState
             _flapEyeLeftTime = Random.value * MAX_FLAP_EYE_LEFT_TIME;
             if (Random.value < FLAP_EYE_FREQUENCY_LOW)
             {
-                _basicPlayer.GetFaceManager().SetValue(CharacterFaceData.FaceOptionC3);
+                _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC3);
             }
             else
             {
-                _basicPlayer.GetFaceManager().SetValue(CharacterFaceData.FaceOptionC2);
+                _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC2);
             }
         }
         else
@@ -255,7 +255,7 @@ public class PlayerWithSpray : BasePlayerState
         {
             // When NPCs are attacking, the run clip plays faster and the face is set to option C5.
             _playerAnimation[RUN_ANI].speed = 2.5f;
-            _basicPlayer.GetFaceManager().SetValue(CharacterFaceData.FaceOptionC5);
+            _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
         }
         else
         {
@@ -319,7 +319,7 @@ public class PlayerWithSpray : BasePlayerState
                     bool runHitPlayRes = _playerAnimation.Play(RUN_HIT);
                 }
             }
-            _basicPlayer.GetFaceManager().SetValue(CharacterFaceData.FaceOptionC5);
+            _basicPlayer.GetFaceManager().SetFace(CharacterFaceData.FaceOptionC5);
         }
 
 	    if (_onReadyWeapon)
@@ -395,7 +395,7 @@ public class PlayerWithSpray : BasePlayerState
                     // ChangeToFistTime attempts, 3 by default, the player is switched to fists and
                     // the countdown restarts.
                     PlaySound(SoundEmpty);
-                    _basicPlayer.GetCvManager().AddStarAmmoRunOutTimes();
+                    _basicPlayer.GetCvManager().PlayAmmoEmptySound();
 
                     // The decrement happens inside the test, so the countdown reaches zero on the
                     // third empty attempt, not the fourth.

@@ -299,7 +299,7 @@ public class PlayerWithThrow : BasePlayerState
                 if (!canShoot)
                 {
                     PlaySound(BasePlayerState.SoundEmpty);
-                    _basicPlayer.GetCvManager().PlayEmptyVoice();
+                    _basicPlayer.GetCvManager().PlayAmmoEmptySound();
 
                     // The fist countdown only runs when HP cannot stand in for ammo. After
                     // ChangeToFistTime empty attempts the player switches to fists and the count

@@ -45,7 +45,7 @@ using Boo.Lang;
 		private bool DistMonitor() 
 		{
 			// The collision layer depends on whether the player is of the special type.
-			var aCollisionList = CollisionManager.GetNearbyEntities(EntityData.GetCollisionLayerByTagOf(this._player.IsSpecialType()));
+			var aCollisionList = CollisionManager.GetNearbyEntities(EntityData.GetTargetTypes(this._player.IsSpecialType()));
 			for (var i = 0; i < aCollisionList.Count; i++)
 			{
 				if(!aCollisionList[i].IsDead())

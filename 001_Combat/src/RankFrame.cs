@@ -36,6 +36,19 @@ public class RankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 	private GameObject _frameView;
 	private RankItem _rankItem;
 	private bool _isMe;
+
+	/// <summary>
+	/// Builds the row of one ranked player; the player's own row is drawn from their own data.
+	/// </summary>
+	public RankFrame(RankItem rankItem) : base(null, null, FRAME_WIDTH, FRAME_HEIGHT)
+	{
+		this._rankItem = rankItem;
+		this._isMe = rankItem.GetUid() == PlayerGeneralLogicV2.GetUserId();
+		this._frameView = Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/RankFrame")) as GameObject;
+		this._frameView.name = GetName();
+		RefreshView();
+		SetButtons(this._frameView.transform, this._frameView.transform);
+	}
 	
 	private void RefreshView()
 	{

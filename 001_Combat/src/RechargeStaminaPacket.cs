@@ -13,11 +13,6 @@ public class RechargeStaminaPacket : BaseNormalPacket
 	{
 	}
 
-	public override void Serialize(WriteStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-	}
-
 	public override void Deserialize(ReadStream stream)
 	{
 		_result = stream.Read(_result);

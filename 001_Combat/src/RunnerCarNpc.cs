@@ -165,7 +165,7 @@ public class RunnerCarNpc : BaseNPC
     }
     
     protected override void ApplyHit (bool dizzled, float angle, int playerSkillType, int playerX, int playerZ, int playerPhysicalAttackValue, int playerMagicAttackValue, BasicPlayer player) {
-        if (_HP.__n2b4c342f5433ebe591a1da77()) {
+        if (_HP.IsEmpty()) {
             return;
         }
         base.ApplyHit (dizzled, angle, playerSkillType, playerX, playerZ, playerPhysicalAttackValue, playerMagicAttackValue, player);
@@ -175,7 +175,7 @@ public class RunnerCarNpc : BaseNPC
     
     public override void TakeDamage(int retreatValue, float retreatAngle)
     {
-        if (_HP.__n2b4c342f5433ebe591a1da77())
+        if (_HP.IsEmpty())
         {
             return;
         }

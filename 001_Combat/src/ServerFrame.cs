@@ -25,6 +25,25 @@ public class ServerFrame : SimpleRectButtonBase, IPlayerRef
 	private static int HEIGHT_OF_FRAME = 160;
 	
 	private static int FRAME_HEIGHT = 135;
+
+	/// <summary>
+	/// Builds the entry of one server: its title and number, whether it is the current or a
+	/// recommended server, and the button that chooses it.
+	/// </summary>
+	public ServerFrame(ServerItem server) : base(null, null, WIDTH_OF_FRAME, HEIGHT_OF_FRAME)
+	{
+		_serverBase = server;
+		_frameView = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/ServerFrame")) as GameObject;
+		_frameView.name = GetName();
+		SetAdminIcon();
+		CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("TitleText"), LocalizationGeneralLogicData.GetText(TEXT_TITLE) + " " + _serverBase.GetServerId(), CommonMenuUIData.ColorOrange, true);
+		// The current server is marked as such, a recommended one as new; others show the load.
+		int stateTextId = _serverBase.GetServerId() == ServerGeneralLogic.GetCurrentServerId() ? TEXT_CURRENT : (_serverBase.IsDefault() ? TEXT_NEW : TEXT_LOAD);
+		CommonMenuUIData.SetTextById(_frameView.transform.Find("StateText"), stateTextId, CommonMenuUIData.ColorGrayMedium, true);
+		_chooseButton = new GeneralShortFunctionButton(_frameView.transform.Find("ChooseButton"), new ButtonCallback(ChooseServer));
+		CommonMenuUIData.SetTextById(_frameView.transform.Find("ChooseButton/ButtonText"), TEXT_BUTTON, CommonMenuUIData.ColorWhite, true);
+		SetButtons(_frameView.transform, _frameView.transform);
+	}
 	
 	public void SetAdminIcon()
 	{		

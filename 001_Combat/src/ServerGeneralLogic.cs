@@ -36,7 +36,7 @@ public class ServerGeneralLogic
 
 	private static int IndexOf(int serverId)
 	{
-		return Array.IndexOf(ServerGeneralLogicData.ServerIds, serverId);
+		return System.Array.IndexOf(ServerGeneralLogicData.ServerIds, serverId);
 	}
 
 	public static List<ServerItem> GetServerList() => _serverList;

@@ -91,8 +91,8 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
         if (!skipBorn)
         {
-            _currentState = BaseNPC.STATE_WALK_TO_RIGHT;
-            _currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.STATE_WALK_TO_RIGHT];
+            _currentState = BaseNPC.BORN_STATE;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.BORN_STATE];
             PlayBornEffect();
         }
         else
@@ -124,11 +124,11 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
     protected override void UpdateState()
     {
-        if (_currentState == BaseNPC.STATE_WALK_TO_RIGHT)
+        if (_currentState == BaseNPC.BORN_STATE)
         {
             // The remaining time equals the full interval only on the first frame, before it is
             // decremented, so the birth sound plays once.
-            if (_currentStateTimeLeft == BaseNPC.STATE_TIME_INTERVAL[BaseNPC.STATE_WALK_TO_RIGHT]) PlaySound(BaseNPC.BORN);
+            if (_currentStateTimeLeft == BaseNPC.STATE_TIME_INTERVAL[BaseNPC.BORN_STATE]) PlaySound(BaseNPC.BORN);
 
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             if (_currentStateTimeLeft <= 0)
@@ -153,9 +153,9 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                 {
                     if (CanStartAttack())
                     {
-                        _currentState = BaseNPC.ATTACK;
-                        _currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.ATTACK];
-                        _npcAnimator.SetInteger("State", BaseNPC.ATTACK);
+                        _currentState = BaseNPC.ATTACK_STATE;
+                        _currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.ATTACK_STATE];
+                        _npcAnimator.SetInteger("State", BaseNPC.ATTACK_STATE);
                     }
 
                     //---boss shield begin
@@ -225,7 +225,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                 }
             }
         }
-        else if (_currentState == BaseNPC.ATTACK)
+        else if (_currentState == BaseNPC.ATTACK_STATE)
         {
             if (_isLocal)
                 UpdateChase();
@@ -444,7 +444,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         {
             // While walking or running, the animator is kept on walk-to-target for every state
             // below ATTACK.
-            if (_currentState < BaseNPC.ATTACK) _npcAnimator.SetInteger("State", BaseNPC.IS_WALK_TO_TARGET);
+            if (_currentState < BaseNPC.ATTACK_STATE) _npcAnimator.SetInteger("State", BaseNPC.IS_WALK_TO_TARGET);
 
             if (_currentState != BaseNPC.DIE)
             {
@@ -453,7 +453,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                 {
                     if (_retreatHit) _npcAnimator.SetBool("OnHitRetreat", true);
                     else _npcAnimator.SetBool("OnHit", true);
-                    _faceMgr.SetFace(CharacterFaceData.FaceOptionA3);
+                    _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
                 }
                 else
                 {
@@ -466,7 +466,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                 if (_flapEyeLeftTime < 0)
                 {
                     _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
-                    _faceMgr.SetFace(CharacterFaceData.FaceOptionA2);
+                    _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
                 }
             }
         }
@@ -475,7 +475,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             // Setting State to -1 keeps the animator from reentering a transition once a death
             // clip is playing.
             _npcAnimator.SetInteger("State", -1);
-            if (!IsBusy()) _faceMgr.SetFace(CharacterFaceData.FaceOptionA4);
+            if (!IsBusy()) _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
         }
         else if (stateInfo.nameHash == UnityEngine.Animator.StringToHash(ATTACK_ANI_NAME_1) ||
             stateInfo.nameHash == UnityEngine.Animator.StringToHash(ATTACK_ANI_NAME_2) ||
@@ -555,7 +555,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         }
     }
 
-    protected override void UpdateChase()
+    protected virtual void UpdateChase()
     {
         // No target no move.
         if (!HasAttackTarget())
@@ -620,12 +620,12 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
     }
 
     // freeze
-    public override void ApplyFreeze(float freezeD)
+    public virtual void ApplyFreeze(float freezeD)
     {
         if (_HP.IsEmpty()) return;
 
-        AddAchievementProgress(1, AchievementGeneralLogicData.AchievementId116);
-        AddAchievementProgress(1, AchievementGeneralLogicData.AchievementId135);
+        AchievementGeneralLogic.AddToCounter(1, AchievementGeneralLogicData.AchievementId116);
+        AchievementGeneralLogic.AddToCounter(1, AchievementGeneralLogicData.AchievementId135);
         if (_strongWeapon != null) freezeD *= STRONG_WEAPON_FREEZE_RATIO;
         freezeD *= NPCData.GetFreezeTimeResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcLevel());
         // The freeze buff receives the shield state plus one: 1 when intact, 2 when damaged, 3
@@ -738,7 +738,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
     }
 
 
-    public override SkinnedMeshRenderer GetSkinMeshRenderer()
+    public virtual SkinnedMeshRenderer GetSkinMeshRenderer()
     {
         return _npcView.transform.Find("NPC_Skin").renderer as SkinnedMeshRenderer;
     }

@@ -104,7 +104,7 @@ public class StaticObjectManager  {
 					!(_goodList[i].GetPosition().x <= rightX)){
 				// Money and equipment drops that are not yet destroyed stay alive even outside the
 				// range. Only destroyed ones, or other goods, are released here.
-				if(!_goodList[i].IsDestroyed() && EntityClassifier.CheckEntityID(_goodList[i].GetClass(), new int[]{EntityData.ENTITY_ID_GOOD_MONEY, EntityData.ENTITY_ID_EQUIPMENT})){
+				if(!_goodList[i].IsDestroyed() && EntityClassifier.IsOfClass(_goodList[i].GetClass(), new int[]{EntityData.ENTITY_ID_GOOD_MONEY, EntityData.ENTITY_ID_EQUIPMENT})){
 					continue;
 				}else{
 					_goodList[i].Release();	
@@ -493,7 +493,7 @@ public class StaticObjectManager  {
 	public List<BaseEquipment> GetEquipments(){
 		List<BaseEquipment> ret = new List<BaseEquipment>();
 		foreach(BaseGood eq in _goodList){
-			if(EntityClassifier.CheckEntityID(eq.GetClass(), EntityData.ENTITY_ID_EQUIPMENT)){
+			if(EntityClassifier.IsOfClass(eq.GetClass(), EntityData.ENTITY_ID_EQUIPMENT)){
 				ret.Add(eq as BaseEquipment);
 			}
 		}
@@ -513,7 +513,7 @@ public class StaticObjectManager  {
 		for(int i=0;i<pool.Count;i++){
 			Vector3 currentPos = pool[i].GetPosition();
 			int currentPointType = pool[i].GetClass();
-			int clampRange = StaticObjectData.LookupStaticEntityRadius(currentPointType);
+			int clampRange = StaticObjectData.GetRadius(currentPointType);
 			//filter points outside the screen.
 			if(rightClamp){
 				if(!(currentPos.x <= centerT.position.x + clampRange)){continue;}
@@ -551,7 +551,7 @@ public class StaticObjectManager  {
 	/// </summary>
 	public BaseDestination RetrieveDestination(){
 		for(int i=0;i<_areaList.Count;i++){
-			if(EntityClassifier.CheckEntityID(_areaList[i].GetClass(), StaticObjectData.STATIC_OBJECT_TYPE_DESTINATION)){return _areaList[i] as BaseDestination;}
+			if(EntityClassifier.IsOfClass(_areaList[i].GetClass(), StaticObjectData.STATIC_OBJECT_TYPE_DESTINATION)){return _areaList[i] as BaseDestination;}
 		}
 		return null;
 	}

@@ -40,6 +40,26 @@ public class StoreItemFrame : SimpleRectButtonBase, Combat.IPlayerRef
 	private bool SHOW_PRICE = true;
 
 	/// <summary>
+	/// For frames that build their own view and buy button.
+	/// </summary>
+	protected StoreItemFrame() : base(null, null, PanelWidth, PanelHeight)
+	{
+		_storeItem = null;
+	}
+
+	/// <summary>
+	/// Builds the frame of one store product, with the button that buys it.
+	/// </summary>
+	public StoreItemFrame(StoreItem storeItem) : base(null, null, PanelWidth, PanelHeight)
+	{
+		_frameView = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/StoreItemFrameButton")) as GameObject;
+		_buyButton = new GeneralShortFunctionButton(_frameView.transform.Find("BuyButton"), new CompilerGenerated.ButtonCallback(OnBuyClicked));
+		CommonMenuUIData.SetTextById(_frameView.transform.Find("BuyButton/ButtonText"), TitleTextId, CommonMenuUIData.ColorWhite, true);
+		SetStoreItem(storeItem);
+		_frameView.name = GetName();
+	}
+
+	/// <summary>
 	/// Icon assets are named "StoreICon" plus an index padded to two digits, so index 5 loads
 	/// "StoreICon05"; indexes of 100 or more are not padded.
 	/// </summary>

@@ -37,13 +37,13 @@ public class StoryGeneralLogic
 		{
 			if (num < savedKeys.Length)
 			{
-				GameDataStore.luc().__ndbc1b4c900ffe48d575b5da5(savedKeys[num]);
+				GameDataStore.GetInstance().DeleteKey(savedKeys[num]);
 				num++;
 				continue;
 			}
 			break;
 		}
-		GameDataStore.luc().__n2b4c342f5433ebe591a1da77();
+		GameDataStore.GetInstance().Save();
 	}
 
 	public static int GetStoryProgress()
@@ -100,7 +100,7 @@ public class StoryGeneralLogic
 	public static bool HasSeenStory(int storyIndex)
 	{
 		bool result = false;
-		if (GameDataStore.luc().__n8f11b05da785e43e713d0377("SeenStoryExtIds"))
+		if (GameDataStore.GetInstance().HasKey("SeenStoryExtIds"))
 		{
 			int[] intArray = PlayerPrefsX.GetIntArray("SeenStoryExtIds");
 			int num = 0;
@@ -134,7 +134,7 @@ public class StoryGeneralLogic
 		if (!HasSeenStory(storyIndex))
 		{
 			List<int> list = null;
-			if (GameDataStore.luc().__n8f11b05da785e43e713d0377("SeenStoryExtIds"))
+			if (GameDataStore.GetInstance().HasKey("SeenStoryExtIds"))
 			{
 				int[] intArray = PlayerPrefsX.GetIntArray("SeenStoryExtIds");
 				list = new List<int>(intArray);
@@ -147,7 +147,7 @@ public class StoryGeneralLogic
 				list.Add(storyIndex);
 				PlayerPrefsX.SetIntArray("SeenStoryExtIds", list.ToArray());
 			}
-			GameDataStore.luc().__n2b4c342f5433ebe591a1da77();
+			GameDataStore.GetInstance().Save();
 		}
 	}
 

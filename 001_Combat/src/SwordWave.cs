@@ -232,7 +232,7 @@ public class SwordWave : BaseDynamicObject, IAttackInfo {
 			// Hit checks are throttled to once per AttackInterval instead of every frame.
 			_attackCD = AttackInterval;
 			
-			List<IAttackerUnit> hitEntity = CollisionManager.GetBlockersAlong (this, EntityData.OppositeTeam(_playerOwner.IsSpecialType ()), CollisionManager.ReachCheck);
+			List<IAttackerUnit> hitEntity = CollisionManager.GetBlockersAlong (this, EntityData.GetTargetTypes(_playerOwner.IsSpecialType ()), CollisionManager.ReachCheck);
 			
 			bool attackNPC = false;
 			

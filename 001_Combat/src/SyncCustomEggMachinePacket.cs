@@ -10,11 +10,6 @@ public class SyncCustomEggMachinePacket : BaseNormalPacket
 	{
 	}
 
-	public override void Serialize(WriteStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-	}
-
 	public override void Deserialize(ReadStream stream)
 	{
 		_machineId = stream.Read(_machineId);

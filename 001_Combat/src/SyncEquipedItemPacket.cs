@@ -36,9 +36,4 @@ public class SyncEquipedItemPacket : BaseNormalPacket
 			stream.Write(_levels[i]);
 		}
 	}
-
-	public override void Deserialize(ReadStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-	}
 }

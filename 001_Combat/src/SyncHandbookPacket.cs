@@ -13,11 +13,6 @@ public class SyncHandbookPacket : BaseNormalPacket
 	{
 	}
 
-	public override void Serialize(WriteStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-	}
-
 	public override void Deserialize(ReadStream stream)
 	{
 		short acquiredIdsCount = stream.Read((short)0);

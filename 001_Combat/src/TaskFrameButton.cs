@@ -45,6 +45,29 @@ public class TaskFrameButton : SimpleRectButtonBase, Combat.IPlayerRef
     private static int REWARDED_TEXT_ID = 22505;
 
     /// <summary>
+    /// Builds the row of one task: its icon, name and description, its rewards with the equipment
+    /// reward as an icon button, and the parts that follow its status.
+    /// </summary>
+    public TaskFrameButton(TaskItem taskItem) : base(null, null, FRAME_WIDTH, FRAME_HEIGHT)
+    {
+        _taskItem = taskItem;
+        _taskID = taskItem.GetId();
+        _frameView = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Task/TaskFrame")) as GameObject;
+        _frameView.name = GetName();
+        // The prefab holds the bar full: its middle at full scale and its right cap at the far end.
+        _expBarFullScale = _frameView.transform.Find("ProgressBar/InnerMiddle").localScale.x;
+        _expBarRightPositionMax = _frameView.transform.Find("ProgressBar/InnerRight").localPosition.x;
+        _expBarRightPositionMin = _frameView.transform.Find("ProgressBar/InnerMiddle").localPosition.x;
+        CommonMenuUIData.SetTextById(_frameView.transform.Find("TitleText"), taskItem.GetNameTextId(), CommonMenuUIData.ColorOrange, true);
+        CommonMenuUIData.SetTextById(_frameView.transform.Find("DespText"), taskItem.GetDespTextId(), CommonMenuUIData.ColorGrayMedium, true);
+        SetIconTexture(taskItem.GetIconId());
+        if (taskItem.GetEquipId() != 0)
+            _equipIconBtn = new EquipmentOnlyIconFrame(null, taskItem.GetEquipId(), taskItem.GetEquipStar(), taskItem.GetEquipLevel());
+        RefreshFrame();
+        SetButtons(_frameView.transform, _frameView.transform);
+    }
+
+    /// <summary>
     /// Every reward icon and award text is hidden first, then only the ones that apply are shown
     /// again, so a refresh after a status change leaves nothing stale behind.
     /// </summary>
@@ -185,7 +208,7 @@ public class TaskFrameButton : SimpleRectButtonBase, Combat.IPlayerRef
             _frameView.transform.Find("ProgressBar/InnerMiddle").localScale = innerMiddleScale;
             _frameView.transform.Find("FinishedText").localScale = Vector3.zero;
 
-            string timeString = _taskItem.GetTillTimeRefreshString();
+            string timeString = _taskItem.GetLeftTimeText();
 
             if (!string.IsNullOrEmpty(timeString))
             {

@@ -23,6 +23,7 @@ public class TaskGeneralLogicData {
 	static public SafeList<int> TaskExtraCounts;
 	static public SafeList<string> TaskDescriptions;
 	
+	static public int TaskStatusNew;
 	static public int TaskKindOne = 1;
 	static public int TaskKindTwo = 2;
 	static public int TaskKindThree = 3;

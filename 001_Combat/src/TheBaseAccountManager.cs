@@ -369,6 +369,46 @@ public class TheBaseAccountManager
     }
 
     /// <summary>
+    /// The SDK's pay answer, as the callback handler passes it on; channels that answer through
+    /// PayFinishedCallBack get it there.
+    /// </summary>
+    public virtual void IAPFinishedCallBack(string param)
+    {
+        PayFinishedCallBack(param);
+    }
+
+    /// <summary>
+    /// Whatever the answer, the purchase is no longer pending, so the store takes clicks again.
+    /// </summary>
+    public virtual void PayFinishedCallBack(string param)
+    {
+        StoreItemFrame.ClearPurchasePending();
+    }
+
+    public virtual void showPausePage()
+    {
+        if (_accountDelegate != null) _accountDelegate.showPausePage();
+    }
+
+    /// <summary>
+    /// Called when the game comes back from a short pause: the channel's pause page is shown.
+    /// </summary>
+    public virtual void userBrand()
+    {
+        showPausePage();
+    }
+
+    public virtual bool IsShowingLoginButton()
+    {
+        return IsOriginalLoginAllowed();
+    }
+
+    public virtual void InviteFacebookFriends()
+    {
+        ShowInviteView();
+    }
+
+    /// <summary>
     /// Only acts for the Ourpalm delegate; SetGameInfoOne and SetGameInfoTwo differ only in the
     /// first argument, 1 or 2.
     /// </summary>

@@ -178,7 +178,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
     public virtual void FindTarget()
     {
         IAttackerUnit nearest = null;
-        var enemyListByType = CollisionManager.GetNearbyEntities(EntityData.hgd(_playerOwner.__n317d6174138939d58d64b45e()));
+        var enemyListByType = CollisionManager.GetNearbyEntities(EntityData.GetTargetTypes(_playerOwner.__n317d6174138939d58d64b45e()));
 
         foreach (IAttackerUnit item in enemyListByType)
         {

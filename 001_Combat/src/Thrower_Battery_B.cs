@@ -182,7 +182,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		Combat.IAttackerUnit nearestTarget = null;
 		// Candidates come from the owner's side data through EntityData.hgd, while Shoot and
 		// ShootAll use hgc.
-		List<Combat.IAttackerUnit> candidates = CollisionManager.GetNearbyEntities(EntityData.hgd(this._playerOwner.__n317d6174138939d58d64b45e()));
+		List<Combat.IAttackerUnit> candidates = CollisionManager.GetNearbyEntities(EntityData.GetTargetTypes(this._playerOwner.__n317d6174138939d58d64b45e()));
 		foreach (Combat.IAttackerUnit candidate in candidates)
 		{
 			if (!candidate.IsDead()
@@ -229,7 +229,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 				angle = -3.14159274f - angle;
 				projectedAngle = -3.14159274f - projectedAngle;
 			}
-		Combat.IAttackerUnit target = CollisionManager.FindNearestAhead((Combat.IAttackerUnit)this, angle, EntityData.hgc(this._playerOwner.__n317d6174138939d58d64b45e()));
+		Combat.IAttackerUnit target = CollisionManager.FindNearestAhead((Combat.IAttackerUnit)this, angle, EntityData.GetTargetTypes(this._playerOwner.__n317d6174138939d58d64b45e()));
 		// The miss distance is twice the screen width. It is negated for the player side and Abs()
 		// is used below, so the sign only reaches FireBullet.
 		float distance = GlobalVars.GetScreenWidthForAspect() * 2;
@@ -341,7 +341,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 			}
 			range = -MaxShootDistance;
 		}
-		List<Combat.IAttackerUnit> targets = CollisionManager.GetEntitiesInConeSorted((Combat.IAttackerUnit)this, angle, range, EntityData.hgc(this._playerOwner.__n317d6174138939d58d64b45e()));
+		List<Combat.IAttackerUnit> targets = CollisionManager.GetEntitiesInConeSorted((Combat.IAttackerUnit)this, angle, range, EntityData.GetTargetTypes(this._playerOwner.__n317d6174138939d58d64b45e()));
 		bool hitOwnerTarget = false;
 		bool hitNpc = false;
 		foreach (Combat.IAttackerUnit target in targets)

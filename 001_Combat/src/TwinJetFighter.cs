@@ -248,7 +248,7 @@ public class TwinJetFighter : BaseFlyNPC
 		}
 	}
 
-	protected override void __n1e1c23afd51f18678fc3ecfe()
+	protected virtual void __n1e1c23afd51f18678fc3ecfe()
 	{
 		float a;
 		a = (float)(0);
@@ -313,7 +313,7 @@ public class TwinJetFighter : BaseFlyNPC
 		if (!_soundList[fireSoundIndex].isPlaying) __n39cc92c170c478c2de707cba(fireSoundIndex);
 	}
 
-	protected override bool CanStartAttack()
+	public override bool CanStartAttack()
 	{
 		var b = __n38b8bc5c86db41a80615b2f4() && !IsOutOfBounds();
 		if (!b)

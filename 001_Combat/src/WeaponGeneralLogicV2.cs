@@ -294,7 +294,7 @@ public class WeaponGeneralLogicV2
 
 	private static int Column(string name)
 	{
-		int c = Array.IndexOf(_header, name);
+		int c = System.Array.IndexOf(_header, name);
 		if (c < 0) throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 		return c;
 	}

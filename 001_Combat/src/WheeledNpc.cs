@@ -43,7 +43,7 @@ public class WheeledNpc : BaseNPCG
     /// 获取移动速度
     /// </summary>
     /// <returns></returns>
-    public override float GetCurrentSpeed()
+    public virtual float GetCurrentSpeed()
     {
         // Warm-up and run share the same speed, and dash is five times the base. With a base of 10
         // and a ratio of 1, that gives 11 and 50. Idle, die and any other state return 0, which
@@ -127,7 +127,7 @@ public class WheeledNpc : BaseNPCG
         {
             if (!IsFaceLocked())
             {
-                _faceMgr.SetDefaultFaceTexture(CharacterFaceData.FaceOptionA4);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
             _npcAnimator.SetInteger("State", -1);
         }
@@ -146,7 +146,7 @@ public class WheeledNpc : BaseNPCG
                     _npcAnimator.SetBool("OnHitRetreat", true);
                 else
                     _npcAnimator.SetBool("OnHit", true);
-                _faceMgr.SetDefaultFaceTexture(CharacterFaceData.FaceOptionA3);
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }
             else
             {
@@ -164,7 +164,7 @@ public class WheeledNpc : BaseNPCG
                 // The blink timer restarts at a random point in 0 to 5 s each time the face
                 // texture is swapped.
                 _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
-                _faceMgr.SetDefaultFaceTexture(CharacterFaceData.FaceOptionA2);//替换贴图
+                _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);//替换贴图
             }
         }
 
@@ -365,7 +365,7 @@ public class WheeledNpc : BaseNPCG
             if (!(this.IsFaceLocked()))
             {
                 this._npcAnimator.SetInteger("State", NORMAL_1_DIE_STATE);
-                this._faceMgr.SetDefaultFaceTexture(CharacterFaceData.FaceOptionA4);
+                this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
             // The render queue is switched to the fade type every frame of dying so the fade can
             // draw.
@@ -380,7 +380,7 @@ public class WheeledNpc : BaseNPCG
     /// <summary>
     /// 攻击
     /// </summary>
-    protected override void Monster_AttackFunc()
+    protected virtual void Monster_AttackFunc()
     {
         var interactiveConfigs = !IsBoss() ? EntityData.NORMAL_1_CAN_INTERACT_ITEM_TYPE_DEFAULT : EntityData.NORMAL_1_CAN_INTERACT_ITEM_TYPE_BOSS;
 
@@ -416,7 +416,7 @@ public class WheeledNpc : BaseNPCG
         base.OnInitObjectProperty();
         // The hero becomes the default target only when the base class has left it unset.
         if (this._attackTarget == null)
-            this._attackTarget = MonoBasicLevel.levelManager.GetNpcManager();
+            this._attackTarget = (Combat.IHitInfoProvider)MonoBasicLevel.levelManager.GetModel();
     }
 
 
@@ -468,7 +468,7 @@ public class WheeledNpc : BaseNPCG
 
     public override void TakeDamage(int attackValue, float hurtAngle)
     {
-        if (this._HP.IsDead())
+        if (this._HP.IsEmpty())
             return;
 
         // Damage is scaled by several resistance factors and then truncated to an int. A product
@@ -492,7 +492,7 @@ public class WheeledNpc : BaseNPCG
         }
     }
 
-    public override bool CanBeFrozen()
+    public virtual bool CanBeFrozen()
     {
         return false;
     }

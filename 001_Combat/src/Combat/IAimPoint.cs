@@ -4,7 +4,7 @@ namespace Combat
 {
 	public interface IAimPoint
 	{
-		float GetAimRadius();
+		float GetThunderResistance();
 		/// <summary>
 		/// Radius is read alongside the position from the same object.
 		/// </summary>

@@ -8,6 +8,6 @@ namespace Combat
 		/// Adding takes an amount only; the bonus flag applies just when reading.
 		/// </summary>
 		void AddBuff(float amount);
-		float GetBuffValue(bool includeBonus);
+		float GetBuffResistance(bool includeBonus);
 	}
 }

@@ -7,7 +7,7 @@ namespace Combat
 		/// <summary>
 		/// CanGuard depends on the attacker; Guard itself takes no arguments.
 		/// </summary>
-		bool CanGuard(IAttackerUnit attacker);
+		bool CanGuardAgainst(IAttackerUnit attacker);
 		void Guard();
 	}
 }

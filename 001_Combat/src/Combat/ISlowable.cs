@@ -7,7 +7,7 @@ namespace Combat
 		/// <summary>
 		/// Same shape as IDefenseModifier: amount, duration and an int source.
 		/// </summary>
-		void ApplySlow(float amount, float duration, int source);
-		float GetSlowValue(bool includeBonus);
+		void Slow(float amount, float duration, int source);
+		float GetSlowResistance(bool includeBonus);
 	}
 }

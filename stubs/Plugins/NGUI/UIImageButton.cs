@@ -1,25 +1,24 @@
-// Stand-in for NGUI's UIImageButton: a button that swaps sprite names by state. Disabled, it
-// takes no clicks (NGUI turns its collider off).
+// Stand-in for NGUI's UIImageButton: a button that shows a sprite per state. As in NGUI, being
+// enabled is its collider being on, so a disabled button takes no clicks.
 using UnityEngine;
 
 public class UIImageButton : MonoBehaviour
 {
-    public string normalSprite;
-    public string hoverSprite;
-    public string pressedSprite;
-    public string disabledSprite;
-
     private bool mEnabled = true;
 
     public bool isEnabled
     {
-        get { return mEnabled; }
-        set { mEnabled = value; }
-    }
-
-    // The sprite the button shows in its present state.
-    public string currentSprite
-    {
-        get { return mEnabled ? normalSprite : disabledSprite; }
+        get
+        {
+            Collider col = collider;
+            return col != null ? col.enabled : mEnabled;
+        }
+        set
+        {
+            mEnabled = value;
+            Collider col = collider;
+            if (col != null)
+                col.enabled = value;
+        }
     }
 }

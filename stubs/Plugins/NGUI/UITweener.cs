@@ -14,7 +14,7 @@ public abstract class UITweener : MonoBehaviour
     private float mAmountPerDelta = 1000f;
     private float mFactor;
 
-    public float amountPerDelta
+    private float amountPerDelta
     {
         get
         {
@@ -25,12 +25,6 @@ public abstract class UITweener : MonoBehaviour
             }
             return mAmountPerDelta;
         }
-    }
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
     }
 
     private void Update()

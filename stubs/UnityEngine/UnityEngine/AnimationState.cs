@@ -48,6 +48,9 @@ namespace UnityEngine
             set => speed = value * length;
         }
 
+        // As Unity's tracked references: true while the state exists.
+        public static implicit operator bool(AnimationState exists) => !ReferenceEquals(exists, null);
+
         public void AddMixingTransform(Transform mix) { }
         public void AddMixingTransform(Transform mix, bool recursive) { }
         public void RemoveMixingTransform(Transform mix) { }

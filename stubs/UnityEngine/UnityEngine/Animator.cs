@@ -12,8 +12,53 @@ namespace UnityEngine
         [System.NonSerialized] readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
         [System.NonSerialized] readonly Dictionary<int, KeyValuePair<int, float>> m_layers = new Dictionary<int, KeyValuePair<int, float>>();
 
+        [System.NonSerialized] readonly Dictionary<int, float> m_layerWeights = new Dictionary<int, float>();
+        [System.NonSerialized] bool m_recording;
+        [System.NonSerialized] bool m_playback;
+        [System.NonSerialized] float m_recordTime;
+        [System.NonSerialized] float m_playbackTime;
+
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
+
+        // No controller is loaded: one base layer.
+        public int layerCount => 1;
+        public float GetLayerWeight(int layerIndex) => layerIndex == 0 ? 1f : (m_layerWeights.TryGetValue(layerIndex, out float w) ? w : 0f);
+        public void SetLayerWeight(int layerIndex, float weight) => m_layerWeights[layerIndex] = weight;
+
+        // The recorder: times are seconds since StartRecording; -1 while nothing was recorded.
+        public float recorderStartTime { get; set; } = -1f;
+        public float recorderStopTime { get; set; } = -1f;
+
+        public void StartRecording(int frameCount)
+        {
+            m_recording = true;
+            m_recordTime = 0f;
+            recorderStartTime = 0f;
+            MarkActive();
+            recorderStopTime = -1f;
+        }
+
+        public void StopRecording()
+        {
+            if (!m_recording) return;
+            m_recording = false;
+            recorderStopTime = m_recordTime;
+        }
+
+        public void StartPlayback()
+        {
+            m_playback = true;
+            m_playbackTime = System.Math.Max(0f, recorderStartTime);
+        }
+
+        public void StopPlayback() => m_playback = false;
+
+        public float playbackTime
+        {
+            get => m_playback ? m_playbackTime : -1f;
+            set => m_playbackTime = recorderStopTime < 0f ? value : Mathf.Clamp(value, System.Math.Max(0f, recorderStartTime), recorderStopTime);
+        }
 
         public static int StringToHash(string name)
         {
@@ -52,6 +97,11 @@ namespace UnityEngine
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             m_layers[layer < 0 ? 0 : layer] = new KeyValuePair<int, float>(stateNameHash, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
+            MarkActive();
+        }
+
+        void MarkActive()
+        {
             if (!s_active.Contains(this)) s_active.Add(this);
         }
 
@@ -71,7 +121,8 @@ namespace UnityEngine
             foreach (Animator a in s_active.ToArray())
             {
                 if (a.m_destroyed) { s_active.Remove(a); continue; }
-                if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
+                if (!a.enabled || !a.gameObject.activeInHierarchy || a.m_playback) continue;
+                if (a.m_recording) a.m_recordTime += dt * a.speed;
                 foreach (int layer in new List<int>(a.m_layers.Keys))
                 {
                     KeyValuePair<int, float> s = a.m_layers[layer];

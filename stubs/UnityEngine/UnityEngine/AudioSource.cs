@@ -4,10 +4,10 @@ namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
     {
-        bool m_playing;
-        bool m_paused;
-        float m_startTime;
-        float m_pausedAt;
+        [System.NonSerialized] bool m_playing;
+        [System.NonSerialized] bool m_paused;
+        [System.NonSerialized] float m_startTime;
+        [System.NonSerialized] float m_pausedAt;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;

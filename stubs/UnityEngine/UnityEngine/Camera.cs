@@ -61,6 +61,28 @@ namespace UnityEngine
 
         public void ResetAspect() => m_aspect = -1f;
 
+        bool m_customProjection;
+        Matrix4x4 m_projection;
+
+        // Built from the camera's settings until one is set (kept as set; the stand-in's own
+        // projections use the settings).
+        public Matrix4x4 projectionMatrix
+        {
+            get
+            {
+                if (m_customProjection) return m_projection;
+                if (orthographic) return Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane);
+                return Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
+            }
+            set
+            {
+                m_projection = value;
+                m_customProjection = true;
+            }
+        }
+
+        public void ResetProjectionMatrix() => m_customProjection = false;
+
         // Half-size of the view at a distance along the view direction.
         Vector2 HalfExtents(float distance)
         {

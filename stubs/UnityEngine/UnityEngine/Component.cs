@@ -29,6 +29,7 @@ namespace UnityEngine
         public AudioSource audio => m_gameObject.audio;
         public Collider collider => m_gameObject.collider;
         public Collider2D collider2D => m_gameObject.collider2D;
+        public GUIText guiText => m_gameObject.guiText;
         public Camera camera => m_gameObject.camera;
         public ParticleSystem particleSystem => m_gameObject.particleSystem;
         public ParticleEmitter particleEmitter => m_gameObject.particleEmitter;

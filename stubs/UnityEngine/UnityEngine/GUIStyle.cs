@@ -26,5 +26,12 @@ namespace UnityEngine
         public bool wordWrap { get; set; }
         public bool richText { get; set; } = true;
         public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState hover { get; set; } = new GUIStyleState();
+        public GUIStyleState active { get; set; } = new GUIStyleState();
+        public GUIStyleState focused { get; set; } = new GUIStyleState();
+        public GUIStyleState onNormal { get; set; } = new GUIStyleState();
+        public GUIStyleState onHover { get; set; } = new GUIStyleState();
+        public GUIStyleState onActive { get; set; } = new GUIStyleState();
+        public GUIStyleState onFocused { get; set; } = new GUIStyleState();
     }
 }

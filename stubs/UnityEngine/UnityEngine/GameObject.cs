@@ -214,6 +214,7 @@ namespace UnityEngine
         public AudioSource audio => GetComponent<AudioSource>();
         public Collider collider => GetComponent<Collider>();
         public Collider2D collider2D => GetComponent<Collider2D>();
+        public GUIText guiText => GetComponent<GUIText>();
         public Camera camera => GetComponent<Camera>();
         public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
         public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();

@@ -1,6 +1,7 @@
 // Stand-in for Unity's player: UnityEngine.Input. There is no device: the host sets the
 // touches, keys, mouse and accelerometer (the public setters and Set* methods belong to the
-// stand-in only). Key "down"/"up" flags hold until the host clears them with SetKeys or EndFrame.
+// stand-in only). Key and button "down"/"up" edges last until the end of the frame
+// (PlayerLoop.RunFrame calls EndFrame); touches stay as set until the host sets others.
 using System;
 using System.Collections.Generic;
 

@@ -4,7 +4,7 @@ namespace UnityEngine
     public sealed class MeshFilter : Component
     {
         Mesh m_mesh;
-        bool m_ownsMesh;
+        [System.NonSerialized] bool m_ownsMesh;
 
         public Mesh sharedMesh
         {

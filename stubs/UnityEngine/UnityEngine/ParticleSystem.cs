@@ -4,9 +4,9 @@ namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
     {
-        bool m_playing;
-        bool m_paused;
-        float m_startTime;
+        [System.NonSerialized] bool m_playing;
+        [System.NonSerialized] bool m_paused;
+        [System.NonSerialized] float m_startTime;
 
         public float duration { get; set; } = 5f;
         public bool loop { get; set; } = true;

@@ -6,7 +6,8 @@
 //
 // A frame: advance Time; FixedUpdate for each fixed step that fits; Start for behaviours that
 // have not started; Update; due Invokes; coroutines; animations advance; LateUpdate; OnGUI; end-of-frame coroutines;
-// the destroys that are due; then a level load that Application.LoadLevel asked for.
+// the destroys that are due; a level load that Application.LoadLevel asked for; then the
+// key and button edges of Input (down/up) end with the frame.
 using System;
 using System.Collections.Generic;
 
@@ -63,6 +64,7 @@ namespace UnityEngine
             Scheduler.RunCoroutines(true);
             Registry.ProcessDestroys();
             LoadPendingLevel();
+            Input.EndFrame();
         }
 
         static void CallAll(string message)

@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] m_sharedMaterials = new Material[0];
-        bool m_ownsMaterial;
+        [NonSerialized] bool m_ownsMaterial;
 
         public bool enabled { get; set; } = true;
         public bool castShadows { get; set; } = true;

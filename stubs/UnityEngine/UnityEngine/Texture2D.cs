@@ -36,10 +36,34 @@ namespace UnityEngine
             m_pixels[y * m_width + x] = color;
         }
 
-        public Color GetPixelBilinear(float u, float v) =>
-            GetPixel((int)(Mathf.Repeat(u, 1f) * m_width), (int)(Mathf.Repeat(v, 1f) * m_height));
+        // Filtered read at 0..1 coordinates (texel centres at half steps), wrapping or clamping
+        // by wrapMode.
+        public Color GetPixelBilinear(float u, float v)
+        {
+            if (m_width == 0 || m_height == 0) return Color.clear;
+            float x = u * m_width - 0.5f, y = v * m_height - 0.5f;
+            int x0 = (int)Math.Floor(x), y0 = (int)Math.Floor(y);
+            float fx = x - x0, fy = y - y0;
+            Color c00 = Texel(x0, y0), c10 = Texel(x0 + 1, y0), c01 = Texel(x0, y0 + 1), c11 = Texel(x0 + 1, y0 + 1);
+            return Color.Lerp(Color.Lerp(c00, c10, fx), Color.Lerp(c01, c11, fx), fy);
+        }
+
+        Color Texel(int x, int y)
+        {
+            if (wrapMode == TextureWrapMode.Repeat)
+            {
+                x = ((x % m_width) + m_width) % m_width;
+                y = ((y % m_height) + m_height) % m_height;
+            }
+            return GetPixel(x, y);
+        }
 
         public Color[] GetPixels() => (Color[])m_pixels.Clone();
+
+        // One mip level is kept: level 0.
+        public Color[] GetPixels(int miplevel) => GetPixels();
+
+        public void SetPixels(Color[] colors, int miplevel) => SetPixels(colors);
 
         public void SetPixels(Color[] colors)
         {
@@ -63,6 +87,41 @@ namespace UnityEngine
         {
             this.format = format;
             return Resize(width, height);
+        }
+
+        // Compression changes the format only; the pixels stay as they are here.
+        public void Compress(bool highQuality) => format = format == TextureFormat.RGB24 || format == TextureFormat.RGB565 ? TextureFormat.DXT1 : TextureFormat.DXT5;
+
+        // Packs the textures into this one in rows (shelf packing) and returns their rects in
+        // 0..1 atlas coordinates.
+        public Rect[] PackTextures(Texture2D[] textures, int padding, int maximumAtlasSize, bool makeNoLongerReadable)
+        {
+            int width = 1;
+            foreach (Texture2D t in textures) width = Math.Max(width, t.width + padding);
+            width = Math.Min(Mathf.NextPowerOfTwo(width), maximumAtlasSize);
+            int[] xs = new int[textures.Length], ys = new int[textures.Length];
+            int x = 0, y = 0, rowHeight = 0;
+            for (int i = 0; i < textures.Length; i++)
+            {
+                Texture2D t = textures[i];
+                if (x > 0 && x + t.width > width) { x = 0; y += rowHeight + padding; rowHeight = 0; }
+                xs[i] = x;
+                ys[i] = y;
+                x += t.width + padding;
+                rowHeight = Math.Max(rowHeight, t.height);
+            }
+            int height = Math.Min(Mathf.NextPowerOfTwo(Math.Max(1, y + rowHeight)), maximumAtlasSize);
+            Resize(width, height);
+            Rect[] rects = new Rect[textures.Length];
+            for (int i = 0; i < textures.Length; i++)
+            {
+                Texture2D t = textures[i];
+                for (int py = 0; py < t.height; py++)
+                    for (int px = 0; px < t.width; px++)
+                        SetPixel(xs[i] + px, ys[i] + py, t.GetPixel(px, py));
+                rects[i] = new Rect((float)xs[i] / width, (float)ys[i] / height, (float)t.width / width, (float)t.height / height);
+            }
+            return rects;
         }
 
         public void ReadPixels(Rect source, int destX, int destY) { }

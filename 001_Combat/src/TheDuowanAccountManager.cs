@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class TheDuowanAccountManager : TheChannelAccountManager
+{
+    public TheDuowanAccountManager()
+        : base(new TheDuoWanAccountDelegate(), "/duowan")
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ThePPSAccountDelegate : TheBaseAccountDelegate
+{
+	public ThePPSAccountDelegate()
+	{
+		CreateDelegate("com.lorronix.channelsdk.PPSSDK");
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TheQihooAccountDelegate : TheBaseAccountDelegate
+{
+	public TheQihooAccountDelegate()
+	{
+		CreateDelegate("com.lorronix.channelsdk.QihooSDK");
+	}
+}

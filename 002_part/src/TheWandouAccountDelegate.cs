@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TheWandouAccountDelegate : TheBaseAccountDelegate
+{
+	public TheWandouAccountDelegate()
+	{
+		CreateDelegate("com.lorronix.channelsdk.WandouSDK");
+	}
+}
