@@ -184,7 +184,7 @@ public class AchievementGeneralLogicData
 		int num = 0;
 		// Counts lines up to the first empty one; anything after a blank line is ignored, even if
 		// more rows follow.
-		while (num < ((Array)strings).Length)
+		while (num < ((System.Array) strings).Length)
 		{
 			if (strings[num].Length >= 1)
 			{

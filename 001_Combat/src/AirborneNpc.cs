@@ -194,9 +194,9 @@ public class AirborneNpc : BaseNPC
 					{
 					}
 					else
-						if (!this._dieFlasher.__nef6cbd2161eaea7943ce8693())
+						if (!this._dieFlasher.IsFlashing())
 					{
-						this._dieFlasher.__n8f11b05da785e43e713d0377(NPCData.ShadowSampleCount);
+						this._dieFlasher.Start(NPCData.ShadowSampleCount);
 					}
 				}
 				else

@@ -280,9 +280,9 @@ public class ArcherNpc : BaseNPC
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur)
             {
-                if (!_dieFlasher.flashing())
+                if (!_dieFlasher.IsFlashing())
                 {
-                    _dieFlasher.ChangeAlphaTo(NPCData.ShadowSampleCount);
+                    _dieFlasher.Start(NPCData.ShadowSampleCount);
                 }
             }
         }
@@ -553,9 +553,9 @@ public class ArcherNpc : BaseNPC
     public override AttackData BuildAttackData(Combat.IAttackerUnit attackTarget)
     {
         Vector3 targetPosition = attackTarget.GetPosition();
-        return DataLogicV2.ApplyAttackModifiers(new AttackData(GetAttackPlayerType(),
+        return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(),
                                                                     SHORT_RANGE_ATTACK_VALUE,
-                                                                    IsResistMagic(),
+                                                                    IsPlayer(),
                                                                     true,
                                                                     RETREAT_DISTANCE,
                                                                     Mathf.Atan2(targetPosition.z - _npcTransform.position.z, targetPosition.x - _npcTransform.position.x),

@@ -212,7 +212,7 @@ public class ArcherNpc2 : BaseNPC
             {
                 if (_soundList[RushSoundIndex].isPlaying == false)
                 {
-                    if (_isSheepAndStopped() == false)
+                    if (HasSheepBuff() == false)
                     {
                         if (IsBusy() == false && HasSheepBuff() == false)
                         {
@@ -227,7 +227,7 @@ public class ArcherNpc2 : BaseNPC
             {
                 if (_soundList[ShortRangeSoundIndex].isPlaying == false)
                 {
-                    if (_isSheepAndStopped() == false)
+                    if (HasSheepBuff() == false)
                     {
                         if (IsBusy() == false && HasSheepBuff() == false)
                         {
@@ -325,15 +325,15 @@ public class ArcherNpc2 : BaseNPC
         //DIE
         else if (state == DIE)
         {
-            _adjustRotationWhenDie();
+            UpdateDie();
 
             //shrink
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur)
             {
-                if (_dieFlasher.ReadyToCalm() == false)
+                if (_dieFlasher.IsFlashing() == false)
                 {
-                    _dieFlasher.ChangeFace(NPCData.ShadowSampleCount);
+                    _dieFlasher.Start(NPCData.ShadowSampleCount);
                 }
             }
         }
@@ -347,7 +347,7 @@ public class ArcherNpc2 : BaseNPC
     //attack sheep according to AI conditions with psrt 1 out.
     virtual protected bool IsNearEnoughForRush()
     {
-        if (_alived() == false) return false;
+        if (!IsDead() == false) return false;
         Vector3 playerPos = this._attackTarget.GetPosition();
         float distX = playerPos.x - _npcTransform.position.x;
         float distZ = (playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO;
@@ -366,7 +366,7 @@ public class ArcherNpc2 : BaseNPC
     virtual protected void ShortRangeAttackUpdate() //attack sheep
 	{
         
-        if (_alived() == false) return;
+        if (!IsDead() == false) return;
 
         Vector3 playerPos = this._attackTarget.GetPosition();
 		if(_isShortRangeAttacking == true)
@@ -393,7 +393,7 @@ public class ArcherNpc2 : BaseNPC
 				// repeat.
 				_shortRangeAttackTimeLeft = SHORT_RANGE_ATTACK_FREEZING_TIME;
 				//for atack
-				_prepareAndAttackAllInViewPlayers();
+				OnAttack();
 				
 				//sound
 				if(_soundList[HIT].isPlaying == false)
@@ -403,7 +403,7 @@ public class ArcherNpc2 : BaseNPC
 			}	
 			
             //attacking stop
-            if (_alived() == false 
+            if (!IsDead() == false 
                 || Vector2.Distance(new Vector2(0, 0),new Vector2(playerPos.x - _npcTransform.position.x,(playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) > FAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())
             {
                 _isShortRangeAttacking = false;
@@ -439,7 +439,7 @@ public class ArcherNpc2 : BaseNPC
                 this._isShortRangeAttacking = true;
                 _shortRangeAttackTimeLeft = SHORT_RANGE_ATTACK_FREEZING_TIME;
 
-                _allocateShortRangeAttackingSpecificPart();
+                BeginAttack();
 
             }
 
@@ -449,10 +449,10 @@ public class ArcherNpc2 : BaseNPC
     //don't want to be stuck.allways update the position.
     virtual protected void MoveTowardTarget()
     {
-        if (this._haltMove() == true) return;
+        if (this.IsDisabled() == true) return;
 
         Vector3 tmpPos = _npcTransform.position;
-        if (_alived() == true)
+        if (!IsDead() == true)
         {
             tmpPos = _attackTarget.GetPosition();
         }
@@ -503,7 +503,7 @@ public class ArcherNpc2 : BaseNPC
 		
 		// The knockback distance is cut by the skin ratios and by a resistance looked up per level
 		// file and NPC name, then truncated to an int.
-		retreatValue = (int)(retreatValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), getName())));
+		retreatValue = (int)(retreatValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
         if (_currentState != DIE)
         {
             _currentState = NORMAL;
@@ -532,7 +532,7 @@ public class ArcherNpc2 : BaseNPC
 
     virtual protected bool CanShootArrow()
     {
-        if (_alived() == false) return false;
+        if (!IsDead() == false) return false;
         Vector3 playerPos = this._attackTarget.GetPosition();
         float distX = playerPos.x - _npcTransform.position.x;
         float distZ = playerPos.z - _npcTransform.position.z;
@@ -557,7 +557,7 @@ public class ArcherNpc2 : BaseNPC
     
     virtual protected void LongRangeAttackUpdate() //attack sheep
     {
-        if (_alived() == false) return;
+        if (!IsDead() == false) return;
 
         Vector3 playerPos = this._attackTarget.GetPosition();
 
@@ -693,7 +693,7 @@ public class ArcherNpc2 : BaseNPC
     {
         // The owner id offset is added only while the target is alive, matching the distance
         // checks elsewhere.
-        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (_alived() == false ? 0 : _attackTarget.GetOwnerId()));
+        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (!IsDead() == false ? 0 : _attackTarget.GetOwnerId()));
 	}
 	
 	public override AttackData BuildAttackData(IAttackerUnit attackTarget)

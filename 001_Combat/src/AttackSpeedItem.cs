@@ -7,24 +7,24 @@ public class AttackSpeedItem : BaseItem {
     public static float BoostDuration = 15;
     [System.NonSerialized]
     public static float BoostSpeedFactor = 0.333f;
-    public AttackSpeedItem (Transform carrierTransform, int x, int y, int radius, bool needEffect):base(carrierTransform, StaticObjectData.ITEM_TYPE_SPEED_RUSH, x, y, radius, needEffect) {
+    public AttackSpeedItem (Transform carrierTransform, int x, int y, int radius, bool needEffect):base(carrierTransform, StaticObjectData.ITEM_TYPE_ATTACK_SPEED, x, y, radius, needEffect) {
         AnimationState blinkAni = _staticObjTransform.animation.PlayQueued("item_outline");
     }
-    public override string getItemMusicPath() {
+    public override string GetSoundPath() {
         return "Audio/Sound/Item/Dong";
     }
 
-    public override void ApplyAttackSpeedBoost(BasicPlayer play) {
-        // Only the first activation starts a routine, but onActivate runs on every call.
-        if (!activated()) {
+    public override void ApplyEffect(BasicPlayer play) {
+        // Only the first activation starts a routine, but RemoveItem runs on every call.
+        if (!IsAlreadyActive()) {
             Coroutine action = MonoBasicLevel.levelManager.basicLevel.StartCoroutine(BoostRoutine(play));
         }
-        onActivate();
+        RemoveItem();
     }
 
     public virtual IEnumerator BoostRoutine(BasicPlayer play) {
-        initEffect();
-        yield return MonoBasicLevel.levelManager.basicLevel.StartCoroutine(playSoundOneTime("StaticObject/TextHun"));
+        BeginEffect();
+        yield return MonoBasicLevel.levelManager.basicLevel.StartCoroutine(ShowTextEffect("StaticObject/TextHun"));
 
         BasePlayerState[] playerStates = play.GetWeaponStates();
         BasePlayerState extraState = play.GetFistState();
@@ -42,13 +42,13 @@ public class AttackSpeedItem : BaseItem {
         play.ActivateBlessedEffect(3);
         // Speeds stay changed for BoostDuration. The restore below uses the saved values, not a
         // division, so rounding does not drift.
-        yield return MonoBasicLevel.levelManager.basicLevel.StartCoroutine(SleepOneActivatedItemLifeTime(AttackSpeedItem.BoostDuration));
+        yield return MonoBasicLevel.levelManager.basicLevel.StartCoroutine(WaitForDuration(AttackSpeedItem.BoostDuration));
 
         play.DeactivateBlessedEffect();
         for (index = 0; index < playerStates.Length; index++) {
             playerStates[index].setAnimationSpeed(savedSpeeds[index]);
         }
         extraState.setAnimationSpeed(savedSpeeds[index]);
-        onDeActivate();
+        EndEffect();
     }
 }

@@ -126,6 +126,8 @@ public class AudioData {
 
   public static string FullyChargedSound = "Audio/Sound/WeaponEffect/FullyCharged";
 
+  public static string WEAPON_THUNDER_EXPLOSION = "Audio/Sound/WeaponEffect/ThunderExplosion";
+
   public static string BlackHoleSound = "Audio/Sound/Player/Weapons/BlackHole";//player weapon
   public static string BlackHoleExplodeSound = "Audio/Sound/Player/Weapons/BlackHoleExplode";//player weapon
 

@@ -48,11 +48,11 @@ public class AudioGeneralLogicV2 {
 
         // A voice index at or above the current maximum for its type is reset to the default. This
         // also covers a stored index that has gone out of range.
-        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_1_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_1_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 1 ) )
+        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_1_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_1_UsedModelIndex ) >= MiscData.GetCVCountByRoleIID( 1 ) )
             GameDataStore.GetInstance ().SetInt ( Str_CV_1_UsedModelIndex, GetDefaultCVIndex ( 1 ) );
-        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_2_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_2_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 2 ) )
+        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_2_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_2_UsedModelIndex ) >= MiscData.GetCVCountByRoleIID( 2 ) )
             GameDataStore.GetInstance ().SetInt ( Str_CV_2_UsedModelIndex, GetDefaultCVIndex ( 2 ) );
-        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_3_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_3_UsedModelIndex ) >= MiscData.GetCVMaxIndex ( 3 ) )
+        if ( GameDataStore.GetInstance ().HasKey ( Str_CV_3_UsedModelIndex ) == false || GameDataStore.GetInstance ().GetInt ( Str_CV_3_UsedModelIndex ) >= MiscData.GetCVCountByRoleIID( 3 ) )
             GameDataStore.GetInstance ().SetInt ( Str_CV_3_UsedModelIndex, GetDefaultCVIndex ( 3 ) );
 
         SaveSettings ();

@@ -16,6 +16,11 @@ public class BackButton : SimpleRectButtonBase {
     
     private Transform _transform;
 
+    /// <summary>
+    /// Frames a page still lets pass before it hands input to the button; pages count it down.
+    /// </summary>
+    public int _bufferTime;
+
     public BackButton(Transform transform, ICallable callBack) : base(transform.Find("ButtonUp"), transform.Find("ButtonDown"), BACK_BUTTON_X_LENGTH, BACK_BUTTON_Y_LENGTH) {
         _transform = transform;
         _callBack = callBack;

@@ -35,6 +35,24 @@ public class BadgeFrame : SimpleRectButtonBase, IPlayerRef
   [NonSerialized]
   private static int BADGE_FRAME_BIG_PROMINENCE = 10024;
 
+  /// <summary>
+  /// Builds the grid entry of badge badgeItem of community; tapping it opens the badge detail
+  /// dialog as badgeDetailScanior, editing communityEdit.
+  /// </summary>
+  public BadgeFrame(BadgeItem badgeItem, CommunityItem community, CommunityEditItem communityEdit, int badgeDetailScanior) : base(null, null, BADGE_FRAME_SIZE_X, ALTERNATIVE_BADGE_FRAME_SIZE_X)
+  {
+    _community = community;
+    _communityEdit = communityEdit;
+    _badgeDetailScanior = badgeDetailScanior;
+    _frameView = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/BadgeFrame"));
+    SetBadgeItem(badgeItem);
+    _frameView.name = GetName();
+    _iconImageID = badgeItem.GetDisplayIcon();
+    ApplyBadgeIconUv(_iconImageID);
+    HideSelectedMark();
+    SetButtons(_frameView.transform, _frameView.transform);
+  }
+
   public override void OnClick()
 	{
 		// Only one detail dialog at a time: if it is already open, activation does nothing.

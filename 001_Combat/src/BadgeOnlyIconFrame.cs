@@ -26,6 +26,20 @@ public class BadgeOnlyIconFrame : SimpleRectButtonBase, IPlayerRef
   private static int BADGE_FRAME_ROW_HEIGHT = 200;
 
   /// <summary>
+  /// Shows badge badgeMID on frameView, or on a new badge icon view when frameView is null.
+  /// callBack runs when the icon is tapped.
+  /// </summary>
+  public BadgeOnlyIconFrame(GameObject frameView, ICallable callBack, int badgeMID) : base(null, null, BADGE_FRAME_SIZE_X, BADGE_FRAME_SIZE_Y)
+  {
+    _callBack = callBack;
+    _badgeMID = badgeMID;
+    _frameView = frameView != null ? frameView : (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/BadgeOnlyIconFrame"));
+    _frameView.name = string.Empty + badgeMID;
+    ApplyIconUv();
+    SetButtons(_frameView.transform, _frameView.transform);
+  }
+
+  /// <summary>
   /// The icon is chosen from the skill target of the badge id, not from the badge id itself.
   /// </summary>
   public virtual void ApplyIconUv()

@@ -313,7 +313,7 @@ public class BanelingCallerNpc : BaseNPCG
 	
 	protected override void __n7a53cc5deb60512f3dacacc7()
 	{
-		if(__n764c8a3561c7cf261771b4e1())
+		if(IsAnimationPaused())
 		{
 			return;
 		}
@@ -489,11 +489,11 @@ public class BanelingCallerNpc : BaseNPCG
 				
 				if(_conjureEffect != null)
 				{
-					MonoBasicLevel.levelManager.GetShurikenParticleManager().__nef6cbd2161eaea7943ce8693(ShurikenParticleData.frh, _conjureEffect);
+					MonoBasicLevel.levelManager.GetShurikenParticleManager().ReturnParticle(ShurikenParticleData.frh, _conjureEffect);
 					_conjureEffect = null;
 				}
 				
-				_conjureEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frh, new Vector3(_npcTransform.position.x, _npcTransform.position.y+80, _npcTransform.position.z));
+				_conjureEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.frh, new Vector3(_npcTransform.position.x, _npcTransform.position.y+80, _npcTransform.position.z));
 				
 				
 				// Each call raises the flight count by _callFlightNumberAdd, capped at
@@ -630,7 +630,7 @@ public class BanelingCallerNpc : BaseNPCG
 				Vector3 wavePos = _npcTransform.position;
 				// The wave is raised 90 above the NPC's origin.
 				wavePos.y += 90;
-				MonoBasicLevel.levelManager.GetParticleManager().__n7c2f2290b282a9630f38a244(wavePos, __n58691fae609bc279e385057c());
+				MonoBasicLevel.levelManager.GetParticleManager().AddNPCSpringEffect(wavePos, __n58691fae609bc279e385057c());
 				__n39cc92c170c478c2de707cba(RepelStateId);
 			}
 		}
@@ -646,9 +646,9 @@ public class BanelingCallerNpc : BaseNPCG
 		
 		Vector3 targetPos = target.GetPosition();
 		
-		int damage = ATTACK_VALUE;
+		int damage = (int)_attackValue;
 		
-		AttackData data = new AttackData(__n3da5c199770b6698291ece54(), damage, IsPlayer(), true, 150,Mathf.Atan2(targetPos.z - _npcTransform.position.z, targetPos.x - _npcTransform.position.x), 0, 0, 0, 2, 0, 1);
+		AttackData data = new AttackData(GetNextCombo(), damage, IsPlayer(), true, 150,Mathf.Atan2(targetPos.z - _npcTransform.position.z, targetPos.x - _npcTransform.position.x), 0, 0, 0, 2, 0, 1);
 		return DataLogicV2.ApplyAttackModifiers(data);
 	}
 	

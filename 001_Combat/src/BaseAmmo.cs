@@ -21,9 +21,9 @@ public class BaseAmmo : BaseGood, IArmorSource
     {
     }
 
-    public override void OnPlayerEnter( BasicPlayer basicPlayer )
+    public override void OnCollectedBy( BasicPlayer basicPlayer )
     {
-        base.OnPlayerEnter( basicPlayer );
+        base.OnCollectedBy( basicPlayer );
     }
 
     /// <summary>

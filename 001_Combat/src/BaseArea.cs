@@ -38,7 +38,7 @@ public class BaseArea : BaseStaticObject
         _particleEffect.renderer.materials[0].renderQueue = ParticleData.DEFAULT_NORMAL_RENDER_QUEUE;
     }
 
-    protected override void InitWhenConstruct()
+    protected override void UpdateAnimation()
     {
         throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
     }

@@ -40,7 +40,7 @@ public class BaseAttackeeItem : BaseItem, IHitInfoProvider, IAttackValidator {
         _hitFlasher.Start(StaticObjectData.ITEMBEATK_FlashTimes);
         _HP.Consume(realDamage);
         // When HP runs out, the item's effect fires at once, with no player passed.
-        if (_HP.IsEmpty()) executeItemEffect(null);
+        if (_HP.IsEmpty()) TriggerItem(null);
         return true;
     }
     public virtual float GetMinRange()

@@ -65,7 +65,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 		Vector3 effectPosition = this._dynamicObjTransform.position;
 		// Trail effect sits 120 units above the missile and is parented to it so it follows.
 		effectPosition.y += 120f;
-		this._particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frd, effectPosition);
+		this._particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.frd, effectPosition);
 		this._particleEffect.GetTransform().parent = this._dynamicObjTransform;
 		this._fromWingmanID = fromWingmanID;
 		if (BaseWingman.UseShowSequence)
@@ -271,7 +271,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 		}
 		Vector3 hitEffectPosition = this._dynamicObjTransform.position;
 		hitEffectPosition.y += 120f;
-		MonoBasicLevel.levelManager.GetShurikenParticleManager().__n7cb7c4547cf2653590d7a9ac(ShurikenParticleData.frc, hitEffectPosition, 1);
+		MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle(ShurikenParticleData.frc, hitEffectPosition, 1);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 		{
 			this._hitSound.Play();

@@ -168,7 +168,7 @@ public class BaseBoss : BaseNPC
         UpdateSpecialBehavior();
         if (!RuntimeServices.EqualityOperator(_faceMgr, null))
             _faceMgr.UpdateFace();
-        _buffManager.Update();
+        _buffManager.UpdateBuffs();
         UpdateHPBar();
         if (_bubbleFace != null)
             UpdateBubbleFacePosition();
@@ -384,7 +384,7 @@ public class BaseBoss : BaseNPC
                     // only once because of the IsFlashing check.
                     if (_currentStateTimeLeft <= (NPCData.ShadowTotalBlur))
                         if (!_dieFlasher.IsFlashing())
-                        _dieFlasher.StartFlash(NPCData.ShadowSampleCount);
+                        _dieFlasher.Start(NPCData.ShadowSampleCount);
                 }
                 else
                 {

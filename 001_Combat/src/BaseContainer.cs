@@ -77,7 +77,7 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
         : this( objTransform, typeID, x, z, runtimeID, drop )
     {
         _dropList       = dropList;
-        _shadow         = MonoBasicLevel.levelManager.GetParticleManager().AddParticle( _staticObjTransform );
+        _shadow         = MonoBasicLevel.levelManager.GetParticleManager().AddShadow( _staticObjTransform );
     }
 
     public BaseContainer( Transform objTransform,
@@ -236,7 +236,7 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
 
     protected virtual void Explode()
     {
-        MonoBasicLevel.levelManager.GetParticleManager().RemoveParticle( _staticObjTransform.position );
+        MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect( _staticObjTransform.position );
         _particleEffect = (GameObject)Object.Instantiate( AssetBundleDataV2.LoadAsset(ExplodeParticlePath) as GameObject );
         _particleEffect.transform.position = _staticObjTransform.position;
         // The effect is offset 80 units up and 30 units toward the camera, relative to the crate.
@@ -347,6 +347,20 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
     public virtual float GetMaxRange()
     {
         return _HP.GetFillRatio();
+    }
+
+    /// <summary>
+    /// Stands the crate on raised terrain, terrainHeightY above its ground height; the ground snap
+    /// and any drop are turned off so the height stays. Returns the new height.
+    /// </summary>
+    public virtual float ResetPositionY( float terrainHeightY )
+    {
+        _forceZY = false;
+        _drop    = false;
+        Vector3 tmpPosV = _staticObjTransform.position;
+        tmpPosV.y = _staticObjTransform.position.z*LevelConstants.FieldOfViewTangent + terrainHeightY;
+        _staticObjTransform.position = tmpPosV;
+        return tmpPosV.y;
     }
 
     /// <summary>

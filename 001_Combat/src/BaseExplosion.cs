@@ -88,7 +88,7 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		_activeTimeLeft = p_atv_time;
 	}
 	
-	protected override void __n7a53cc5deb60512f3dacacc7()
+	protected override void UpdateView()
 	{
 	}
 	

@@ -42,8 +42,33 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 	
 	private bool _turretAttackUp = false;
 	private GameObject _attackUpParticleView;
+
+	/// <summary>
+	/// The field device: planted where it lands, it keeps its field up for lifeTime seconds and
+	/// then explodes, hurting enemies within the radius from maxDamage at the centre down to
+	/// minDamage at the edge.
+	/// </summary>
+	public Thrower_Battery_C (GameObject monoRef, int runtimeID, Vector3 pos, bool inverted, Vector2 speedX, Vector2 speedY, Vector2 speedZ, int rotateAngleSpeed, int hitGroundNum, BasicPlayer basicPlayer, float lifeTime, float maxDamage, float minDamage, float attackRadius, float minRetreatDistance, float maxRetreatDistance, float criticalRate, int weaponID, BasePlayerState playerState)
+		: base(monoRef, _weaponType, runtimeID, pos, inverted, speedX, speedY, speedZ, rotateAngleSpeed, hitGroundNum, basicPlayer, true, -1, ShadowScale, AudioData.ThrowAExplodeSound, weaponID, playerState, false)
+	{
+		_countDownTimeTotal = lifeTime;
+		MaxDamage = maxDamage;
+		MinDamage = minDamage;
+		AttackRadius = attackRadius;
+		MinRetreatDistance = minRetreatDistance;
+		MaxRetreatDistance = maxRetreatDistance;
+		CriticalRate = criticalRate;
+		_turretAttackUp = basicPlayer.TURRET_MASTER_ADD_DAMAGE_RATIO.value > 0;
+		_appearSound = (AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Audio/Sound/Player/Weapons/MachineAppear") as GameObject)).GetComponent(typeof(AudioSource));
+		_appearSound.loop = false;
+	}
 	
-	public override void Explosion ()
+	public override void __nf25a3ecbac0116fdbb747757 ()
+	{
+		Explode ();
+	}
+
+	public virtual void ResetState ()
 	{
 		Explode ();
 	}
@@ -165,14 +190,14 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		_dynamicObjTransform .localScale = 
 			dynamicObjectTransformLocalScale3;
 
-		MonoBasicLevel.levelManager.GetParticleManager ().FlashGenerate (_dynamicObjTransform .position);
+		MonoBasicLevel.levelManager.GetParticleManager ().AddBornEffect (_dynamicObjTransform .position, false);
 
 		// The shadow is registered against the new transform, so it must come after the view swap.
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().RegistShadowParticle (
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow (
 									_dynamicObjTransform, ShadowScale);
 		
 		_plantReady = true;
-		// Planting starts both timers: a 3 s fuse and a 1 s effect pulse.
+		// Planting starts both timers: the fuse of the field's life time and a 1 s effect pulse.
 		_countDownTime = _countDownTimeTotal;
 		_effectTimeLeft = EFFECT_TIME;
 		
@@ -349,7 +374,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		return 1f;
 	}
 
-	public override float GenerateHpDebuffRate()
+	public override float __nf038decc242e73ab95e6a7bc()
 	{
 		return 0.4f;
 	}
@@ -391,7 +416,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		return 1;
 	}
 
-	public override float GetStopBaricLastTime()
+	public override float __nf334b7ac5bcab376b6d8bcbf()
 	{
 		return _curseFieldDebuffLastTime;
 	}
@@ -462,7 +487,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 
 	public virtual void CreateFlash ()
 	{
-		MonoBasicLevel.levelManager.GetParticleManager ().FlashGenerate( _dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager ().AddBornEffect( _dynamicObjTransform.position, false);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			_explodeSound.Play ();
 		MarkToDestroy ();
@@ -510,6 +535,22 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 	protected bool _isCritical;
 	protected bool _isDirectHit = false;
 
+	public Thrower_Grenade (GameObject monoRef, int runtimeID, Vector3 pos, bool inverted, Vector2 speedX, Vector2 speedY, Vector2 speedZ, int rotateAngleSpeed, int hitGroundNum, BasicPlayer basicPlayer, float attackValue, float criticalRate, float attackRadius, float retreatMax, float retreatMin, float attackMinValue, int weaponID, BasePlayerState playerState)
+		: base(monoRef, _weaponType, runtimeID, pos, inverted, speedX, speedY, speedZ, rotateAngleSpeed, hitGroundNum, basicPlayer, true, -1, 1f, AudioData.ThrowAExplodeSound, weaponID, playerState, false)
+	{
+		CAMERA_SHAKE_TIME = 0.2f;
+		CAMERA_SHAKE_RANGE = 300;
+		_attackValue = attackValue;
+		_criticalRate = criticalRate;
+		_attackRadius = attackRadius;
+		_retreatMax = retreatMax;
+		_retreatMin = retreatMin;
+		_attackMinValue = attackMinValue;
+		_originalX = pos.x;
+		_electSound = (AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.WEAPON_THUNDER_EXPLOSION) as GameObject)).GetComponent(typeof(AudioSource));
+		_electSound.loop = false;
+	}
+
 	protected override void OnLanded ()
 	{
 		if (_isMatched)
@@ -539,7 +580,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			case "bomb_flash_1":
 			case "bomb_flash_2":
 			case "bomb_flash_3":
-				MonoBasicLevel.levelManager.GetParticleManager ().NormalGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager ().AddPlayerExplodeEffect( _dynamicObjTransform.position);
 				MonoBasicLevel.levelManager.GetParticleManager().ColorShieldMake();
 				break;
 			case "bomb_1":
@@ -552,28 +593,28 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			case "bomb_11":
 			case "bomb_stim_1":
 			case "bomb_stim_2":
-				MonoBasicLevel.levelManager.GetParticleManager().NormalGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().AddPlayerExplodeEffect( _dynamicObjTransform.position);
 				break;
 			case "bomb_3":
 			case "bomb_4":
 			case "bomb_6":
-				MonoBasicLevel.levelManager.GetParticleManager().NormalGenerate( _dynamicObjTransform.position , true);
+				MonoBasicLevel.levelManager.GetParticleManager().AddPlayerExplodeEffect( _dynamicObjTransform.position , true);
 				break;
 
 			case "bomb_elect_1":
 			case "bomb_elect_2":
-				MonoBasicLevel.levelManager.GetParticleManager ().ElectGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager ().AddPlayerExplodeEffect04( _dynamicObjTransform.position);
 				if (!AudioGeneralLogicV2.IsSoundMuted())
 					_electSound.Play ();
 				break;
 			case "bomb_heal_1":
 			case "bomb_heal_2":
 			case "bomb_heal_3":
-				MonoBasicLevel.levelManager.GetParticleManager().HolyGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().AddBalloonExplodeEffect( _dynamicObjTransform.position);
 				break;
 			case "bomb_tesla_1":
 			case "bomb_tesla_2":
-				MonoBasicLevel.levelManager.GetParticleManager().TeslaGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect( _dynamicObjTransform.position);
 				break;
 			case "bomb_blackhole_1":
 			case "bomb_blackhole_2":
@@ -582,7 +623,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 				break;
 			case "bomb_dark_sanction1":
 			case "bomb_dark_sanction2":
-				MonoBasicLevel.levelManager.GetParticleManager().NormalGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().AddPlayerExplodeEffect( _dynamicObjTransform.position);
 				break;
 			case "bomb_iceberg1":
 			case "bomb_iceberg2":
@@ -662,22 +703,22 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			case "bomb_9":
 			case "bomb_10":
 			case "bomb_11":
-				MonoBasicLevel.levelManager.GetParticleManager().NormalGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().AddPlayerExplodeEffect( _dynamicObjTransform.position);
 				break;
 				
 			case "bomb_elect_1":
 			case "bomb_elect_2":
-				MonoBasicLevel.levelManager.GetParticleManager().ElectGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().AddPlayerExplodeEffect04( _dynamicObjTransform.position);
 				break;
 				
 			case "bomb_heal_1":
 			case "bomb_heal_2":
 			case "bomb_heal_3":
-				MonoBasicLevel.levelManager.GetParticleManager().HolyGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().AddBalloonExplodeEffect( _dynamicObjTransform.position);
 				break;
 			case "bomb_tesla_1":
 			case "bomb_tesla_2":
-				MonoBasicLevel.levelManager.GetParticleManager().TeslaGenerate( _dynamicObjTransform.position);
+				MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect( _dynamicObjTransform.position);
 				break;
 				
 			case "bomb_blackhole_1":

@@ -22,6 +22,7 @@ public class BaseFlyNPC : BaseNPCG
     protected float MOVE_UPPER_Z;
     
     protected ClashAttacker _clashAttacker;
+    protected ShadowParticle _shadow;
     
     protected float CLASH_ATTACK_VALUE;
     
@@ -66,7 +67,7 @@ public class BaseFlyNPC : BaseNPCG
         {
             _currentState=STATE_BORN;
             _currentStateTimeLeft=((float)(STATE_TIME_INTERVAL[STATE_BORN]));
-            _UpdateNPCAni();
+            PlayBornEffect();
         }
         else
         {
@@ -84,7 +85,7 @@ public class BaseFlyNPC : BaseNPCG
     {
         // Any existing shadow is destroyed first, so at most one shadow exists per unit.
         if(_shadow!=null){
-            _shadow._DestroyShadow();
+            _shadow.MarkForDestruction();
         }
         _shadow=((ScreenSpaceShadowManager)MonoBasicLevel.levelManager._GetScreenSpaceShadowManager())._CreateSpriteShadow(pTransform, 1f, true);
         return;
@@ -99,10 +100,17 @@ public class BaseFlyNPC : BaseNPCG
         }
         return;
     }
+    /// <summary>Once the die time and the flash after it are over, the NPC is removed.</summary>
+    protected void _CheckNPCDestroyed(float flashRate)
+    {
+        if (_currentStateTimeLeft <= -flashRate)
+            NPCNeedDestroyed();
+        return;
+    }
     private void _RemoveShadow()
     {
         if(_shadow!=null){
-            _shadow._DestroyShadow();
+            _shadow.MarkForDestruction();
             _shadow=null;
         }
         return;
@@ -147,7 +155,7 @@ public class BaseFlyNPC : BaseNPCG
     {
         // When the external state handles the visuals, this frame's animation logic is skipped
         // entirely.
-        if(_UpdateExternalState())
+        if(IsAnimationPaused())
         {
             return;
         }
@@ -198,7 +206,7 @@ public class BaseFlyNPC : BaseNPCG
         else if(hashCurrStateName==Animator.StringToHash(DIE_1_ANI_NAME) || hashCurrStateName==Animator.StringToHash(DIE_2_ANI_NAME))
         {
             ((Animator)_npcAnimator).SetInteger("State", -1);
-            if(!(_InFormation()))
+            if(!(IsFrozen()))
             {
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
@@ -236,7 +244,7 @@ public class BaseFlyNPC : BaseNPCG
         else if(valState==STATE_RUN)
         {
             _attackCDTimeLeft -= UnityEngine.Time.deltaTime;
-            _AdvanceBuff();
+            UpdateRetreat();
             UpdateMovement();
             if(!(IsBlinded()) && !(HasSheepBuff()))
             {
@@ -252,7 +260,7 @@ public class BaseFlyNPC : BaseNPCG
         }
         else if(valState==STATE_ATTACK)
         {
-            _CheckNPCSlashAttack();
+            AttackUpdate();
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             if(!(_currentStateTimeLeft >= 0))
             {
@@ -272,9 +280,9 @@ public class BaseFlyNPC : BaseNPCG
             // flash is ramped up until it is maxed.
             if(!(_currentStateTimeLeft>NPCData.ShadowTotalBlur))
             {
-                if(!_dieFlasher._IsSpriteFlashMaxed())
+                if(!_dieFlasher.IsFlashing())
                 {
-                    _dieFlasher._SetSpriteFlashTarget(NPCData.ShadowSampleCount);
+                    _dieFlasher.Start(NPCData.ShadowSampleCount);
                 }
             }
             // Destruction is checked every die frame, using DieFlashRate.
@@ -289,7 +297,7 @@ public class BaseFlyNPC : BaseNPCG
     protected virtual void UpdateMovement()
     {
         // Movement, shadow and clash updates are all skipped during cool swim.
-        if(_IsInCoolSwim())
+        if(IsDisabled())
         {
             return;
         }
@@ -390,7 +398,7 @@ public class BaseFlyNPC : BaseNPCG
     protected override void HandleDeath(bool pByChar, bool pRetreat)
     {
         base.HandleDeath(pByChar, pRetreat);
-        if(!(_InFormation()))
+        if(!(IsFrozen()))
         {
             int valState=0;
             float valRandVal = UnityEngine.Random.value;
@@ -469,7 +477,7 @@ public class BaseFlyNPC : BaseNPCG
         }
         return base.CanStartAttack();
     }
-    protected override bool IsOutOfBounds()
+    protected virtual bool IsOutOfBounds()
     {
         // True only while dead and more than 30 units below the row's min Z or more than 40 above
         // its max Z. For a row spanning 100 to 500, Z of 69 or 541 counts as out of bounds.

@@ -94,7 +94,7 @@ public class BaseGood : BaseStaticObject {
     /// <summary>
     /// Any state other than the three known ones is treated as corrupt.
     /// </summary>
-    protected override void _UpdateState() {
+    protected override void UpdateAnimation() {
         if (_currentState == STATE_IDLE) return;
         if (_currentState == STATE_BORN) return;
         if (_currentState == STATE_DISAPPEAR) return;

@@ -78,6 +78,15 @@ public class BaseLevelDesign
         _levelEnded = true;
     }
 
+    // A story shown inside the level has been read: the level runs on if it is this level's.
+    public virtual void __nef6cbd2161eaea7943ce8693(int levelId)
+    {
+        if (levelId == LevelGeneralLogicV2.GetLevelId())
+        {
+            MonoBasicLevel.levelManager.SetRunningState();
+        }
+    }
+
     public virtual int GetLevelLowerZ()
     {
         return _levelLowerZ;

@@ -36,6 +36,11 @@ public class BaseLevelDesignExt : BaseLevelDesign
 
     private List<HpDownDrop> _hpDownDrops = new List<HpDownDrop>();
 
+    // NPCs the script spawned that are not dead yet; one not seen in play yet is still coming.
+    private List<int> _scriptNpcIds = new List<int>();
+
+    private List<bool> _scriptNpcSeen = new List<bool>();
+
     private class HpDownDrop
     {
         public int npcId;
@@ -87,7 +92,7 @@ public class BaseLevelDesignExt : BaseLevelDesign
         }
         if (_waitNpcLeft >= 0)
         {
-            if (MonoBasicLevel.levelManager.GetNpcManager().CountNPCs() > _waitNpcLeft)
+            if (CountScriptNpcsLeft() > _waitNpcLeft)
             {
                 return false;
             }
@@ -104,6 +109,24 @@ public class BaseLevelDesignExt : BaseLevelDesign
             updateByItemDistance(reachedX);
         }
         return true;
+    }
+
+    private int CountScriptNpcsLeft()
+    {
+        for (int index = _scriptNpcIds.Count - 1; index >= 0; index--)
+        {
+            BaseNPC npc = GetNpc(_scriptNpcIds[index]);
+            if (npc != null)
+            {
+                _scriptNpcSeen[index] = true;
+            }
+            if ((npc == null && _scriptNpcSeen[index]) || (npc != null && npc.IsDead()))
+            {
+                _scriptNpcIds.RemoveAt(index);
+                _scriptNpcSeen.RemoveAt(index);
+            }
+        }
+        return _scriptNpcIds.Count;
     }
 
     protected virtual void RunScript(string command)
@@ -145,9 +168,17 @@ public class BaseLevelDesignExt : BaseLevelDesign
         return DefaultCountdowns[UnityEngine.Mathf.Min(index, DefaultCountdowns.Length - 1)];
     }
 
+    // Wave i brings i + 1 NPCs more as the hard level grows, of the first three kinds in turn,
+    // as long as the level is under its NPC cap, and one scatter of pickups.
     protected virtual void SpawnNpcA(int wave)
     {
-        SpawnScatterRepeated(wave, GetHardLevel() / 5 + 1);
+        int count = wave + GetHardLevel() / 5 + 1;
+        for (int index = 0; index < count && MonoBasicLevel.levelManager.GetNpcManager().CountNPCs() < GetNpcCap(); index++)
+        {
+            int z = UnityEngine.Random.Range(GetLevelLowerZ(), GetLevelUpperZ());
+            SpawnNpc(NPCData.NpcIds[1 + index % 3], RollBandX(4), z, null, null);
+        }
+        SpawnScatterRepeated(wave, 1);
     }
 
     protected virtual void SpawnNpcB(int wave)
@@ -211,9 +242,11 @@ public class BaseLevelDesignExt : BaseLevelDesign
         MonoBasicLevel.levelManager.GetMainCamera().SetRightLimit(UnityEngine.Mathf.Max(itemDistance + GlobalVars.GetScreenWidthForAspect(), _cameraRightX));
     }
 
+    // The waves start over and the camera may leave the arena again.
     public virtual void ResetSpawnPoints()
     {
         _wave = 0;
+        MonoBasicLevel.levelManager.GetMainCamera().RestoreRightLimit();
     }
 
     public virtual void ResetSpawnTimers()
@@ -237,6 +270,7 @@ public class BaseLevelDesignExt : BaseLevelDesign
     {
         int npcId = MonoBasicLevel.levelManager.GetNpcManager().CreateNPC(npcTypeId, x, z, false, eliteTypes, drops, 0);
         ApplyNpcScales(npcId);
+        TrackScriptNpc(npcId);
         return npcId;
     }
 
@@ -244,6 +278,7 @@ public class BaseLevelDesignExt : BaseLevelDesign
     {
         int npcId = MonoBasicLevel.levelManager.GetNpcManager().CreateNPC(npcTypeId, x, z, skipBorn, eliteTypes, drops, equipTypes, equipIds, equipLevels, uniqueId);
         ApplyNpcScales(npcId);
+        TrackScriptNpc(npcId);
         return npcId;
     }
 
@@ -258,6 +293,12 @@ public class BaseLevelDesignExt : BaseLevelDesign
     public virtual int CreateSceneMonster(int x, int z, List<int> drops, bool fire)
     {
         return MonoBasicLevel.levelManager.GetNpcManager().CreateSceneMonster(new UnityEngine.Vector3(x, z * LevelConstants.FieldOfViewTangent, z), drops, fire);
+    }
+
+    private void TrackScriptNpc(int npcId)
+    {
+        _scriptNpcIds.Add(npcId);
+        _scriptNpcSeen.Add(false);
     }
 
     private void ApplyNpcScales(int npcId)

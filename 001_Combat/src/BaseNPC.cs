@@ -13,6 +13,9 @@ using Combat;
 [Serializable]
 public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
 {
+    // Animation layers: the hit flinch plays additively on its own layer over run or attack.
+    public enum AnimLayer { Base = 0, Move = 1, Attack = 2, Hit = 3 }
+
     // Base state ids; a subclass numbers its own states from 4 up.
     [NonSerialized] public static int BORN_STATE = 0;
     [NonSerialized] public static int RUN_STATE = 1;
@@ -561,6 +564,47 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     }
 
     /// <summary>The attack countdown: the hit lands when it runs out, then back to running.</summary>
+    /// <summary>The swing starts: the attack sound plays and the face shows the effort.</summary>
+    protected virtual void BeginAttack()
+    {
+        _inCurrentAttack = true;
+        PlaySound(ATTACK_SOUND_INDEX);
+        _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
+    }
+
+    /// <summary>The swing lands: everything of the other side in reach is hit.</summary>
+    protected virtual void OnAttack()
+    {
+        InteractiveManager.InteractAllByTags(this, IsPlayer() ? EntityData.ATTACK_RIGHT_SIDE : EntityData.ATTACK_LEFT_SIDE, new int[1] { InteractiveManager.Tag01 });
+    }
+
+    /// <summary>A mirrored NPC faces the players in a confront and holds its fire at them.</summary>
+    protected virtual bool _cartoonConfront()
+    {
+        return _isMirror;
+    }
+
+    /// <summary>Turns the NPC to its target; facing right means a negative x scale.</summary>
+    public virtual void FaceAttackTarget()
+    {
+        if (!HasAttackTarget()) return;
+        bool targetRight = _attackTarget.GetPosition().x > _npcTransform.position.x;
+        if (targetRight != IsFlipped())
+            _npcTransform.localScale = new Vector3(-_npcTransform.localScale.x, _npcTransform.localScale.y, _npcTransform.localScale.z);
+    }
+
+    public virtual void StartRun()
+    {
+        _currentState = RUN_STATE;
+        _currentStateTimeLeft = STATE_TIME_INTERVAL != null ? STATE_TIME_INTERVAL[RUN_STATE] : 0;
+    }
+
+    /// <summary>An attack with no wind-up: it lands at once when the target is in reach.</summary>
+    protected virtual void TryAttack()
+    {
+        if (CanStartAttack()) OnAttack();
+    }
+
     protected virtual void AttackUpdate()
     {
         if (!_inCurrentAttack)
@@ -572,7 +616,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _currentStateTimeLeft -= Time.deltaTime;
         if (_attackTimeLeft <= 0 && _inCurrentAttack && HasAttackTarget())
         {
-            InteractiveManager.InteractAllByTags(this, IsPlayer() ? EntityData.ATTACK_RIGHT_SIDE : EntityData.ATTACK_LEFT_SIDE, new int[1] { InteractiveManager.Tag01 });
+            OnAttack();
             _attackTimeLeft = float.MaxValue;
         }
         if (_currentStateTimeLeft <= 0)
@@ -701,8 +745,48 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _currentStateTimeLeft = STATE_TIME_INTERVAL[DIE_STATE];
         _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
         PlaySound(DIE_SOUND_INDEX);
-        if (expFlag)
-            MonoBasicLevel.levelManager.GetLevelScorer().AddLocalKill(GetKillExp(), killedByPlayer);
+        DropItems(killedByPlayer);
+        if (IsFrozen())
+            PlayFrozenDeath();
+        else
+        {
+            PlayDeathEffect();
+            ShowKillReward(killedByPlayer);
+        }
+        ReportDeath();
+        MonoBasicLevel.levelManager.GetLevelScorer().AddLocalKill(GetKillExp(), expFlag);
+    }
+
+    /// <summary>The drop list of the level is spawned where the NPC fell.</summary>
+    protected virtual void DropItems(bool killedByPlayer)
+    {
+        if (!killedByPlayer || _dropList == null) return;
+        for (int i = 0; i < _dropList.Count; i++)
+            MonoBasicLevel.levelManager.GetStaticObjectManager().AddGoodAt(_npcTransform.position, _dropList[i]);
+    }
+
+    protected virtual void PlayDeathEffect()
+    {
+        MonoBasicLevel.levelManager.GetParticleManager().AddPlayerDie(_npcTransform.position);
+    }
+
+    /// <summary>A frozen NPC shatters instead of playing its death.</summary>
+    protected virtual void PlayFrozenDeath()
+    {
+        MonoBasicLevel.levelManager.GetParticleManager().AddFreezeSmoke(_npcTransform.position, IsPlayer());
+        _npcTransform.localScale = Vector3.zero;
+    }
+
+    protected virtual void ShowKillReward(bool killedByPlayer)
+    {
+        if (killedByPlayer)
+            MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(0, GetKillExp(), _npcTransform.position, false);
+    }
+
+    /// <summary>Tells the level that this NPC is down.</summary>
+    protected virtual void ReportDeath()
+    {
+        MonoBasicLevel.levelManager.GetLevelScorer().AddLocalKill(0, _isLocal);
     }
 
     public virtual void TakeDamage(int damage, float ratio, bool fromPlayer)
@@ -819,6 +903,8 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual bool IsNPCDead() { return IsReadyToRemove(); }
     public virtual bool IsDeflecting() { return shieldElite != null; }
     public virtual bool __n1e41fa5a397c649fafed65ef() { return IsDead(); }
+    /// <summary>Gone for good: marked for removal, so it takes no more damage or effects.</summary>
+    public virtual bool __n2ddedf015e6c0e0dd7763db9() { return _toBeDestroyed; }
 
     #endregion
 
@@ -833,12 +919,15 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual int GetClass() { return _typeID; }
     public virtual IComboChain GetNextCombo() { return this; }
     public virtual int GetTeam() { return EntityData.GROUP_ENEMY; }
-    public virtual int GetOwnerId() { return _runtimeID; }
+    /// <summary>The side the NPC fights on; hits and reach checks read it as for the players (0).</summary>
+    public virtual int GetOwnerId() { return GetFaction(); }
     public virtual int GetFaction() { return IsPlayer() ? 1 : 0; }
     public virtual int GetRank() { return IsElite() ? 1 : 0; }
-    public virtual int GetUnitId() { return _uniqueID; }
-    public virtual float GetHeightValue() { return _npcTransform.localScale.y; }
-    public virtual int GetHitForce() { return RETREAT_DISTANCE; }
+    /// <summary>The reach of the NPC's attack, which the interaction checks read.</summary>
+    public virtual int GetUnitId() { return (int)ATTACK_JUDGE_RANGE; }
+    public virtual float GetHeightValue() { return 1f; }
+    /// <summary>The NPC's runtime id, as for the level's other objects; what it spawns carries it as owner.</summary>
+    public virtual int GetHitForce() { return _runtimeID; }
     /// <summary>NPCs fight for the player only when charmed.</summary>
     public virtual bool IsPlayer() { return IsCharmed(); }
     public virtual bool IsFacingLeft() { return _npcTransform.localScale.x > 0; }
@@ -875,6 +964,20 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     #endregion
 
     #region buffs and effects
+
+    /// <summary>Sets up what the NPC starts with; an NPC told to ignore the player has no target.</summary>
+    protected virtual void OnInitObjectProperty()
+    {
+        if (_ignorePlayer && _attackTarget is BasicPlayer) _attackTarget = null;
+    }
+
+    /// <summary>Draws every material of the NPC in the given render queue (a fade needs its own).</summary>
+    public virtual void SetAllSortingRenderQueue(int renderQueue)
+    {
+        foreach (Renderer r in _npcView.GetComponentsInChildren(typeof(Renderer)))
+            for (int i = 0; i < r.materials.Length; i++)
+                r.materials[i].renderQueue = renderQueue;
+    }
 
     public virtual Renderer GetRenderer()
     {
@@ -961,7 +1064,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual void StopIgnoringPlayer()
     {
         _ignorePlayer = false;
-        if (_attackTarget == null) _attackTarget = (IHitInfoProvider)MonoBasicLevel.levelManager.GetModel();
+        if (_attackTarget == null) _attackTarget = (IHitInfoProvider)MonoBasicLevel.levelManager.GetPlayer();
     }
 
     public virtual void MarkedEffectStart()
@@ -987,6 +1090,79 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     {
         _attackValue *= scale / _damageScale;
         _damageScale = scale;
+    }
+
+    #endregion
+
+    #region portals and revival
+
+    /// <summary>A portal catches the NPC: it stops and hides inside the portal.</summary>
+    public virtual void OnTrapped(Transform portal)
+    {
+        StopAttack();
+        StopMoving();
+        _npcTransform.parent = portal;
+        _npcTransform.localScale = Vector3.zero;
+    }
+
+    /// <summary>The NPC rides on a portal (or any carrier) until it is released.</summary>
+    public virtual void OnAttachedTo(Transform portal)
+    {
+        StopMoving();
+        _npcTransform.parent = portal;
+    }
+
+    /// <summary>The NPC comes out of a portal: full size, free, running again.</summary>
+    public virtual void OnRespawn()
+    {
+        _npcTransform.parent = null;
+        _npcTransform.localScale = new Vector3(IsFlipped() ? -_originLocalScale : _originLocalScale, _originLocalScale, _originLocalScale);
+        StartRun();
+    }
+
+    public virtual void OnReleased()
+    {
+        _npcTransform.parent = null;
+        StartRun();
+    }
+
+    /// <summary>Back to life with full hit points, moved by the given offset.</summary>
+    public virtual void OnRevive(float offsetX, float offsetZ)
+    {
+        Vector3 pos = _npcTransform.position;
+        SetPosition(new Vector3(pos.x + offsetX, (pos.z + offsetZ) * LevelConstants.FieldOfViewTangent, pos.z + offsetZ));
+        OnRevive();
+    }
+
+    protected virtual void OnRevive()
+    {
+        ResetHpValues();
+        _toBeDestroyed = false;
+        _faceMgr.ResetToDefault();
+        StartRun();
+    }
+
+    public virtual void ResetHpValues()
+    {
+        _HP.SetCurrent(_HP.GetMax());
+    }
+
+    public virtual void OnStunned()
+    {
+        InterruptAttacking(true, true);
+        StopMoving();
+    }
+
+    /// <summary>Without a target the NPC goes for the player.</summary>
+    protected virtual void AcquireTarget()
+    {
+        if (!HasAttackTarget() && !_ignorePlayer)
+            _attackTarget = (IHitInfoProvider)MonoBasicLevel.levelManager.GetPlayer();
+    }
+
+    public virtual BaseNPC Clone()
+    {
+        return (BaseNPC)MemberwiseClone();
     }
 
     #endregion

@@ -11,4 +11,14 @@ public class BaseNPCBuff : BaseBuff {
 		_npc = inNPC;
 	}
 protected BaseNPC _npc ;
+
+	/// <summary>
+	/// A buff marked this way keeps its first duration: putting it on again does not restart it.
+	/// </summary>
+	protected bool _neverRefreshTime;
+
+	public virtual void setNeverRefreshTime(bool neverRefresh)
+	{
+		_neverRefreshTime = neverRefresh;
+	}
 }

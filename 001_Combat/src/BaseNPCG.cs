@@ -51,6 +51,12 @@ public class BaseNPCG : BaseNPC
     /// Layers 1 and 2 are forced to full weight only when present, so a controller with a single
     /// layer is left untouched.
     /// </summary>
+    /// <summary>Sends the animator to the given state without changing the logic state.</summary>
+    protected virtual void __n7eddc22b5fb2e3edcb7fbd4f(int state)
+    {
+        _npcAnimator.SetInteger("State", state);
+    }
+
     public virtual void ApplyLayerWeights()
     {
         if (_npcAnimator.layerCount >= 2)
@@ -99,15 +105,15 @@ public class BaseNPCG : BaseNPC
         UpdateMovement();
         // Teleport, root or stun block idle motion; only the local instance applies knockback
         // while rooted or stunned.
-        if (!_inTeleport && !_buffManager.HasRootBuff() && !_buffManager.HasStunBuff())
+        if (!_inTeleport && !_buffManager.HasBuffTypeId04() && !_buffManager.HasBuffTypeId24())
             UpdateIdleMotion();
-        else if (_buffManager.HasRootBuff() || _buffManager.HasStunBuff())
+        else if (_buffManager.HasBuffTypeId04() || _buffManager.HasBuffTypeId24())
             if (_isLocal)
                 UpdateRetreat();
         UpdateState();
         UpdateDotState();
         UpdateHPBar();
-        _buffManager.Update();
+        _buffManager.UpdateBuffs();
         if (!RuntimeServices.EqualityOperator(_iceCoffinEffect, null))
             _iceCoffinEffect.UpdateEffect();
         if (_bubbleFace != null)

@@ -49,6 +49,38 @@ public class BaseParticle
 		this._particleTransform.position = newPosition;
 	}
 	/// <summary>
+	/// The forms below are implemented by the particle kinds that take them (shadow, pre-animated,
+	/// born, smoke, laser, solid); a kind that does not take a form throws.
+	/// </summary>
+	public virtual void Activate(Transform ownerTransform, float ratio, bool needFixed)
+	{
+		throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION);
+	}
+	public virtual void Activate(Vector3 position, bool faceLeft)
+	{
+		throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION);
+	}
+	public virtual void Activate(Vector3 position, bool faceLeft, bool useDarkTint)
+	{
+		throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION);
+	}
+	public virtual void Activate(Vector3 position, bool faceLeft, Vector3 vector)
+	{
+		throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION);
+	}
+	public virtual void Activate(Vector3 position, bool faceLeft, float width, Color color)
+	{
+		throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION);
+	}
+	public virtual void Launch(Vector3 pos, bool isLeft, int moveDirX, int moveDirY)
+	{
+		throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION);
+	}
+	public virtual void Launch(Vector3 pos, bool isLeft, Vector2 moveRangeX, Vector2 moveRangeY, Vector2 moveRangeZ, Vector2 scaleRange, int rotateAngleSpeed, int hitGroundTotalCount)
+	{
+		throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION);
+	}
+	/// <summary>
 	/// Deactivating twice throws. The object is hidden again at MinCameraHeight.
 	/// </summary>
 	public virtual void Deactivate()

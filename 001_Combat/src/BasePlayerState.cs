@@ -163,7 +163,7 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
         MAX_AMMO = new SafeInt(WeaponGeneralLogicV2.GetMaxBulletsNumber(weaponID, weaponLevel));
 
         _soundList = new List<AudioSource>();
-        _soundList.Add(CreateSound(AudioData.WeaponFireSounds[Mathf.Max(0, weaponID)]));
+        _soundList.Add(CreateSound(AudioData.WeaponFireSounds[weaponID > 0 && weaponID < AudioData.WeaponFireSounds.Length ? weaponID : 0]));
         _soundList.Add(CreateSound(AudioData.WeaponReadySound));
         _soundList.Add(CreateSound(AudioData.FireEmptySound));
 
@@ -320,12 +320,12 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     }
 
     /// <summary>
-    /// Puts the player at pos facing the given way, standing.
+    /// Puts the player at pos, facing the way IsPlayer reads (isPlayer), standing.
     /// </summary>
     public virtual void ResetState(Vector3 pos, bool isPlayer)
     {
         _playerTransform.position = pos;
-        _basicPlayer.SetFacingDirection(!isPlayer);
+        _basicPlayer.SetFacingDirection(isPlayer);
         _currentState = _basicPlayer.IsDead2() ? CURRENT_STATE_DIE : CURRENT_STATE_STANDBY;
         _isStopAnimation = false;
         _onReadyWeapon = false;
@@ -339,8 +339,8 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
 
     /// <summary>
     /// Works out the state from the owner and the controller and moves the owner: dead gives
-    /// the die state; a moving stick walks the owner at its speed in the stick's direction;
-    /// otherwise it stands.
+    /// the die state; a moving stick walks the owner at its speed in the stick's direction (the
+    /// owner keeps facing its side); otherwise it stands.
     /// </summary>
     public virtual void UpdateState()
     {
@@ -364,8 +364,6 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
         position.z += distance * Mathf.Sin(radian);
         position.y = position.z * LevelConstants.FieldOfViewTangent;
         _playerTransform.position = position;
-        if (Mathf.Cos(radian) > 0.01f) _basicPlayer.SetFacingDirection(true);
-        else if (Mathf.Cos(radian) < -0.01f) _basicPlayer.SetFacingDirection(false);
     }
 
     /// <summary>
@@ -525,11 +523,12 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     }
 
     /// <summary>
-    /// After a shot: a triple-shot weapon queues its two following shots.
+    /// Drops the effects (from AddEffect) whose units are gone; as for the owner's summonees, a
+    /// unit counts while IsDead() returns true.
     /// </summary>
     public virtual void RefreshEffect()
     {
-        if (_tripleBulletDamageRatio.value > 0 && _LeftBulletNum <= 0) _currentBulletTime = 0;
+        _effects.RemoveAll(e => !(e is IAttackerUnit) || !((IAttackerUnit)e).IsDead());
     }
 
     /// <summary>
@@ -558,6 +557,7 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
 
     public virtual void PlaySound(int index)
     {
+        if (AudioGeneralLogicV2.IsSoundMuted()) return;
         if (index >= 0 && index < _soundList.Count && _soundList[index] != null) _soundList[index].Play();
     }
 

@@ -146,7 +146,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 	[System.NonSerialized]
 	protected static int BaseObjectId = DynamicObjectData.ObjectIdEntry04;
 
-	protected override void __n7a53cc5deb60512f3dacacc7()
+	protected override void UpdateView()
 	{
 	}
 
@@ -658,11 +658,11 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		// key throws, so a new arrow weapon must be added to this list.
 		if (text == "rpg_arrow_1" || text == "rpg_arrow_2" || text == "rpg_arrow_3" || text == "rpg_arrow_4" || text == "rpg_arrow_5" || text == "rpg_arrow_6" || text == "rpg_arrow_7" || text == "rpg_arrow_8" || text == "rpg_arrow_9" || text == "rpg_arrow_10" || text == "rpg_arrow_11" || text == "rpg_arrow_12" || text == "rpg_arrow_13" || text == "rpg_arrow_14" || text == "rpg_arrow_15" || text == "rpg_arrow_16" || text == "rpg_arrow_17" || text == "rpg_arrow_18" || text == "rpg_arrow_19" || text == "rpg_arrow_20" || text == "rpg_arrow_cluster_1" || text == "rpg_arrow_cluster_2" || text == "place_rpg_battery_1" || text == "place_rpg_battery_2")
 		{
-			MonoBasicLevel.levelManager.GetParticleManager().__ne52d9c508c502347344d8c07(vector);
+			MonoBasicLevel.levelManager.GetParticleManager().AddPlayerExplodeEffect(vector);
 		}
 		else if (text == "rpg_arrow_summon_1" || text == "rpg_arrow_summon_2")
 		{
-			MonoBasicLevel.levelManager.GetParticleManager().__nab897fbdedfa502b2d839b6a(vector);
+			MonoBasicLevel.levelManager.GetParticleManager().AddPlayerExplodeEffect03(vector);
 		}
 		else if (!(text == "rpg_arrow_blackhole_1" || text == "rpg_arrow_blackhole_2"))
 		{

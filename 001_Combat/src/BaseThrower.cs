@@ -140,7 +140,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 		if(SlowRatio == -1) _slowRatio = ParticleData.fhl; else _slowRatio = SlowRatio;
 		_hitGroundCount = 0;
    		// The shadow follows this transform. Release is responsible for marking it for removal.
-   		_shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, shadowScale);
+   		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, shadowScale);
 
 
    		_playerState = playerState;
@@ -216,7 +216,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 
 
 
-	protected override void __n7a53cc5deb60512f3dacacc7() { }
+	protected override void UpdateView() { }
 
 	protected override void UpdateState() {
 		if(MonoBasicLevel.levelManager.IsInActionState()) {
@@ -335,7 +335,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 	/// </summary>
 	public override void Kill() {
 
-		MonoBasicLevel.levelManager.GetParticleManager().__ne52d9c508c502347344d8c07(_dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().AddPlayerExplodeEffect(_dynamicObjTransform.position);
 		if(!AudioGeneralLogicV2.IsSoundMuted()) _explodeSound.Play();
 		MarkToDestroy();
 	}

@@ -294,7 +294,7 @@ public class BaseWingman : BaseDynamicObject
 		_orgionalScale = _dynamicObjTransform.localScale.z * 0.8f;
 		_dynamicObjTransform.localScale = Vector3.one * _orgionalScale;
 		_nowANI_Type = ANI_TYPE.FLYING;
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, 0.6f);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, 0.6f);
 		InitVisuals();
 		if (UseShowSequence)
 		{
@@ -316,7 +316,7 @@ public class BaseWingman : BaseDynamicObject
 			Vector3 position = transform.position;
 			position.y += 20f;
 			position.z += 1f;
-			_glowBall = MonoBasicLevel.levelManager.GetShurikenParticleManager().__n36a9e7f1c95b82ffb99743e0(ShurikenParticleData.frd, position);
+			_glowBall = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.frd, position);
 			_glowBall.GetTransform().parent = transform;
 			if (UseShowSequence)
 			{
@@ -743,7 +743,7 @@ public class BaseWingman : BaseDynamicObject
 		_dynamicObjTransform.localScale = Vector3.one * _orgionalScale;
 		if (RuntimeServices.EqualityOperator(_shadow, null))
 		{
-			_shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, 0.6f);
+			_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, 0.6f);
 		}
 		if (_glowBall != null)
 		{

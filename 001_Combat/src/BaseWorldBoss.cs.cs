@@ -136,7 +136,7 @@ public class BaseWorldBoss : BaseBoss
 					float y3 = _npcTransform.position.y + vector3.y;
 					Vector3 position2 = _npcTransform.position;
 					Vector3 npcPosAfterHit = new Vector3(x2, y3, position2.z);
-					MonoBasicLevel.levelManager.GetParticleManager().__n7cb7c4547cf2653590d7a9ac(npcPosAfterHit, fromPlayer);
+					MonoBasicLevel.levelManager.GetParticleManager().AddHit(npcPosAfterHit, fromPlayer);
 					switch (hitType)
 					{
 					case 3:
@@ -148,7 +148,7 @@ public class BaseWorldBoss : BaseBoss
 			}
 			// The flash and death check run on every client, while numbers, lifesteal and
 			// achievements run only where _isLocal is set.
-			_hitFlasher.__n8f11b05da785e43e713d0377(NPCData.ActiveStateA);
+			_hitFlasher.Start(NPCData.ActiveStateA);
 			if (_HP.IsEmpty())
 			{
 				HandleDeath(fromPlayer, true);

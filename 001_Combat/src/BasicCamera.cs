@@ -32,6 +32,13 @@ public class BasicCamera
     float _totalShakeTime;
     float _shakeRange;
 
+    [System.NonSerialized]
+    private static float ZOOM_IN_SCALE = 1.15f;
+
+    bool _zoomedIn;
+    float _zoomBaseM00;
+    float _zoomBaseM11;
+
     public BasicCamera(int lowerY, int upperY, int leftX, int rightX)
     {
         _camera = (Camera)((GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset(InLevelUIData.BasicCameraPath))).GetComponent(typeof(Camera));
@@ -245,5 +252,34 @@ public class BasicCamera
     public virtual void RestoreRightLimit()
     {
         _cameraRightX = _orginalCameraRightX;
+    }
+
+    // Few NPCs left: the view closes in; many again: it goes back.
+    public virtual void ZoomInChangeCamera()
+    {
+        if (_zoomedIn)
+        {
+            return;
+        }
+        Matrix4x4 matrix = _camera.projectionMatrix;
+        _zoomBaseM00 = matrix.m00;
+        _zoomBaseM11 = matrix.m11;
+        matrix.m00 = matrix.m00 * ZOOM_IN_SCALE;
+        matrix.m11 = matrix.m11 * ZOOM_IN_SCALE;
+        _camera.projectionMatrix = matrix;
+        _zoomedIn = true;
+    }
+
+    public virtual void ZoomOutResetCamera()
+    {
+        if (!_zoomedIn)
+        {
+            return;
+        }
+        Matrix4x4 matrix = _camera.projectionMatrix;
+        matrix.m00 = _zoomBaseM00;
+        matrix.m11 = _zoomBaseM11;
+        _camera.projectionMatrix = matrix;
+        _zoomedIn = false;
     }
 }

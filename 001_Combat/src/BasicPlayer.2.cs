@@ -100,6 +100,8 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 		
 		ApplyVipRagPickerRadius();
 
+		CalculateHitPoints();
+
 		_controller = MonoBasicLevel.levelManager.GetUIController();
 		
 		// One state is created per slot, including empty slots, so _weaponStateList always has
@@ -116,7 +118,8 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 		while(_weaponIIDList[_currentIndex] <= 0) _currentIndex = (_currentIndex+1)%WeaponGeneralLogicDataV2.DefaultSlotCount;
 		_currentWeaponState = _weaponStateList[_currentIndex];
  
-		// The fist state is built with -1 as its weapon IID and is separate from the slot list.
+		// The fist state is built with -1 as its slot (SwitchToFist gives it the slot it stands in
+		// for) and is separate from the slot list.
 		_fistState = new PlayerWithFist(_playerAnimation, _playerTransform, this, _gunFireView, -1, 0, 0);
 		_fistState.ResetAction();
 		
@@ -254,7 +257,7 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 		
 		addFirstApperContinuesText();
 		
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().createBlendShowPlayerShadow(_playerTransform);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_playerTransform);
 		
 		List<BaseCharacterFace> baseFaceList = new List<BaseCharacterFace>();
 		baseFaceList.Add(new PlayerNormalFace(_roleIID));
@@ -281,11 +284,11 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 	}
 	
 	/// <summary>
-	/// Same retreat freeze lookup as the constructor, but with false as the extra argument.
-	/// Subclasses may override it.
+	/// The level's experience ratio for this player, taken as not being of the enemy side.
+	/// EnemyPlayer overrides it.
 	/// </summary>
 	public virtual float getRetreatFreezeTimeUpByEnv()
 	{
-		return PlayerData.getRetreatFreeze(MonoBasicLevel.levelManager.getMainPlayerType(),false);
+		return PlayerData.GetLevelExpTempRatio(MonoBasicLevel.levelManager.IsPvPLevel(), false);
 	}
 }

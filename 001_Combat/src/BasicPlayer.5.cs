@@ -305,7 +305,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		this.ResetFlashers();
 		this.RefreshInteractives();
 		this.PlayReviveEffect();
-		this._shadow = MonoBasicLevel.levelManager.GetParticleManager().CreateShadow(this._playerTransform);
+		this._shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(this._playerTransform);
 		this._isReviving = false;
 		if (GlobalVars.IsShadowEnabled)
 		{

@@ -281,7 +281,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			
 			Vector3 spawnPosV2 = new Vector3(_playerTransform.position.x + pos.x,_playerTransform.position.y + pos.y,_playerTransform.position.z); 
 			
-			MonoBasicLevel.levelManager.GetParticleManager().AddHurtFacePlane(spawnPosV2);
+			MonoBasicLevel.levelManager.GetParticleManager().AddNPCDamageToPlayerEffect(spawnPosV2);
 			
 			MonoBasicLevel.levelManager.GetPlayer().PlayHurtAudio(PlayerData.PLAYER_HURT_AU_INDX,PlayerData.PLAYER_HURT_AU_RATIO);
 			

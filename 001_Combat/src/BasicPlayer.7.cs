@@ -177,14 +177,14 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
         if(MonoBasicLevel.levelManager.IsPvPLevel()) _immobilizedLeftTime = time * (1f-PVP_IMMOBILIZE_TIME_DOWN_RATIO.value);	
         // particleRates is a static table, so this slot is shared by every user of this IID.
         ParticleData.particleRates[ParticleData.PLAYER_ELECT_ARRAY_IID] = _immobilizedLeftTime;
-		_playerElect = MonoBasicLevel.levelManager.GetParticleManager().Apply(_playerTransform);
+		_playerElect = MonoBasicLevel.levelManager.GetParticleManager().AddBossPlayerElectEffect(_playerTransform);
 	}
 	public virtual void ClearImmobilize()
 	{
 		_immobilizedLeftTime = -1;
 		if(_playerElect!=null)
 		{
-			MonoBasicLevel.levelManager.GetParticleManager().Retrieve(ParticleData.PLAYER_ELECT_ARRAY_IID,_playerElect);
+			MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.PLAYER_ELECT_ARRAY_IID,_playerElect);
 			_playerElect=null;
 		}
 	}

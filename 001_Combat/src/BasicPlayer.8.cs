@@ -697,7 +697,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 
 	public virtual void Guard() {
-		BaseShurikenParticle dummy = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreateBaseShurikenParticle( ShurikenParticleData.GROW_SHURIKEN_TYPE, _playerTransform.position + new Vector3(0, 100, 0), 1 ) ;
+		BaseShurikenParticle dummy = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle( ShurikenParticleData.GROW_SHURIKEN_TYPE, _playerTransform.position + new Vector3(0, 100, 0), 1 ) ;
 	}
 		
 	 

@@ -574,7 +574,35 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual float GetBuffResistance(bool isMainWeapon){ return PVP_IMMOBILIZE_TIME_DOWN_RATIO.value; }
 
 	/// <summary>
-	/// Burning is the protecting fire that Ignite puts on.
+	/// Whether it burns: the protecting fire that Ignite puts on.
 	/// </summary>
-	public virtual bool IsBurning(){ return HasProtectBuff(); }
+	public virtual bool __n2ddedf015e6c0e0dd7763db9(){ return HasProtectBuff(); }
+
+	/// <summary>
+	/// A story dialog stops the player: no shot goes on and no knockback moves it.
+	/// </summary>
+	public virtual void StopAction(){
+		_currentWeaponState.StopShooting();
+		_retreatDistanceX = 0;
+		_retreatDistanceZ = 0;
+	}
+
+	public virtual BaseNPC getLinkedNPC(){ return GetEyeNPC(); }
+	public virtual void recoverOneForce(){ RegainEyeHPR(); }
+	public virtual BaseNPC GetTrySpecialCharacter(){ return GetEyeNPC(); }
+	public virtual void RemoveTrySpecialCharacterAIID(){ RegainEyeHPR(); }
+	public virtual BaseNPC GetSwordWaveOwner(){ return GetEyeNPC(); }
+	public virtual void ClearSwordWaveOwner(){ RegainEyeHPR(); }
+	public virtual float GetCurrentWeight(){ return GetWeightRatio(); }
+	public virtual BuffManager GetBuffController(){ return _buffManager; }
+	public virtual bool __nc086d62aecdc7277f649cf91(){ return HasBeenHit(); }
+	public virtual BasicCamera GetCameraController(){ return MonoBasicLevel.levelManager.GetMainCamera(); }
+	public virtual bool __nad007c5c39db8f02734805c4(){ return IsDead2(); }
+
+	//a called friend's help (InLevelFriendButton): a dead player is revived, a living one is
+	//fully supplied, with the medic effect
+	public virtual bool __n681cb22cc02adb99fd6f5eab(){ return IsDead2(); }
+	public virtual void __n4c989e7b0bdd8d9c81d6e18d(){ Revive(); }
+	public virtual void __n53bd9133146631a2a2a89188(){ ReceiveSupply(1f); }
+	public virtual void __n4b3ad3a092aaa00fb3f57db4(){ PlayMedicEffect(); }
 }

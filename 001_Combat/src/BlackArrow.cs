@@ -33,7 +33,7 @@ public class @BlackArrow : BaseDynamicObject {
 	private static float FlyDuration = 0.2f;
 	[System.NonSerialized()]
 	private static int FlyDistance = 1200;
-	protected override void OnInit() {
+	protected override void UpdateView() {
 	}
 	protected override void UpdateState() {
 		_timeLeft -= UnityEngine.Time.deltaTime;

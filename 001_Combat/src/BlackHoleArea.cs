@@ -41,7 +41,7 @@ public class @BlackHoleArea : BaseDynamicObject, Combat.IAttackInfo, Combat.IHit
 	private static int FullDamageRadius = 50;
 	[System.NonSerialized()]
 	private static float MaxExistTime = 15f;
-	protected override void OnInit() {
+	protected override void UpdateView() {
 	}
 	protected override void UpdateState() {
 		// The looping sound is paused while the level is paused and resumed afterwards only if it
@@ -136,5 +136,5 @@ public class @BlackHoleArea : BaseDynamicObject, Combat.IAttackInfo, Combat.IHit
             0, 1, 5, _playerOwner != null ? 15 : 4, 2, 0, 1));
 	}
 	public override int GetHitForce() => _playerOwner == null ? _runtimeID : _playerOwner.GetHitForce();
-	public virtual void ForceDestroy() => _isToBeDestroyed = true;
+	public virtual void ResetState() => _isToBeDestroyed = true;
 }

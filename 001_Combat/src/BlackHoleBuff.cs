@@ -59,7 +59,7 @@ public class BlackHoleBuff : BasePlayerBuff
 		}
 	}
 
-	public override void removeBuff()
+	public override void Release()
 	{
 		if (_buffAdder != null)
 			if (_buffAdder.GetBlackHoleStackSkill() != null)

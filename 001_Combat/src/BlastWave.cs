@@ -37,7 +37,7 @@ public class @BlastWave : BaseDynamicObject, Combat.IAttackInfo {
 	protected static float Acceleration = 1000f;
 	[System.NonSerialized()]
 	protected static UnityEngine.Vector3 ParticleOffset = new UnityEngine.Vector3(0f, 50f, 0f);
-	protected override void OnInit() {
+	protected override void UpdateView() {
 	}
 	protected override void UpdateState() {
 		if (IsMarkedForDestroy()) {
@@ -65,7 +65,7 @@ public class @BlastWave : BaseDynamicObject, Combat.IAttackInfo {
 				// The fade lasts LifeSpan - FadeStartTime = 0.2s, so it ends when the wave is
 				// destroyed.
 				_fadeFlasher = new Flasher(_particleView.renderer, new UnityEngine.Color(1f, 1f, 1f, 0f), LifeSpan - FadeStartTime, 1f, 0f, Flasher.ColorFlag);
-				MonoBasicLevel.levelManager.GetParticleManager().RegisterParticle(_particleView, ParticleData.BlastWaveParticle);
+				MonoBasicLevel.levelManager.GetParticleManager().SetRenderQueue(_particleView, ParticleData.BlastWaveParticle);
 				MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_particleView, true);
 				InteractiveManager.InteractAllAround(this, DynamicObjectData.ForceA * 0.5f, DynamicObjectData.ForceB, EntityData.GetTargetTypes(_playerOwner.IsSpecialType()), new int[]{InteractiveManager.Tag01});
 			}

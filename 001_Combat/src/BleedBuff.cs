@@ -46,7 +46,7 @@ public class BleedBuff : BasePlayerBuff
 		}
 	}
 	
-	public override void removeBuff()
+	public override void Release()
 	{
 
 	}

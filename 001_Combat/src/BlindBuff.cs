@@ -27,7 +27,7 @@ public class BlindBuff : BasePlayerBuff
 		// too.
 		ParticleData.PARTICLE_LIFE_TIME[ParticleData.NPC_STUN_BLIND] = _time;
 		
-		_playerBlind = MonoBasicLevel.levelManager.GetParticleManager().Add(_player.GetTransform());
+		_playerBlind = MonoBasicLevel.levelManager.GetParticleManager().AddNPCBlindEffect(_player.GetTransform());
 		
 		if (_playerBlind != null)
 		{
@@ -71,7 +71,7 @@ public class BlindBuff : BasePlayerBuff
 		}
 	}
 	
-	public override void ClearUp()
+	public override void Release()
 	{
 		// Clears the offset so the player no longer jitters after the buff.
 		_player.SetSecondaryRandomPosition(Vector3.zero);
@@ -84,7 +84,7 @@ public class BlindBuff : BasePlayerBuff
 			{
 				_playerBlind.GetTransform().parent = _playerBlind.GetTransform().parent.parent;
 			}
-			MonoBasicLevel.levelManager.GetParticleManager().Remove(ParticleData.NPC_STUN_BLIND, _playerBlind);
+			MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.NPC_STUN_BLIND, _playerBlind);
 			_playerBlind = null;
 		}
 	}

@@ -26,7 +26,7 @@ public class BlockCounterBuff : BasePlayerBuff
 		_player.CURRENT_BLOCK_COUNTER_ATTACK_UP_RATIO.value = Mathf.Max(_attackUp.value, _player.CURRENT_BLOCK_COUNTER_ATTACK_UP_RATIO.value);
 		_player.CURRENT_BLOCK_COUNTER_DAMAGE_REDUCE_RATIO.value = Mathf.Max(_damageDown.value, _player.CURRENT_BLOCK_COUNTER_DAMAGE_REDUCE_RATIO.value);
 	}
-	public override void ClearUp()
+	public override void Release()
 	{
 		// Both ratios are reset to zero whatever their source was.
 		_player.CURRENT_BLOCK_COUNTER_DAMAGE_REDUCE_RATIO.value = 0;

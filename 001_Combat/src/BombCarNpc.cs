@@ -85,7 +85,7 @@ public class BombCarNpc : BaseNPCG
 	
 	protected override void  __n7a53cc5deb60512f3dacacc7 ()
 	{
-		if (__n764c8a3561c7cf261771b4e1())
+		if (IsAnimationPaused())
 		{
 			return;
 		}
@@ -340,9 +340,9 @@ public class BombCarNpc : BaseNPCG
 		{
 			UpdateDie();
 			_currentStateTimeLeft -= Time.deltaTime;
-			if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.__nef6cbd2161eaea7943ce8693())
+			if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.IsFlashing())
 			{
-				_dieFlasher.__n8f11b05da785e43e713d0377(NPCData.ShadowSampleCount);
+				_dieFlasher.Start(NPCData.ShadowSampleCount);
 			}
 			if (!__n07589b8f4ca8f3637634d614())
 			{
@@ -359,7 +359,7 @@ public class BombCarNpc : BaseNPCG
 		}
 	}
 	
-	protected virtual void  TryAttack ()
+	protected override void  TryAttack ()
 	{
         // The set of hit tags depends on the check at this call.
         int[] a = !__n653b3bb3e18ef84d5b1e8ff9() ? EntityData.hfy : EntityData.hfs;
@@ -441,7 +441,7 @@ public class BombCarNpc : BaseNPCG
 		{
 			_speedX = GetMaxRunSpeed() * Mathf.Sign(_speedX);
 		}
-		float v = _speedX * Time.deltaTime * (1 - (1 - __n4fa6a745891da8c465f62189()) * __n13e645db6ab5483ac7a1529f()) * (1 - SHEEP_SLOW_RATIO);
+		float v = _speedX * Time.deltaTime * (1 - (1 - GetSpeedRate()) * GetSlowWeight()) * (1 - SHEEP_SLOW_RATIO);
 		float u = _npcTransform.position.x + v;
 		Vector3 t = _npcTransform.position;
 		t.x = u;
@@ -489,7 +489,7 @@ public class BombCarNpc : BaseNPCG
 	{
 		// Sets off the explosion at the cart's position before the base class runs its death
 		// handling.
-		MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_npcTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect(_npcTransform.position);
 		base.HandleDeath (a, b);
 	}
 	

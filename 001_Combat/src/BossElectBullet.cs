@@ -24,7 +24,7 @@ public class @BossElectBullet : BaseDynamicObject, Combat.IAttackInfo, Combat.IP
 	}
 	[System.NonSerialized()]
 	private static int ObjectTypeId = DynamicObjectData.ObjectIdEntry13;
-	protected override void OnInit() {
+	protected override void UpdateView() {
 	}
 	protected override void UpdateState() {
 		_distanceX += _speedX * UnityEngine.Time.deltaTime;

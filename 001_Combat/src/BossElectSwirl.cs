@@ -72,7 +72,7 @@ public class BossElectSwirl : BaseDynamicObject, Combat.IAttackInfo, Combat.IPro
             _loopSound.Play();
     }
 
-    protected override void _UpdateAnimation()
+    protected override void UpdateView()
     {
         // Keeps the effect looping between the two marks, so the intro before the start mark plays
         // only once.

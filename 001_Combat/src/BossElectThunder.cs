@@ -60,7 +60,7 @@ public class BossElectThunder : BaseDynamicObject, Combat.IAttackInfo, Combat.IP
                                    Flasher.ColorFlag);
     }
 
-    protected override void _UpdateAnimation() { }
+    protected override void UpdateView() { }
 
     protected override void UpdateState()
     {

@@ -65,7 +65,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		_currentAniID = 0;
 		_playedTime = 0;
 		
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().SpawnShadowParticle(_dynamicObjTransform, NPC_90_Data.BOSS_SPIRIT_SHADOW_SIZE);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, NPC_90_Data.BOSS_SPIRIT_SHADOW_SIZE);
 		
 		_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 		
@@ -113,7 +113,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 	
 	#region BaseDynamicObject implemtation
 	
-	protected override void updateAnimation()
+	protected override void UpdateView()
 	{
 		_playedTime += Time.deltaTime;
 		if(_playedTime >= AnimationFrameInterval)

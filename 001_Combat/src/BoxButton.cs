@@ -67,7 +67,7 @@ public class BoxButton : SimpleRectButtonBase
     /// <summary>
     /// Pressing stops the flash and restores the unlit shader.
     /// </summary>
-    public override void OnPress()
+    public override void OnClick()
     {
         if (!RuntimeServices.EqualityOperator(_bgFlasher, null))
         {

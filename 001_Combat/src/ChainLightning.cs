@@ -75,7 +75,7 @@ public class ChainLightning : BaseDynamicObject, IAttackInfo
 	
 	#region BaseDynamicObject implemtation
 	
-	protected override void updateAnimation() {}
+	protected override void UpdateView() {}
 	
 	private void applyDamage(IAttackerUnit entity)
 	{

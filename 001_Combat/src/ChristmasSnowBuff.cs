@@ -19,7 +19,7 @@ public class ChristmasSnowBuff: BasePlayerBuff
 	{
 		// The particle is created lazily on the first tick and then reused.
 		if(_particleEffect == null)
-			_particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreatPureShurikenParticle(ShurikenParticleData.CHRISTMAS_SNOW, _player.GetPosition());
+			_particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.CHRISTMAS_SNOW, _player.GetPosition());
 
 		_particleEffect.GetTransform().position = _player.GetPosition();
 		// The particle sits 260 units above the player.
@@ -27,7 +27,7 @@ public class ChristmasSnowBuff: BasePlayerBuff
 		if(!_player.IsDead()) ExpireNow();
 	}
 	
-	public override void ClearUp()
+	public override void Release()
 	{
 		if(_particleEffect != null)
 		{

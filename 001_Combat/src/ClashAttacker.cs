@@ -32,7 +32,7 @@ public class ClashAttacker : IAttackerUnit, IAttackInfo
 			return;
 		}
 		BasicPlayer player = MonoBasicLevel.levelManager.GetPlayer();
-		if (player == null || player.IsDead2() || _owner.IsDead()) return;
+		if (player == null || player.IsDead2()) return;
 		// The distance is taken on the ground plane (x and z).
 		Vector3 delta = player.GetPosition() - _owner.GetPosition();
 		delta.y = 0;

@@ -69,7 +69,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 		startPosition.y = _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent + CLUSTER_BOMB_SAFE_Z;
 		_dynamicObjTransform.position = startPosition;
 		
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().SpawnShadowParticle(_dynamicObjTransform, NPCData.ScaleV06);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, NPCData.ScaleV06);
 		
 		_throwDropTime = Random.Range(0.4f, 0.8f);
 		// Sets a constant ground speed so the bomb covers the full distance in _throwDropTime.
@@ -91,7 +91,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 	
 	#region BaseDynamicObject implemtation
 	
-	protected override void updateAnimation()
+	protected override void UpdateView()
 	{
 		float newZ = _dynamicObjTransform.localEulerAngles.z + _rotateSpeed * Time.deltaTime;
 		Vector3 eulerAnglesNew = _dynamicObjTransform.localEulerAngles;
@@ -119,7 +119,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 		
 		Vector3 particleCenter = _dynamicObjTransform.position;
 		particleCenter.y = particleCenter.y + 40;
-		BaseShurikenParticle particle = MonoBasicLevel.levelManager.GetParticleManager().getShurikenParticle(ShurikenParticleData.EFFECT_NORMAL_BULLET_STUCK, particleCenter, 1);
+		BaseShurikenParticle particle = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle(ShurikenParticleData.EFFECT_NORMAL_BULLET_STUCK, particleCenter, 1);
 		
 		if(AudioGeneralLogicV2.IsSoundMuted() == false)
 			_explodeSound.Play();

@@ -231,9 +231,10 @@ public class CommunityGeneralLogic
 	public static int GetCommunityFinishTotalRankAverageNum() => _selfFinishRank;
 
 	public static void SetBadges(List<BadgeItem> badges) => _badges = badges;
+	public static List<BadgeItem> GetBadges() => _badges;
 
-	/// <summary>The badge of the own community: the first badge listed, 0 when there is none.</summary>
-	public static int GetMyBadgeId() => _myCommunity != null && _badges != null && _badges.Count > 0 ? _badges[0].GetBadgeId() : 0;
+	/// <summary>The badge of the own community, 0 without a community.</summary>
+	public static int GetMyBadgeId() => _myCommunity != null ? _myCommunity.GetBadgeId() : 0;
 
 	public static int GetCommunityLevelIndex() => _communityLevelIndex;
 	public static void SetCommunityLevelIndex(int index) => _communityLevelIndex = index;

@@ -58,7 +58,7 @@ public class CommunityGeneralLogicData
 		int XMLLength;
 		// Counts lines up to the first empty one. Row 0 is a header and is never parsed, so the
 		// decrement leaves XMLLength as the number of data rows.
-		for (XMLLength = 0; XMLLength < ((Array) XMLData).Length; XMLLength++)
+		for (XMLLength = 0; XMLLength < ((System.Array) XMLData).Length; XMLLength++)
 			if (XMLData[XMLLength].Length < 1)
 				break;
 		XMLLength--;
@@ -84,7 +84,7 @@ public class CommunityGeneralLogicData
 		// XMLLength is reused for the skill table with the same header-and-empty-line rule as the
 		// guild table.
 		XMLData = ((TextAsset) AssetBundleData.LoadAsset(GuildSkillDataPath)).text.Split((GlobalVars.NewlineToken.ToCharArray())[0]);
-		for (XMLLength = 0; XMLLength < ((Array) XMLData).Length; XMLLength++)
+		for (XMLLength = 0; XMLLength < ((System.Array) XMLData).Length; XMLLength++)
 			if (XMLData[XMLLength].Length < 1)
 				break;
 		XMLLength--;

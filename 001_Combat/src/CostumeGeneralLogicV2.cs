@@ -25,8 +25,6 @@ public class CostumeGeneralLogicV2
 	[NonSerialized]
 	public static int COSTUME_COUNT_PER_SHEET = IconsPerSheet;
 
-	[NonSerialized]
-	public static int CostumeCount = IconsPerSheet;
 
 	[NonSerialized]
 	public static int ICONS_PER_GROUP = IconsPerSheet;
@@ -45,6 +43,9 @@ public class CostumeGeneralLogicV2
 
 	[NonSerialized]
 	public static int jyf = CostumeCountInEachLevel;
+
+	[NonSerialized]
+	public static int CostumeCount;
 
 	[NonSerialized]
 	public static int CostumeGain;
@@ -88,7 +89,8 @@ public class CostumeGeneralLogicV2
 		string[] lines = data.text.Split(new char[] { GlobalVars.NewlineToken[0] });
 		int i = 0;
 		while (i < lines.Length && lines[i].Trim(GlobalVars.CarriageReturnToken[0]).Length > 0) i++;
-		CostumeGain = i - 1;
+		CostumeCount = i - 1;
+		CostumeGain = CostumeCount;
 		_header = lines[0].Trim(GlobalVars.CarriageReturnToken[0]).Split(new char[] { GlobalVars.TabToken[0] });
 		_rows = new string[CostumeGain + 1][];
 		costumeArray = new int[CostumeGain + 1];

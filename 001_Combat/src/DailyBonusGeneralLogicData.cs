@@ -27,7 +27,7 @@ public class DailyBonusGeneralLogicData
 		string DATA_FILE_PATH_TEMP = DateTime.Now.Month % 2 == 1 ? SignInBonusPath : SignInBonusAltPath;
 		String[] XMLData = ((TextAsset) AssetBundleData.LoadAsset(DATA_FILE_PATH_TEMP)).text.Split((GlobalVars.NewlineToken.ToCharArray())[0]);
 		int XMLLength;
-		for (XMLLength = 0; XMLLength < ((Array) XMLData).Length; XMLLength++)
+		for (XMLLength = 0; XMLLength < ((System.Array) XMLData).Length; XMLLength++)
 			if (XMLData[XMLLength].Length < 1)
 				break;
 		// Row 0 is a header. The day count is capped at 28, so extra rows in the file are ignored.

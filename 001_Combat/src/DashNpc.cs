@@ -22,6 +22,15 @@ public class DashNpc : BaseNPC
 	protected string DASH_ANI;
 	
 	protected int NPC_TYPE;
+	// Seconds until the next hit of a charge that has reached its target.
+	protected float _aftermathCoolDown;
+
+	// Minions come with a leader (a unique NPC) and do not charge on their own.
+	protected virtual bool IsMinion()
+	{
+		return _uniqueID > 0;
+	}
+
 
 	#endregion
 	
@@ -109,7 +118,7 @@ public class DashNpc : BaseNPC
 		_speedZ 					= 0;
 		ConfigureAnimations();
 		_aftermathCoolDown			= 0;
-		_hasAttacked				= false;
+		_inCurrentAttack				= false;
 		_attackCDTimeLeft			= ATTACK_CD_TIME;
 		
 		// Stored so the render queue can be restored when the born state ends.
@@ -154,7 +163,7 @@ public class DashNpc : BaseNPC
 		}
 		else if (currentState == STATE_MOVE)
 		{
-			if(IsAnimationLocked())// 动画被锁定时不切换动画
+			if(IsAnimationPaused())// 动画被锁定时不切换动画
 			{
 			}
 			else if(_dashTargetPos.z == GlobalVars.MinCameraHeight)	// 没在dash才播放动画
@@ -261,7 +270,7 @@ public class DashNpc : BaseNPC
 			MoveTowardsTarget();
 			// Attack also needs the attack cooldown to be negative; against the base, units of the
 			// protected class do not attack.
-			if(!IsDisabled() && !HasSheepBuff() && CanStartAttack() && _attackCDTimeLeft < 0 && (!IsTargetingBase() || !EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.ProtectedClass)))
+			if(!IsDisabled() && !HasSheepBuff() && CanStartAttack() && _attackCDTimeLeft < 0 && (!IsTargetFlourite() || !EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.ProtectedClass)))
 			{
 				// 消除冲锋数据
 				_dashTargetPos.z = GlobalVars.MinCameraHeight;
@@ -288,7 +297,7 @@ public class DashNpc : BaseNPC
 			if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur)
 			{
 				if(!_dieFlasher.IsFlashing())
-					_dieFlasher.StartFlash(NPCData.ShadowSampleCount);
+					_dieFlasher.Start(NPCData.ShadowSampleCount);
 			}
 		}
 		else
@@ -303,7 +312,7 @@ public class DashNpc : BaseNPC
 		if(!HasAttackTarget()) return;
 		
 		Vector3 targetPos = _attackTarget.GetPosition();
-		if(_hasAttacked)
+		if(_inCurrentAttack)
 		{
 			// The sign of the x gap picks the facing; x scale is set to plus or minus the z scale
 			// so it flips while keeping magnitude.
@@ -325,7 +334,7 @@ public class DashNpc : BaseNPC
 			if(_aftermathCoolDown <= 0)
 			{
 				// 发信号
-				SendAttackSignal();
+				BeginAttack();
 				_aftermathCoolDown = ATTACK_FULLTIME;	// recover cooldown
 				
 				// do hit
@@ -335,7 +344,7 @@ public class DashNpc : BaseNPC
 				ResetAttackFlags();
 
 				// end attack logic
-				_hasAttacked		= false;
+				_inCurrentAttack		= false;
 				_aftermathCoolDown 	= 0;
 				_attackCDTimeLeft 	= ATTACK_CD_TIME;
 				// A depleted unit stays in STATE_ATTACK so death handling can take over.
@@ -366,7 +375,7 @@ public class DashNpc : BaseNPC
 			{
 				// Contact reached: the hit lands after ATTACK_FULLTIME counts down in the branch
 				// above.
-				_hasAttacked 		= true;
+				_inCurrentAttack 		= true;
 				_aftermathCoolDown 	= ATTACK_FULLTIME;
 				_attackCDTimeLeft 	= 0;
 			}
@@ -384,7 +393,7 @@ public class DashNpc : BaseNPC
 		Vector3 targetPos = _npcTransform.position;
 		if(HasAttackTarget())
 			targetPos	= _attackTarget.GetPosition();
-		else if(IsTargetingBase())
+		else if(IsTargetFlourite())
 			targetPos	= MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		else	// default
 			targetPos	= MonoBasicLevel.levelManager.GetPlayer().GetPosition();
@@ -482,9 +491,9 @@ public class DashNpc : BaseNPC
 			// Any knockback while alive cancels an attack in progress and returns to movement.
 			_currentState = STATE_MOVE;
 				
-			if(_hasAttacked == true)
+			if(_inCurrentAttack == true)
 			{
-				_hasAttacked = false;
+				_inCurrentAttack = false;
 				
 				// revert health sub
 				ResetAttackFlags();

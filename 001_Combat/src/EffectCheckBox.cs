@@ -51,16 +51,16 @@ public class EffectCheckBox : SimpleRectButtonBase
         }
     }
 
-    public override void PlayFeedbackSound()
+    public override void PlayClickSound()
     {
         ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
-    protected override void OnEnterState()
+    protected override void ShowPressedVisual()
     {
     }
 
-    protected override void OnExitState()
+    protected override void ShowReleasedVisual()
     {
     }
 }

@@ -70,7 +70,7 @@ public class EliteNPCFireArea : BaseDynamicObject, IAttackInfo
         _loopSound.volume = _originalVolume;
     }
 
-    protected override void Destroy()
+    protected override void UpdateView()
     {
     }
 

@@ -10,9 +10,9 @@ public class EncounterRareDrop
 	{
 		// Field order type, ID, level must match the stream layout; reordering shifts every later
 		// read.
-		rareDropType = stream.ReadByte(rareDropType);
-		rareDropID = stream.ReadShort(rareDropID);
-		rareDropLevel = stream.ReadByte(rareDropLevel);
+		rareDropType = stream.Read(rareDropType);
+		rareDropID = stream.Read(rareDropID);
+		rareDropLevel = stream.Read(rareDropLevel);
 	}
 	
 	public override string ToString()
@@ -41,12 +41,12 @@ public class EncounterData
 	
 	public virtual void Read(ReadStream stream)
 	{
-		encounterID = stream.ReadShort(encounterID);
+		encounterID = stream.Read(encounterID);
 		
 		// The count is one byte, so at most 255 drops per encounter; zero yields an empty array,
 		// never null.
 		byte rareDropNum = default(byte);
-		rareDropNum = stream.ReadByte(rareDropNum);
+		rareDropNum = stream.Read(rareDropNum);
 		rareDrops = new EncounterRareDrop[rareDropNum];
 		for(int i=0; i<rareDropNum; ++i) 
 		{

@@ -13,13 +13,13 @@ public class EnemyPlayer : BasicPlayer
 		_controller = new EnemyPlayerController(this);
 	}
 	
-	override public float GetTempExpLevelRatio()
+	override public float getRetreatFreezeTimeUpByEnv()
 	{
 		// The second argument selects enemy-side ratios for this player.
 		return PlayerData.GetLevelExpTempRatio(MonoBasicLevel.levelManager.IsPvPLevel(), true);
 	}
 	
-	override protected void InitHPValue()
+	override protected void CalculateHitPoints()
 	{
 		float roleLevelHP = PlayerGeneralLogicV2.GetExpCapByLevel(_EXPLevel.value);
 		float costumeHP = CostumeGeneralLogicV2.getPassiveHPV2(_costumeIIDList[0], _costumeLevelList[0]) * (1 + CostumeGeneralLogicV2.getPassiveHPStarRatio(_costumeIIDList[0], _costumeStarList[0]));
@@ -54,7 +54,7 @@ public class EnemyPlayer : BasicPlayer
 		base.UpdatePlayer();
 	}
 	
-	override protected void UpdateHPBar()
+	override protected void UpdateBuffChild()
 	{
 		if (_HPBar != null)
 		{

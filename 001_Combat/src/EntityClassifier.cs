@@ -2,14 +2,27 @@ using System;
 
 /// <summary>
 /// Tells whether an entity class (what GetClass answers) is one class or one of a list of
-/// classes. The class is compared whole, without masking it down to its kind.
+/// classes. The class is compared whole, without masking it down to its kind; the NPC and player
+/// categories stand for every class of their group.
 /// </summary>
 [Serializable]
 public class EntityClassifier
 {
     public static bool IsOfClass(int entityClass, int targetClass)
     {
-        return entityClass == targetClass;
+        if (entityClass == targetClass)
+        {
+            return true;
+        }
+        if (targetClass == EntityData.NpcCategory || targetClass == EntityData.ENTITY_TYPE_NPC)
+        {
+            return Array.IndexOf(EntityData.entityGroupMonsters, entityClass) >= 0;
+        }
+        if (targetClass == EntityData.PlayerCategory)
+        {
+            return Array.IndexOf(EntityData.entityGroupPlayers, entityClass) >= 0;
+        }
+        return false;
     }
 
     // A null list holds no class.
@@ -21,7 +34,7 @@ public class EntityClassifier
         }
         for (int index = 0; index < targetClasses.Length; index++)
         {
-            if (targetClasses[index] == entityClass)
+            if (IsOfClass(entityClass, targetClasses[index]))
             {
                 return true;
             }

@@ -327,17 +327,19 @@ public class EntityData
     [NonSerialized] public static int[] hga = entityGroupPlayers;
     [NonSerialized] public static int[] hgb = entityGroupMonsters;
 
-    // The classes a player attacks: its own side hits the monsters and the enemy player, the
-    // enemy player's side hits the local players.
+    // The classes a player attacks: its own side hits the monsters, the enemy player and the
+    // containers; the enemy player's side hits the local players.
     public static int[] GetTargetTypes(bool isEnemySide)
     {
         if (isEnemySide)
         {
             return new int[] { ENTID_PLAYER, TEST_PLAYER };
         }
-        int[] targets = new int[entityGroupMonsters.Length + 1];
+        int[] containers = new int[] { StaticObjectData.Container01Type, StaticObjectData.Container02Type, StaticObjectData.Container03Type, StaticObjectData.ContainerDeskType };
+        int[] targets = new int[entityGroupMonsters.Length + 1 + containers.Length];
         entityGroupMonsters.CopyTo(targets, 0);
         targets[entityGroupMonsters.Length] = ENEMY;
+        containers.CopyTo(targets, entityGroupMonsters.Length + 1);
         return targets;
     }
 }

@@ -31,7 +31,7 @@ public class EnvGas : BaseDynamicObject, IAttackInfo
         _fadeOutFlasher.Update();
     }
 
-    protected override void Destroy()
+    protected override void UpdateView()
     {
     }
 

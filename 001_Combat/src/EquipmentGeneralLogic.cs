@@ -378,8 +378,8 @@ public class EquipmentGeneralLogic
             // tiebreak. Other types skip straight to it.
             if (aType == EquipmentGeneralLogicData.WeaponKindId && bType == EquipmentGeneralLogicData.WeaponKindId)
             {
-                int aEquipmentID = a.GetWeaponId();
-                int bEquipmentID = b.GetWeaponId();
+                int aEquipmentID = a.GetMetaId();
+                int bEquipmentID = b.GetMetaId();
 
                 if (aEquipmentID > bEquipmentID)
                 {

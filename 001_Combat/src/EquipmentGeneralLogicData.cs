@@ -291,7 +291,7 @@ public class EquipmentGeneralLogicData
 		for (int index = 1; index <= PossiveGeneralLogicV2.PossiveCount; index++) {
 			SuperDebug.Log (-2, "possive id: " + index + " rarity: " + PossiveGeneralLogicV2.Rarities [index] + " final rarity: " + PossiveGeneralLogicV2.FinalRarities [index]);
 		}
-		for (int index = 1; index <= MaterialGeneralLogic.MaterialCount; index++) {
+		for (int index = 1; index <= MaterialGeneralLogic.Count; index++) {
 			SuperDebug.Log (-2, "material id: " + index + " rarity: " + MaterialGeneralLogic.Rarities [index] + " final rarity: " + MaterialGeneralLogic.FinalRarities [index]);
 		}
 	}

@@ -19,6 +19,18 @@ public class EquipmentMetaBase
 	public EquipmentMetaBase(int sheetMetaID, int toUseUID, int star) : this(GetMetaTypeId(sheetMetaID), sheetMetaID, 0, toUseUID, 0, (byte)0, (byte)star, (byte)0, (int[])null, (int[])null)
 	{
 	}
+	/// <summary>
+	/// An item of the sheet at the given level, with no stars, as shown before it is owned.
+	/// </summary>
+	public EquipmentMetaBase(int sheetMetaID, int level) : this(sheetMetaID, level, 0)
+	{
+	}
+	/// <summary>
+	/// Another player's item as the server describes it: level, stars and its skills.
+	/// </summary>
+	public EquipmentMetaBase(int sheetMetaID, int level, int star, byte skillCount, int[] skillIDs, int[] skillLevels) : this(GetMetaTypeId(sheetMetaID), sheetMetaID, 0, level, 0, (byte)0, (byte)star, skillCount, skillIDs, skillLevels)
+	{
+	}
 	public EquipmentMetaBase(int typeID, int metaID, int uid, int expLevel, int expForNextLevel, byte protection, byte star, byte skillCount, int[] skillIDs, int[] skillLevels)
 	{
 		_typeID = new SafeInt(typeID);
@@ -45,6 +57,11 @@ public class EquipmentMetaBase
 	public static int ReloadLabelKey = 10138;
 	[NonSerialized]
 	public static int DurationLabelKey = 10139;
+	/// <summary>
+	/// Stars an item of any kind can reach.
+	/// </summary>
+	[NonSerialized]
+	public static int MaxStar = 5;
 	[NonSerialized]
 	private static string[] _skillPreWeapons = new string[]{"pistol", "shotgun", "autogun", "sniper", "rpg", "near", "throw", "place", "special"};
 	/// <summary>
@@ -52,7 +69,7 @@ public class EquipmentMetaBase
 	/// above throw. The getters below subtract the block start (1000, 2000, ...) to index per-kind
 	/// tables.
 	/// </summary>
-	private static int GetMetaTypeId(int a)
+	public static int GetMetaTypeId(int a)
 	{
 		int r;
 		r = default(int);
@@ -92,7 +109,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kxd[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyl[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kpz[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.kmo[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.Column11[_metaID.value - 3000];
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
 	}
@@ -176,7 +193,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kxb[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyj[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kpx[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.kmm[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.Values[_metaID.value - 3000];
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = 0;
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
@@ -189,7 +206,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kxn[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyr[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kqe[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.kmu[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.Prices[_metaID.value - 3000];
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = RoleGeneralLogicData.RoleAttacks[_metaID.value - 4000];
 		else if (id == EquipmentGeneralLogicData.ExtraKindId) r = EmblemGeneralLogic.GetEmblemBonus(_metaID.value, 0);
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
@@ -203,7 +220,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kxq[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyu[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kqh[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.kmx[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.CurrentValues[_metaID.value - 3000];
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = RoleGeneralLogicData.RoleLuck[_metaID.value - 4000];
 		else if (id == EquipmentGeneralLogicData.ExtraKindId) r = EmblemGeneralLogic.GetEmblemRank(_metaID.value, 0);
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
@@ -217,7 +234,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kxa[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyi[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kpw[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.kml[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.Rarities[_metaID.value - 3000];
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = 0;
 		else if (id == EquipmentGeneralLogicData.ExtraKindId) r = 0;
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
@@ -231,7 +248,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kzx[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jzc[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kqn[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.kmz[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.Column16[_metaID.value - 3000];
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = 0;
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
@@ -244,7 +261,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kxc[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyk[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kpy[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.kmn[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.MaxLevels[_metaID.value - 3000];
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = 0;
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
@@ -257,11 +274,24 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) rs = WeaponGeneralLogicV2.kxo[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) rs = CostumeGeneralLogicV2.jys[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) rs = PossiveGeneralLogicV2.kqf[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) rs = MaterialGeneralLogic.kmv[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) rs = MaterialGeneralLogic.Column12[_metaID.value - 3000];
 		else if (id == EquipmentGeneralLogicData.SkipKindId) rs = RoleGeneralLogicData.RoleHealths[_metaID.value - 4000];
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		// A text ID of 0 means the item has no name, and an empty string is returned.
 		return rs != 0 ? LocalizationGeneralLogicData.GetText(rs) : string.Empty;
+	}
+	/// <summary>
+	/// The text ID of the item's name, 0 when it has none.
+	/// </summary>
+	public virtual int GetNameTextId()
+	{
+		int id = _typeID.value;
+		if (id == EquipmentGeneralLogicData.WeaponKindId) return WeaponGeneralLogicV2.kxo[_metaID.value];
+		if (id == EquipmentGeneralLogicData.CostumeKindId) return CostumeGeneralLogicV2.jys[_metaID.value - 1000];
+		if (id == EquipmentGeneralLogicData.PossiveKindId) return PossiveGeneralLogicV2.kqf[_metaID.value - 2000];
+		if (id == EquipmentGeneralLogicData.MaterialKindId) return MaterialGeneralLogic.Column12[_metaID.value - 3000];
+		if (id == EquipmentGeneralLogicData.SkipKindId) return RoleGeneralLogicData.RoleHealths[_metaID.value - 4000];
+		throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 	public virtual int GetSortOrder()
 	{
@@ -271,7 +301,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kxp[_metaID.value];
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyt[_metaID.value - 1000];
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kqg[_metaID.value - 2000];
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.kmw[_metaID.value - 3000];
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.Column13[_metaID.value - 3000];
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
 	}
@@ -503,14 +533,14 @@ public class EquipmentMetaBase
 		}
 		else if (id == EquipmentGeneralLogicData.MaterialKindId)
 		{
-			r = MaterialGeneralLogic.knc(_metaID.value - 3000, GetEffectiveLevel());
+			r = MaterialGeneralLogic.GetSecondValue(_metaID.value - 3000, GetEffectiveLevel());
 			if (other != null) if (other.GetTypeId() == _typeID.value)
 					r *= 1.5f;
 				else
 				{
 					// A material boosts its value by 1.5 only when paired with the kind its table
 					// entry names: 1 weapon, 2 costume, 3 passive.
-					int tid = MaterialGeneralLogic.kmt[_metaID.value - 3000];
+					int tid = MaterialGeneralLogic.Kinds[_metaID.value - 3000];
 					if (tid == 1)
 					{
 						if (other.GetTypeId() == EquipmentGeneralLogicData.WeaponKindId)
@@ -544,7 +574,7 @@ public class EquipmentMetaBase
 		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kzz(_metaID.value, GetEffectiveLevel());
 		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jze(_metaID.value - 1000, GetEffectiveLevel());
 		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kqp(_metaID.value - 2000, GetEffectiveLevel());
-		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.knb(_metaID.value - 3000, GetEffectiveLevel());
+		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.GetFirstValue(_metaID.value - 3000, GetEffectiveLevel());
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = 0;
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		// Each star adds a flat 10000, so star count outranks any base rating below 10000 when
@@ -683,6 +713,7 @@ public class EquipmentMetaBase
 	/// </summary>
 	public virtual bool IsProtected() => 1 == _protection;
 	public virtual int GetStar() => _star.value;
+	public virtual int GetMaxStar() => MaxStar;
 	public virtual void SetStar(int star) => _star.value = star;
 	public virtual float GetMainValue()
 	{

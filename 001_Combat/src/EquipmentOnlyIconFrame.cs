@@ -149,20 +149,20 @@ public partial class EquipmentOnlyIconFrame : SimpleRectButtonBase, Combat.IPlay
         // Icon ids are 1-based, so with 100 icons per material, id 1 to 100 give sheet 0 and id
         // 101 gives sheet 1. Id 0 gives -1 / 100 = 0 under integer division, so it still lands on
         // sheet 0.
-        System.Int32 materialIndex = ((this._iconImageID - 1) / EquipmentFrame.IconsPerMaterial);
+        System.Int32 materialIndex = ((this._iconImageID - 1) / EquipmentFrame.IconsPerAtlas);
         if ((materialIndex >= 0))
         {
-            if ((!EquipmentFrame.IconMaterialCache.ContainsKey(materialIndex)))
+            if ((!EquipmentFrame.IconMaterials.ContainsKey(materialIndex)))
             {
                 // Sheet 0 loads the base asset name with no number appended; sheet n appends n.
                 // The cache is shared across all frames.
-                EquipmentFrame.IconMaterialCache.Add(materialIndex, (AssetBundleDataV2.LoadAsset(RuntimeServices.op_Addition("MenusV2/Equipment/AllEquipmentIcons/AllEquipmentIcons", ((materialIndex > 0) ? (System.Object)materialIndex : string.Empty))) as Material));
+                EquipmentFrame.IconMaterials.Add(materialIndex, (AssetBundleDataV2.LoadAsset(RuntimeServices.op_Addition("MenusV2/Equipment/AllEquipmentIcons/AllEquipmentIcons", ((materialIndex > 0) ? (System.Object)materialIndex : string.Empty))) as Material));
             }
             ;
-            ((this._frameView.transform.Find("Icon") as Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = EquipmentFrame.IconMaterialCache[materialIndex];
+            ((this._frameView.transform.Find("Icon") as Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = EquipmentFrame.IconMaterials[materialIndex];
             // This rebases the id to its position within the sheet, so id 101 becomes 1. It
             // mutates the field, so calling this twice rebases the id twice.
-            this._iconImageID -= (materialIndex * EquipmentFrame.IconsPerMaterial);
+            this._iconImageID -= (materialIndex * EquipmentFrame.IconsPerAtlas);
         }
         ;
         // The UV lookup reads the size of whichever texture the renderer holds now. When

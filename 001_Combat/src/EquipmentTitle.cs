@@ -66,7 +66,7 @@ public class EquipmentTitle
         }
         ;
         CommonMenuUIData.SetTextWithFont((this._frameView.transform.Find("NoText") as Transform), RuntimeServices.op_Addition("No.", this._equipBase.GetSortOrder()), CommonMenuUIData.ColorWhite, false);
-        CommonMenuUIData.SetTextWithFont((this._frameView.transform.Find("NameText") as Transform), this._equipBase.GetDisplayName(), CommonMenuUIData.ColorOrange, true);
+        CommonMenuUIData.SetTextWithFont((this._frameView.transform.Find("NameText") as Transform), this._equipBase.GetName(), CommonMenuUIData.ColorOrange, true);
         System.Int32 star = (this._equipBase.GetStatFour());
         System.Int32 maxStar = (this._equipBase.GetMaxStar());
         for (System.Int32 index = 0; ((index < maxStar)); index++)

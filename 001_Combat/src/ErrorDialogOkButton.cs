@@ -11,7 +11,7 @@ public class ErrorDialogOkButton : SimpleRectButtonBase {
     /// children, with a 200 by 70 hit area.
     /// </summary>
     public ErrorDialogOkButton(Transform dialog) : base(dialog.Find("DialogButtonUp"), dialog.Find("DialogButtonDown"), RIGHTDOWN_X, RIGHTDOWN_Y) {                 //init the button
-        ButtonInit();
+        IgnoreTutorialRange();
     }
     
     public override void OnClick() {                                                                                 //function when mouse button down

@@ -38,7 +38,7 @@ public class EvilKingEyeBuff : BasePlayerBuff, IAttackInfo, IComboChain
 		}
 	}
 
-	public override void ClearUp()
+	public override void Release()
 	{
 		_cdTimeLeft = 0;
 		SetMarkingState(null);

@@ -77,8 +77,8 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         _speedZ = 0;       
         ConfigureAnimations();
 		
-        _onHitDuration = 0;
-        _onFutureDrawing = false;
+        _attackTimeLeft = 0;
+        _inCurrentAttack = false;
         // Captured once per reset so the born state can put the first material's render queue back
         // when it ends; it must be read before any born effect changes it.
         _defaultRenderQueue = ((Renderer)_npcView.GetComponentInChildren (typeof(Renderer))).materials [0].renderQueue;
@@ -267,7 +267,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             {
                 targetPos = _attackTarget.GetPosition();
             }
-	        else if (IsAllied()) 
+	        else if (IsPlayer()) 
 			{
 	            targetPos = MonoBasicLevel.levelManager.GetPlayer ().GetPosition ();
 	        }
@@ -337,7 +337,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             return;
    
         int[] detectionList = null;
-        if (IsAllied())
+        if (IsPlayer())
         {
             detectionList = EntityData.ATTACK_LIST_FROM_MONSTER;
         }
@@ -420,16 +420,16 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             
         // A knockback is scaled by the strong, hard-skin and difficulty/level resistance factors,
         // then truncated to int. For example, 100 * 0.5 gives 50.
-        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO*BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetLevel())));
+        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO*BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
         // A knockback cancels an active charge by forcing the normal state, and it ends any future
         // drawing in progress.
         if (_currentState != STATE_DYING) 
         {
             _currentState = STATE_NORMAL;
-            if (_onFutureDrawing) 
+            if (_inCurrentAttack) 
             {
-                _onFutureDrawing = false;
-                EndFutureDrawing ();
+                _inCurrentAttack = false;
+                StopAttack ();
             }
             // Knockbacks add up, split into x and z parts from the angle in radians.
             _retreatDistanceX += retreatDistance * Mathf.Cos (direction);
@@ -442,7 +442,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
     protected virtual void Explode ()
     {
         List<IAttackerUnit> entityList;
-        if (IsAllied())
+        if (IsPlayer())
         {
             entityList = InteractiveManager.InteractAllByTags (this, EntityData.ATTACK_LIST_FROM_MONSTER, _interactTypeList);
         }
@@ -463,6 +463,6 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
 
     public virtual float GetBaseScale() { return _attackUpRatio; }
     public virtual float GetBonusScale() { return _speedUpRatio; }
-    public virtual float GetFightingTime() { return _fightingTime; }
+    public virtual float GetKnockbackScale() { return _fightingTime; }
     public virtual int GetFightingRange() { return (int)_fightingRange; }
 }

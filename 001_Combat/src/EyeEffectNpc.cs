@@ -65,7 +65,7 @@ public class EyeEffectNpc : JetAttackNPC, IProjectileLauncher
 		// Mesh.uv returns a copy; changes take effect only when assigned back.
 		Vector2[] eyeTextureMesh	= _eyeEffectMesh.uv;	
 		int i;
-		if(IsEyeEffectPaused())
+		if(IsAnimationPaused())
 		{
 			// The four UVs for the eye quad start at DeathFrameCount * 4; paused shows the fixed
 			// SpriteUvsPadding frame.

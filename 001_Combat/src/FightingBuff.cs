@@ -21,7 +21,7 @@ public class FightingBuff : BasePlayerBuff
 		_player.FIGHTING_SPEED_UP_RATIO.value = Mathf.Max(_speedUp.value, _player.FIGHTING_SPEED_UP_RATIO.value);
 	}
 	
-	public override void ClearUp()
+	public override void Release()
 	{
 		_player.FIGHTING_ATTACK_UP_RATIO.value = 0;
 		_player.FIGHTING_SPEED_UP_RATIO.value = 0;

@@ -64,7 +64,7 @@ public class FireArea : BaseDynamicObject, IAttackInfo, IResettable
         _originalVolume = _loopSound.volume;
     }
 
-    protected override void Destroy()
+    protected override void UpdateView()
     {
     }
 
@@ -204,7 +204,7 @@ public class FireArea : BaseDynamicObject, IAttackInfo, IResettable
     /// Cuts the remaining life down to the fade window so the fire fades out at once; a fire
     /// already fading keeps its shorter time.
     /// </summary>
-    public virtual void RestartExistTimeCounter()
+    public virtual void ResetState()
     {
         if (_existTimeLeft > FIRE_FADE_FLASH_UP_TIME)
         {

@@ -55,7 +55,7 @@ public class FireArrow : BaseDynamicObject, IAttackInfo, IReloadable
         _owner = owner;
     }
 
-    protected override void Destroy()
+    protected override void UpdateView()
     {
     }
 

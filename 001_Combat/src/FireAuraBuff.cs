@@ -45,7 +45,7 @@ public class FireAuraBuff : BasePlayerBuff, IAttackInfo, IComboChain
 		}
 	}	
 	
-	public override void ClearUp()
+	public override void Release()
 	{
 		_cdTimeLeft = 0;
 	}

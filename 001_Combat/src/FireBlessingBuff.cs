@@ -38,7 +38,7 @@ public class FireBlessingBuff : BasePlayerBuff
 			if(_particleEffect[i] == null)
 			{
 				// A ball is created 70 units above the player when its slot is empty.
-				tEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreatPureShurikenParticle(ShurikenParticleData.FIRE_BALL, _player.GetPosition() + new Vector3(0, 70, 0));						
+				tEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.FIRE_BALL, _player.GetPosition() + new Vector3(0, 70, 0));						
 				_particleEffect[i] = tEffect;				
 			}	
 			tEffect = _particleEffect[i];
@@ -59,7 +59,7 @@ public class FireBlessingBuff : BasePlayerBuff
 		}
 	}
 	
-	public override void ClearUp()
+	public override void Release()
 	{
 		_player.FIRE_BUFF_TIME_UP.value = 0;
 		for(int i = 0 ; i < _ballNumbers; i++)

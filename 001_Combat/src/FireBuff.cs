@@ -67,7 +67,7 @@ public class FireBuff : BasePlayerBuff
 			_fireParticle.position = _player.GetTransform().position + new Vector3(0,120,-5);
 	}
 	
-	public override void ClearUp()
+	public override void Release()
 	{
 		// Emission is stopped and the object is not destroyed, so existing particles can finish.
 		if(_fireParticle) ((GameObject) _fireParticle.gameObject).particleEmitter.emit= false;

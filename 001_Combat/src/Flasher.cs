@@ -57,7 +57,7 @@ public class Flasher
     private float _cycleRunTime;
 
     public Flasher(Renderer renderer, Color targetColor, float upTime, float holdTime, float downTime, int flashType)
-        : this(renderer, targetColor, upTime, holdTime, downTime, 0f, flashType)
+        : this(renderer, targetColor, upTime, holdTime, downTime, 0f, flashType, flashType == EmissionFlag ? EmissionResetColor : ColorResetColor, false)
     {
     }
 

@@ -48,7 +48,7 @@ public class FragileBuff : BasePlayerBuff
 		}
 	}
 	
-	public override void ClearUp()
+	public override void Release()
 	{
 		// The ratio resets to zero no matter what value it had before.
 		_player.FRAGILE_RATIO.value = 0;

@@ -35,10 +35,10 @@ public class FreezeBuff : BasePlayerBuff
 		((SkinnedMeshRenderer)_player.GetSkin().transform.Find("Player_Skin").GetComponentInChildren(typeof(SkinnedMeshRenderer))).material.SetColor("_Emission" , new Color(0.15294118f,0.29411766f,0.36862746f,1));
 	}
 	
-	public override void ClearUp()
+	public override void Release()
 	{
 		// The breaking particle spawns at the player's position when the freeze ends.
-		MonoBasicLevel.levelManager.GetParticleManager().CreatBreakingParticle (_player.GetPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().AddFreezeGround (_player.GetPosition());
 
 		_player.ResetFlashers();
 		((SkinnedMeshRenderer)_player.GetSkin().transform.Find("Player_Skin").GetComponentInChildren(typeof(SkinnedMeshRenderer))).material.SetColor("_Emission" , new Color(0.39215687f,0.39215687f,0.39215687f,1));

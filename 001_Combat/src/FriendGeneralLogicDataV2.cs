@@ -67,15 +67,15 @@ public class FriendGeneralLogicDataV2
 
 	public static void ApplyFriendIcon (Transform target, int iconIndex)
 	{
-		// Uses CostumeCount icons per friend atlas. Atlas 0 keeps whatever material the target
+		// Uses IconsPerSheet icons per friend atlas. Atlas 0 keeps whatever material the target
 		// already has. Icons at or below 0 fall into atlas 0.
-		int atlas = (iconIndex - 1) / CostumeGeneralLogicV2.CostumeCount;
+		int atlas = (iconIndex - 1) / CostumeGeneralLogicV2.IconsPerSheet;
 		if (atlas > 0) {
 			if (!(FriendFrame.MaterialCache.ContainsKey (atlas))) {
 				FriendFrame.MaterialCache.Add (atlas, AssetBundleDataV2.LoadAsset ("MenusV2/Friend/AllFriendIConsAdditional/AllFriendIcons" + atlas) as Material);
 			}
 			target.renderer.material = FriendFrame.MaterialCache [atlas];
-			iconIndex -= atlas * CostumeGeneralLogicV2.CostumeCount;
+			iconIndex -= atlas * CostumeGeneralLogicV2.IconsPerSheet;
 		}
 		int width = target.renderer.material.mainTexture.width;
 		int height = target.renderer.material.mainTexture.height;

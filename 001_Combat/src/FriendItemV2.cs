@@ -512,7 +512,7 @@ public class FriendItemV2
 			if ( GetEquipedItemId(k) != 0 )
 			{
 				EquipmentMetaBase meta = new EquipmentMetaBase(GetEquipedItemId(k), GetEquipedItemLevel(k), GetEquipedItemStar(k), ((byte)(GetEquipedItemSkillCount(k))), GetEquipedItemSkillIdsAt(k), GetEquipedItemSkillLevelsAt(k));
-				sum += meta.__n7a53cc5deb60512f3dacacc7();
+				sum += meta.GetScore();
 			}
 		}
 		return sum;

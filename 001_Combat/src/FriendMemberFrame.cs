@@ -27,6 +27,25 @@ public class FriendMemberFrame : SimpleRectButtonBase, IPlayerRef {
 	
 	static private int _index = 135;
 
+	/// <summary>
+	/// Builds the entry of a guild member for the friend box opened as scanior: name, level and the
+	/// member's title. callBack gets the member's uid when the entry is tapped.
+	/// </summary>
+	public FriendMemberFrame(Boo.Lang.ICallable callBack, MemberItem member, int scanior) : base(null, null, _width, _height) {
+		_callBack = callBack;
+		_member = member;
+		_scanior = scanior;
+		_frameView = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendFrame")) as GameObject;
+		_frameView.name = GetName();
+		CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("NameText"), member.GetNickName(), CommonMenuUIData.ColorOrange, true);
+		CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("LevelText"), LocalizationGeneralLogicData.GetText(_itemNameStrID) + member.GetLevel(), CommonMenuUIData.ColorGrayMedium, true);
+		// The leader and elders carry their tag in the time line; plain members show none.
+		int tagTextId = member.GetPosition() == CommunityGeneralLogicData.FirstTypeId ? _mastertag : (member.GetPosition() == CommunityGeneralLogicData.SecondTypeId ? _helpertag1 : _helpertag2);
+		CommonMenuUIData.SetTextById(_frameView.transform.Find("TimeText"), tagTextId, CommonMenuUIData.ColorGrayMedium, true);
+		HideFriendPointText();
+		SetButtons(_frameView.transform, _frameView.transform);
+	}
+
 	public virtual void HideFriendPointText(){
 		_frameView.transform.Find("FriendPointText").localScale = Vector3.zero;
 	}
@@ -54,9 +73,9 @@ public class FriendMemberFrame : SimpleRectButtonBase, IPlayerRef {
 	public override void OnClick(){
 		// Callback gets the member uid; the vertex lit shader is applied even without a callback.
 		if(_callBack!=null)
-			_callBack.Call(new object[]{_member.GetUid()});	
+			_callBack.Call(new object[]{_member.GetPlayerId()});	
 		
-		ApplyVertexLitShader();
+		ApplyHighlightShader();
 	}
 		
 	public override void PlayClickSound(){
@@ -79,7 +98,7 @@ public class FriendMemberFrame : SimpleRectButtonBase, IPlayerRef {
 	
 	public virtual string GetName() {
 		// The member must be set, since the uid is read without a null check.
-		return ""+_member.GetUid();
+		return ""+_member.GetPlayerId();
 	}
 	
 	protected override void ShowPressedVisual() {}

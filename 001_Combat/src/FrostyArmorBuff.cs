@@ -121,7 +121,7 @@ public class FrostyArmorBuff : BasePlayerBuff, IAttackInfo, IComboChain
     {
         // Resetting to 0 also clears any reduction another source had set.
         _player.FROSTY_REDUCE_DMG_BUFF_TYPE.value = 0;
-        MonoBasicLevel.levelManager.GetParticleManager().CreateFreezeBreakParticle(_player.GetPosition());
+        MonoBasicLevel.levelManager.GetParticleManager().AddFreezeGround(_player.GetPosition());
         _player.ResetFlashers();
 
         ((_player.OnGet_PlayerSkin().transform.Find("Player_Skin")).GetComponentInChildren(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer).material.SetColor("_Emission", new Color(100.0f / 255.0f, 100.0f / 255.0f, 100.0f / 255.0f));
@@ -142,10 +142,10 @@ public class FrostyArmorBuff : BasePlayerBuff, IAttackInfo, IComboChain
         ExpireNow();
     }
 
-    public override void OnBuffInterruptedV2()
+    public override void Release()
     {
         _player.FROSTY_REDUCE_DMG_BUFF_TYPE.value = 0;
-        MonoBasicLevel.levelManager.GetParticleManager().CreateFreezeBreakParticle(_player.GetPosition());
+        MonoBasicLevel.levelManager.GetParticleManager().AddFreezeGround(_player.GetPosition());
         _player.ResetFlashers();
 
         ((_player.OnGet_PlayerSkin().transform.Find("Player_Skin")).GetComponentInChildren(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer).material.SetColor("_Emission", new Color(100.0f / 255.0f, 100.0f / 255.0f, 100.0f / 255.0f));

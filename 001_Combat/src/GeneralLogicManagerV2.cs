@@ -56,7 +56,7 @@ public class GeneralLogicManagerV2
 		WeaponAIGeneralLogicData.LoadWeaponAI();
 		PossiveGeneralLogicV2.Init();
 		CostumeGeneralLogicV2.Init();	// Costume Item
-		MaterialGeneralLogic.Init();	// Material Item
+		MaterialGeneralLogic.Load();	// Material Item
 		
 		//Equipments===========================
 		EquipmentGeneralLogic.Initialize();	// 装备系统

@@ -126,4 +126,25 @@ public class Gesture
 		Vector2 position = new Vector2(_currentPosition.x, Screen.height - _currentPosition.y);
 		return !(position.x / Screen.width < left || (position.x / Screen.width > right || (position.y / Screen.height < bottom || !(position.y / Screen.height <= top))));
 	}
+
+	/// <summary>
+	/// Drops every callback, so a released gesture calls nothing any more.
+	/// </summary>
+	public virtual void Release() {
+		_leftCallBack = null;
+		_rightCallBack = null;
+		_upCallBack = null;
+		_downCallBack = null;
+		_touchStartCallBack = null;
+		_touchEndCallBack = null;
+	}
+
+	//the names the pages call these members by
+	public static int DefaultSwipeDistance { get { return SwipeThreshold; } }
+	public virtual void SetSwipeCallBacks(float activeDistance, ICallable rightCallBack, ICallable leftCallBack) { SetHorizontalCallbacks(activeDistance, leftCallBack, rightCallBack); }
+	public virtual void SetCallback(ICallable callBack) { SetTouchEndCallback(callBack); }
+	public virtual void SetTouchCallback(ICallable callBack) { SetTouchStartCallback(callBack); }
+	public virtual void DetectSwipe() { Tick(); }
+	public virtual void Process() { Tick(); }
+	public virtual bool IsTapInArea(Vector2 origin, float width, float height) { return IsInsideArea(origin, width, height); }
 }

@@ -17,7 +17,7 @@ public class HalloweenPumpkinBuff : BasePlayerBuff
     protected override void ApplyEffect()
     {
         if (_particleEffect == null)
-            _particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreateParticle(ShurikenParticleData.HalloweenPumpkinParticle, _player.GetPosition());
+            _particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.HalloweenPumpkinParticle, _player.GetPosition());
 
         _particleEffect.GetTransform().position = _player.GetPosition();
         _particleEffect.GetTransform().position = _particleEffect.GetTransform().position.SetPosY(_particleEffect.GetTransform().position.y + 150);
@@ -30,7 +30,7 @@ public class HalloweenPumpkinBuff : BasePlayerBuff
             ExpireNow();
     }
 
-    public override void OnBuffInterruptedV2()
+    public override void Release()
     {
         if (_particleEffect != null)
         {

@@ -44,7 +44,7 @@ public class IceBlessingBuff : BasePlayerBuff
             {
                 Vector3 ballPos = _player.GetPosition();
                 ballPos.y += 70;
-                tIceBlessingParticle = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreateParticle(ShurikenParticleData.IceBlessingParticle, ballPos);
+                tIceBlessingParticle = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.IceBlessingParticle, ballPos);
                 _particleEffect[i] = tIceBlessingParticle;
             }
 
@@ -69,7 +69,7 @@ public class IceBlessingBuff : BasePlayerBuff
     /// <summary>
     /// Resets the freeze bonus to 0, whatever value was there before.
     /// </summary>
-    public override void OnBuffInterruptedV2()
+    public override void Release()
     {
         _player.FREEZE_CNT_TIME_UP.value = (0);
         for (int i = 0; i < _ballNumbers; i++)

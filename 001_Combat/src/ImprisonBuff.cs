@@ -44,7 +44,7 @@ public class ImprisonBuff : BasePlayerBuff
         ExpireNow();
     }
 
-    public override void OnBuffInterruptedV2()
+    public override void Release()
     {
         _player.ResetFlashers();
         // The halt reference is cleared after this, so this method must not run twice for the same

@@ -29,6 +29,24 @@ public class InSideWorldPortButton : SimpleRectButtonBase
 
 	private Boo.Lang.ICallable _callBack;
 
+	/// <summary>
+	/// A floor button of the inside world, on buttonView's ButtonUp and ButtonDown frames and
+	/// IconUp and IconDown icons; callBack enters the floor.
+	/// </summary>
+	public InSideWorldPortButton(Transform buttonView, Boo.Lang.ICallable callBack) : base(null, null, FLOOR_BUTTON_MIDDLE_WIDTH, FLOOR_BUTTON_MIDDLE_HEIGHT)
+	{
+		_buttonView = buttonView;
+		_callBack = callBack;
+		_highLightComponents = new List<UnityEngine.Component>();
+		_orignalShaders = new List<Shader>();
+		_highLightFlashers = new List<Flasher>();
+		// The icons are needed before the frames are set, since setting them shows the released look.
+		_iconUp = buttonView.Find("IconUp");
+		_iconDown = buttonView.Find("IconDown");
+		_iconOriginalScale = _iconUp.localScale;
+		SetButtons(buttonView.Find("ButtonUp"), buttonView.Find("ButtonDown"));
+	}
+
 	[NonSerialized]
 	public static int HighlightIndex;
 	

@@ -74,6 +74,22 @@ public class InfiniteLevelButton : LevelButtonV2
     /// Rebuilds the current button, its neighbor buttons and the tower pieces for the current
     /// level. It then starts any pending pass or fail animation.
     /// </summary>
+    /// <summary>
+    /// A level that is not failed shows its button in the plain look.
+    /// </summary>
+    private void _SetButtonToNormalStatus()
+    {
+        ApplyTransparentShader();
+    }
+
+    /// <summary>
+    /// A failed level dims its button with the grey tint.
+    /// </summary>
+    private void _SetButtonToFailedStatus()
+    {
+        ApplyHighlightShader();
+    }
+
     public override void UpdateMapFrameworks()
     {
         InfiniteLevelButton self_ = this;
@@ -582,7 +598,7 @@ public class InfiniteLevelButton : LevelButtonV2
         // The UVs are normalized against the size of the sheet texture that was actually selected.
         int v_ = mapIconMesh.renderer.material.mainTexture.width;
         int u_ = mapIconMesh.renderer.material.mainTexture.height;
-        ((MeshFilter)mapIconMesh.GetComponent(typeof(MeshFilter))).mesh.uv = MapGeneralLogicDataV2._NormalizeIconSubTextureCoords(index, v_, u_);
+        ((MeshFilter)mapIconMesh.GetComponent(typeof(MeshFilter))).mesh.uv = MapGeneralLogicDataV2.GetIconUVs(index, v_, u_);
     }
 
     /// <summary>

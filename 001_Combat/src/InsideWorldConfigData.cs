@@ -289,7 +289,7 @@ public class InsideWorldConfigData
 		{
 			if(md != null && (md.IsInsidePage () || md.IsInsideInfinitePage ()))
 			{	
-				InsideWorldMetaData oldMD = GetMetaData (stageBranchId, md.LevelId);
+				InsideWorldMetaData oldMD = GetMetaData (stageBranchId, md.GetLvMetaId());
 				if(oldMD != null)
 				{
 					InsideWorldMetaData newMD = InsideWorldMetaData.Clone(md, oldMD.StrSourceId, stageBranchId, oldMD.MinLevel, oldMD.MonsterLevel, oldMD.MonsterLevelRand);
@@ -310,7 +310,7 @@ public class InsideWorldConfigData
 
 					// Writes back by LevelId, which assumes each level sits at its own LevelId
 					// index.
-					maps[md.LevelId] = newMD;
+					maps[md.GetLvMetaId()] = newMD;
 				}
 			}
 		}
@@ -331,12 +331,12 @@ public class InsideWorldConfigData
 		{
 			if(md != null && (md.IsInsidePage () || md.IsInsideInfinitePage ()))
 			{	
-				InsideWorldMetaData oldMD = GetMetaData (stageBranchId, md.LevelId);
+				InsideWorldMetaData oldMD = GetMetaData (stageBranchId, md.GetLvMetaId());
 				if(oldMD != null)
 				{	
 					InsideWorldMetaData newMD = InsideWorldMetaData.Clone(md, oldMD.StrSourceId, stageBranchId, oldMD.MinLevel, oldMD.MonsterLevel, oldMD.MonsterLevelRand);
 					newMD.SpawnUponTouch = MapGeneralLogicDataV2.SPAWN_IGNORE_TOUCH;
-					maps[md.LevelId] = newMD;
+					maps[md.GetLvMetaId()] = newMD;
 				}
 			}
 		}
@@ -351,7 +351,7 @@ public class InsideWorldConfigData
 		foreach(InsideWorldMetaData metaData in _MetaDatas)
 		{
 			if(metaData.StageBranchId == stageBranchId )
-				if(metaData.LevelId == id)
+				if(metaData.GetLvMetaId() == id)
 					return metaData;
 		}
 		return null;

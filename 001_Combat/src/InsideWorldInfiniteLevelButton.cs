@@ -16,6 +16,20 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
 
     protected Animator _buttonAnimator;
 
+    /// <summary>
+    /// The endless-tower button of the inside world on buttonView, for level levelMeta; callBack
+    /// enters the level. It starts idle.
+    /// </summary>
+    public InsideWorldInfiniteLevelButton(GameObject buttonView, LevelMetaDataV2 levelMeta, ICallable callBack, int width, int height) : base(buttonView.transform, buttonView.transform.Find("MapIcons"), width, height)
+    {
+        _buttonView = buttonView;
+        _levelMeta = levelMeta;
+        _callBack = callBack;
+        _buttonAnimator = (Animator)buttonView.GetComponent(typeof(Animator));
+        _currentState = StateIdle;
+        _showedFialedDialog = false;
+    }
+
     protected ICallable _callBack;
 
     private int _iconID;
@@ -58,7 +72,7 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
         // be set before this point.
         int _loc4 = _buttonView.transform.Find("MapLevelButton/MapIcons").renderer.material.mainTexture.width;
         int _loc5 = _buttonView.transform.Find("MapLevelButton/MapIcons").renderer.material.mainTexture.height;
-        ((MeshFilter)_buttonView.transform.Find("MapLevelButton/MapIcons").GetComponent(typeof(MeshFilter))).mesh.uv=MapGeneralLogicDataV2.uv_set_iconTexture(iconIndex,_loc4,_loc5);
+        ((MeshFilter)_buttonView.transform.Find("MapLevelButton/MapIcons").GetComponent(typeof(MeshFilter))).mesh.uv=MapGeneralLogicDataV2.GetIconUVs(iconIndex,_loc4,_loc5);
     }
 
     public virtual void LoadInfiniteLevel()
@@ -125,7 +139,7 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
             CommonMenuUIData.SetTextWithFont(_buttonView.transform.Find("MapLevelButton/TitleTextBk"),string.Empty,CommonMenuUIData.ColorGrayMedium,true);
             return;
         }
-        string _loc3 = LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(_levelMeta.GetTitleKey()));
+        string _loc3 = LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(_levelMeta._GetLevelName()));
         // Only the last space-separated word of the title is shown, with "#1" replaced by the
         // stage number, for example 12.
         string[] _loc4 = _loc3.Split(new char[]{' '});
@@ -162,7 +176,7 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
             // still in the failed state, so the next refresh plays the failure animation.
             if (GameObject.Find("InfiniteLevelFailedDialog") == null && _levelMeta.GetProgressValue(MapGeneralLogicDataV2.LEVEL_ID) < 1 && !_showedFialedDialog)
             {
-                UnityEngine.Object _loc3 = Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InfiniteStage/InfiniteLevelFailedDialog"));
+                UnityEngine.Object _loc3 = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InfiniteStage/InfiniteLevelFailedDialog"));
                 _loc3.name="InfiniteLevelFailedDialog";
                 ((MonoInfiniteLevelFailedDialog)GameObject.Find("InfiniteLevelFailedDialog").GetComponent(typeof(MonoInfiniteLevelFailedDialog))).Init((int)(InsideWorldGeneralLogic.GetPreviousRatio()),null);
                 _showedFialedDialog=true;
@@ -231,11 +245,11 @@ public class InsideWorldInfiniteLevelButton : SpecialLevelButtonBase
     {
         if (_buttonView != null)
         {
-            Destroy(_buttonView);
+            UnityEngine.Object.Destroy(_buttonView);
         }
         if (_effView != null)
         {
-            Destroy(_effView);
+            UnityEngine.Object.Destroy(_effView);
         }
     }
 

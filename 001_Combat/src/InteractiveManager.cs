@@ -2152,7 +2152,7 @@ public class InteractiveManager
 									// head offset, so it appears at head height rather than at the
 									// feet.
 									Vector3 headPosition = other.GetPosition() + NPCData.GetHeadOffset(other.GetClass());
-									MonoBasicLevel.levelManager.GetParticleManager().SpawnDecapitateEffect(headPosition, other.IsPlayer());
+									MonoBasicLevel.levelManager.GetParticleManager().AddDecapitateEffect(headPosition, other.IsPlayer());
 								}
 							}
 						}
@@ -2172,7 +2172,7 @@ public class InteractiveManager
 										attackInfo.SetDamage(1f);
 										attackInfo.SetHitType(4);
 										Vector3 killPosition = other.GetPosition() + NPCData.GetHeadOffset(other.GetClass());
-										MonoBasicLevel.levelManager.GetParticleManager().SpawnInstantKillEffect(killPosition, other.IsPlayer());
+										MonoBasicLevel.levelManager.GetParticleManager().AddInstantKillEffect(killPosition, other.IsPlayer());
 									}
 								}
 							}

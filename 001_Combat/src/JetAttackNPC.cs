@@ -48,8 +48,8 @@ public class JetAttackNPC : BaseFlyNPC
 
 	protected override void ResetState(bool isNewBorn)
 	{
-		_speedX=0;	_speedZ=0;	_forceAttackDelay=0;
-		_isForceAttack=false;
+		_speedX=0;	_speedZ=0;	_attackTimeLeft=0;
+		_inCurrentAttack=false;
 		// This takes the first child Renderer's first material. A view without a Renderer throws
 		// here.
 		_defaultRenderQueue=((Renderer)_npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue;
@@ -145,21 +145,21 @@ public class JetAttackNPC : BaseFlyNPC
 			Vector3 frontVelocity=_frontJetParticle.particleEmitter.worldVelocity;
 			// The front and wing jets blow opposite to the back jet, and all three mirror when
 			// flipped. Abs keeps the sign independent of whatever was written on earlier frames.
-			frontVelocity.x=(isFlipX()?1:-1)*Mathf.Abs(frontVelocity.x);
+			frontVelocity.x=(IsFlipped()?1:-1)*Mathf.Abs(frontVelocity.x);
 			_frontJetParticle.particleEmitter.worldVelocity=frontVelocity;
 		}
 		if(_backJetParticle)
 		{
 			_backJetParticle.parent.localScale=Vector3.one*scale;
 			Vector3 backVelocity=_backJetParticle.particleEmitter.worldVelocity;
-			backVelocity.x=(isFlipX()?-1:1)*Mathf.Abs(backVelocity.x);
+			backVelocity.x=(IsFlipped()?-1:1)*Mathf.Abs(backVelocity.x);
 			_backJetParticle.particleEmitter.worldVelocity=backVelocity;
 		}
 		if(_wingJetParticle)
 		{
 			_wingJetParticle.parent.localScale=Vector3.one*scale;
 			Vector3 wingVelocity=_wingJetParticle.particleEmitter.worldVelocity;
-			wingVelocity.x=(isFlipX()?1:-1)*Mathf.Abs(wingVelocity.x);
+			wingVelocity.x=(IsFlipped()?1:-1)*Mathf.Abs(wingVelocity.x);
 			_wingJetParticle.particleEmitter.worldVelocity=wingVelocity;
 		}
 	}
@@ -191,69 +191,69 @@ public class JetAttackNPC : BaseFlyNPC
 	{
 		int state=_currentState;
 		//攻击预备状态
-		if(state==AttackReadyState)
+		if(state==BORN_STATE)
 		{
 			// The ready sound plays only on the frame where the time left still equals the full
 			// interval, before the first subtraction. A state entered with any other time left
 			// stays silent.
-			if(_currentStateTimeLeft==STATE_TIME_INTERVAL[AttackReadyState])
+			if(_currentStateTimeLeft==STATE_TIME_INTERVAL[BORN_STATE])
 				PlaySound(ATTACK_READY_SOUND_ID);
 			_currentStateTimeLeft-=Time.deltaTime;
 			if(_currentStateTimeLeft<=0)
 			{
-				_currentState=NormalState;
-				_npcAnimator.SetInteger("State",(int)NormalState);
+				_currentState=RUN_STATE;
+				_npcAnimator.SetInteger("State",(int)RUN_STATE);
 			}
 		}
 		//正常状态
-		else if(state==NormalState)
+		else if(state==RUN_STATE)
 		{
 			_nearAttackCDTimeLeft-=Time.deltaTime;
 			_farAttackCDTimeLeft-=Time.deltaTime;
-			rotateToAttack();
+			FaceAttackTarget();
 			UpdateMovement();
-			if(!isHurtState()&&!IsStunned())
+			if(!_onHit&&!IsStunned())
 			{
 				// When both attacks are ready, the near attack is tested first and wins.
 				if(CanNearAttack()&&_nearAttackCDTimeLeft<0)
 				{
 					_attackType=NearAttackType;
-					_currentState=AttackState;
-					_currentStateTimeLeft=(float)STATE_TIME_INTERVAL[AttackState];
-					_npcAnimator.SetInteger("State",(int)AttackState);
+					_currentState=ATTACK_STATE;
+					_currentStateTimeLeft=(float)STATE_TIME_INTERVAL[ATTACK_STATE];
+					_npcAnimator.SetInteger("State",(int)ATTACK_STATE);
 				}
 				else if(CanFarAttack()&&_farAttackCDTimeLeft<0)
 				{
 					_attackType=FarAttackType;
-					_currentState=AttackState;
-					_currentStateTimeLeft=(float)STATE_TIME_INTERVAL[AttackState];
-					_npcAnimator.SetInteger("State",(int)AttackState);
+					_currentState=ATTACK_STATE;
+					_currentStateTimeLeft=(float)STATE_TIME_INTERVAL[ATTACK_STATE];
+					_npcAnimator.SetInteger("State",(int)ATTACK_STATE);
 				}
 			}
 		}
 		//攻击状态
-		else if(state==AttackState)
+		else if(state==ATTACK_STATE)
 		{
 			UpdateAttackState();
 			_currentStateTimeLeft-=Time.deltaTime;
 			if(_currentStateTimeLeft<0)
 			{
-				// With empty HP the unit stays in AttackState rather than going back to
-				// NormalState.
+				// With empty HP the unit stays in ATTACK_STATE rather than going back to
+				// RUN_STATE.
 				if(!_HP.IsEmpty())
-					_currentState=NormalState;
+					_currentState=RUN_STATE;
 			}
 		}
 		//死亡状态
-		else if(state==DieState)
+		else if(state==DIE_STATE)
 		{
 			UpdateDie();
 			_currentStateTimeLeft-=Time.deltaTime;
 			// The death flash starts once, when the remaining time drops to ShadowTotalBlur. The
 			// isFlashing check stops it restarting each frame.
-			if(_currentStateTimeLeft<=NPCData.ShadowTotalBlur&&!_dieFlasher.isFlashing())
-				_dieFlasher.startFlash(NPCData.ShadowSampleCount);
-			updateXYZChase(DieFlashRate);
+			if(_currentStateTimeLeft<=NPCData.ShadowTotalBlur&&!_dieFlasher.IsFlashing())
+				_dieFlasher.Start(NPCData.ShadowSampleCount);
+			_CheckNPCDestroyed(DieFlashRate);
 		}
 		else
 			throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
@@ -268,19 +268,19 @@ public class JetAttackNPC : BaseFlyNPC
 
 		Vector3 targetPosition=_attackTarget.GetPosition();
 
-		if(_isForceAttack==false)
+		if(_inCurrentAttack==false)
 		{
 			if(_attackType==NearAttackType)
 			{
 				// The cooldown holding exactly its full value marks the attack as already fired in
-				// this attack state. NormalState only enters an attack once the cooldown is below
+				// this attack state. RUN_STATE only enters an attack once the cooldown is below
 				// zero, so the first frame here always arms the attack. Zeroing the cooldown stops
 				// a second arming, and the reset after firing blocks re-arming until the state
 				// ends.
 				if(_nearAttackCDTimeLeft!=NEAR_ATTACK_CD_TIME)
 				{
-					_isForceAttack=true;
-					_forceAttackDelay=NEAR_ATTACK_TRIGGER_TIME;
+					_inCurrentAttack=true;
+					_attackTimeLeft=NEAR_ATTACK_TRIGGER_TIME;
 					_nearAttackCDTimeLeft=0;
 				}
 			}
@@ -288,8 +288,8 @@ public class JetAttackNPC : BaseFlyNPC
 			{
 				if(_farAttackCDTimeLeft!=FAR_ATTACK_CD_TIME)
 				{
-					_isForceAttack=true;
-					_forceAttackDelay=FAR_ATTACK_TRIGGER_TIME;
+					_inCurrentAttack=true;
+					_attackTimeLeft=FAR_ATTACK_TRIGGER_TIME;
 					_farAttackCDTimeLeft=0;
 					// Only this sound is bounds-checked against the sound list. The near and far
 					// attack sounds index the list directly.
@@ -301,10 +301,10 @@ public class JetAttackNPC : BaseFlyNPC
 			return;
 		}
 
-		_forceAttackDelay-=Time.deltaTime;
-		if(_forceAttackDelay<=0)
+		_attackTimeLeft-=Time.deltaTime;
+		if(_attackTimeLeft<=0)
 		{
-			playAttackAudio();
+			PlaySound(ATTACK_SOUND_INDEX);
 
 			//重设攻击cd
 			if(_attackType==NearAttackType)
@@ -319,7 +319,7 @@ public class JetAttackNPC : BaseFlyNPC
 				// After a far attack the body jumps instantly by FAR_ATTACK_MOVE_RANGE in the
 				// facing direction. For example, with a range of 300 at x=100 and no flip, it ends
 				// at x=400.
-				float dirX=_npcTransform.position.x+(isFlipX()?-1:1)*FAR_ATTACK_MOVE_RANGE;
+				float dirX=_npcTransform.position.x+(IsFlipped()?-1:1)*FAR_ATTACK_MOVE_RANGE;
 				Vector3 pos=_npcTransform.position;pos.x=dirX;
 				_npcTransform.position=pos;
 
@@ -328,15 +328,15 @@ public class JetAttackNPC : BaseFlyNPC
 				_farAttackCDTimeLeft=FAR_ATTACK_CD_TIME;
 			}
 
-			clearForceAttackMark();
-			_isForceAttack=false;
-			_forceAttackDelay=0;
+			StopAttack();
+			_inCurrentAttack=false;
+			_attackTimeLeft=0;
 		}
 	}
 
 	protected virtual void DoNearAttack()
 	{
-		int[] enemyDir=isHeroSide()?EntityData.ENEMY_DIR:EntityData.HERO_DIR;
+		int[] enemyDir=IsPlayer()?EntityData.ENEMY_DIR:EntityData.HERO_DIR;
 		List<IAttackerUnit> foeList=InteractiveManager.InteractAllAround(
 			this,NEAR_ATTACK_DAMAGE_Z_RANGE/Z_COEFFICIENT,NEAR_ATTACK_DAMAGE_X_RANGE,enemyDir,_interactTypeList);
 
@@ -362,15 +362,15 @@ public class JetAttackNPC : BaseFlyNPC
 
 	protected virtual void DoFarAttack()
 	{
-		int[] enemyDir=isHeroSide()?EntityData.ENEMY_DIR:EntityData.HERO_DIR;
+		int[] enemyDir=IsPlayer()?EntityData.ENEMY_DIR:EntityData.HERO_DIR;
 		InteractiveManager.InteractAllAround(
 			this,FAR_ATTACK_DAMAGE_Z_RANGE/Z_COEFFICIENT,FAR_ATTACK_DAMAGE_X_RANGE,enemyDir,_interactTypeList);
 
-		int isFlipXInt=isFlipX()?-1:1;
+		int isFlipXInt=IsFlipped()?-1:1;
 		Vector3 startPos=_npcTransform.position
 		+new Vector3(isFlipXInt*175,120,0);
-		MonoBasicLevel.levelManager.GetParticleManager().getStoneBoardParticleInstance(
-			startPos,isFlipX());
+		MonoBasicLevel.levelManager.GetParticleManager().AddNPC290Sword(
+			startPos,IsFlipped());
 
 		if(!_soundList[FarAttackSoundIndex].isPlaying)
 			PlaySound(FarAttackSoundIndex);

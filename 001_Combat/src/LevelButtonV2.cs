@@ -54,6 +54,28 @@ public class LevelButtonV2:SimpleRectButtonBase
 	private float mProgressBarRightPositionMax;
 	private float mProgressBarRightPositionMin;
 	
+	[NonSerialized]
+	protected static int ButtonSize = 96;
+	
+	public LevelButtonV2(Boo.Lang.ICallable callBack, LevelMetaDataV2 levelMeta, Transform buttonView)
+		: base(buttonView, buttonView.Find("MapIcons"), ButtonSize, ButtonSize)
+	{
+		_callBack = callBack;
+		_levelMeta = levelMeta;
+		_buttonView = buttonView.gameObject;
+		_bounce = new Bounce();
+		_newEffectTimeLeft = 0;
+		// Marks 1 to 3 stand for the finish packets; slot 0 stays empty.
+		_eventMark = new Transform[4];
+		for(int i = 1; i <= 3; i++)
+			_eventMark[i] = buttonView.Find("EventMark" + i);
+		_hardCoinMark = buttonView.Find("HardCoinMark");
+		// The community bar runs from InnerLeft to where InnerRight stands when full.
+		mProgressBarFullScale = buttonView.Find("CommunityLevelProgressBar/InnerMiddle").localScale.x;
+		mProgressBarRightPositionMax = buttonView.Find("CommunityLevelProgressBar/InnerRight").localPosition.x;
+		mProgressBarRightPositionMin = buttonView.Find("CommunityLevelProgressBar/InnerLeft").localPosition.x;
+	}
+	
 	public virtual void SetMapIconUv(int iconIndex)
 	{
 		// Icons are grouped into sheets of MapIconsPerSheet; e.g. icon 237 loads sheet 2 and
@@ -77,7 +99,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 		int height = _buttonView.transform.Find("MapIcons").renderer.material.mainTexture.height;
 		
 		(_buttonView.transform.Find("MapIcons").GetComponent(typeof(MeshFilter)) as MeshFilter).mesh.uv= 
-			MapGeneralLogicDataV2.GetUVByIconIndex(iconIndex, width, height);
+			MapGeneralLogicDataV2.GetIconUVs(iconIndex, width, height);
 	}
 	
 	//如果点击按钮还以增加针对关卡的处理逻辑
@@ -97,7 +119,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 		{
 			//play a click sound effect to support this click
 			if((bool)GameObject.FindWithTag("MainMenuTab"))
-				(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlayEffect(AudioData.ReservedIdB);
+				(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 		}
 	}
 	
@@ -181,23 +203,36 @@ public class LevelButtonV2:SimpleRectButtonBase
 		UpdateNewEffect();
 	}
 	
+	// The icon frame shows whether the level can be entered yet.
+	protected virtual void DrawDoneBorder()
+	{
+		_buttonView.transform.Find("DoneBorder").localScale = Vector3.one;
+		_buttonView.transform.Find("UnopenBorder").localScale = Vector3.zero;
+	}
+	
+	protected virtual void DrawUnopenBorder()
+	{
+		_buttonView.transform.Find("DoneBorder").localScale = Vector3.zero;
+		_buttonView.transform.Find("UnopenBorder").localScale = Vector3.one;
+	}
+	
 	public virtual void UpdateMapFrameworks()
 	{
 		LevelButtonV2 rButton = this;
 		// Each level owns two icon slots: the even slot (id-1)*2 holds the open icon and the odd
 		// slot holds the locked icon. For example, level 3 uses 4 and 5.
-		if(_levelMeta.IsBool(MapGeneralLogicDataV2.mLevelModeNormal) 
+		if(_levelMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeNormal) 
 		|| _levelMeta.CountCoreProperty(MapGeneralLogicDataV2.mLevelModeNormal))
 		{
-			SetMapIconUv((_levelMeta.GetLevelID() - 1) * 2);
-			if(_levelMeta.GetType_v2() == MapGeneralLogicDataV2.mBossLevelNormalActiveTime 
-			&& _levelMeta.IsBool(MapGeneralLogicDataV2.mLevelModeNormal) 
+			SetMapIconUv((_levelMeta.GetLvMetaId() - 1) * 2);
+			if(_levelMeta.GetLevelType() == MapGeneralLogicDataV2.mBossLevelNormalActiveTime 
+			&& _levelMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeNormal) 
 			&& (_levelMeta.GetNextUnlockTimeSpan() > TimeSpan.Zero || _levelMeta.GetNextUnlockStartDateTime() > DateTime.MinValue))
 				DrawUnopenBorder();
 			else
 				DrawDoneBorder();
 		}else{
-			SetMapIconUv((_levelMeta.GetLevelID() - 1) * 2 + 1);
+			SetMapIconUv((_levelMeta.GetLvMetaId() - 1) * 2 + 1);
 			DrawUnopenBorder();
 		}
 		
@@ -211,7 +246,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 		
 		// Hole mode shows only MapFrameworks3 and hides the title. Each branch must set all five
 		// frames, because the previous state stays on the shared view.
-		if(_levelMeta.HasMode(MapGeneralLogicDataV2.mLevelModeHoll))
+		if(_levelMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeHoll))
 		{
 			_buttonView.transform.Find("MapFrameworks").localScale = Vector3.zero;
 			_buttonView.transform.Find("MapFrameworks2").localScale = Vector3.zero;
@@ -221,8 +256,8 @@ public class LevelButtonV2:SimpleRectButtonBase
 			_buttonView.transform.Find("TitleText").localScale = Vector3.zero;
 			_buttonView.transform.Find("TitleTextBk").localScale = Vector3.zero;
 		}
-		else if((_levelMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeHard) && _levelMeta.GetType_v2() < MapGeneralLogicDataV2.mBossLevelStart)
-		|| (_levelMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeNormal) && _levelMeta.GetType_v2() >= MapGeneralLogicDataV2.mBossLevelStart))
+		else if((_levelMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeHard) && _levelMeta.GetLevelType() < MapGeneralLogicDataV2.mBossLevelStart)
+		|| (_levelMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeNormal) && _levelMeta.GetLevelType() >= MapGeneralLogicDataV2.mBossLevelStart))
 		{
 			_buttonView.transform.Find("MapFrameworks").localScale = Vector3.zero;
 			_buttonView.transform.Find("MapFrameworks3").localScale = Vector3.zero;
@@ -260,7 +295,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 		
 		//Draw Community left transform
 		CommunityLevelMetaData lcm = _levelMeta as CommunityLevelMetaData;
-		if(lcm != null && lcm.HasMode(MapGeneralLogicDataV2.mLevelModeNormal))
+		if(lcm != null && lcm.IsModeOpen(MapGeneralLogicDataV2.mLevelModeNormal))
 		{
 			_buttonView.transform.Find("CommunityLevelProgressBar").localScale = Vector3.one * 0.6f;
 			// Progress is clamped to 1 so the bar cannot overrun. At 0.5, InnerRight sits midway
@@ -304,7 +339,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 		if(_newEffectTimeLeft <= 0)
 		{
 			Regex r = new Regex("#1");
-			if(_levelMeta.GetType_v2() < MapGeneralLogicDataV2.mBossLevelStart)
+			if(_levelMeta.GetLevelType() < MapGeneralLogicDataV2.mBossLevelStart)
 				if(erasingTime == TimeSpan.Zero)
 				{
 					text = _levelMeta.GetRemark();
@@ -318,9 +353,9 @@ public class LevelButtonV2:SimpleRectButtonBase
 				}
 			else
 			{
-				if(_levelMeta.GetType_v2() == MapGeneralLogicDataV2.mBossLevelNormalActiveTime)
+				if(_levelMeta.GetLevelType() == MapGeneralLogicDataV2.mBossLevelNormalActiveTime)
 				{
-					if(_levelMeta.IsBool(MapGeneralLogicDataV2.mLevelModeNormal))
+					if(_levelMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeNormal))
 					{
 						if(erasingTime == TimeSpan.Zero && _levelMeta.GetNextUnlockStartDateTime() == DateTime.MinValue)
 						{
@@ -348,10 +383,10 @@ public class LevelButtonV2:SimpleRectButtonBase
 						showHardMode = true;
 					}
 				}
-				else if(_levelMeta.GetType_v2() == MapGeneralLogicDataV2.mBossLevelCommunity)
+				else if(_levelMeta.GetLevelType() == MapGeneralLogicDataV2.mBossLevelCommunity)
 				{
 					CommunityLevelMetaData mCurMeta = _levelMeta as CommunityLevelMetaData;
-					if(mCurMeta.HasMode(MapGeneralLogicDataV2.mLevelModeNormal))
+					if(mCurMeta.IsModeOpen(MapGeneralLogicDataV2.mLevelModeNormal))
 					{
 						// Progress is stored in tenths of a percent, so a stored 457 shows as
 						// 45.7%.
@@ -429,7 +464,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 			if(_newEffectTimeLeft <= 0)
 			{
 				// When the timer expires, the icon is switched to the odd slot.
-				SetMapIconUv((_levelMeta.GetLevelID() - 1) * 2 + 1);
+				SetMapIconUv((_levelMeta.GetLvMetaId() - 1) * 2 + 1);
 				_newEffectTimeLeft = 0;
 			}
 		}else{

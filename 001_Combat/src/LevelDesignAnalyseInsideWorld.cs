@@ -95,7 +95,7 @@ public class LevelDesignAnalyseInsideWorld:BaseLevelDesignExt
 			// would then throw.
 			InsideWorldMetaData __insideWorldMetaData = MapGeneralLogicV2.FindLevelById((short)(i)) as InsideWorldMetaData;
 			
-			hardLevel = ((LevelMetaDataV2)__insideWorldMetaData).__n4a095b18e3bbcbddb68389e0(MapGeneralLogicDataV2.jbp);
+			hardLevel = ((LevelMetaDataV2)__insideWorldMetaData).__nf9535535516e208e35e9c0e7(MapGeneralLogicDataV2.jbp);
 			
 			waiveId = __insideWorldMetaData.__n77adfc95029e73b173f60e55();
 			levelId = __insideWorldMetaData.__ne77b9a9ae9e30b0dbdb6f510();

@@ -13,12 +13,11 @@ public class LevelDesignSuperV3A : LevelDesignV3A
 
     protected int _difficulty;
 
-    public LevelDesignSuperV3A(int level, int subLevel, int difficulty, int dynamicHardLevel)
+    public LevelDesignSuperV3A(int level, int subLevel, int difficulty, int dynamicHardLevel) : base(dynamicHardLevel)
     {
         _levelNumber = level;
         _subLevel = subLevel;
         _difficulty = difficulty;
-        _dynamicHardLevel = dynamicHardLevel;
         _levelLeftLock = true;
         LoadLevelFile(GetLevelFilePath(level, subLevel));
     }

@@ -20,8 +20,10 @@ public class LevelDesignV3A : BaseLevelDesignExt
         LoadLevelFile(path);
     }
 
-    protected LevelDesignV3A()
+    // For designs that find their file themselves and load it with LoadLevelFile.
+    protected LevelDesignV3A(int dynamicHardLevel)
     {
+        _dynamicHardLevel = dynamicHardLevel;
     }
 
     protected virtual void LoadLevelFile(string path)
@@ -30,10 +32,11 @@ public class LevelDesignV3A : BaseLevelDesignExt
         UnityEngine.TextAsset levelFile = AssetBundleData.LoadAsset(path) as UnityEngine.TextAsset;
         _level = SimpleJSON.JSON.Parse(levelFile.text);
         _sceneSuiteID = _level["sceneID"].AsInt;
-        if (_level["rightX"] != null)
+        if (_level["rightX"].AsInt > 0)
         {
             _levelRightX = _cameraRightX = _level["rightX"].AsInt;
         }
+        _interactive = _level["interactive"].AsBool;
         _destinationX = _levelRightX + 1;
         _localPlayerBornZ = (GetLevelLowerZ() + GetLevelUpperZ()) / 2;
     }

@@ -124,10 +124,10 @@ using SimpleJSON;
 	static public void StartLevel(int levelID,int mode,int wave,byte[] enemy_type,short[] enemy_level,byte[] enemy_count,int event_ID,int progress,int difficulty,int round_limit,bool is_retry,short[] bonus_items,EncounterData[] the_encounter_data,bool is_practice)
 	{
 		m_levelID=levelID;
-		m_levelType=MapGeneralLogicDataV2.LevelMeta[m_levelID].GetLevelType();
+		m_levelType=MapGeneralLogicDataV2.mapMetaData[m_levelID].GetLevelType();
 		
 		m_levelMode=mode;
-		m_levelLoad=MapGeneralLogicDataV2.LevelMeta[m_levelID].GetLoadOrderByMode(mode);
+		m_levelLoad=MapGeneralLogicDataV2.mapMetaData[m_levelID].GetLoadOrderByMode(mode);
 		
 		m_is_retry=is_retry;
 		
@@ -238,8 +238,8 @@ using SimpleJSON;
 				
 				// Type and load order are looked up again from the overridden id, so they match
 				// the level actually loaded.
-				m_levelType=MapGeneralLogicDataV2.LevelMeta[m_levelID].GetLevelType();
-				m_levelLoad=MapGeneralLogicDataV2.LevelMeta[m_levelID].GetLoadOrderByMode(m_levelMode);
+				m_levelType=MapGeneralLogicDataV2.mapMetaData[m_levelID].GetLevelType();
+				m_levelLoad=MapGeneralLogicDataV2.mapMetaData[m_levelID].GetLoadOrderByMode(m_levelMode);
 			}
 		
 		SuperDebug.Log(10,"using global.txt setting '"+str_script+"', levelID:"+m_levelID+", levelType:"+m_levelType+", levelMode:"+m_levelMode+", eventID:"+m_eventID);
@@ -510,7 +510,7 @@ using SimpleJSON;
 		{
 			pc=GetFirstSlotCount()+GetSecondSlotCount();
 			
-			pc=Mathf.Min(pc,MapGeneralLogicDataV2.LevelMeta[GetLevelId()].GetLevelRepeats(GetLevelMode()));
+			pc=Mathf.Min(pc,MapGeneralLogicDataV2.mapMetaData[GetLevelId()].GetLevelFinishTimes(GetLevelMode()));
 			
 			if(isGold)
 				pc*=2;

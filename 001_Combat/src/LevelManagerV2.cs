@@ -363,7 +363,7 @@ public class LevelManagerV2 : System.Object
 			this.UpdateLeftLock();
 			_playerManager.__ndbc1b4c900ffe48d575b5da5();
 			_mainCamera.UpdateCameraMovement();
-			_particleManager.__n8f11b05da785e43e713d0377();
+			_particleManager.Update();
 			_shurikenParticleManager.Reset();
 			_sceneManager.Update();
 			_audioManager.__n36a9e7f1c95b82ffb99743e0();
@@ -383,7 +383,7 @@ public class LevelManagerV2 : System.Object
 			_dynamicObjectManager.UpdateObjects();
 			_staticObjectManager.CullOutOfRange();
 			_mainCamera.UpdateCameraMovement();
-			_particleManager.__n8f11b05da785e43e713d0377();
+			_particleManager.Update();
 			_shurikenParticleManager.Reset();
 			_sceneManager.Update();
 			_audioManager.__n36a9e7f1c95b82ffb99743e0();
@@ -400,7 +400,7 @@ public class LevelManagerV2 : System.Object
 			_dynamicObjectManager.UpdateObjects();
 			_staticObjectManager.CullOutOfRange();
 			_mainCamera.UpdateCameraMovement();
-			_particleManager.__n8f11b05da785e43e713d0377();
+			_particleManager.Update();
 			_shurikenParticleManager.Reset();
 			_sceneManager.Update();
 			_audioManager.__n36a9e7f1c95b82ffb99743e0();
@@ -447,7 +447,7 @@ public class LevelManagerV2 : System.Object
 			_levelDesign.UpdateLevel();
 			_inLevelUIManager.__ndbc1b4c900ffe48d575b5da5();
 			_mainCamera.UpdateCameraMovement();
-			_particleManager.__n8f11b05da785e43e713d0377();
+			_particleManager.Update();
 			_shurikenParticleManager.Reset();
 			_sceneManager.Update();
 			_audioManager.__n36a9e7f1c95b82ffb99743e0();
@@ -515,7 +515,7 @@ public class LevelManagerV2 : System.Object
 			}
 			_inLevelUIManager.__ndbc1b4c900ffe48d575b5da5();
 			_mainCamera.UpdateCameraMovement();
-			_particleManager.__n8f11b05da785e43e713d0377();
+			_particleManager.Update();
 			_shurikenParticleManager.Reset();
 			_sceneManager.Update();
 			_audioManager.__n36a9e7f1c95b82ffb99743e0();
@@ -537,7 +537,7 @@ public class LevelManagerV2 : System.Object
 	private LevelFinishPacket BuildLevelFinishPacket()
 	{
 		byte result = (byte)(LevelGeneralLogicV2.GetHasOverride() ? LevelFinishPacket.mip : LevelFinishPacket.mio);
-		LevelFinishPacket packet = new LevelFinishPacket(((short)(_levelID + MapGeneralLogicDataV2.jbs[_levelMode])), result, _levelScorer.GetAssistantTimes(), _useStaminaSaved);
+		LevelFinishPacket packet = new LevelFinishPacket(((short)(_levelID + MapGeneralLogicDataV2.LevelIdOffsets[_levelMode])), result, _levelScorer.GetAssistantTimes(), _useStaminaSaved);
 		packet._assistantID = LevelGeneralLogicV2.GetTeamId();
 		if (LevelGeneralLogicV2.GetHasOverride())
 		{
@@ -786,7 +786,7 @@ public class LevelManagerV2 : System.Object
 	{
 		_sceneManager.Release();
 		_playerManager.__n8f11b05da785e43e713d0377();
-		_particleManager.__ndbc1b4c900ffe48d575b5da5();
+		_particleManager.Dispose();
 		_shurikenParticleManager.Dispose();
 		_staticObjectManager.DestroyAll();
 		if ((GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryStandard))
@@ -998,7 +998,7 @@ public class LevelManagerV2 : System.Object
 				// only for the izh type or for an override in the jbp mode.
 				if ((_levelType == MapGeneralLogicDataV2.izh || (LevelGeneralLogicV2.GetOverrideFlag() && _levelMode == MapGeneralLogicDataV2.jbp)))
 				{
-					result = MapGeneralLogicDataV2.jad[_levelID].__nd2b626dae0c97499d0cc2bdc(MapGeneralLogicDataV2.jbp);
+					result = MapGeneralLogicDataV2.mapMetaData[_levelID].__nd2b626dae0c97499d0cc2bdc(MapGeneralLogicDataV2.jbp);
 				}
 			}
 		}

@@ -19,7 +19,7 @@ public class LevelModeTab : SingleTabBase
 		// Sound is suppressed until MarkVisited runs, so the first, automatic selection plays
 		// silently.
 		if(UnityEngine.GameObject.FindWithTag("MainMenuTab") && bFirstTime == false)
-			(UnityEngine.GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlayEffect(AudioData.ReservedIdB);
+			(UnityEngine.GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
 		
 		if(UnityEngine.GameObject.FindWithTag("LevelDetailPageManager"))
 			(UnityEngine.GameObject.FindWithTag("LevelDetailPageManager").GetComponent(typeof(MonoLevelDetailPageManager)) as MonoLevelDetailPageManager).SetLevelMode(mLevelMode);

@@ -235,6 +235,16 @@ public class LevelScorer
         this._gainedEXP.value = local_12;
     }
 
+    // An NPC swept off the screen when the NPCs are refreshed counts as a kill without EXP;
+    // one swept off outside the view does not count.
+    public virtual void CalculateStarCount(UnityEngine.Vector3 position)
+    {
+        if (MonoBasicLevel.levelManager.GetMainCamera().IsInsideScreen(position))
+        {
+            AddLocalKill(0, true);
+        }
+    }
+
     // 添加 触碰克星而死亡的玩家数量
     public virtual void IncrementFistKills()
     {

@@ -69,7 +69,7 @@ public class LightningShieldBuff : BasePlayerBuff, IAttackInfo, IComboChain, IPr
             ExpireNow();
     }
 
-    public override void OnBuffInterruptedV2()
+    public override void Release()
     {
         for (int i = 0; i < _ballNumbers; i++)
             if (_particleEffect[i] != null)
@@ -91,7 +91,7 @@ public class LightningShieldBuff : BasePlayerBuff, IAttackInfo, IComboChain, IPr
             {
                 Vector3 ballPos = _player.GetPosition();
                 ballPos.y += 70;
-                tLightningShielParticle = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreateParticle(ShurikenParticleData.LightningBallParticle, ballPos);
+                tLightningShielParticle = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.LightningBallParticle, ballPos);
                 _particleEffect[i] = tLightningShielParticle;
 
                 if (!mustPlay)

@@ -16,7 +16,7 @@ public class LiveMusicBuff : BasePlayerBuff
     protected override void ApplyEffect()
     {
         if (_particleEffect == null)
-            _particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().CreateParticle(ShurikenParticleData.LiveMusicParticle, _player.GetPosition());
+            _particleEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.LiveMusicParticle, _player.GetPosition());
 
         _particleEffect.GetTransform().position = _player.GetPosition();
         _particleEffect.GetTransform().position = _particleEffect.GetTransform().position.SetPosY(_particleEffect.GetTransform().position.y + 80);
@@ -26,7 +26,7 @@ public class LiveMusicBuff : BasePlayerBuff
             ExpireNow();
     }
 
-    public override void OnBuffInterruptedV2()
+    public override void Release()
     {
         if (_particleEffect != null)
         {

@@ -636,11 +636,11 @@ public class MapGeneralLogicV2
     /// </summary>
     public static bool IsLevelFlagSet(int arrayStageNum, int _page)
     {
-        return mAryLevelMeta[arrayStageNum].IsFlagSet(_page);
+        return mAryLevelMeta[arrayStageNum].IsModeOpen(_page);
     }
     public static bool IsLevelStatusSet(int arrayStageNum, int _page)
     {
-        return mAryLevelMeta[arrayStageNum].IsStatusSet(_page);
+        return mAryLevelMeta[arrayStageNum].IsModePassed(_page);
     }
 
     /// <summary>
@@ -653,7 +653,7 @@ public class MapGeneralLogicV2
         {
             LevelMetaDataV2 lvmeta = mAryLevelMeta[i];
             if (lvmeta == null || lvmeta.GetLvStage() >= MapGeneralLogicDataV2.LV_STAGE_SPECIAL) continue;
-            if (lvmeta.IsStatusSet(MapGeneralLogicDataV2.IDX_NORMAL_LEVEL) && lvmeta.GetLvMetaId() > nHighestId)
+            if (lvmeta.IsModePassed(MapGeneralLogicDataV2.IDX_NORMAL_LEVEL) && lvmeta.GetLvMetaId() > nHighestId)
                 nHighestId = lvmeta.GetLvMetaId();
         }
         return nHighestId;
@@ -692,9 +692,9 @@ public class MapGeneralLogicV2
         // example, with cost 10 and weight 3, the extra cost grows by 30.
         if(lvMetaInfo.HasExtraWeight(jIdx)) {
             int i_stage_index = GetStageIndex(lvMetaInfo.GetLvMetaId());
-            int i_last_weight = MapGeneralLogicDataV2.WORKSHOP_NET_WEIGHT_BY_END_POINT[MapGeneralLogicDataV2.WORKSHOP_NET_WEIGHT_BY_END_POINT.length - 1];
+            int i_last_weight = MapGeneralLogicDataV2.WORKSHOP_NET_WEIGHT_BY_END_POINT[MapGeneralLogicDataV2.WORKSHOP_NET_WEIGHT_BY_END_POINT.Length - 1];
 
-            int i_weight = (i_stage_index >= MapGeneralLogicDataV2.WORKSHOP_NET_WEIGHT_BY_END_POINT.length) ? i_last_weight : MapGeneralLogicDataV2.WORKSHOP_NET_WEIGHT_BY_END_POINT[i_stage_index];
+            int i_weight = (i_stage_index >= MapGeneralLogicDataV2.WORKSHOP_NET_WEIGHT_BY_END_POINT.Length) ? i_last_weight : MapGeneralLogicDataV2.WORKSHOP_NET_WEIGHT_BY_END_POINT[i_stage_index];
 
             int i_cost = lvMetaInfo.GetCost(jIdx);
          

@@ -62,6 +62,29 @@ public class MaterialGeneralLogic
     [System.NonSerialized]
     public static SafeList<int> CurrentValues;
 
+    /// <summary>
+    /// Rarity after evolution; it starts as the table rarity and EquipmentGeneralLogicData raises
+    /// it.
+    /// </summary>
+    [System.NonSerialized]
+    public static SafeList<int> FinalRarities;
+
+    /// <summary>
+    /// Meta IDs (3000 + row) in table order from index 1; index 0 is unused.
+    /// </summary>
+    [System.NonSerialized]
+    public static int[] materilaIDArray;
+
+    /// <summary>
+    /// Text IDs of the drop hint: the title is the material's name (column 12), the description
+    /// column 14.
+    /// </summary>
+    [System.NonSerialized]
+    public static int[] TitleTextIds;
+
+    [System.NonSerialized]
+    public static int[] DescTextIds;
+
     [System.NonSerialized]
     public static string DataPath = "Data/MaterialData";
 
@@ -104,6 +127,10 @@ public class MaterialGeneralLogic
         Column14 = new int[num2 + 1];
         Column16 = new int[num2 + 1];
         CurrentValues = new SafeList<int>(num2 + 1);
+        FinalRarities = new SafeList<int>(num2 + 1);
+        materilaIDArray = new int[num2 + 1];
+        TitleTextIds = Column12;
+        DescTextIds = Column14;
         Count = num2;
         string[] array2 = null;
         i = 1;
@@ -132,6 +159,8 @@ public class MaterialGeneralLogic
             }
             // This runs for short rows too, so their current value is the default 0.
             CurrentValues[i] = Values[i];
+            FinalRarities[i] = Rarities[i];
+            materilaIDArray[i] = 3000 + i;
             i += 1;
         }
     }

@@ -171,9 +171,9 @@ public class MeleeNpc : BaseNPC
             // started again only when the flasher is idle.
             if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur)
             {
-                if (!_dieFlasher.flashing())
+                if (!_dieFlasher.IsFlashing())
                 {
-                    _dieFlasher.ChangeAlphaTo(NPCData.ShadowSampleCount);
+                    _dieFlasher.Start(NPCData.ShadowSampleCount);
                 }
             }
         }

@@ -115,7 +115,7 @@ public class MoleNpc : BaseNPC
             if (_flapEyeLeftTime < 0)
             {
                 _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
-                string type2 = CharacterFaceData.FaceOptionA2;
+                int type2 = CharacterFaceData.FaceOptionA2;
                 _faceMgr.SwitchFace(type2);
             }
 
@@ -136,7 +136,7 @@ public class MoleNpc : BaseNPC
             if (!__n07589b8f4ca8f3637634d614())
             {
                 hiq.Play(DieAnimation);
-                string type3 = CharacterFaceData.FaceOptionA4;
+                int type3 = CharacterFaceData.FaceOptionA4;
                 _faceMgr.SwitchFace(type3);
             }
 
@@ -204,9 +204,9 @@ public class MoleNpc : BaseNPC
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             // The death flash starts once the remaining time drops to NPCData.ShadowTotalBlur, and
             // only if the flasher is not already running.
-            if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.__nef6cbd2161eaea7943ce8693())
+            if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.IsFlashing())
             {
-                _dieFlasher.__n8f11b05da785e43e713d0377(NPCData.ShadowSampleCount);
+                _dieFlasher.Start(NPCData.ShadowSampleCount);
             }
 
             return;

@@ -138,7 +138,7 @@ public class MonoAssetBundleLoader : MonoBehaviour
     {
         string[] strArrays = versionFile.text.Split(new char[] { GlobalVars.NewlineToken[0] });
         int num = 0;
-        while (num < (int) ((Array) strArrays).Length)
+        while (num < (int) ((System.Array) strArrays).Length)
         {
             if (strArrays[num].Length >= 1)
             {
@@ -211,11 +211,11 @@ public class MonoAssetBundleLoader : MonoBehaviour
         {
             TextAsset bundleAsset = this.www.assetBundle.mainAsset as TextAsset;
             byte[] bundleBytes = bundleAsset.bytes;
-            uint bundleCrc = CRC32.Compute(bundleBytes, (int) ((Array) bundleBytes).Length);
+            uint bundleCrc = CRC32.Compute(bundleBytes, (int) ((System.Array) bundleBytes).Length);
             SuperDebug.Log(3, RuntimeServices.op_Addition("enc asset bundle crc:", (object) bundleCrc));
             AntiCheatLogicData.SetProcessFlags(bundleCrc);
             int byteIndex = 0;
-            while (byteIndex < (int) ((Array) bundleBytes).Length)
+            while (byteIndex < (int) ((System.Array) bundleBytes).Length)
             {
                 bundleBytes[byteIndex] = (byte) (GlobalVars.XorKeyByte ^ bundleBytes[byteIndex]);
                 byteIndex++;

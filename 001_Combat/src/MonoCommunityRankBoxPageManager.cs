@@ -287,7 +287,7 @@ public class MonoCommunityRankBoxPageManager : MonoBehaviour
 				continue;
 			}
 
-			MemberFrame memberFrame = new MemberFrame(ShowMemberDetail, progressRankList[i]);
+			MemberFrame memberFrame = new MemberFrame(new CompilerGenerated.MemberButtonClickHandler(ShowMemberDetail), progressRankList[i]);
 			memberFrame.ChangeStarBackground(progressRankList[i].GetProgressNum());
 			memberFrame.ChangeLevelId(progressRankList[i].GetCurrentLevelId());
 			memberFrame.UpdateCommunityRankMultipleComponents();
@@ -348,7 +348,7 @@ public class MonoCommunityRankBoxPageManager : MonoBehaviour
 
 					for(int i = 0; i < _memberFrameList.Count; i++)
 					{
-						_memberFrameList[i].CheckIfClicked();
+						_memberFrameList[i].ProcessInput();
 					}
 				}
 			}

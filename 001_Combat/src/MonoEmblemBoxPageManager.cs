@@ -195,14 +195,14 @@ public class MonoEmblemBoxPageManager : MonoBehaviour
 		for(i = 0; i < emblemList.Count; i++)
 		{
 			// Frames are keyed by MID text, so a duplicate MID in the list gets only one frame.
-			if(_scroller.HasFrame("" + emblemList[i].GetMID())) //check if has already added
+			if(_scroller.HasFrame("" + emblemList[i].GetEmblemID())) //check if has already added
 				continue;
 			
 			tmpEmblemFrame
 				= new EmblemFrame(new IntCallback(EmblemFrameButtonCallBack),
-				                  emblemList[i].GetMID(), VIPGeneralLogic.GetPlayerVipLevel());
+				                  emblemList[i].GetEmblemID(), VIPGeneralLogic.GetPlayerVipLevel());
 			
-			if(emblemList[i].GetMID() == EmblemGeneralLogic.GetEquippedEmblemId())
+			if(emblemList[i].GetEmblemID() == EmblemGeneralLogic.GetEquippedEmblemId())
 				tmpEmblemFrame.ShowSelectedText();
 			
 			Add_FromTopToEmblem(tmpEmblemFrame);
@@ -288,7 +288,7 @@ public class MonoEmblemBoxPageManager : MonoBehaviour
 		
 		// While the sort button is held, the scroller does not move.
 		if(_sortButton != null)
-			if(_sortButton.IsPressed())
+			if(_sortButton.IsInRange())
 				return;
 		
 		
@@ -301,7 +301,7 @@ public class MonoEmblemBoxPageManager : MonoBehaviour
 			if(!_scroller.IsBusy() && _scroller.IsInRange())
 			{
 				for (int i = 0; i < _emblemFrameList.Count; i++)
-					_emblemFrameList[i].RefreshState();
+					_emblemFrameList[i].ProcessInput();
 			}
 		
 		}
@@ -314,14 +314,14 @@ public class MonoEmblemBoxPageManager : MonoBehaviour
 	{
 		int i;
 		for (i = 0; i < _emblemFrameList.Count; i++)
-			_emblemFrameList[i].StopButtonPress();
+			_emblemFrameList[i].Deactivate();
 	}
 	
 	public virtual void OnScrollingEnd ()
 	{
 		int i;
 		for (i = 0; i < _emblemFrameList.Count; i++)
-			_emblemFrameList[i].StartButtonPress();
+			_emblemFrameList[i].Activate();
 	}
 	
 	public virtual void OnDrawGizmos()

@@ -72,9 +72,9 @@ public class MonoEquipmentBoxFullDialog : MonoDialogBase {
 			return;
 		
 		if (IsActive()) {
-			_buyButton.Update();
-			_fuseButton.Update();
-			_sellButton.Update();
+			_buyButton.ProcessInput();
+			_fuseButton.ProcessInput();
+			_sellButton.ProcessInput();
 		}
 	}
 

@@ -94,7 +94,7 @@ public class MonoEquipmentBoxPageManager : MonoBehaviour
         // _selectPowerUpActiveRegionBottomDeviation above the bottom. For a screen height of 1136
         // that gives a top of 568 - 230 = 338, an active top of 568 - 140 = 428, an active bottom
         // of -568 + 20 = -548, and a height of 1136 + 20 - 140 = 1016.
-        _scroller = new VerticalScrollerBaseV2(transform, GlobalVars.GetScreenHeightForAspect()/2 - TOP_RESTRICT, 0, -GlobalVars.GetScreenWidthForAspect()/2, GlobalVars.GetScreenWidthForAspect()/2, GlobalVars.GetScreenHeightForAspect()/2 - _activeRegionBottomDeviation, -GlobalVars.GetScreenHeightForAspect()/2 + _selectPowerUpActiveRegionBottomDeviation, MOVE_RATIO, TOP_RESTRICT, _numInRow, EquipmentFrame.RegionWidth, GlobalVars.GetScreenHeightForAspect() + _selectPowerUpActiveRegionBottomDeviation - _activeRegionBottomDeviation);
+        _scroller = new VerticalScrollerBaseV2(transform, GlobalVars.GetScreenHeightForAspect()/2 - TOP_RESTRICT, 0, -GlobalVars.GetScreenWidthForAspect()/2, GlobalVars.GetScreenWidthForAspect()/2, GlobalVars.GetScreenHeightForAspect()/2 - _activeRegionBottomDeviation, -GlobalVars.GetScreenHeightForAspect()/2 + _selectPowerUpActiveRegionBottomDeviation, MOVE_RATIO, TOP_RESTRICT, _numInRow, EquipmentFrame.RowHeight, GlobalVars.GetScreenHeightForAspect() + _selectPowerUpActiveRegionBottomDeviation - _activeRegionBottomDeviation);
 
         _equipFrameList = new List<EquipmentFrame> ();
 
@@ -689,9 +689,9 @@ public class MonoEquipmentBoxPageManager : MonoBehaviour
         {
             // Frames whose name is already on the scroller are destroyed without their tag and
             // dropped from the list instead of being added again.
-            if(_scroller.HasFrame(frameList[i].GetUniqueName()))
+            if(_scroller.HasFrame(frameList[i].GetName()))
             {
-                frameList[i].DestroyWithoutTag();
+                frameList[i].Destroy();
                 frameList[i] = null;
                 continue;
             }
@@ -762,7 +762,7 @@ public class MonoEquipmentBoxPageManager : MonoBehaviour
 
         // Scrolling is paused while the sort button is held or the sort panel is open, so a drag
         // does not also move the grid.
-        var needSort= _sortButton != null && _sortButton.IsTouching();
+        var needSort= _sortButton != null && _sortButton.IsInRange();
         var isSortOpen = GameObject.FindWithTag("SortPanel") != null;
 
         // (_scroller == null) is for protection during clicking too rapidly

@@ -195,7 +195,7 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 		// position.
 		for (int skillIndex = 0; skillIndex < skillCount && skillIndex < 2; skillIndex++)
 		{
-			string skillName = equipBase.GetSkillName(skillIndex);
+			string skillName = equipBase.GetSkillSummary(skillIndex);
 			if (string.IsNullOrEmpty(skillName)) continue;
 
 			Transform skillFrame = ((GameObject) UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/SkillFrameV2"))).transform;
@@ -237,18 +237,18 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 		string figureId = string.Empty + equipBase.GetTertiaryStat();
 		while (figureId.Length < 3) figureId = "0" + figureId;
 		BaseFigure figure = new BaseFigure("MenusV2/Equipment/AllEquipmentFigures/" + figureId);
-		Vector3 figurePosition = figure.GetGameObject().position;
+		Vector3 figurePosition = figure.GetTransform().position;
 		// The figure is centred between the left screen edge and the general panel, so this must
 		// run after the general panel is placed.
 		figurePosition.x = (-GlobalVars.GetScreenWidthForAspect() / 2 + _equipGeneralDataPanel.GetTransform().position.x) / 2;
 		figurePosition.y = -30;
 		figurePosition.z = 150;
-		figure.GetGameObject().position = figurePosition;
-		figure.GetGameObject().name = "Figure";
-		figure.GetGameObject().parent = transform;
+		figure.GetTransform().position = figurePosition;
+		figure.GetTransform().name = "Figure";
+		figure.GetTransform().parent = transform;
 
 		Transform warningText = ((GameObject) UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralWarningText"))).transform;
-		warningText.position = new Vector3(figure.GetGameObject().position.x, -190f, 150f);
+		warningText.position = new Vector3(figure.GetTransform().position.x, -190f, 150f);
 		warningText.localScale = Vector3.one * 6f;
 		CommonMenuUIData.SetTextWithFont(warningText, equipBase.GetName(), CommonMenuUIData.ColorOrange, true);
 		warningText.parent = transform;
@@ -580,7 +580,7 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 			{
 				// Maps below the minigame threshold use the mode layout; otherwise inside-world
 				// levels use their own page.
-				if (_level.GetMap() < MapGeneralLogicDataV2.MINIGAME_THRESHOLD_MAP) UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelDetailPageManagerForMode")).name = "LevelDetailPageManager";
+				if (_level.GetMapArea() < MapGeneralLogicDataV2.MINIGAME_THRESHOLD_MAP) UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelDetailPageManagerForMode")).name = "LevelDetailPageManager";
 				else if (_level.GetExtraCondition() == MapGeneralLogicDataV2.EXTRA_CONDITION_INSIDEWORLD) UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InsideWorld/InsideWorldLevelDetailManager")).name = "LevelDetailPageManager";
 				else UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelDetailPageManager")).name = "LevelDetailPageManager";
 				int levelScanior = MonoLevelDetailPageManager.FROM_MAP_TO_NORMAL_LEVEL;

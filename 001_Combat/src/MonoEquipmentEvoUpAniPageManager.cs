@@ -68,7 +68,7 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 		GameObject tempObject	=	(GameObject)Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton") );
 		
 		_backButton	=	new BackButton( tempObject.transform, null );
-		_backButton._registerDelegate();
+		_backButton.ProcessInput();
 		
 		_ringTrans	=	( (GameObject)Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/Equipment/PowerEvoUpRing") ) ).transform;
     }
@@ -114,7 +114,7 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 		for(int i=0; i<_evoCards[_sourceEquipmentEvolveIndex].Count; i++)
 		{
 			EquipmentFrame _equipFrame	=	new EquipmentFrame(null, _evoCards[_sourceEquipmentEvolveIndex][i], 1, 0, true, null );
-			_equipFrame.loadPic(_equipFrame.getEquipFrameObject().transform);
+			_equipFrame.SetParent(_equipFrame.CreateItem().transform);
 			_initEquipFrame( _equipFrame, i );
 		}
 	}
@@ -129,7 +129,7 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 		_equipFrame.GetTransform().position	=	
 		new Vector3(   _ringBaseRadius*Mathf.Cos(radian)+_ringTrans.position.x,   _ringBaseRadius*Mathf.Sin(radian)+_ringTrans.position.y,   _ringTrans.position.z-0.01f);
 		_equipFrame.GetTransform().localScale	=	_equipmentFrameBeginScale;
-		_equipFrame.updateAddPercent();
+		_equipFrame.ProcessInput();
 	}
 
     public virtual void Start()    //after Awake()
@@ -153,7 +153,7 @@ public class MonoEquipmentEvoUpAniPageManager : MonoBehaviour
 	        	return;
 	        
 		_backButton._bufferTime--;
-		_backButton._registerDelegate();
+		_backButton.ProcessInput();
 		
 		_aniTimeLeft	-=	Time.deltaTime;
 		

@@ -113,7 +113,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         MonoEquipmentEvoUpAniPageManager._sourceEquipmentID = _equipBase.GetMetaId();
         MonoEquipmentEvoUpAniPageManager._sourceEquipmentEvolveIndex = _currentSelectEvolveIndex;
         
-        _equipmentTitle = new EquipmentTitle(_equipID);
+        _equipmentTitle = new EquipmentTitle(EquipmentGeneralLogic.FindById(_equipID));
         _equipmentTitle.GetTransform().position = _backButton.GetButtonTransform().position;
         _equipmentTitle.GetTransform().position = _equipmentTitle.GetTransform().position + new Vector3(460, -5, 0);
         
@@ -135,19 +135,19 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
             CommonMenuUIData.ColorGrayMedium, true);
         
         _equipBeforeFrame = new EquipmentFrame(new IntCallback(EquipmentFrameButtonCallBackUID), _equipID, null);
-        _equipBeforeFrame.InitButton(_equipBeforeFrame.GetView().transform);
+        _equipBeforeFrame.SetParent(_equipBeforeFrame.CreateItem().transform);
         _equipBeforeFrame.GetTransform().position = new Vector3(-GlobalVars.GetScreenWidthForAspect()/2 + 150, _equipBeforeFrame.GetTransform().position.y, _equipBeforeFrame.GetTransform().position.z);
         _equipBeforeFrame.GetTransform().position = new Vector3(_equipBeforeFrame.GetTransform().position.x, _equipmentTitle.GetTransform().position.y - 118, _equipBeforeFrame.GetTransform().position.z);
-        _equipBeforeFrame.SetViewCallback(new EquipmentViewCallback(ViewEquipmentCallBack));
+        _equipBeforeFrame.SetSelectCallBack(new EquipmentViewCallback(ViewEquipmentCallBack));
         
         _equipAfterFrame = new List<EquipmentFrame>();
         for(int i = 0; i < _evoUpOutputID.Count; i++)
         {
             var tmpEquipFrame = new EquipmentFrame(new IntCallback(EquipmentFrameButtonCallBackMeteID), _evoUpOutputID[i], 1, _equipBase.GetStar(), true, null);
-            tmpEquipFrame.InitButton(tmpEquipFrame.GetView().transform);
+            tmpEquipFrame.SetParent(tmpEquipFrame.CreateItem().transform);
             tmpEquipFrame.GetTransform().position = new Vector3(_equipBeforeGeneralDataPanel.GetTransform().position.x - 150, tmpEquipFrame.GetTransform().position.y, tmpEquipFrame.GetTransform().position.z);
             tmpEquipFrame.GetTransform().position = new Vector3(tmpEquipFrame.GetTransform().position.x, _equipBeforeFrame.GetTransform().position.y, tmpEquipFrame.GetTransform().position.z);
-            tmpEquipFrame.SetViewCallback(new EquipmentViewCallback(ViewEquipmentCallBack));
+            tmpEquipFrame.SetSelectCallBack(new EquipmentViewCallback(ViewEquipmentCallBack));
             _equipAfterFrame.Add(tmpEquipFrame);
         }
         
@@ -243,7 +243,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
                         // If no owned piece is found, a placeholder made from the meta id is shown
                         // with the unowned mask. HasAllMaterials treats such a frame as missing.
                         tmpEquipFrame = new EquipmentFrame(new IntCallback(MaterialDropHintByMIDCallBack), tmpMatialIDs[i], 1, 0, true, null);
-                        tmpEquipFrame.ShowUnownedMask();
+                        tmpEquipFrame.HideInHandbook();
                         tmpEquipFrame.HideLevelText();
                     }
                 }
@@ -253,7 +253,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
                     // there are always MATERIAL_SLOT_COUNT frames.
                     tmpEquipFrame = new EquipmentFrame(null, 0, 0, 0, true, null);
                 }//缺栏
-                tmpEquipFrame.InitButton(tmpEquipFrame.GetView().transform);
+                tmpEquipFrame.SetParent(tmpEquipFrame.CreateItem().transform);
                 tmpCurEquipNum = tmpStartPosX + i * MATERIAL_FRAME_SPACING;
                 tmpEquipFrame.GetTransform().position = new Vector3(tmpCurEquipNum, tmpEquipFrame.GetTransform().position.y, tmpEquipFrame.GetTransform().position.z);
                 tmpEquipFrame.GetTransform().position = new Vector3(tmpEquipFrame.GetTransform().position.x, _evoUpButtonView.transform.position.y, tmpEquipFrame.GetTransform().position.z);
@@ -359,7 +359,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         for (int i = 0; i < _equipFrameList[_currentSelectEvolveIndex].Count; i++)
         {
             // A slot fails only when it needs a material (id not 0) but holds no owned piece.
-            if (_equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentID() != 0 && _equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentBase() == null)
+            if (_equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentID() != 0 && _equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentData() == null)
                 return false;
         }
         
@@ -408,8 +408,8 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         {
             // A material is rejected here if the owned piece in its slot is marked protected.
             if (_equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentID() != 0 
-                && _equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentBase() != null 
-                && _equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentBase().IsProtected()
+                && _equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentData() != null 
+                && _equipFrameList[_currentSelectEvolveIndex][i].GetEquipmentData().IsProtected()
                )
                 return true;
         }
@@ -460,13 +460,13 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
             for(int j = 0; j<_equipFrameList[i].Count; j++)
             {
                 if(i == _currentSelectEvolveIndex)
-                    _equipFrameList[i][j].UpdateButton();
+                    _equipFrameList[i][j].ProcessInput();
             }
         }
         
-        _equipBeforeFrame.UpdateButton();
+        _equipBeforeFrame.ProcessInput();
         
-        _equipAfterFrame[_currentSelectEvolveIndex].UpdateButton();
+        _equipAfterFrame[_currentSelectEvolveIndex].ProcessInput();
         
     }
     
@@ -542,7 +542,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         {
             for(int j = 0; j<_equipFrameList[i].Count; j++)
             {
-                _equipFrameList[i][j].DestroyFrame();
+                _equipFrameList[i][j].Destroy();
             }
         }
         ResetSelectedMaterials();
@@ -550,10 +550,10 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         
         _equipBeforeGeneralDataPanel.Destroy();
         
-        _equipBeforeFrame.DestroyFrame();
+        _equipBeforeFrame.Destroy();
         for (int i = 0; i < _equipAfterFrame.Count; i++)
         {
-            _equipAfterFrame[i].DestroyFrame();
+            _equipAfterFrame[i].Destroy();
         }
         
         _backButton.DestroyButton();

@@ -102,7 +102,7 @@ public class MonoEquipmentPowerUpAniPageManager : UnityEngine.MonoBehaviour
         _expAddRatio = expAddRatio;
         _costSoftCoins = cost;
         _addExp = exp;
-        _equipmentTitle = new EquipmentTitle(_equipmentID);
+        _equipmentTitle = new EquipmentTitle(EquipmentGeneralLogic.FindById(_equipmentID));
         _equipmentTitle.GetTransform().position = _backButton.GetButtonTransform().position;
         // The title is placed 460 right and 5 down from the back button.
         _equipmentTitle.GetTransform().position = _equipmentTitle.GetTransform().position + new UnityEngine.Vector3((float) 460, (float) (-5), (float) 0);
@@ -129,7 +129,7 @@ public class MonoEquipmentPowerUpAniPageManager : UnityEngine.MonoBehaviour
             if (materialIDs[i] != 0)
             {
                 EquipmentFrame frame = new EquipmentFrame((Boo.Lang.ICallable) null, materialIDs[i], 1, 0, true, (UnityEngine.GameObject) null);
-                frame.SetRoot(frame.GetFrameObject().transform);
+                frame.SetParent(frame.CreateItem().transform);
                 this.PlaceMaterialFrame(frame, i);
             }
     }
@@ -140,9 +140,9 @@ public class MonoEquipmentPowerUpAniPageManager : UnityEngine.MonoBehaviour
         // Frames are spaced 1.2566371 rad (2π/5, or 72°) apart on the ring, so slots 0 to 4 go all
         // the way round.
         float radian = 1.2566371f * index;
-        frame.GetFrameTransform().position = new UnityEngine.Vector3(MonoEquipmentPowerUpAniPageManager.ringRadius * UnityEngine.Mathf.Cos(radian) + _ringTrans.position.x, MonoEquipmentPowerUpAniPageManager.ringRadius * UnityEngine.Mathf.Sin(radian) + _ringTrans.position.y, _ringTrans.position.z - 0.01f);
-        frame.GetFrameTransform().localScale = MonoEquipmentPowerUpAniPageManager.frameScale;
-        frame.Refresh();
+        frame.GetTransform().position = new UnityEngine.Vector3(MonoEquipmentPowerUpAniPageManager.ringRadius * UnityEngine.Mathf.Cos(radian) + _ringTrans.position.x, MonoEquipmentPowerUpAniPageManager.ringRadius * UnityEngine.Mathf.Sin(radian) + _ringTrans.position.y, _ringTrans.position.z - 0.01f);
+        frame.GetTransform().localScale = MonoEquipmentPowerUpAniPageManager.frameScale;
+        frame.ProcessInput();
     }
 
     public static void SetMaterialMIDList(int[] mid)
@@ -193,14 +193,14 @@ public class MonoEquipmentPowerUpAniPageManager : UnityEngine.MonoBehaviour
             {
                 // Frame i keeps its 72° slot offset while the whole ring turns by _ringRadian.
                 float radian = 1.2566371f * i + _ringRadian;
-                _equipFrameList[i].GetFrameTransform().position = new UnityEngine.Vector3(_ringRadius * UnityEngine.Mathf.Cos(radian) + _ringTrans.position.x, _ringRadius * UnityEngine.Mathf.Sin(radian) + _ringTrans.position.y, _equipFrameList[i].GetFrameTransform().position.z);
-                _equipFrameList[i].GetFrameTransform().localScale = UnityEngine.Vector3.Lerp(MonoEquipmentPowerUpAniPageManager.frameScale, UnityEngine.Vector3.one * (float) 0, fade);
+                _equipFrameList[i].GetTransform().position = new UnityEngine.Vector3(_ringRadius * UnityEngine.Mathf.Cos(radian) + _ringTrans.position.x, _ringRadius * UnityEngine.Mathf.Sin(radian) + _ringTrans.position.y, _equipFrameList[i].GetTransform().position.z);
+                _equipFrameList[i].GetTransform().localScale = UnityEngine.Vector3.Lerp(MonoEquipmentPowerUpAniPageManager.frameScale, UnityEngine.Vector3.one * (float) 0, fade);
             }
         }
         else
         {
             for (int i = 0; i < _equipFrameList.Count; i++)
-                _equipFrameList[i].GetFrameTransform().localScale = UnityEngine.Vector3.zero;
+                _equipFrameList[i].GetTransform().localScale = UnityEngine.Vector3.zero;
             _ringTrans.localScale = UnityEngine.Vector3.zero;
         }
         // Pops start 2.8 s before the end, which is 1.7 s in. Each of the 3 pops is an up phase
@@ -265,7 +265,7 @@ public class MonoEquipmentPowerUpAniPageManager : UnityEngine.MonoBehaviour
     public virtual void Destroy()
     {
         for (int i = 0; i < _equipFrameList.Count; i++)
-            _equipFrameList[i].DestroyFrame();
+            _equipFrameList[i].Destroy();
         _backButton.DestroyButton();
         _equipmentTitle.DestroyView();
         UnityEngine.Object.Destroy(_textAniTrans.gameObject);

@@ -89,7 +89,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
 
         _equipmentMeta = equipMeta;
             
-        _equipmentTitle = new EquipmentTitle(_mainEquipmentUID);
+        _equipmentTitle = new EquipmentTitle(EquipmentGeneralLogic.FindById(_mainEquipmentUID));
         _equipmentTitle.GetTransform().position = _backButton.GetButtonTransform().position;
         _equipmentTitle.GetTransform().position += new Vector3(460f, -5f, 0f);
 
@@ -231,7 +231,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
                     continue;
                 }
                 frame = new EquipmentFrame(new CompilerGenerated.IntCallback(AddOnCallBack), _equipmentBox[i], null);
-                frame.AddCallBack(new CompilerGenerated.EquipmentViewCallback(ViewEquipmentCallBack));
+                frame.SetSelectCallBack(new CompilerGenerated.EquipmentViewCallback(ViewEquipmentCallBack));
             }
             else
             {
@@ -239,21 +239,21 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
                 if (equipMaterialCount) shine = true;
             }
 
-            frame.AttachToMonoView(frame.GetGameObject().transform);
+            frame.SetParent(frame.CreateItem().transform);
 
             float positionY = _powerUpButtonView.transform.position.y;
-            Vector3 framePos = frame.GetButtonTransform().position;
+            Vector3 framePos = frame.GetTransform().position;
             framePos.y = positionY;
-            frame.GetButtonTransform().position = framePos;
+            frame.GetTransform().position = framePos;
 
             int positionX = startPosX + i * EQUIPMENT_FRAME_WIDTH;
-            framePos = frame.GetButtonTransform().position;
+            framePos = frame.GetTransform().position;
             framePos.x = positionX;
-            frame.GetButtonTransform().position = framePos;
+            frame.GetTransform().position = framePos;
 
             if (shine)
             {
-                Highlight(frame.GetButtonTransform());
+                Highlight(frame.GetTransform());
             }
 
             _equipFrameList[i] = frame;
@@ -263,7 +263,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
     private void Init_SecondLineHintText()
     {
         string propLevelUpText = GetPropLevelUpHintText();
-        CommonMenuUIData.SetTextWithFont(transform.Find("HintText"), EquipmentGeneralLogicData.PickRandomItemId(),
+        CommonMenuUIData.SetTextById(transform.Find("HintText"), EquipmentGeneralLogicData.PickRandomItemId(),
                                                 CommonMenuUIData.ColorGrayMedium, true);
 
         if (GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryStandard)
@@ -365,7 +365,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
         var shaider =  Shader.Find("lanraRa/Both Side Vertex Lit UI With Color Effect");
 
         originalShaider.material.shader = shaider; //Flag material have to make the highlight material applies
-        var flasher = new Flasher(originalShaider, HIGHLIGHT_COLOR, MIN_HIGHLIGHT_ALPHA, START_HIGHLIGHT_RATE, END_HIGHLIGHT_RATE, HIGHLIGHT_SECONDS, Flasher.EmissionFlag);
+        var flasher = new Flasher(originalShaider, HIGHLIGHT_COLOR, MIN_HIGHLIGHT_ALPHA, START_HIGHLIGHT_RATE, END_HIGHLIGHT_RATE, HIGHLIGHT_SECONDS, Flasher.EmissionFlag, Color.black);
         flasher.Start(Flasher.InfiniteTimes);
 
         _highLightFlashers.Add(flasher);
@@ -412,7 +412,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
         {
             for (int i = 0; i < _equipFrameList.Length; i++)
             {
-                if (_equipFrameList[i] != null) _equipFrameList[i].AutoUpdate();
+                if (_equipFrameList[i] != null) _equipFrameList[i].ProcessInput();
             }
         }
 
@@ -429,7 +429,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
         }
         else if (!PowerUpEventGeneralLogic.GetIsEventExistence() && _showEventText)
         {
-            CommonMenuUIData.SetTextWithFont(transform.Find("HintText"), EquipmentGeneralLogicData.PickRandomItemId(), CommonMenuUIData.ColorGrayMedium, true);
+            CommonMenuUIData.SetTextById(transform.Find("HintText"), EquipmentGeneralLogicData.PickRandomItemId(), CommonMenuUIData.ColorGrayMedium, true);
             _showEventText = false;
         }
     }
@@ -442,7 +442,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
         // and this loop throws.
         for (int i = 0; i < _equipFrameList.Length; i++)
         {
-            if (_equipFrameList[i] != null) _equipFrameList[i].DestroyButton();
+            if (_equipFrameList[i] != null) _equipFrameList[i].Destroy();
         }
 
         if (_equipmentTitle != null) _equipmentTitle.DestroyView();
@@ -509,12 +509,12 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
 
             // The coroutine polls once per frame until the player answers. A rejection ends it
             // here, so nothing is sent and the material list stays as it is.
-            while (noticeDialogState.GetState() == DialogState.STATE_WAITING)
+            while (noticeDialogState.GetState() == DialogState.InitialState)
             {
                 yield return null;
             }
 
-            if (noticeDialogState.GetState() == DialogState.STATE_REJECTED)
+            if (noticeDialogState.GetState() == DialogState.HiddenState)
             {
                 yield break;
             }
@@ -537,12 +537,12 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
 
             noticeDialogState = ((MonoGeneralDoubleButtonDialogV2)(GameObject.Find("GeneralDoubleButtonDialogV2").GetComponent(typeof(MonoGeneralDoubleButtonDialogV2)))).Init(DIALOG_TITLE_TEXT_ID, DIALOG_RARE_TEXT_ID);
 
-            while (noticeDialogState.GetState() == DialogState.STATE_WAITING)
+            while (noticeDialogState.GetState() == DialogState.InitialState)
             {
                 yield return null;
             }
 
-            if (noticeDialogState.GetState() == DialogState.STATE_REJECTED)
+            if (noticeDialogState.GetState() == DialogState.HiddenState)
             {
                 yield break;
             }

@@ -251,7 +251,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         {
             return;
         }
-        this._equipmentTitle = new EquipmentTitle(this._equipmentID);
+        this._equipmentTitle = new EquipmentTitle(EquipmentGeneralLogic.FindById(this._equipmentID));
         this._equipmentTitle.GetTransform().position = this._backButton.GetButtonTransform().position;
         this._equipmentTitle.GetTransform().position = this._equipmentTitle.GetTransform().position + new UnityEngine.Vector3(460f, -5f, 0f);
         UnityEngine.Transform dataPanelItem = null;
@@ -339,7 +339,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         // _skillFrame index can differ from the skill index if an earlier name is empty.
         while (i < j && i < 2)
         {
-            string skillFrameItem = source.GetSkillFrameItem(i);
+            string skillFrameItem = source.GetSkillSummary(i);
             if (!string.IsNullOrEmpty(skillFrameItem))
             {
                 skillFrameTrans = (UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/SkillFrameV2")) as UnityEngine.GameObject).transform;
@@ -508,7 +508,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Transform trans = this._skillFrame[i];
                 string skillName = source.GetColoredSkillDescription(i, this._equipBase.GetSkillLevel(i), CommonMenuUIData.ColorGrayMedium, CommonMenuUIData.ColorSkyBlue);
-                CommonMenuUIData.SetTextWithFont(trans.Find("TitleText"), this._equipBase.GetSkillFrameItem(i), CommonMenuUIData.ColorOrange, true);
+                CommonMenuUIData.SetTextWithFont(trans.Find("TitleText"), this._equipBase.GetSkillSummary(i), CommonMenuUIData.ColorOrange, true);
                 CommonMenuUIData.SetText(trans.Find("DespText"), skillName);
                 MonoEquipmentDetailPageManager.SetupSkillFramePropLevels(trans, this._equipBase.GetSkillLevel(i), this._equipBase.GetSkillBonus(i));
             }
@@ -731,7 +731,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
             while (index < this._skillFrame.Count && index < 2)
             {
                 UnityEngine.Transform trans = this._skillFrame[index];
-                CommonMenuUIData.SetTextWithFont(trans.Find("TitleText"), source.GetSkillFrameItem(index), CommonMenuUIData.ColorOrange, true);
+                CommonMenuUIData.SetTextWithFont(trans.Find("TitleText"), source.GetSkillSummary(index), CommonMenuUIData.ColorOrange, true);
                 string treeViewName = null;
                 if (source.GetSkillLevel(index) > 0)
                 {
@@ -862,7 +862,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
                         string skillName = source.GetColoredSkillDescription(num2, num3, CommonMenuUIData.ColorGrayMedium, CommonMenuUIData.ColorSkyBlue);
                         CommonMenuUIData.SetText(this._skillFrame[num2].Find("DespText"), skillName);
                         MonoEquipmentDetailPageManager.SetupSkillFramePropLevels(this._skillFrame[num2], num3, source.GetSkillBonus(num2));
-                        CommonMenuUIData.SetTextWithFont(this._skillFrame[num2].Find("TitleText"), source.GetSkillFrameItem(num2), CommonMenuUIData.ColorOrange, true);
+                        CommonMenuUIData.SetTextWithFont(this._skillFrame[num2].Find("TitleText"), source.GetSkillSummary(num2), CommonMenuUIData.ColorOrange, true);
                         // Level markers are named counting from the top. For example, a bonus of 5
                         // and level 3 selects child "3".
                         this._animatePropColorTrans = this._skillFrame[num2].Find("PropLevels").Find(string.Empty + (source.GetSkillBonus(num2) - num3 + 1)).Find("EquipmentPropBright");

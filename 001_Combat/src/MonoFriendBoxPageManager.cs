@@ -201,7 +201,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
 
             FriendFrame curFrame = new FriendFrame((Boo.Lang.ICallable)new IntCallback(FriendFrameButtonCallBack), friendItemList[i].GetPlayerId());
             curFrame.SetIconFrame(friendItemList[i].GetInfiniteLevelPointValue());
-            curFrame.SetVipMarkFrame(friendItemList[i].GetVipMarkFrame());
+            curFrame.SetVipMarkFrame(friendItemList[i].GetEmblemRank());
 
             AddFriendFrame(curFrame);
         }
@@ -219,7 +219,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
 
             FriendFrame curFrame = new FriendFrame((Boo.Lang.ICallable)new IntCallback(FriendFrameButtonCallBack), friendItemList[i].GetPlayerId());
             curFrame.SetIconFrame(friendItemList[i].GetInfiniteLevelPointValue());
-            curFrame.SetVipMarkFrame(friendItemList[i].GetVipMarkFrame());
+            curFrame.SetVipMarkFrame(friendItemList[i].GetEmblemRank());
 
             AddFriendFrame(curFrame);
         }
@@ -287,7 +287,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
 
                 curFrame = new FriendFrame((Boo.Lang.ICallable)new IntCallback(FriendFrameButtonCallBack), friendItemList[index].GetPlayerId());
                 curFrame.SetIconFrame(friendItemList[index].GetInfiniteLevelPointValue());
-                curFrame.SetVipMarkFrame(friendItemList[index].GetVipMarkFrame());
+                curFrame.SetVipMarkFrame(friendItemList[index].GetEmblemRank());
 
                 // false marks a regular helper frame; opponent frames pass true.
                 curFrame.RefreshStatusTexts(false);
@@ -319,7 +319,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
 
                     curFrame = new FriendFrame((Boo.Lang.ICallable)new IntCallback(FriendFrameButtonCallBack), friendItemList[index].GetPlayerId());
                     curFrame.SetIconFrame(friendItemList[index].GetInfiniteLevelPointValue());
-                    curFrame.SetVipMarkFrame(friendItemList[index].GetVipMarkFrame());
+                    curFrame.SetVipMarkFrame(friendItemList[index].GetEmblemRank());
 
                     curFrame.RefreshStatusTexts(false);
 
@@ -344,17 +344,17 @@ public class MonoFriendBoxPageManager : MonoBehaviour
         {
             // Members are offered only if their last activity is more than 3600 seconds ago; the
             // player's own entry is always skipped.
-            if (GlobalVars.GetUnixTimeNow() - memberFrameList[index].getLastActiveTimeInSec() > 3600) //inactive member
+            if (GlobalVars.GetUnixTimeNow() - memberFrameList[index].GetLastActiveTime() > 3600) //inactive member
             {
-                if (memberFrameList[index].getPlayerID() == PlayerGeneralLogicV2.GetUserId())
+                if (memberFrameList[index].GetPlayerId() == PlayerGeneralLogicV2.GetUserId())
                     continue;
 
-                if (_scroller.HasFrame(string.Empty + memberFrameList[index].getPlayerID()) == true)
+                if (_scroller.HasFrame(string.Empty + memberFrameList[index].GetPlayerId()) == true)
                     continue;
 
                 memberCurFrame = new FriendMemberFrame(new IntCallback(FriendMemberFrameButtonCallBack), memberFrameList[index], _scanior);
-                memberCurFrame.SetIconFrame(memberFrameList[index].getNickName());
-                memberCurFrame.SetVipMarkFrame(memberFrameList[index].getLevel());
+                memberCurFrame.SetIconFrame(memberFrameList[index].GetIconId());
+                memberCurFrame.SetVipMarkFrame(memberFrameList[index].GetVipLevel());
 
                 AddMemberFrame(memberCurFrame);
 
@@ -422,7 +422,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
                 {
                     // Friends below PvPGeneralLogic._LISTEN_POWER_LIMIT are never shown in the PvP
                     // friend box, including the flagged opponent.
-                    if (curOpponent.getUnionPower() >= PvPGeneralLogic._LISTEN_POWER_LIMIT)
+                    if (curOpponent.GetPower() >= PvPGeneralLogic._LISTEN_POWER_LIMIT)
                         AddFriendFrameByFriendItem(curOpponent, ifOpponent);
                 }
             }
@@ -435,14 +435,14 @@ public class MonoFriendBoxPageManager : MonoBehaviour
         {
             if (!friendItemList[index].IsEstablishedFlagSet())
             {
-                if (friendItemList[index].getUnionPower() >= PvPGeneralLogic._LISTEN_POWER_LIMIT)
+                if (friendItemList[index].GetPower() >= PvPGeneralLogic._LISTEN_POWER_LIMIT)
                 {
                     if (_scroller.HasFrame(string.Empty + friendItemList[index].GetPlayerId()) == true)
                         continue;
 
                     curFrame = new FriendFrame((Boo.Lang.ICallable)new IntCallback(FriendFrameButtonCallBack), friendItemList[index].GetPlayerId());
                     curFrame.SetIconFrame(friendItemList[index].GetInfiniteLevelPointValue());
-                    curFrame.SetVipMarkFrame(friendItemList[index].GetVipMarkFrame());
+                    curFrame.SetVipMarkFrame(friendItemList[index].GetEmblemRank());
 
                     //set the frame on the top
                     float zPos = 0.0f;
@@ -466,7 +466,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
             {
                 if (_scroller.HasFrame(string.Empty + curOpponent.GetPlayerId()) == false)
                 {
-                    if (curOpponent.getUnionPower() >= PvPGeneralLogic._LISTEN_POWER_LIMIT)
+                    if (curOpponent.GetPower() >= PvPGeneralLogic._LISTEN_POWER_LIMIT)
                         AddFriendFrameByFriendItem(curOpponent, ifOpponent);
                 }
             }
@@ -502,11 +502,11 @@ public class MonoFriendBoxPageManager : MonoBehaviour
             // PvP community box.
             if (memberFrameList[index].getPower() >= PvPGeneralLogic._LISTEN_POWER_LIMIT)
             {
-                if (memberFrameList[index].getPlayerID() != PlayerGeneralLogicV2.GetUserId())
+                if (memberFrameList[index].GetPlayerId() != PlayerGeneralLogicV2.GetUserId())
                 {
                     memberCurFrame = new FriendMemberFrame(new IntCallback(FriendMemberFrameButtonCallBack), memberFrameList[index], _scanior);
-                    memberCurFrame.SetIconFrame(memberFrameList[index].getNickName());
-                    memberCurFrame.SetVipMarkFrame(memberFrameList[index].getLevel());
+                    memberCurFrame.SetIconFrame(memberFrameList[index].GetIconId());
+                    memberCurFrame.SetVipMarkFrame(memberFrameList[index].GetVipLevel());
 
                     zPos = 0;
                     curFramePos = memberCurFrame.GetTransform().position;
@@ -542,7 +542,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
         List<MemberItem> memberFrameList = new List<MemberItem>();
 
         for (index = 0; index < allMemberFrameList.Count; index++)
-            if (allMemberFrameList[index].getPlayerID() != PlayerGeneralLogicV2.GetUserId() && GlobalVars.GetUnixTimeNow() - allMemberFrameList[index].getLatestGetRewardTimeInSec() > 3600)
+            if (allMemberFrameList[index].GetPlayerId() != PlayerGeneralLogicV2.GetUserId() && GlobalVars.GetUnixTimeNow() - allMemberFrameList[index].GetLatestGetRewardTime() > 3600)
                 memberFrameList.Add(allMemberFrameList[index]);
 
         // With no candidate left, reward times are reset to 0 so members become clickable again.
@@ -551,15 +551,15 @@ public class MonoFriendBoxPageManager : MonoBehaviour
             if (allMemberFrameList.Count == 1)
             {
                 // Indexing [0] is safe here because the count was just checked to be 1.
-                allMemberFrameList[0].setStartGetRewardTimeInSec(0);
+                allMemberFrameList[0].SetLatestGetRewardTime(0);
                 memberFrameList.Add(allMemberFrameList[0]);
             }
             else
             {
                 for (index = 0; index < allMemberFrameList.Count; index++)
                 {//force every one to click
-                    allMemberFrameList[index].setStartGetRewardTimeInSec(0);
-                    if (allMemberFrameList[index].getPlayerID() != PlayerGeneralLogicV2.GetUserId())
+                    allMemberFrameList[index].SetLatestGetRewardTime(0);
+                    if (allMemberFrameList[index].GetPlayerId() != PlayerGeneralLogicV2.GetUserId())
                         memberFrameList.Add(allMemberFrameList[index]);
                 }
             }
@@ -569,8 +569,8 @@ public class MonoFriendBoxPageManager : MonoBehaviour
         for (index = 0; index < memberFrameList.Count; index++)
         {
             memberCurFrame = new FriendMemberFrame(new IntCallback(FriendMemberFrameButtonCallBack), memberFrameList[index], _scanior);
-            memberCurFrame.SetIconFrame(memberFrameList[index].getNickName());
-            memberCurFrame.SetVipMarkFrame(memberFrameList[index].getLevel());
+            memberCurFrame.SetIconFrame(memberFrameList[index].GetIconId());
+            memberCurFrame.SetVipMarkFrame(memberFrameList[index].GetVipLevel());
 
             zPos = 0;
             curFramePos = memberCurFrame.GetTransform().position;
@@ -627,7 +627,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
         // On the frame where sort was clicked, scrolling and frame updates are skipped so the same
         // touch does not also hit a frame.
         if (_sortButton != null)
-            if (_sortButton.isButtonClicked())
+            if (_sortButton.IsInRange())
                 return;
 
         //if the sortpage showed, don't move the scroller, or disable FriendBox
@@ -662,18 +662,18 @@ public class MonoFriendBoxPageManager : MonoBehaviour
     {
         int index = 0;
         for (index = 0; index < _friendFrameList.Count; index++)
-            _friendFrameList[index].ignorePhase();
+            _friendFrameList[index].Deactivate();
         for (index = 0; index < _friendMemberFrameList.Count; index++)
-            _friendMemberFrameList[index].ignorePhase();
+            _friendMemberFrameList[index].Deactivate();
     }
 
     public virtual void OnScrollingEnd()
     {
         int index = 0;
         for (index = 0; index < _friendFrameList.Count; index++)
-            _friendFrameList[index].ReceivePhase();
+            _friendFrameList[index].Activate();
         for (index = 0; index < _friendMemberFrameList.Count; index++)
-            _friendMemberFrameList[index].ReceivePhase();
+            _friendMemberFrameList[index].Activate();
     }
 
     //called only in the editor
@@ -734,7 +734,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
         
         FriendFrame curFrame = new FriendFrame((Boo.Lang.ICallable)new IntCallback(FriendFrameButtonCallBack), _friendBase.GetPlayerId());
         curFrame.SetIconFrame(_friendBase.GetInfiniteLevelPointValue());
-        curFrame.SetVipMarkFrame(_friendBase.GetVipMarkFrame());
+        curFrame.SetVipMarkFrame(_friendBase.GetEmblemRank());
 
         //set the frame on the top
         float zPos = 0.0f;
@@ -902,7 +902,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
             {
                 // _level must have been set through SetLevel before Back is pressed in the fight
                 // scenarios, or this dereference fails.
-                if (_level.getLevelType() < MapGeneralLogicDataV2.LEVEL_TYPE_ORIGINAL_BOX_OPENED)
+                if (_level.GetLevelType() < MapGeneralLogicDataV2.LEVEL_TYPE_ORIGINAL_BOX_OPENED)
                     UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelDetailPageManagerForMode")).name = "LevelDetailPageManager";
                 else if(_level.getLevelWorldIndex() == MapGeneralLogicDataV2.CURRENT_INSIDE_WORLD_INDEX)
                     UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InSideWorld/InsideWorldLevelDetailManager")).name = "LevelDetailPageManager";

@@ -99,7 +99,7 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 		// share of the player's power already used by equipment.
 		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetItemLabel(0), LocalizationGeneralLogicData.GetText(COST_TEXT_ID) + " " + _friendBase.GetEquipedItemsPowerSum() + " / " + _friendBase.GetPower(), CommonMenuUIData.ColorGrayMedium, true);
 		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetItemLabel(1), LocalizationGeneralLogicData.GetText(POWER_TEXT_ID) + " " + _friendBase.GetEquipedItemsScore(), CommonMenuUIData.ColorGrayMedium, true);
-		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetItemLabel(2), LocalizationGeneralLogicData.GetText(HP_TEXT_ID) + " " + _friendBase.GetHp(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.GetItemLabel(2), LocalizationGeneralLogicData.GetText(HP_TEXT_ID) + " " + _friendBase.GetMaxHp(), CommonMenuUIData.ColorGrayMedium, true);
 		_equipGeneralDataPanel.GetItemLabel(0).localScale = Vector3.one * LABEL_SCALE;
 		_equipGeneralDataPanel.GetItemLabel(1).localScale = Vector3.one * LABEL_SCALE;
 		_equipGeneralDataPanel.GetItemLabel(2).localScale = Vector3.one * LABEL_SCALE;
@@ -132,9 +132,9 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 				_friendBase.GetEquipedItemPower(3)
 			}, _friendBase.GetEquipedItemPower(0));
 			var num3 = 200;
-			Vector3 position6 = _playerFigure.PositionTransform().position;
+			Vector3 position6 = _playerFigure.GetTransform().position;
 			position6.z = num3;
-			_playerFigure.PositionTransform().position = position6;
+			_playerFigure.GetTransform().position = position6;
 		}
 		InitEquipmentFrame();
 		// These four sources open the page over a battle or level context. There the GeneralFG
@@ -154,9 +154,9 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 			if (_playerFigure != null)
 			{
 				float z = 100.5f;
-				Vector3 position8 = _playerFigure.PositionTransform().position;
+				Vector3 position8 = _playerFigure.GetTransform().position;
 				position8.z = z;
-				_playerFigure.PositionTransform().position = position8;
+				_playerFigure.GetTransform().position = position8;
 			}
 			var num5 = 100;
 			Vector3 position9 = _equipmentFrameGroupView.transform.position;
@@ -207,7 +207,7 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 			{
 				if (_equipFrameList[i] != null)
 				{
-					_equipFrameList[i].Update();
+					_equipFrameList[i].ProcessInput();
 				}
 			}
 		}
@@ -250,9 +250,8 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 		Destroy(base.gameObject);
 		if (_playerFigure != null)
 		{
-			// The figure is reset with Init rather than Destroy, and the field is then dropped so
-			// that Update skips it.
-			_playerFigure.Init();
+			// The figure is destroyed and the field dropped, so that Update skips it.
+			_playerFigure.Destroy();
 			_playerFigure = null;
 		}
 	}
@@ -275,7 +274,7 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 			gameObject.name = "EquipmentDetailPageManager";
 		}
 		// The skill count is cast to byte, so any value above 255 wraps.
-		var metaData = new EquipmentMetaBase(_friendBase.GetEquipedItemId(equipIx), _friendBase.GetEquipedItemLevel(equipIx), _friendBase.GetEquipedItemStar(equipIx), (byte)_friendBase.GetEquipedItemSkillCount(equipIx), _friendBase.GetEquipmentSlotIxPlayerIdByEquipIx(equipIx), _friendBase.GetEquipmentSlotUUIdByEquipIx(equipIx));
+		var metaData = new EquipmentMetaBase(_friendBase.GetEquipedItemId(equipIx), _friendBase.GetEquipedItemLevel(equipIx), _friendBase.GetEquipedItemStar(equipIx), (byte)_friendBase.GetEquipedItemSkillCount(equipIx), _friendBase.GetEquipedItemSkillIdsAt(equipIx), _friendBase.GetEquipedItemSkillLevelsAt(equipIx));
 		var scanior = _scanior;
 		if (scanior == FROM_VIEW_FRIENDLIST_PAGE)
 		{

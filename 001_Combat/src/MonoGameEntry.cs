@@ -17,7 +17,7 @@ public class MonoGameEntry : MonoBehaviour
 
 
 
-	public override void Awake()
+	public virtual void Awake()
 	{
 		MonoGameEntry self = this;
 		// The analytics session and install tracking start before anything else is loaded.
@@ -79,7 +79,7 @@ public class MonoGameEntry : MonoBehaviour
 		}
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 	    // The version timer only counts down while no bundle retry is pending.
 	    if (_retryAssetBundleTimeLeft > 0)

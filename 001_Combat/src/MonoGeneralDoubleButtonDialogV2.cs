@@ -70,14 +70,14 @@ public class MonoGeneralDoubleButtonDialogV2 : MonoDialogBase
 		// closing has begun.
 		Destroy();
 		
-		_dialogState.SetResult(DialogState.Ok);
+		_dialogState.SetState(DialogState.ShownState);
 
 	}
 	
 	public virtual void CancelCallBack()
 	{
 		Destroy();
-		_dialogState.SetResult(DialogState.Cancel);
+		_dialogState.SetState(DialogState.HiddenState);
 	}
 	
 	public override void Update()

@@ -81,13 +81,13 @@ public class MonoInsideWorldInfinitePanel : MonoBehaviour
 		if( clearedInfiniteId > 0 ) {
 			LevelMetaDataV2 levelMetaData = MapGeneralLogicV2.FindLevelById( (short) clearedInfiniteId );
 			if( levelMetaData != null ) {
-				if( levelMetaData.GetMaxSavedInfiniteStep(MapGeneralLogicDataV2.INFINITE_STEP_INIT_VALUE) > 0 )
+				if( levelMetaData.GetProgressValue(MapGeneralLogicDataV2.INFINITE_STEP_INIT_VALUE) > 0 )
 					bHaveSavedInfiniteLevel = true;
 			}
 		}
 		if( !bHaveSavedInfiniteLevel ) {
 			_shortButtonRhs.ApplyDisabledState();
-			_shortButtonRhs.TrueDestroy();
+			_shortButtonRhs.DestroyTransform();
 		}
 
 		// Awake throws if no "GeneralFG" object exists; Update reads its scale as an input gate.
@@ -154,7 +154,7 @@ public class MonoInsideWorldInfinitePanel : MonoBehaviour
 		trueThis.SetDungeonLevelText();
 		_levelButton.SetReverseState();
 		_shortButtonRhs.ApplyDisabledState();
-		_shortButtonRhs.TrueDestroy();
+		_shortButtonRhs.DestroyTransform();
 	}
 
 	private void SetDungeonLevelText() {

@@ -65,7 +65,7 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 	
 	private BossItem _bossItem;
 	
-	public override void InitForInsideWorldLevelDetail(LevelMetaDataV2 level)
+	public virtual void InitForInsideWorldLevelDetail(LevelMetaDataV2 level)
 	{
 		Init(FROM_MAP_TO_INSIDE_WORLD_LEVEL, level, MapGeneralLogicDataV2.InsideWorld, false);
 	}
@@ -98,16 +98,16 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 		_bossItem = WorldBossGeneralLogic.GetMyBossItemForFight();
 		// Only when the level is neither open nor the last dummy level does the page show fight
 		// count, boss form and group; otherwise it shows the not-open text and the open time.
-		if (!_level.IsLevelOpenForPlayer(MapGeneralLogicDataV2.InsideWorld) && !_level.ThisIsTheLastDummyLevelForPlayer(MapGeneralLogicDataV2.InsideWorld))
+		if (!_level.IsModeOpen(MapGeneralLogicDataV2.InsideWorld) && !_level.ThisIsTheLastDummyLevelForPlayer(MapGeneralLogicDataV2.InsideWorld))
 		{
-			CommonMenuUIData.SetTextWithFont(transform.Find("FightCountText"), string.Format("{0}: {1}/{2}", LocalizationGeneralLogicData.GetText(FIGHT_COUNT_TEXT_ID), _bossItem.GetBossHP(), WorldBossGeneralLogicData.PerformFightLimit), CommonMenuUIData.ColorWhite, true);
-			CommonMenuUIData.SetTextWithFont(transform.Find("LeftTimeText"), $"{LocalizationGeneralLogicData.GetText(PROGRESS_TEXT_ID)}: {LocalizationGeneralLogicData.GetText(FORM_TEXT_IDS[_bossItem.GetBossType()])}", CommonMenuUIData.ColorWhite, true);
-			CommonMenuUIData.SetTextWithFont(transform.Find("GroupText"), RuntimeServices.op_Addition(RuntimeServices.op_Addition("(", WorldBossGeneralLogicData.GetGroupDescription(_bossItem.GetInsideWorldID())), ")"), CommonMenuUIData.ColorWhite, true);
+			CommonMenuUIData.SetTextWithFont(transform.Find("FightCountText"), string.Format("{0}: {1}/{2}", LocalizationGeneralLogicData.GetText(FIGHT_COUNT_TEXT_ID), _bossItem.GetFightCount(), WorldBossGeneralLogicData.PerformFightLimit), CommonMenuUIData.ColorWhite, true);
+			CommonMenuUIData.SetTextWithFont(transform.Find("LeftTimeText"), $"{LocalizationGeneralLogicData.GetText(PROGRESS_TEXT_ID)}: {LocalizationGeneralLogicData.GetText(FORM_TEXT_IDS[_bossItem.GetForm()])}", CommonMenuUIData.ColorWhite, true);
+			CommonMenuUIData.SetTextWithFont(transform.Find("GroupText"), RuntimeServices.op_Addition(RuntimeServices.op_Addition("(", WorldBossGeneralLogicData.GetGroupDescription(_bossItem.GetGroup())), ")"), CommonMenuUIData.ColorWhite, true);
 		}
 		else
 		{
 			CommonMenuUIData.SetTextById(transform.Find("FightCountText"), NOT_OPEN_YET_TEXT_ID, CommonMenuUIData.ColorWhite, true);
-			CommonMenuUIData.SetTextWithFont(transform.Find("LeftTimeText"), RuntimeServices.op_Addition(RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(MonoWorldBossPanel.OPEN_TIME_TEXT_ID), ": "), _bossItem.GetOpenTime()), CommonMenuUIData.ColorWhite, true);
+			CommonMenuUIData.SetTextWithFont(transform.Find("LeftTimeText"), RuntimeServices.op_Addition(RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(MonoWorldBossPanel.OPEN_TIME_TEXT_ID), ": "), _bossItem.GetOpenTimeText()), CommonMenuUIData.ColorWhite, true);
 			// A zero scale hides the group text without deactivating its object, so later Find
 			// calls still reach it.
 			transform.Find("GroupText").localScale = Vector3.zero;
@@ -134,7 +134,7 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 				i++;
 			}
 		}
-		int[] array = WorldBossGeneralLogicData.GetDropIds(_bossItem.GetBossType(), _bossItem.GetInsideWorldID());
+		int[] array = WorldBossGeneralLogicData.GetDropIds(_bossItem.GetForm(), _bossItem.GetGroup());
 		if (array.Length > 0)
 		{
 			i = 0;
@@ -159,7 +159,7 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 	
 	private void CreateShowCharacter()
 	{
-		int bossType = _bossItem.GetBossType();
+		int bossType = _bossItem.GetForm();
 		Transform transform = this.transform.Find("FigureAnchor");
 		Transform transform2 = null;
 		// Each boss type has its own model, scale and offset; any other type leaves transform2
@@ -209,8 +209,8 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 	
 	protected override void RefreshBuffText()
 	{
-		int levelBuffID = LevelDesignGlobalScript.GetLevelBuffID(_level.GetContainerLevelID(), _level.GetSubContainerLevelID(_levelMode));
-		float levelBuffRatio = LevelDesignGlobalScript.GetLevelBuffRatio(_level.GetContainerLevelID(), _level.GetSubContainerLevelID(_levelMode));
+		int levelBuffID = LevelDesignGlobalScript.GetLevelBuffID(_level.GetLvMetaId(), _level.GetProgressValue(_levelMode));
+		float levelBuffRatio = LevelDesignGlobalScript.GetLevelBuffRatio(_level.GetLvMetaId(), _level.GetProgressValue(_levelMode));
 		if (levelBuffID > 0)
 		{
 			Regex regex = new Regex("#1");
@@ -237,7 +237,7 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 	{
 		// At or over the limit, a single-button dialog is shown once (skipped if one already
 		// exists) and the fight never starts.
-		if (_bossItem.GetBossHP() >= WorldBossGeneralLogicData.PerformFightLimit)
+		if (_bossItem.GetFightCount() >= WorldBossGeneralLogicData.PerformFightLimit)
 		{
 			if (GameObject.FindWithTag("GeneralSingleButtonDialog") == null)
 			{
@@ -262,7 +262,7 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 		base.RefreshAfterCharge();
 		// The early return mirrors the not-open branch of LevelInfoRefresh: the highlight is
 		// applied only when the level is not open.
-		if (!_level.IsLevelOpenForPlayer(MapGeneralLogicDataV2.InsideWorld) && !_level.ThisIsTheLastDummyLevelForPlayer(MapGeneralLogicDataV2.InsideWorld))
+		if (!_level.IsModeOpen(MapGeneralLogicDataV2.InsideWorld) && !_level.ThisIsTheLastDummyLevelForPlayer(MapGeneralLogicDataV2.InsideWorld))
 		{
 			return;
 		}

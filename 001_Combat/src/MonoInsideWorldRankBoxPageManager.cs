@@ -228,7 +228,7 @@ public class MonoInsideWorldRankBoxPageManager : MonoBehaviour
 			i = 0;
 			while (i < rankPlayerItems.Count)
 			{
-				if (rankPlayerItems[i].GetPlayerID() == PlayerGeneralLogicV2.GetUserId())
+				if (rankPlayerItems[i].GetPlayerId() == PlayerGeneralLogicV2.GetUserId())
 				{
 					// Two entries per row, so entry 5 is on row 2; if the player is not found,
 					// myRow stays 0.

@@ -338,7 +338,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         RefreshBuffText();
         // For this level type, once mode jbp is flagged, every action button is dropped and
         // hidden. Update then ignores them because the fields are null.
-        if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izp && _level.__n2d88972e9536ba54deed37db(MapGeneralLogicDataV2.jbp))
+        if (_level.GetLevelType() == MapGeneralLogicDataV2.izp && _level.IsModePassed(MapGeneralLogicDataV2.jbp))
         {
             _fightButton = null;
             _chargeButton = null;
@@ -348,7 +348,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         }
         // The inside-infinite view only appears for level type izv. For all other types it is
         // scaled to zero.
-        if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izv)
+        if (_level.GetLevelType() == MapGeneralLogicDataV2.izv)
         {
             RefreshInsideInfiniteView();
         }
@@ -385,29 +385,29 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         // without it is shown unchanged.
         Regex pattern = new Regex("#1");
         string title = string.Empty;
-        if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izq)
+        if (_level.GetLevelType() == MapGeneralLogicDataV2.izq)
         {
             title = LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(_level.__ndf5a59a3fc11519aaa5e9566(_levelMode)));
             if (pattern.IsMatch(title))
             {
                 // The shown number is one more than the stored value. For example, a stored 0
                 // displays as 1.
-                title = pattern.Replace(title, RuntimeServices.op_Addition(string.Empty, _level.__nf25a3ecbac0116fdbb747757(_levelMode) + 1));
+                title = pattern.Replace(title, RuntimeServices.op_Addition(string.Empty, _level.GetProgressValue(_levelMode) + 1));
             }
         }
         else
         {
-            if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izv)
+            if (_level.GetLevelType() == MapGeneralLogicDataV2.izv)
             {
                 title = LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(_level.__ndf5a59a3fc11519aaa5e9566(_levelMode)));
                 if (pattern.IsMatch(title))
                 {
-                    title = pattern.Replace(title, RuntimeServices.op_Addition(string.Empty, _level.__nf25a3ecbac0116fdbb747757(_levelMode) + 1));
+                    title = pattern.Replace(title, RuntimeServices.op_Addition(string.Empty, _level.GetProgressValue(_levelMode) + 1));
                 }
             }
             else
             {
-                if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izu)
+                if (_level.GetLevelType() == MapGeneralLogicDataV2.izu)
                 {
                     // For level type izu the title comes straight from the level, not from
                     // localization.
@@ -426,11 +426,11 @@ public class MonoLevelDetailPageManager : MonoBehaviour
     {
         Regex pattern = new Regex("#1");
         string desp = LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(_level.__n7c2f2290b282a9630f38a244(_levelMode)));
-        if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izp)
+        if (_level.GetLevelType() == MapGeneralLogicDataV2.izp)
         {
             // For level type izp the placeholder becomes progress such as "3/10" (stored 2 plus 1,
             // then the total), or the done text once the mode is flagged.
-            string progress = !_level.__n2d88972e9536ba54deed37db(_levelMode) ? RuntimeServices.op_Addition(RuntimeServices.op_Addition(_level.__nf25a3ecbac0116fdbb747757(_levelMode) + 1, "/"), _level.__nf9535535516e208e35e9c0e7(_levelMode)) : LocalizationGeneralLogicData.GetText(CHALLENGE_DONE_TEXT_ID);
+            string progress = !_level.IsModePassed(_levelMode) ? RuntimeServices.op_Addition(RuntimeServices.op_Addition(_level.GetProgressValue(_levelMode) + 1, "/"), _level.__nf9535535516e208e35e9c0e7(_levelMode)) : LocalizationGeneralLogicData.GetText(CHALLENGE_DONE_TEXT_ID);
             if (pattern.IsMatch(desp))
             {
                 desp = pattern.Replace(desp, progress);
@@ -451,9 +451,9 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             _playerFigure = new PlayerFigureV2(roleId, weaponIds, costumeId);
             // Z of 100 places the figure behind UI elements that have lower Z.
             int figureZ = 100;
-            Vector3 figurePos = _playerFigure.__ndc0e9c3658a1a3ed1ec94274().position;
+            Vector3 figurePos = _playerFigure.GetTransform().position;
             figurePos.z = figureZ;
-            _playerFigure.__ndc0e9c3658a1a3ed1ec94274().position = figurePos;
+            _playerFigure.GetTransform().position = figurePos;
         }
     }
 
@@ -496,7 +496,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             CommonMenuUIData.SetTextById(notEnoughText, SOFT_COIN_NOT_ENOUGH_TEXT_ID, CommonMenuUIData.ColorOrange, true);
             notEnoughText.localScale = Vector3.one * 7.5f;
         }
-        else if (_level.__ndffc5883aeb580c84ea339b2() == MapGeneralLogicDataV2.jaj && _level.__n3d73c0c831c942c1996ca667(MapGeneralLogicDataV2.jbp) && (_level.__ne707bb0255363ce4af4d59c8() > TimeSpan.Zero || _level.__n873003201bf934ec46e1bb3e() > DateTime.MinValue))
+        else if (_level.GetLvStage() == MapGeneralLogicDataV2.jaj && _level.IsModeOpen(MapGeneralLogicDataV2.jbp) && (_level.GetNextUnlockTimeSpan() > TimeSpan.Zero || _level.GetNextUnlockStartDateTime() > DateTime.MinValue))
         {
             notEnoughText.localScale = Vector3.zero;
             fightButton.localScale = Vector3.one;
@@ -504,12 +504,12 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             _fightButton = new FightButton(fightButton, null);
             _fightButton.ApplyHighlightShader();
         }
-        else if (_level.__ndffc5883aeb580c84ea339b2() == MapGeneralLogicDataV2.jao && (_level as CommunityLevelMetaData).GetState() == GetCommunityLevelReadPacket.mgr)
+        else if (_level.GetLvStage() == MapGeneralLogicDataV2.jao && (_level as CommunityLevelMetaData).GetState() == GetCommunityLevelReadPacket.mgr)
         {
             CommonMenuUIData.SetTextById(notEnoughText, COMMUNITY_LEVEL_DOING_OTHER_TEXT_ID, CommonMenuUIData.ColorOrange, true);
             notEnoughText.localScale = Vector3.one * 7.5f;
         }
-        else if (_level.__ndffc5883aeb580c84ea339b2() == MapGeneralLogicDataV2.jao && _level.__n2d88972e9536ba54deed37db(_levelMode))
+        else if (_level.GetLvStage() == MapGeneralLogicDataV2.jao && _level.IsModePassed(_levelMode))
         {
             CommonMenuUIData.SetTextById(notEnoughText, COMMUNITY_LEVEL_DONE_TEXT_ID, CommonMenuUIData.ColorOrange, true);
             notEnoughText.localScale = Vector3.one * 7.5f;
@@ -529,7 +529,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             CommonMenuUIData.SetTextById(chargeButton.Find("ButtonText"), CHARGE_STAMINA_TEXT_ID, CommonMenuUIData.ColorWhite, true);
             _chargeButton = new ChargeButton(chargeButton, new CompilerGenerated.ButtonCallback(ChargeCallBack));
         }
-        else if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izv && InsideWorldGeneralLogic.HasOverLimitEquip())
+        else if (_level.GetLevelType() == MapGeneralLogicDataV2.izv && InsideWorldGeneralLogic.HasOverLimitEquip())
         {
             notEnoughText.localScale = Vector3.zero;
             changeEquipButton.localScale = Vector3.one;
@@ -566,7 +566,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             CommonMenuUIData.SetTextById(notEnoughText, SOFT_COIN_NOT_ENOUGH_TEXT_ID, CommonMenuUIData.ColorOrange, true);
             notEnoughText.localScale = Vector3.one * 7.5f;
         }
-        else if (_level.__ndffc5883aeb580c84ea339b2() == MapGeneralLogicDataV2.jaj && _level.__n3d73c0c831c942c1996ca667(MapGeneralLogicDataV2.jbp) && (_level.__ne707bb0255363ce4af4d59c8() > TimeSpan.Zero || _level.__n873003201bf934ec46e1bb3e() > DateTime.MinValue))
+        else if (_level.GetLvStage() == MapGeneralLogicDataV2.jaj && _level.IsModeOpen(MapGeneralLogicDataV2.jbp) && (_level.GetNextUnlockTimeSpan() > TimeSpan.Zero || _level.GetNextUnlockStartDateTime() > DateTime.MinValue))
         {
             notEnoughText.localScale = Vector3.zero;
             fightButton.localScale = Vector3.one;
@@ -574,17 +574,17 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             _fightButton = new FightButton(fightButton, null);
             _fightButton.ApplyHighlightShader();
         }
-        else if (_level.__ndffc5883aeb580c84ea339b2() == MapGeneralLogicDataV2.jao && (_level as CommunityLevelMetaData).GetState() == GetCommunityLevelReadPacket.mgr)
+        else if (_level.GetLvStage() == MapGeneralLogicDataV2.jao && (_level as CommunityLevelMetaData).GetState() == GetCommunityLevelReadPacket.mgr)
         {
             CommonMenuUIData.SetTextById(notEnoughText, COMMUNITY_LEVEL_DOING_OTHER_TEXT_ID, CommonMenuUIData.ColorOrange, true);
             notEnoughText.localScale = Vector3.one * 7.5f;
         }
-        else if (_level.__ndffc5883aeb580c84ea339b2() == MapGeneralLogicDataV2.jao && _level.__n2d88972e9536ba54deed37db(_levelMode))
+        else if (_level.GetLvStage() == MapGeneralLogicDataV2.jao && _level.IsModePassed(_levelMode))
         {
             CommonMenuUIData.SetTextById(notEnoughText, COMMUNITY_LEVEL_DONE_TEXT_ID, CommonMenuUIData.ColorOrange, true);
             notEnoughText.localScale = Vector3.one * 7.5f;
         }
-        else if (_level.__ndffc5883aeb580c84ea339b2() >= MapGeneralLogicDataV2.jah || _levelMode == MapGeneralLogicDataV2.jbr)
+        else if (_level.GetLvStage() >= MapGeneralLogicDataV2.jah || _levelMode == MapGeneralLogicDataV2.jbr)
         {
             CommonMenuUIData.SetTextById(notEnoughText, STAMINA_SAVED_UNVALIABLE_TEXT_ID, CommonMenuUIData.ColorOrange, true);
             notEnoughText.localScale = Vector3.one * 7.5f;
@@ -595,7 +595,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             CommonMenuUIData.SetTextById(notEnoughText, STAMINA_SAVED_NOT_ENOUGH_TEXT_ID, CommonMenuUIData.ColorOrange, true);
             notEnoughText.localScale = Vector3.one * 7.5f;
         }
-        else if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izv && InsideWorldGeneralLogic.HasOverLimitEquip())
+        else if (_level.GetLevelType() == MapGeneralLogicDataV2.izv && InsideWorldGeneralLogic.HasOverLimitEquip())
         {
             notEnoughText.localScale = Vector3.zero;
             changeEquipButton.localScale = Vector3.one;
@@ -643,19 +643,19 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         if (count > 0)
         {
             int labelId;
-            if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izp)
+            if (_level.GetLevelType() == MapGeneralLogicDataV2.izp)
             {
                 labelId = CHALLENGE_EQUIPMENT_TEXT_ID;
             }
             else
             {
-                if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izs)
+                if (_level.GetLevelType() == MapGeneralLogicDataV2.izs)
                 {
                     labelId = COMMUNITY_EQUIPMENT_TEXT_ID;
                 }
                 else
                 {
-                    if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izu || _level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izv)
+                    if (_level.GetLevelType() == MapGeneralLogicDataV2.izu || _level.GetLevelType() == MapGeneralLogicDataV2.izv)
                     {
                         labelId = CHALLENGE_REWARD_TEXT_ID;
                     }
@@ -688,7 +688,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         {
             Transform mark = marks[i];
             Vector3 scale;
-            if (i == _level.__n907fc8ee5625eb4ce539e155())
+            if (i == _level.GetLevelKind())
             {
                 scale = Vector3.one * 0.6f;
             }
@@ -698,7 +698,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             }
             mark.localScale = scale;
         }
-        int eventType = _level.__n907fc8ee5625eb4ce539e155();
+        int eventType = _level.GetLevelKind();
         if (eventType == 1)
         {
             CommonMenuUIData.SetTextById(transform.Find("EventText"), 10276, CommonMenuUIData.ColorWhite, true);
@@ -726,7 +726,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
     protected virtual void RefreshRecommendedLevel()
     {
         // Indexes jad by the level's id, so the id must be a valid key for that table.
-        int recommendedLv = MapGeneralLogicDataV2.jad[_level.__nbd4fc42a21f1f860a1030e6e()].__nbd6e29718aa3b7dd0d1df56c(_levelMode);
+        int recommendedLv = MapGeneralLogicDataV2.mapMetaData[_level.GetLvMetaId()].__nbd6e29718aa3b7dd0d1df56c(_levelMode);
         if (recommendedLv > 0)
         {
             transform.Find("RecommendedLvText").localScale = Vector3.one * 7;
@@ -759,7 +759,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
     protected virtual void InitLevelModeTabs()
     {
         // Three tabs when mode jbr is available for this level, otherwise one fewer.
-        int tabCount = !_level.__nf5ced90fd1be73a76a863237(MapGeneralLogicDataV2.jbr) ? MapGeneralLogicDataV2.jbo - 1 : MapGeneralLogicDataV2.jbo;
+        int tabCount = !_level.IsModeOpen(MapGeneralLogicDataV2.jbr) ? MapGeneralLogicDataV2.jbo - 1 : MapGeneralLogicDataV2.jbo;
         _levelModeTabManager = new TabManagerBase(tabCount);
         LevelModeTab[] tabs = new LevelModeTab[tabCount];
         tabs[0] = new LevelModeTab(transform.Find("LevelModeTab/NormalLevelTab/NormalLevelTabUp"), transform.Find("LevelModeTab/NormalLevelTab/NormalLevelTabDown"), TAB_X, TAB_Y, 0, MapGeneralLogicDataV2.jbp, _levelModeTabManager);
@@ -791,10 +791,10 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         CommonMenuUIData.SetTextById(transform.Find("LevelModeTab/NormalLevelTab/NormalLevelTabText"), NORMAL_LEVEL_TEXT_ID, CommonMenuUIData.ColorWhite, true);
         // The survival tab is enabled only after mode jbp has been flagged on this level.
         // Otherwise its text is hidden and the tab is forbidden.
-        if (_level.__n2d88972e9536ba54deed37db(MapGeneralLogicDataV2.jbp))
+        if (_level.IsModePassed(MapGeneralLogicDataV2.jbp))
         {
             CommonMenuUIData.SetTextById(transform.Find("LevelModeTab/SurvivalLevelTab/SurvivalLevelTabText"), SURVIVE_LEVEL_TEXT_ID, CommonMenuUIData.ColorWhite, true);
-            if (_level.__nf5ced90fd1be73a76a863237(MapGeneralLogicDataV2.jbq))
+            if (_level.IsModeOpen(MapGeneralLogicDataV2.jbq))
             {
                 transform.Find("LevelModeTab/SurvivalLevelTab/NewMark").localScale = Vector3.one;
             }
@@ -812,15 +812,15 @@ public class MonoLevelDetailPageManager : MonoBehaviour
     /// </summary>
     protected virtual void RefreshLeftTime()
     {
-        if (_level.__n452ba1ddef80246c48be7690() != MapGeneralLogicDataV2.izp)
+        if (_level.GetLevelType() != MapGeneralLogicDataV2.izp)
         {
-            if (_level.__n452ba1ddef80246c48be7690() != MapGeneralLogicDataV2.izs)
+            if (_level.GetLevelType() != MapGeneralLogicDataV2.izs)
             {
                 return;
             }
         }
         Regex pattern = new Regex("#1");
-        TimeSpan leftTime = _level.__ne707bb0255363ce4af4d59c8();
+        TimeSpan leftTime = _level.GetNextUnlockTimeSpan();
         // Uses the day text when at least one day remains, otherwise hours. Both round up by one:
         // 2 days 5 hours shows 3 days, and 0 days 4 hours shows 5 hours.
         string text = LocalizationGeneralLogicData.GetText(leftTime.Days <= 0 ? HOUR_TEXT_ID : DAY_TEXT_ID);
@@ -837,7 +837,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         Vector3 textPos = leftTimeText.transform.localPosition;
         textPos.z = despZ;
         leftTimeText.transform.localPosition = textPos;
-        if (_level.__n452ba1ddef80246c48be7690() == MapGeneralLogicDataV2.izp)
+        if (_level.GetLevelType() == MapGeneralLogicDataV2.izp)
         {
             Vector3 shiftedPos = leftTimeText.transform.localPosition;
             // izp levels place the time 183 units to the right. Community levels instead put it 46
@@ -858,8 +858,8 @@ public class MonoLevelDetailPageManager : MonoBehaviour
 
     protected virtual void RefreshBuffText()
     {
-        int buffId = LevelDesignGlobalScript.GetLevelBuffID(_level.__nbd4fc42a21f1f860a1030e6e(), _level.__nf25a3ecbac0116fdbb747757(_levelMode));
-        float buffRatio = LevelDesignGlobalScript.GetLevelBuffRatio(_level.__nbd4fc42a21f1f860a1030e6e(), _level.__nf25a3ecbac0116fdbb747757(_levelMode));
+        int buffId = LevelDesignGlobalScript.GetLevelBuffID(_level.GetLvMetaId(), _level.GetProgressValue(_levelMode));
+        float buffRatio = LevelDesignGlobalScript.GetLevelBuffRatio(_level.GetLvMetaId(), _level.GetProgressValue(_levelMode));
         if (buffId > 0)
         {
             Regex pattern = new Regex("#1");
@@ -886,9 +886,9 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         // is the one used.
         for (int i = 1; i <= StoryGeneralLogicData.StoryExtItems.Length - 1; i++)
         {
-            if (StoryGeneralLogicData.StoryExtItems[i]._unlockLevelIDs.Contains(_level.__nbd4fc42a21f1f860a1030e6e()))
+            if (StoryGeneralLogicData.StoryExtItems[i]._unlockLevelIDs.Contains(_level.GetLvMetaId()))
             {
-                int levelId = _level.__nbd4fc42a21f1f860a1030e6e();
+                int levelId = _level.GetLvMetaId();
                 int unlockType = StoryGeneralLogicData.StoryExtItems[i]._unlockType;
                 if (unlockType == StoryGeneralLogicData.StoryKindOne || unlockType == StoryGeneralLogicData.StoryKindFour)
                 {
@@ -995,7 +995,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         int worldLine = InsideWorldGeneralLogic.GetWorldLine();
         InsideWorldConfigDataBranch branch = InsideWorldConfigData.FindBranch(worldLine);
         // Uses the same +1 offset as the displayed level number to index INSIDE_INFINITE_MODE.
-        int index = _level.__nf25a3ecbac0116fdbb747757(_levelMode) + 1;
+        int index = _level.GetProgressValue(_levelMode) + 1;
         int mode = branch.INSIDE_INFINITE_MODE[index];
         if (mode > 0)
         {
@@ -1081,7 +1081,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         }
         if (_playerFigure != null)
         {
-            _playerFigure.__ndbc1b4c900ffe48d575b5da5();
+            _playerFigure.Update();
         }
         if (_storyButton != null)
         {
@@ -1142,7 +1142,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
             int chooseType;
             // Community and world boss levels open the friend box in their own modes. Every other
             // type uses the normal friend box.
-            int levelType = _level.__n452ba1ddef80246c48be7690();
+            int levelType = _level.GetLevelType();
             if (levelType == MapGeneralLogicDataV2.izs)
             {
                 chooseType = MonoFriendBoxPageManager.CHOOSE_FIGHT_COMMUNITY_BOX;
@@ -1270,7 +1270,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         }
         if (_playerFigure != null)
         {
-            _playerFigure.__n084fed08b978af4d7d196a74();
+            _playerFigure.Destroy();
             _playerFigure = null;
         }
         UnityEngine.Object.Destroy(gameObject);
@@ -1294,10 +1294,10 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         transform.position = pagePos;
         if (_playerFigure != null)
         {
-            _figurePosZ = _playerFigure.__ndc0e9c3658a1a3ed1ec94274().position.z;
-            Vector3 figurePos = _playerFigure.__ndc0e9c3658a1a3ed1ec94274().position;
+            _figurePosZ = _playerFigure.GetTransform().position.z;
+            Vector3 figurePos = _playerFigure.GetTransform().position;
             figurePos.z = SHOW_BEHIND_FG_Z;
-            _playerFigure.__ndc0e9c3658a1a3ed1ec94274().position = figurePos;
+            _playerFigure.GetTransform().position = figurePos;
         }
     }
 
@@ -1311,9 +1311,9 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         transform.position = pagePos;
         if (_playerFigure != null)
         {
-            Vector3 figurePos = _playerFigure.__ndc0e9c3658a1a3ed1ec94274().position;
+            Vector3 figurePos = _playerFigure.GetTransform().position;
             figurePos.z = _figurePosZ;
-            _playerFigure.__ndc0e9c3658a1a3ed1ec94274().position = figurePos;
+            _playerFigure.GetTransform().position = figurePos;
         }
     }
 
@@ -1380,7 +1380,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         bool canUse;
         if (VIPGeneralLogic.kwr() >= cost)
         {
-            if (level.__ndffc5883aeb580c84ea339b2() < MapGeneralLogicDataV2.jah && levelMode != MapGeneralLogicDataV2.jbr)
+            if (level.GetLvStage() < MapGeneralLogicDataV2.jah && levelMode != MapGeneralLogicDataV2.jbr)
             {
                 canUse = true;
             }
@@ -1398,7 +1398,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
 
     public virtual bool IsSurviveModeAvailable()
     {
-        return _level.__nf5ced90fd1be73a76a863237(MapGeneralLogicDataV2.jbq);
+        return _level.IsModeOpen(MapGeneralLogicDataV2.jbq);
     }
 
     /// <summary>

@@ -145,7 +145,7 @@ public class MonoLevelEndPageManager : UnityEngine.MonoBehaviour {
         this._equipmentIndexToShow = 0;
         // Once the level's stored value reaches jah, the weak guide kwt is marked off if it is
         // still pending.
-        if (MapGeneralLogicDataV2.jad[this._levelID].__ndffc5883aeb580c84ea339b2() >= MapGeneralLogicDataV2.jah) {
+        if (MapGeneralLogicDataV2.mapMetaData[this._levelID].GetLvStage() >= MapGeneralLogicDataV2.jah) {
             if (WeakGuideGeneralLogic.kww(WeakGuideGeneralLogic.kwt)) {
                 WeakGuideGeneralLogic.rhx(WeakGuideGeneralLogic.kwt);
             }
@@ -213,7 +213,7 @@ public class MonoLevelEndPageManager : UnityEngine.MonoBehaviour {
             }
         } else {
             if (MapGeneralLogicDataV2.izq == LevelGeneralLogicV2.GetLevelType() || MapGeneralLogicDataV2.izv == LevelGeneralLogicV2.GetLevelType()) {
-                title = MapGeneralLogicDataV2.jad[this._levelID].__ndf5a59a3fc11519aaa5e9566(this._levelMode);
+                title = MapGeneralLogicDataV2.mapMetaData[this._levelID].__ndf5a59a3fc11519aaa5e9566(this._levelMode);
                 title = LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(title));
                 // In izq and izv titles, "#1" is replaced with the 1-based progress. Example:
                 // progress 4 shows 5.
@@ -222,7 +222,7 @@ public class MonoLevelEndPageManager : UnityEngine.MonoBehaviour {
                     title = placeholder.Replace(title, string.Empty + (LevelGeneralLogicV2.GetProgress() + 1));
                 }
             } else {
-                title = MapGeneralLogicDataV2.jad[this._levelID].__ndf5a59a3fc11519aaa5e9566(this._levelMode);
+                title = MapGeneralLogicDataV2.mapMetaData[this._levelID].__ndf5a59a3fc11519aaa5e9566(this._levelMode);
                 title = LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(title));
             }
         }
@@ -624,22 +624,22 @@ public class MonoLevelEndPageManager : UnityEngine.MonoBehaviour {
                 this.transform.Find("InsideWorldLevelResult/RankIcon").localScale = UnityEngine.Vector3.one;
                 bool rankShown = false;
                 int rank = LevelGeneralLogicV2.GetSkillCount();
-                // Only the four rank values mt/miu/miv/miw show an icon and the particle. Any
+                // Only the four star ranks, first to fourth, show an icon and the particle. Any
                 // other rank leaves an empty icon, but the sequence still moves on after
                 // RANK_SHOW_TIME.
-                if (rank == LevelFinishPacket.mit) {
+                if (rank == LevelFinishPacket.FirstStarIndex) {
                     this.transform.Find("InsideWorldLevelResult/RankIcon/C").localScale = UnityEngine.Vector3.one;
                     rankShown = true;
                 } else {
-                    if (rank == LevelFinishPacket.miu) {
+                    if (rank == LevelFinishPacket.SecondStarIndex) {
                         this.transform.Find("InsideWorldLevelResult/RankIcon/B").localScale = UnityEngine.Vector3.one;
                         rankShown = true;
                     } else {
-                        if (rank == LevelFinishPacket.miv) {
+                        if (rank == LevelFinishPacket.ThirdStarIndex) {
                             this.transform.Find("InsideWorldLevelResult/RankIcon/A").localScale = UnityEngine.Vector3.one;
                             rankShown = true;
                         } else {
-                            if (rank == LevelFinishPacket.miw) {
+                            if (rank == LevelFinishPacket.FourthStarIndex) {
                                 this.transform.Find("InsideWorldLevelResult/RankIcon/S").localScale = UnityEngine.Vector3.one;
                                 rankShown = true;
                             }

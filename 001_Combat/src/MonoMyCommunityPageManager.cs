@@ -121,13 +121,13 @@ public class MonoMyCommunityPageManager : MonoBehaviour
 		{
 			// Members already held by the scroller, keyed by their ID as a string, are skipped, so
 			// a repeated ID adds no second card.
-			if( this._scroller.HasFrame(string.Empty + memberItemList[i].GetID()) )
+			if( this._scroller.HasFrame(string.Empty + memberItemList[i].GetPlayerId()) )
 				continue;
 			
 			MemberFrame memberFrame = new  MemberFrame(
 				new  MemberButtonClickHandler(this.MemberFrameButtonCallBack), memberItemList[i]);
 			memberFrame.SetInitPosition(memberItemList[i].GetPosition());
-			memberFrame.SetCurrentPosition(memberItemList[i].GetCurrentPosition());
+			memberFrame.SetCurrentPosition(memberItemList[i].GetPosition());
 			this.AddToScroller(memberFrame);
 		}
 		
@@ -150,7 +150,7 @@ public class MonoMyCommunityPageManager : MonoBehaviour
 		     memberTextGameObject.transform.Find("DespText"),
 		     LocalizationGeneralLogicData.GetText(
 		     MonoMyCommunityPageManager.MEMBER_TEXT_ID) + " " +
-		     communityItem.GetMemberCount() + " / " + communityItem.GetMemberLimit(),
+		     communityItem.GetMemberCount() + " / " + communityItem.GetMaxMemberCount(),
 		     CommonMenuUIData.ColorGrayMedium,
 		     true);
 		
@@ -168,7 +168,7 @@ public class MonoMyCommunityPageManager : MonoBehaviour
 			this._communityFrame.DestroyViews();
 		
 		for(int i = 0; i < this._memberFrameList.Count; i ++ )
-			this._memberFrameList[i].BasicDestroy();
+			this._memberFrameList[i].Destroy();
 		
 		this._memberFrameList.Clear();
 		// Clearing the scroller is required before rebuilding; otherwise HasFrame would report
@@ -212,7 +212,7 @@ public class MonoMyCommunityPageManager : MonoBehaviour
 					if(this._communityFrame != null)
 						this._communityFrame.RefreshButtons();
 					for(int i = 0; i < this._memberFrameList.Count; i ++ )
-						this._memberFrameList[i].Update();
+						this._memberFrameList[i].ProcessInput();
 				}
 				for(int i = 0; i < this._memberFrameList.Count; i ++ )
 					this._memberFrameList[i].OnScreenEffectLocationUpdate();
@@ -233,7 +233,7 @@ public class MonoMyCommunityPageManager : MonoBehaviour
 		if(this._communityFrame != null)
 			this._communityFrame.DestroyViews();
 		for(int i = 0; i < this._memberFrameList.Count; i ++ )
-			this._memberFrameList[i].BasicDestroy();
+			this._memberFrameList[i].Destroy();
 		
 		this._backButton.DestroyButton();
 		this._communityStageButton.DestroyTransform();
@@ -274,7 +274,7 @@ public class MonoMyCommunityPageManager : MonoBehaviour
 	public virtual void MemberFrameButtonCallBack(MemberItem memberItem)
 	{
 		// Tapping the player's own card opens nothing.
-		if( memberItem.GetID() == PlayerGeneralLogicV2.GetUserId() )
+		if( memberItem.GetPlayerId() == PlayerGeneralLogicV2.GetUserId() )
 			return;
 		
 		// The dialog is only created when none is open, so repeated taps open a single dialog.

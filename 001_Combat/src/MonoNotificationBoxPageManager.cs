@@ -106,7 +106,7 @@ public class MonoNotificationBoxPageManager : MonoBehaviour {
 				if ( _scroller.HasFrame( ""+notifications[i].GetMessageType()+notifications[i].GetId() ) )
 					continue;
 				NotificationFrame frame = new NotificationFrame( notifications[i] );
-				frame.SetIconImage( notifications[i].GetIconId() );
+				frame.SetIconImage( notifications[i].GetAvatarIndex() );
 				AddNotificationFrame( frame );
 			}
 		if ( withHint )

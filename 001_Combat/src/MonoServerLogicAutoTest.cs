@@ -855,7 +855,7 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 			{
 				for (int j = 0; j < MapGeneralLogicDataV2.ModeCount; ++j)
 				{
-					if (dataList[i].IsModeAvailable(j))
+					if (dataList[i].IsModeOpen(j))
 					{
 						// Tops up stamina with a GM command before any level that costs more than
 						// the current stamina, then waits for the player-data refresh that the
@@ -864,18 +864,18 @@ public class MonoServerLogicAutoTest : MonoBehaviour
 						{
 							yield return StartCoroutine(OnGMTalk("ST 2000", "QueryPlayerDataReadPacket"));
 						}
-						yield return StartCoroutine(OnLevelBegin(dataList[i].GetLevelId(), j, true));
+						yield return StartCoroutine(OnLevelBegin(dataList[i].GetLvMetaId(), j, true));
 						byte[] tmpDropType = new byte[0];
 						short[] tmpDropID = new short[0];
 						byte[] tmpDropLevel = new byte[0];
 						// These fixed arguments finish the level with passFlag 2 and expect
 						// retcode 0, so the reward checks in OnLevelFinish apply.
-						yield return StartCoroutine(OnLevelFinish(dataList[i].GetLevelId(), j, 1, 1, 0, tmpDropType, tmpDropID, tmpDropLevel,
+						yield return StartCoroutine(OnLevelFinish(dataList[i].GetLvMetaId(), j, 1, 1, 0, tmpDropType, tmpDropID, tmpDropLevel,
 							1, 2, 0));
 					}
 					else if (dataList[i].IsModePassed(j))
 					{
-						SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Level ID: " + dataList[i].GetLevelId() + ", Mode: " + j + " Is Done!!!!!!!");
+						SuperDebug.Log(SuperDebugType.SERVER_DEBUG, "Level ID: " + dataList[i].GetLvMetaId() + ", Mode: " + j + " Is Done!!!!!!!");
 					}
 				}
 			}

@@ -137,7 +137,7 @@ using UnityEngine;
                 if (_retryAssetBundleTimeLeft <= 0)
                 {
                     _retryAssetBundleTimeLeft = 0;
-                    MonoAssetBundleLoaderV2.GetInstance().StartDownloadAssetBundles(new CompilerGenerated.DownloadSucceededCallback(onDownloadAssetBundlesFinish), new CompilerGenerated.DownloadFailedCallback(onDownloadAssetBundlesUpdate));
+                    MonoAssetBundleLoaderV2.GetInstance().StartDownloadAssetBundles(new CompilerGenerated.DownloadSucceededCallback(onDownloadAssetBundlesUpdate), new CompilerGenerated.DownloadFailedCallback(onDownloadAssetBundlesFinish));
                 }
             }
             if (_curUpdatingCGLeftTime > 0)

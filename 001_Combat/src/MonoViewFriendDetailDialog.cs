@@ -223,14 +223,14 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
             CommunityGeneralLogic.GetMember(_friendBase.GetPlayerId()) != null))
         {
             EquipmentMetaBase emb = new EquipmentMetaBase(_friendBase.GetEquipedItemId(0), _friendBase.GetEquipedItemLevel(0), _friendBase.GetEquipedItemStar(0),
-                (byte)_friendBase.GetEquipedItemSkillCount(0), _friendBase.GetEquipedItemUnlockedSkillPoints(0), _friendBase.GetEquipedItemPieces(0));
+                (byte)_friendBase.GetEquipedItemSkillCount(0), _friendBase.GetEquipedItemSkillIdsAt(0), _friendBase.GetEquipedItemSkillLevelsAt(0));
             // Shows at most two skills of the first equipped item, and a skill with an empty name
             // is skipped, so fewer than two frames can appear.
             int skillCnt = Mathf.Min(emb.GetSkillCount(), 2);
             var skillViews = new System.Collections.Generic.List<UnityEngine.Transform>();
             for (int i = 0; i < skillCnt; i++)
             {
-                string skillname = emb.GetSkillName(i);
+                string skillname = emb.GetSkillSummary(i);
                 if (string.IsNullOrEmpty(skillname))
                 {
                     continue;
@@ -518,7 +518,7 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
 
                 // This needs SetLevel to have been called first. Otherwise _level is null at this
                 // point.
-                RequestStatusManager.SendLevelBegin(_level.GetLevelId(), _levelMode, _useStaminaSaved);
+                RequestStatusManager.SendLevelBegin(_level.GetLvMetaId(), _levelMode, _useStaminaSaved);
                 break;
 
             case 6: // PVP_FRIEND_VIEW_DETAIL
@@ -731,7 +731,7 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
 
                     int chooseFightType;
                     chooseFightType = default(int);
-                    int curLevelID = _level.GetStageId();
+                    int curLevelID = _level.GetLvMetaId();
                     if (curLevelID == MapGeneralLogicDataV2.COMMUNITY_WAR_LEVEL_ID)
                         chooseFightType = MonoFriendBoxPageManager.CHOOSE_FIGHT_COMMUNITY_BOX;
                     else if (curLevelID == MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID)

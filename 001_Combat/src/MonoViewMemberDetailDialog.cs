@@ -142,19 +142,19 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		{
 			return;
 		}
-		int viewerRank = memberItem.__n36a9e7f1c95b82ffb99743e0();
+		int viewerRank = memberItem.GetPosition();
 		// An empty title leaves its line blank, so the name moves up 40 units into that space. For
 		// example, a name at y = 100 ends up at y = 140.
-		float nameOffset = (Extensions.get_length(_memberBase.__nf299791cddd3d6664f667084()) != 0) ? 0 : 40;
+		float nameOffset = (Extensions.get_length(_memberBase.GetTitle()) != 0) ? 0 : 40;
 		float nameY = base.transform.Find("NameText").position.y + nameOffset;
 		Vector3 position = base.transform.Find("NameText").position;
 		float newY;
 		position.y = newY = nameY;
 		base.transform.Find("NameText").position = position;
-		CommonMenuUIData.SetTextWithFont(base.transform.Find("TitleText"), _memberBase.__nf299791cddd3d6664f667084(), CommonMenuUIData.ColorOrange, true);
-		CommonMenuUIData.SetTextWithFont(base.transform.Find("NameText"), _memberBase.__n8f11b05da785e43e713d0377(), CommonMenuUIData.ColorWhite, true);
-		CommonMenuUIData.SetTextWithFont(base.transform.Find("LevelText"), RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(levelLabelTextId), _memberBase.__nef6cbd2161eaea7943ce8693()), CommonMenuUIData.ColorWhite, false);
-		CommonMenuUIData.SetTextWithFont(base.transform.Find("IDText"), RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(idLabelTextId), _memberBase.__ndbc1b4c900ffe48d575b5da5()), CommonMenuUIData.ColorWhite, true);
+		CommonMenuUIData.SetTextWithFont(base.transform.Find("TitleText"), _memberBase.GetTitle(), CommonMenuUIData.ColorOrange, true);
+		CommonMenuUIData.SetTextWithFont(base.transform.Find("NameText"), _memberBase.GetNickName(), CommonMenuUIData.ColorWhite, true);
+		CommonMenuUIData.SetTextWithFont(base.transform.Find("LevelText"), RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(levelLabelTextId), _memberBase.GetLevel()), CommonMenuUIData.ColorWhite, false);
+		CommonMenuUIData.SetTextWithFont(base.transform.Find("IDText"), RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(idLabelTextId), _memberBase.GetPlayerId()), CommonMenuUIData.ColorWhite, true);
 		// Zero in the map is the "hidden" marker. A button really placed at the origin would be
 		// treated as hidden too.
 		if (BUTTON_POSITION_MAP[viewerRank][0] != Vector3.zero)
@@ -165,7 +165,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 			// gets it when the target is SecondTypeId or ThirdTypeId and this rank's SkillFlags
 			// entry 3 or 4 is false. The button still works; DismissCallBack repeats the target
 			// check itself.
-			if (_memberBase.__n36a9e7f1c95b82ffb99743e0() == CommunityGeneralLogicData.FirstTypeId || (_memberBase.__n36a9e7f1c95b82ffb99743e0() == CommunityGeneralLogicData.SecondTypeId && !CommunityGeneralLogicData.SkillFlags[viewerRank][3]) || (_memberBase.__n36a9e7f1c95b82ffb99743e0() == CommunityGeneralLogicData.ThirdTypeId && !CommunityGeneralLogicData.SkillFlags[viewerRank][4]))
+			if (_memberBase.GetPosition() == CommunityGeneralLogicData.FirstTypeId || (_memberBase.GetPosition() == CommunityGeneralLogicData.SecondTypeId && !CommunityGeneralLogicData.SkillFlags[viewerRank][3]) || (_memberBase.GetPosition() == CommunityGeneralLogicData.ThirdTypeId && !CommunityGeneralLogicData.SkillFlags[viewerRank][4]))
 			{
 				_dismissButton.ApplyHighlightShader();
 			}
@@ -197,13 +197,13 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		{
 			// The same slot holds either "appoint" or "recall", depending on whether the target is
 			// already SecondTypeId.
-			if (_memberBase.__n36a9e7f1c95b82ffb99743e0() != CommunityGeneralLogicData.SecondTypeId)
+			if (_memberBase.GetPosition() != CommunityGeneralLogicData.SecondTypeId)
 			{
 				// Appointing goes through WarnAppointElderCallBack, so a warning is shown before
 				// the checks in AppointElderCallBack run.
 				_elderButton = new GeneralShortFunctionButton(base.transform.Find("ElderButton"), new ButtonCallback(WarnAppointElderCallBack));
 				CommonMenuUIData.SetTextById(base.transform.Find("ElderButton/ButtonText"), appointElderButtonTextId, CommonMenuUIData.ColorWhite, true);
-				if (!CommunityGeneralLogicData.SkillFlags[viewerRank][1] || _memberBase.__n36a9e7f1c95b82ffb99743e0() == CommunityGeneralLogicData.FirstTypeId)
+				if (!CommunityGeneralLogicData.SkillFlags[viewerRank][1] || _memberBase.GetPosition() == CommunityGeneralLogicData.FirstTypeId)
 				{
 					_elderButton.ApplyHighlightShader();
 				}
@@ -249,7 +249,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		SetIcon();
 		// This runs only after the buttons and icon are set up, and only when both early checks
 		// passed.
-		CommunityGeneralLogic.qxo(_memberBase.__ndbc1b4c900ffe48d575b5da5());
+		CommunityGeneralLogic.qxo(_memberBase.GetPlayerId());
 	}
 
 	/// <summary>
@@ -261,7 +261,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		_memberIconView = Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendIcon") as GameObject) as GameObject;
 		_memberIconView.transform.position = memberIconPosition;
 		_memberIconView.transform.parent = base.transform;
-		int iconId = _memberBase.__n4bf5122f344554c53bde2ebb();
+		int iconId = _memberBase.GetIconId();
 		// With jyf = 100, id 250 gives page 2 and local index 50, while ids 1 to 100 stay on page
 		// 0.
 		int iconPage = (iconId - 1) / CostumeGeneralLogicV2.jyf;
@@ -361,7 +361,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 			Destroy();
 			return;
 		}
-		if (_memberBase.__n36a9e7f1c95b82ffb99743e0() == CommunityGeneralLogicData.FirstTypeId)
+		if (_memberBase.GetPosition() == CommunityGeneralLogicData.FirstTypeId)
 		{
 			GameObject existingDialog = GameObject.FindWithTag("GeneralSingleButtonDialog");
 			// Only one hint dialog is created at a time. Because none existed, FindWithTag on the
@@ -372,7 +372,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 				(GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog).Init(leaderTitleTextId, leaderInvalidTargetTextId, null);
 			}
 		}
-		else if (_memberBase.__nef6cbd2161eaea7943ce8693() < CommunityGeneralLogicData.DefaultPageSize)
+		else if (_memberBase.GetLevel() < CommunityGeneralLogicData.DefaultPageSize)
 		{
 			GameObject existingDialog = GameObject.FindWithTag("GeneralSingleButtonDialog");
 			if (!existingDialog)
@@ -399,7 +399,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 	public virtual void ConfirmAppointLeaderCallBack()
 	{
 		Destroy();
-		SetLeaderWritePacket setLeaderWritePacket = new SetLeaderWritePacket(_memberBase.__ndbc1b4c900ffe48d575b5da5());
+		SetLeaderWritePacket setLeaderWritePacket = new SetLeaderWritePacket(_memberBase.GetPlayerId());
 		bool sent = MonoNetworkManagerV2.GetInstance().SendPack(setLeaderWritePacket);
 	}
 
@@ -427,7 +427,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		}
 		// Only a ThirdTypeId member can be appointed; every other type gets the "invalid target"
 		// hint.
-		if (_memberBase.__n36a9e7f1c95b82ffb99743e0() != CommunityGeneralLogicData.ThirdTypeId)
+		if (_memberBase.GetPosition() != CommunityGeneralLogicData.ThirdTypeId)
 		{
 			GameObject existingDialog = GameObject.FindWithTag("GeneralSingleButtonDialog");
 			if (!existingDialog)
@@ -461,7 +461,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		Destroy();
 		// Appointing and recalling use the same packet type and differ only in the mmp or mmq flag
 		// byte.
-		SetElderWritePacket setElderWritePacket = new SetElderWritePacket(_memberBase.__ndbc1b4c900ffe48d575b5da5(), (byte)SetElderWritePacket.mmp);
+		SetElderWritePacket setElderWritePacket = new SetElderWritePacket(_memberBase.GetPlayerId(), (byte)SetElderWritePacket.mmp);
 		bool sent = MonoNetworkManagerV2.GetInstance().SendPack(setElderWritePacket);
 	}
 
@@ -474,7 +474,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 			return;
 		}
 		// Only a SecondTypeId member can be recalled.
-		if (_memberBase.__n36a9e7f1c95b82ffb99743e0() != CommunityGeneralLogicData.SecondTypeId)
+		if (_memberBase.GetPosition() != CommunityGeneralLogicData.SecondTypeId)
 		{
 			GameObject existingDialog = GameObject.FindWithTag("GeneralSingleButtonDialog");
 			if (!existingDialog)
@@ -497,7 +497,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 	public virtual void ConfirmRecallElderCallBack()
 	{
 		Destroy();
-		SetElderWritePacket setElderWritePacket = new SetElderWritePacket(_memberBase.__ndbc1b4c900ffe48d575b5da5(), (byte)SetElderWritePacket.mmq);
+		SetElderWritePacket setElderWritePacket = new SetElderWritePacket(_memberBase.GetPlayerId(), (byte)SetElderWritePacket.mmq);
 		MonoNetworkManagerV2.GetInstance().SendPack(setElderWritePacket);
 	}
 
@@ -509,7 +509,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		}
 		else
 		{
-			FriendItemV2 friendItem = FriendGeneralLogicV2.FindFriend(_memberBase.__ndbc1b4c900ffe48d575b5da5());
+			FriendItemV2 friendItem = FriendGeneralLogicV2.FindFriend(_memberBase.GetPlayerId());
 			// A known friend opens the friend detail page locally. Anyone else triggers a server
 			// request for player data, and this dialog stays open.
 			if (friendItem != null)
@@ -550,7 +550,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 			}
 			else
 			{
-				GetPlayerMetaWritePacket getPlayerMetaWritePacket = new GetPlayerMetaWritePacket(_memberBase.__ndbc1b4c900ffe48d575b5da5());
+				GetPlayerMetaWritePacket getPlayerMetaWritePacket = new GetPlayerMetaWritePacket(_memberBase.GetPlayerId());
 				bool sent = MonoNetworkManagerV2.GetInstance().SendPack(getPlayerMetaWritePacket);
 			}
 		}
@@ -566,7 +566,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		}
 		// Only a ThirdTypeId member can be expelled from here, whatever highlight the button
 		// showed.
-		if (_memberBase.__n36a9e7f1c95b82ffb99743e0() != CommunityGeneralLogicData.ThirdTypeId)
+		if (_memberBase.GetPosition() != CommunityGeneralLogicData.ThirdTypeId)
 		{
 			GameObject existingDialog = GameObject.FindWithTag("GeneralSingleButtonDialog");
 			if (!existingDialog)
@@ -589,7 +589,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 	public virtual void ConfirmDismissCallBack()
 	{
 		Destroy();
-		FireCommunityWritePacket fireCommunityWritePacket = new FireCommunityWritePacket(_memberBase.__ndbc1b4c900ffe48d575b5da5());
+		FireCommunityWritePacket fireCommunityWritePacket = new FireCommunityWritePacket(_memberBase.GetPlayerId());
 		MonoNetworkManagerV2.GetInstance().SendPack(fireCommunityWritePacket);
 	}
 

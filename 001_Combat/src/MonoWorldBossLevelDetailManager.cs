@@ -51,7 +51,7 @@ public class MonoWorldBossLevelDetailManager : MonoLevelDetailPageManager
 		10855
 	};
 
-	public override void InitForWorldBossLevelDetail(LevelMetaDataV2 level)
+	public virtual void InitForWorldBossLevelDetail(LevelMetaDataV2 level)
 	{
 		Init(MonoLevelDetailPageManager.FROM_MAP_TO_SPECIAL_LEVEL, level, MapGeneralLogicDataV2.SpecialLevelMode, false);
 	}
@@ -99,7 +99,7 @@ public class MonoWorldBossLevelDetailManager : MonoLevelDetailPageManager
 		base.transform.Find("GroupText").localScale = Vector3.zero;
 		if (!RuntimeServices.EqualityOperator(_fightButton, null))
 		{
-			_fightButton.Disable();
+			_fightButton.Deactivate();
 		}
 	}
 
@@ -191,8 +191,8 @@ public class MonoWorldBossLevelDetailManager : MonoLevelDetailPageManager
 
 	protected override void RefreshBuffText()
 	{
-		int levelBuffID = LevelDesignGlobalScript.GetLevelBuffID(_level.GetLevelId(), _level.GetDifficulty(_levelMode));
-		float levelBuffRatio = LevelDesignGlobalScript.GetLevelBuffRatio(_level.GetLevelId(), _level.GetDifficulty(_levelMode));
+		int levelBuffID = LevelDesignGlobalScript.GetLevelBuffID(_level.GetLvMetaId(), _level.GetDifficulty(_levelMode));
+		float levelBuffRatio = LevelDesignGlobalScript.GetLevelBuffRatio(_level.GetLvMetaId(), _level.GetDifficulty(_levelMode));
 		if (levelBuffID > 0)
 		{
 			Regex regex = new Regex("#1");
@@ -253,7 +253,7 @@ public class MonoWorldBossLevelDetailManager : MonoLevelDetailPageManager
 		}
 		if (!RuntimeServices.EqualityOperator(_fightButton, null))
 		{
-			_fightButton.Disable();
+			_fightButton.Deactivate();
 		}
 	}
 

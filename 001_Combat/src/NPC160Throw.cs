@@ -54,7 +54,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 		position.y = _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent;
 		_dynamicObjTransform.position = position;
 
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().CreateShadowParticle(_dynamicObjTransform, NPCData.ScaleV06);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, NPCData.ScaleV06);
 
 		float dist = Mathf.Sqrt((_dynamicObjTransform.position.x - _targetX) * (_dynamicObjTransform.position.x - _targetX)
 					+ (_dynamicObjTransform.position.z - _targetZ) * (_dynamicObjTransform.position.z - _targetZ));
@@ -84,7 +84,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 	/// <summary>
 	/// Spins the bomb at _rotateSpeed degrees per second.
 	/// </summary>
-	protected override void __n7a53cc5deb60512f3dacacc7() {
+	protected override void UpdateView() {
 		Vector3 angles = _dynamicObjTransform.localEulerAngles;
 		angles.z = _dynamicObjTransform.localEulerAngles.z + _rotateSpeed * Time.deltaTime;
 		_dynamicObjTransform.localEulerAngles = angles;
@@ -109,7 +109,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 			// Snap to ground level so the explosion effect sits under the bomb.
 			position.y = _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent;
 			_dynamicObjTransform.position = position;
-			MonoBasicLevel.levelManager.GetParticleManager().CreateExplodeParticle(_dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect(_dynamicObjTransform.position);
 			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				_explodeSound.Play();
@@ -193,7 +193,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 	public override IComboChain GetNextCombo() {
 		return _owner as IComboChain;
 	}
-	public virtual bool IsProjectile() {
+	public virtual bool IsReloadReady() {
 		return true;
 	}
 	public virtual float GetReloadTime() {

@@ -103,7 +103,7 @@ public class NPC270Bullet :  BaseDynamicObject, IAttackInfo, IReloadable {
 		}
 		_owner = owner;
 
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().CreateShadowParticle(_dynamicObjTransform);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform);
 
 		// Needs a child named "Fire" with a MeshFilter; the mesh instance is edited per frame for
 		// the animation.
@@ -115,7 +115,7 @@ public class NPC270Bullet :  BaseDynamicObject, IAttackInfo, IReloadable {
 			(_dynamicObjTransform.Find("Bullet").GetComponent(typeof(MeshFilter)) as MeshFilter).mesh.uv = _bossUV;
 	}
 
-	protected override void __n7a53cc5deb60512f3dacacc7() {
+	protected override void UpdateView() {
 		_playedTime += Time.deltaTime;
 		// Steps to the next UV frame every _fireEffectAniTime seconds; the modulo cycles 8/4 = 2
 		// frames.
@@ -150,7 +150,7 @@ public class NPC270Bullet :  BaseDynamicObject, IAttackInfo, IReloadable {
 			Vector3 position = _dynamicObjTransform.position;
 			position.y = _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent;
 			_dynamicObjTransform.position = position;
-			MonoBasicLevel.levelManager.GetParticleManager().CreateExplodeParticle(_dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect(_dynamicObjTransform.position);
 			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				_explodeSound.Play();
@@ -241,7 +241,7 @@ public class NPC270Bullet :  BaseDynamicObject, IAttackInfo, IReloadable {
 	public override IComboChain GetNextCombo() {
 		return _owner as IComboChain;
 	}
-	public virtual bool IsProjectile() {
+	public virtual bool IsReloadReady() {
 		return true;
 	}
 	public virtual float GetReloadTime() {

@@ -111,7 +111,7 @@ public class NPC300Bullet : BaseDynamicObject, IAttackInfo
 		_explodeSound.loop = false;
 	}
 
-	protected override void UpdateObject()
+	protected override void UpdateView()
 	{
 		_playedTime += Time.deltaTime;
 		if( _playedTime >= ANIMATION_TIME )
@@ -144,7 +144,7 @@ public class NPC300Bullet : BaseDynamicObject, IAttackInfo
 		Vector3 position = _dynamicObjTransform.position;
 		position.y = iniZ;
 		_dynamicObjTransform.position = position;
-		MonoBasicLevel.levelManager.GetParticleManager().AddNPCBullet(_dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect(_dynamicObjTransform.position);
 		MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 		if( !AudioGeneralLogicV2.IsSoundMuted() )
 			_explodeSound.Play();

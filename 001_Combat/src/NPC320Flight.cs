@@ -12,7 +12,43 @@ public class NPC320Flight : NPCAutomatic
 	protected UnityEngine.AudioSource _explodeSound;
 	protected UnityEngine.AudioSource _laughSound;
 
-	protected override void InitializeFromLevel()
+	/// <summary>
+	/// With byDistance the flight covers value units (its sign gives the way) within its life;
+	/// otherwise value is the owner and the spawner sets the speed and the life.
+	/// </summary>
+	public NPC320Flight(UnityEngine.GameObject Obj, int MMID, int SCppID, int EnemyType, int value, bool byDistance) : base(Obj, MMID, SCppID, EnemyType)
+	{
+		_movetoLeft = value < 0 ? -1 : 1;
+		if (byDistance)
+			MAX_MOVE_SPEED = UnityEngine.Mathf.Abs(value) / _existTimeLeft;
+		else
+			_ownerID = value;
+		_explodeSound = LoadSound(AudioData.NpcBombExplodeSound);
+		_laughSound = LoadSound(AudioData.NpcThrowExplodeSound);
+	}
+
+	private UnityEngine.AudioSource LoadSound(string path)
+	{
+		UnityEngine.GameObject sound = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(path) as UnityEngine.GameObject);
+		sound.transform.parent = _dynamicObjTransform;
+		return (UnityEngine.AudioSource)sound.GetComponent(typeof(UnityEngine.AudioSource));
+	}
+
+	/// <summary>Flies at the given speed; its sign gives the way.</summary>
+	public virtual void SetMoveSpeedX(float speedX)
+	{
+		_movetoLeft = speedX < 0 ? -1 : 1;
+		MAX_MOVE_SPEED = UnityEngine.Mathf.Abs(speedX) * MoveSpeedFactor;
+	}
+
+	/// <summary>Lives for the given time; the fade starts just before it ends.</summary>
+	public virtual void SetMoveVector(float lifetime)
+	{
+		_existTimeLeft = lifetime;
+		_flashTimeLeft = _existTimeLeft - NPCAutomatic.FlashUpTime + 0.1f;
+	}
+
+	protected override void InitializeNpc()
 	{
 		// Attack and HP scale with the current game level.
 		_attackValue = NPC_320_Data.GetScaledVerticalOffset(MonoBasicLevel.levelManager.GetDesignLevelIndex());
@@ -99,7 +135,7 @@ public class NPC320Flight : NPCAutomatic
 			bool flag6 = _shadow != null;
 			if (flag6)
 			{
-				_shadow.BreakRelation();
+				_shadow.MarkForDestruction();
 				_shadow = null;
 			}
 			bool flag7 = !_flasher.IsFlashing();
@@ -120,7 +156,7 @@ public class NPC320Flight : NPCAutomatic
 		}
 	}
 
-	protected override void DestroyTask()
+	protected override void UpdateView()
 	{
 	}
 

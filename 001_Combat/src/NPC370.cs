@@ -88,7 +88,7 @@ public class NPC370EarthBurst : BaseDynamicObject, IAttackInfo
 		_explodeSoundState = explodeSoundStateNone;
 	}
 
-	protected override void UpdateObject()
+	protected override void UpdateView()
 	{
 		if (_earthBurstParticle == null)
 			return;
@@ -277,7 +277,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 		_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 	}
 
-	protected override void UpdateObject()
+	protected override void UpdateView()
 	{
 		if (_particleEffect == null)
 			return;

@@ -79,7 +79,7 @@ public class NPC370FireBlast : BaseDynamicObject, IAttackInfo, Pinnable
 	}
 
 
-	protected override void SpecialPauseHandling()
+	protected override void UpdateView()
 	{
 		if (_fireShockHintParticle == null)
 		{

@@ -148,7 +148,7 @@ public class NPC370FirePillar : BaseDynamicObject, IAttackInfo, ITargetable, IPr
 	/// Besides handling pause, this drives the phase visuals and the beam rotation; UpdateState
 	/// only changes _currentAngle.
 	/// </summary>
-	protected override void SpecialPauseHandling()
+	protected override void UpdateView()
 	{
 		if (_readyParticle == null || _pillarParticle == null)
 		{
@@ -376,7 +376,7 @@ public class NPC370FirePillar : BaseDynamicObject, IAttackInfo, ITargetable, IPr
 	{
 		return Mathf.Max(_pullTime - (_totalTime - _existTimeLeft), 0);
 	}
-	public virtual Vector3 GetPullPosition()
+	public virtual Vector3 GetDirection()
 	{
 		return _dynamicObjTransform.position;
 	}

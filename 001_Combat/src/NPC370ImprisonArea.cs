@@ -90,7 +90,7 @@ public class NPC370ImprisonArea : BaseDynamicObject, IHealthSource
 
 
 	#region Monobehaviours
-	protected override void SpecialPauseHandling()
+	protected override void UpdateView()
 	{
 		for (int index = 0; index < TOTAL_GLOW_GAMEOBJ_COUNT; ++index)
 		{

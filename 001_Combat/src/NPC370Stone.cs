@@ -86,7 +86,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 		_HPBar.GetView().localScale = UnityEngine.Vector3.zero;
 	}
 
-	protected override void DestroyTask()
+	protected override void UpdateView()
 	{
 		_dieFlasher.Update();
 		_hitFlasher.Update();

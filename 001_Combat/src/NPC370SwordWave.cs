@@ -90,7 +90,7 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 		}
 	}
 
-	protected override void DestroyTask()
+	protected override void UpdateView()
 	{
 	}
 

@@ -59,7 +59,7 @@ using Combat;
 
 			_isToBeDestroyed = false;
 
-			_shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, NPC_90_Data.fcv);
+			_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, NPC_90_Data.fcv);
 			_attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 			_speedX = 0f;
 			_speedZ = 0f;
@@ -77,7 +77,7 @@ using Combat;
 			InitializeNpc();
 		}
 
-		protected NPCAutomatic(GameObject Obj, int MMID, int SCppID, int EnemyType, int LevelDifficulty) : base(Obj, NPCAutomatic.ObjectTypeId, MMID, SCppID, EnemyType, LevelDifficulty)
+		protected NPCAutomatic(GameObject Obj, int MMID, int SCppID, int EnemyType, int LevelDifficulty) : base(Obj, NPCAutomatic.ObjectTypeId, MMID, SCppID, EnemyType, LevelDifficulty != 0)
 		{
 			if (_flyTextDistanceSet)
 			{
@@ -106,7 +106,7 @@ using Combat;
 		}
 
 		//This function should not be called, all function in base class should be re-write in its derived class
-		protected override void __n7a53cc5deb60512f3dacacc7()
+		protected override void UpdateView()
 		{
 			throw new Exception(MoleExceptions.ABSTRACT_FUNCTION_EXCEPTION);
 		}
@@ -206,6 +206,19 @@ using Combat;
 				audio.Play();
 		}
 
+
+		/// <summary>The owner of the monster: the NPC that called it, else itself.</summary>
+		public virtual IComboChain GetOwner()
+		{
+			return GetNextCombo();
+		}
+
+		/// <summary>Stops the monster's sounds when it goes away.</summary>
+		public virtual void ReleaseSounds()
+		{
+			foreach (AudioSource source in _dynamicObjView.GetComponentsInChildren(typeof(AudioSource)))
+				source.Stop();
+		}
 
 		public virtual void MarkForDestroy()
 		{

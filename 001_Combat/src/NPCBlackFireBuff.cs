@@ -134,7 +134,7 @@ public class NPCBlackFireBuff : BaseNPCBuff
                 );
 
                 BaseShurikenParticle fireExplode =  //在角色中心
-                    MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(
+                    MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle(
                         ShurikenParticleData.BlackFireExplosion,
                         closestNpc.GetPosition() + new Vector3(0, 100, -5),
                         1

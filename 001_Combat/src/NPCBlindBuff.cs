@@ -20,7 +20,7 @@ public class NPCBlindBuff : BaseNPCBuff
         _randPosition = new Vector3(UnityEngine.Random.value * 200 - 100, UnityEngine.Random.value * 200 - 100, UnityEngine.Random.value * 200 - 100);
         // Sets the shared blind particle lifetime to this buff's duration before spawning it.
         ParticleData.ParticleDurations[ParticleData.BlindEffectIndex] = _time;
-        _npcBlind = MonoBasicLevel.levelManager.GetParticleManager().SpawnBlindEffect(_npc.GetTransform());
+        _npcBlind = MonoBasicLevel.levelManager.GetParticleManager().AddNPCBlindEffect(_npc.GetTransform());
         if (_npcBlind != null)
             _npcBlind.GetTransform().localPosition = NPCData.GetHeadOffset(_npc.GetClass());
     }
@@ -70,7 +70,7 @@ public class NPCBlindBuff : BaseNPCBuff
             // Detaches first so recycling doesn't leave the effect parented to the NPC.
             if(_npcBlind.GetTransform().parent== _npc.GetTransform())
             _npcBlind.GetTransform().parent = _npcBlind.GetTransform().parent.parent;
-            MonoBasicLevel.levelManager.GetParticleManager().RecycleParticle(ParticleData.BlindEffectIndex, _npcBlind);
+            MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.BlindEffectIndex, _npcBlind);
             _npcBlind = null;
         }
     }

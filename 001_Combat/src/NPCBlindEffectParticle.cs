@@ -51,8 +51,8 @@ public class NPCBlindEffectParticle : BasePreAnimatedParticle
             // Calls the level manager with this particle once a requested fade has finished, and
             // repeats each tick while still active.
             if(!_fadeFlasher.IsFlashing() && _faded)
-            MonoBasicLevel.levelManager.GetParticleManager().__nef6cbd2161eaea7943ce8693(ParticleData.ffy, this);
-            _bounce.__ndbc1b4c900ffe48d575b5da5();
+            MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.ffy, this);
+            _bounce.Tick();
         }
     }
 
@@ -60,7 +60,7 @@ public class NPCBlindEffectParticle : BasePreAnimatedParticle
     {
         base.Activate(param, flip);
         // Pops in from zero scale to the given destination scale over 0.5 s with ratio 3.
-        _bounce.__n8f11b05da785e43e713d0377(base.GetTransform().gameObject, BounceDuration, new Vector3(0f, 0f, 0f), dest, BounceRatio);
+        _bounce.Begin(base.GetTransform().gameObject, BounceDuration, new Vector3(0f, 0f, 0f), dest, BounceRatio);
         // Cleared so a reused particle does not remove itself right after activation.
         _faded = false;
     }

@@ -55,7 +55,7 @@
 		}
 
 
-		protected override void __n7a53cc5deb60512f3dacacc7()
+		protected override void UpdateView()
 		{
 			if (_fadeFlasher.IsFlashing())
 			{
@@ -74,7 +74,7 @@
 		{
 			OnPlayerTouched(MonoBasicLevel.levelManager.GetPlayer());
 
-			MonoBasicLevel.levelManager.GetParticleManager().__nffe679bb831c95b67dc17819(_dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect(_dynamicObjTransform.position);
 			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 
 			if (!AudioGeneralLogicV2.IsSoundMuted())

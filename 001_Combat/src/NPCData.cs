@@ -1677,4 +1677,55 @@ public class NPCData
     }
 
 
+
+    // ---------- Per-level tables and kind ids used by the NPC kinds, elites and level designs
+
+    // The eighth elite kind, in the order the debug panel lists the elites.
+    public static int bit = KindIndex08;
+
+    // Attribute a level design adds to make a spawned enemy an elite.
+    public static int EliteMark = 40;
+
+    // Attribute a level design adds to make an enemy carry the level's item.
+    public static int ITEM_CARRIER = 41;
+
+    // Custom AI id that spawns the shield bearer (kind 40).
+    public static int npc40 = Npc40Id;
+
+    // Seconds a thunder called by a world boss stays.
+    public static float bmr = 1.5f;
+
+    // Multipliers by design level: enemy hit points (elite powers scale their damage by it), and
+    // the speed, spread and animation of the enemy kinds' attacks.
+    public static float[] HP_MULTIPLES = LevelCurve(1f, 0.05f);
+    public static float[] bne = LevelCurve(1f, 0.02f);
+    public static float[] bnf = LevelCurve(1f, 0.01f);
+    public static float[] bng = LevelCurve(1f, 0.015f);
+
+    // Compensation of player skills by player level (0 to 30): power, hit and bomb cost.
+    public static float[] mPower = LevelCurve(1f, 0.1f, 31);
+    public static float[] mHit = LevelCurve(4f, 0.2f, 31);
+    public static float[] mBcost = LevelCurve(10f, 1f, 31);
+    public static float[] driftingBonus = LevelCurve(1f, 0.05f, 31);
+
+    // By hard level: strength of level hazards and the size of the small gas clouds.
+    public static float[] HardLevelPowerScale = { 1f, 1.2f, 1.4f, 1.6f, 1.8f, 2f, 2.2f, 2.4f, 2.6f, 2.8f, 3f };
+    public static float[] NPC_SMALL_RADIUS_RATIOS = { 0.5f, 0.55f, 0.6f, 0.65f, 0.7f, 0.75f, 0.8f, 0.85f, 0.9f, 0.95f, 1f };
+
+    // Bubble shots of kind 320 by bubble size: angle, warning angle and frame-height ratio.
+    public static float[] BUBBLEft = { 1f, 1.25f, 1.5f, 1.75f, 2f };
+    public static float[] BUBBLEr = { 1f, 1.2f, 1.4f, 1.6f, 1.8f };
+    public static float[] BUBBLEh = { 1f, 1.5f, 2f, 2.5f, 3f };
+
+    private static float[] LevelCurve(float start, float step)
+    {
+        return LevelCurve(start, step, 201);
+    }
+
+    private static float[] LevelCurve(float start, float step, int count)
+    {
+        float[] curve = new float[count];
+        for (int i = 0; i < count; i++) curve[i] = start + step * i;
+        return curve;
+    }
 }

@@ -69,7 +69,7 @@ public class NPCFireArea : BaseDynamicObject, IAttackInfo
 		_originalVolume = _loopSound.volume;
 	}
 
-	protected override void __n7a53cc5deb60512f3dacacc7()
+	protected override void UpdateView()
 	{
 	}
 

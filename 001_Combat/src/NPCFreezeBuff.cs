@@ -82,7 +82,7 @@ public class NPCFreezeBuff : BaseNPCBuff
         shapeScale.x = 0;
         _freezeShape.localScale = shapeScale;
         UnityEngine.Object.Destroy(_freezeShape.gameObject); 
-        MonoBasicLevel.levelManager.GetParticleManager().SpawnIceBreakEffect(_npc.GetPosition());
+        MonoBasicLevel.levelManager.GetParticleManager().AddFreezeEffect(_npc.GetPosition(), _npc.IsPlayer());
         if (_npc.GetStateController() != null)
         {
             _npc.GetStateController().EnableStates(new int[] {

@@ -10,6 +10,14 @@ public class NPCHaltItem : BaseItem {
 	
 	[System.NonSerialized]
 	public static float HaltDuration= 20;
+
+	/// <summary>
+	/// The item waits for the player to cross it from the side the player stands on when it is
+	/// placed.
+	/// </summary>
+	public NPCHaltItem(Transform objTransform, int x, int z, int runtimeID, bool showHelper) : base(objTransform, StaticObjectData.ITEM_TYPE_NPCHALT, x, z, runtimeID, showHelper) {
+		_checkPlayerOnRightSide = MonoBasicLevel.levelManager.GetPlayer().GetPosition().x <= x;
+	}
 	
 	public override string GetSoundPath(){
 		return "Audio/Sound/Item/TrafficLight";

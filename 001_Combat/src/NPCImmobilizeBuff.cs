@@ -29,7 +29,7 @@ public class NPCImmobilizeBuff : BaseNPCBuff
 		//斩杀时间要与buff时间一样
 		ParticleData.effectLeftTimes[ParticleData.dieTime] = _time;
 		if (_showParticle)
-			_npcElect=MonoBasicLevel.levelManager.GetParticleManager().getBossPlayerElectEffectParticle(_npc.GetTransform());
+			_npcElect=MonoBasicLevel.levelManager.GetParticleManager().AddBossPlayerElectEffect(_npc.GetTransform());
 		// Stays null when showParticle is false, so the flip and later cleanup are skipped.
 		if (_npcElect != null)
 		{
@@ -64,7 +64,7 @@ public class NPCImmobilizeBuff : BaseNPCBuff
 				// before removal.
 				_npcElect.GetTransform().parent = _npcElect.GetTransform().parent.parent;
 			}
-			MonoBasicLevel.levelManager.GetParticleManager().removeEffect(ParticleData.dieTime, _npcElect);
+			MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.dieTime, _npcElect);
 			_npcElect = null;
 		}
 

@@ -667,7 +667,7 @@ public class NPCManager
       {
          if (npc.GetAttackTarget() != null)
          {
-            if (npc.GetAttackTarget().GetElementID() == targetId)
+            if (npc.GetAttackTarget().GetHitForce() == targetId)
             {
                npc.SetAttackTarget((Combat.IHitInfoProvider)null);
             }
@@ -738,11 +738,11 @@ public class NPCManager
             {
                if ((_npcList[i] as NPC_40) != null)
                {
-                  ret = (int)(ret + (_npcList[i] as NPC_40).GetShieldHp().GetValue());
+                  ret = (int)(ret + (_npcList[i] as NPC_40).GetShieldHp().GetCurrent());
                }
                else if ((_npcList[i] as ShieldLaserNpc) != null)
                {
-                  ret = (int)(ret + (_npcList[i] as ShieldLaserNpc).GetShieldHp().GetValue());
+                  ret = (int)(ret + (_npcList[i] as ShieldLaserNpc).GetShieldHp().GetCurrent());
                }
             }
          }
@@ -780,5 +780,101 @@ public class NPCManager
          _npcList[i].NPCNeedDestroyed();
          i++;
       }
+   }
+
+   /// <summary>The kinds of NPC this level will bring out: those waiting to be created and those already out.</summary>
+   public virtual int[] GetNPCSpawnConfig()
+   {
+      List<int> ids = new List<int>();
+      foreach (ToCreateNPCMeta meta in _createList)
+         if (!ids.Contains(meta.GetTypeID() & EntityData.TYPE_ID_MASK)) ids.Add(meta.GetTypeID() & EntityData.TYPE_ID_MASK);
+      foreach (BaseNPC npc in _npcList)
+         if (!ids.Contains(npc.GetNpcType())) ids.Add(npc.GetNpcType());
+      return ids.ToArray();
+   }
+
+   /// <summary>
+   /// The player has left the generator range: every NPC still waiting is created now, on the
+   /// side the player went to.
+   /// </summary>
+   public virtual void GenerateAllRemainedNPC(bool toRight)
+   {
+      List<ToCreateNPCMeta> remained = new List<ToCreateNPCMeta>(_createList);
+      _createList.Clear();
+      foreach (ToCreateNPCMeta meta in remained)
+      {
+         int bornX = toRight ? (int)System.Math.Max(meta.GetBornX(), _npcGenerateRightX) : (int)System.Math.Min(meta.GetBornX(), _npcGenerateLeftX);
+         CreateNPCInternal(meta.GetTypeID() & EntityData.TYPE_ID_MASK, bornX, (int)meta.GetBornZ(), meta.IsSkipBorn(), meta.GetRuntimeID(), meta.GetEliteTypeList(), meta.GetDropList(), meta.GetEquipTypeList(), meta.GetEquipIDList(), meta.GetEquipLevelList(), true, meta.IsMirror(), meta.GetUniqueID());
+      }
+   }
+
+   /// <summary>The living NPC nearest to the one with the given id, that one excluded.</summary>
+   public virtual BaseNPC FindClosestNpc(int sequenceID)
+   {
+      BaseNPC from = FindNPCById(sequenceID);
+      if (from == null) return null;
+      BaseNPC closest = null;
+      float minDistance = float.MaxValue;
+      foreach (BaseNPC npc in _npcList)
+      {
+         if (npc == from || npc.IsDead() || npc.IsDisappearing()) continue;
+         float distance = UnityEngine.Vector3.Distance(npc.GetPosition(), from.GetPosition());
+         if (distance < minDistance)
+         {
+            minDistance = distance;
+            closest = npc;
+         }
+      }
+      return closest;
+   }
+
+   /// <summary>The living enemy nearest to the player, for the evil king's eye to mark.</summary>
+   public virtual BaseNPC GetNPCForMark()
+   {
+      UnityEngine.Vector3 playerPos = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
+      BaseNPC nearest = null;
+      float minDistance = float.MaxValue;
+      foreach (BaseNPC npc in _npcList)
+      {
+         if (npc.IsDead() || npc.IsDisappearing() || npc.IsPlayer()) continue;
+         float distance = UnityEngine.Vector3.Distance(npc.GetPosition(), playerPos);
+         if (distance < minDistance)
+         {
+            minDistance = distance;
+            nearest = npc;
+         }
+      }
+      return nearest;
+   }
+
+   /// <summary>
+   /// A monster the scene brings in at once: a fire one (kind 50) or a plain one (kind 60) with
+   /// the given drops.
+   /// </summary>
+   public virtual int CreateSceneMonster(UnityEngine.Vector3 position, List<int> dropList, bool fire)
+   {
+      return CreateNPCInternal(fire ? NPCData.Npc50Id : NPCData.Npc60Id, (int)position.x, (int)position.z, true, GetNewGeneratorSequenceID(), null, dropList, null, null, null, true, false, 0);
+   }
+
+   /// <summary>A flying monster (kind 330) crossing the level from x at depth z.</summary>
+   public virtual NPC330Flight CreateFlight330(int x, int z, int ownerID, float speedX, float lifetime)
+   {
+      return MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc330Flight(x, z, ownerID, speedX, lifetime);
+   }
+
+   public virtual List<BaseNPC> GetList()
+   {
+      return GetNPCList();
+   }
+
+   public virtual Combat.IComboChain FindNpc(int sequenceID)
+   {
+      return FindNPCById(sequenceID);
+   }
+
+   /// <summary>Brings an NPC out at once (no creation delay).</summary>
+   public virtual int SpawnNpc(int npcID, int pos_x, int pos_y, bool skipBorn, List<int> eliteTypeList, List<int> dropList, int uniqueID)
+   {
+      return CreateNPCInternal(npcID, pos_x, pos_y, skipBorn, GetNewGeneratorSequenceID(), eliteTypeList, dropList, null, null, null, true, false, uniqueID);
    }
 }

@@ -29,7 +29,7 @@ public class NPCMirrorBuff : BaseNPCBuff
 
 	public override void Release()
 	{
-		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.GetPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().AddBornEffect(_npc.GetPosition(), false);
 		AudioSource sourceSound = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound))).GetComponent(typeof(AudioSource)) as AudioSource;
 		sourceSound.loop = false;
 		// The sound object is created even when muted; it is destroyed after the clip length only

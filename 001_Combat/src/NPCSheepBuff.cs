@@ -22,7 +22,7 @@ public class NPCSheepBuff : BaseNPCBuff
 	public NPCSheepBuff(BaseNPC npc, float time) : base(time, npc, BuffData.BuffTypeId12)
 	{
 		// Bosses get a sheep model 1.3 times the normal size.
-		_scale = npc.getIsBoss() ? 1.3f : 1.0f;
+		_scale = npc.IsBoss() ? 1.3f : 1.0f;
 	}
 
 	public override void OnAdded()
@@ -91,7 +91,7 @@ public class NPCSheepBuff : BaseNPCBuff
 
 	public override void Release()
 	{
-		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.GetPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().AddBornEffect(_npc.GetPosition(), false);
 		// Attack mode is restored only for a living NPC.
 		if (!_npc.IsDead())
 			_npc.changeAttackMode();

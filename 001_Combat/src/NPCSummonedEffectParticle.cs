@@ -45,9 +45,9 @@ public class NPCSummonedEffectParticle : BasePreAnimatedParticle
 			// merely because no flash is running.
 			if (!_fadeFlasher.IsFlashing() && _faded)
 			{
-				MonoBasicLevel.levelManager.GetParticleManager().__nef6cbd2161eaea7943ce8693(ParticleData.ffx, this);
+				MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.ffx, this);
 			}
-			_bounce.__ndbc1b4c900ffe48d575b5da5();
+			_bounce.Tick();
 		}
 	}
 
@@ -56,7 +56,7 @@ public class NPCSummonedEffectParticle : BasePreAnimatedParticle
 		// The originalScale argument is not passed to the base; it only sets the bounce target
 		// size.
 		base.Activate(startPosition, isFaceRight);
-		_bounce.__n8f11b05da785e43e713d0377(GetTransform().gameObject, BounceDuration, Vector3.zero, originalScale, BounceIntensity);
+		_bounce.Begin(GetTransform().gameObject, BounceDuration, Vector3.zero, originalScale, BounceIntensity);
 		_faded = false;
 	}
 

@@ -69,7 +69,7 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 		Vector3 position3 = _dynamicObjTransform.position;
 		float num6 = (position3.y = num5);
 		Vector3 vector4 = (_dynamicObjTransform.position = position3);
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().SpawnShadow(_dynamicObjTransform, NPCData.ScaleV06);
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(_dynamicObjTransform, NPCData.ScaleV06);
 		_speedX = (_targetX - _dynamicObjTransform.position.x) / NPCData.ScaleW1;
 		_speedZ = (_targetZ - _dynamicObjTransform.position.z) / NPCData.ScaleW1;
 		// Initial vertical speed from h(t) = h0 + v0·t + ½·g·t² with h(ScaleW1) = 0, so the height
@@ -86,7 +86,7 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 		_dynamicObjectType = DynamicObjectData.ObjectIdEntry12;
 	}
 
-	protected override void handleEntitySpecificBehaviourBeforeMove()
+	protected override void UpdateView()
 	{
 		// Spins the bomb around its view axis at _rotateSpeed degrees per second, independent of
 		// the frame rate.
@@ -119,7 +119,7 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 			Vector3 position = _dynamicObjTransform.position;
 			float num2 = (position.y = num);
 			Vector3 vector2 = (_dynamicObjTransform.position = position);
-			MonoBasicLevel.levelManager.GetParticleManager().SpawnExplosion(_dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect(_dynamicObjTransform.position);
 			MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 			{
@@ -217,7 +217,7 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), num5, position.x - _dynamicObjTransform.position.x < 0f, true, 0f, 0f, 0, 0, 2, 2, 0, 1));
 	}
 
-	public virtual bool CanReload()
+	public virtual bool IsReloadReady()
 	{
 		return true;
 	}
@@ -234,6 +234,6 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 
 	public override IComboChain GetNextCombo()
 	{
-		return MonoBasicLevel.levelManager.GetNpcManager().FindNpc(_ownerID);
+		return MonoBasicLevel.levelManager.GetNpcManager().FindNPCById(_ownerID);
 	}
 }

@@ -32,7 +32,7 @@ public class NPCTurnBuff : BaseNPCBuff
 		_npc.StopAttack();
 		// Switches the NPC to fight for the player, using the given HP and attack ratios.
 		_npc.ScaleAttackPower(_hpRatio,_attackRatio);
-		_npcSummoned = MonoBasicLevel.levelManager.GetParticleManager().getNPCSummonedEffectParticle(_npc.GetTransform());
+		_npcSummoned = MonoBasicLevel.levelManager.GetParticleManager().AddNPCSummonedEffect(_npc.GetTransform());
 		if (_npcSummoned != null)
 			_npcSummoned.GetTransform().localPosition = NPCData.GetHeadOffset(_npc.GetNpcType());
 		if (!AudioGeneralLogicV2.IsSoundMuted())
@@ -95,10 +95,10 @@ public class NPCTurnBuff : BaseNPCBuff
 			{
 				_npcSummoned.GetTransform().parent = _npcSummoned.GetTransform().parent.parent;
 			}
-			MonoBasicLevel.levelManager.GetParticleManager().removeEffect(ParticleData.summonLeftTime, _npcSummoned);
+			MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.summonLeftTime, _npcSummoned);
 			_npcSummoned = null;
 		}
-		MonoBasicLevel.levelManager.GetParticleManager().instantiateParticle(_npc.GetPosition());
+		MonoBasicLevel.levelManager.GetParticleManager().AddBornEffect(_npc.GetPosition(), false);
 		AudioSource sourceSound = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound))).GetComponent(typeof(AudioSource)) as AudioSource;
 		sourceSound.loop = false;
 		if(!AudioGeneralLogicV2.IsSoundMuted())
@@ -114,5 +114,11 @@ public class NPCTurnBuff : BaseNPCBuff
 	public virtual bool isLocalSummoned()
 	{
 		return _isLocalSummoned;
+	}
+
+	/// <summary>The NPC fights for the player until the buff's time is over.</summary>
+	public virtual bool IsTurnFinished()
+	{
+		return IsExpired();
 	}
 }

@@ -358,7 +358,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 				_currentState = hjl;
 				if(hje){
 					hje = false;
-					__n3bcd568bf4e0fbd910b39710();
+					StopAttack();
 				}
 				_retreatDistanceX += retreatDistance * Mathf.Cos(retreatTheta);
 				_retreatDistanceZ += retreatDistance * Mathf.Sin(retreatTheta);	

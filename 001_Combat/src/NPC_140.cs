@@ -75,8 +75,8 @@ public class NPC_140 : BaseNPCG
 	{
 		_speedX = 0;
 		_speedZ = 0;
-		_attackCurrentTime = 0;
-		_attackTriggered = false;
+		_attackTimeLeft = 0;
+		_inCurrentAttack = false;
 		_attackCDTimeLeft = ATTACK_CD_TIME;
 		// The renderer's first material sets the default render queue, so the view needs a
 		// Renderer child.
@@ -370,7 +370,7 @@ public class NPC_140 : BaseNPCG
 			{
 				if (!_dieFlasher.IsFlashing())
 				{
-					_dieFlasher.StartFlash(NPCData.ShadowSampleCount);
+					_dieFlasher.Start(NPCData.ShadowSampleCount);
 				}
 			}
 		}
@@ -412,7 +412,7 @@ public class NPC_140 : BaseNPCG
 			return;
 		}
 		Vector3 attackTargetPosition = _attackTarget.GetPosition();
-		if (_attackTriggered)
+		if (_inCurrentAttack)
 		{
 			// Flips the facing by the sign of x scale, taking its size from z so the magnitude is
 			// kept.
@@ -434,14 +434,14 @@ public class NPC_140 : BaseNPCG
 					_npcTransform.localScale = scale;
 				}
 			}
-			_attackCurrentTime -= Time.deltaTime;
-			if (_attackCurrentTime <= 0)
+			_attackTimeLeft -= Time.deltaTime;
+			if (_attackTimeLeft <= 0)
 			{
-				TriggerAttackEffect();
+				OnAttack();
 				ApplyAttack();
 				ResetAttackFlags();
-				_attackTriggered = false;
-				_attackCurrentTime = 0;
+				_inCurrentAttack = false;
+				_attackTimeLeft = 0;
 				_attackCDTimeLeft = ATTACK_CD_TIME;
 			}
 			return;
@@ -452,8 +452,8 @@ public class NPC_140 : BaseNPCG
 			// rather than a circle.
 			if (Vector2.Distance(new Vector2(0, 0), new Vector2(attackTargetPosition.x - _npcTransform.position.x, (attackTargetPosition.z - _npcTransform.position.z) * HALF_X_Z_OFFSET_RATIO)) < ATTACK_JUDGE_RANGE + _attackTarget.GetOwnerId())
 			{
-				_attackTriggered = true;
-				_attackCurrentTime = ATTACK_TIME;
+				_inCurrentAttack = true;
+				_attackTimeLeft = ATTACK_TIME;
 				_attackCDTimeLeft = 0;
 			}
 		}
@@ -497,14 +497,14 @@ public class NPC_140 : BaseNPCG
 		int nHarmValue = value;
 		if (!_HP.IsEmpty())
 		{
-			nHarmValue = (int)(nHarmValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcLevel())));
+			nHarmValue = (int)(nHarmValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
 			// During a pull the enemy does not take knockback or lose its attack windup.
 			if (_currentState != STATE__DIE && _currentState != PullStateId)
 			{
 				_currentState = STATE__ATTACK;
-				if (_attackTriggered)
+				if (_inCurrentAttack)
 				{
-					_attackTriggered = false;
+					_inCurrentAttack = false;
 					ResetAttackFlags();
 				}
 				_retreatDistanceX += nHarmValue * Mathf.Cos(attackAngleZ);

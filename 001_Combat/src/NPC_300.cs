@@ -134,7 +134,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
     if (!(isSpawned)) {
       _currentState = (BaseBoss.IdleState);
       _currentStateTimeLeft = (BOSS_STATE_TIME_INTERVAL[BaseBoss.IdleState]);
-      ((BaseNPC)this).StartRunning();
+      ((BaseNPC)this).StartRun();
       ((BaseNPC)this).PlaySound((BaseNPC.BORN_SOUND_INDEX));
     } else {
       _bossAnimator.SetInteger(("State"), (BaseBoss.MoveState));
@@ -369,9 +369,9 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   }
   public virtual void FireLaser() {
     if (((BaseNPC)this).IsPlayer())
-      _bossLaser = (MonoBasicLevel.levelManager.GetParticleManager().SpawnBossLaser((_npcTransform.position + new UnityEngine.Vector3((-NPC_300_Data.LASER_FIRE_POSITION.x), NPC_300_Data.LASER_FIRE_POSITION.y, ((float)0.01f))), ((BaseNPC)this).IsPlayer(), (Combat.IAttackerUnit)(this)));
+      _bossLaser = (MonoBasicLevel.levelManager.GetParticleManager().AddBossLaserEffect((_npcTransform.position + new UnityEngine.Vector3((-NPC_300_Data.LASER_FIRE_POSITION.x), NPC_300_Data.LASER_FIRE_POSITION.y, ((float)0.01f))), ((BaseNPC)this).IsPlayer(), (Combat.IAttackerUnit)(this)));
     else
-      _bossLaser = (MonoBasicLevel.levelManager.GetParticleManager().SpawnBossLaser((_npcTransform.position + new UnityEngine.Vector3((NPC_300_Data.LASER_FIRE_POSITION.x), NPC_300_Data.LASER_FIRE_POSITION.y, ((float)0.01f))), ((BaseNPC)this).IsPlayer(), (Combat.IAttackerUnit)(this)));
+      _bossLaser = (MonoBasicLevel.levelManager.GetParticleManager().AddBossLaserEffect((_npcTransform.position + new UnityEngine.Vector3((NPC_300_Data.LASER_FIRE_POSITION.x), NPC_300_Data.LASER_FIRE_POSITION.y, ((float)0.01f))), ((BaseNPC)this).IsPlayer(), (Combat.IAttackerUnit)(this)));
     MonoBasicLevel.levelManager.GetMainCamera().Shake((CAMERA_SHAKE_TIME), (CAMERA_SHAKE_RANGE));
   }
   public virtual void SearchClawTargets() {
@@ -381,9 +381,9 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   }
   public virtual void ShootWave() {
     if (((BaseNPC)this).IsPlayer())
-      MonoBasicLevel.levelManager.GetParticleManager().SpawnFireSmoke((_npcTransform.position + new UnityEngine.Vector3((-NPC_300_Data.FIRE_SMOKE_POSITION.x), NPC_300_Data.FIRE_SMOKE_POSITION.y, ((float)0))), ((BaseNPC)this).IsPlayer());
+      MonoBasicLevel.levelManager.GetParticleManager().AddRPGSmokeEffect((_npcTransform.position + new UnityEngine.Vector3((-NPC_300_Data.FIRE_SMOKE_POSITION.x), NPC_300_Data.FIRE_SMOKE_POSITION.y, ((float)0))), ((BaseNPC)this).IsPlayer());
     else
-      MonoBasicLevel.levelManager.GetParticleManager().SpawnFireSmoke(_npcTransform.position + new UnityEngine.Vector3((NPC_300_Data.FIRE_SMOKE_POSITION.x), NPC_300_Data.FIRE_SMOKE_POSITION.y, ((float)0)), ((BaseNPC)this).IsPlayer());
+      MonoBasicLevel.levelManager.GetParticleManager().AddRPGSmokeEffect(_npcTransform.position + new UnityEngine.Vector3((NPC_300_Data.FIRE_SMOKE_POSITION.x), NPC_300_Data.FIRE_SMOKE_POSITION.y, ((float)0)), ((BaseNPC)this).IsPlayer());
     ((BaseNPC)this).PlaySound((WaveActionId));
   }
   public virtual void SearchSpearTargets() {

@@ -25,24 +25,24 @@ public class NPC_300_AI : BaseBossAI
   public static float GeneralCooldown = 0.5f;
   protected override void OnMove() {
     UnityEngine.Vector3 targetPosition;
-    if ((_boss.HasTarget()) == false) {
+    if ((_boss.HasAttackTarget()) == false) {
       targetPosition = (_boss.GetPosition());
     } else {
-      targetPosition = (_boss.GetTarget().GetPosition());
+      targetPosition = (_boss.GetAttackTarget().GetPosition());
     }
     _boss.SetMoveTarget((targetPosition));
-    _boss.SetMoveSpeed((NPC_300_Data.MASTER_MG_NORMAL_WANDER_VELOCITY));
+    _boss.SetBossAGMoveSpeed((NPC_300_Data.MASTER_MG_NORMAL_WANDER_VELOCITY));
   }
   protected override void OnAttack() {
     if (((_boss.GetCurrentActionId()) == (NPC_300_Data.LASER_ACTION))) {
       UnityEngine.Vector3 targetPosition;
-      if ((_boss.HasTarget()) == false) {
+      if ((_boss.HasAttackTarget()) == false) {
         targetPosition = (_boss.GetPosition());
       } else {
-        targetPosition = (_boss.GetTarget().GetPosition());
+        targetPosition = (_boss.GetAttackTarget().GetPosition());
       }
       _boss.SetMoveTarget((targetPosition));
-      _boss.SetMoveSpeed((NPC_300_Data.LASER_MOVE_VELOCITY));
+      _boss.SetBossAGMoveSpeed((NPC_300_Data.LASER_MOVE_VELOCITY));
     }
   }
   protected override void OnUpdateStart() {
@@ -70,12 +70,12 @@ public class NPC_300_AI : BaseBossAI
   void ChooseSkill() {
     NPC_300 boss = ((_boss as NPC_300));
     // Nothing is chosen while the boss is sheep-buffed, disabled or has no target.
-    if ((boss.HasSheepBuff()) || (boss.IsDisabled()) || (boss.HasTarget() == false)) return;
+    if ((boss.HasSheepBuff()) || (boss.IsDisabled()) || (boss.HasAttackTarget() == false)) return;
     float distanceX;
     float distanceZ;
     if ((_generalCD) >= (0)) {
     } else {
-      Combat.IHitInfoProvider target = (boss.GetTarget());
+      Combat.IHitInfoProvider target = (boss.GetAttackTarget());
       if ((_spearSkillCD) < (0)) {
         boss.StartSpearAttack();
         _spearSkillCD = (NPC_300_Data.GetSpearCooldown(_boss.GetHardLevel()));

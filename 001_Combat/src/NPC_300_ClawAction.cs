@@ -20,10 +20,10 @@ public class NPC_300_ClawAction : BaseBossAction
     }
   }
   void TriggerClaw() {
-    if ((_boss.HasTarget()) == false) {
+    if ((_boss.HasAttackTarget()) == false) {
       return;
     }
-    Combat.IHitInfoProvider target = (_boss.GetTarget());
+    Combat.IHitInfoProvider target = (_boss.GetAttackTarget());
     float distanceX = ((target.GetPosition().x - _boss.GetTransform().position.x));
     // The strike lands only if the target is still on the attacking side when the timer ends,
     // using the same rule as the AI check.

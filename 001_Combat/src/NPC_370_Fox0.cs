@@ -117,8 +117,8 @@ public class NPC_370_Fox0 : BaseWorldBoss
 
     protected override void UpdateEffects()
     {
-        _hitFlasher.__ndbc1b4c900ffe48d575b5da5();
-        _dieFlasher.__ndbc1b4c900ffe48d575b5da5();
+        _hitFlasher.Update();
+        _dieFlasher.Update();
     }
 
     public virtual void __n67df21b268fabeed13b2f2e4()
@@ -230,7 +230,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
 
     public override void AddSkill(BaseBossSkill a)
     {
-        if (!__nbfce63de1d968e6fe96eeff1(a.GetSkillId(), a.GetActionTime()))
+        if (!TryStartAction(a.GetSkillId(), a.GetActionTime()))
             return;
         a.Update();
     }
@@ -307,7 +307,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
     {
         if (_firePillar == null)
             return;
-        _firePillar.__n77adfc95029e73b173f60e55();
+        _firePillar.MarkToBeDestroyed();
         _firePillar = (NPC370FirePillar)null;
     }
 
@@ -331,7 +331,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
             gameObject.transform.position = new Vector3(transform.position.x + (!IsPlayer() ? -r.x : r.x), transform.position.y + r.y, transform.position.z + r.z);
         }
         a = new SceneWindObject(gameObject);
-        MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(a);
+        MonoBasicLevel.levelManager.GetParticleManager().AddSceneObject(a);
     }
 
     public override void Cleanup()
@@ -397,6 +397,6 @@ public class NPC_370_Fox0 : BaseWorldBoss
         // The input is expected as "value_x_y_z", with four float parts split on underscore; fewer
         // parts throw an index error and non-numbers throw a parse error.
         string[] strArray = a.Split("_"[0]);
-        MonoBasicLevel.levelManager.GetParticleManager().__n084fed08b978af4d7d196a74(float.Parse(strArray[0]), new Vector3(float.Parse(strArray[1]), float.Parse(strArray[2]), float.Parse(strArray[3])));
+        MonoBasicLevel.levelManager.GetParticleManager().AddSubNPCShockWave(float.Parse(strArray[0]), new Vector3(float.Parse(strArray[1]), float.Parse(strArray[2]), float.Parse(strArray[3])));
     }
 }

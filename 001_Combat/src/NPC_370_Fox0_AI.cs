@@ -127,7 +127,7 @@ public class NPC_370_Fox0_AI : BaseBossAI
     {
         if (GlobalVars.IsVsyncEnabled || !_boss.__n38b8bc5c86db41a80615b2f4())
             return;
-        Vector3 position = _boss.__n3145e7a95720a1db303f2198().GetPosition();
+        Vector3 position = _boss.GetAttackTarget().GetPosition();
         float num4 = position.x - _boss.GetPosition().x;
         float num5 = position.z - _boss.GetPosition().z;
         float num7 = Mathf.Abs(num4);

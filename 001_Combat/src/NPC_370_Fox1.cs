@@ -78,8 +78,8 @@ public class NPC_370_Fox1 : BaseWorldBoss {
 
   // Initialize flasher.
   protected virtual void InitializeFlasher() {
-    _hitFlasher.Deactivate();
-    _dieFlasher.Deactivate();
+    _hitFlasher.Reset();
+    _dieFlasher.Reset();
   }
 
   // Update animation.
@@ -173,7 +173,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
 
   // Start the skill when the state can be changed.
   public override void AddSkill(BaseBossSkill actionData) {
-    if (ChangeState(actionData.GetSkillId(), actionData.GetActionTime()))
+    if (TryStartAction(actionData.GetSkillId(), actionData.GetActionTime()))
       actionData.Update();
   }
 
@@ -227,7 +227,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
     var targets = InteractiveManager.InteractAllByTags(this, types, new int[]{InteractiveManager.Tag01});
     _clawingTag = 0;
     
-    (((BaseNPC) this)).SubAttackTimes(ClawState);
+    (((BaseNPC) this)).PlaySound(ClawState);
   }
 
   // Clean up the scene.
@@ -260,7 +260,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
           NPCRoot.position.y + offset.y, NPCRoot.position.z + offset.z);
     }
     particle = new SceneWindObject((gameObject as GameObject));
-    MonoBasicLevel.levelManager.GetParticleManager().AddParticle(particle);
+    MonoBasicLevel.levelManager.GetParticleManager().AddSceneObject(particle);
   }
 
   // Interfaces for animation events.
@@ -275,7 +275,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
         SpawnNpc370FireBlast(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, 
         _fireBlastRetreatDistance.value, this, (((BaseNPC) this)).GetHitForce());
 
-    (((BaseNPC) this)).SubAttackTimes(FireState);
+    (((BaseNPC) this)).PlaySound(FireState);
   }
 
   public virtual void FireBall() {
@@ -284,7 +284,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
         FireBallOffsetZ, _fireBallAttackValue.value, _fireBallMaxHPAttackRatio.value, _fireBallSpeed.value,
         _fireBallAttackRange.value, _fireBallTime.value);
 
-    (((BaseNPC) this)).SubAttackTimes(FireState);
+    (((BaseNPC) this)).PlaySound(FireState);
   }
 
   public virtual void SpawnBodyParticles() {
@@ -292,7 +292,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
     if (_bodyParticleLandFire == null) CreateParticle(ref _bodyParticleLandFire, "Effect/PureParticle/NPC_370BossHandFireLand_Small", 10f, "BodyRoot/FrontBeforeFoot", new Vector3(0, 0, 0));
   }
 
-  public virtual void SetState(int times) => (((BaseNPC) this)).SubAttackTimes(times);
+  public virtual void SetState(int times) => (((BaseNPC) this)).PlaySound(times);
 
   /// <summary>
   /// The argument has the form "force_x_y_z", separated by underscores, for example "2.5_0_10_0".

@@ -88,8 +88,8 @@ public class NPC_370_Fox1_AI : BaseBossAI {
     // Automatic skill choice is skipped entirely while IsVsyncEnabled is set or the boss is not
     // alarmed to guard.
     if (GlobalVars.IsVsyncEnabled) return;
-    if (!((((BaseNPC) _boss)).IsNPCAlarmToGuard())) return;
-    Vector3 guardTargetPosition = (((((BaseNPC) _boss))).GetGuardTarget()).GetPosition();
+    if (!((((BaseNPC) _boss)).HasAttackTarget())) return;
+    Vector3 guardTargetPosition = (((((BaseNPC) _boss))).GetAttackTarget()).GetPosition();
     float guardDeltaX;
     float guardDeltaZ;
     float guardDistance;

@@ -199,8 +199,8 @@ public class NPC_370_Fox2 : BaseWorldBoss
 
 	protected virtual void _InitHitAndDieFlasher()
 	{
-		_hitFlasher.LockFlash();
-		_dieFlasher.LockFlash();
+		_hitFlasher.Reset();
+		_dieFlasher.Reset();
 	}
 
 	protected override void UpdateNpcBase()
@@ -296,7 +296,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 			Transform transform2 = gameObject.transform;
 			float num = transform.position.x;
 			float num2;
-			if (FaceRight())
+			if (IsFlipped())
 			{
 				num2 = localPosition.x;
 			}
@@ -344,7 +344,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 
 	public override void AddSkill(BaseBossSkill skill)
 	{
-		if (CheckBossCoolDown(skill.GetSkillId(), skill.GetActionTime()))
+		if (TryStartAction(skill.GetSkillId(), skill.GetActionTime()))
 		{
 			skill.Update();
 		}
@@ -387,7 +387,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 	public override AttackData CreateClawAttack(IAttackerUnit target)
 	{
 		UnityEngine.Vector3 attackPosition = target.GetPosition();
-		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetCurrentHP(), _clawAttackValue.value, FaceRight(), true, _clawRetreatDistance.value, UnityEngine.Mathf.Atan2(attackPosition.z - _npcTransform.position.z, attackPosition.x - _npcTransform.position.x), 0, 0, 3, 0, 0, 1));
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _clawAttackValue.value, IsFlipped(), true, _clawRetreatDistance.value, UnityEngine.Mathf.Atan2(attackPosition.z - _npcTransform.position.z, attackPosition.x - _npcTransform.position.x), 0, 0, 3, 0, 0, 1));
 	}
 
 	public override UnityEngine.Vector3 GetClawPosition()
@@ -399,12 +399,12 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// unchanged.
 		if (clawingTag == 1)
 		{
-			position.x += (!FaceRight() ? ClawOffsetX : (0f - ClawOffsetX));
+			position.x += (!IsFlipped() ? ClawOffsetX : (0f - ClawOffsetX));
 			position.z += 0f - ClawOffsetZ;
 		}
 		else if(clawingTag == 2)
 		{
-			position.x += (!FaceRight() ? ClawOffsetX : (0f - ClawOffsetX));
+			position.x += (!IsFlipped() ? ClawOffsetX : (0f - ClawOffsetX));
 			position.z += ClawOffsetZ;
 		}
 		return position;
@@ -431,12 +431,12 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// Clears the previous pillar first, so that at most one fire pillar from this boss is
 		// alive at a time.
 		_DoEndFireLand();
-		float num = (!FaceRight() ? _firePillarAngleSpeed.value : (0f - _firePillarAngleSpeed.value));
+		float num = (!IsFlipped() ? _firePillarAngleSpeed.value : (0f - _firePillarAngleSpeed.value));
 		UnityEngine.Vector3 center = FirePillarOrigin;
 		// Mirrors the pillar origin with facing, so x is 150 or -150 while y and z stay at -15 and
 		// 0. The angular speed sign is flipped with facing in the same way.
-		center.x *= (float)((!FaceRight()) ? 1 : (-1));
-		_firePillar = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateNPC370FirePillar(center, _pullTime.value, _minPullScale.value, _maxPullScale.value, _firePillarAttackValue.value, _firePillarMaxAngle.value, num, _firePillarRetreatDistance.value, _firePillarCurrentHPAttackRatio.value, this, _firePillarCenterPower.value, GetCampId());
+		center.x *= (float)((!IsFlipped()) ? 1 : (-1));
+		_firePillar = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateNPC370FirePillar(center, _pullTime.value, _minPullScale.value, _maxPullScale.value, _firePillarAttackValue.value, _firePillarMaxAngle.value, num, _firePillarRetreatDistance.value, _firePillarCurrentHPAttackRatio.value, this, _firePillarCenterPower.value, GetFaction());
 		PlaySound(FirePillarState);
 	}
 
@@ -508,7 +508,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 				UnityEngine.Vector3 position = item;
 				// Burst positions are offsets from GetClawPosition. Outside a claw hit, that is
 				// the boss body position.
-				NPC370EarthBurst item2 = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370EarthBurst(GetClawPosition() + position, _earthBurstAttackValue.value, _earthBurstAttackRange.value, born_height, _earthBurstRetreatDistance.value, GetCampId());
+				NPC370EarthBurst item2 = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370EarthBurst(GetClawPosition() + position, _earthBurstAttackValue.value, _earthBurstAttackRange.value, born_height, _earthBurstRetreatDistance.value, GetFaction());
 				_earthBurst.Add(item2);
 			}
 			_earthBurstIterate++;
@@ -530,7 +530,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 
 	public virtual void DoFireBlast()
 	{
-		NPC370FireBlast nPC370FireBlast = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370FireBlast(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, _fireBlastRetreatDistance.value, this, GetCampId());
+		NPC370FireBlast nPC370FireBlast = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370FireBlast(GetClawPosition(), _fireBlastAttackValue.value, _fireBlastAttackRange.value, _fireBlastRetreatDistance.value, this, GetFaction());
 		PlaySound(FireAttackState);
 	}
 
@@ -561,7 +561,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// The seal is centred on the middle of the level bounds, not on the boss or the player.
 		float num = (MonoBasicLevel.levelManager.GetRightX() + MonoBasicLevel.levelManager.GetLeftX()) / 2f;
 		float num2 = (MonoBasicLevel.levelManager.GetUpperZ() + MonoBasicLevel.levelManager.GetLowerZ()) / 2f;
-		NPC370ImprisonArea nPC370ImprisonArea = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370ImprisonArea(num, num2, _sealMinRadius.value, _sealMaxRadius.value, _sealShrinkSpeed.value, _imprisonTime.value, this, GetCampId());
+		NPC370ImprisonArea nPC370ImprisonArea = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc370ImprisonArea(num, num2, _sealMinRadius.value, _sealMaxRadius.value, _sealShrinkSpeed.value, _imprisonTime.value, this, GetFaction());
 	}
 
 	public virtual void FireFireBall()
@@ -594,7 +594,7 @@ public class NPC_370_Fox2 : BaseWorldBoss
 		// Expects the form "id_x_y_z". Fewer than four parts, or text that is not a number, makes
 		// this throw.
 		string[] array = param.Split('_');
-		MonoBasicLevel.levelManager.GetParticleManager().SpawnEffect(float.Parse(array[0]), new UnityEngine.Vector3(float.Parse(array[1]), float.Parse(array[2]), float.Parse(array[3])));
+		MonoBasicLevel.levelManager.GetParticleManager().AddSubNPCShockWave(float.Parse(array[0]), new UnityEngine.Vector3(float.Parse(array[1]), float.Parse(array[2]), float.Parse(array[3])));
 	}
 
 	public virtual void ChangeState(int stateId)

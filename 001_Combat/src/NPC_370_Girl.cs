@@ -167,8 +167,8 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 
 	protected virtual void InitFlashers()
 	{
-		this._hitFlasher.Init();
-		this._dieFlasher.Init();
+		this._hitFlasher.Reset();
+		this._dieFlasher.Reset();
 	}
 
 	protected override void PlayBornEffect()
@@ -311,7 +311,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 
 	public override void AddSkill(BaseBossSkill skill)
 	{
-		if (this.CanUseSkill(skill.GetSkillId(), skill.GetActionTime()))
+		if (this.TryStartAction(skill.GetSkillId(), skill.GetActionTime()))
 		{
 			skill.Update();
 		}
@@ -321,7 +321,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 	{
 		this.hje = false;
 		this.hjd = 0;
-		this.ResetHitState();
+		this._onHit = false;
 		// The state is reset to MoveState only while HP remains and the boss is not already dying.
 		if (!this._HP.IsEmpty() && this._currentState != BaseBoss.DyingState)
 		{
@@ -349,7 +349,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		this._attackTarget = MonoBasicLevel.levelManager.GetPlayer();
 	}
 
-	public virtual void FaceAttackTarget()
+	public override void FaceAttackTarget()
 	{
 		// The flip happens when the target's side matches IsPlayer(). Flipping the sign of
 		// localScale.x mirrors the sprite while keeping its size.
@@ -550,7 +550,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(this.GetNextCombo(), attackValue, this.IsPlayer(), true, retreatDistance, (float)Math.Atan2((double)(vector.z - this._npcTransform.position.z), (double)(vector.x - this._npcTransform.position.x)), 0, 0, 3, 0, 0, 1));
 	}
 
-	public virtual bool IsHardSkinActive()
+	public virtual bool IsReloadReady()
 	{
 		return false;
 	}
@@ -562,6 +562,12 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 
 	public virtual void Reload()
 	{
+	}
+
+	/// <summary>Whether the unit is right of the girl, so her hit throws it that way.</summary>
+	public virtual bool IsTargetVisible(IAttackerUnit attacker)
+	{
+		return attacker.GetPosition().x > this.GetPosition().x;
 	}
 
 	public virtual float GetDistance()

@@ -12,16 +12,16 @@ public class NPC_40 : MeleeNpc
                  List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
         : base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
     {
-        _shieldHp = new XPer(_HP.GetMax() * ShieldHpRatio, true);
+        _shieldHp = new BoundedResource(_HP.GetMax() * ShieldHpRatio, true);
     }
 
     // The shield holds this share of the NPC's own hit points.
     [NonSerialized]
     protected static float ShieldHpRatio = 0.5f;
 
-    protected XPer _shieldHp;
+    protected BoundedResource _shieldHp;
 
-    public virtual XPer GetShieldHp()
+    public virtual BoundedResource GetShieldHp()
     {
         return _shieldHp;
     }

@@ -8,6 +8,8 @@ public class NPC_50 : BaseNPC
 {
 
 protected int NPC_TYPE;
+// Step of the deadly attack in progress; DEADLY_ATTACK_END_STATE once it has burned out.
+protected int _currentDeadlyState;
 
 protected string RUN_ANI = "NPC_50Run";
 
@@ -66,7 +68,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		_speedZ = 0;
 		ConfigureAnimations();
 		_currentDeadlyState = 0;
-		_isDeadlyAttacking = false;
+		_inCurrentAttack = false;
 		_defaultRenderQueue = ((Renderer)_npcView.GetComponentInChildren(typeof(UnityEngine.Renderer))).materials[0].renderQueue;
 		_retreatDistanceX = 0;
 		_retreatDistanceZ = 0;
@@ -177,7 +179,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 			{
 				if (!_dieFlasher.IsFlashing())
 				{
-					_dieFlasher.StartFlash(NPCData.ShadowSampleCount);
+					_dieFlasher.Start(NPCData.ShadowSampleCount);
 				}
 			}
 		}
@@ -196,7 +198,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		// The target position is read before the deadly-attack check, so an exploding unit still
 		// needs a live target for the early return path.
 		Vector3 a = _attackTarget.GetPosition();
-		if (_isDeadlyAttacking)
+		if (_inCurrentAttack)
 		{
 			return;
 		}
@@ -208,15 +210,15 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		// Y is derived from the new Z through the field-of-view tangent, so the unit stays on the
 		// ground plane as it moves in depth.
 		_npcTransform.position = new UnityEngine.Vector3(_npcTransform.position.x + c, (_npcTransform.position.z + d) * LevelConstants.FieldOfViewTangent, _npcTransform.position.z + d);
-		int[] array = (!IsHostile() ? EntityData.ATTACK_RIGHT_SIDE : EntityData.ATTACK_LEFT_SIDE);
+		int[] array = (IsPlayer() ? EntityData.ATTACK_RIGHT_SIDE : EntityData.ATTACK_LEFT_SIDE);
 		// Blockers are looked up on the opposing side; the first contact triggers the explosion
-		// once, and _isDeadlyAttacking then stops every later frame before any movement.
+		// once, and _inCurrentAttack then stops every later frame before any movement.
 		List<IAttackerUnit> list = CollisionManager.GetBlockersAlong(this, array, CollisionManager.ReachCheck);
 		if (list.Count > 0)
 		{
-			_isDeadlyAttacking = true;
+			_inCurrentAttack = true;
 			_currentDeadlyState = DEADLY_ATTACK_END_STATE;
-			InteractiveManager.InteractAllByTags(this, (!IsHostile() ? EntityData.ATTACK_SELF_SIDE : EntityData.ATTACK_LEFT_SIDE), new int[1] { InteractiveManager.Tag01 });
+			InteractiveManager.InteractAllByTags(this, (IsPlayer() ? EntityData.ATTACK_SELF_SIDE : EntityData.ATTACK_LEFT_SIDE), new int[1] { InteractiveManager.Tag01 });
 			// This self-hit is flagged as facing left when the X scale is negative; the final
 			// argument differs from the 1 used by BuildAttackData.
 			AttackData attack = new AttackData(null, 1, (_npcTransform.localScale.x < 0), false, 0, 0, 0, 0, 0, 0, 0, 4);
@@ -236,7 +238,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		{
 			vector = _attackTarget.GetPosition();
 		}
-		else if (IsHostile())
+		else if (!IsPlayer())
 		{
 			vector = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
 		}
@@ -285,9 +287,9 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		{
 			_currentState = RUN_STATE;
 			// Knockback cancels an attack run in progress, sending the unit back to running.
-			if (_isDeadlyAttacking)
+			if (_inCurrentAttack)
 			{
-				_isDeadlyAttacking = false;
+				_inCurrentAttack = false;
 				StopAttack();
 			}
 			_retreatDistanceX += (float)a * UnityEngine.Mathf.Cos(b);
@@ -316,16 +318,16 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		_onHit = false;
 		_currentState = STOP_STATE;
 		_currentStateTimeLeft = STATE_TIME_INTERVAL[STOP_STATE];
-		if (_isDeadlyAttacking)
+		if (_inCurrentAttack)
 		{
-			_isDeadlyAttacking = false;
+			_inCurrentAttack = false;
 			StopAttack();
 		}
-		_buffManager.ClearAll();
+		_buffManager.ClearAllBuffs();
 		PlaySound(HURT_SFX);
-		DropLoot(a);
-		NotifyDeath();
-		MonoBasicLevel.levelManager.GetParticleManager().PlayExplosion(_npcTransform.position);
+		DropItems(a);
+		ReportDeath();
+		MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect(_npcTransform.position);
 		PlaySound(DEADLY_BURN_SFX);
 		MonoBasicLevel.levelManager.GetMainCamera().Shake(CAMERA_SHAKE_TIME, CAMERA_SHAKE_RANGE);
 	}
@@ -342,6 +344,6 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 
 	public override AttackData BuildAttackData(IAttackerUnit a)
 	{
-		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), ATTACK_VALUE, IsPlayer(), true, 0, 0, 0, 0, 0, 0, 0, 1));
+		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _attackValue, IsPlayer(), true, 0, 0, 0, 0, 0, 0, 0, 1));
 	}
 }

@@ -247,7 +247,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			{
 				if (!_dieFlasher.IsFlashing())
 				{
-					_dieFlasher.StartFlash(NPCData.ShadowSampleCount);
+					_dieFlasher.Start(NPCData.ShadowSampleCount);
 				}
 			}
 		}
@@ -362,7 +362,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			_dropHitAccumulate += b;
 			if (!(_dropHitAccumulate < _HP.GetMax() * DROP_GOOD_AFTER_HP_DECREASE_RATIO))
 			{
-				DropGoods();
+				DropItems(true);
 				_dropHitAccumulate = 0f;
 			}
 			_escapeTimeLeft = ESCAPE_TIME_LEFT;

@@ -17,7 +17,8 @@ public class NPC_80_Data
 
 	public static float SPEED_FACTOR = 1.2f;
 	public static float SWIRL_FADE_TIME = 1f;
-	public static int SWIRL_TOTAL_FLASH_TIMES = 6;
+	// Colours the swirl and the thunder fade to (white, nearly transparent).
+	public static Color SWIRL_TOTAL_FLASH_TIMES = new Color(1f, 1f, 1f, 0.05f);
 	public static int SWIRL_FADE_FLASH_COUNT = 3;
 	public static float SWIRL_INITIAL_ALPHA = 1f;
 	public static float SWIRL_ENDED_ALPHA = 0.2f;
@@ -26,12 +27,12 @@ public class NPC_80_Data
 	public static float THUNDER_ACTIVE_TIME = 0.6f;
 	public static float THUNDER_EXIST_TIME = 1.5f;
 	public static float THUNDER_FADE_OUT_TIME_WHEN_DAMAGE_END = 0.4f;
-	public static int THUNDER_ATK_TOTAL_FLASH_TIMES = 4;
+	public static Color THUNDER_ATK_TOTAL_FLASH_TIMES = new Color(1f, 1f, 1f, 0.05f);
 	public static int THUNDER_ATK_FADE_FLASH_COUNT = 2;
 	public static float THUNDER_ATK_FADE_TIME = 0.3f;
 	public static float THUNDER_ATK_INITIAL_ALPHA = 1f;
 	public static float THUNDER_ATK_ENDED_ALPHA = 0f;
-	public static int THUNDER_GROUND_TOTAL_FLASH_TIMES = 4;
+	public static Color THUNDER_GROUND_TOTAL_FLASH_TIMES = new Color(1f, 1f, 1f, 0f);
 	public static int THUNDER_GROUND_FADE_FLASH_COUNT = 2;
 	public static float THUNDER_GROUND_FADE_TIME = 0.5f;
 	public static float THUNDER_GROUND_INITIAL_ALPHA = 0.8f;

@@ -25,6 +25,42 @@ public class NotificationGeneralLogic
     [System.NonSerialized]
     public static int NotifyTypeSecond = 2;
 
+    /// <summary>
+    /// Values of the full-stamina alert setting.
+    /// </summary>
+    [System.NonSerialized]
+    public static int StaminaNotifyOn = 1;
+
+    [System.NonSerialized]
+    public static int StaminaNotifyOff = 0;
+
+    /// <summary>
+    /// Alerts left from the last run are dropped when the game starts.
+    /// </summary>
+    public static void Init()
+    {
+        ClearLocalNotifications();
+        ClearRemoteNotifications();
+    }
+
+    public static bool IsStaminaFullNotifyEnabled() => GameDataStore.GetInstance().IsNotifyFullStamina;
+
+    public static void SetStaminaFullNotify(int value)
+    {
+        GameDataStore.GetInstance().IsNotifyFullStamina = value == StaminaNotifyOn;
+    }
+
+    /// <summary>
+    /// On quitting, the alerts are scheduled: the full-stamina one only when the player wants it.
+    /// </summary>
+    public static void SentNotifications()
+    {
+        if (IsStaminaFullNotifyEnabled())
+            RegisterNotifications(StaminaNotifyId);
+        else
+            RegisterNotifications();
+    }
+
     public static void RegisterNotifications()
     {
     }

@@ -2489,7 +2489,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		if(null != GameObject.FindWithTag("MapPageManager"))
 		{
 			MonoMapPageManager map = GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager))as MonoMapPageManager;
-			map.GetMiniGameManager().ShowResult(a.GetResultType(), a.GetRewardType(), a.GetRewardCount());
+			map.GetMiniGameManager().ShowGameResult(a.GetResultType(), a.GetRewardCount(), a.GetRewardType());
 		}
 		
 		return true;

@@ -17,6 +17,11 @@ public class ParticleManager
 	/// Indexed by particle type id; a null entry means that type's pool has not been created yet.
 	/// </summary>
 	private ParticleRepository[] _repositories;
+	/// <summary>
+	/// Effect objects that no pool ticks, each with the frames it stays shown before it is hidden.
+	/// </summary>
+	private List<GameObject> _notUpdatedObjects = new List<GameObject>();
+	private List<int> _notUpdatedFramesLeft = new List<int>();
 
 	public ParticleManager()
 	{
@@ -298,6 +303,7 @@ public class ParticleManager
 		{
 			if (_repositories[i] != null) _repositories[i].UpdateParticles();
 		}
+		UpdateNotUpdatedObjects();
 	}
 
 	/// <summary>
@@ -1163,7 +1169,7 @@ public class ParticleManager
 			NPCSpringEffect _p = p as NPCSpringEffect;
 			Vector3 _position = new Vector3(position.x, position.y, position.z + 1);
 			_p.Activate(_position, true);
-			_p.SetParentView(parentView);
+			_p.SetNpcTransform(parentView);
 		}
 	}
 
@@ -1194,5 +1200,152 @@ public class ParticleManager
 			Vector3 _position = new Vector3(position.x, position.y + 100, position.z - 5);
 			_p.Activate(_position, false);
 		}
+	}
+
+	/// <summary>
+	/// Sets the render queue of every material under the object, children included.
+	/// </summary>
+	public virtual void SetRenderQueue(GameObject effect, int renderQueue)
+	{
+		Component[] renderers = effect.GetComponentsInChildren(typeof(Renderer), true);
+		for (int i = 0; i < renderers.Length; i++)
+		{
+			Material[] materials = (renderers[i] as Renderer).materials;
+			for (int j = 0; j < materials.Length; j++) materials[j].renderQueue = renderQueue;
+		}
+	}
+
+	/// <summary>
+	/// Shows or hides every renderer under the object, so an effect kept alive can be hidden
+	/// without destroying it.
+	/// </summary>
+	public virtual void SetParticleVisible(GameObject effect, bool visible)
+	{
+		Component[] renderers = effect.GetComponentsInChildren(typeof(Renderer), true);
+		for (int i = 0; i < renderers.Length; i++)
+		{
+			(renderers[i] as Renderer).enabled = visible;
+		}
+	}
+
+	/// <summary>
+	/// The object is shown now and hidden again once the given number of frames has passed.
+	/// </summary>
+	public virtual void AddObjectToNotUpdatedObjectList(GameObject effect, int frames)
+	{
+		SetParticleVisible(effect, true);
+		_notUpdatedObjects.Add(effect);
+		_notUpdatedFramesLeft.Add(frames);
+	}
+
+	private void UpdateNotUpdatedObjects()
+	{
+		for (int i = 0; i < _notUpdatedObjects.Count; i++)
+		{
+			_notUpdatedFramesLeft[i]--;
+			// A destroyed object tests false and is dropped without being touched.
+			if (!_notUpdatedObjects[i] || _notUpdatedFramesLeft[i] <= 0)
+			{
+				if (_notUpdatedObjects[i]) SetParticleVisible(_notUpdatedObjects[i], false);
+				_notUpdatedObjects.RemoveAt(i);
+				_notUpdatedFramesLeft.RemoveAt(i);
+				i--;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Plays the pooled particle of a GameParticleData set at the position, facing the default
+	/// way.
+	/// </summary>
+	public virtual void PlayParticleSetWithoutDirection(int setId, Vector3 position)
+	{
+		PlayParticleSetV2(setId, position, 1f);
+	}
+
+	/// <summary>
+	/// Plays the pooled particle of a GameParticleData set at the position, scaled by rate.
+	/// </summary>
+	public virtual void PlayParticleSetV2(int setId, Vector3 position, float rate)
+	{
+		int particleIdx = GameParticleData.PARTICLE_SET_TYPE[setId];
+		AddParticle(particleIdx);
+		NPCBombExplodeEffectParticle _p = _repositories[particleIdx].Acquire() as NPCBombExplodeEffectParticle;
+		if (_p != null)
+		{
+			_p.SetVariant(NPCBombExplodeEffectParticle.Variant1Id);
+			_p.SetOriginalScale(rate);
+			_p.Activate(new Vector3(position.x, position.y, position.z - 10), true);
+		}
+	}
+
+	/// <summary>
+	/// A shock wave at the position: the bomb blast without its ground mark, scaled by force.
+	/// </summary>
+	public virtual void AddSubNPCShockWave(float force, Vector3 position)
+	{
+		AddParticle(ParticleData.PLAYER_BOMB);
+		BombExplodeEffectParticle _p = _repositories[ParticleData.PLAYER_BOMB].Acquire() as BombExplodeEffectParticle;
+		if (_p != null)
+		{
+			_p.SetExplodeSkin(1);
+			_p.SetScale(force);
+			_p.Activate(new Vector3(position.x, position.y, position.z - 8), true);
+			_p.HideGround();
+		}
+	}
+
+	/// <summary>
+	/// Hands a particle that should sway in the scene wind to the wind of the current scene.
+	/// </summary>
+	public virtual void AddSceneObject(SceneWindObject windObject)
+	{
+		MonoBasicLevel.levelManager.GetSceneWind().AddTarget(windObject);
+	}
+
+	/// <summary>
+	/// Spark of a blocked hit, in front of the blocker; it removes itself after a second.
+	/// </summary>
+	public virtual void ShowBlockEffect(Vector3 position)
+	{
+		GameObject ps = (GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/BlockSparkParticle") as GameObject);
+		ps.transform.position = new Vector3(position.x, position.y, position.z - 10);
+		SetRenderQueue(ps, ParticleData.RENDER_QUEUE_EFFECT);
+		Object.Destroy(ps, 1f);
+	}
+
+	/// <summary>
+	/// The dark screen of a blinded player, over the player for the blind time.
+	/// </summary>
+	public virtual void OpenPlayerBlindedScreenEffect(float time)
+	{
+		GameObject ps = (GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/BlindScreenEffect") as GameObject);
+		Vector3 position = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
+		ps.transform.position = new Vector3(position.x, position.y, position.z - 30);
+		SetRenderQueue(ps, ParticleData.FRONT_EFFECT_PARTICLE_LAYER);
+		Object.Destroy(ps, time);
+	}
+
+	/// <summary>
+	/// The coloured flash of a flash bomb over the current player; it removes itself after a
+	/// second.
+	/// </summary>
+	public virtual void ColorShieldMake()
+	{
+		GameObject ps = (GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/ColorShieldParticle") as GameObject);
+		Vector3 position = MonoBasicLevel.levelManager.GetPlayer().GetPosition();
+		ps.transform.position = new Vector3(position.x, position.y, position.z - 30);
+		SetRenderQueue(ps, ParticleData.FRONT_EFFECT_PARTICLE_LAYER);
+		Object.Destroy(ps, 1f);
+	}
+
+	/// <summary>
+	/// Water trail under a jet-ski enemy; not pooled, the caller parents and destroys it.
+	/// </summary>
+	public virtual Transform getWaterStripParticleInstance()
+	{
+		GameObject _particle = (GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/WaterStripParticle") as GameObject);
+		_particle.transform.renderer.materials[0].renderQueue = ParticleData.RENDER_QUEUE_EFFECT;
+		return _particle.transform;
 	}
 }

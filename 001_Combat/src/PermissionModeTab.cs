@@ -79,6 +79,33 @@ public partial class DailyBonusItem : SimpleRectButtonBase
     
     [NonSerialized]
     private static int RewardTypeTwoTextId = 10264;
+
+    /// <summary>
+    /// The reward slot of sign-in day dayID: type is one of the DailyBonusGeneralLogicData reward
+    /// types, num the amount, or the equipment id for an equipment reward.
+    /// </summary>
+    public DailyBonusItem(int dayID, int type, int num) : base(null, null, FrameWidth, FrameHeight)
+    {
+        _dayID = dayID;
+        _type = type;
+        _num = num;
+        _frameView = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/DailyBonus/DailyBonusItem"));
+        _frameView.transform.Find("GettedMark").localScale = Vector3.zero;
+        int titleTextId = type == DailyBonusGeneralLogicData.RewardTypeOne ? RewardTypeOneTextId : (type == DailyBonusGeneralLogicData.RewardTypeTwo ? RewardTypeTwoTextId : (type == DailyBonusGeneralLogicData.RewardTypeThree ? RewardTypeThreeTextId : RewardTypeFourTextId));
+        _title = LocalizationGeneralLogicData.GetText(titleTextId);
+        if (type == DailyBonusGeneralLogicData.RewardTypeFour)
+        {
+            SetEquipmentIcon();
+        }
+        else
+        {
+            // Coins and points show their amount; the equipment icon slot stays empty.
+            _frameView.transform.Find("EquipmentIcon").localScale = Vector3.zero;
+            _desp = _title + " x" + num;
+            CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("NumText"), "x" + num, CommonMenuUIData.ColorOrange, true);
+        }
+        SetButtons(_frameView.transform, _frameView.transform);
+    }
     
     public virtual void SetEquipmentIcon()
 {
@@ -87,15 +114,15 @@ public partial class DailyBonusItem : SimpleRectButtonBase
         // Icon numbers are 1-based and split across sheets of IconsPerSheet icons each; with 16
         // per sheet, icon 17 gives sheet 1 and local index 1. An icon of 0 or below gives a
         // negative sheet, so the default material is kept and the index is used unchanged.
-        int sheetIndex = (iconIndex - 1) / EquipmentFrame.IconsPerSheet;
+        int sheetIndex = (iconIndex - 1) / EquipmentFrame.IconsPerAtlas;
         if (sheetIndex >= 0)
 {
-            if (!EquipmentFrame.IconMaterialCache.ContainsKey(sheetIndex))
-EquipmentFrame.IconMaterialCache.Add(sheetIndex, AssetBundleDataV2.LoadAsset(RuntimeServices.op_Addition("MenusV2/Equipment/AllEquipmentIcons/AllEquipmentIcons", sheetIndex <= 0 ? string.Empty : (object)sheetIndex)) as Material);
-            ((_frameView.transform.Find("EquipmentIcon")).renderer).material = EquipmentFrame.IconMaterialCache[sheetIndex];
+            if (!EquipmentFrame.IconMaterials.ContainsKey(sheetIndex))
+EquipmentFrame.IconMaterials.Add(sheetIndex, AssetBundleDataV2.LoadAsset(RuntimeServices.op_Addition("MenusV2/Equipment/AllEquipmentIcons/AllEquipmentIcons", sheetIndex <= 0 ? string.Empty : (object)sheetIndex)) as Material);
+            ((_frameView.transform.Find("EquipmentIcon")).renderer).material = EquipmentFrame.IconMaterials[sheetIndex];
             // After this the index is relative to the chosen sheet, which is what GetIconUvs
             // expects together with that sheet's texture size.
-            iconIndex -= sheetIndex * EquipmentFrame.IconsPerSheet;
+            iconIndex -= sheetIndex * EquipmentFrame.IconsPerAtlas;
 }
         // Texture size is read after the material swap so the UVs match the sheet actually
         // assigned.
@@ -104,7 +131,7 @@ EquipmentFrame.IconMaterialCache.Add(sheetIndex, AssetBundleDataV2.LoadAsset(Run
         ((MeshFilter)((_frameView.transform.Find("EquipmentIcon")).GetComponent(typeof(MeshFilter)))).mesh.uv = EquipmentGeneralLogicData.GetIconUvs(iconIndex, width, height);
         // For equipment rewards the description shown in the info popup is the equipment's
         // localized name.
-        _desp = LocalizationGeneralLogicData.GetText(equipment.GetNameTextId());
+        _desp = equipment.GetName();
 }
 
     /// <summary>
@@ -274,7 +301,7 @@ bonusText = placeholder.Replace(bonusText, RuntimeServices.op_Addition(DailyBonu
         else         if (rewardType == DailyBonusGeneralLogicData.RewardTypeFour)
 {
             EquipmentMetaBase equipment = new EquipmentMetaBase(DailyBonusGeneralLogicData.SignInRewardTypes[(_currentID + 1)], 1);
-            bonusText = LocalizationGeneralLogicData.GetText(equipment.GetNameTextId());
+            bonusText = equipment.GetName();
 }
         else
 {
@@ -347,7 +374,7 @@ RequestStatusManager.SetIdle(RequestStatusManager.DailyBonusRequest);
 ((SimpleRectButtonBase)_getButton).ProcessInput();
         for (int index = 0; index < _dailyBonusList.Count; index += 1)
 {
-            _dailyBonusList[index].RefreshState();
+            _dailyBonusList[index].ProcessInput();
 }
 }
     
@@ -452,6 +479,26 @@ public class EmblemFrame : SimpleRectButtonBase, Combat.IPlayerRef
     
     [NonSerialized]
     private static int RowSpacing = 135;
+
+    /// <summary>
+    /// Builds the entry of one emblem as a player of vipLevel sees it: the player's own icon, name
+    /// and level, with the emblem's mark and title. callBack gets the emblem id when it is chosen.
+    /// </summary>
+    public EmblemFrame(ICallable callBack, int emblemMID, int vipLevel) : base(null, null, FrameWidth, FrameHeight)
+    {
+        _callBack = callBack;
+        _emblemMID = emblemMID;
+        _emblemBase = EmblemGeneralLogic.FindItemById(emblemMID);
+        _frameView = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Emblem/EmblemFrame"));
+        _frameView.name = GetName();
+        SetFriendIcon(PlayerGeneralLogicV2.GetGlobalLevelIndex());
+        SetEmblemMark(EmblemGeneralLogicData.GetEmblemLevel(emblemMID, vipLevel));
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("TitleText"), EmblemGeneralLogicData.GetEmblemName(emblemMID, vipLevel), CommonMenuUIData.ColorOrange, true);
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("NameText"), PlayerGeneralLogicV2.GetDisplayName(), CommonMenuUIData.ColorGrayMedium, true);
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("LevelText"), LocalizationGeneralLogicData.GetText(FirstLabelTextId) + PlayerGeneralLogicV2.GetExpLevel(), CommonMenuUIData.ColorGrayMedium, true);
+        CommonMenuUIData.SetTextById(_frameView.transform.Find("InfoText"), SecondLabelTextId, CommonMenuUIData.ColorGrayMedium, true);
+        SetButtons(_frameView.transform, _frameView.transform);
+    }
     
     public virtual void SetFriendIcon(int iconId)
 {
@@ -514,7 +561,7 @@ FriendFrame.MaterialCache.Add(sheetIndex, (AssetBundleDataV2.LoadAsset(RuntimeSe
         base.ProcessInput();
         // The new-item badge is hidden by scaling it to zero, and it is hidden whenever there is
         // no emblem item.
-        if ((_emblemBase == null || !_emblemBase.IsNew()))
+        if ((_emblemBase == null || !_emblemBase.ToBeSeen()))
         {
             _frameView.transform.Find("NewMark").localScale = Vector3.zero;
         }

@@ -64,7 +64,7 @@ public class PlayerElectBullet : BaseDynamicObject, IAttackInfo, IProjectileLaun
 		_dynamicObjectType = DynamicObjectData.ObjectIdEntry13;
 	}
 
-	protected override void handleEntitySpecificBehaviourBeforeMove()
+	protected override void UpdateView()
 	{
 	}
 

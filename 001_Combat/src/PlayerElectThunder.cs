@@ -130,7 +130,7 @@ public class PlayerElectThunder : BaseDynamicObject, IAttackInfo, IProjectileLau
 		PER_STUN_TIME = 0.1f;
 	}
 
-	protected override void handleEntitySpecificBehaviourBeforeMove()
+	protected override void UpdateView()
 	{
 	}
 

@@ -1189,6 +1189,12 @@ public class PlayerGeneralLogicV2
         return GameDataStore.GetInstance().GetString("NickName");
     }
 
+    public static void SetNickName(string nickName)
+    {
+        GameDataStore.GetInstance().SetString("NickName", nickName);
+        SaveData();
+    }
+
 	public static string GetUuid()
 	{
 		return GameDataStore.GetInstance().GetString("UUID");

@@ -179,7 +179,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
 
     public override int GetMaxAmmo()
     {
-        return _ammo.GetLimit();
+        return _ammo.GetMax();
     }
 
     public override int GetAmmo()
@@ -189,12 +189,12 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
 
     public override void UpdateCurrentTotalAmmo(int a)
     {
-        _ammo.SetCount(a);
+        _ammo.Add(a);
     }
 
     public override void RegainRatioResource(float a)
     {
-        _ammo.SetRatio(a);
+        _ammo.AddRatio(a);
     }
 
     protected virtual void UpdateAnimation()
@@ -338,7 +338,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         // 348 deducts. Only done when the HP-to-ammo rate is positive, which also keeps the
         // division non-zero.
         if (!canShoot && _basicPlayer.HP_TO_AMMO_RATE.value > 0)
-            canShoot = _basicPlayer.GetMaxHp() / 100f / _ammo.GetLimit() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetHpFraction();
+            canShoot = _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetHpFraction();
         if (!canShoot)
         {
             _isShooting = false;
@@ -381,7 +381,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
                 {
                     // Per-shot HP cost. Example: max HP 1000, ammo limit 50, rate 2 gives
                     // 1000/100/50/2 = 0.1 HP.
-                    _basicPlayer.ConsumeHp(_basicPlayer.GetMaxHp() / 100f / _ammo.GetLimit() / _basicPlayer.HP_TO_AMMO_RATE.value);
+                    _basicPlayer.ConsumeHp(_basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value);
                     _basicPlayer.PlayAmmoEffect(3, 5);
                 }
                 else

@@ -177,17 +177,17 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 	/// </summary>
 	public override int GetAmmo()
 	{
-		return _ammo.GetCurrent();
+		return _ammo.GetCount();
 	}
 
 	public override void UpdateCurrentTotalAmmo(int amount)
 	{
-		_ammo.SetCurrent(amount);
+		_ammo.Add(amount);
 	}
 
 	public override void RegainRatioResource(float ratio)
 	{
-		_ammo.SetRatio(ratio);
+		_ammo.AddRatio(ratio);
 	}
 
 	protected virtual void UpdateAnimation()

@@ -190,10 +190,10 @@ public class PlayerWithRPG : BasePlayerState
 		_gunFirer.UpdateEffects ();
 	}
 
-	override public int GetAmmo(){return _ammo.GetNowValue();}
-	override public int GetMaxAmmo(){return _ammo.GetMaxValue();}
-	override public void UpdateCurrentTotalAmmo(int newLeft){ _ammo.ResetNowValue (newLeft);}
-	override public void RegainRatioResource( float a){_ammo.ResetMaxValue (a);}
+	override public int GetAmmo(){return _ammo.GetCount();}
+	override public int GetMaxAmmo(){return _ammo.GetMax();}
+	override public void UpdateCurrentTotalAmmo(int newLeft){ _ammo.Add(newLeft);}
+	override public void RegainRatioResource( float a){_ammo.AddRatio(a);}
 
 
 	/////// 动画/声音相关函数
@@ -320,7 +320,7 @@ public class PlayerWithRPG : BasePlayerState
 		// cannot pay for a shot: either the health-to-ammo rate is zero or below, or one shot's
 		// health cost (max HP / 100 / max ammo / rate) is at least the current HP fraction.
 		// Example: max HP 1000, max ammo 10, rate 1 gives a cost of 1.
-		bool ammoEmpty = _ammoInfinite == false && !_ammo.IsPositive() && (_basicPlayer.HP_TO_AMMO_RATE.value <= 0 || _basicPlayer.GetMaxHp() / 100f / _ammo.GetMaxValue() / _basicPlayer.HP_TO_AMMO_RATE.value >= _basicPlayer.GetHpFraction());
+		bool ammoEmpty = _ammoInfinite == false && _ammo.IsEmpty() && (_basicPlayer.HP_TO_AMMO_RATE.value <= 0 || _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value >= _basicPlayer.GetHpFraction());
 
 		// Because && binds tighter than ||, a follow-up burst shot fires whenever onShoot is true,
 		// ignoring cooldown and the ready-weapon flag. Only a fresh trigger press is gated by
@@ -351,14 +351,14 @@ public class PlayerWithRPG : BasePlayerState
 				// the fire interval and the reload animation.
 				_CDTimeLeft.value = CD.value + _playerAnimation[STANDBY_LOAD].length;
 				_shootFreezeTimeLeft = SHOOT_FREEZE_TIME.value * _cdRatio;
-				if (!_ammo.IsPositive() && !_ammoInfinite) {
+				if (_ammo.IsEmpty() && !_ammoInfinite) {
 					// Paying with health uses the same cost formula as the ammoEmpty check. A rate
 					// of zero or below costs nothing here, which avoids dividing by zero.
-					_basicPlayer.ConsumeHp(_basicPlayer.HP_TO_AMMO_RATE.value <= 0 ? 0 : _basicPlayer.GetMaxHp() / 100f / _ammo.GetMaxValue () / _basicPlayer.HP_TO_AMMO_RATE.value);
+					_basicPlayer.ConsumeHp(_basicPlayer.HP_TO_AMMO_RATE.value <= 0 ? 0 : _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value);
 					_basicPlayer.PlayAmmoEffect(3, 5);
 				} else {
-					_ammo.RenewMaxValue (_ammoInfinite ? 0 : 1);
-					PlaySound(BasePlayerState.SoundEmpty);
+					_ammo.Decrease(_ammoInfinite ? 0 : 1);
+					OnAmmoConsumed();
 				}
 				_onShoot = true;
 				// A positive triple-bullet ratio queues two more shots after this one. They fire
@@ -450,7 +450,7 @@ public class PlayerWithRPG : BasePlayerState
 			SpawnRpgShot(isTileCast, ShootDamage);	
 
 			//产生粒子效果:)
-			MonoBasicLevel.levelManager.GetParticleManager().CreateOneMuzzleFire(_playerTransform.position,_basicPlayer.IsPlayer());
+			MonoBasicLevel.levelManager.GetParticleManager().AddRPGSmokeEffect(_playerTransform.position,_basicPlayer.IsPlayer());
 			CreateBullet(poisitionInWorld, _basicPlayer.IsPlayer());
 			_onReadyWeapon = true;
 		}

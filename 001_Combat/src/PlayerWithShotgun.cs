@@ -205,7 +205,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 
 	public override int GetMaxAmmo()
 	{
-		return this._ammo.GetLimit();
+		return this._ammo.GetMax();
 	}
 
 	public override void UpdateCurrentTotalAmmo(int _Ammo)
@@ -979,7 +979,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		// Searches for the first target within the fan angle, between distances 20 and
 		// accurateHitRange.
 		Combat.IAttackerUnit firstTargetInfo = CollisionManager.FindNearestInRing(this, this.SHOOT_FAN_ANGLE * 0.017453292f, 20, accurateHitRange, EntityData.GetTargetTypes(this._basicPlayer.IsSpecialType()));
-		BaseShurikenParticle hitShuriken = MonoBasicLevel.levelManager.GetShurikenParticleManager().PlayParticle(ShurikenParticleData.ChainLightningMuzzle, new Vector3(x, y, z), 1);
+		BaseShurikenParticle hitShuriken = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle(ShurikenParticleData.ChainLightningMuzzle, new Vector3(x, y, z), 1);
 		if (!RuntimeServices.EqualityOperator(firstTargetInfo, null))
 		{
 			MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnChainLightning(new Vector3(x, y, z), firstTargetInfo.GetPosition(), firstTargetInfo, ((BasePlayerState) this).GetChainLightningAttack(), (int) this._chainLightningRange.value, (int) this._chainLightningTimes.value, new List<int>(), this._basicPlayer);

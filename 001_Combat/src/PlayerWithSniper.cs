@@ -352,12 +352,12 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         // charge cost, or, with a positive HP-to-ammo rate, when the HP that cost would convert to
         // stays below the current HP fraction. The HP price per unit of ammo is max HP / 100 / the
         // counter's second value / HP_TO_AMMO_RATE.
-        bool canSuperCharge = _superChargeCost.value <= _ammo.__n8f11b05da785e43e713d0377() || _ammo.__n8f11b05da785e43e713d0377() < _superChargeCost.value && 0 < _basicPlayer.HP_TO_AMMO_RATE.value && _superChargeCost.value * _basicPlayer.GetMaxHp() / 100f / _ammo.__ndbc1b4c900ffe48d575b5da5() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetHpFraction();
+        bool canSuperCharge = _superChargeCost.value <= _ammo.GetCount() || _ammo.GetCount() < _superChargeCost.value && 0 < _basicPlayer.HP_TO_AMMO_RATE.value && _superChargeCost.value * _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetHpFraction();
         // A normal shot needs infinite ammo, a counter check that returns false, or enough HP to
         // pay one unit of ammo at the same HP-per-ammo price used for super charge. A zero or
         // negative HP_TO_AMMO_RATE turns the HP route off, so the division by that rate is never
         // reached through this branch.
-        bool canShoot = _ammoInfinite || !_ammo.__ndc0e9c3658a1a3ed1ec94274() || 0 < _basicPlayer.HP_TO_AMMO_RATE.value && _basicPlayer.GetMaxHp() / 100f / _ammo.__ndbc1b4c900ffe48d575b5da5() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetHpFraction();
+        bool canShoot = _ammoInfinite || !_ammo.IsEmpty() || 0 < _basicPlayer.HP_TO_AMMO_RATE.value && _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetHpFraction();
         // A new charge can start only on the counter value RetryLimitB, with the cooldown finished
         // and no ready-weapon animation pending.
         if (controller.GetCounter(_weaponControlID + 1) == GlobalVars.RetryLimitB)
@@ -435,14 +435,14 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                     ammoCost = (int)(_ammoInfinite?0:(_isSuperCharge?_superChargeCost.value:1));
                     // When the counter check is true and ammo is not infinite, the shot is paid in
                     // HP at ammoCost times the per-ammo HP price.
-                    if (_ammo.__ndc0e9c3658a1a3ed1ec94274() && !_ammoInfinite)
+                    if (_ammo.IsEmpty() && !_ammoInfinite)
                     {
-                        _basicPlayer.ConsumeHp(ammoCost * _basicPlayer.GetMaxHp() / 100f / _ammo.__ndbc1b4c900ffe48d575b5da5() / _basicPlayer.HP_TO_AMMO_RATE.value);
+                        _basicPlayer.ConsumeHp(ammoCost * _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value);
                         _basicPlayer.PlayAmmoEffect(3,5);
                     }
                     else
                     {
-                        _ammo.__n084fed08b978af4d7d196a74(ammoCost);
+                        _ammo.Decrease(ammoCost);
                         this.OnAmmoConsumed();
                     }
                     _onShoot = true;
@@ -604,7 +604,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         shellShift = BULLET_INIT_POSITION_SHIFT;
         if (mirrored)
             shellShift.x = -shellShift.x;
-        MonoBasicLevel.levelManager.GetParticleManager().__n58f7b0780592032e4d8602a3(_playerTransform.position + shellShift,_basicPlayer.IsPlayer(),BULLET_INIT_SPEED_X_RANGE,BULLET_INIT_SPEED_Y_RANGE,BULLET_INIT_SPEED_Z_RANGE,BULLET_INIT_SCALE_RANGE,BULLET_ROTATE_SPEED,BULLET_HIT_GROUND_LIMITED);
+        MonoBasicLevel.levelManager.GetParticleManager().AddBulletHit(_playerTransform.position + shellShift,_basicPlayer.IsPlayer(),BULLET_INIT_SPEED_X_RANGE,BULLET_INIT_SPEED_Y_RANGE,BULLET_INIT_SPEED_Z_RANGE,BULLET_INIT_SCALE_RANGE,BULLET_ROTATE_SPEED,BULLET_HIT_GROUND_LIMITED);
         if (_basicPlayer.IsPlayer())
             shootX -= SHOOT_POSITION_OFFSET_X;
         else
@@ -620,7 +620,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         }
         _gunFirer.Fire(shootX,shootY,shootZ,shootRange,bulletAngle,targetOffset,mirrored);
         if (WeaponGeneralLogicV2.kxm[_weaponID.value] == "elect_shot_1")
-            MonoBasicLevel.levelManager.GetParticleManager().__ndffc5883aeb580c84ea339b2(new UnityEngine.Vector3(shootX,shootY,shootZ),mirrored);
+            MonoBasicLevel.levelManager.GetParticleManager().AddElectSniperEffect(new UnityEngine.Vector3(shootX,shootY,shootZ),mirrored);
     }
     public override void OnStateExit()
     {
@@ -658,19 +658,19 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
     }
     public override int GetMaxAmmo()
     {
-        return _ammo.__ndbc1b4c900ffe48d575b5da5();
+        return _ammo.GetMax();
     }
     public override int GetAmmo()
     {
-        return _ammo.__n8f11b05da785e43e713d0377();
+        return _ammo.GetCount();
     }
     public override void UpdateCurrentTotalAmmo(int amount)
     {
-        _ammo.__nef6cbd2161eaea7943ce8693(amount);
+        _ammo.Add(amount);
     }
     public override void RegainRatioResource(float amount)
     {
-        _ammo.__n36a9e7f1c95b82ffb99743e0(amount);
+        _ammo.AddRatio(amount);
     }
     public override int GetUnitId()
     {

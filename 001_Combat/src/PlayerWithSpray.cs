@@ -159,19 +159,19 @@ public class PlayerWithSpray : BasePlayerState
     }
     public override int GetAmmo()
     {
-        return _ammo.GetValue();
+        return _ammo.GetCount();
     }
     public override int GetMaxAmmo()
     {
-        return _ammo.GetValueMax();
+        return _ammo.GetMax();
     }
     public override void UpdateCurrentTotalAmmo(int newAmmoValue)
     {
-        _ammo.SetValue(newAmmoValue);
+        _ammo.Add(newAmmoValue);
     }
     public override void RegainRatioResource(float newAmmoMaxValue)
     {
-        _ammo.SetValueMax(newAmmoMaxValue);
+        _ammo.AddRatio(newAmmoMaxValue);
     }
     protected virtual void UpdateAnimation()
     {
@@ -379,7 +379,7 @@ public class PlayerWithSpray : BasePlayerState
                     // never changes.
                     if (_ammoInfinite == true) v = 0; else v = 1;
 
-                    temp.ReduceValue(v);
+                    temp.Decrease(v);
 
                     // Temporary skill attribute changes are applied before the interaction and
                     // active skills, so both use the modified values.

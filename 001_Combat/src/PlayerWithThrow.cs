@@ -129,7 +129,7 @@ public class PlayerWithThrow : BasePlayerState
     }
     public override int GetAmmo()
     {
-        return _ammo.GetValue();
+        return _ammo.GetCount();
     }
     public override int GetMaxAmmo()
     {
@@ -137,11 +137,11 @@ public class PlayerWithThrow : BasePlayerState
     }
     public override void UpdateCurrentTotalAmmo(int initAmmo)
     {
-        _ammo.SetValue(initAmmo);
+        _ammo.Add(initAmmo);
     }
     public override void RegainRatioResource(float rate)
     {
-        _ammo.AddRate(rate);
+        _ammo.AddRatio(rate);
     }
 
     /* 表情动画 */
@@ -286,7 +286,7 @@ public class PlayerWithThrow : BasePlayerState
             // ammo and the HP cost per throw is below the current HP fraction.
             bool canShoot = _ammoInfinite || !_ammo.IsEmpty()
                     || (_basicPlayer.HP_TO_AMMO_RATE.value > 0
-                        && (_basicPlayer.GetMaxHp() / 100.0f / _ammo.GetValue()
+                        && (_basicPlayer.GetMaxHp() / 100.0f / _ammo.GetCount()
                         / _basicPlayer.HP_TO_AMMO_RATE.value
                                                     < _basicPlayer.GetHpFraction()));
             // A throw is only attempted when the weapon's control counter equals RetryLimitB, the
@@ -325,7 +325,7 @@ public class PlayerWithThrow : BasePlayerState
                         // round.
                         _basicPlayer.ConsumeHp(
                                     _basicPlayer.GetMaxHp() / 100.0f
-                                    / _ammo.GetValue()
+                                    / _ammo.GetCount()
                                     / _basicPlayer.HP_TO_AMMO_RATE.value);
                         _basicPlayer.PlayAmmoEffect(3, 5);
                     }

@@ -41,7 +41,7 @@ public class ProtectingBuff : BaseBuff
 
 	protected override void ApplyEffect() {}
 
-    public override void OnBuffInterruptedV2()
+    public override void Release()
     {
         Object.Destroy(_protectingEffectView);
 

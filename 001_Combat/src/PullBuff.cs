@@ -56,7 +56,7 @@ public class PullBuff : BasePlayerBuff
         ProcessPull();
     }
 
-    public override void ReceiveOnRemoveInternal()
+    public override void Release()
     {
     }
 

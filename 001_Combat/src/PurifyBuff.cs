@@ -20,5 +20,5 @@ public class PurifyBuff : BasePlayerBuff
     {
     }
 
-    public override void ReceiveOnRemoveInternal() => _player.ShowEffectParticle("Effect/PureParticle/PurifyParticle", false, null);
+    public override void Release() => _player.ShowEffectParticle("Effect/PureParticle/PurifyParticle", false, null);
 }

@@ -32,6 +32,19 @@ public class PvPLevelButton : SpecialLevelButtonBase
 
 	private bool _isLightUp;
 
+	/// <summary>
+	/// The PvP stage button on buttonView: iconID picks its map icon, buttonType is handed to
+	/// callBack when the lit button is tapped.
+	/// </summary>
+	public PvPLevelButton(GameObject buttonView, ICallable callBack, int buttonType, int iconID, bool isLightUp) : base(buttonView.transform, buttonView.transform.Find("MapIcons"), ButtonWidth, ButtonHeight)
+	{
+		_buttonView = buttonView;
+		_callBack = callBack;
+		_buttonType = buttonType;
+		_iconID = iconID;
+		SetLightUp(isLightUp);
+	}
+
 	private void SetLightUp(bool a)
 	{
 		_isLightUp = a;
@@ -91,7 +104,7 @@ public class PvPLevelButton : SpecialLevelButtonBase
 
 		int mapIconsWidth = _buttonView.transform.Find("MapIcons").renderer.material.mainTexture.width;
 		int mapIconsHeight = _buttonView.transform.Find("MapIcons").renderer.material.mainTexture.height;
-		((MeshFilter)_buttonView.transform.Find("MapIcons").GetComponent(typeof(MeshFilter))).mesh.uv = MapGeneralLogicDataV2.GetIconUv(a, mapIconsWidth, mapIconsHeight);
+		((MeshFilter)_buttonView.transform.Find("MapIcons").GetComponent(typeof(MeshFilter))).mesh.uv = MapGeneralLogicDataV2.GetIconUVs(a, mapIconsWidth, mapIconsHeight);
 	}
 
 	public override void ProcessInput()

@@ -70,7 +70,7 @@ public class RankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 			if(friend !=null)
 			{
 				name = friend.GetDisplayName();
-				level = friend.__nffe679bb831c95b67dc17819();
+				level = friend.GetLevel();
 				characterId = friend.GetInfiniteLevelPointValue();
 			}else
 			{

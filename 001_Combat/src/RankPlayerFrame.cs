@@ -22,6 +22,22 @@ public partial class RankPlayerFrame : SimpleRectButtonBase, IPlayerRef {
     private static int Height = 135;
 
     /// <summary>
+    /// Builds the row of one ranked player: rank, name after the label nickTextId, and score.
+    /// callBack gets the player's item when the row is tapped.
+    /// </summary>
+    public RankPlayerFrame(ICallable callBack, RankPlayerItem player, int nickTextId) : base(null, null, WIDTH, HeightAvar)
+    {
+        _callBack = callBack;
+        _rankPlayerBase = player;
+        _frameView = (GameObject) GameObject.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/RankPlayerFrame"));
+        _frameView.name = GetName();
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("RankText"), string.Empty + player.GetRank(), player.GetRank() > 3 ? CommonMenuUIData.ColorGrayMedium : CommonMenuUIData.ColorOrange, true);
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("NameText"), LocalizationGeneralLogicData.GetText(nickTextId) + player.GetName(), CommonMenuUIData.ColorOrange, true);
+        CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("ScoreText"), LocalizationGeneralLogicData.GetText(HeaderFieldSize) + player.GetScore(), CommonMenuUIData.ColorGrayMedium, true);
+        SetButtons(_frameView.transform, _frameView.transform);
+    }
+
+    /// <summary>
     /// Passes BeatClickFieldSize to a constructor that is not in this file.
     /// </summary>
     public RankPlayerFrame(ICallable callBack, RankPlayerItem player) : this(callBack, player, BeatClickFieldSize) {
@@ -66,11 +82,11 @@ public partial class RankPlayerFrame : SimpleRectButtonBase, IPlayerRef {
     }
 
     /// <summary>
-    /// Returns the IsExtraOrNull result turned into text, so the name is "True" or "False".
+    /// The player's id as text, so each player has one row.
     /// </summary>
     public virtual string GetName() 
     {
-        return string.Empty+_rankPlayerBase.IsExtraOrNull();
+        return string.Empty+_rankPlayerBase.GetPlayerId();
     }
 
     protected override void ShowPressedVisual() 

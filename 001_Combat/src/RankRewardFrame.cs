@@ -41,7 +41,7 @@ public class RankRewardFrame : SimpleRectButtonBase, Combat.IPlayerRef
     {
         _id = index;
         _rankRewardBase = item;
-        _frameView = (GameObject)Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/InsideWorld/RankRewardFrame"));
+        _frameView = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InsideWorld/RankRewardFrame"));
         _frameView.name = GetName();
         // A range of one rank shows that rank alone, such as "1"; a longer one shows "4-10".
         string range = item.GetRangeFrom() == item.GetRangeTo() ? string.Empty + item.GetRangeFrom() : item.GetRangeFrom() + "-" + item.GetRangeTo();
@@ -70,7 +70,7 @@ public class RankRewardFrame : SimpleRectButtonBase, Combat.IPlayerRef
         }
         if (GameObject.Find("EquipmentDetailPageManager") == null)
         {
-            UnityEngine.Object _loc4 = Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/EquipmentDetailPageManager"));
+            UnityEngine.Object _loc4 = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/EquipmentDetailPageManager"));
             _loc4.name="EquipmentDetailPageManager";
             // The new page is looked up by tag, so the prefab must carry the
             // EquipmentDetailPageManager tag.
@@ -103,7 +103,7 @@ public class RankRewardFrame : SimpleRectButtonBase, Combat.IPlayerRef
 
     public virtual void DestroyFrameView()
     {
-        Destroy(_frameView);
+        UnityEngine.Object.Destroy(_frameView);
     }
 
     public virtual Transform GetTransform()

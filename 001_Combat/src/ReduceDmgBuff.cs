@@ -19,5 +19,5 @@ public class ReduceDmgBuff : BasePlayerBuff
     /// <summary>
     /// Removal sets the ratio to 0, which also clears any other reduction still active.
     /// </summary>
-    public override void ReceiveOnRemoveInternal() => _player.REDUCE_DMG_RATIO.value = 0;
+    public override void Release() => _player.REDUCE_DMG_RATIO.value = 0;
 }

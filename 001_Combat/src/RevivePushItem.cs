@@ -43,7 +43,7 @@ public class RevivePushItem : BaseItem {
 	    _player=playerTarget;
 	    _holyFieldTrans.Find("HolyFieldArea_AuraCircle").particleSystem.Stop();
 	    Object.Destroy(_holyFieldTrans.Find("HolyFieldArea_AuraCircle2").gameObject);
-	    _shadow.Hide();
+	    _shadow.MarkForDestruction(); _shadow = null;
 	}
 	
 	public override void UpdateState(){

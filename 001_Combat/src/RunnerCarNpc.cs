@@ -132,9 +132,9 @@ public class RunnerCarNpc : BaseNPC
         else if (p == hjn) {
             UpdateDie ();
             _currentStateTimeLeft -= Time.deltaTime;
-            if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.__nef6cbd2161eaea7943ce8693())
+            if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.IsFlashing())
             {
-                _dieFlasher.__n8f11b05da785e43e713d0377(NPCData.ShadowSampleCount);
+                _dieFlasher.Start(NPCData.ShadowSampleCount);
             }
         }
         else {

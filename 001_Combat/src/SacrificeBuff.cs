@@ -44,7 +44,7 @@ public class SacrificeBuff : BasePlayerBuff
         }
     }
 
-    public override void ReceiveOnRemoveInternal()
+    public override void Release()
     {
         // Emission stops but the particle object is not destroyed here.
         _player.SACRIFICE_ALL_ATTACK_UP.value = 0;

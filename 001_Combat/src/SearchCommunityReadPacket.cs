@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// On success the community record follows the result.
@@ -48,7 +49,9 @@ public class SearchCommunityReadPacket : BaseNormalPacket
 
 	/// <summary>
 	/// One community record: name, id, declaration, level, badge, badge level, join permission,
-	/// member count, contribution, experience, rank, level-finish rank and level-finish time.
+	/// member count, contribution, experience, rank, level-finish rank and level-finish time, then the
+	/// pending join requests and the members (id, nickname, level, icon, vip level, position, power,
+	/// progress, current level and last active time).
 	/// </summary>
 	public static CommunityItem ReadCommunity(ReadStream stream)
 	{
@@ -65,6 +68,25 @@ public class SearchCommunityReadPacket : BaseNormalPacket
 		int rank = stream.Read(0);
 		int finishLevelRank = stream.Read(0);
 		int finishLevelTime = stream.Read(0);
-		return new CommunityItem(name, id, declaration, level, badgeId, badgeLevel, permissionType, memberCount, contribution, exp, rank, finishLevelRank, finishLevelTime);
+		CommunityItem community = new CommunityItem(name, id, declaration, level, badgeId, badgeLevel, permissionType, memberCount, contribution, exp, rank, finishLevelRank, finishLevelTime);
+		community.SetRequestCount(stream.Read((short)0));
+		List<MemberItem> members = new List<MemberItem>();
+		byte count = stream.Read((byte)0);
+		for (int i = 0; i < count; i++)
+		{
+			int playerId = stream.Read(0);
+			string nickName = ToText(stream.Read(new DATA_STRING(GetPlayerMetaReadPacket.NICKNAME_MAX_LEN)));
+			int memberLevel = stream.Read((short)0);
+			int iconId = stream.Read(0);
+			int vipLevel = stream.Read((byte)0);
+			int position = stream.Read((byte)0);
+			int power = stream.Read(0);
+			int progressNum = stream.Read(0);
+			int currentLevelId = stream.Read(0);
+			int lastActiveTime = stream.Read(0);
+			members.Add(new MemberItem(playerId, nickName, memberLevel, iconId, vipLevel, position, power, progressNum, currentLevelId, lastActiveTime));
+		}
+		community.SetMembers(members);
+		return community;
 	}
 }

@@ -85,9 +85,9 @@ public class SheepBuff : BasePlayerBuff
         }
     }
 
-    public override void ReceiveOnRemoveInternal()
+    public override void Release()
     {
-        MonoBasicLevel.levelManager.GetParticleManager().PlayShockWave(_player.GetPosition());
+        MonoBasicLevel.levelManager.GetParticleManager().AddBornEffect(_player.GetPosition(), false);
 
         _player.BUFF_SHEEP_SLOW_RATIO.value = 0;
         // The player's y scale is restored from its z scale, undoing the zero set in OnAdded.

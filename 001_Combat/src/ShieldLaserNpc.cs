@@ -7,6 +7,11 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 {
     // attack
     protected int NPC_TYPE;
+    // Running at the target after closing in, and the time until the run speed turns again.
+    protected bool _isRun;
+    protected float _speedTurnLeftTime;
+    // A strong weapon carried by the NPC shortens freezes.
+    protected GameObject _strongWeapon;
     protected float _flapEyeLeftTime;
     protected int _defaultRenderQueue;
     protected string ATTACK_ANI_NAME_1;
@@ -38,7 +43,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
     protected BossLaserEffectParticle _shootEffect;
 
     // shield
-    protected XPer _SHILD_HP;
+    protected BoundedResource _SHILD_HP;
     protected float SHILD_HP_MAX_VALUE;
     [NonSerialized]
     protected static int ShieldStateIntact = 0;
@@ -72,6 +77,12 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
     public ShieldLaserNpc(GameObject npcObj, int id, int level, bool exp, int sp, List<int> valuesA, List<int> valuesB, List<int> valuesC, List<int> valuesD, List<int> valuesE, bool isRarity, bool isBoss, int type)
         : base(npcObj, id, level, exp, sp, valuesA, valuesB, valuesC, valuesD, valuesE, isRarity, isBoss, type) { }
+
+    // Each turn of the run draws a new pace around the walking speed.
+    protected virtual void RandomizeSpeed()
+    {
+        _moveSpeed = BASE_WALK_SPEED * UnityEngine.Random.Range(0.8f, 1.2f);
+    }
 
     protected override void ResetState(bool skipBorn)
     {
@@ -108,7 +119,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
     {
         base.ResetHpValues();
         // Shield HP scales with the same HP ratio as the body.
-        _SHILD_HP = new XPer(SHILD_HP_MAX_VALUE * HP_RATIO, false);
+        _SHILD_HP = new BoundedResource(SHILD_HP_MAX_VALUE * HP_RATIO, false);
     }
 
     public override void Cleanup()
@@ -116,7 +127,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         if (_shieldEffectView != null) UnityEngine.Object.Destroy(_shieldEffectView);
         if (_laserEffect != null)
         {
-            MonoBasicLevel.levelManager.GetParticleManager().Recycle(ParticleData.NpcLaser, _laserEffect);
+            MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.NpcLaser, _laserEffect);
             _laserEffect = null;
         }
         base.Cleanup();
@@ -194,13 +205,13 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                             // is held at a time.
                             if (_laserEffect != null)
                             {
-                                MonoBasicLevel.levelManager.GetParticleManager().Recycle(ParticleData.NpcLaser, _laserEffect);
+                                MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.NpcLaser, _laserEffect);
                                 _laserEffect = null;
                             }
 
                             // The laser visual is meant to cover both the shoot state and the
                             // recover state that follows it.
-                            _laserEffect = MonoBasicLevel.levelManager.GetParticleManager().SpawnLaserEffect(_npcTransform.position + effectPosition, IsPlayer(), ShieldLaserNpc.STATE_TIME_INTERVAL[ShieldLaserNpc.ShootState] + ShieldLaserNpc.AfterShootDuration, _laserColor);
+                            _laserEffect = MonoBasicLevel.levelManager.GetParticleManager().AddNPCLaserEffect(_npcTransform.position + effectPosition, IsPlayer(), ShieldLaserNpc.STATE_TIME_INTERVAL[ShieldLaserNpc.ShootState] + ShieldLaserNpc.AfterShootDuration, _laserColor);
 
                             float posFactor1 = IsPlayer() ? -115 : 115;
                             Vector3 fEffectPosition = new Vector3(posFactor1, 92 * (IsFlipped() ? BaseNPC.CHARACTER_IS_RIGHT_FACTOR : 1), -10.0f);
@@ -210,7 +221,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                             // effect.
                             if (_focusingEffect == null)
                             {
-                                _focusingEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().Spawn(ShurikenParticleData.LaserFocus, _npcTransform.position + fEffectPosition);
+                                _focusingEffect = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnParticle(ShurikenParticleData.LaserFocus, _npcTransform.position + fEffectPosition);
                                 if (_focusingEffect != null)
                                 {
                                     _focusingEffectLeftTime = STATE_TIME_INTERVAL[ShieldLaserNpc.ShootState];
@@ -269,7 +280,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             // and the IsFlashing check keeps it from restarting every frame.
             if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur)
             {
-                if (!_dieFlasher.IsFlashing()) _dieFlasher.Flash(NPCData.ShadowSampleCount);
+                if (!_dieFlasher.IsFlashing()) _dieFlasher.Start(NPCData.ShadowSampleCount);
             }
         }
         else
@@ -319,7 +330,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         // The hit flash is shown only after the shield is gone. While the shield holds, the shield
         // effect plays instead.
         if (_SHILD_HP.IsEmpty())
-            _hitFlasher.Flash(NPCData.ActiveStateA);// color effect
+            _hitFlasher.Start(NPCData.ActiveStateA);// color effect
 
         if (_isLocal)
         {
@@ -376,7 +387,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
         // Knockback is scaled by the fixed ratios and by the resistance for the difficulty and
         // level. The int cast truncates, so small results become 0.
-        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcLevel())));
+        retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
 
         if (_currentState != BaseNPC.DIE)
         {
@@ -407,12 +418,12 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
         if (_shootEffect != null)
         {
-            MonoBasicLevel.levelManager.GetParticleManager().Recycle(ParticleData.BossLaser, _shootEffect);
+            MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.BossLaser, _shootEffect);
             _shootEffect = null;
         }
         if (_laserEffect != null)
         {
-            MonoBasicLevel.levelManager.GetParticleManager().Recycle(ParticleData.NpcLaser, _laserEffect);
+            MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.NpcLaser, _laserEffect);
             _laserEffect = null;
         }
 
@@ -421,7 +432,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
         if (_focusingEffect != null)
         {
-            MonoBasicLevel.levelManager.GetShurikenParticleManager().Recycle(ShurikenParticleData.LaserFocus, _focusingEffect);
+            MonoBasicLevel.levelManager.GetShurikenParticleManager().ReturnParticle(ShurikenParticleData.LaserFocus, _focusingEffect);
             _focusingEffect = null;
         }
 
@@ -535,7 +546,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                     if (_focusingEffect.GetTransform().particleSystem.IsAlive()) _focusingEffect.GetTransform().particleSystem.Stop();
                     else
                     {
-                        MonoBasicLevel.levelManager.GetShurikenParticleManager().Recycle(ShurikenParticleData.LaserFocus, _focusingEffect);
+                        MonoBasicLevel.levelManager.GetShurikenParticleManager().ReturnParticle(ShurikenParticleData.LaserFocus, _focusingEffect);
                         _focusingEffect = null;
                     }
                 }
@@ -627,10 +638,10 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         AchievementGeneralLogic.AddToCounter(1, AchievementGeneralLogicData.AchievementId116);
         AchievementGeneralLogic.AddToCounter(1, AchievementGeneralLogicData.AchievementId135);
         if (_strongWeapon != null) freezeD *= STRONG_WEAPON_FREEZE_RATIO;
-        freezeD *= NPCData.GetFreezeTimeResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcLevel());
+        freezeD *= NPCData.GetFreezeTimeResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType());
         // The freeze buff receives the shield state plus one: 1 when intact, 2 when damaged, 3
         // when broken.
-        _buffManager.AddBuff(new NPCFreezeBuff(this, freezeD, _ShildState + 1));
+        _buffManager.TryAddBuff(new NPCFreezeBuff(this, freezeD, _ShildState + 1));
     }
 
     protected virtual void PlayShieldHitEffect()
@@ -650,6 +661,12 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             _SHILD_HP.Consume(attackData.GetValue());
             GameObject damage = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(1, (int)attackData.GetValue(), _npcTransform.position, false);
         }
+    }
+
+    /// <summary>An attack's result comes back to the shield only from the side it can absorb (owner 0 is the players').</summary>
+    public virtual bool AcceptsOwner(int ownerId)
+    {
+        return CanShieldAbsorb(ownerId == 0);
     }
 
     public virtual bool CanShieldAbsorb(bool fromPlayerSide)
@@ -688,7 +705,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         // referenced until the next shot or Cleanup.
         if (_laserEffect != null && _laserEffect.IsActive())
         {
-            MonoBasicLevel.levelManager.GetParticleManager().Recycle(ParticleData.NpcLaser, _laserEffect);
+            MonoBasicLevel.levelManager.GetParticleManager().ReleaseParticle(ParticleData.NpcLaser, _laserEffect);
             _laserEffect = null;
         }
 
@@ -697,14 +714,14 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
         if (_focusingEffect != null)
         {
-            MonoBasicLevel.levelManager.GetShurikenParticleManager().Recycle(ShurikenParticleData.LaserFocus, _focusingEffect);
+            MonoBasicLevel.levelManager.GetShurikenParticleManager().ReturnParticle(ShurikenParticleData.LaserFocus, _focusingEffect);
             _focusingEffect = null;
         }
 
         StopSound(ShootActionId);
     }
 
-    public virtual XPer GetShieldHp() { return _SHILD_HP; }
+    public virtual BoundedResource GetShieldHp() { return _SHILD_HP; }
 
     public override BaseNPC Clone()
     {
@@ -719,7 +736,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
     {
         UnityEngine.Vector3 buffer = target.GetPosition();
 
-        float value = ATTACK_VALUE;
+        float value = _attackValue;
         int type = 0;
         float distance = RETREAT_DISTANCE;
         // Hits landed during the recover state use the stronger values and attack type 2 instead

@@ -107,19 +107,37 @@ public class SimpleController : IEnemyCounter
         {
             throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
         }
+        if (_isDisabled) return GlobalVars.MaxConcurrentDownloads;
         return _buttonStates[buttonI];
     }
+
+    /// <summary>
+    /// While disabled (a dialog covers the level) the buttons read untouched and the stick idle.
+    /// </summary>
+    public virtual void Disable()
+    {
+        _isDisabled = true;
+        ResetButtonStates();
+        ResetMoveState();
+    }
+
+    public virtual void Enable()
+    {
+        _isDisabled = false;
+    }
+
+    private bool _isDisabled;
 
     public virtual int GetEnemyCount()
     {
         // When the level manager check is true, the angle is turned by 180 degrees; no wrap is
         // applied, so 300 comes back as 480.
-        return (!MonoBasicLevel.levelManager.GetPlayer().__n817191358b955319ed0809cc()) ? _moveAngle : (_moveAngle + 180);
+        return (!MonoBasicLevel.levelManager.GetPlayer().IsSpecialType()) ? _moveAngle : (_moveAngle + 180);
     }
 
     public virtual bool IsEnemyNear()
     {
-        return _isMoving;
+        return _isMoving && !_isDisabled;
     }
 
     public virtual void BuildWeaponAtlas()

@@ -29,7 +29,7 @@ public class SlowBuff : BasePlayerBuff
     /// </summary>
     protected override void ApplyEffect() => _player.BUFF_SLOW_RATIO.value = _slowValue;
 
-    public override void ReceiveOnRemoveInternal()
+    public override void Release()
     {
         // A value of 1 is written on removal as the neutral ratio.
         _player.BUFF_SLOW_RATIO.value = 1.0f;

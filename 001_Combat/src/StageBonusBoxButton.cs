@@ -19,6 +19,15 @@ public class StageBonusBoxButton : SimpleRectButtonBase
     Transform _buttonView;
     int _stageID;
 
+    /// <summary>
+    /// The bonus box of stage stageID on the map, on buttonView's ButtonUp and ButtonDown frames.
+    /// </summary>
+    public StageBonusBoxButton(Transform buttonView, int stageID) : base(buttonView.Find("ButtonUp"), buttonView.Find("ButtonDown"), _ButtonWidth, _ButtonHeight)
+    {
+        _buttonView = buttonView;
+        _stageID = stageID;
+    }
+
     Flasher _bgFlasher;
     [NonSerialized]
     public static Color FlashColor = new Color(1, 1, 1, 1);
@@ -52,7 +61,7 @@ public class StageBonusBoxButton : SimpleRectButtonBase
             _bgFlasher.Update();
     }
 
-    public override void OnPress()
+    public override void OnClick()
     {
         // Only one page manager may exist; a second press while it is open does nothing.
         if (GameObject.FindWithTag("StageBonusPageManager") == null)

@@ -80,7 +80,7 @@ public class StimulateArea : BaseDynamicObject, IDamageStats
 		STIMULATE_RADIUS = 220f;
 	}
 
-	protected override void handleEntitySpecificBehaviourBeforeMove()
+	protected override void UpdateView()
 	{
 		float num = _circleTransform1.localEulerAngles.z + Time.deltaTime * _circleRotateSpeed;
 		Vector3 localEulerAngles = _circleTransform1.localEulerAngles;

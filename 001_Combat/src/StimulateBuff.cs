@@ -50,7 +50,7 @@ public class StimulateBuff : BasePlayerBuff
         }
     }
 
-    public override void ReceiveOnRemoveInternal()
+    public override void Release()
     {
         // Both bonuses are reset to 0, even if another stimulate is still active.
         _player.STIMULATE_ATTACK_UP_RATIO.value = 0;

@@ -186,7 +186,7 @@ public class StoryGeneralLogic
 			int num2 = storyItem._unlockLevelIDs[0];
 			int unlockType = storyItem._unlockType;
 			// Only the first unlock level counts, and only when it belongs to the stage now shown.
-			if (num2 > 0 && MapGeneralLogicDataV2.jad[num2].__ndffc5883aeb580c84ea339b2() == MapGeneralLogicV2.GetCurrentStageNumber())
+			if (num2 > 0 && MapGeneralLogicDataV2.mapMetaData[num2].GetLvStage() == MapGeneralLogicV2.GetCurrentStageNumber())
 			{
 				bool flag = false;
 				int num3 = unlockType;
@@ -224,9 +224,9 @@ public class StoryGeneralLogic
 			{
 				for (int i = 1; i <= num; i++)
 				{
-					if (StoryGeneralLogicData.StoryExtItems[i]._unlockLevelIDs.Contains(levels[num2].__nbd4fc42a21f1f860a1030e6e()) && !HasSeenStory(i))
+					if (StoryGeneralLogicData.StoryExtItems[i]._unlockLevelIDs.Contains(levels[num2].GetLvMetaId()) && !HasSeenStory(i))
 					{
-						int levelID = levels[num2].__nbd4fc42a21f1f860a1030e6e();
+						int levelID = levels[num2].GetLvMetaId();
 						int unlockType = StoryGeneralLogicData.StoryExtItems[i]._unlockType;
 						if (unlockType == StoryGeneralLogicData.StoryKindOne)
 						{
@@ -343,7 +343,7 @@ public class StoryGeneralLogic
 				int unlockType = storyItem._unlockType;
 				// Skips unlock ids of 0 and empty level slots before comparing the level's stage
 				// to the current one.
-				if (num3 > 0 && !RuntimeServices.EqualityOperator(levels[num3], null) && levels[num3].__ndffc5883aeb580c84ea339b2() == MapGeneralLogicV2.GetCurrentStageNumber())
+				if (num3 > 0 && !RuntimeServices.EqualityOperator(levels[num3], null) && levels[num3].GetLvStage() == MapGeneralLogicV2.GetCurrentStageNumber())
 				{
 					bool flag = false;
 					int num4 = unlockType;
@@ -454,7 +454,7 @@ public class StoryGeneralLogic
 			StoryGeneralLogic.SetStoryProgress(Context.StoryIndex + 1);
 			if (Context.LevelId > 0)
 			{
-				MonoBasicLevel.levelManager.__n8d7f7d4d96368539325e532f().__nef6cbd2161eaea7943ce8693(Context.LevelId);
+				MonoBasicLevel.levelManager.GetLevelDesign().__nef6cbd2161eaea7943ce8693(Context.LevelId);
 			}
 		}
 	}

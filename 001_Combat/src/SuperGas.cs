@@ -40,7 +40,7 @@ public class SuperGas : BaseDynamicObject, IAttackInfo
 		_dynamicObjectType = DynamicObjectData.ObjectIdEntry03;
 	}
 
-	protected override void handleEntitySpecificBehaviourBeforeMove()
+	protected override void UpdateView()
 	{
 	}
 

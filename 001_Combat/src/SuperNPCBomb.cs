@@ -69,7 +69,7 @@ public class SuperNPCBomb : BaseDynamicObject, IAttackInfo {
 		_groundFadeFlasher.Start (FlashCount);
 	}
 
-	protected override void _UniqueObjectManipulation () {
+	protected override void UpdateView () {
 		// Only the body flasher's state is checked; the ground flasher has identical timing, so it
 		// is assumed to be flashing too.
 		if (_fadeFlasher.IsFlashing ()) {

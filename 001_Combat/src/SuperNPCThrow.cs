@@ -52,7 +52,7 @@ public class SuperNPCThrow : BaseDynamicObject, IAttackInfo {
 		// starts RangeU300 above the ground.
 		_dynamicObjTransform.position = new Vector3 (_dynamicObjTransform.position.x, _dynamicObjTransform.position.z * LevelConstants.FieldOfViewTangent + NPCData.RangeU300, _dynamicObjTransform.position.z);
 		
-		_shadow = MonoBasicLevel.levelManager.GetParticleManager().CreateNewShadowParticle (_dynamicObjTransform, NPCData.ScaleBg06); 
+		_shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow (_dynamicObjTransform, NPCData.ScaleBg06); 
 		
 		// The ground velocity covers the distance to the target in exactly the flight time, so the
 		// bomb lands on the target.
@@ -67,7 +67,7 @@ public class SuperNPCThrow : BaseDynamicObject, IAttackInfo {
 		 
 	}
 
-	protected override void _UniqueObjectManipulation () {
+	protected override void UpdateView () {
 		_dynamicObjTransform.localEulerAngles = new Vector3 (_dynamicObjTransform.localEulerAngles.x,
 			                                     				_dynamicObjTransform.localEulerAngles.y,
 			                                              		_dynamicObjTransform.localEulerAngles.z + _rotateSpeed * Time.deltaTime);

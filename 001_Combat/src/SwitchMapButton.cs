@@ -52,7 +52,7 @@ public class SwitchMapButton : SimpleRectButtonBase
         switchMapButton.position = switchMapPos;
     }
 
-    public override void OnPress()
+    public override void OnClick()
     {
         _callBack.Call(new object[0]);
     }

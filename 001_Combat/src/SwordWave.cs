@@ -166,7 +166,7 @@ public class SwordWave : BaseDynamicObject, IAttackInfo {
 		}
 	}
 
-	protected override void _UniqueObjectManipulation () {
+	protected override void UpdateView() {
 		if (_time > _increaseTrailTime) {
 			// Progress runs from 0 at spawn to 1 when _time reaches _increaseTrailTime.
 			_bladeTrail.TrailWidth = Mathf.Lerp (BLADE_TRAIL_START_WIDTH, BLADE_TRAIL_END_WIDTH, (_lastingTime - _time) / (_lastingTime - _increaseTrailTime));

@@ -20,12 +20,12 @@ public class TabbedShortFunctionButton : GeneralShortFunctionButton
   public override void  ApplyTransparentShader()
   {
     _isActive = true;
-    ShowUpState();
+    ShowReleasedVisual();
   }
 
   public override void  ApplyHighlightShader()
   {
     _isActive = false;
-    ShowDownState();
+    ShowPressedVisual();
   }
 }

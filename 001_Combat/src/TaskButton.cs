@@ -33,6 +33,22 @@ public class TaskButton : SimpleRectButtonBase
     Boo.Lang.ICallable _callBack;
     int _mode;
 
+    /// <summary>
+    /// The task button of the map, on buttonView's ButtonUp and ButtonDown frames and IconUp and
+    /// IconDown icons; callBack opens the task page.
+    /// </summary>
+    public TaskButton(Transform buttonView, Boo.Lang.ICallable callBack) : base(null, null, _ButtonWidth, _ButtonHeight)
+    {
+        _buttonView = buttonView;
+        _callBack = callBack;
+        _mode = HiddenMode;
+        // The icons are needed before the frames are set, since setting them shows the released look.
+        _iconUp = buttonView.Find("IconUp");
+        _iconDown = buttonView.Find("IconDown");
+        _iconOriginalScale = _iconUp.localScale;
+        SetButtons(buttonView.Find("ButtonUp"), buttonView.Find("ButtonDown"));
+    }
+
     Transform _highLightItem;
     List<Component> _highLightComponents = new List<Component>();
     List<Shader> _orignalShaders = new List<Shader>();

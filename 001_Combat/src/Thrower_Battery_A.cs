@@ -66,6 +66,43 @@ public class Thrower_Battery_A : BaseThrower, IResettable
     [NonSerialized]
     protected static float ShadowScale = 0.8f;
 
+    /// <summary>
+    /// The rocket turret: thrown like a grenade, then planted where it lands. It lives lifeTime
+    /// seconds and fires a rocket at the nearest enemy ahead every attack interval. maxCount is the
+    /// owner's turret cap, applied by the spawner.
+    /// </summary>
+    public Thrower_Battery_A(GameObject monoRef, int runtimeID, Vector3 pos, bool inverted, Vector2 speedX, Vector2 speedY,
+        Vector2 speedZ, int rotateAngleSpeed, int hitGroundNum, BasicPlayer basicPlayer, float lifeTime, int maxCount,
+        float bulletSpeed, float attackValue, float attackCD, float criticalRate, float attackRadius, float retreatMax,
+        float retreatMin, float attackValueMin, int weaponID, BasePlayerState playerState)
+        : base(monoRef, ObjectId, runtimeID, pos, inverted, speedX, speedY, speedZ, rotateAngleSpeed, hitGroundNum,
+            basicPlayer, true, -1, ShadowScale, AudioData.ThrowDExplodeSound, weaponID, playerState, false)
+    {
+        CAMERA_SHAKE_TIME = 0.2f;
+        CAMERA_SHAKE_RANGE = 300f;
+        _plantReady = false;
+        _countDownTimeTotal = lifeTime;
+        SPEED = bulletSpeed;
+        ATTACK_VALUE = attackValue;
+        ATTACK_CD = attackCD;
+        CRITICAL_RATE = criticalRate;
+        SEEK_TARGET_CD = 0.3f;
+        ATTACK_RADIUS = attackRadius;
+        RETREAT_MAX = retreatMax;
+        RETREAT_MIN = retreatMin;
+        ATTACK_VALUE_MIN = attackValueMin;
+        SHOOT_POSITION_OFFSET_X = 80f;
+        SHOOT_POSITION_OFFSET_Y = 90f;
+        SHOOT_ANIMATION_CD = 0.5f;
+        _bulletMod = WeaponGeneralLogicV2.WEAPON_EFFECT[weaponID];
+        // The attack-up glow shows on turrets whose owner has a turret damage bonus.
+        _turretAttackUp = basicPlayer.TURRET_MASTER_ADD_DAMAGE_RATIO.value > 0;
+        _appearSound = (AudioSource)((GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("Audio/Sound/Player/Weapons/MachineAppear") as GameObject)).GetComponent(typeof(AudioSource));
+        _appearSound.loop = false;
+        _fireSound = (AudioSource)((GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("Audio/Sound/Player/Weapons/MachineRPGFire") as GameObject)).GetComponent(typeof(AudioSource));
+        _fireSound.loop = false;
+    }
+
     public override void __nf25a3ecbac0116fdbb747757()
     {
         // The existing explode sound object is destroyed and replaced with a new, non-looping
@@ -74,7 +111,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         _explodeSound = (AudioSource)((GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound) as GameObject))
             .GetComponent(typeof(AudioSource));
         _explodeSound.loop = false;
-        MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
+        MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect(_dynamicObjTransform.position);
         if (!AudioGeneralLogicV2.IsSoundMuted()) _explodeSound.Play();
         MarkToDestroy();
     }
@@ -84,7 +121,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         // Does nothing while _isMatched is set, so no effect, sound or destroy happens in that
         // state.
         if (_isMatched) return;
-        MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
+        MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect(_dynamicObjTransform.position);
         if (!AudioGeneralLogicV2.IsSoundMuted()) _explodeSound.Play();
         MarkToDestroy();
     }
@@ -117,9 +154,9 @@ public class Thrower_Battery_A : BaseThrower, IResettable
                 ? -_dynamicObjTransform.localScale.z
                 : _dynamicObjTransform.localScale.z, _dynamicObjTransform.localScale.y,
             _dynamicObjTransform.localScale.z);
-        MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
+        MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect(_dynamicObjTransform.position);
         _shadow = MonoBasicLevel.levelManager.GetParticleManager()
-            .__n36a9e7f1c95b82ffb99743e0(_dynamicObjTransform, ShadowScale);
+            .AddShadow(_dynamicObjTransform, ShadowScale);
         _plantReady = true;
         _countDownTime = _countDownTimeTotal;
         // The first target search waits a full SEEK_TARGET_CD after landing.
@@ -278,7 +315,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
 
     public override void Kill()
     {
-        MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(_dynamicObjTransform.position);
+        MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect(_dynamicObjTransform.position);
         if (!AudioGeneralLogicV2.IsSoundMuted()) _explodeSound.Play();
         MarkToDestroy();
     }
@@ -297,7 +334,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         return !base.IsPlayer();
     }
 
-    public virtual void __n201e4fc60ceeab19ca9bf589()
+    public virtual void ResetState()
     {
         Detonate();
     }
@@ -310,6 +347,6 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         _attackUpParticleView.transform.parent = _dynamicObjTransform;
         _attackUpParticleView.transform.localPosition = Vector3.zero;
         MonoBasicLevel.levelManager.GetParticleManager()
-            .SetEffectRenderLayer(_attackUpParticleView, ParticleData.fim);
+            .SetRenderQueue(_attackUpParticleView, ParticleData.fim);
     }
 }

@@ -51,6 +51,52 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 	protected bool _isCritical;
 	private bool _turretAttackUp;
 	private GameObject _attackUpParticleView;
+
+	/// <summary>
+	/// The gun turret: planted where it lands, it lives lifeTime seconds and fires at the nearest
+	/// enemy ahead every attack interval. A turret whose shots penetrate fires a laser through the
+	/// whole cone instead of single bullets. maxCount is the owner's cap, applied by the spawner.
+	/// </summary>
+	public Thrower_Battery_B (GameObject monoRef, int runtimeID, Vector3 pos, bool inverted, Vector2 speedX, Vector2 speedY, Vector2 speedZ, int rotateAngleSpeed, int hitGroundNum, BasicPlayer basicPlayer, float lifeTime, int maxCount, float attackValue, float attackCD, float criticalRate, float missRate, float shootAngle, int weaponID, BasePlayerState playerState)
+		: base(monoRef, ObjectTypeId, runtimeID, pos, inverted, speedX, speedY, speedZ, rotateAngleSpeed, hitGroundNum, basicPlayer, true, -1, ShadowScale, AudioData.ThrowAExplodeSound, weaponID, playerState, false)
+	{
+		this.CAMERA_SHAKE_TIME = 0.2f;
+		this.CAMERA_SHAKE_RANGE = 300f;
+		this.SEEK_ATTACK_RANGE = 120f;
+		this._plantReady = false;
+		this._countDownTimeTotal = lifeTime;
+		this.ATTACK_VALUE = attackValue;
+		this.ATTACK_CD = attackCD;
+		this.SEEK_TARGET_CD = 0.3f;
+		this.CRITICAL_RATE = criticalRate;
+		this.MISS_RATE = missRate;
+		this.SHOOT_ANGLE = shootAngle;
+		this.SHOOT_POSITION_OFFSET_X = 60f;
+		this.SHOOT_POSITION_OFFSET_Y = 80f;
+		this.BULLET_INIT_POSITION_SHIFT = WeaponGeneralLogicV2.BULLET_INIT_POSITION_SHIFT[weaponID];
+		this.BULLET_INIT_SPEED_X_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_X_RANGE[weaponID];
+		this.BULLET_INIT_SPEED_Y_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_Y_RANGE[weaponID];
+		this.BULLET_INIT_SPEED_Z_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_Z_RANGE[weaponID];
+		this.BULLET_INIT_SCALE_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SCALE_RANGE[weaponID];
+		this.BULLET_ROTATE_SPEED = WeaponGeneralLogicV2.BULLET_ROTATE_SPEED[weaponID];
+		this.BULLET_HIT_GROUND_LIMITED = WeaponGeneralLogicV2.BULLET_HIT_GROUND_LIMITED[weaponID];
+		this.SHOOT_ANIMATION_CD = 0.2f;
+		this._turretAttackUp = basicPlayer.TURRET_MASTER_ADD_DAMAGE_RATIO.value > 0;
+		this._appearSound = (AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Audio/Sound/Player/Weapons/MachineAppear") as GameObject)).GetComponent(typeof(AudioSource));
+		this._appearSound.loop = false;
+		this._fireSound = (AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Audio/Sound/Player/Weapons/MachineGunFire") as GameObject)).GetComponent(typeof(AudioSource));
+		this._fireSound.loop = false;
+		if (this._penetrateRatio > 0)
+		{
+			this.CreateLaserParticle();
+			this._onShoot = new CompilerGenerated.ButtonCallback(this.ShootAll);
+		}
+		else
+		{
+			this._gunFirer = new GunFirer(PlayerData.GunFireEffect, (GameObject)null, 1);
+			this._onShoot = new CompilerGenerated.ButtonCallback(this.Shoot);
+		}
+	}
 	
 	public override void __nf25a3ecbac0116fdbb747757 ()
 	{
@@ -59,7 +105,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		// object is destroyed first.
 		this._explodeSound = ((AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.ThrowAbandonSound) as GameObject)).GetComponent(typeof(AudioSource)));
 		this._explodeSound.loop = false;
-		MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect(this._dynamicObjTransform.position);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			this._explodeSound.Play();
 		this.MarkToDestroy();
@@ -73,7 +119,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		}
 		else
 		{
-			MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
+			MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect(this._dynamicObjTransform.position);
 			if (!AudioGeneralLogicV2.IsSoundMuted())
 				this._explodeSound.Play();
 			this.MarkToDestroy();
@@ -108,8 +154,8 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		Vector3 scale = this._dynamicObjTransform.localScale;
 		scale.x = scaleX;
 		this._dynamicObjTransform.localScale = scale;
-		MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
-		this._shadow = MonoBasicLevel.levelManager.GetParticleManager().__n36a9e7f1c95b82ffb99743e0(this._dynamicObjTransform, ShadowScale);
+		MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect(this._dynamicObjTransform.position);
+		this._shadow = MonoBasicLevel.levelManager.GetParticleManager().AddShadow(this._dynamicObjTransform, ShadowScale);
 		// Arming happens last, so UpdateState only starts counting and seeking after the view,
 		// shadow and timers are in place.
 		this._plantReady = true;
@@ -309,7 +355,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		Vector3 shift = this.BULLET_INIT_POSITION_SHIFT;
 		if (isPlayer)
 			shift.x = -shift.x;
-		MonoBasicLevel.levelManager.GetParticleManager().__n58f7b0780592032e4d8602a3(this._dynamicObjTransform.position + shift, this.IsPlayer(), this.BULLET_INIT_SPEED_X_RANGE, this.BULLET_INIT_SPEED_Y_RANGE, this.BULLET_INIT_SPEED_Z_RANGE, this.BULLET_INIT_SCALE_RANGE, (int)this.BULLET_ROTATE_SPEED, (int)this.BULLET_HIT_GROUND_LIMITED);
+		MonoBasicLevel.levelManager.GetParticleManager().AddBulletHit(this._dynamicObjTransform.position + shift, this.IsPlayer(), this.BULLET_INIT_SPEED_X_RANGE, this.BULLET_INIT_SPEED_Y_RANGE, this.BULLET_INIT_SPEED_Z_RANGE, this.BULLET_INIT_SCALE_RANGE, (int)this.BULLET_ROTATE_SPEED, (int)this.BULLET_HIT_GROUND_LIMITED);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 		{
 			// Stopping before playing restarts the clip, so rapid shots do not overlap or get
@@ -436,7 +482,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 	
 	public override void Kill ()
 	{
-		MonoBasicLevel.levelManager.GetParticleManager().__n2f0fd1e89b8de1d57292742e(this._dynamicObjTransform.position);
+		MonoBasicLevel.levelManager.GetParticleManager().AddContainerExplodeEffect(this._dynamicObjTransform.position);
 		if (!AudioGeneralLogicV2.IsSoundMuted())
 			this._explodeSound.Play();
 		this.MarkToDestroy();
@@ -487,7 +533,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		return !base.IsPlayer();
 	}
 	
-	public virtual void Detonate ()
+	public virtual void ResetState ()
 	{
 		this.Explode();
 	}

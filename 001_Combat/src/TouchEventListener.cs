@@ -99,4 +99,8 @@ public class TouchEventListener
 	}
 
 	public virtual Transform GetTouchView() { return _touchView; }
+
+	public virtual void Update() { ProcessTouch(); }
+
+	public virtual void DrawTouchEventListenerGizmos() { DrawGizmos(); }
 }

@@ -199,7 +199,7 @@ public class TutorialManager
 		guideTextFlasher = new Flasher ((MeshRenderer)(guideTextObject.GetComponent (typeof(MeshRenderer))), guideTextColor, guideTextFlashMax, guideTextFlashMin, guideTextFlashSpeed, Flasher.EmissionFlag);
 		guideTextFlasher.Start (guideTextRepeat);
 		
-		CommonMenuUIData.SetTextWithFont (guideTextObject.transform.Find ("Text"), LocalizationGeneralLogicData.ParseTextId (textId), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextById (guideTextObject.transform.Find ("Text"), LocalizationGeneralLogicData.ParseTextId (textId), CommonMenuUIData.ColorGrayMedium, true);
 	}
 	
 	public static void HideGuideText ()

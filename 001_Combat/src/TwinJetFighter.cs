@@ -68,7 +68,7 @@ public class TwinJetFighter : BaseFlyNPC
 		// the next reset creates new ones.
 		if (_frontJetParticle1 == null)
 		{
-			_frontJetParticle1 = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().__n76041893ded822cad95e7825());
+			_frontJetParticle1 = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().AddEngineParticle());
 			((ParticleEmitter)_frontJetParticle1.GetComponent(typeof(ParticleEmitter))).worldVelocity = new Vector3((float)(200), (float)(0), (float)(0));
 			((ParticleEmitter)_frontJetParticle1.GetComponent(typeof(ParticleEmitter))).rndVelocity = new Vector3((float)(0), (float)(100), (float)(0));
 			((ParticleEmitter)_frontJetParticle1.GetComponent(typeof(ParticleEmitter))).minEmission = (float)(400);
@@ -83,7 +83,7 @@ public class TwinJetFighter : BaseFlyNPC
 		}
 		if (_frontJetParticle2 == null)
 		{
-			_frontJetParticle2 = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().__ndf5a59a3fc11519aaa5e9566());
+			_frontJetParticle2 = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().AddWideEngineParticle());
 			((ParticleEmitter)_frontJetParticle2.GetComponent(typeof(ParticleEmitter))).worldVelocity = new Vector3((float)(200), (float)(-200), (float)(0));
 			((ParticleEmitter)_frontJetParticle2.GetComponent(typeof(ParticleEmitter))).rndVelocity = new Vector3((float)(200), (float)(100), (float)(0));
 			((ParticleEmitter)_frontJetParticle2.GetComponent(typeof(ParticleEmitter))).minEmission = (float)(200);
@@ -97,7 +97,7 @@ public class TwinJetFighter : BaseFlyNPC
 		}
 		if (_backJetParticle == null)
 		{
-			_backJetParticle = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().__ndf5a59a3fc11519aaa5e9566());
+			_backJetParticle = (Transform)(MonoBasicLevel.levelManager.GetParticleManager().AddWideEngineParticle());
 			((ParticleEmitter)_backJetParticle.GetComponent(typeof(ParticleEmitter))).worldVelocity = new Vector3((float)(50), (float)(200), (float)(0));
 			((ParticleEmitter)_backJetParticle.GetComponent(typeof(ParticleEmitter))).rndVelocity = new Vector3((float)(100), (float)(0), (float)(0));
 			((ParticleEmitter)_backJetParticle.GetComponent(typeof(ParticleEmitter))).minEmission = (float)(200);
@@ -190,7 +190,7 @@ public class TwinJetFighter : BaseFlyNPC
 		_gunFirer.UpdateEffects();
 	}
 
-	protected override void UpdateAttackState()
+	protected virtual void UpdateAttackState()
 	{
 		if (!__n38b8bc5c86db41a80615b2f4())
 		{
@@ -276,9 +276,9 @@ public class TwinJetFighter : BaseFlyNPC
 				// radius.
 				if (_aimedPosition.x - _npcTransform.position.x + ATTACK_SHOOTING_MIN_RADIUS < (int)(0))
 				{
-					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(w.x), (int)(w.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
+					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(w.x), (int)(w.z), (int)(_attackValue), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
 				}
-				else MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(_npcTransform.position.x - ATTACK_SHOOTING_MIN_RADIUS + i + r * ATTACK_BULLET_DISTANCE), (int)(_npcTransform.position.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
+				else MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(_npcTransform.position.x - ATTACK_SHOOTING_MIN_RADIUS + i + r * ATTACK_BULLET_DISTANCE), (int)(_npcTransform.position.z), (int)(_attackValue), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
 			}
 			else
 			{
@@ -291,11 +291,11 @@ public class TwinJetFighter : BaseFlyNPC
 				// ATTACK_SHOOTING_MIN_RADIUS ahead on the positive x side.
 				if (_aimedPosition.x - _npcTransform.position.x - ATTACK_SHOOTING_MIN_RADIUS > (int)(0))
 				{
-					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(w.x), (int)(w.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
+					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(w.x), (int)(w.z), (int)(_attackValue), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
 				}
 				else
 				{
-					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(_npcTransform.position.x + ATTACK_SHOOTING_MIN_RADIUS + i + r * ATTACK_BULLET_DISTANCE), (int)(_npcTransform.position.z), (int)(ATTACK_VALUE), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
+					NPC270Bullet bullet = MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnNpc270Bullet(a, (float)(CREATE_BULLET_SHIFT_VEC.y), g, (int)(_npcTransform.position.x + ATTACK_SHOOTING_MIN_RADIUS + i + r * ATTACK_BULLET_DISTANCE), (int)(_npcTransform.position.z), (int)(_attackValue), (float)(RETREAT_DISTANCE), (BaseNPC)this, (int)(_runtimeID));
 				}
 			}
 		}
@@ -307,7 +307,7 @@ public class TwinJetFighter : BaseFlyNPC
 		var y = ((float)(_npcTransform.position.y + CREATE_SMOKE_SHIFT_VEC.y));
 		// The smoke sits one unit further in z than the shift vector gives.
 		var z = ((float)(_npcTransform.position.z + CREATE_SMOKE_SHIFT_VEC.z + 1));
-		MonoBasicLevel.levelManager.GetParticleManager().__n4a095b18e3bbcbddb68389e0(new Vector3(x, y, z), (bool)(IsPlayer()));
+		MonoBasicLevel.levelManager.GetParticleManager().AddRPGSmokeEffect(new Vector3(x, y, z), (bool)(IsPlayer()));
 		// The fire sound is not restarted while it is still playing, so close volleys do not stack
 		// it.
 		if (!_soundList[fireSoundIndex].isPlaying) __n39cc92c170c478c2de707cba(fireSoundIndex);

@@ -64,7 +64,10 @@ public class VIPGeneralLogic
 	public static bool IsVIPUser(int bonusType) => IsVip() && HasBonus(bonusType);
 
 	/// <summary>Whether the current level grants the given bonus type.</summary>
-	public static bool HasBonus(int bonusType) => VIPGeneralLogicData.BonusAvailability[bonusType][GetCurrentDisplayLevel()];
+	public static bool HasBonus(int bonusType) => HasBonus(bonusType, GetCurrentDisplayLevel());
+
+	/// <summary>Whether the given VIP level grants the given bonus type.</summary>
+	public static bool HasBonus(int bonusType, int vipLevel) => VIPGeneralLogicData.BonusAvailability[bonusType][vipLevel];
 
 	public static void SetHcoinNeed(int need) => _hcoinNeed = need;
 

@@ -316,7 +316,7 @@ public class VIPGeneralLogicData
 						value = LocalizationGeneralLogicData.GetText(ItemNameTextId);
 					} else {
 						EquipmentMetaBase em = new EquipmentMetaBase(unitItem, 1);
-						value = LocalizationGeneralLogicData.GetText(em.MetaData.MsgId);
+						value = em.GetName();
 					}
 					text = regex1.Replace(text, value);
 				}

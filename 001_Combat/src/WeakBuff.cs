@@ -49,7 +49,7 @@ public class WeakBuff : BasePlayerBuff
         }
     }
 
-    public override void ReceiveOnRemoveInternal()
+    public override void Release()
     {
         _player.WEAK_RATIO.value = 0;
         if (_weakParticle != null)

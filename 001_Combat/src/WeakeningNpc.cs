@@ -58,7 +58,7 @@ public class WeakeningNpc : NPC_130, IDamageCurve, IRecoilStats
 
 	public virtual float GetRecoilX() => 1;
 
-	public virtual float GetWeakDownRatio() => this._weakDownRatio;
+	public virtual float GetRecoilY() => this._weakDownRatio;
 
 	public virtual float GetRecoilRecovery() => this._weakTime;
 	

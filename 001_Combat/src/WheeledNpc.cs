@@ -15,6 +15,8 @@ public class WheeledNpc : BaseNPCG
     }
 
     protected int NPC_TYPE = 150;
+    // Set while the cart waits; the first knockback makes it run.
+    protected bool BECOMENATRIUM_WHENATK;
     [NonSerialized]
     protected static int StateWarmUp = 2;//踮脚
     [NonSerialized]
@@ -77,7 +79,7 @@ public class WheeledNpc : BaseNPCG
         _retreatDistanceZ = 0;
         _currentState = NORMAL_1_IDLE_STATE;
         _currentStateTimeLeft = STATE_TIME_INTERVAL[NORMAL_1_IDLE_STATE];
-        LoadAttackTarget();
+        OnInitObjectProperty();
         PlaySound(SOUND_NORMAL_1_BORN);
         // A random first delay keeps several of these NPCs from blinking in step.
         _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
@@ -88,7 +90,7 @@ public class WheeledNpc : BaseNPCG
     /// </summary>
     protected override void __n7a53cc5deb60512f3dacacc7()
     {
-        if (IsDisappear())
+        if (IsAnimationPaused())
         {
             return;
         }
@@ -125,7 +127,7 @@ public class WheeledNpc : BaseNPCG
         }
         else if (statehash == UnityEngine.Animator.StringToHash(DIE_1_ANI_NAME))
         {
-            if (!IsFaceLocked())
+            if (!IsFrozen())
             {
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
@@ -210,7 +212,7 @@ public class WheeledNpc : BaseNPCG
                 v.x = destZRotation;
                 thisRef._npcTransform.localScale = v;
             }
-            if (thisRef.HasTarget())
+            if (thisRef.HasAttackTarget())
             {
                 // A localScale.x of 0 means no facing has been set yet. The hero wakes the NPC
                 // when within PatrolRange on x, or at any distance in a LevelDesignV3B
@@ -238,7 +240,7 @@ public class WheeledNpc : BaseNPCG
         else if (state == NORMAL_1_RUN_STATE)
         {
             //移动 不能出屏幕
-            this._speedX = ((!this.FaceRight() ? 1 : -1)) * this.GetCurrentSpeed();
+            this._speedX = ((!this.IsFlipped() ? 1 : -1)) * this.GetCurrentSpeed();
 
             if (thisRef._accCDTimeLeft > 0) {
                 thisRef._accCDTimeLeft -= Time.deltaTime;
@@ -248,15 +250,15 @@ public class WheeledNpc : BaseNPCG
             this.Monster_AttackFunc();
 
             //小于距离范围后随机加速
-            if (!this.IsSACBossOrChapterBoss() && !this.NPC_IsFrozen())
+            if (!this.IsBoss() && !this.IsFrozen())
             {
-                if (this.HasTarget())
+                if (this.HasAttackTarget())
                 {
                     // A dash is only considered when the target lies on the side the NPC is
                     // driving toward. The facing test and the x comparison must stay paired, or it
                     // will dash away from the hero.
-                    if (((this.FaceRight() && this._attackTarget.GetPosition().x < this._npcTransform.position.x) ||
-                        (!this.FaceRight() && !(this._attackTarget.GetPosition().x < this._npcTransform.position.x)))) 
+                    if (((this.IsFlipped() && this._attackTarget.GetPosition().x < this._npcTransform.position.x) ||
+                        (!this.IsFlipped() && !(this._attackTarget.GetPosition().x < this._npcTransform.position.x)))) 
                     {
                         if (UnityEngine.Mathf.Abs(this._attackTarget.GetPosition().x - this._npcTransform.position.x) <= NPC_150_Data.ChaseRange) {
                             if (thisRef._accCDTimeLeft <= 0) {
@@ -282,7 +284,7 @@ public class WheeledNpc : BaseNPCG
             }
 
             //检查是否超过攻击距离
-            if (this.HasTarget())
+            if (this.HasAttackTarget())
             {
                 //面朝向
                 if (!(UnityEngine.Mathf.Abs(this._attackTarget.GetPosition().x - this._npcTransform.position.x) < NPC_150_Data.ProjectileRange))
@@ -306,7 +308,7 @@ public class WheeledNpc : BaseNPCG
                         }
                     }
                     //尝试自动切换到同一平面
-                    if (!(this.IsSACBossOrChapterBoss()))
+                    if (!(this.IsBoss()))
                     {
                         {
                             var v = this._npcTransform.position;
@@ -353,16 +355,16 @@ public class WheeledNpc : BaseNPCG
         else if (state == NORMAL_1_DIE_STATE)
         {
             //死
-            this.MonsterDieFunc();
+            this.UpdateDie();
             this._currentStateTimeLeft -= Time.deltaTime;
             // The fade-out flasher starts once the remaining die time drops to ShadowTotalBlur. It
             // is enabled only once.
             if (this._currentStateTimeLeft <= NPCData.ShadowTotalBlur)
             {
-                if (!(this._dieFlasher.IsEnabled()))
-                    this._dieFlasher.Enable(NPCData.ShadowSampleCount);
+                if (!(this._dieFlasher.IsFlashing()))
+                    this._dieFlasher.Start(NPCData.ShadowSampleCount);
             }
-            if (!(this.IsFaceLocked()))
+            if (!(this.IsFrozen()))
             {
                 this._npcAnimator.SetInteger("State", NORMAL_1_DIE_STATE);
                 this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
@@ -391,11 +393,11 @@ public class WheeledNpc : BaseNPCG
         }
         if (this._attackCDTimeLeft <= 0)
         {
-            if (this.HasTarget())
+            if (this.HasAttackTarget())
             {
                 if ((UnityEngine.Vector3.Distance(this._attackTarget.GetPosition(), this._npcTransform.position) < VELOCITY_2_ATTACK))
                 {
-                    if (!(this.NPC_IsFrozen()))
+                    if (!(this.IsFrozen()))
                     {
                         // The cooldown is only re-armed when an attack actually fires. Out of
                         // range or frozen, it stays at zero or below, so the next frame in range
@@ -416,7 +418,7 @@ public class WheeledNpc : BaseNPCG
         base.OnInitObjectProperty();
         // The hero becomes the default target only when the base class has left it unset.
         if (this._attackTarget == null)
-            this._attackTarget = (Combat.IHitInfoProvider)MonoBasicLevel.levelManager.GetModel();
+            this._attackTarget = (Combat.IHitInfoProvider)MonoBasicLevel.levelManager.GetPlayer();
     }
 
 
@@ -426,11 +428,11 @@ public class WheeledNpc : BaseNPCG
             return;
         // If _speedX points against the current facing, for example just after a turn, it is
         // flipped first so the acceleration below builds on it rather than fighting it.
-        if (this.FaceRight() && _speedX > 0 || (!this.FaceRight() && !(this._speedX >= 0)))
+        if (this.IsFlipped() && _speedX > 0 || (!this.IsFlipped() && !(this._speedX >= 0)))
         {
             _speedX *= -1;
         }
-        if (this.FaceRight())
+        if (this.IsFlipped())
         {
             _speedX -= GetCurrentSpeed() * Time.deltaTime;
             // This is a per-frame damping factor. With BurstDelay 2 and a 0.02 s frame, speed is
@@ -450,7 +452,7 @@ public class WheeledNpc : BaseNPCG
         }
         // The step shrinks with grab-zone and sheep slowing. With a grab ratio of 1 or a grab-zone
         // factor of 0, the middle term is 1.
-        var xDistance = (this._speedX * Time.deltaTime) * (1 - (1 - this.GetSlowByGrabRatio()) * this.GetGrabZoneFactor()) * (1 - SHEEP_SLOW_RATIO);
+        var xDistance = (this._speedX * Time.deltaTime) * (1 - (1 - this.GetSpeedRate()) * this.GetSlowWeight()) * (1 - SHEEP_SLOW_RATIO);
 
         {
             var v = this._npcTransform.position;
@@ -473,7 +475,7 @@ public class WheeledNpc : BaseNPCG
 
         // Damage is scaled by several resistance factors and then truncated to an int. A product
         // below 1 with a small hit can round to 0, which gives no knockback.
-        attackValue = (int)(attackValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_150_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), this.GetArtifactRatio())));
+        attackValue = (int)(attackValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_150_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), this.GetNpcType())));
 
         // A dying NPC keeps its position. Only living states accumulate knockback, split into x
         // and z by the hurt angle.
@@ -482,7 +484,7 @@ public class WheeledNpc : BaseNPCG
             if (this.BECOMENATRIUM_WHENATK)
             {
                 this.BECOMENATRIUM_WHENATK = false;
-                SetRunningToNormalMsg();
+                StartRun();
             }
 
             // Knockback adds up across hits until it is consumed elsewhere. It is not overwritten.
@@ -498,7 +500,7 @@ public class WheeledNpc : BaseNPCG
     }
     protected override void HandleDeath(bool throughAchievement, bool isLittlePigHit)
     {
-        MonoBasicLevel.levelManager.GetParticleManager().AddDieEffect(this._npcTransform.position);
+        MonoBasicLevel.levelManager.GetParticleManager().AddPlayerDie(this._npcTransform.position);
         base.HandleDeath(throughAchievement, isLittlePigHit);
     }
 

@@ -15,6 +15,31 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
     Transform _hpBarInnerTrans;
     SpriteRenderer _hpBarInnerSpriteRenderer;
     bool _levelActive;
+
+    /// <summary>
+    /// The world boss stage button on buttonView; callBack enters the level. SetBossData fills it.
+    /// </summary>
+    public WorldBossLevelButton(GameObject buttonView, Boo.Lang.ICallable callBack) : base(buttonView.transform, buttonView.transform.Find("MapIcons"), FrameWidth, FrameHeight)
+    {
+        _buttonView = buttonView;
+        _callBack = callBack;
+        _hpBarInnerTrans = buttonView.transform.Find("BossHPBar/Inner");
+        _hpBarInnerSpriteRenderer = (SpriteRenderer)_hpBarInnerTrans.GetComponent(typeof(SpriteRenderer));
+        _leftTimeTrans = buttonView.transform.Find("LeftTimeText");
+        _leftTimeBkTrans = buttonView.transform.Find("LeftTimeTextBk");
+        _frameActiveSprite = AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/BossFrameActive") as Sprite;
+        _frameInactiveSprite = AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/BossFrameInactive") as Sprite;
+        // One icon per boss form, lit and dim.
+        _iconActiveSprites = new Sprite[4];
+        _iconInactiveSprites = new Sprite[4];
+        for (int i = 0; i < 4; i++)
+        {
+            _iconActiveSprites[i] = AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/BossIconActive" + i) as Sprite;
+            _iconInactiveSprites[i] = AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/BossIconInactive" + i) as Sprite;
+        }
+        _levelActive = false;
+        _updateLock = false;
+    }
     [NonSerialized]
     protected static int FrameWidth = 240;
     [NonSerialized]
@@ -61,7 +86,7 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
     /// Nothing happens unless both a callback and level data are set; the callback receives the
     /// level data.
     /// </summary>
-    public override void OnPress()
+    public override void OnClick()
     {
         if (!RuntimeServices.EqualityOperator(_callBack, null))
         {
@@ -136,7 +161,7 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
             }
 
             if (!RuntimeServices.EqualityOperator(item, null))
-                _bossForm = item.GetBossForm();
+                _bossForm = item.GetForm();
         }
         else
         {
@@ -145,7 +170,7 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
             // The active branch reads item without a null check, so active levels need a boss
             // item.
             _levelEndTime = item.GetMeetTime();
-            _bossForm = item.GetBossForm();
+            _bossForm = item.GetForm();
 
             levelName = LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(lvlMeta.GetData(MapGeneralLogicDataV2.kDataKeyMapSN)));
 

@@ -36,7 +36,7 @@ using Object = System.Object;
 				UnityEngine.AndroidJavaClass unityClass = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
 				UnityEngine.AndroidJavaObject context = unityClass.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
         		tCAgent.CallStatic("CRC32_init",context);
-				SuperDebug.Log(LogMode.Security,"CRC32 Init SUCCESS!");
+				SuperDebug.Log(SuperDebug.DEFAULT,"CRC32 Init SUCCESS!");
 			}
 		}
 		

@@ -8,6 +8,6 @@ namespace Combat
 		/// <summary>
 		/// The resolved count is read separately from Resolve.
 		/// </summary>
-		AttackData Resolve(IAttackerUnit attacker);
+		AttackData GetResolvedAttack(IAttackerUnit attacker);
 	}
 }

@@ -6,8 +6,8 @@ namespace Combat
 	{
 		void OnAttackResult(AttackData data);
 		/// <summary>
-		/// The reset flag is passed into the query itself.
+		/// True when an attack of the unit with this owner id is to be taken.
 		/// </summary>
-		bool IsHandled(bool reset);
+		bool AcceptsOwner(int ownerId);
 	}
 }

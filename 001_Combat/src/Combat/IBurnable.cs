@@ -5,9 +5,9 @@ namespace Combat
 	public interface IBurnable
 	{
 		/// <summary>
-		/// IsBurning reports state; Ignite takes an amount and a duration.
+		/// Ignite takes an amount and a duration; the other member reports whether it burns.
 		/// </summary>
 		void Ignite(float amount, float duration);
-		bool IsBurning();
+		bool __n2ddedf015e6c0e0dd7763db9();
 	}
 }

@@ -8,6 +8,6 @@ namespace Combat
 		/// <summary>
 		/// Current and maximum depth are exposed separately.
 		/// </summary>
-		float GetMaxDepth();
+		float GetFlinchDuration();
 	}
 }

@@ -8,6 +8,6 @@ namespace Combat
 		/// Kind is an int selector passed alongside amount and duration.
 		/// </summary>
 		void ApplyEffect(int kind, float amount, float duration);
-		float GetEffectValue(bool includeBonus);
+		float GetEffectRange(bool includeBonus);
 	}
 }

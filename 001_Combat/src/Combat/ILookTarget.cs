@@ -4,7 +4,7 @@ namespace Combat
 {
 	public interface ILookTarget
 	{
-		float GetLookDistance();
+		float GetBleedResistance();
 		/// <summary>
 		/// Distance and position are exposed separately.
 		/// </summary>

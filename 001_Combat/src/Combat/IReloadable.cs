@@ -4,7 +4,7 @@ namespace Combat
 {
 	public interface IReloadable
 	{
-		bool IsReloading();
+		bool IsReloadReady();
 		float GetReloadTime();
 		/// <summary>
 		/// Reload takes no arguments; IsReloading reports progress.

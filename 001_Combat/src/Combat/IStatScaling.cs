@@ -9,6 +9,6 @@ namespace Combat
 		/// </summary>
 		float GetBaseScale();
 		float GetBonusScale();
-		float GetMaxScale();
+		float GetKnockbackScale();
 	}
 }

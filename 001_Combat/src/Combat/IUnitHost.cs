@@ -7,7 +7,7 @@ namespace Combat
 		string GetName();
 		int GetId();
 		bool IsLoaded();
-		UnityEngine.GameObject GetGameObject();
+		UnityEngine.GameObject CreateItem();
 		void SetParent(UnityEngine.Transform parent);
 		UnityEngine.Transform GetTransform();
 		void SetPosition(UnityEngine.Vector3 position);

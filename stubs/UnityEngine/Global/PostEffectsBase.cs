@@ -5,8 +5,6 @@ using UnityEngine;
 
 public class PostEffectsBase : MonoBehaviour
 {
-    public bool supportHDRTextures = true;
-    public bool supportDX11;
     public bool isSupported = true;
 
     public virtual bool CheckResources()

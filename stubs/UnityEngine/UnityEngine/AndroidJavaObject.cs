@@ -61,8 +61,6 @@ namespace UnityEngine
 
         public void SetStatic<T>(string fieldName, T value) => Log("static set", m_className + "." + fieldName, new object[] { value });
 
-        public IntPtr GetRawObject() => IntPtr.Zero;
-
         public void Dispose() { }
     }
 }

@@ -15,9 +15,7 @@ namespace UnityEngine
         [System.NonSerialized] readonly List<string> m_queue = new List<string>();
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
 
         public AnimationState this[string name] => State(name);
 
@@ -122,39 +120,7 @@ namespace UnityEngine
             if (m_states.TryGetValue(name, out AnimationState s)) StopState(s);
         }
 
-        public void Rewind()
-        {
-            foreach (AnimationState s in m_order) s.time = 0f;
-        }
-
-        public void Rewind(string name)
-        {
-            if (m_states.TryGetValue(name, out AnimationState s)) s.time = 0f;
-        }
-
         public void Sample() { }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            if (clip == null) return;
-            if (m_states.TryGetValue(newName, out AnimationState old)) m_order.Remove(old);
-            AnimationState s = new AnimationState(this, newName, clip);
-            m_states[newName] = s;
-            m_order.Add(s);
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            if (m_states.TryGetValue(clipName, out AnimationState s))
-            {
-                m_states.Remove(clipName);
-                m_order.Remove(s);
-            }
-        }
-
-        public AnimationClip GetClip(string name) => m_states.TryGetValue(name, out AnimationState s) ? s.clip : null;
-
-        public int GetClipCount() => m_order.Count;
 
         public IEnumerator GetEnumerator() => m_order.ToArray().GetEnumerator();
 

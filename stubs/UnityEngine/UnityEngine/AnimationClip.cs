@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         // Clips are art that is not here; a made-up clip lasts one second.
         public float length { get; set; } = 1f;
-        public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
     }
 }

@@ -42,18 +42,8 @@ namespace UnityEngine
             set => time = value * length;
         }
 
-        public float normalizedSpeed
-        {
-            get => length > 0f ? speed / length : 0f;
-            set => speed = value * length;
-        }
-
         // As Unity's tracked references: true while the state exists.
         public static implicit operator bool(AnimationState exists) => !ReferenceEquals(exists, null);
-
-        public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
-        public void RemoveMixingTransform(Transform mix) { }
 
         // Moves the play head; a clip that does not repeat stops at its end.
         internal void Advance(float dt)

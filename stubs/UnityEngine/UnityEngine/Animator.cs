@@ -11,7 +11,6 @@ namespace UnityEngine
 
         [System.NonSerialized] readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
         [System.NonSerialized] readonly Dictionary<int, KeyValuePair<int, float>> m_layers = new Dictionary<int, KeyValuePair<int, float>>();
-
         [System.NonSerialized] readonly Dictionary<int, float> m_layerWeights = new Dictionary<int, float>();
         [System.NonSerialized] bool m_recording;
         [System.NonSerialized] bool m_playback;
@@ -19,11 +18,9 @@ namespace UnityEngine
         [System.NonSerialized] float m_playbackTime;
 
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
 
         // No controller is loaded: one base layer.
         public int layerCount => 1;
-        public float GetLayerWeight(int layerIndex) => layerIndex == 0 ? 1f : (m_layerWeights.TryGetValue(layerIndex, out float w) ? w : 0f);
         public void SetLayerWeight(int layerIndex, float weight) => m_layerWeights[layerIndex] = weight;
 
         // The recorder: times are seconds since StartRecording; -1 while nothing was recorded.
@@ -35,8 +32,8 @@ namespace UnityEngine
             m_recording = true;
             m_recordTime = 0f;
             recorderStartTime = 0f;
-            MarkActive();
             recorderStopTime = -1f;
+            MarkActive();
         }
 
         public void StopRecording()
@@ -73,20 +70,14 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => m_params[StringToHash(name)] = value;
         public void SetBool(int id, bool value) => m_params[id] = value;
-        public bool GetBool(string name) => GetBool(StringToHash(name));
-        public bool GetBool(int id) => m_params.TryGetValue(id, out object v) && v is bool b && b;
         public void SetInteger(string name, int value) => m_params[StringToHash(name)] = value;
         public void SetInteger(int id, int value) => m_params[id] = value;
-        public int GetInteger(string name) => GetInteger(StringToHash(name));
-        public int GetInteger(int id) => m_params.TryGetValue(id, out object v) && v is int i ? i : 0;
         public void SetFloat(string name, float value) => m_params[StringToHash(name)] = value;
         public void SetFloat(int id, float value) => m_params[id] = value;
         public float GetFloat(string name) => GetFloat(StringToHash(name));
         public float GetFloat(int id) => m_params.TryGetValue(id, out object v) && v is float f ? f : 0f;
         public void SetTrigger(string name) => m_params[StringToHash(name)] = true;
         public void SetTrigger(int id) => m_params[id] = true;
-        public void ResetTrigger(string name) => m_params[StringToHash(name)] = false;
-        public void ResetTrigger(int id) => m_params[id] = false;
 
         public void Play(string stateName) => Play(StringToHash(stateName), -1, 0f);
         public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, 0f);
@@ -113,8 +104,6 @@ namespace UnityEngine
             m_layers.TryGetValue(layerIndex, out KeyValuePair<int, float> s);
             return new AnimatorStateInfo(s.Key, s.Value, 1f);
         }
-
-        public bool IsInTransition(int layerIndex) => false;
 
         internal static void Tick(float dt)
         {

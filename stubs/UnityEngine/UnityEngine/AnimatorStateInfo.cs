@@ -14,8 +14,5 @@ namespace UnityEngine
         public float normalizedTime { get; }
         public float length { get; }
         public bool loop => false;
-
-        // A name matches with or without its layer prefix ("BaseLayer.Run" or "Run").
-        public bool IsName(string name) => Animator.StringToHash(name) == nameHash || Animator.StringToHash("Base Layer." + name) == nameHash || Animator.StringToHash("BaseLayer." + name) == nameHash;
     }
 }

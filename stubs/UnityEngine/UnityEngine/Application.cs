@@ -17,19 +17,13 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static string loadedLevelName => s_loadedLevelName;
         public static int loadedLevel => s_loadedLevel;
-        public static bool isLoadingLevel => false;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string unityVersion => "4.6.9f1";
         // The host may set it to model a device without network.
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static string dataPath => Path.Combine(Directory.GetCurrentDirectory(), "Assets");
-        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
-        public static string temporaryCachePath => Path.GetTempPath();
 
         public static string persistentDataPath
         {
@@ -50,8 +44,6 @@ namespace UnityEngine
         public static void LoadLevel(int index) => PlayerLoop.RequestLevel(index.ToString(), index, false);
         public static AsyncOperation LoadLevelAsync(string name) => PlayerLoop.RequestLevel(name, -1, false);
         public static AsyncOperation LoadLevelAsync(int index) => PlayerLoop.RequestLevel(index.ToString(), index, false);
-        public static void LoadLevelAdditive(string name) => PlayerLoop.RequestLevel(name, -1, true);
-        public static AsyncOperation LoadLevelAdditiveAsync(string name) => PlayerLoop.RequestLevel(name, -1, true);
 
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
 
@@ -68,8 +60,6 @@ namespace UnityEngine
             s_logCallbacks.Clear();
             if (handler != null) s_logCallbacks.Add(handler);
         }
-
-        public static void RegisterLogCallbackThreaded(LogCallback handler) => RegisterLogCallback(handler);
 
         internal static void Report(string condition, string stackTrace, LogType type)
         {

@@ -11,6 +11,5 @@ namespace UnityEngine
         public bool isDone => m_done;
         public float progress => m_done ? 1f : 0f;
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

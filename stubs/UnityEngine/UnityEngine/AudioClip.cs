@@ -4,9 +4,5 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public float length { get; set; } = 1f;
-        public int samples => (int)(length * frequency);
-        public int channels { get; set; } = 1;
-        public int frequency { get; set; } = 44100;
-        public bool isReadyToPlay => true;
     }
 }

@@ -14,14 +14,7 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public int priority { get; set; } = 128;
-        public float minDistance { get; set; } = 1f;
-        public float maxDistance { get; set; } = 500f;
-        public float panLevel { get; set; } = 1f;
-        public float pan { get; set; }
-        public bool ignoreListenerVolume { get; set; }
-        public AudioRolloffMode rolloffMode { get; set; }
 
         float Duration => clip == null ? 0f : clip.length / (pitch == 0f ? 1f : System.Math.Abs(pitch));
 
@@ -38,20 +31,21 @@ namespace UnityEngine
             set => m_startTime = Time.time - value;
         }
 
+        // Play on a paused source resumes it.
         public void Play()
         {
+            if (m_paused)
+            {
+                m_paused = false;
+                m_startTime += Time.time - m_pausedAt;
+                return;
+            }
             m_playing = true;
             m_paused = false;
             m_startTime = Time.time;
         }
 
         public void Play(ulong delay) => Play();
-
-        public void PlayDelayed(float delay)
-        {
-            Play();
-            m_startTime = Time.time + delay;
-        }
 
         public void Stop() { m_playing = false; m_paused = false; }
 
@@ -61,19 +55,5 @@ namespace UnityEngine
             m_paused = true;
             m_pausedAt = Time.time;
         }
-
-        public void UnPause()
-        {
-            if (!m_paused) return;
-            m_paused = false;
-            m_startTime += Time.time - m_pausedAt;
-        }
-
-        // One-shot sounds overlap what plays; nothing to track without audio output.
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 }

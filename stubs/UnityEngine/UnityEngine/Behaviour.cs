@@ -15,7 +15,5 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) Registry.Refresh(mb);
             }
         }
-
-        public bool isActiveAndEnabled => m_enabled && m_gameObject != null && m_gameObject.activeInHierarchy;
     }
 }

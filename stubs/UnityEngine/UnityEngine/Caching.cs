@@ -7,6 +7,5 @@ namespace UnityEngine
         public static bool ready => true;
         public static bool enabled { get; set; } = true;
         public static bool IsVersionCached(string url, int version) => false;
-        public static bool CleanCache() => true;
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's player: UnityEngine.Camera. Nothing is rendered; the projections between
 // world, viewport and screen are real (orthographic or perspective, looking along +z).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -11,23 +10,13 @@ namespace UnityEngine
         {
             get
             {
-                foreach (Camera c in allCameras)
-                    if (c.CompareTag("MainCamera")) return c;
-                return null;
-            }
-        }
-
-        public static Camera current => main;
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                List<Camera> found = new List<Camera>();
+                Camera best = null;
                 foreach (Object o in Registry.LiveObjectsOfType(typeof(Camera), false))
-                    if (((Camera)o).enabled) found.Add((Camera)o);
-                found.Sort((a, b) => a.depth.CompareTo(b.depth));
-                return found.ToArray();
+                {
+                    Camera c = (Camera)o;
+                    if (c.enabled && c.CompareTag("MainCamera") && (best == null || c.depth < best.depth)) best = c;
+                }
+                return best;
             }
         }
 
@@ -37,16 +26,13 @@ namespace UnityEngine
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
 
         public Rect pixelRect
         {
             get { Rect r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); }
-            set => rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height);
         }
 
         public float pixelWidth => pixelRect.width;
@@ -58,8 +44,6 @@ namespace UnityEngine
             get => m_aspect > 0f ? m_aspect : (pixelHeight > 0f ? pixelWidth / pixelHeight : 1f);
             set => m_aspect = value;
         }
-
-        public void ResetAspect() => m_aspect = -1f;
 
         bool m_customProjection;
         Matrix4x4 m_projection;
@@ -80,8 +64,6 @@ namespace UnityEngine
                 m_customProjection = true;
             }
         }
-
-        public void ResetProjectionMatrix() => m_customProjection = false;
 
         // Half-size of the view at a distance along the view direction.
         Vector2 HalfExtents(float distance)
@@ -120,19 +102,5 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position) => ViewportToScreenPoint(WorldToViewportPoint(position));
 
         public Vector3 ScreenToWorldPoint(Vector3 position) => ViewportToWorldPoint(ScreenToViewportPoint(position));
-
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            if (orthographic)
-            {
-                Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-                return new Ray(origin, transform.forward);
-            }
-            Vector3 through = ScreenToWorldPoint(new Vector3(position.x, position.y, 1f));
-            return new Ray(transform.position, through - transform.position);
-        }
-
-        // Rendering: nothing to draw in the stand-in.
-        public void Render() { }
     }
 }

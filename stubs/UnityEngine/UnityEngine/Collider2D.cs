@@ -4,8 +4,6 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
-
         public bool OverlapPoint(Vector2 point)
         {
             Vector3 p = transform.position, s = transform.lossyScale;

@@ -45,8 +45,6 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) => m_gameObject.GetComponentsInChildren(type, includeInactive);
         public T[] GetComponentsInChildren<T>() => m_gameObject.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
-        public Component GetComponentInParent(Type type) => m_gameObject.GetComponentInParent(type);
-        public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
 
         public void SendMessage(string methodName) => m_gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => m_gameObject.SendMessage(methodName, value);
@@ -56,7 +54,5 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, object parameter) => m_gameObject.BroadcastMessage(methodName, parameter);
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => m_gameObject.BroadcastMessage(methodName, parameter, options);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => m_gameObject.BroadcastMessage(methodName, options);
-        public void SendMessageUpwards(string methodName, object value) => m_gameObject.SendMessageUpwards(methodName, value);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => m_gameObject.SendMessageUpwards(methodName, value, options);
     }
 }

@@ -1,13 +1,11 @@
 // Stand-in for Unity's player: UnityEngine.Debug. Messages go to the console and to the
-// handlers given to Application.RegisterLogCallback; drawing calls draw nothing.
+// handler given to Application.RegisterLogCallback.
 using System;
 
 namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild => true;
-
         public static void Log(object message) => Write(LogType.Log, message, null);
         public static void Log(object message, Object context) => Write(LogType.Log, message, null);
         public static void LogWarning(object message) => Write(LogType.Warning, message, null);
@@ -25,13 +23,5 @@ namespace UnityEngine
             else Console.Error.WriteLine(prefix + text + (stackTrace != null ? Environment.NewLine + stackTrace : ""));
             Application.Report(text, stackTrace ?? string.Empty, type);
         }
-
-        // Scene-view drawing: no scene view in the stand-in.
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() => Write(LogType.Warning, "Debug.Break", null);
     }
 }

@@ -9,10 +9,5 @@ namespace UnityEngine
         public Material material { get; set; }
         public bool dynamic => true;
         public int fontSize { get; set; } = 16;
-
-        public bool HasCharacter(char c) => true;
-        public void RequestCharactersInTexture(string characters) { }
-        public void RequestCharactersInTexture(string characters, int size) { }
-        public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         {
             font = other.font;
             fontSize = other.fontSize;
-            fontStyle = other.fontStyle;
             alignment = other.alignment;
             wordWrap = other.wordWrap;
             richText = other.richText;
@@ -21,7 +20,6 @@ namespace UnityEngine
 
         public Font font { get; set; }
         public int fontSize { get; set; }
-        public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; }
         public bool wordWrap { get; set; }
         public bool richText { get; set; } = true;

@@ -8,7 +8,6 @@ namespace UnityEngine
         public Font font { get; set; }
         public int fontSize { get; set; }
         public Material material { get; set; }
-        public Vector2 pixelOffset { get; set; }
         public TextAnchor anchor { get; set; }
         public TextAlignment alignment { get; set; }
     }

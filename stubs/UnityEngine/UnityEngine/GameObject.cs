@@ -43,7 +43,6 @@ namespace UnityEngine
         }
 
         public int layer { get; set; }
-        public bool isStatic { get; set; }
 
         public bool CompareTag(string tag) => m_tag == tag;
 
@@ -71,18 +70,6 @@ namespace UnityEngine
             if (m_activeSelf == value) return;
             m_activeSelf = value;
             Registry.RefreshTree(this);
-        }
-
-        public void SetActiveRecursively(bool state)
-        {
-            SetActiveTree(this, state);
-            Registry.RefreshTree(this);
-        }
-
-        static void SetActiveTree(GameObject go, bool state)
-        {
-            go.m_activeSelf = state;
-            foreach (Transform child in go.m_transform.m_children) SetActiveTree(child.m_gameObject, state);
         }
 
         // ---- components ----
@@ -198,16 +185,6 @@ namespace UnityEngine
                 CollectInChildren(child.m_gameObject, type, includeInactive, found);
         }
 
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-                foreach (Component c in t.m_gameObject.m_components)
-                    if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
-        public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-
         // ---- shortcuts of the Unity 4 API ----
         public Renderer renderer => GetComponent<Renderer>();
         public Animation animation => GetComponent<Animation>();
@@ -251,18 +228,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-                foreach (Component c in t.m_gameObject.m_components.ToArray())
-                    if (!c.m_destroyed && c is MonoBehaviour && Messages.Send(c, methodName, value, true)) received = true;
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
 
         // ---- lookups over live objects ----
 

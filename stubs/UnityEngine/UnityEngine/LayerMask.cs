@@ -24,8 +24,6 @@ namespace UnityEngine
             return s_names.Count - 1;
         }
 
-        public static string LayerToName(int layer) => layer >= 0 && layer < s_names.Count ? s_names[layer] : string.Empty;
-
         public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
     }

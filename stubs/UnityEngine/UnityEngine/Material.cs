@@ -30,12 +30,9 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
-        public int passCount => 1;
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
-        public Vector2 mainTextureScale { get => GetTextureScale("_MainTex"); set => SetTextureScale("_MainTex", value); }
 
         T Get<T>(string name, T fallback) => m_props.TryGetValue(name, out object v) && v is T t ? t : fallback;
 
@@ -47,18 +44,11 @@ namespace UnityEngine
         public void SetFloat(string propertyName, float value) => m_props[propertyName] = value;
         public int GetInt(string propertyName) => (int)Get(propertyName, 0f);
         public void SetInt(string propertyName, int value) => m_props[propertyName] = (float)value;
-        public Vector4 GetVector(string propertyName) => Get(propertyName, Vector4.zero);
         public void SetVector(string propertyName, Vector4 vector) => m_props[propertyName] = vector;
         public Texture GetTexture(string propertyName) => Get<Texture>(propertyName, null);
         public void SetTexture(string propertyName, Texture texture) => m_props[propertyName] = texture;
-        public Matrix4x4 GetMatrix(string propertyName) => Get(propertyName, Matrix4x4.identity);
-        public void SetMatrix(string propertyName, Matrix4x4 matrix) => m_props[propertyName] = matrix;
-        public Vector2 GetTextureOffset(string propertyName) => Get(propertyName + "_ST.offset", Vector2.zero);
         public void SetTextureOffset(string propertyName, Vector2 offset) => m_props[propertyName + "_ST.offset"] = offset;
-        public Vector2 GetTextureScale(string propertyName) => Get(propertyName + "_ST.scale", Vector2.one);
         public void SetTextureScale(string propertyName, Vector2 scale) => m_props[propertyName + "_ST.scale"] = scale;
-
-        public void CopyPropertiesFromMaterial(Material mat) => m_props = new Dictionary<string, object>(mat.m_props);
 
         internal override Object CloneAsset()
         {

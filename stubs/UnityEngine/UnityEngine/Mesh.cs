@@ -8,7 +8,6 @@ namespace UnityEngine
         Vector3[] m_vertices = new Vector3[0];
         Vector3[] m_normals = new Vector3[0];
         Vector2[] m_uv = new Vector2[0];
-        Vector2[] m_uv2 = new Vector2[0];
         Color[] m_colors = new Color[0];
         int[] m_triangles = new int[0];
 
@@ -17,11 +16,8 @@ namespace UnityEngine
         public Vector3[] vertices { get => (Vector3[])m_vertices.Clone(); set => m_vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
         public Vector3[] normals { get => (Vector3[])m_normals.Clone(); set => m_normals = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
         public Vector2[] uv { get => (Vector2[])m_uv.Clone(); set => m_uv = value == null ? new Vector2[0] : (Vector2[])value.Clone(); }
-        public Vector2[] uv2 { get => (Vector2[])m_uv2.Clone(); set => m_uv2 = value == null ? new Vector2[0] : (Vector2[])value.Clone(); }
         public Color[] colors { get => (Color[])m_colors.Clone(); set => m_colors = value == null ? new Color[0] : (Color[])value.Clone(); }
         public int[] triangles { get => (int[])m_triangles.Clone(); set => m_triangles = value == null ? new int[0] : (int[])value.Clone(); }
-        public int vertexCount => m_vertices.Length;
-        public int subMeshCount => 1;
         public Bounds bounds { get; set; }
 
         public void Clear()
@@ -29,7 +25,6 @@ namespace UnityEngine
             m_vertices = new Vector3[0];
             m_normals = new Vector3[0];
             m_uv = new Vector2[0];
-            m_uv2 = new Vector2[0];
             m_colors = new Color[0];
             m_triangles = new int[0];
         }
@@ -42,29 +37,12 @@ namespace UnityEngine
             bounds = b;
         }
 
-        public void RecalculateNormals()
-        {
-            Vector3[] n = new Vector3[m_vertices.Length];
-            for (int i = 0; i + 2 < m_triangles.Length; i += 3)
-            {
-                int a = m_triangles[i], b = m_triangles[i + 1], c = m_triangles[i + 2];
-                if (a >= n.Length || b >= n.Length || c >= n.Length) continue;
-                Vector3 face = Vector3.Cross(m_vertices[b] - m_vertices[a], m_vertices[c] - m_vertices[a]);
-                n[a] += face; n[b] += face; n[c] += face;
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            m_normals = n;
-        }
-
-        public void MarkDynamic() { }
-
         internal override Object CloneAsset()
         {
             Mesh copy = (Mesh)base.CloneAsset();
             copy.m_vertices = (Vector3[])m_vertices.Clone();
             copy.m_normals = (Vector3[])m_normals.Clone();
             copy.m_uv = (Vector2[])m_uv.Clone();
-            copy.m_uv2 = (Vector2[])m_uv2.Clone();
             copy.m_colors = (Color[])m_colors.Clone();
             copy.m_triangles = (int[])m_triangles.Clone();
             return copy;

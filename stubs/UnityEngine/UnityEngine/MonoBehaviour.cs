@@ -11,22 +11,16 @@ namespace UnityEngine
         [NonSerialized] internal bool m_started;
         [NonSerialized] internal bool m_live;
 
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
             if (m_gameObject == null || !m_gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
-            return Scheduler.Start(this, routine, null);
+            return Scheduler.Start(this, routine);
         }
-
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 
@@ -38,11 +32,17 @@ namespace UnityEngine
                 int n = m.GetParameters().Length;
                 if (n == 0 || (n == 1 && value != null) || (n == 1 && methods.Length == 1))
                 {
-                    object result = m.Invoke(this, n == 0 ? null : new object[] { value });
+                    object result;
+                    try { result = m.Invoke(this, n == 0 ? null : new object[] { value }); }
+                    catch (System.Reflection.TargetInvocationException e)
+                    {
+                        Debug.LogException(e.InnerException ?? e);
+                        return null;
+                    }
                     if (result is IEnumerator routine)
                     {
                         if (m_gameObject == null || !m_gameObject.activeInHierarchy) return null;
-                        return Scheduler.Start(this, routine, methodName);
+                        return Scheduler.Start(this, routine);
                     }
                     return null;
                 }
@@ -51,14 +51,6 @@ namespace UnityEngine
             return null;
         }
 
-        public void StopCoroutine(string methodName) => Scheduler.Stop(this, methodName);
-
-        public void StopCoroutine(IEnumerator routine) => Scheduler.Stop(this, routine);
-
-        public void StopCoroutine(Coroutine routine) => Scheduler.Stop(this, routine);
-
-        public void StopAllCoroutines() => Scheduler.StopAll(this, false);
-
         public void Invoke(string methodName, float time) => Scheduler.AddInvoke(this, methodName, time, -1f);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Scheduler.AddInvoke(this, methodName, time, repeatRate);
@@ -66,9 +58,5 @@ namespace UnityEngine
         public void CancelInvoke() => Scheduler.CancelInvoke(this, null);
 
         public void CancelInvoke(string methodName) => Scheduler.CancelInvoke(this, methodName);
-
-        public bool IsInvoking() => Scheduler.IsInvoking(this, null);
-
-        public bool IsInvoking(string methodName) => Scheduler.IsInvoking(this, methodName);
     }
 }

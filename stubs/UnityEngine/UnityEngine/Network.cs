@@ -5,9 +5,7 @@ namespace UnityEngine
     public static class Network
     {
         public static bool isClient => false;
-        public static bool isServer => false;
         public static string proxyIP { get; set; } = string.Empty;
-        public static int proxyPort { get; set; }
         public static string natFacilitatorIP { get; set; } = string.Empty;
         public static int natFacilitatorPort { get; set; }
         public static string connectionTesterIP { get; set; } = string.Empty;

@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public sealed class NetworkView : Behaviour
     {
-        public bool isMine => true;
     }
 }

@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() => m_instanceId;
-
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public override int GetHashCode() => m_instanceId;
@@ -86,8 +84,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             Registry.DestroyNow(obj);
         }
-
-        public static void DestroyObject(Object obj) => Destroy(obj, 0f);
 
         public static void DontDestroyOnLoad(Object target)
         {

@@ -12,9 +12,7 @@ namespace UnityEngine
         public float minEmission { get; set; } = 50f;
         public float maxEmission { get; set; } = 50f;
         public Vector3 worldVelocity { get; set; }
-        public Vector3 localVelocity { get; set; }
         public Vector3 rndVelocity { get; set; }
-        public bool useWorldSpace { get; set; } = true;
 
         // Nothing is simulated: an emitting emitter holds its steady-state count.
         public int particleCount => emit && enabled ? (int)((minEmission + maxEmission) * 0.5f * (minEnergy + maxEnergy) * 0.5f) : 0;

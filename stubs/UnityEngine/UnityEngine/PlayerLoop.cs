@@ -4,10 +4,10 @@
 //   PlayerLoop.SceneLoader = name => { /* create that scene's entry objects */ };
 //   PlayerLoop.RunFrame(1f / 30f);   // one frame
 //
-// A frame: advance Time; FixedUpdate for each fixed step that fits; Start for behaviours that
-// have not started; Update; due Invokes; coroutines; animations advance; LateUpdate; OnGUI; end-of-frame coroutines;
-// the destroys that are due; a level load that Application.LoadLevel asked for; then the
-// key and button edges of Input (down/up) end with the frame.
+// A frame: advance Time; Start for behaviours that have not started; Update; due Invokes;
+// coroutines; animations advance; LateUpdate; OnGUI; end-of-frame coroutines; the destroys
+// that are due; a level load that Application.LoadLevel asked for; then the key edges of
+// Input (down/up) end with the frame.
 using System;
 using System.Collections.Generic;
 
@@ -28,22 +28,10 @@ namespace UnityEngine
         {
             LoadPendingLevel();
             float unscaled = Math.Max(0f, deltaTime);
-            Time.unscaledDeltaTime = unscaled;
             Time.realtimeSinceStartup += unscaled;
             float dt = Math.Min(unscaled, Time.maximumDeltaTime) * Time.timeScale;
             Time.frameCount++;
             Time.time += dt;
-
-            if (Time.fixedDeltaTime > 0f)
-            {
-                int steps = 0;
-                while (Time.fixedTime + Time.fixedDeltaTime <= Time.time && steps++ < 50)
-                {
-                    Time.fixedTime += Time.fixedDeltaTime;
-                    Time.deltaTime = Time.fixedDeltaTime;
-                    CallAll("FixedUpdate");
-                }
-            }
             Time.deltaTime = dt;
 
             foreach (MonoBehaviour mb in Registry.Behaviours.ToArray())
@@ -106,7 +94,6 @@ namespace UnityEngine
                 Registry.DestroyScene();
                 Application.s_loadedLevelName = name;
                 Application.s_loadedLevel = index;
-                Time.levelLoadTime = Time.time;
             }
             SceneLoader?.Invoke(name);
             op.m_done = true;

@@ -8,8 +8,6 @@ namespace UnityEngine
 
         public static string[] names => (string[])s_names.Clone();
 
-        public static int GetQualityLevel() => s_level;
-
         public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
 
         public static void SetQualityLevel(int index, bool applyExpensiveChanges)

@@ -29,20 +29,5 @@ namespace UnityEngine
                 return new Vector2((float)(r * System.Math.Cos(angle)), (float)(r * System.Math.Sin(angle)));
             }
         }
-
-        public static Vector3 insideUnitSphere => onUnitSphere * (float)System.Math.Pow(s_random.NextDouble(), 1.0 / 3.0);
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                double z = s_random.NextDouble() * 2.0 - 1.0;
-                double angle = s_random.NextDouble() * 2.0 * System.Math.PI;
-                double r = System.Math.Sqrt(1.0 - z * z);
-                return new Vector3((float)(r * System.Math.Cos(angle)), (float)(r * System.Math.Sin(angle)), (float)z);
-            }
-        }
-
-        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
     }
 }

@@ -27,15 +27,11 @@ namespace UnityEngine
             set { m_x = value.x - m_width / 2f; m_y = value.y - m_height / 2f; }
         }
 
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-
         public void Set(float x, float y, float width, float height) { m_x = x; m_y = y; m_width = width; m_height = height; }
 
         public bool Contains(Vector2 point) =>
             point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
         public bool Contains(Vector3 point) => Contains(new Vector2(point.x, point.y));
-        public bool Overlaps(Rect other) =>
-            other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
 
         public static bool operator ==(Rect a, Rect b) => a.m_x == b.m_x && a.m_y == b.m_y && a.m_width == b.m_width && a.m_height == b.m_height;
         public static bool operator !=(Rect a, Rect b) => !(a == b);

@@ -69,9 +69,8 @@ namespace UnityEngine
                     Debug.LogError("Can't destroy Transform component of '" + c.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
                     return;
                 }
-                GameObject owner = c.m_gameObject;
-                DestroyComponent(c, owner != null && owner.activeInHierarchy);
-                owner?.m_components.Remove(c);
+                c.m_gameObject?.m_components.Remove(c);
+                DestroyComponent(c);
             }
             else obj.m_destroyed = true;
         }
@@ -79,20 +78,19 @@ namespace UnityEngine
         static void DestroyGameObject(GameObject go)
         {
             if (go.m_destroyed) return;
-            bool wasActive = go.activeInHierarchy;
             foreach (Component c in go.m_components.ToArray())
-                if (!(c is Transform)) DestroyComponent(c, wasActive);
+                if (!(c is Transform)) DestroyComponent(c);
             foreach (Transform child in go.m_transform.m_children.ToArray())
                 DestroyGameObject(child.m_gameObject);
             Transform parent = go.m_transform.m_parent;
             if (parent != null) parent.m_children.Remove(go.m_transform);
             go.m_transform.m_parent = null;
+            GameObjects.Remove(go);
             go.m_transform.m_destroyed = true;
             go.m_destroyed = true;
-            GameObjects.Remove(go);
         }
 
-        static void DestroyComponent(Component c, bool active)
+        static void DestroyComponent(Component c)
         {
             if (c.m_destroyed) return;
             if (c is MonoBehaviour mb)

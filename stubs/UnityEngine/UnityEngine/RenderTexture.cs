@@ -19,11 +19,5 @@ namespace UnityEngine
         bool m_created;
         public bool Create() { m_created = true; return true; }
         public void Release() => m_created = false;
-        public bool IsCreated() => m_created;
-
-        public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) => new RenderTexture(width, height, depthBuffer);
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) => new RenderTexture(width, height, depthBuffer, format);
-        public static void ReleaseTemporary(RenderTexture temp) { if (temp != null) temp.Release(); }
     }
 }

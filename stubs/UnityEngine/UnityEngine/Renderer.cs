@@ -10,15 +10,6 @@ namespace UnityEngine
         [NonSerialized] bool m_ownsMaterial;
 
         public bool enabled { get; set; } = true;
-        public bool castShadows { get; set; } = true;
-        public bool receiveShadows { get; set; } = true;
-        public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int lightmapIndex { get; set; } = -1;
-
-        // Nothing is drawn: a renderer counts as visible while it is enabled on an active object.
-        public bool isVisible => enabled && gameObject != null && gameObject.activeInHierarchy;
 
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
 
@@ -31,12 +22,6 @@ namespace UnityEngine
                 m_sharedMaterials[0] = value;
                 m_ownsMaterial = false;
             }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get => (Material[])m_sharedMaterials.Clone();
-            set { m_sharedMaterials = value == null ? new Material[0] : (Material[])value.Clone(); m_ownsMaterial = false; }
         }
 
         public Material material

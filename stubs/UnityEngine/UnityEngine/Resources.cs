@@ -64,7 +64,10 @@ namespace UnityEngine
             Object asset;
             if (type == typeof(Object) || type == typeof(GameObject))
             {
+                // The game tags the root of each of its prefabs with the prefab's name (it finds
+                // its dialogs and managers with FindWithTag), so a blank prefab carries that tag.
                 GameObject go = new GameObject(name, true);
+                go.tag = name;
                 go.m_placeholder = true;
                 go.m_transform.m_placeholder = true;
                 asset = go;
@@ -96,12 +99,6 @@ namespace UnityEngine
         {
             GC.Collect();
             return new AsyncOperation(true);
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-            foreach (KeyValuePair<string, Object> e in new List<KeyValuePair<string, Object>>(s_loaded))
-                if (ReferenceEquals(e.Value, assetToUnload)) s_loaded.Remove(e.Key);
         }
     }
 }

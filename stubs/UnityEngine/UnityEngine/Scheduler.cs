@@ -19,9 +19,9 @@ namespace UnityEngine
             internal bool cancelled;
         }
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            Coroutine co = new Coroutine { owner = owner, routine = routine };
             s_coroutines.Add(co);
             Step(co);
             return co;
@@ -63,7 +63,7 @@ namespace UnityEngine
                     co.waitFor = child;
                     break;
                 case IEnumerator nested:
-                    co.waitFor = Start(co.owner, nested, null);
+                    co.waitFor = Start(co.owner, nested);
                     break;
                 case WWW www:
                     co.waitFor = www;
@@ -103,23 +103,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine co in s_coroutines.ToArray())
-                if (ReferenceEquals(co.owner, owner) && co.methodName == methodName) Finish(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in s_coroutines.ToArray())
-                if (ReferenceEquals(co.owner, owner) && ReferenceEquals(co.routine, routine)) Finish(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && ReferenceEquals(routine.owner, owner)) Finish(routine);
-        }
-
         // Stops the coroutines of a behaviour (deactivated or destroyed); its Invokes end only when it is destroyed.
         internal static void StopAll(MonoBehaviour owner, bool andInvokes)
         {
@@ -143,13 +126,6 @@ namespace UnityEngine
                     s_invokes.Remove(e);
                 }
             }
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            foreach (InvokeEntry e in s_invokes)
-                if (ReferenceEquals(e.owner, owner) && (method == null || e.method == method)) return true;
-            return false;
         }
 
         internal static void RunInvokes()

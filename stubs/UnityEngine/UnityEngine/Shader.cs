@@ -21,7 +21,5 @@ namespace UnityEngine
             }
             return s;
         }
-
-        public static int PropertyToID(string name) => name.GetHashCode();
     }
 }

@@ -24,8 +24,5 @@ namespace UnityEngine
         }
 
         public static string deviceModel { get; set; } = "Headless Player";
-        public static string deviceName => Environment.MachineName;
-        public static string operatingSystem => Environment.OSVersion.ToString();
-        public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
     }
 }

@@ -7,10 +7,6 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
         public Font font { get; set; }
         public int fontSize { get; set; }
-        public FontStyle fontStyle { get; set; }
-        public float characterSize { get; set; } = 1f;
-        public float lineSpacing { get; set; } = 1f;
-        public float offsetZ { get; set; }
         public TextAnchor anchor { get; set; }
         public TextAlignment alignment { get; set; }
         public bool richText { get; set; } = true;

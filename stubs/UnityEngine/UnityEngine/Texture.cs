@@ -8,9 +8,6 @@ namespace UnityEngine
 
         public virtual int width { get => m_width; set => m_width = value; }
         public virtual int height { get => m_height; set => m_height = value; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         }
 
         public TextureFormat format { get; private set; }
-        public int mipmapCount => 1;
 
         public Color GetPixel(int x, int y)
         {
@@ -123,8 +122,6 @@ namespace UnityEngine
             }
             return rects;
         }
-
-        public void ReadPixels(Rect source, int destX, int destY) { }
 
         public bool LoadImage(byte[] data)
         {

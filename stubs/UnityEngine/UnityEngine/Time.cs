@@ -8,15 +8,10 @@ namespace UnityEngine
 
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float smoothDeltaTime => deltaTime;
-        public static float fixedTime { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+        // A frame counts at most this long in game time, as Unity's default maximum delta time.
+        internal const float maximumDeltaTime = 0.3333333f;
         public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static float timeSinceLevelLoad => time - levelLoadTime;
-        internal static float levelLoadTime;
 
         public static float timeScale
         {

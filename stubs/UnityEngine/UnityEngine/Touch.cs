@@ -10,14 +10,12 @@ namespace UnityEngine
             this.phase = phase;
             deltaPosition = Vector2.zero;
             deltaTime = 0f;
-            tapCount = 1;
         }
 
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 }

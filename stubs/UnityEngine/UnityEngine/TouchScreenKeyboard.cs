@@ -13,14 +13,12 @@ namespace UnityEngine
         {
             this.text = text ?? string.Empty;
             this.type = type;
-            this.multiline = multiline;
             this.secure = secure;
             active = true;
         }
 
         public string text { get; set; }
         public TouchScreenKeyboardType type { get; }
-        public bool multiline { get; }
         public bool secure { get; }
         public bool active { get; set; }
 
@@ -36,7 +34,6 @@ namespace UnityEngine
             set { m_canceled = value; if (value) done = true; }
         }
 
-        public static bool hideInput { get; set; }
         public static bool isSupported => true;
         public static bool visible => s_open != null && s_open.active;
         public static Rect area => visible ? new Rect(0f, 0f, Screen.width, Screen.height * 0.4f) : new Rect(0f, 0f, 0f, 0f);

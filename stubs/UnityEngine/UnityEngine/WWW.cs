@@ -22,19 +22,15 @@ namespace UnityEngine
         long m_total = -1;
         Texture2D m_texture;
 
-        public WWW(string url) : this(url, null, null) { }
-
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        public WWW(string url)
         {
             this.url = url;
-            m_task = Task.Run(() => Fetch(url, postData, headers));
+            m_task = Task.Run(() => Fetch(url));
         }
 
         public string url { get; }
 
-        async Task Fetch(string address, byte[] postData, Dictionary<string, string> headers)
+        async Task Fetch(string address)
         {
             try
             {
@@ -45,15 +41,7 @@ namespace UnityEngine
                     m_received = m_total = m_bytes.Length;
                     return;
                 }
-                HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, address);
-                if (postData != null)
-                {
-                    request.Content = new ByteArrayContent(postData);
-                    request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
-                }
-                if (headers != null)
-                    foreach (KeyValuePair<string, string> h in headers)
-                        if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value)) request.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, address);
                 using (HttpResponseMessage response = await s_client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, m_cancel.Token))
                 {
                     m_total = response.Content.Headers.ContentLength ?? -1;
@@ -92,8 +80,6 @@ namespace UnityEngine
             }
         }
 
-        public float uploadProgress => isDone ? 1f : 0f;
-
         public int bytesDownloaded => (int)Interlocked.Read(ref m_received);
 
         public byte[] bytes => isDone ? m_bytes : new byte[0];
@@ -122,11 +108,6 @@ namespace UnityEngine
         }
 
         public AssetBundle assetBundle => isDone && m_error == null ? new AssetBundle(url, m_bytes) : null;
-
-        public void LoadImageIntoTexture(Texture2D tex)
-        {
-            if (isDone) tex.LoadImage(m_bytes);
-        }
 
         public void Dispose() => m_cancel.Cancel();
 

@@ -68,8 +68,6 @@ namespace UnityScript.Lang
             return last;
         }
 
-        public object pop() => Pop();
-
         public object Shift()
         {
             if (m_items.Count == 0) return null;
@@ -78,15 +76,11 @@ namespace UnityScript.Lang
             return first;
         }
 
-        public object shift() => Shift();
-
         public int Unshift(params object[] values)
         {
             m_items.InsertRange(0, values);
             return m_items.Count;
         }
-
-        public int unshift(params object[] values) => Unshift(values);
 
         public void RemoveAt(int index) => m_items.RemoveAt(index);
         public void Remove(object value) => m_items.Remove(value);
@@ -98,7 +92,6 @@ namespace UnityScript.Lang
         public void Sort() => m_items.Sort(Comparer.Default.Compare);
         public void Sort(IComparer comparer) => m_items.Sort(comparer.Compare);
         public void Sort(Comparison<object> comparison) => m_items.Sort(comparison);
-        public void Reverse() => m_items.Reverse();
 
         public Array Concat(params ICollection[] collections)
         {

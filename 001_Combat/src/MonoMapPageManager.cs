@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using CompilerGenerated;
+using UnityEngine;
+
+/// <summary>
+/// The map: one button per level of the current map (the normal, the special or the inside-world
+/// map), the mini games of the map, and in the inside world the rank button and the choice of
+/// line. Tapping a level opens its detail page.
+/// </summary>
+[Serializable]
+public class MonoMapPageManager : MonoBehaviour
+{
+	[NonSerialized]
+	public static int FROM_TOP_TO_NORMAL_MAP = 1;
+
+	[NonSerialized]
+	public static int FROM_TOP_TO_SPECIAL_MAP = 2;
+
+	[NonSerialized]
+	public static int FROM_TOP_TO_INSIDE_WORLD_MAP = 3;
+
+	/// <summary>
+	/// 1 once the player has rated the game, as the server reports it.
+	/// </summary>
+	[NonSerialized]
+	public static int USER_COMMENT_STATUS;
+
+	[NonSerialized]
+	private static float INSIDE_WORLD_CHANGE_UNTOUCH_TIME = 0.5f;
+
+	[NonSerialized]
+	private static int RANK_BUTTON_TEXT_ID = 10845;
+
+	/// <summary>
+	/// Seconds left in which the map ignores taps after the inside-world line changed.
+	/// </summary>
+	public float _insideworldChangeUnTouchTime;
+
+	private int _mapState;
+
+	private List<LevelButtonV2> _levelButtons;
+
+	private MiniGameManager _miniGameManager;
+
+	private TabbedShortFunctionButton _insideWorldRankButton;
+
+	public virtual void Awake()
+	{
+		_levelButtons = new List<LevelButtonV2>();
+		_miniGameManager = new MiniGameManager(this);
+		_insideworldChangeUnTouchTime = 0f;
+	}
+
+	/// <summary>
+	/// Shows the map mapState: one of the FROM_TOP_TO_ values.
+	/// </summary>
+	public virtual void Init(int mapState)
+	{
+		_mapState = mapState;
+		ClearLevelButtons();
+		List<LevelMetaDataV2> levels = mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MapGeneralLogicV2.GetInsideWorldLevels() : MapGeneralLogicV2.GetCurrentLevels();
+		for (int i = 0; i < levels.Count; i++)
+		{
+			LevelMetaDataV2 level = levels[i];
+			Transform view = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapLevelButton"))).transform;
+			view.parent = transform;
+			_levelButtons.Add(new LevelButtonV2(new ButtonCallback(delegate { OpenLevelDetail(level); }), level, view));
+		}
+		if (mapState == FROM_TOP_TO_INSIDE_WORLD_MAP)
+		{
+			_insideWorldRankButton = new TabbedShortFunctionButton(transform.Find("InsideWorldRankButton"), new ButtonCallback(OpenInsideWorldRank));
+			CommonMenuUIData.SetTextById(transform.Find("InsideWorldRankButton/ButtonText"), RANK_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
+			_insideWorldRankButton.ApplyTransparentShader();
+		}
+		else
+		{
+			_insideWorldRankButton = null;
+			transform.Find("InsideWorldRankButton").localScale = Vector3.zero;
+		}
+	}
+
+	private void OpenLevelDetail(LevelMetaDataV2 level)
+	{
+		if (GameObject.FindWithTag("LevelDetailPageManager") != null)
+			return;
+		UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelDetailPageManager")).name = "LevelDetailPageManager";
+		int scanior = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MonoLevelDetailPageManager.FROM_MAP_TO_INSIDE_WORLD_LEVEL : (_mapState == FROM_TOP_TO_SPECIAL_MAP ? MonoLevelDetailPageManager.FROM_MAP_TO_SPECIAL_LEVEL : MonoLevelDetailPageManager.FROM_MAP_TO_NORMAL_LEVEL);
+		int levelMode = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MapGeneralLogicDataV2.InsideWorld : (_mapState == FROM_TOP_TO_SPECIAL_MAP ? MapGeneralLogicDataV2.SpecialLevelMode : MapGeneralLogicDataV2.mLevelModeNormal);
+		((MonoLevelDetailPageManager)GameObject.FindWithTag("LevelDetailPageManager").GetComponent(typeof(MonoLevelDetailPageManager))).Init(scanior, level, levelMode);
+	}
+
+	private void OpenInsideWorldRank()
+	{
+		if (GameObject.Find("SelectRankRewardManager") == null)
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InsideWorld/SelectRankRewardManager")).name = "SelectRankRewardManager";
+	}
+
+	/// <summary>
+	/// Opens the choice of inside-world line; taps on the map pause while the line changes.
+	/// </summary>
+	public virtual void LoadSelectInsideWorldLineManager()
+	{
+		if (GameObject.FindWithTag("SelectWorldLineManager") == null)
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InsideWorld/SelectWorldLineManager")).name = "SelectWorldLineManager";
+		_insideworldChangeUnTouchTime = INSIDE_WORLD_CHANGE_UNTOUCH_TIME;
+	}
+
+	public virtual TabbedShortFunctionButton GetInsideWorldRankButton()
+	{
+		return _insideWorldRankButton;
+	}
+
+	public virtual MiniGameManager GetMiniGameManager()
+	{
+		return _miniGameManager;
+	}
+
+	/// <summary>
+	/// True while the map shows the normal stages, where mini games run.
+	/// </summary>
+	public virtual bool IsCurrentStageActive()
+	{
+		return _mapState == FROM_TOP_TO_NORMAL_MAP;
+	}
+
+	/// <summary>
+	/// True while a level's detail page covers the map.
+	/// </summary>
+	public virtual bool IsShowDetailPanel()
+	{
+		return GameObject.FindWithTag("LevelDetailPageManager") != null;
+	}
+
+	/// <summary>
+	/// Redraws the buttons of the guild levels, whose state follows the guild's progress.
+	/// </summary>
+	public virtual void RefreshCommunityLevelButtons()
+	{
+		for (int i = 0; i < _levelButtons.Count; i++)
+		{
+			if (_levelButtons[i].GetLevelMeta().GetMapType() == MapGeneralLogicDataV2.CommunityMap)
+				_levelButtons[i].UpdateMapFrameworks();
+		}
+	}
+
+	/// <summary>
+	/// Redraws the guild level buttons' texts after the guild's hard mode changed.
+	/// </summary>
+	public virtual void RefreshCommunityLevelHardButtonText()
+	{
+		RefreshCommunityLevelButtons();
+	}
+
+	/// <summary>
+	/// Redraws the foreground whose holes show the unlocked parts of the map.
+	/// </summary>
+	public virtual void RefreshFGWithHoles()
+	{
+		if (transform.Find("FGWithHoles") != null)
+			transform.Find("FGWithHoles").gameObject.SendMessage("OnDraw");
+	}
+
+	/// <summary>
+	/// Redraws the inside-world buttons, whose rank line changed.
+	/// </summary>
+	public virtual void RefreshInfiniteRankInfo()
+	{
+		for (int i = 0; i < _levelButtons.Count; i++)
+			_levelButtons[i].UpdateMapFrameworks();
+	}
+
+	public virtual void Update()
+	{
+		if (_insideworldChangeUnTouchTime > 0)
+		{
+			_insideworldChangeUnTouchTime -= Time.deltaTime;
+			return;
+		}
+		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || IsShowDetailPanel())
+			return;
+		for (int i = 0; i < _levelButtons.Count; i++)
+			_levelButtons[i].ProcessInput();
+		if (_insideWorldRankButton != null)
+			_insideWorldRankButton.ProcessInput();
+	}
+
+	private void ClearLevelButtons()
+	{
+		for (int i = 0; i < _levelButtons.Count; i++)
+			_levelButtons[i].SelfClear();
+		_levelButtons.Clear();
+	}
+
+	public virtual void Destroy()
+	{
+		ClearLevelButtons();
+		if (_insideWorldRankButton != null)
+			_insideWorldRankButton.DestroyTransform();
+		UnityEngine.Object.Destroy(gameObject);
+	}
+}
