@@ -66,7 +66,7 @@ public class AchievementGeneralLogic {
                                 // The lookup is by tag, so the sound is skipped when no main menu
                                 // tab exists in the scene.
                                 if ( GameObject.FindWithTag ( "MainMenuTab" ) )
-                                    GameObject.FindWithTag ( "MainMenuTab" ).GetComponent<MonoMainMenuTab> ().GetUIAudioManager ().PlayEff ( AudioData.SoundIndex2 );
+                                    GameObject.FindWithTag ( "MainMenuTab" ).GetComponent<MonoMainMenuTab> ().GetUIAudioManager ().PlaySound ( AudioData.SoundIndex2 );
                             }
 
                     break;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Enemy that hovers at a fixed offset beside its player target instead of walking. It handles
-/// states hjk, hjl and hjn; any other state throws.
+/// states BORN_STATE, RUN_STATE and DIE_STATE; any other state throws.
 /// </summary>
 [Serializable]
 public class AirborneNpc : BaseNPC
@@ -13,6 +13,11 @@ public class AirborneNpc : BaseNPC
 		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
 		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
 	{
+		// Clip names follow the model: stem + action.
+		RUN_ANI = ClipPrefix() + "Run";
+		HIT_ANI = ClipPrefix() + "Hit";
+		DIE_ANI = ClipPrefix() + "Die";
+		BORN_ANI = ClipPrefix() + "Born";
 	}
 
 	protected int NPC_TYPE;
@@ -32,25 +37,25 @@ public class AirborneNpc : BaseNPC
 	
 	public override void ConfigureAnimations()
 	{
-		this.animation.wrapMode = WrapMode.Loop;
+		this._npcAnimation.wrapMode = WrapMode.Loop;
 		
-		// The run clip plays at triple speed, scaled further by BaseNPC.hka when
+		// The run clip plays at triple speed, scaled further by BaseNPC.SLOW_SPEED_RATIO when
 		// __n5ced918db4058273981bf7ae() is true.
-		this.animation[this.RUN_ANI].speed = 3.0f * ((!this.__n5ced918db4058273981bf7ae()) ? 1 : BaseNPC.hka);
+		this._npcAnimation[this.RUN_ANI].speed = 3.0f * ((!this.__n5ced918db4058273981bf7ae()) ? 1 : BaseNPC.SLOW_SPEED_RATIO);
 		// The hit clip sits on layer 3 and blends additively, so it overlays the running clip
 		// instead of replacing it. WrapMode.Once stops it after one pass.
-		this.animation[this.HIT_ANI].layer = 3;
-		this.animation[this.HIT_ANI].blendMode = AnimationBlendMode.Additive;
-		this.animation[this.HIT_ANI].weight = 1.0f;
-		this.animation[this.HIT_ANI].wrapMode = WrapMode.Once;
-		this.animation[this.HIT_ANI].speed = 1.0f;
+		this._npcAnimation[this.HIT_ANI].layer = 3;
+		this._npcAnimation[this.HIT_ANI].blendMode = AnimationBlendMode.Additive;
+		this._npcAnimation[this.HIT_ANI].weight = 1.0f;
+		this._npcAnimation[this.HIT_ANI].wrapMode = WrapMode.Once;
+		this._npcAnimation[this.HIT_ANI].speed = 1.0f;
 		
-		this.animation[this.DIE_ANI].speed = 1.2f;
+		this._npcAnimation[this.DIE_ANI].speed = 1.2f;
 		// ClampForever holds the last frame, so the death and spawn poses stay put after their
 		// clips end.
-		this.animation[this.DIE_ANI].wrapMode = WrapMode.ClampForever;
+		this._npcAnimation[this.DIE_ANI].wrapMode = WrapMode.ClampForever;
 		
-		this.animation[this.BORN_ANI].wrapMode = WrapMode.ClampForever;
+		this._npcAnimation[this.BORN_ANI].wrapMode = WrapMode.ClampForever;
 	}
 	
 	protected override void ResetState(bool fromChase)
@@ -61,9 +66,9 @@ public class AirborneNpc : BaseNPC
 		
 		this.ConfigureAnimations();
 		
-		this.hjd = 0;
+		this._attackTimeLeft = 0;
 		
-		this.hje = false;
+		this._inCurrentAttack = false;
 		
 		// Stores the first material's render queue, which is restored when the spawn state ends.
 		// This undoes any queue change made while spawning.
@@ -73,9 +78,9 @@ public class AirborneNpc : BaseNPC
 		
 		this._retreatDistanceZ = 0;
 		
-		this._currentState = BaseNPC.hjk;
+		this._currentState = BaseNPC.BORN_STATE;
 		
-		this._currentStateTimeLeft = BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjk];
+		this._currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.BORN_STATE];
 		
 		// Random start between 0 and FlapEyeInterval (5s) so several of these enemies do not blink
 		// in step.
@@ -96,14 +101,14 @@ public class AirborneNpc : BaseNPC
 		
 		state = this._currentState;
 		
-		if (state == BaseNPC.hjk)
+		if (state == BaseNPC.BORN_STATE)
 		{
-			this.animation.CrossFade(this.BORN_ANI);
+			this._npcAnimation.CrossFade(this.BORN_ANI);
 		}
 		else
-			if (state == BaseNPC.hjl)
+			if (state == BaseNPC.RUN_STATE)
 			{
-				this.animation.CrossFade(this.RUN_ANI);
+				this._npcAnimation.CrossFade(this.RUN_ANI);
 				
 				// The countdown stops once it goes below zero. The blink branch below then re-arms
 				// it.
@@ -114,7 +119,7 @@ public class AirborneNpc : BaseNPC
 				
 				if (this._onHit)
 				{
-					this.animation.Play(this.HIT_ANI);
+					this._npcAnimation.Play(this.HIT_ANI);
 					
 					this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 				}
@@ -130,7 +135,7 @@ public class AirborneNpc : BaseNPC
 				}
 			}
 			else
-				if (state == BaseNPC.hjn)
+				if (state == BaseNPC.DIE_STATE)
 				{
 					Vector3 angles = this._npcTransform.localEulerAngles;
 					
@@ -142,7 +147,7 @@ public class AirborneNpc : BaseNPC
 					}
 					else
 					{
-						this.animation.Play(this.DIE_ANI);
+						this._npcAnimation.Play(this.DIE_ANI);
 						
 						this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 					}
@@ -157,13 +162,13 @@ public class AirborneNpc : BaseNPC
 		
 		state = this._currentState;
 		
-		if (state == BaseNPC.hjk)
+		if (state == BaseNPC.BORN_STATE)
 		{
 			// Equal to the full interval only on the first frame of the state, before any
 			// deltaTime is subtracted, so this call runs once per spawn.
-			if (this._currentStateTimeLeft == BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjk])
+			if (this._currentStateTimeLeft == STATE_TIME_INTERVAL[BaseNPC.BORN_STATE])
 			{
-				this.__n39cc92c170c478c2de707cba(BaseNPC.his);
+				this.__n39cc92c170c478c2de707cba(BaseNPC.BORN_SOUND_INDEX);
 			}
 			
 			this._currentStateTimeLeft = this._currentStateTimeLeft - UnityEngine.Time.deltaTime;
@@ -175,16 +180,16 @@ public class AirborneNpc : BaseNPC
 			{
 				((Renderer)this._npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue = this._defaultRenderQueue;
 				
-				this._currentState = BaseNPC.hjl;
+				this._currentState = BaseNPC.RUN_STATE;
 			}
 		}
 		else
-			if (state == BaseNPC.hjl)
+			if (state == BaseNPC.RUN_STATE)
 			{
 				this.FaceAndApproachTarget();
 			}
 			else
-				if (state == BaseNPC.hjn)
+				if (state == BaseNPC.DIE_STATE)
 				{
 					this._currentStateTimeLeft = this._currentStateTimeLeft - UnityEngine.Time.deltaTime;
 					
@@ -265,7 +270,7 @@ public class AirborneNpc : BaseNPC
 		{
 			base.ApplyHit(flag, angle, value1, value2, value3, value4, value5, attacker);
 			
-			this.animation[this.HIT_ANI].speed = 1.0f;
+			this._npcAnimation[this.HIT_ANI].speed = 1.0f;
 		}
 	}
 	
@@ -281,13 +286,13 @@ public class AirborneNpc : BaseNPC
 			distance = (int)(distance * (STRONG_RETREAT_RATIO * BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), this.__n5ed9f33e4b004682e03bed14())));
 			
 			// A dying enemy keeps its death state and takes no knockback.
-			if (this._currentState != BaseNPC.hjn)
+			if (this._currentState != BaseNPC.DIE_STATE)
 			{
-				this._currentState = BaseNPC.hjl;
+				this._currentState = BaseNPC.RUN_STATE;
 				
-				if (this.hje)
+				if (this._inCurrentAttack)
 				{
-					this.hje = false;
+					this._inCurrentAttack = false;
 					
 					this.StopAttack();
 				}
@@ -298,7 +303,7 @@ public class AirborneNpc : BaseNPC
 				this._retreatDistanceZ += distance * Mathf.Sin(angle);
 				
 				// The hit clip is slowed to 0.3 during knockback. ApplyHit sets it back to 1.0.
-				this.animation[this.HIT_ANI].speed = 0.3f;
+				this._npcAnimation[this.HIT_ANI].speed = 0.3f;
 			}
 		}
 	}

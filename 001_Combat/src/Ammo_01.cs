@@ -23,9 +23,9 @@ public class Ammo_01 : BaseAmmo
     /// The base pickup handling runs first, then an interaction tagged Tag10 is applied from this
     /// pickup to the player.
     /// </summary>
-    public override void OnPlayerEnter( BasicPlayer basicPlayer ) 
+    public override void OnCollectedBy( BasicPlayer basicPlayer ) 
     {
-        base.OnPlayerEnter( basicPlayer );
+        base.OnCollectedBy( basicPlayer );
 
         InteractiveManager.ApplyInteraction( (IAttackerUnit)this, (IAttackerUnit)basicPlayer,
                                              new[]{ InteractiveManager.Tag10 } );

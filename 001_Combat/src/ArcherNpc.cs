@@ -86,30 +86,39 @@ public class ArcherNpc : BaseNPC
         base(mod, id, maxHP, interval, score,
               basicSoulsStar, normalSoulsStar, hardSoulsStar, hardestSoulsStar, resistMagicHardLevels,
               notDieDramatically, canBeKilledByKnife, lowestLevel)
-    { }
+    {
+        // Clip names follow the model: stem + action.
+        RUN_ANI = ClipPrefix() + "Run";
+        HIT_ANI = ClipPrefix() + "Hit";
+        SHORT_RANGE_ATTACK_ANI = ClipPrefix() + "ShortRangeAttack";
+        LONG_RANGE_ATTACK_ANI = ClipPrefix() + "LongRangeAttack";
+        AFTER_LONG_RANGE_ATTACK_ANI = ClipPrefix() + "AfterLongRangeAttack";
+        DIE_ANI = ClipPrefix() + "Die";
+        BORN_ANI = ClipPrefix() + "Born";
+    }
 
     //[base]
     public override void ConfigureAnimations()
     {
-        _animState.wrapMode = WrapMode.Loop;
-        _animState[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / LAND_MULTIPLE * (IsSlowed() ? SLOW_SPEED_RATIO : 1);
+        _npcAnimation.wrapMode = WrapMode.Loop;
+        _npcAnimation[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / NPC_BASE_RUN_SPEED * (IsSlowed() ? SLOW_SPEED_RATIO : 1);
 
-        _animState[HIT_ANI].layer = (int)AnimLayer.Hit;
-        _animState[HIT_ANI].blendMode = AnimationBlendMode.Additive;
-        _animState[HIT_ANI].weight = 1;
-        _animState[HIT_ANI].wrapMode = WrapMode.Once;//关掉循环
-        _animState[HIT_ANI].speed = 1;
+        _npcAnimation[HIT_ANI].layer = (int)AnimLayer.Hit;
+        _npcAnimation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+        _npcAnimation[HIT_ANI].weight = 1;
+        _npcAnimation[HIT_ANI].wrapMode = WrapMode.Once;//关掉循环
+        _npcAnimation[HIT_ANI].speed = 1;
 
-        _animState[DIE_ANI].speed = 1.2f;
-        _animState[DIE_ANI].wrapMode = WrapMode.ClampForever;
+        _npcAnimation[DIE_ANI].speed = 1.2f;
+        _npcAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
 
         // The after-shot clip shares the additive hit layer, so it can play over running.
-        _animState[AFTER_LONG_RANGE_ATTACK_ANI].layer = (int)AnimLayer.Hit;
-        _animState[AFTER_LONG_RANGE_ATTACK_ANI].blendMode = AnimationBlendMode.Additive;
-        _animState[AFTER_LONG_RANGE_ATTACK_ANI].weight = 1;
-        _animState[AFTER_LONG_RANGE_ATTACK_ANI].wrapMode = WrapMode.Once;//关掉循环
+        _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].layer = (int)AnimLayer.Hit;
+        _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].blendMode = AnimationBlendMode.Additive;
+        _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].weight = 1;
+        _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].wrapMode = WrapMode.Once;//关掉循环
 
-        _animState[BORN_ANI].wrapMode = WrapMode.ClampForever;
+        _npcAnimation[BORN_ANI].wrapMode = WrapMode.ClampForever;
     }
 
     protected override void ResetState(bool isBorn)
@@ -147,17 +156,17 @@ public class ArcherNpc : BaseNPC
         int currentState = _currentState;
         if (currentState == BORN_STATE)
         {
-            _animState.CrossFade(BORN_ANI);
+            _npcAnimation.CrossFade(BORN_ANI);
         }
         else if (currentState == RUN_STATE)
         {
-            _animState.CrossFade(RUN_ANI);
+            _npcAnimation.CrossFade(RUN_ANI);
 
             if (_flapEyeLeftTime >= 0) _flapEyeLeftTime -= Time.deltaTime;
 
             if (_onHit == true)
             {
-                bool isPlaySucceed = _animState.Play(HIT_ANI);
+                bool isPlaySucceed = _npcAnimation.Play(HIT_ANI);
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }
             if (_flapEyeLeftTime < 0)
@@ -167,26 +176,26 @@ public class ArcherNpc : BaseNPC
             }
             if (_onLeaveLongRangeAttacking)
             {
-                bool isPlaySucceed = _animState.Play(AFTER_LONG_RANGE_ATTACK_ANI);
+                bool isPlaySucceed = _npcAnimation.Play(AFTER_LONG_RANGE_ATTACK_ANI);
                 // Starting a little past zero skips the clip's first frame.
-                _animState[AFTER_LONG_RANGE_ATTACK_ANI].time = 0.02f;
+                _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].time = 0.02f;
 
             }
         }
         else if (currentState == ShortRangeAttackState)
         {
-            _animState.CrossFade(SHORT_RANGE_ATTACK_ANI, 0.1f);
+            _npcAnimation.CrossFade(SHORT_RANGE_ATTACK_ANI, 0.1f);
         }
         else if (currentState == LongRangeAttackState)
         {
             if (_onLongRangeAttacking)
             {
-                _animState.CrossFade(LONG_RANGE_ATTACK_ANI, 0.1f);
+                _npcAnimation.CrossFade(LONG_RANGE_ATTACK_ANI, 0.1f);
             }
             // The shot clip can loop, so its time is folded into one cycle before checking sound
             // windows; e.g. time 3.7 with length 2 gives 1.7.
-            int iterTime = (int)(_animState[LONG_RANGE_ATTACK_ANI].time / _animState[LONG_RANGE_ATTACK_ANI].length);
-            float curTime = _animState[LONG_RANGE_ATTACK_ANI].time - _animState[LONG_RANGE_ATTACK_ANI].length * iterTime;
+            int iterTime = (int)(_npcAnimation[LONG_RANGE_ATTACK_ANI].time / _npcAnimation[LONG_RANGE_ATTACK_ANI].length);
+            float curTime = _npcAnimation[LONG_RANGE_ATTACK_ANI].time - _npcAnimation[LONG_RANGE_ATTACK_ANI].length * iterTime;
             // Each sound fires within a 0.1 s window and only if not already playing, so it plays
             // once per cycle, and not while stunned, underwater or a sheep.
             if (curTime > FirstAttackSoundTime && curTime < FirstAttackSoundTime + 0.1f)
@@ -215,7 +224,7 @@ public class ArcherNpc : BaseNPC
             if (!IsFrozen())
             {
                 if (_notDieDramatically) DIE_ANI = "NPC_10Die_2";
-                bool isPlaySucceed = _animState.Play(DIE_ANI);
+                bool isPlaySucceed = _npcAnimation.Play(DIE_ANI);
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
@@ -431,7 +440,7 @@ public class ArcherNpc : BaseNPC
 
         base.ApplyHit(isKnife, retreatAngle, tmpSlowSpeed, slowSpeedRatio, sheepSpeed, sheepSpeedRatio, blindSpeed, attackTarget);
 
-        _animState[HIT_ANI].speed = 1;
+        _npcAnimation[HIT_ANI].speed = 1;
     }
     protected virtual bool CanStartLongRangeAttack()
     {
@@ -530,7 +539,7 @@ public class ArcherNpc : BaseNPC
             _retreatDistanceX += retreatDistance * Mathf.Cos(retreatAngle);
             _retreatDistanceZ += retreatDistance * Mathf.Sin(retreatAngle);
 
-            _animState[HIT_ANI].speed = 0.3f;
+            _npcAnimation[HIT_ANI].speed = 0.3f;
         }
     }
     public override void StopAttack()

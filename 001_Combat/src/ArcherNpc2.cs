@@ -44,7 +44,7 @@ public class ArcherNpc2 : BaseNPC
     protected bool _arrowShooted;
 
     [NonSerialized]
-    protected static int ShortRangeAttackStateId = BaseNPC.WAIT;
+    protected static int ShortRangeAttackStateId = BaseNPC.ATTACK_STATE;
     [NonSerialized]
     protected static int LongRangeAttackStateId = 5;
     [NonSerialized]
@@ -79,6 +79,14 @@ public class ArcherNpc2 : BaseNPC
         preBorn, forDoor, pdpCondition
     )
 	{
+        // Clip names follow the model: stem + action.
+        RUN_ANI = ClipPrefix() + "Run";
+        HIT_ANI = ClipPrefix() + "Hit";
+        SHORT_RANGE_ATTACK_ANI = ClipPrefix() + "ShortRangeAttack";
+        LONG_RANGE_ATTACK_ANI = ClipPrefix() + "LongRangeAttack";
+        AFTER_LONG_RANGE_ATTACK_ANI = ClipPrefix() + "AfterLongRangeAttack";
+        DIE_ANI = ClipPrefix() + "Die";
+        BORN_ANI = ClipPrefix() + "Born";
         // This is a fresh instance field, so it is always false here and the values are always
         // assigned.
         if (_constantsInitialized == false)
@@ -91,31 +99,31 @@ public class ArcherNpc2 : BaseNPC
 
     public override void ConfigureAnimations()
 	{
-        _mecanim.wrapMode = WrapMode.Loop;
+        _npcAnimation.wrapMode = WrapMode.Loop;
 
-        AnimationState runState = _mecanim[RUN_ANI];
+        AnimationState runState = _npcAnimation[RUN_ANI];
         // The run clip speed follows the move speed, so steps match the distance covered, and it
         // is slowed further while a slow effect applies.
         float runSpeedRatio = MAX_NORMAL_MOVE_SPEED / NPC_BASE_RUN_SPEED;
-        runState.speed = runSpeedRatio * (IsSlowed() ? BaseNPC.SLOWED_ANIMATION_RATIO : 1);
+        runState.speed = runSpeedRatio * (IsSlowed() ? BaseNPC.SLOW_SPEED_RATIO : 1);
 
         // The hit and recovery clips play additively on a higher layer, so they overlay the run
         // clip instead of replacing it.
-        _mecanim[HIT_ANI].layer = 3;
-        _mecanim[HIT_ANI].blendMode = AnimationBlendMode.Additive;
-        _mecanim[HIT_ANI].weight = 1f;
-        _mecanim[HIT_ANI].wrapMode = WrapMode.Once;
-        _mecanim[HIT_ANI].speed = 1f;
+        _npcAnimation[HIT_ANI].layer = 3;
+        _npcAnimation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+        _npcAnimation[HIT_ANI].weight = 1f;
+        _npcAnimation[HIT_ANI].wrapMode = WrapMode.Once;
+        _npcAnimation[HIT_ANI].speed = 1f;
 
-        _mecanim[DIE_ANI].speed = 1.2f;
-        _mecanim[DIE_ANI].wrapMode = WrapMode.ClampForever;
+        _npcAnimation[DIE_ANI].speed = 1.2f;
+        _npcAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
 
-        _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].layer = 3;
-        _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].blendMode = AnimationBlendMode.Additive;
-        _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].weight = 1f;
-        _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].wrapMode = WrapMode.Once;
+        _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].layer = 3;
+        _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].blendMode = AnimationBlendMode.Additive;
+        _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].weight = 1f;
+        _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].wrapMode = WrapMode.Once;
 
-        _mecanim[BORN_ANI].wrapMode = WrapMode.ClampForever;
+        _npcAnimation[BORN_ANI].wrapMode = WrapMode.ClampForever;
     }
 
     protected override void ResetState(bool skipBorn)
@@ -138,13 +146,13 @@ public class ArcherNpc2 : BaseNPC
 
         if (skipBorn == false)
         {
-            _currentState = NOT_BORN;
-            _currentStateTimeLeft = STATE_TIME_INTERVAL[NOT_BORN];
+            _currentState = BORN_STATE;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
             PlayBornEffect();
         }
         else
         {
-            _currentState = NORMAL;
+            _currentState = RUN_STATE;
         }
 
 		// A random start time staggers eye flaps so that several archers do not blink in sync.
@@ -158,13 +166,13 @@ public class ArcherNpc2 : BaseNPC
     protected override void __n7a53cc5deb60512f3dacacc7()
     {
         int state = _currentState;
-        if (state == NOT_BORN)
+        if (state == BORN_STATE)
         {
-            _mecanim.CrossFade(BORN_ANI);
+            _npcAnimation.CrossFade(BORN_ANI);
         }
-        else if (state == NORMAL)
+        else if (state == RUN_STATE)
         {
-            _mecanim.CrossFade(RUN_ANI);
+            _npcAnimation.CrossFade(RUN_ANI);
 
             if (_flapEyeLeftTime >= 0)
             {
@@ -173,7 +181,7 @@ public class ArcherNpc2 : BaseNPC
 
             if (_onHit == true)
             {
-                _mecanim.Play(HIT_ANI);
+                _npcAnimation.Play(HIT_ANI);
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }
 
@@ -185,27 +193,27 @@ public class ArcherNpc2 : BaseNPC
 
             if (_onLeaveLongRangeAttacking == true)
             {
-                _mecanim.Play(AFTER_LONG_RANGE_ATTACK_ANI);
+                _npcAnimation.Play(AFTER_LONG_RANGE_ATTACK_ANI);
                 // The recovery clip starts slightly past its beginning, at 0.02 seconds.
-                _mecanim[AFTER_LONG_RANGE_ATTACK_ANI].time = 0.02f;
+                _npcAnimation[AFTER_LONG_RANGE_ATTACK_ANI].time = 0.02f;
             }
         }
         else if (state == ShortRangeAttackStateId)
         {
-            _mecanim.CrossFade(SHORT_RANGE_ATTACK_ANI, 0.1f);
+            _npcAnimation.CrossFade(SHORT_RANGE_ATTACK_ANI, 0.1f);
         }
         else if (state == LongRangeAttackStateId)
         {
             if (_onLongRangeAttacking == true)
             {
-                _mecanim.CrossFade(LONG_RANGE_ATTACK_ANI, 0.1f);
+                _npcAnimation.CrossFade(LONG_RANGE_ATTACK_ANI, 0.1f);
             }
 
             // Reduces the clip time to its position inside the current loop, because a looping
             // clip's time keeps growing past its length. With a length of 2 and a time of 5.3, n
             // is 2 and realtime is 1.3.
-            int n = (int)(_mecanim[LONG_RANGE_ATTACK_ANI].time / _mecanim[LONG_RANGE_ATTACK_ANI].length);
-            float realtime = _mecanim[LONG_RANGE_ATTACK_ANI].time - _mecanim[LONG_RANGE_ATTACK_ANI].length * n;
+            int n = (int)(_npcAnimation[LONG_RANGE_ATTACK_ANI].time / _npcAnimation[LONG_RANGE_ATTACK_ANI].length);
+            float realtime = _npcAnimation[LONG_RANGE_ATTACK_ANI].time - _npcAnimation[LONG_RANGE_ATTACK_ANI].length * n;
 
             //预备声
             if (realtime > RushSoundTiming && realtime < RushSoundTiming + 0.1f)
@@ -237,14 +245,14 @@ public class ArcherNpc2 : BaseNPC
                 }
             }
         }
-        else if (state == DIE)
+        else if (state == DIE_STATE)
         {
             if (IsBusy() == false)
             {
             	// This permanently replaces the die clip name for this instance. Nothing shown
             	// sets it back on reset.
             	if(_notDieDramatically) DIE_ANI = "NPC_110Die_2";
-                _mecanim.Play(DIE_ANI);
+                _npcAnimation.Play(DIE_ANI);
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
@@ -258,13 +266,13 @@ public class ArcherNpc2 : BaseNPC
     {
         int state = _currentState;
         //BOrn
-        if (state == NOT_BORN)
+        if (state == BORN_STATE)
         {
             // The born sound plays only on the first frame, while the timer is still exactly the
             // full interval.
-            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[NOT_BORN])
+            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[BORN_STATE])
             {
-                PlaySound(BORN);
+                PlaySound(BORN_SOUND_INDEX);
             }
 
             _currentStateTimeLeft -= Time.deltaTime;
@@ -272,12 +280,12 @@ public class ArcherNpc2 : BaseNPC
             {
 				// Restores the render queue saved in ResetState once the born phase ends.
 				GameObject.Find("NPC_Skin").renderer.materials[0].renderQueue = _defaultRenderQueue;
-                _currentState = NORMAL;
+                _currentState = RUN_STATE;
             }
         }
 
         //正常行
-        else if (state == NORMAL)
+        else if (state == RUN_STATE)
         {
             UpdateRetreat();
             MoveTowardTarget();
@@ -323,7 +331,7 @@ public class ArcherNpc2 : BaseNPC
         
 
         //DIE
-        else if (state == DIE)
+        else if (state == DIE_STATE)
         {
             UpdateDie();
 
@@ -396,9 +404,9 @@ public class ArcherNpc2 : BaseNPC
 				OnAttack();
 				
 				//sound
-				if(_soundList[HIT].isPlaying == false)
+				if(_soundList[HIT_SOUND_INDEX].isPlaying == false)
 				{
-					PlaySound(HIT);
+					PlaySound(HIT_SOUND_INDEX);
 				}
 			}	
 			
@@ -411,8 +419,8 @@ public class ArcherNpc2 : BaseNPC
 
                 StopAttack();
                 
-                _currentState = NORMAL;
-                _currentStateTimeLeft = STATE_TIME_INTERVAL[NORMAL];
+                _currentState = RUN_STATE;
+                _currentStateTimeLeft = STATE_TIME_INTERVAL[RUN_STATE];
 
                 // Leaving melee restarts the arrow cooldown, so the archer cannot fire the moment
                 // it breaks away.
@@ -490,7 +498,7 @@ public class ArcherNpc2 : BaseNPC
 			return ;
 		}
         base.ApplyHit(playSound, targetTime, preY, retreatDistance, stunDist, genre, longLastingStrongBlindMaxLevel, player);
-        _mecanim[HIT_ANI].speed = 1.0f;
+        _npcAnimation[HIT_ANI].speed = 1.0f;
     }
 
     //retreat value.
@@ -504,9 +512,9 @@ public class ArcherNpc2 : BaseNPC
 		// The knockback distance is cut by the skin ratios and by a resistance looked up per level
 		// file and NPC name, then truncated to an int.
 		retreatValue = (int)(retreatValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
-        if (_currentState != DIE)
+        if (_currentState != DIE_STATE)
         {
-            _currentState = NORMAL;
+            _currentState = RUN_STATE;
             //interrupt the short range attack with the retreat
             if (this._isShortRangeAttacking == true)
             {
@@ -526,7 +534,7 @@ public class ArcherNpc2 : BaseNPC
             _retreatDistanceZ = _retreatDistanceZ + retreatValue * Mathf.Sin(angle);
             // A slowed hit clip makes the reaction last longer during knockback. OnDamaged sets it
             // back to normal speed.
-            _mecanim[HIT_ANI].speed = 0.3f;
+            _npcAnimation[HIT_ANI].speed = 0.3f;
         }
     }
 
@@ -653,8 +661,8 @@ public class ArcherNpc2 : BaseNPC
 
             //remove...
             _npcTransform.Find("NPC_10/UpBody/RightArm/RightHand/Arrow/Arrow 1/FireParticle").particleEmitter.emit = false;
-            _currentState = NORMAL;
-            _currentStateTimeLeft = STATE_TIME_INTERVAL[NORMAL];
+            _currentState = RUN_STATE;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[RUN_STATE];
             _longRangeAttackCDTimeLeft = LongRangeAttackCooldown;
 
             // This flag makes playAnimation overlay the recovery clip once back in NORMAL.

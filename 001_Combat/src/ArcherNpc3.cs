@@ -25,7 +25,7 @@ public class ArcherNpc3 : ArcherNpc2
 		
 		// Full interval means the first frame of the attack: the fire effect is lit and the shot
 		// flag is reset.
-		if (this._currentStateTimeLeft == BaseNPC.STATE_TIME_INTERVAL[ArcherNpc2.LongRangeAttackStateId])
+		if (this._currentStateTimeLeft == STATE_TIME_INTERVAL[ArcherNpc2.LongRangeAttackStateId])
 		{
 			this._onLongRangeAttacking = true;
 			
@@ -38,7 +38,7 @@ public class ArcherNpc3 : ArcherNpc2
 		
 		// Arrows release once the remaining time falls below interval × (1 − ratio). For example,
 		// a 2s interval with ratio 0.4 releases at 1.2s left, 0.8s in.
-		float releaseTime = BaseNPC.STATE_TIME_INTERVAL[ArcherNpc2.LongRangeAttackStateId] * (1 - ArcherNpc2.ArrowReleaseRatio);
+		float releaseTime = STATE_TIME_INTERVAL[ArcherNpc2.LongRangeAttackStateId] * (1 - ArcherNpc2.ArrowReleaseRatio);
 		
 		// _arrowShooted keeps the volley to a single release per attack.
 		if (this._currentStateTimeLeft >= releaseTime || this._arrowShooted)
@@ -123,9 +123,9 @@ public class ArcherNpc3 : ArcherNpc2
 		{
 			this._npcTransform.Find("NPC_10/UpBody/RightArm/RightHand/Arrow/Arrow 1/FireParticle").particleEmitter.emit = false;
 			
-			this._currentState = BaseNPC.hjl; // 此处进入 hjl 状态是为了检测玩家是否在可攻击范围，保证玩家在射箭的时候跑开了可以继续攻击而不会发呆
+			this._currentState = BaseNPC.RUN_STATE; // 此处进入 RUN_STATE 状态是为了检测玩家是否在可攻击范围，保证玩家在射箭的时候跑开了可以继续攻击而不会发呆
 			
-			this._currentStateTimeLeft = BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjl];
+			this._currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.RUN_STATE];
 			
 			this._longRangeAttackCDTimeLeft = ArcherNpc2.LongRangeAttackCooldown;
 			

@@ -135,7 +135,7 @@ public class Arrow : BaseDynamicObject, IAttackInfo, IReloadable
 		return this._owner as IComboChain;
 	}
 
-	public virtual bool IsReloadable()
+	public virtual bool IsReloadReady()
 	{
 		return true;
 	}

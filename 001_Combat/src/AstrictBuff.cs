@@ -55,7 +55,7 @@ public class AstrictBuff : BasePlayerBuff, ISkillStats
 		return _ratio;
 	}
 
-	public virtual int getAffectBuffLevel()
+	public virtual int GetSkillLevel()
 	{
 		return 1;
 	}

@@ -191,7 +191,7 @@ public class AudioGeneralLogicV2 {
             AudioData.RefreshSoundPaths ();
 
             if ( GameObject.FindWithTag ( "MainMenuTab" ) )
-                GameObject.FindWithTag ( "MainMenuTab" ).GetComponent<MonoMainMenuTab> ().GetUIAudioManager ().PlayEff ();
+                GameObject.FindWithTag ( "MainMenuTab" ).GetComponent<MonoMainMenuTab> ().GetUIAudioManager ().ReloadSoundList ();
 
             // The voice sounds just replaced are released from memory.
             Resources.UnloadUnusedAssets ();

@@ -21,6 +21,13 @@ public class BackButton : SimpleRectButtonBase {
     /// </summary>
     public int _bufferTime;
 
+    public override void ProcessInput() {
+        // Input waits until the page has counted the buffer down.
+        if (_bufferTime > 0)
+            return;
+        base.ProcessInput();
+    }
+
     public BackButton(Transform transform, ICallable callBack) : base(transform.Find("ButtonUp"), transform.Find("ButtonDown"), BACK_BUTTON_X_LENGTH, BACK_BUTTON_Y_LENGTH) {
         _transform = transform;
         _callBack = callBack;

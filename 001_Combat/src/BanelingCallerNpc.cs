@@ -43,6 +43,11 @@ public class BanelingCallerNpc : BaseNPCG
 	
 	public BanelingCallerNpc (GameObject view, int id, int type, bool level, int rank, List<int> idsA, List<int> idsB, List<int> idsC, List<int> idsD, List<int> idsE, bool flagA, bool flagB, int index) : base (view, id, type, level, rank, idsA, idsB, idsC, idsD, idsE, flagA, flagB, index)
 	{
+		// Clip names follow the model: stem + action.
+		CALL_1_ANI_NAME = "BaseLayer." + ClipPrefix() + "Call1";
+		CALL_LOOP_ANI_NAME = "BaseLayer." + ClipPrefix() + "CallLoop";
+		CALL_2_ANI_NAME = "BaseLayer." + ClipPrefix() + "Call2";
+		NPC_TYPE = GetNpcType();
 	}
 	
 	protected override void ResetState(bool skipBorn)
@@ -62,8 +67,8 @@ public class BanelingCallerNpc : BaseNPCG
 		_speedX = 0;
 		_speedZ = 0;
 		
-		hjd = 0;
-		hje = false;
+		_attackTimeLeft = 0;
+		_inCurrentAttack = false;
 		
 		// Reads the render queue from the first material of the first child renderer, so the view
 		// must contain one.
@@ -75,14 +80,14 @@ public class BanelingCallerNpc : BaseNPCG
 		
 		if(!skipBorn)
 		{
-			_currentState = hjk;
-			_currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
+			_currentState = BORN_STATE;
+			_currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
 			PlayBornEffect();
 		}
 		else
 		{
-			_currentState = hjl;
-			_npcAnimator.SetInteger("State", hjl);
+			_currentState = RUN_STATE;
+			_npcAnimator.SetInteger("State", RUN_STATE);
 		}
 	}
 	
@@ -101,22 +106,22 @@ public class BanelingCallerNpc : BaseNPCG
 	
 	protected override void UpdateState()
 	{
-		if(_currentState == hjk) 
+		if(_currentState == BORN_STATE) 
 		{
 			// The exact equality holds only on the first update after ResetState, so the
 			// born-state call happens once.
-			if(_currentStateTimeLeft == STATE_TIME_INTERVAL[hjk])
-				__n39cc92c170c478c2de707cba(his);
+			if(_currentStateTimeLeft == STATE_TIME_INTERVAL[BORN_STATE])
+				__n39cc92c170c478c2de707cba(BORN_SOUND_INDEX);
 			
 			_currentStateTimeLeft -= Time.deltaTime;
 			if(!(_currentStateTimeLeft > 0))
 			{
-				_currentState = hjl;
-				_npcAnimator.SetInteger("State", hjl);
+				_currentState = RUN_STATE;
+				_npcAnimator.SetInteger("State", RUN_STATE);
 			}
 		}
 		else
-		if(_currentState == hjl) 
+		if(_currentState == RUN_STATE) 
 		{
 			// Movement, calls and repel run only where _isLocal holds. The call and repel skills
 			// are also skipped while the sheep or blind condition holds.
@@ -133,7 +138,7 @@ public class BanelingCallerNpc : BaseNPCG
 			}
 		}
 		else
-		if(_currentState == hjn)
+		if(_currentState == DIE_STATE)
 		{
 			UpdateDie();
 			
@@ -330,12 +335,12 @@ public class BanelingCallerNpc : BaseNPCG
 		else
 		if(stateHash == Animator.StringToHash(RUN_ANI_NAME))
 		{
-			// Returns the animator to hjl unless the state is hjm or hjn.
-			if(_currentState != hjm && _currentState != hjn)
-				_npcAnimator.SetInteger("State", hjl);
+			// Returns the animator to RUN_STATE unless the state is ATTACK_STATE or DIE_STATE.
+			if(_currentState != ATTACK_STATE && _currentState != DIE_STATE)
+				_npcAnimator.SetInteger("State", RUN_STATE);
 			
 			
-			if(_currentState != hjn)
+			if(_currentState != DIE_STATE)
 			{
 				//判定受击不可控动画
 				if(_onHit)
@@ -388,8 +393,8 @@ public class BanelingCallerNpc : BaseNPCG
 		else
 		if(stateHash == Animator.StringToHash(ATTACK_ANI_NAME))
 		{
-			if(_currentState != hjn)
-				_npcAnimator.SetInteger("State", hjl);
+			if(_currentState != DIE_STATE)
+				_npcAnimator.SetInteger("State", RUN_STATE);
 			
 			return;
 		}
@@ -407,9 +412,9 @@ public class BanelingCallerNpc : BaseNPCG
 		force = (int)(force * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), __n5ed9f33e4b004682e03bed14())));
 		
 		//影响击退距离
-		if(_currentState != hjn)
+		if(_currentState != DIE_STATE)
 		{
-			_currentState = hjl;
+			_currentState = RUN_STATE;
 			_retreatDistanceX += force * Mathf.Cos(angle);
 			_retreatDistanceZ += force * Mathf.Sin(angle);
 			_retreatHit = true;
@@ -421,7 +426,7 @@ public class BanelingCallerNpc : BaseNPCG
 		base.HandleDeath(flipLook, wind);
 		
 		if(!__n07589b8f4ca8f3637634d614())
-			_npcAnimator.SetInteger("State", hjn);
+			_npcAnimator.SetInteger("State", DIE_STATE);
 		
 		if(_conjureEffect != null)
 			if(!_conjureEffect.GetTransform().particleSystem.isStopped)

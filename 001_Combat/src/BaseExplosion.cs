@@ -325,17 +325,17 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		return _playerOwner.SLOW_NPC_DOWN_RATIO.value;
 	}
 	
-	public virtual  float GetWeaponSlowNpcDownSpeedRatio()
+	public virtual  float GetMaxReach()
 	{
 		return _playerOwner.SLOW_NPC_DOWN_SPEED_RATIO.value;
 	}
 	
-	public virtual  float GetWeaponSlowNpcDownTime()
+	public virtual  float GetReachFalloff()
 	{
 		return _playerOwner.SLOW_NPC_DOWN_TIME.value;
 	}
 	
-	public virtual  int GetDirection()
+	public virtual  int GetSkillLevel()
 	{
 		return 0;
 	}
@@ -386,7 +386,7 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		return _weakRatio;
 	}
 	
-	public virtual  float GetWeakDownRatio()
+	public virtual  float GetRecoilY()
 	{
 		return _weakDownRatio;
 	}
@@ -416,7 +416,7 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		return _instantKillRatio;
 	}
 	
-	public virtual  float GetDeEliteRatio()
+	public virtual  float GetBlindChance()
 	{
 		return _deEliteRatio;
 	}
@@ -467,19 +467,19 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		return _blindRatio;
 	}
 	
-	public virtual  float GetBlindTime()
+	public virtual  float GetFlinchDuration()
 	{
 		return _blindTime;
 	}
 	
-	public virtual  AttackData CreateDeWeakAttack(IAttackerUnit p_unit)
+	public virtual  AttackData GetFearAttack(IAttackerUnit p_unit)
 	{
 		// The damage is a fixed stored amount, with no distance falloff and no critical.
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deWeakDamage, p_unit.GetPosition().x - _dynamicObjTransform.position.x < 0,
 			false, 0, 0, 0, 0, 15, 2, 0, 1));
 	}
 	
-	public virtual  AttackData CreateDeFragileAttack(IAttackerUnit p_unit)
+	public virtual  AttackData GetCharmAttack(IAttackerUnit p_unit)
 	{
 		// The damage is a fixed stored amount, with no distance falloff and no critical.
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deFragileDamage, p_unit.GetPosition().x - _dynamicObjTransform.position.x < 0,

@@ -374,7 +374,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		return 1f;
 	}
 
-	public override float __nf038decc242e73ab95e6a7bc()
+	public override float GetRecoilY()
 	{
 		return 0.4f;
 	}
@@ -416,7 +416,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		return 1;
 	}
 
-	public override float __nf334b7ac5bcab376b6d8bcbf()
+	public override float GetFlinchDuration()
 	{
 		return _curseFieldDebuffLastTime;
 	}

@@ -43,12 +43,12 @@ public class BaseFlyNPC : BaseNPCG
         (audioBorn as AudioSource).loop=false;
         // The base class's born sound object is destroyed before its slot is replaced, so it is
         // not left behind in the scene.
-        UnityEngine.Object.Destroy(_soundList[BaseNPC.SOUND_ID_BORN].gameObject);
-        _soundList[BaseNPC.SOUND_ID_BORN]=audioBorn as AudioSource;
+        UnityEngine.Object.Destroy(_soundList[BaseNPC.BORN_SOUND_INDEX].gameObject);
+        _soundList[BaseNPC.BORN_SOUND_INDEX]=audioBorn as AudioSource;
         var audioDie=((GameObject)GameObject.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.FlyNpcDieSound) as GameObject)).GetComponent(typeof(AudioSource));
         (audioDie as AudioSource).loop=false;
-        UnityEngine.Object.Destroy(_soundList[BaseNPC.SOUND_ID_DIE].gameObject);
-        _soundList[BaseNPC.SOUND_ID_DIE]=audioDie as AudioSource;
+        UnityEngine.Object.Destroy(_soundList[BaseNPC.DIE_SOUND_INDEX].gameObject);
+        _soundList[BaseNPC.DIE_SOUND_INDEX]=audioDie as AudioSource;
         var audioFly=((GameObject)GameObject.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.FlyNpcEngineSound) as GameObject)).GetComponent(typeof(AudioSource));
         (audioFly as AudioSource).loop=true;
         if(!AudioGeneralLogicV2.IsSoundMuted()){
@@ -65,14 +65,14 @@ public class BaseFlyNPC : BaseNPCG
         _flapEyeLeftTime=((UnityEngine.Random.value) * MaxFlapEyeTime);
         if(!pIsSummoned)
         {
-            _currentState=STATE_BORN;
-            _currentStateTimeLeft=((float)(STATE_TIME_INTERVAL[STATE_BORN]));
+            _currentState=BORN_STATE;
+            _currentStateTimeLeft=((float)(STATE_TIME_INTERVAL[BORN_STATE]));
             PlayBornEffect();
         }
         else
         {
-            ((Animator)_npcAnimator).SetInteger("State", STATE_RUN);
-            _currentState=STATE_RUN;
+            ((Animator)_npcAnimator).SetInteger("State", RUN_STATE);
+            _currentState=RUN_STATE;
         }
         // The shadow attaches to the "Body" child. OnReset runs before the clash attacker is
         // built, so subclasses can set the CLASH_ values it reads.
@@ -166,15 +166,15 @@ public class BaseFlyNPC : BaseNPCG
         }
         else if(hashCurrStateName==Animator.StringToHash(RUN_ANI_NAME))
         {
-            if(_currentState!=STATE_ATTACK && _currentState!=STATE_DIE)
+            if(_currentState!=ATTACK_STATE && _currentState!=DIE_STATE)
             {
                 // Animation speed scales with move speed. For example, a max normal speed of 10
-                // and a move speed of 5 give 2, and this is further multiplied by SLOW_FACTOR
+                // and a move speed of 5 give 2, and this is further multiplied by SLOW_SPEED_RATIO
                 // while slowed.
-                _npcAnimator.speed=((float)((MAX_NORMAL_MOVE_SPEED / _moveSpeed) * ((!(IsSlowed()) ? 1 : SLOW_FACTOR))));
-                _npcAnimator.SetInteger("State", BaseNPC.STATE_RUN);
+                _npcAnimator.speed=((float)((MAX_NORMAL_MOVE_SPEED / _moveSpeed) * ((!(IsSlowed()) ? 1 : SLOW_SPEED_RATIO))));
+                _npcAnimator.SetInteger("State", BaseNPC.RUN_STATE);
             }
-            if(_currentState!=STATE_DIE)
+            if(_currentState!=DIE_STATE)
             {
                 if(_onHit)
                 {
@@ -213,9 +213,9 @@ public class BaseFlyNPC : BaseNPCG
         }
         else if(hashCurrStateName==Animator.StringToHash(ATTACK_ANI_NAME))
         {
-            if(_currentState!=STATE_DIE)
+            if(_currentState!=DIE_STATE)
             {
-                ((Animator)_npcAnimator).SetInteger("State", BaseNPC.STATE_RUN);
+                ((Animator)_npcAnimator).SetInteger("State", BaseNPC.RUN_STATE);
             }
         }
         else
@@ -226,22 +226,22 @@ public class BaseFlyNPC : BaseNPCG
     protected override void UpdateState()
     {
         int valState=_currentState;
-        if(valState==STATE_BORN)
+        if(valState==BORN_STATE)
         {
             // The born sound plays only on the first born frame, while the timer still equals the
             // full interval; the decrement below makes this test false from then on.
-            if(_currentStateTimeLeft==((float)(STATE_TIME_INTERVAL[STATE_BORN])))
+            if(_currentStateTimeLeft==((float)(STATE_TIME_INTERVAL[BORN_STATE])))
             {
-                PlaySound(BaseNPC.SOUND_ID_BORN);
+                PlaySound(BaseNPC.BORN_SOUND_INDEX);
             }
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             if(!(_currentStateTimeLeft > 0))
             {
-                _currentState=STATE_RUN;
-                ((Animator)_npcAnimator).SetInteger("State", STATE_RUN);
+                _currentState=RUN_STATE;
+                ((Animator)_npcAnimator).SetInteger("State", RUN_STATE);
             }
         }
-        else if(valState==STATE_RUN)
+        else if(valState==RUN_STATE)
         {
             _attackCDTimeLeft -= UnityEngine.Time.deltaTime;
             UpdateRetreat();
@@ -252,13 +252,13 @@ public class BaseFlyNPC : BaseNPCG
                 // or sheeped.
                 if(CanStartAttack() && !(_attackCDTimeLeft >= 0))
                 {
-                    _currentState=STATE_ATTACK;
-                    _currentStateTimeLeft=((float)(STATE_TIME_INTERVAL[STATE_ATTACK]));
-                    ((Animator)_npcAnimator).SetInteger("State", STATE_ATTACK);
+                    _currentState=ATTACK_STATE;
+                    _currentStateTimeLeft=((float)(STATE_TIME_INTERVAL[ATTACK_STATE]));
+                    ((Animator)_npcAnimator).SetInteger("State", ATTACK_STATE);
                 }
             }
         }
-        else if(valState==STATE_ATTACK)
+        else if(valState==ATTACK_STATE)
         {
             AttackUpdate();
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
@@ -268,11 +268,11 @@ public class BaseFlyNPC : BaseNPCG
                 // does not go back to run.
                 if(!_HP.IsEmpty())
                 {
-                    _currentState=STATE_RUN;
+                    _currentState=RUN_STATE;
                 }
             }
         }
-        else if(valState==STATE_DIE)
+        else if(valState==DIE_STATE)
         {
             UpdateDie();
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
@@ -458,7 +458,7 @@ public class BaseFlyNPC : BaseNPCG
     {
         // During an attack the target is swapped directly, bypassing the base handling, so the
         // running attack is not reset.
-        if(_currentState!=STATE_ATTACK)
+        if(_currentState!=ATTACK_STATE)
         {
             base.SetAttackTarget(pAttackable);
         }

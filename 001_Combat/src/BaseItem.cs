@@ -145,10 +145,15 @@ public class BaseItem : BaseStaticObject {
 	}
 
 	/// <summary>
-	/// The item sound pauses while the level is in its action state, as the goods' sound does.
+	/// The item sound pauses while the level is in its action state and resumes after, as the
+	/// goods' sound does; a sound that never started stays silent.
 	/// </summary>
 	protected override void UpdateAnimation() {
-		if (MonoBasicLevel.levelManager.IsInActionState() && _activeSound.isPlaying) _activeSound.Pause();
+		if (MonoBasicLevel.levelManager.IsInActionState()) {
+			if (_activeSound.isPlaying) _activeSound.Pause();
+		} else if (!(_activeSound.time == 0) && !_activeSound.isPlaying) {
+			if (!AudioGeneralLogicV2.IsSoundMuted()) _activeSound.Play();
+		}
 	}
 
 	public override bool IsDestroyed() {

@@ -22,39 +22,13 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     [NonSerialized] public static int ATTACK_STATE = 2;
     [NonSerialized] public static int DIE_STATE = 3;
     [NonSerialized] public static int STOP_STATE = 4;
-    [NonSerialized] public static int hjk = BORN_STATE;
-    [NonSerialized] public static int hjl = RUN_STATE;
-    [NonSerialized] public static int hjm = ATTACK_STATE;
-    [NonSerialized] public static int hjn = DIE_STATE;
-    [NonSerialized] public static int STATE_BORN = BORN_STATE;
-    [NonSerialized] public static int STATE_READY_TO_BORN = BORN_STATE;
-    [NonSerialized] public static int STATE__BORN = BORN_STATE;
-    [NonSerialized] public static int NOT_BORN = BORN_STATE;
-    [NonSerialized] public static int S_BORN_STA = BORN_STATE;
-    [NonSerialized] public static int STATE_RUN = RUN_STATE;
-    [NonSerialized] public static int STATE_MOVE = RUN_STATE;
-    [NonSerialized] public static int STATE_NORMAL = RUN_STATE;
-    [NonSerialized] public static int NORMAL = RUN_STATE;
-    [NonSerialized] public static int S_RUN_STA = RUN_STATE;
-    [NonSerialized] public static int IS_WALK_TO_TARGET = RUN_STATE;
-    [NonSerialized] public static int NORMAL_1_RUN_STATE = RUN_STATE;
-    [NonSerialized] public static int STATE_ATTACK = ATTACK_STATE;
-    [NonSerialized] public static int STATE__ATTACK = ATTACK_STATE;
-    [NonSerialized] public static int WAIT = ATTACK_STATE;
-    [NonSerialized] public static int STATE_DIE = DIE_STATE;
-    [NonSerialized] public static int STATE_DYING = DIE_STATE;
-    [NonSerialized] public static int STATE__DIE = DIE_STATE;
-    [NonSerialized] public static int DIE = DIE_STATE;
-    [NonSerialized] public static int NORMAL_1_DIE_STATE = DIE_STATE;
-    [NonSerialized] public static int STATE__PAUSE = STOP_STATE;
-    [NonSerialized] public static int NORMAL_1_IDLE_STATE = STOP_STATE;
     [NonSerialized] public static int DEADLY_ATTACK_END_STATE = 2;
     // BaseNPCG numbers its own states after its six animator states.
     [NonSerialized] public static int S_DERIVED_STA = 6;
 
     // Seconds per state, indexed by state id: born, run, attack, die, stop, and the subclass
-    // states 5 to 7. BaseNPCG and BaseBoss replace the table with their own.
-    [NonSerialized] public static float[] STATE_TIME_INTERVAL = new float[] { 1.0f, 0f, 1.0f, 3.4f, 1.5f, 1.2f, 0.8f, 1.0f };
+    // states 5 to 7. Each NPC has its own table; BaseNPCG and BaseBoss replace it with theirs.
+    protected float[] STATE_TIME_INTERVAL = new float[] { 1.0f, 0f, 1.0f, 3.4f, 1.5f, 1.2f, 0.8f, 1.0f };
 
     // Sound slots of _soundList.
     [NonSerialized] public static int BORN_SOUND_INDEX = 0;
@@ -63,36 +37,17 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     [NonSerialized] public static int DIE_SOUND_INDEX = 3;
     [NonSerialized] public static int SWEEP_SOUND_INDEX = 4;
     [NonSerialized] public static int _SOUND_NPC_370_FOOT_STEP = 5;
-    [NonSerialized] public static int his = BORN_SOUND_INDEX;
-    [NonSerialized] public static int BORN = BORN_SOUND_INDEX;
-    [NonSerialized] public static int HIT = HIT_SOUND_INDEX;
-    [NonSerialized] public static int BORN_SFX = BORN_SOUND_INDEX;
-    [NonSerialized] public static int HURT_SFX = HIT_SOUND_INDEX;
     [NonSerialized] public static int DEADLY_BURN_SFX = SWEEP_SOUND_INDEX;
-    [NonSerialized] public static int SOUND_ID_BORN = BORN_SOUND_INDEX;
-    [NonSerialized] public static int SOUND_ID_DIE = DIE_SOUND_INDEX;
-    [NonSerialized] public static int SOUND_NORMAL_1_BORN = BORN_SOUND_INDEX;
-    [NonSerialized] public static int ATTACK_READY_SOUND_ID = ATTACK_SOUND_INDEX;
 
     // Movement: speeds are world units per second; z distances count VERTICAL_DISTANCE_FACTOR
     // times.
     [NonSerialized] public static float MAX_NORMAL_MOVE_SPEED = 120f;
     [NonSerialized] public static float NPC_BASE_RUN_SPEED = 100f;
-    [NonSerialized] public static float LAND_MULTIPLE = 100f;
-    [NonSerialized] public static float SPEED_STATE2 = 110f;
     [NonSerialized] public static float BASE_WALK_SPEED = 80f;
     [NonSerialized] public static float DEADLY_ATTACK_MOVE_SPEED = 260f;
     [NonSerialized] public static float ATTACK_DASH_SPEED = 360f;
-    [NonSerialized] public static float ONE_QUANTUM_TIME_INTERVAL = 90f;
     [NonSerialized] public static float VERTICAL_DISTANCE_FACTOR = 2f;
-    [NonSerialized] public static float Z_DISTANCE_FACTOR = 2f;
-    [NonSerialized] public static float Z_COEFFICIENT = 2f;
-    [NonSerialized] public static float HALF_X_Z_OFFSET_RATIO = 2f;
     [NonSerialized] public static float SLOW_SPEED_RATIO = 0.5f;
-    [NonSerialized] public static float hka = SLOW_SPEED_RATIO;
-    [NonSerialized] public static float SLOW_FACTOR = SLOW_SPEED_RATIO;
-    [NonSerialized] public static float SLOWED_ANIM_RATIO = SLOW_SPEED_RATIO;
-    [NonSerialized] public static float SLOWED_ANIMATION_RATIO = SLOW_SPEED_RATIO;
     [NonSerialized] public static float CONFUSED_MOVE_SPEED_RATIO = 0.6f;
     [NonSerialized] public static float PLAYER_HASTE_RATIO = 1.5f;
     [NonSerialized] public static float BOSS_SPEED_SPEED_RATIO = 0.8f;
@@ -152,12 +107,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     protected GameObject _npcView;
     protected Transform _npcTransform;
     protected Animation _npcAnimation;
-    protected Animation _animState;
-    protected Animation _animation;
-    protected Animation _mecanim;
-    protected Animation _npcAni;
-    protected Animation hiq;
-    protected Animation animation;
 
     protected int _runtimeID;
     protected int _typeID;
@@ -186,20 +135,13 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     protected float _speedZ;
     protected float _retreatDistanceX;
     protected float _retreatDistanceZ;
-    protected float hiv;
-    protected float _npcViewScale;
     protected float _moveSpeed;
-    protected float _maxMoveSpeed;
-    protected float MoveSpeed;
 
     // Attack in progress: time left before it lands, and whether one is running.
     protected float _attackTimeLeft;
     protected bool _inCurrentAttack;
-    protected float hjd;
-    protected bool hje;
 
     protected BoundedResource _HP;
-    protected BoundedResource HitPoints;
     protected float _attackValue;
     protected float _originLocalScale;
     protected Flasher _hitFlasher;
@@ -253,7 +195,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _npcTransform = _npcView.transform;
         _npcTransform.position = new Vector3(bornX, bornZ * LevelConstants.FieldOfViewTangent, bornZ);
         _npcAnimation = _npcView.animation;
-        _animState = _animation = _mecanim = _npcAni = hiq = animation = _npcAnimation;
         _originLocalScale = _npcTransform.localScale.z;
         _isMirror = mirror;
         if (mirror)
@@ -270,10 +211,10 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _equipLevelList = equipLevelList;
         _notDieDramatically = false;
         int level = MonoBasicLevel.levelManager.GetDesignLevelIndex();
-        float maxHP = NPCData.GetHpOffsetValue(level) * NPCData.GetEliteHpScale(_typeID, level);
-        _HP = HitPoints = new BoundedResource(maxHP > 0 ? maxHP : 1, true);
+        float maxHP = NPCData.GetHpOffsetValue(level);
+        _HP = new BoundedResource(maxHP > 0 ? maxHP : 1, true);
         _attackValue = NPCData.GetAttackValue(level);
-        hiv = _npcViewScale = _moveSpeed = _maxMoveSpeed = MoveSpeed = MAX_NORMAL_MOVE_SPEED;
+        _moveSpeed = MAX_NORMAL_MOVE_SPEED;
         _soundList = new List<AudioSource>();
         foreach (AudioSource source in _npcView.GetComponentsInChildren(typeof(AudioSource)))
             _soundList.Add(source);
@@ -289,7 +230,19 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _currentState = BORN_STATE;
         _currentStateTimeLeft = 0;
         _attackTarget = (IHitInfoProvider)MonoBasicLevel.levelManager.GetPlayer();
-        ScaleAttackPower(NPCData.GetEliteHpScale(_typeID, level), NPCData.GetRankDamageScale(_typeID, level));
+        ScaleAttackPower(IsElite() ? NPCData.GetEliteHpScale(_typeID, level) : 1f, NPCData.GetRankDamageScale(_typeID, GetRank()));
+    }
+
+    /// <summary>
+    /// The clip name stem of this kind's model, e.g. "NPC_150" for "NPC/NPC_150" or "NPC_01" for
+    /// "NPC/NPC_01_Step_07"; the kinds name their clips stem + action ("NPC_50Run").
+    /// </summary>
+    protected virtual string ClipPrefix()
+    {
+        string path = NPCData.GetModelPath(_typeID);
+        string name = path.Substring(path.LastIndexOf('/') + 1);
+        int step = name.IndexOf("_Step");
+        return step >= 0 ? name.Substring(0, step) : name;
     }
 
     private static int LookupTypeId(Type type)
@@ -445,16 +398,18 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         }
     }
 
-    /// <summary>Moves by the current speed, slowed by slow and sheep buffs.</summary>
+    /// <summary>
+    /// Keeps the NPC on the ground inside the level's depth band; the steps themselves are made
+    /// by the state logic (CollisionManager.MoveNpcTowards) and by the knockback.
+    /// </summary>
     protected virtual void UpdateMovement()
     {
-        if (IsDead() || IsDisabled()) return;
-        float ratio = (1 - (1 - GetSpeedRate()) * GetSlowWeight()) * (1 - SHEEP_SLOW_RATIO);
         Vector3 pos = _npcTransform.position;
-        pos.x += _speedX * Time.deltaTime * ratio;
-        pos.z += _speedZ * Time.deltaTime * ratio;
-        pos.z = Mathf.Clamp(pos.z, GetMinZ(), GetMaxZ());
-        pos.y = pos.z * LevelConstants.FieldOfViewTangent;
+        float z = Mathf.Clamp(pos.z, GetMinZ(), GetMaxZ());
+        if (z == pos.z) return;
+        // y follows the depth change, so a flying NPC keeps its height above the ground.
+        pos.y += (z - pos.z) * LevelConstants.FieldOfViewTangent;
+        pos.z = z;
         _npcTransform.position = pos;
     }
 
@@ -480,12 +435,12 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         if (Mathf.Abs(_retreatDistanceZ) < 1) _retreatDistanceZ = 0;
         if (IsRetreatBlocked()) return;
         Vector3 pos = _npcTransform.position;
+        float z = Mathf.Clamp(pos.z + dz, GetMinZ(), GetMaxZ());
         pos.x += dx;
-        pos.z = Mathf.Clamp(pos.z + dz, GetMinZ(), GetMaxZ());
-        pos.y = pos.z * LevelConstants.FieldOfViewTangent;
+        pos.y += (z - pos.z) * LevelConstants.FieldOfViewTangent;
+        pos.z = z;
         _npcTransform.position = pos;
     }
-
 
     public virtual void ResetRetreat()
     {
@@ -563,7 +518,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         return Vector2.Distance(Vector2.zero, new Vector2(target.x - pos.x, (target.z - pos.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_JUDGE_RANGE + _attackTarget.GetOwnerId();
     }
 
-    /// <summary>The attack countdown: the hit lands when it runs out, then back to running.</summary>
     /// <summary>The swing starts: the attack sound plays and the face shows the effort.</summary>
     protected virtual void BeginAttack()
     {
@@ -605,6 +559,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         if (CanStartAttack()) OnAttack();
     }
 
+    /// <summary>The attack countdown: the hit lands when it runs out, then back to running.</summary>
     protected virtual void AttackUpdate()
     {
         if (!_inCurrentAttack)
@@ -625,7 +580,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
             _currentState = RUN_STATE;
         }
     }
-
 
     /// <summary>A hit or a spell breaks the attack in progress; the NPC goes back to running.</summary>
     protected virtual void InterruptAttacking(bool force, bool silent)
@@ -656,8 +610,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     {
         _inCurrentAttack = false;
         _attackTimeLeft = 0;
-        hje = false;
-        hjd = 0;
     }
 
     public virtual void ResetAttackFlags()
@@ -680,13 +632,13 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
 
     public virtual void ScaleAttackPower(float hpMultiples, float attackMultiples)
     {
-        if (hpMultiples > 0) _HP = HitPoints = new BoundedResource(_HP.GetMax() * hpMultiples, true);
+        if (hpMultiples > 0) _HP = new BoundedResource(_HP.GetMax() * hpMultiples, true);
         if (attackMultiples > 0) _attackValue *= attackMultiples;
     }
 
     public virtual float GetAttackUpRatio() { return FIGHT_POWER_UP_RATIO; }
     public virtual float GetBuffAttackUpRatio() { return FIGHT_POWER_UP_RATIO - WEAK_RATIO; }
-    public virtual float GetDifficultyAttackScale() { return NPCData.GetRankDamageScale(_typeID, MonoBasicLevel.levelManager.GetDesignLevelIndex()); }
+    public virtual float GetDifficultyAttackScale() { return NPCData.GetRankDamageScale(_typeID, GetRank()); }
 
     #endregion
 
@@ -725,7 +677,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
             TakeDamage((int)data.RetreatRatio(), data.RetreatRatio2());
         return true;
     }
-
 
     /// <summary>A hit from a unit that carries its own attack: the unit's attack is taken as any other.</summary>
     public virtual void ApplyHit(IHitInfoProvider attacker)
@@ -783,10 +734,11 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
             MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(0, GetKillExp(), _npcTransform.position, false);
     }
 
-    /// <summary>Tells the level that this NPC is down.</summary>
+    /// <summary>The NPC is down: its elite cover and its buffs end with it.</summary>
     protected virtual void ReportDeath()
     {
-        MonoBasicLevel.levelManager.GetLevelScorer().AddLocalKill(0, _isLocal);
+        if (coverElite != null) coverElite.RemoveEffect();
+        _buffManager.ClearAllBuffs();
     }
 
     public virtual void TakeDamage(int damage, float ratio, bool fromPlayer)
@@ -899,7 +851,6 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual bool IsAlly() { return IsPlayer(); }
     public virtual bool IsPlayerForce() { return IsPlayer(); }
     public virtual bool IsNavMeshRole() { return IsCharmed(); }
-    public virtual bool IsNotAlive() { return IsDead(); }
     public virtual bool IsNPCDead() { return IsReadyToRemove(); }
     public virtual bool IsDeflecting() { return shieldElite != null; }
     public virtual bool __n1e41fa5a397c649fafed65ef() { return IsDead(); }
@@ -1083,7 +1034,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
 
     public virtual void SetHpScale(float scale)
     {
-        _HP = HitPoints = new BoundedResource(_HP.GetMax() * scale, true);
+        _HP = new BoundedResource(_HP.GetMax() * scale, true);
     }
 
     public virtual void SetDamageScale(float scale)

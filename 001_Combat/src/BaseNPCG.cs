@@ -29,11 +29,18 @@ public class BaseNPCG : BaseNPC
     public BaseNPCG(GameObject gameObj, int posidx, int randseed, bool original_speed, int original_hp, List<int> init_item_types, List<int> init_item_nums, List<int> init_item_ratios, List<int> final_item_types, List<int> final_item_ratios, bool final_item_exist, bool vertical_move, int enamy_speed)
         : base(gameObj, posidx, randseed, original_speed, original_hp, init_item_types, init_item_nums, init_item_ratios, final_item_types, final_item_ratios, final_item_exist, vertical_move, enamy_speed)
     {
+        // Clip names follow the model: stem + action.
+        BORN_ANI_NAME = "BaseLayer." + ClipPrefix() + "Born";
+        RUN_ANI_NAME = "BaseLayer." + ClipPrefix() + "Run";
+        ATTACK_ANI_NAME = "BaseLayer." + ClipPrefix() + "Attack";
+        DIE_1_ANI_NAME = "BaseLayer." + ClipPrefix() + "Die1";
+        DIE_2_ANI_NAME = "BaseLayer." + ClipPrefix() + "Die2";
+        DIE_3_ANI_NAME = "BaseLayer." + ClipPrefix() + "Die3";
         // The Animator must exist on the view object; every per-frame step below dereferences it
         // without a null check.
         _npcAnimator = (Animator)_npcView.GetComponent(typeof(Animator));
         ApplyLayerWeights();
-        _npcAnimator.SetInteger("State", S_BORN_STA);
+        _npcAnimator.SetInteger("State", BORN_STATE);
         // Seconds per base state, indexed by state number.
         STATE_TIME_INTERVAL = new float[] { 0.6f, 0f, 0f, 3.4f, 3.4f, 3.4f };
     }
@@ -144,7 +151,7 @@ public class BaseNPCG : BaseNPC
             return;
         base.TakeDamage(retreatDistance, retreatAngle);
         // Knockback taken while running is remembered until the next applied hit clears it.
-        if (_currentState == S_RUN_STA)
+        if (_currentState == RUN_STATE)
             _retreatHit = true;
     }
 }

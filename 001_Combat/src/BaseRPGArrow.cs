@@ -146,6 +146,90 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 	[System.NonSerialized]
 	protected static int BaseObjectId = DynamicObjectData.ObjectIdEntry04;
 
+	/// <summary>
+	/// The player's rocket: it flies straight at its speed and bursts on the first enemy it meets
+	/// (at once when explodeImmediate), hurting everything in its radius. A rocket allowed a blast
+	/// wave may send one, as strong as the owner's blast wave share of blastWaveBaseDamage.
+	/// Skill values are snapshots of the player state taken at the shot.
+	/// </summary>
+	public BaseRPGArrow(GameObject prefab, Vector3 position, int runtimeID, float speedX, float attackValue, float criticalRate, float attackRadius, float retreatMax, float retreatMin, float attackMinValue, bool explodeImmediate, BasicPlayer playerOwner, int weaponID, BasePlayerState playerState, bool canBlastWave, float blastWaveBaseDamage)
+		: base(prefab, BaseObjectId, (int)position.x, (int)position.z, runtimeID, false)
+	{
+		_dynamicObjTransform.position = position;
+		_speedX = speedX;
+		_attackValue = attackValue;
+		_criticalRate = criticalRate;
+		_attackRadius = attackRadius;
+		_retreatMax = retreatMax;
+		_retreatMin = retreatMin;
+		_attackMinValue = attackMinValue;
+		_explodeImmediate = explodeImmediate;
+		_playerOwner = playerOwner;
+		_weaponID = weaponID;
+		_originalX = position.x;
+		_blastWaveDamage = canBlastWave ? blastWaveBaseDamage * playerOwner.RPG_BLASTWAVE_DAMAGE_RATIO.value : 0;
+		// The model faces left; a rightward rocket is mirrored.
+		if (!(speedX <= 0))
+		{
+			Vector3 localScale = _dynamicObjTransform.localScale;
+			localScale.x = -localScale.x;
+			_dynamicObjTransform.localScale = localScale;
+		}
+		_explodeSound = (GameObject.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.RpgExplodeSound) as GameObject) as GameObject).GetComponent(typeof(AudioSource)) as AudioSource;
+		_explodeSound.loop = false;
+
+		_playerState = playerState;
+		_interactiveType = _playerState.__n0ce3940bebf2b22a5d2108ec();
+		_penetrateRatio = _playerState.__nf0f639189843668f480629df();
+		_freezeRatio = _playerState.__n742ef2bb209e9ea73760a276();
+		_freezeTime = _playerState.__n5ef358b2b0d9ec7733f53e68();
+		_healValue = _playerState.__ne707bb0255363ce4af4d59c8();
+		_healRatio = _playerState.__n907fc8ee5625eb4ce539e155();
+		_wideFireDamage = _playerState.__na8d5dd63fba471ebcb1f3e8f();
+		_wideFireTime = _playerState.__n2d8a2f07b3508ed650e91220();
+		_wideFireRange = _playerState.__na7f9045547466ec8dd4ae6db();
+		_ratioDamageRatio = _playerState.__n873003201bf934ec46e1bb3e();
+		_immobilizeRatio = _playerState.__n05565904fe65aa6c49626e54();
+		_immobilizeDamageRatio = _playerState.__n76041893ded822cad95e7825();
+		_immobilizeTime = _playerState.__ndf5a59a3fc11519aaa5e9566();
+		_summonRatio = _playerState.__ncde0a477c1bd5d1169068fae();
+		_summonHPRatio = _playerState.__nba3f41a0f9a89d07b7bfb26e();
+		_summonAttackRatio = _playerState.__ne52a17ac92fe77c8d553d5a4();
+		_summonAfterDead = _playerState.__n88a570240d07fd1ed883b7b9();
+		_antiShieldUp = _playerState.__n7060584c3e59f0b2f12f34aa();
+		_fireRatio = _playerState.__n62c5e5f8411632eb7f39af42();
+		_fireDamageRatio = _playerState.__n9c85ae29c8bdc4831e0bebe9();
+		_fireTime = _playerState.__n14016934aaeb3931346dc771();
+		_weaponSlowRatio = _playerState.__n50cff72c8e550546d661ec23();
+		_weaponSlowDownRatio = _playerState.__nd4ea3fc5537ce615543ea44f();
+		_weaponSlowTime = _playerState.__ndffc5883aeb580c84ea339b2();
+		_weakRatio = _playerState.__nbd3dd7a61e34584edd374ac1();
+		_weakDownRatio = _playerState.__nf038decc242e73ab95e6a7bc();
+		_weakTime = _playerState.__n2d37035d29adb13da1bc43a5();
+		_fragileRatio = _playerState.__n690ba5b8a42559f61d848e99();
+		_fragileDownRatio = _playerState.__n434437dd2e551013d4d24b6c();
+		_fragileTime = _playerState.__nb0dc5c381a7c21a3fa9fdc2b();
+		_blindRatio = _playerState.__n80416d354a8d496f8fa74c5b();
+		_blindTime = _playerState.__nf334b7ac5bcab376b6d8bcbf();
+		_sheepRatio = _playerState.__ne36943f76016107417e1f078();
+		_sheepTime = _playerState.__ned804b775aa34afd5d7e38e5();
+		_deEliteRatio = _playerState.__n556fc67dccaa745d4770d698();
+		_thunderRatio = _playerState.__nc8375c97ff4de7ffd388c9d4();
+		_thunderDamage = _playerState.__n76003d0023ae381a7c0a88a2();
+		_instantKillRatio = _playerState.__n0cbe2530826620a35c083d1e();
+		_killExplodeDamageRatio = _playerState.__n2aebe12132ddb192f4a5160f();
+		_killExplodeRange = _playerState.__n12817a5c94a1c41ccc6fa011();
+		_deWeakDamage = _playerState.__naa885d1d2fc9879a4af1d726();
+		_deFragileDamage = _playerState.__n9429193a40303966886d9f1d();
+		_paralyzeRatio = _playerState.__ne7d8059f4dab08d0644e81d8();
+		_paralyzeLastTime = _playerState.__n6bfa5bd58e24750ac6e6ff1e();
+		_blackFireBuffNum = _playerState.__nca358758f6d27e6cf4527293();
+		_blackFireBuffMaxNum = _playerState.__nd06f5aa956644f69c80b9236();
+		_blackFireExplodeBuffBaseNum = _playerState.__n48a107005a3501ec9657e995();
+		_blackFireExplodeDamage = _playerState.__n9cf3dfc3c7e7762c2089883a();
+		_blackFireBuffAtkUpRatio = _playerState.__nb8bb74ad7ace7895f89696e6();
+	}
+
 	protected override void UpdateView()
 	{
 	}
@@ -436,17 +520,17 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		return _playerOwner.SLOW_NPC_DOWN_RATIO.value;
 	}
 
-	public virtual float __n2d88972e9536ba54deed37db()
+	public virtual float GetMaxReach()
 	{
 		return _playerOwner.SLOW_NPC_DOWN_SPEED_RATIO.value;
 	}
 
-	public virtual float __n19d2caac5b173e21e7f0e6a7()
+	public virtual float GetReachFalloff()
 	{
 		return _playerOwner.SLOW_NPC_DOWN_TIME.value;
 	}
 
-	public virtual int __n988af319139bfea146ca2abd()
+	public virtual int GetSkillLevel()
 	{
 		return 0;
 	}
@@ -493,7 +577,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		return _weakRatio;
 	}
 
-	public virtual float __nf038decc242e73ab95e6a7bc()
+	public virtual float GetRecoilY()
 	{
 		return _weakDownRatio;
 	}
@@ -523,7 +607,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		return _instantKillRatio;
 	}
 
-	public virtual float GetDeEliteRatio()
+	public virtual float GetBlindChance()
 	{
 		return _deEliteRatio;
 	}
@@ -574,17 +658,17 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		return _blindRatio;
 	}
 
-	public virtual float __nf334b7ac5bcab376b6d8bcbf()
+	public virtual float GetFlinchDuration()
 	{
 		return _blindTime;
 	}
 
-	public virtual AttackData CreateDeWeakAttack(IAttackerUnit a)
+	public virtual AttackData GetFearAttack(IAttackerUnit a)
 	{
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deWeakDamage, a.GetPosition().x - _dynamicObjTransform.position.x < 0, false, 0, 0, 0, 0, 15, 2, 0, 1));
 	}
 
-	public virtual AttackData CreateDeFragileAttack(IAttackerUnit a)
+	public virtual AttackData GetCharmAttack(IAttackerUnit a)
 	{
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deFragileDamage, a.GetPosition().x - _dynamicObjTransform.position.x < 0, false, 0, 0, 0, 0, 15, 2, 0, 1));
 	}

@@ -390,9 +390,9 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 
 
 	public virtual float GetMinReach() => _playerOwner.SLOW_NPC_DOWN_RATIO.value;
-	public virtual float __n2d88972e9536ba54deed37db() => _playerOwner.SLOW_NPC_DOWN_SPEED_RATIO.value;
-	public virtual float __n19d2caac5b173e21e7f0e6a7() => _playerOwner.SLOW_NPC_DOWN_TIME.value;
-	public virtual int __n988af319139bfea146ca2abd() => 0;
+	public virtual float GetMaxReach() => _playerOwner.SLOW_NPC_DOWN_SPEED_RATIO.value;
+	public virtual float GetReachFalloff() => _playerOwner.SLOW_NPC_DOWN_TIME.value;
+	public virtual int GetSkillLevel() => 0;
 	public override int GetLevel() => _playerOwner.GetHitForce();
 	public override IComboChain GetNextCombo() => _playerOwner;
 
@@ -412,7 +412,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 	/// </summary>
 	public virtual float GetAcceleration() { return _fireTime + _playerOwner.FIRE_BUFF_TIME_UP.value; }
 	public virtual float GetRecoilX() { return _weakRatio; }
-	public virtual float __nf038decc242e73ab95e6a7bc() { return _weakDownRatio; }
+	public virtual float GetRecoilY() { return _weakDownRatio; }
 	public virtual float GetRecoilRecovery() { return _weakTime; }
 	public virtual float GetCurveStart() { return _fragileRatio; }
 	public virtual float GetCurveEnd() { return _fragileDownRatio; }
@@ -420,7 +420,7 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 
 	public virtual float GetEnergy() { return _instantKillRatio; }
 
-	public virtual float GetDeEliteRatio() {return _deEliteRatio;}
+	public virtual float GetBlindChance() {return _deEliteRatio;}
 	public virtual float GetMaxMoveSpeed() { return _thunderRatio; }
 	public virtual float GetSprintSpeed() { return _thunderDamage; }
 
@@ -433,14 +433,14 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 	public virtual float GetPositionX() { return _sheepRatio; }
 	public virtual float GetPositionY() { return _sheepTime; }
 	public virtual float GetDepth() { return _blindRatio; }
-	public virtual float __nf334b7ac5bcab376b6d8bcbf() { return _blindTime; }
+	public virtual float GetFlinchDuration() { return _blindTime; }
 
 
 	/// <summary>
 	/// Carries the fixed _deWeakDamage copied at creation and does not scale with the hit.
 	/// </summary>
-	public virtual AttackData CreateDeWeakAttack(IAttackerUnit atkTarget) => DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deWeakDamage, (atkTarget.GetPosition().x - _dynamicObjTransform.position.x < 0), false, 0, 0, 0, 0, 15, 2, 0, 1));
-	public virtual AttackData CreateDeFragileAttack(IAttackerUnit atkTarget) => DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deFragileDamage, (atkTarget.GetPosition().x - _dynamicObjTransform.position.x < 0), false, 0, 0, 0, 0, 15, 2, 0, 1));
+	public virtual AttackData GetFearAttack(IAttackerUnit atkTarget) => DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deWeakDamage, (atkTarget.GetPosition().x - _dynamicObjTransform.position.x < 0), false, 0, 0, 0, 0, 15, 2, 0, 1));
+	public virtual AttackData GetCharmAttack(IAttackerUnit atkTarget) => DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), _deFragileDamage, (atkTarget.GetPosition().x - _dynamicObjTransform.position.x < 0), false, 0, 0, 0, 0, 15, 2, 0, 1));
 
 	public virtual float GetRollDistance() { return _paralyzeRatio; }
 	public virtual float GetRollDuration() { return _paralyzeLastTime; }

@@ -82,7 +82,7 @@ public class BasicCamera
 
         matrix.m22 = GlobalVars.NoTargetId;
         matrix.m23 = GlobalVars.DragCoefficient;
-        matrix.m32 = GlobalVars._DEFAULT_CAMERA_M32;
+        matrix.m32 = GlobalVars.UnsetValue;
         matrix.m33 = GlobalVars.DefaultVolume;
 
         _camera.projectionMatrix = matrix;

@@ -17,7 +17,7 @@ public class BlackHoleBuff : BasePlayerBuff
 	{
 		this._centerPosition = blackHole.GetPosition();
 		this._blackHoleRange = blackHole.GetBlackholeRange();
-		// The stack count on the buff adder's skill is raised here and lowered in removeBuff, so
+		// The stack count on the buff adder's skill is raised here and lowered in Release, so
 		// each buff counts once.
 		this._buffAdder = blackHole.GetNextCombo() as BasicPlayer;
 		if (_buffAdder != null)

@@ -10,6 +10,8 @@ public class BombCarNpc : BaseNPCG
 		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
 		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
 	{
+		// Clip names follow the model: stem + action.
+		START_ANI_NAME = "BaseLayer." + ClipPrefix() + "Start";
 	}
 
 	protected int NPC_TYPE;
@@ -60,7 +62,7 @@ public class BombCarNpc : BaseNPCG
     {
         // The attack, run and throw states all share 1.2 times the normal top speed, scaled by the
         // speed-up ratio; every other state returns 0, so Move cannot advance the cart in them.
-        return _currentState == AttackState ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : _currentState == BaseNPC.hjl ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : _currentState == ThrowState ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : 0;
+        return _currentState == AttackState ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : _currentState == BaseNPC.RUN_STATE ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : _currentState == ThrowState ? MAX_NORMAL_MOVE_SPEED * 1.2f * SPEED_UP_RATIO : 0;
     }
     
 	protected override void  ResetState (bool a)
@@ -75,10 +77,10 @@ public class BombCarNpc : BaseNPCG
 		
 			// The cart always starts in the birth state; the argument is ignored, unlike the
 			// runner, which can skip straight to running.
-			_currentState = BaseNPC.hjk;
-			_currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.hjk];
+			_currentState = BaseNPC.BORN_STATE;
+			_currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.BORN_STATE];
 			PlayBornEffect ();
-			__n39cc92c170c478c2de707cba (BaseNPC.his);
+			__n39cc92c170c478c2de707cba (BaseNPC.BORN_SOUND_INDEX);
 		// Randomises the first blink so that carts spawned together do not blink in step.
 		_flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
 	}
@@ -103,16 +105,16 @@ public class BombCarNpc : BaseNPCG
 		}
 		else if (m == Animator.StringToHash(START_ANI_NAME))
 		{
-			_npcAnimator.SetInteger("State", BaseNPC.hjl);
+			_npcAnimator.SetInteger("State", BaseNPC.RUN_STATE);
 		}
 		else if (m == Animator.StringToHash(RUN_ANI_NAME))
 		{
-			// Playback speed follows move speed, for example a max speed of 6 with hiv of 3 plays
+			// Playback speed follows move speed, for example a max speed of 6 with _moveSpeed of 3 plays
 			// the run clip at 2x before any extra multiplier.
-			_npcAnimator.speed = MAX_NORMAL_MOVE_SPEED / hiv * (!__n5ced918db4058273981bf7ae() ? 1 : BaseNPC.hka);
-			if (_currentState != BaseNPC.hjn)
+			_npcAnimator.speed = MAX_NORMAL_MOVE_SPEED / _moveSpeed * (!__n5ced918db4058273981bf7ae() ? 1 : BaseNPC.SLOW_SPEED_RATIO);
+			if (_currentState != BaseNPC.DIE_STATE)
 			{
-				_npcAnimator.SetInteger("State", BaseNPC.hjl);
+				_npcAnimator.SetInteger("State", BaseNPC.RUN_STATE);
 			}
 		}
 		else if (m == Animator.StringToHash(DIE_1_ANI_NAME))
@@ -179,7 +181,7 @@ public class BombCarNpc : BaseNPCG
 	protected override void  UpdateState ()
 	{		
 		int p = _currentState;
-		if (p == BaseNPC.hjk)
+		if (p == BaseNPC.BORN_STATE)
 		{
 			// Facing is held in the sign of scale.x, while scale.z keeps the magnitude; a negative
 			// x faces right unless the cart starts facing left.
@@ -208,10 +210,10 @@ public class BombCarNpc : BaseNPCG
 			_currentStateTimeLeft -= Time.deltaTime;
 			if (_currentStateTimeLeft <= 0)
 			{
-				_currentState = BaseNPC.hjl;
+				_currentState = BaseNPC.RUN_STATE;
 			}
 		}
-		else if (p == BaseNPC.hjl)
+		else if (p == BaseNPC.RUN_STATE)
 		{
 			// Player-side carts drive toward negative x and enemy carts toward positive x.
 			_speedX = (!IsPlayer() ? 1 : -1) * GetMaxRunSpeed();
@@ -305,7 +307,7 @@ public class BombCarNpc : BaseNPCG
 			// contact attacks keep running during the throw.
 			if (_bombTimeLeft < 0)
 			{
-				_currentState = BaseNPC.hjl;
+				_currentState = BaseNPC.RUN_STATE;
 			}
 			if (_bombTriggerTimeLeft > 0)
 			{
@@ -336,7 +338,7 @@ public class BombCarNpc : BaseNPCG
 				_npcAnimator.SetBool("Attack", false);
 			}
 		}
-		else if (p == BaseNPC.hjn)
+		else if (p == BaseNPC.DIE_STATE)
 		{
 			UpdateDie();
 			_currentStateTimeLeft -= Time.deltaTime;
@@ -346,7 +348,7 @@ public class BombCarNpc : BaseNPCG
 			}
 			if (!__n07589b8f4ca8f3637634d614())
 			{
-				_npcAnimator.SetInteger("State", BaseNPC.hjn);
+				_npcAnimator.SetInteger("State", BaseNPC.DIE_STATE);
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 				_faceMgr2.SwitchFace(CharacterFaceData.FaceOptionA4);
 			}
@@ -466,11 +468,11 @@ public class BombCarNpc : BaseNPCG
         // Knockback is cut by every resistance factor and then truncated toward zero.
         retreatValue = (int)(retreatValue * STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPC_160_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), ((BaseNPC)this).__n5ed9f33e4b004682e03bed14()));
         // A dead cart takes no knockback; pushes add up until ResetRetreat clears them.
-        if (_currentState != BaseNPC.hjn)
+        if (_currentState != BaseNPC.DIE_STATE)
         {
-            if (hje)
+            if (_inCurrentAttack)
             {
-                hje = false;
+                _inCurrentAttack = false;
                 ResetRetreat();
             }
             _retreatDistanceX += (retreatValue * Mathf.Cos(retreatAngle));

@@ -151,7 +151,19 @@ public class BuffManager {
 		if(!CheckHasBuff(BuffData.StimulateBuffTypeId))
 			return -9999;
 		var stimulateBuff = GetBuff(BuffData.StimulateBuffTypeId) as StimulateBuff;
-		return stimulateBuff.GetStimulateValue();
+		return stimulateBuff.GetAttackUpRatio();
+	}
+
+	/// <summary>
+	/// Additive share of the incoming damage that the buffs add: a sacrifice trades its attack
+	/// bonus for as much extra damage taken.
+	/// </summary>
+	public virtual float GetDamageTakenModifier()
+	{
+		if(!CheckHasBuff(BuffData.BuffTypeId22))
+			return 0;
+		var sacrificeBuff = GetBuff(BuffData.BuffTypeId22) as SacrificeBuff;
+		return sacrificeBuff.GetAttackUpRatio();
 	}
 
 	public virtual bool HasBuffTypeId15()

@@ -33,7 +33,7 @@ public class CVSetupBox : SimpleRectButtonBase
 
     /// <summary>
     /// Unmuting writes CvMuteDefault, so "not muted" is whatever that default represents.
-    /// ApplySettings then refreshes the UI audio manager, which needs a "MainMenuTab"-tagged object
+    /// RefreshMuteState then refreshes the UI audio manager, which needs a "MainMenuTab"-tagged object
     /// present.
     /// </summary>
     public virtual void OnToggle()
@@ -50,19 +50,19 @@ public class CVSetupBox : SimpleRectButtonBase
             _buttonTransform.Find("Down").localScale = Vector3.one;
             _buttonTransform.Find("Up").localScale = Vector3.zero;
         }
-        ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().ApplySettings();
+        ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().RefreshMuteState();
     }
 
-    public override void PlayFeedbackSound()
+    public override void PlayClickSound()
     {
         ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
     }
 
-    protected override void OnEnterState()
+    protected override void ShowPressedVisual()
     {
     }
 
-    protected override void OnExitState()
+    protected override void ShowReleasedVisual()
     {
     }
 }

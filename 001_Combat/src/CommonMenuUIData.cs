@@ -762,7 +762,7 @@ public class CommonMenuUIData
     {
         Font f = null;
         int platform = GlobalVars.DefaultServerIndex;
-        if (platform==GlobalVars.aod){
+        if (platform==GlobalVars.ChannelIndexDefault){
             f = AssetBundleDataV2.LoadAsset("FontsV2/Helvetica") as Font;
         }else if (platform==GlobalVars.ChannelIndex1||platform==GlobalVars.ChannelIndex4||platform==GlobalVars.ChannelIndex2){
             f = AssetBundleDataV2.LoadAsset("FontsV2/msyhbd-Bold") as Font;
@@ -783,7 +783,7 @@ public class CommonMenuUIData
     {
         Font f = null;
         int platform = GlobalVars.DefaultServerIndex;
-        if (platform==GlobalVars.aod||platform==GlobalVars.ChannelIndex1||platform==GlobalVars.ChannelIndex4||platform==GlobalVars.ChannelIndex2){
+        if (platform==GlobalVars.ChannelIndexDefault||platform==GlobalVars.ChannelIndex1||platform==GlobalVars.ChannelIndex4||platform==GlobalVars.ChannelIndex2){
             f = AssetBundleDataV2.LoadAsset("FontsV2/msyhbd-Bold_60px") as Font;
         }else if (platform==GlobalVars.ChannelIndex3){
             f = AssetBundleDataV2.LoadAsset("FontsV2/Korea-Gallenex_60px") as Font;

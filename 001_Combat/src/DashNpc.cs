@@ -59,6 +59,12 @@ public class DashNpc : BaseNPC
 	
 	public DashNpc(UnityEngine.GameObject __c, int __t, int __custom_leftClickRadius, bool __custom_hp, int __custom_STRONG_RETREAT_RATIO, List<int> __val_0, List<int> __val_1, List<int> __val_2, List<int> __val_3, List<int> __val_4, bool __notDieDramatically, bool __notNeedHp, int __difficultFactor) : base(__c, __t, __custom_leftClickRadius, __custom_hp, __custom_STRONG_RETREAT_RATIO, __val_0, __val_1, __val_2, __val_3, __val_4, __notDieDramatically, __notNeedHp, __difficultFactor)
 	{
+		// Clip names follow the model: stem + action.
+		RUN_ANI = ClipPrefix() + "Run";
+		HIT_ANI = ClipPrefix() + "Hit";
+		ATTACK_ANI = ClipPrefix() + "Attack";
+		BORN_ANI = ClipPrefix() + "Born";
+		DASH_ANI = ClipPrefix() + "Dash";
 	}
 	
 	// 攻击相关参数
@@ -89,27 +95,27 @@ public class DashNpc : BaseNPC
 	public override void ConfigureAnimations()
 	{
 		// 区分动画类型
-		_animation.wrapMode = WrapMode.Loop;
-		_animation[RUN_ANI].speed 
-			= MAX_NORMAL_MOVE_SPEED / ONE_QUANTUM_TIME_INTERVAL 
+		_npcAnimation.wrapMode = WrapMode.Loop;
+		_npcAnimation[RUN_ANI].speed 
+			= MAX_NORMAL_MOVE_SPEED / NPC_BASE_RUN_SPEED 
 			* ((IsDead())? BaseNPC.DIE_ANIMATION_SPEED_FACTOR: 1);	// 死了的话动作会慢很多
 		
 		// dash动画配置
-		_animation[DASH_ANI].speed 		= 1.4f;
+		_npcAnimation[DASH_ANI].speed 		= 1.4f;
 		
 		// hit动画配置
-		_animation[HIT_ANI].layer 	= 3;
-		_animation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
-		_animation[HIT_ANI].weight 	= 1;
-		_animation[HIT_ANI].wrapMode = WrapMode.Once;
-		_animation[HIT_ANI].speed 	= 1f;
+		_npcAnimation[HIT_ANI].layer 	= 3;
+		_npcAnimation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+		_npcAnimation[HIT_ANI].weight 	= 1;
+		_npcAnimation[HIT_ANI].wrapMode = WrapMode.Once;
+		_npcAnimation[HIT_ANI].speed 	= 1f;
 		
 		// die动画配置
-		_animation[DieAnimation].speed 		= 1.2f;
-		_animation[DieAnimation].wrapMode 	= WrapMode.ClampForever;
+		_npcAnimation[DieAnimation].speed 		= 1.2f;
+		_npcAnimation[DieAnimation].wrapMode 	= WrapMode.ClampForever;
 		
 		// born动画配置
-		_animation[BORN_ANI].wrapMode = WrapMode.ClampForever;
+		_npcAnimation[BORN_ANI].wrapMode = WrapMode.ClampForever;
 	}
 	
 	protected override void ResetState(bool isBorn)
@@ -129,14 +135,14 @@ public class DashNpc : BaseNPC
 		
 		if(!isBorn)
 		{
-			// Not yet born: play the hole spawn first and enter STATE_MOVE only after the born
+			// Not yet born: play the hole spawn first and enter RUN_STATE only after the born
 			// countdown runs out.
-			_currentState = STATE_READY_TO_BORN;	// 其实大部分应该开始就是ready
-			_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE_READY_TO_BORN];
+			_currentState = BORN_STATE;	// 其实大部分应该开始就是ready
+			_currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
 			PlayBornEffect();	// 地洞出生逻辑
 		}
 		else
-			_currentState = STATE_MOVE;
+			_currentState = RUN_STATE;
 		
 		// Random start spreads blinks so several enemies do not blink in step.
 		_flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
@@ -157,11 +163,11 @@ public class DashNpc : BaseNPC
 	protected override void __n7a53cc5deb60512f3dacacc7()
 	{
 		int currentState = _currentState;
-		if (currentState == STATE_READY_TO_BORN)
+		if (currentState == BORN_STATE)
 		{
-			_animation.CrossFade (BORN_ANI);
+			_npcAnimation.CrossFade (BORN_ANI);
 		}
-		else if (currentState == STATE_MOVE)
+		else if (currentState == RUN_STATE)
 		{
 			if(IsAnimationPaused())// 动画被锁定时不切换动画
 			{
@@ -174,24 +180,24 @@ public class DashNpc : BaseNPC
 					// 冲锋选敌冷却中要慢慢跑
 					if(!(_dashActiveCDTimeLeft <= 0) && !(_dashActiveCDTimeLeft >= DASH_ACTIVE_CD_TIME))
 					{
-						_animation.CrossFade(DASH_ANI);
-						_animation[DASH_ANI].speed = 0.4f;
+						_npcAnimation.CrossFade(DASH_ANI);
+						_npcAnimation[DASH_ANI].speed = 0.4f;
 					}
 					else
 					{
-						_animation.CrossFade(RUN_ANI);
+						_npcAnimation.CrossFade(RUN_ANI);
 					}
 				}
 				else
 				{
-					_animation.CrossFade(RUN_ANI);
+					_npcAnimation.CrossFade(RUN_ANI);
 				}
 			}
 			else // 冲刺动作
 			{
-				_animation.CrossFade(DASH_ANI);
+				_npcAnimation.CrossFade(DASH_ANI);
 				// Restores full dash speed after the slowed wind-up left it at 0.4.
-				_animation[DASH_ANI].speed = 1.4f;
+				_npcAnimation[DASH_ANI].speed = 1.4f;
 			}
 			
 			// FACE自动播放
@@ -202,7 +208,7 @@ public class DashNpc : BaseNPC
 			// replacing it.
 			if(_onHit)
 			{
-				_animation.Play(HIT_ANI);
+				_npcAnimation.Play(HIT_ANI);
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			
@@ -212,13 +218,13 @@ public class DashNpc : BaseNPC
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 		}
-		else if (currentState == STATE_ATTACK)
+		else if (currentState == ATTACK_STATE)
 		{
-			_animation.CrossFade(ATTACK_ANI, 0.1f);
+			_npcAnimation.CrossFade(ATTACK_ANI, 0.1f);
 			// Time keeps growing across loops, so whole loops are removed. Example: length 0.5 and
 			// time 1.32 give iteration 2 and a 0.32 offset within the loop.
-			int animationCurrentIter	= (int)(_animation[ATTACK_ANI].time / _animation[ATTACK_ANI].length);
-			float aniFullFlapTime 		= _animation[ATTACK_ANI].time - _animation[ATTACK_ANI].length * animationCurrentIter;
+			int animationCurrentIter	= (int)(_npcAnimation[ATTACK_ANI].time / _npcAnimation[ATTACK_ANI].length);
+			float aniFullFlapTime 		= _npcAnimation[ATTACK_ANI].time - _npcAnimation[ATTACK_ANI].length * animationCurrentIter;
 			// The sound fires within a 0.1 s window after AttackHitWindowStart; the isPlaying
 			// check stops repeats on frames inside the window.
 			if(aniFullFlapTime > AttackHitWindowStart
@@ -229,14 +235,14 @@ public class DashNpc : BaseNPC
 					PlaySound(AttackSoundIndex);
 			}
 		}
-		else if (currentState == STATE_DIE)
+		else if (currentState == DIE_STATE)
 		{
 			if(!IsBusy())
 			{
 				// Replaces the death clip name for every later use on this instance.
 				if(_notDieDramatically)
 					DieAnimation		= DIE_ANI_NOT_DRAMATICALLY;
-				bool val 		= _animation.Play(DieAnimation);
+				bool val 		= _npcAnimation.Play(DieAnimation);
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);	// 死亡眼睛
 			}
 		}
@@ -249,21 +255,21 @@ public class DashNpc : BaseNPC
 	protected override void UpdateState()
 	{
 		int currentState = _currentState;
-		if (currentState == STATE_READY_TO_BORN)
+		if (currentState == BORN_STATE)
 		{
 			// Equals the full interval only on the first frame of this state, so the born sound
 			// plays once.
-			if (_currentStateTimeLeft == STATE_TIME_INTERVAL[STATE_READY_TO_BORN])
+			if (_currentStateTimeLeft == STATE_TIME_INTERVAL[BORN_STATE])
 				PlaySound(BaseNPC.BORN_SOUND_INDEX);
 			
 			_currentStateTimeLeft -= Time.deltaTime;
 			if (_currentStateTimeLeft <= 0)
 			{
 				((Renderer)_npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue = _defaultRenderQueue;
-				_currentState = STATE_MOVE;
+				_currentState = RUN_STATE;
 			}
 		}
-		else if (currentState == STATE_MOVE)
+		else if (currentState == RUN_STATE)
 		{
 			_attackCDTimeLeft -= Time.deltaTime;
 			UpdateRetreat();
@@ -278,15 +284,15 @@ public class DashNpc : BaseNPC
 				_dashCDTimeLeft = DASH_CD_TIME;
 				_dashActiveCDTimeLeft = DASH_ACTIVE_CD_TIME;
 				
-				_currentState = STATE_ATTACK;
-				_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE_ATTACK];
+				_currentState = ATTACK_STATE;
+				_currentStateTimeLeft = STATE_TIME_INTERVAL[ATTACK_STATE];
 			}
 		}
-		else if (currentState == STATE_ATTACK)
+		else if (currentState == ATTACK_STATE)
 		{
 			UpdateAttackState();
 		}
-		else if (currentState == STATE_DIE)
+		else if (currentState == DIE_STATE)
 		{
 			UpdateDie();
 			
@@ -347,11 +353,11 @@ public class DashNpc : BaseNPC
 				_inCurrentAttack		= false;
 				_aftermathCoolDown 	= 0;
 				_attackCDTimeLeft 	= ATTACK_CD_TIME;
-				// A depleted unit stays in STATE_ATTACK so death handling can take over.
-				if(!HitPoints.IsEmpty())
+				// A depleted unit stays in ATTACK_STATE so death handling can take over.
+				if(!_HP.IsEmpty())
 				{
-					_currentState = STATE_MOVE;
-					_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE_MOVE];
+					_currentState = RUN_STATE;
+					_currentStateTimeLeft = STATE_TIME_INTERVAL[RUN_STATE];
 				}
 			}
 		}
@@ -470,26 +476,26 @@ public class DashNpc : BaseNPC
 	protected override void ApplyHit(bool right, float direction, int damageTypeForAniAndSound, int damageToDisplay, int isEat, int EntityType, int hitTriggerType, BasicPlayer gameObjectConponent)
 	{
 		// 死了不做伤害结算
-		if(HitPoints.IsEmpty()) return;
+		if(_HP.IsEmpty()) return;
 		
 		base.ApplyHit(right, direction, damageTypeForAniAndSound, damageToDisplay, isEat, EntityType, hitTriggerType, gameObjectConponent);	// 播放声音
 		
 		// 石洞兔不需要被硬块的体验
-		_animation[HIT_ANI].speed 	= 1f;
+		_npcAnimation[HIT_ANI].speed 	= 1f;
 	}
 	public override void TakeDamage(int value, float direction)
 	{
 		// 死了不做伤害结算
-		if(HitPoints.IsEmpty()) return;		
+		if(_HP.IsEmpty()) return;		
 		
 		// Knockback is scaled by the retreat ratios and a per-level, per-type resistance; the cast
 		// truncates toward zero.
 		value = (int)(value *(STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetLevelID(), GetNpcType()) ));
 		// 播放声音和硬直判别
-		if(_currentState != STATE_DIE)
+		if(_currentState != DIE_STATE)
 		{
 			// Any knockback while alive cancels an attack in progress and returns to movement.
-			_currentState = STATE_MOVE;
+			_currentState = RUN_STATE;
 				
 			if(_inCurrentAttack == true)
 			{
@@ -505,7 +511,7 @@ public class DashNpc : BaseNPC
 			_retreatDistanceZ 		+= value * Mathf.Sin(direction);
 			
 			// 石洞兔不需要被硬块的体验
-			_animation[HIT_ANI].speed 	= 0.3f;
+			_npcAnimation[HIT_ANI].speed 	= 0.3f;
 		}
 	}
 	#endregion

@@ -43,7 +43,7 @@ public class DecapitateEffectParticle : BasePreAnimatedParticle
 			{
 				_fadeFlasher.Start(ParticleData.fkq);
 			}
-			_bounce.__ndbc1b4c900ffe48d575b5da5();
+			_bounce.Tick();
 		}
 	}
 
@@ -57,7 +57,7 @@ public class DecapitateEffectParticle : BasePreAnimatedParticle
 		_particleTransform.localEulerAngles = angles;
 		// The bounce is reset on every activation, using the amplitude, scale and speed defined
 		// above.
-		_bounce.__n8f11b05da785e43e713d0377(GetTransform().gameObject, BounceAmplitude, new Vector3(0f, 0f, 0f), BounceScale, BounceSpeed);
+		_bounce.Begin(GetTransform().gameObject, BounceAmplitude, new Vector3(0f, 0f, 0f), BounceScale, BounceSpeed);
 	}
 
 	public override void Deactivate()

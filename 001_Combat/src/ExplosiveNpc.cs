@@ -49,14 +49,21 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
     
     protected int[] _interactTypeList;
 
-    public ExplosiveNpc(GameObject camp, int init_camp_index, int level, bool removeDuration, int levelVariance, List<int> skinList, List<int> rewardVeryGood, List<int> rewardGood, List<int> rewardMid, List<int> rewardLow, bool canUseAbility, bool notDieDramatically, int desiredRewardLevel) : base(camp, init_camp_index, level, removeDuration, levelVariance, skinList, rewardVeryGood, rewardGood, rewardMid, rewardLow, canUseAbility, notDieDramatically, desiredRewardLevel) {}
+    public ExplosiveNpc(GameObject camp, int init_camp_index, int level, bool removeDuration, int levelVariance, List<int> skinList, List<int> rewardVeryGood, List<int> rewardGood, List<int> rewardMid, List<int> rewardLow, bool canUseAbility, bool notDieDramatically, int desiredRewardLevel) : base(camp, init_camp_index, level, removeDuration, levelVariance, skinList, rewardVeryGood, rewardGood, rewardMid, rewardLow, canUseAbility, notDieDramatically, desiredRewardLevel) {
+        // Clip names follow the model: stem + action.
+        RUN_ANI = ClipPrefix() + "Run";
+        HIT_ANI = ClipPrefix() + "Hit";
+        ACT_ANI = ClipPrefix() + "Act";
+        DIE_ANI = ClipPrefix() + "Die";
+        BORN_ANI = ClipPrefix() + "Born";
+   }
 
     public override void ConfigureAnimations() 
 	{
 		_npcAnimation.wrapMode = WrapMode.Loop;
         // The run animation speed is scaled by MAX_NORMAL_MOVE_SPEED / MoveSpeed, and again by the
         // haste ratio while hasted.
-        _npcAnimation[RUN_ANI].speed = (MAX_NORMAL_MOVE_SPEED / MoveSpeed)*(IsHasted() ? BaseNPC.PLAYER_HASTE_RATIO : 1);
+        _npcAnimation[RUN_ANI].speed = (MAX_NORMAL_MOVE_SPEED / _moveSpeed)*(IsHasted() ? BaseNPC.PLAYER_HASTE_RATIO : 1);
 		
 		// Hit plays additively on layer 3 over the running animation instead of replacing it.
 		_npcAnimation[HIT_ANI].layer = 3;
@@ -87,13 +94,13 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
 
 		if (!fromBornPosition) 
 		{
-	        _currentState = STATE_BORN;
-	        _currentStateTimeLeft = STATE_TIME_INTERVAL[STATE_BORN];
+	        _currentState = BORN_STATE;
+	        _currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
 	        PlayBornEffect();
 		}
         else 
 		{
-	        _currentState = STATE_NORMAL;
+	        _currentState = RUN_STATE;
 		}
         
         // The eye-flap timer is randomised in [0, EyeFlapInterval), for example 0.4 * 5 = 2
@@ -105,11 +112,11 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
     protected override void __n7a53cc5deb60512f3dacacc7()
     {
         int state = _currentState;
-        if (state == STATE_BORN)
+        if (state == BORN_STATE)
         {
             _npcAnimation.CrossFade (BORN_ANI);
         }
-        else if (state == STATE_NORMAL)
+        else if (state == RUN_STATE)
         {
             _npcAnimation.CrossFade (RUN_ANI);
             
@@ -134,7 +141,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         {
             _npcAnimation.CrossFade (ACT_ANI, 0.1f);
         }
-        else if (state == STATE_DYING)
+        else if (state == DIE_STATE)
         {
             if (!IsBusy())
             {
@@ -161,20 +168,20 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
     protected override void UpdateState() 
     {
         int state = _currentState;
-        if (state == STATE_BORN)
+        if (state == BORN_STATE)
 		{
             // The born sound plays only on the first frame, while the time left still equals the
             // full interval; this relies on the timer being set to exactly that value.
-            if (_currentStateTimeLeft == STATE_TIME_INTERVAL [STATE_BORN])
+            if (_currentStateTimeLeft == STATE_TIME_INTERVAL [BORN_STATE])
                 PlaySound (BaseNPC.BORN_SOUND_INDEX);
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= 0) 
 			{
 				((Renderer)_npcView.GetComponentInChildren (typeof(Renderer))).materials [0].renderQueue = _defaultRenderQueue;
-                _currentState = STATE_NORMAL;
+                _currentState = RUN_STATE;
             }
 		}
-        else if (state == STATE_NORMAL)
+        else if (state == RUN_STATE)
 		{
             // Switches off any emission left over if the acting state was cut short, for example
             // by a knockback that forced the normal state.
@@ -214,7 +221,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= 0) 
 			{
-                _currentState = STATE_NORMAL;
+                _currentState = RUN_STATE;
                 // After the first charge, the cooldown switches from InitialActCooldown to
                 // ActCooldown.
                 _actTriggerTimeCDLeft = ActCooldown;
@@ -231,7 +238,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
                     Explode ();
             }
 		}
-        else if (state == STATE_DYING)
+        else if (state == DIE_STATE)
 		{
             if (_actParticleEmitter.emit) {
 				_actParticleEmitter.emit = false;
@@ -423,9 +430,9 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO*BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
         // A knockback cancels an active charge by forcing the normal state, and it ends any future
         // drawing in progress.
-        if (_currentState != STATE_DYING) 
+        if (_currentState != DIE_STATE) 
         {
-            _currentState = STATE_NORMAL;
+            _currentState = RUN_STATE;
             if (_inCurrentAttack) 
             {
                 _inCurrentAttack = false;

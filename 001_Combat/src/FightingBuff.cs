@@ -16,7 +16,7 @@ public class FightingBuff : BasePlayerBuff
 	protected override void ApplyEffect()
 	{
 		// This is reapplied every tick, keeping whichever is larger, this buff's value or the
-		// current one. ClearUp resets both to zero.
+		// current one. Release resets both to zero.
 		_player.FIGHTING_ATTACK_UP_RATIO.value = Mathf.Max(_attackUp.value, _player.FIGHTING_ATTACK_UP_RATIO.value);
 		_player.FIGHTING_SPEED_UP_RATIO.value = Mathf.Max(_speedUp.value, _player.FIGHTING_SPEED_UP_RATIO.value);
 	}

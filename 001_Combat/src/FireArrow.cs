@@ -148,7 +148,7 @@ public class FireArrow : BaseDynamicObject, IAttackInfo, IReloadable
     /// <summary>
     /// Marks the arrow as always able to be dodged.
     /// </summary>
-    public virtual bool IsAbsolutelyAvoid()
+    public virtual bool IsReloadReady()
     {
         return true;
     }

@@ -23,7 +23,7 @@ public class FireBlessingBuff : BasePlayerBuff
 
 	protected override void ApplyEffect()
 	{
-		// The fire time bonus is rewritten every tick. ClearUp sets it back to zero.
+		// The fire time bonus is rewritten every tick. Release sets it back to zero.
 		_player.FIRE_BUFF_TIME_UP.value = _setFireTimeUp.value;
 		UpdateFireBalls();
 		if(!_player.IsDead())

@@ -128,6 +128,15 @@ public class Flasher
         Start(1);
     }
 
+    /// <summary>
+    /// One flash cycle toward the given colour, which stays the target of later flashes.
+    /// </summary>
+    public virtual void Flash(Color targetColor)
+    {
+        _targetColor = targetColor;
+        Start(1);
+    }
+
     public virtual void Update()
     {
         if (_flashTimes > 0)

@@ -70,7 +70,7 @@ public class FrostyArmorBuff : BasePlayerBuff, IAttackInfo, IComboChain
             _audioSource.Play();
         }
 
-        // Equipment gets the on signal here and the off signal only in OnBuffInterruptedV2.
+        // Equipment gets the on signal here and the off signal only in Release.
         if (_player.GetEquipmentLogic() != null)
             _player.GetEquipmentLogic().ApplyFrostyArmorBuff(true);
     }

@@ -923,7 +923,7 @@ public class GlobalVars
             }
             else
             {
-                if (localIndex == ShareManager.PlatformEfun)
+                if (localIndex == ShareManager.PlatformRalvilor)
                 {
                     appId = string.Empty;
                 }

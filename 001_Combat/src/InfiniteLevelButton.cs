@@ -440,7 +440,7 @@ public class InfiniteLevelButton : LevelButtonV2
     /// handled before the award check, and only once the animation is idle. While the failed dialog
     /// exists, the base refresh is skipped.
     /// </summary>
-    public override void Refresh()
+    public override void ProcessInput()
     {
         InfiniteLevelButton self_ = this;
         if (GameObject.FindWithTag("GeneralDoubleButtonDialog") != null)
@@ -481,7 +481,7 @@ public class InfiniteLevelButton : LevelButtonV2
         if (GameObject.FindWithTag("InfiniteLevelFailedDialog") != null)
             return;
 
-        base.Refresh();
+        base.ProcessInput();
     }
 
     /// <summary>

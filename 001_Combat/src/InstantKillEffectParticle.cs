@@ -47,7 +47,7 @@ public class InstantKillEffectParticle : BasePreAnimatedParticle
                     _fadeFlasher.Start(ParticleData.fkv);
                 }
             }
-            _bounce.__ndbc1b4c900ffe48d575b5da5();
+            _bounce.Tick();
         }
     }
 
@@ -62,7 +62,7 @@ public class InstantKillEffectParticle : BasePreAnimatedParticle
         Vector3 newAngles;
         this._particleTransform.localEulerAngles = newAngles = angles;
         // Bounces from zero scale to 0.45 over 0.5 s with ratio 5.
-        _bounce.__n8f11b05da785e43e713d0377(base.GetTransform().gameObject, BounceDuration, new Vector3(0f, 0f, 0f), BounceScale, BounceRatio);
+        _bounce.Begin(base.GetTransform().gameObject, BounceDuration, new Vector3(0f, 0f, 0f), BounceScale, BounceRatio);
     }
 
     /// <summary>

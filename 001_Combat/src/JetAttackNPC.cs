@@ -197,7 +197,7 @@ public class JetAttackNPC : BaseFlyNPC
 			// interval, before the first subtraction. A state entered with any other time left
 			// stays silent.
 			if(_currentStateTimeLeft==STATE_TIME_INTERVAL[BORN_STATE])
-				PlaySound(ATTACK_READY_SOUND_ID);
+				PlaySound(ATTACK_SOUND_INDEX);
 			_currentStateTimeLeft-=Time.deltaTime;
 			if(_currentStateTimeLeft<=0)
 			{
@@ -338,7 +338,7 @@ public class JetAttackNPC : BaseFlyNPC
 	{
 		int[] enemyDir=IsPlayer()?EntityData.ENEMY_DIR:EntityData.HERO_DIR;
 		List<IAttackerUnit> foeList=InteractiveManager.InteractAllAround(
-			this,NEAR_ATTACK_DAMAGE_Z_RANGE/Z_COEFFICIENT,NEAR_ATTACK_DAMAGE_X_RANGE,enemyDir,_interactTypeList);
+			this,NEAR_ATTACK_DAMAGE_Z_RANGE/VERTICAL_DISTANCE_FACTOR,NEAR_ATTACK_DAMAGE_X_RANGE,enemyDir,_interactTypeList);
 
 		if(!_soundList[NearAttackSoundIndex].isPlaying)
 			PlaySound(NearAttackSoundIndex);
@@ -350,9 +350,9 @@ public class JetAttackNPC : BaseFlyNPC
 		if(IsOutOfBounds())                  return false;
 
 		float deltaX=Mathf.Abs(_attackTarget.GetPosition().x-_npcTransform.position.x);
-		// The Z distance is scaled by Z_COEFFICIENT before it is compared with the ranges. The
+		// The Z distance is scaled by VERTICAL_DISTANCE_FACTOR before it is compared with the ranges. The
 		// damage ranges are divided by it when passed to InteractAllAround.
-		float deltaZ=Mathf.Abs(_attackTarget.GetPosition().z-_npcTransform.position.z)*Z_COEFFICIENT;
+		float deltaZ=Mathf.Abs(_attackTarget.GetPosition().z-_npcTransform.position.z)*VERTICAL_DISTANCE_FACTOR;
 		if(deltaX>=NEAR_ATTACK_CAN_ATTACK_X_RANGE)
 			return false;
 		if(deltaZ>=NEAR_ATTACK_CAN_ATTACK_Z_RANGE)
@@ -364,7 +364,7 @@ public class JetAttackNPC : BaseFlyNPC
 	{
 		int[] enemyDir=IsPlayer()?EntityData.ENEMY_DIR:EntityData.HERO_DIR;
 		InteractiveManager.InteractAllAround(
-			this,FAR_ATTACK_DAMAGE_Z_RANGE/Z_COEFFICIENT,FAR_ATTACK_DAMAGE_X_RANGE,enemyDir,_interactTypeList);
+			this,FAR_ATTACK_DAMAGE_Z_RANGE/VERTICAL_DISTANCE_FACTOR,FAR_ATTACK_DAMAGE_X_RANGE,enemyDir,_interactTypeList);
 
 		int isFlipXInt=IsFlipped()?-1:1;
 		Vector3 startPos=_npcTransform.position
@@ -382,7 +382,7 @@ public class JetAttackNPC : BaseFlyNPC
 		if(IsOutOfBounds())          return false;
 
 		float deltaX=Mathf.Abs(_attackTarget.GetPosition().x-_npcTransform.position.x);
-		float deltaZ=Mathf.Abs(_attackTarget.GetPosition().z-_npcTransform.position.z)*Z_COEFFICIENT;
+		float deltaZ=Mathf.Abs(_attackTarget.GetPosition().z-_npcTransform.position.z)*VERTICAL_DISTANCE_FACTOR;
 
 		// A far attack needs the target farther than the near-style X range and nearer than
 		// FAR_ATTACK_DAMAGE_X_RANGE, both bounds exclusive.

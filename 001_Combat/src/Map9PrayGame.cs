@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
+using CompilerGenerated;
 using Object = UnityEngine.Object;
 
 /// <summary>

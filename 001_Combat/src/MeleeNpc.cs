@@ -26,7 +26,14 @@ public class MeleeNpc : BaseNPC
         base(mod, id, maxHP, interval, score,
               basicSoulsStar, normalSoulsStar, hardSoulsStar, hardestSoulsStar, resistMagicHardLevels,
               notDieDramatically, canBeKilledByKnife, lowestLevel)
-    { }
+    {
+        // Clip names follow the model: stem + action.
+        RUN_ANI = ClipPrefix() + "Run";
+        HIT_ANI = ClipPrefix() + "Hit";
+        ATTACK_ANI = ClipPrefix() + "Attack";
+        DIE_ANI = ClipPrefix() + "Die";
+        BORN_ANI = ClipPrefix() + "Born";
+    }
 
     [NonSerialized]
     protected static float FlapEyeMaxInterval = 5;
@@ -34,24 +41,24 @@ public class MeleeNpc : BaseNPC
     //[base]
     public override void ConfigureAnimations()
     {
-        _animState.wrapMode = WrapMode.Loop;
+        _npcAnimation.wrapMode = WrapMode.Loop;
         // Run animation speed follows movement speed and is scaled down while slowed, so feet stay
         // in step with ground speed. Only set here, so it changes only when ConfigureAnimations
         // runs again.
-        _animState[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / LAND_MULTIPLE * (IsSlowed() ? SLOW_SPEED_RATIO : 1);
+        _npcAnimation[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / NPC_BASE_RUN_SPEED * (IsSlowed() ? SLOW_SPEED_RATIO : 1);
 
-        _animState[HIT_ANI].layer = (int)AnimLayer.Hit;
+        _npcAnimation[HIT_ANI].layer = (int)AnimLayer.Hit;
         // Hit is additive on its own layer so the flinch plays over run or attack without
         // replacing it.
-        _animState[HIT_ANI].blendMode = AnimationBlendMode.Additive;
-        _animState[HIT_ANI].weight = 1;
-        _animState[HIT_ANI].wrapMode = WrapMode.Once;//关掉循环
-        _animState[HIT_ANI].speed = 1;
+        _npcAnimation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+        _npcAnimation[HIT_ANI].weight = 1;
+        _npcAnimation[HIT_ANI].wrapMode = WrapMode.Once;//关掉循环
+        _npcAnimation[HIT_ANI].speed = 1;
 
-        _animState[DIE_ANI].speed = 1.2f;
-        _animState[DIE_ANI].wrapMode = WrapMode.ClampForever;
+        _npcAnimation[DIE_ANI].speed = 1.2f;
+        _npcAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
 
-        _animState[BORN_ANI].wrapMode = WrapMode.ClampForever;
+        _npcAnimation[BORN_ANI].wrapMode = WrapMode.ClampForever;
     }
 
     protected override void ResetState(bool isBorn)
@@ -85,11 +92,11 @@ public class MeleeNpc : BaseNPC
         int currentState = _currentState;
         if (currentState == BORN_STATE)
         {
-            _animState.CrossFade(BORN_ANI);
+            _npcAnimation.CrossFade(BORN_ANI);
         }
         else if (currentState == RUN_STATE)
         {
-            _animState.CrossFade(RUN_ANI);
+            _npcAnimation.CrossFade(RUN_ANI);
 
             // The timer is only counted while running; it stops below zero until the blink branch
             // below resets it.
@@ -97,7 +104,7 @@ public class MeleeNpc : BaseNPC
 
             if (_onHit == true)
             {
-                bool isPlaySucceed = _animState.Play(HIT_ANI);
+                bool isPlaySucceed = _npcAnimation.Play(HIT_ANI);
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }
             if (_flapEyeLeftTime < 0)
@@ -108,7 +115,7 @@ public class MeleeNpc : BaseNPC
         }
         else if (currentState == ATTACK_STATE)
         {
-            _animState.CrossFade(ATTACK_ANI, 0.1f);
+            _npcAnimation.CrossFade(ATTACK_ANI, 0.1f);
         }
         else if (currentState == DIE_STATE)
         {
@@ -117,7 +124,7 @@ public class MeleeNpc : BaseNPC
                 // Swaps the die clip for the non-dramatic variant; the field stays changed for the
                 // rest of this NPC's life.
                 if(_notDieDramatically)DIE_ANI = "NPC_01Die_2";
-                bool isPlaySucceed = _animState.Play(DIE_ANI);
+                bool isPlaySucceed = _npcAnimation.Play(DIE_ANI);
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
@@ -215,7 +222,7 @@ public class MeleeNpc : BaseNPC
 
         base.ApplyHit(isKnife, retreatAngle, tmpSlowSpeed, slowSpeedRatio, sheepSpeed, sheepSpeedRatio, blindSpeed, attackTarget);
 
-        _animState[HIT_ANI].speed = 1;
+        _npcAnimation[HIT_ANI].speed = 1;
     }
     public override void TakeDamage(int retreatDistance, float retreatAngle)
     {
@@ -240,7 +247,7 @@ public class MeleeNpc : BaseNPC
             _retreatDistanceZ += retreatDistance * Mathf.Sin(retreatAngle);
 
             // The flinch plays slower while being pushed; ApplyHit sets it back to 1.
-            _animState[HIT_ANI].speed = 0.3f;//减慢以适应击退
+            _npcAnimation[HIT_ANI].speed = 0.3f;//减慢以适应击退
         }
     }
     public override bool CanStartAttack()

@@ -25,6 +25,12 @@ public class MeleeNpc2 : BaseNPC
 	public MeleeNpc2(GameObject view, int arg1, int arg2, bool arg3, int arg4, List<int> list1, List<int> list2, List<int> list3, List<int> list4,
 		List<int> list5, bool flag1, bool flag2, int arg5) : base(view, arg1, arg2, arg3, arg4, list1, list2, list3, list4, list5, flag1, flag2, arg5)
 	{
+		// Clip names follow the model: stem + action.
+		RUN_ANI = ClipPrefix() + "Run";
+		HIT_ANI = ClipPrefix() + "Hit";
+		ATTACK_ANI = ClipPrefix() + "Attack";
+		DIE_ANI = ClipPrefix() + "Die";
+		BORN_ANI = ClipPrefix() + "Born";
 	}
 	
 	#region 控制性函数
@@ -34,22 +40,22 @@ public class MeleeNpc2 : BaseNPC
 	
 	public override void ConfigureAnimations()
 	{
-		this.animation.wrapMode = WrapMode.Loop;
+		this._npcAnimation.wrapMode = WrapMode.Loop;
 		
-		// Run clip speed is proportional to this enemy's move speed hiv, so the feet keep pace
-		// with the ground. A zero hiv would make the speed infinite.
-		this.animation[this.RUN_ANI].speed = BaseNPC.MAX_NORMAL_MOVE_SPEED / this.hiv * ((!this.__n5ced918db4058273981bf7ae()) ? 1 : BaseNPC.hka);
-		this.animation[this.HIT_ANI].layer = 3;
+		// Run clip speed is proportional to this enemy's move speed _moveSpeed, so the feet keep pace
+		// with the ground. A zero _moveSpeed would make the speed infinite.
+		this._npcAnimation[this.RUN_ANI].speed = BaseNPC.MAX_NORMAL_MOVE_SPEED / this._moveSpeed * ((!this.__n5ced918db4058273981bf7ae()) ? 1 : BaseNPC.SLOW_SPEED_RATIO);
+		this._npcAnimation[this.HIT_ANI].layer = 3;
 		// Additive hit clip on layer 3 overlays the run or attack clip without stopping it.
-		this.animation[this.HIT_ANI].blendMode = AnimationBlendMode.Additive;
-		this.animation[this.HIT_ANI].weight = 1.0f;
-		this.animation[this.HIT_ANI].wrapMode = WrapMode.Once;
-		this.animation[this.HIT_ANI].speed = 1.0f;
+		this._npcAnimation[this.HIT_ANI].blendMode = AnimationBlendMode.Additive;
+		this._npcAnimation[this.HIT_ANI].weight = 1.0f;
+		this._npcAnimation[this.HIT_ANI].wrapMode = WrapMode.Once;
+		this._npcAnimation[this.HIT_ANI].speed = 1.0f;
 		
-		this.animation[this.DIE_ANI].speed = 1.2f;
-		this.animation[this.DIE_ANI].wrapMode = WrapMode.ClampForever;
+		this._npcAnimation[this.DIE_ANI].speed = 1.2f;
+		this._npcAnimation[this.DIE_ANI].wrapMode = WrapMode.ClampForever;
 		
-		this.animation[this.BORN_ANI].wrapMode = WrapMode.ClampForever;
+		this._npcAnimation[this.BORN_ANI].wrapMode = WrapMode.ClampForever;
 	}
 	
 	protected override void ResetState(bool fromChase)
@@ -60,9 +66,9 @@ public class MeleeNpc2 : BaseNPC
 		
 		this.ConfigureAnimations();
 		
-		this.hjd = 0;
+		this._attackTimeLeft = 0;
 		
-		this.hje = false;
+		this._inCurrentAttack = false;
 		
 		// Saved so the spawn state can restore the material's queue when it ends.
 		this._defaultRenderQueue = ((Renderer)this._npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue;
@@ -75,15 +81,15 @@ public class MeleeNpc2 : BaseNPC
 		// are skipped, and chasing starts at once.
 		if (!fromChase)
 		{
-			this._currentState = BaseNPC.hjk;
+			this._currentState = BaseNPC.BORN_STATE;
 			
-			this._currentStateTimeLeft = BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjk];
+			this._currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.BORN_STATE];
 			
 			this.PlayBornEffect();
 		}
 		else
 		{
-			this._currentState = BaseNPC.hjl;
+			this._currentState = BaseNPC.RUN_STATE;
 		}
 		
 		// Random offset stops a group of these enemies from blinking together.
@@ -96,14 +102,14 @@ public class MeleeNpc2 : BaseNPC
 		
 		state = this._currentState;
 		
-		if (state == BaseNPC.hjk)
+		if (state == BaseNPC.BORN_STATE)
 		{
-			this.animation.CrossFade(this.BORN_ANI);
+			this._npcAnimation.CrossFade(this.BORN_ANI);
 		}
 		else
-			if (state == BaseNPC.hjl)
+			if (state == BaseNPC.RUN_STATE)
 			{
-				this.animation.CrossFade(this.RUN_ANI);
+				this._npcAnimation.CrossFade(this.RUN_ANI);
 				
 				if (!(this._flapEyeLeftTime < 0))
 					{
@@ -112,7 +118,7 @@ public class MeleeNpc2 : BaseNPC
 				
 				if (this._onHit)
 				{
-					this.animation.Play(this.HIT_ANI);
+					this._npcAnimation.Play(this.HIT_ANI);
 					
 					this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 				}
@@ -130,12 +136,12 @@ public class MeleeNpc2 : BaseNPC
 				}
 			}
 			else
-				if (state == BaseNPC.hjm)
+				if (state == BaseNPC.ATTACK_STATE)
 				{
-					this.animation.CrossFade(this.ATTACK_ANI, 0.1f);
+					this._npcAnimation.CrossFade(this.ATTACK_ANI, 0.1f);
 				}
 				else
-					if (state == BaseNPC.hjn)
+					if (state == BaseNPC.DIE_STATE)
 					{
 						if (this.__n07589b8f4ca8f3637634d614())
 						{
@@ -149,7 +155,7 @@ public class MeleeNpc2 : BaseNPC
 								this.DIE_ANI = "NPC_20Die_2";
 							}
 							
-							this.animation.Play(this.DIE_ANI);
+							this._npcAnimation.Play(this.DIE_ANI);
 							
 							this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 						}
@@ -164,13 +170,13 @@ public class MeleeNpc2 : BaseNPC
 		
 		state = this._currentState;
 		
-		if (state == BaseNPC.hjk)
+		if (state == BaseNPC.BORN_STATE)
 		{
 			// True only on the first spawn frame, before time is subtracted, so this call fires
 			// once.
-			if (this._currentStateTimeLeft == BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjk])
+			if (this._currentStateTimeLeft == STATE_TIME_INTERVAL[BaseNPC.BORN_STATE])
 			{
-				this.__n39cc92c170c478c2de707cba(BaseNPC.his);
+				this.__n39cc92c170c478c2de707cba(BaseNPC.BORN_SOUND_INDEX);
 			}
 			
 			this._currentStateTimeLeft = this._currentStateTimeLeft - UnityEngine.Time.deltaTime;
@@ -182,11 +188,11 @@ public class MeleeNpc2 : BaseNPC
 			{
 				((Renderer)this._npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue = this._defaultRenderQueue;
 				
-				this._currentState = BaseNPC.hjl;
+				this._currentState = BaseNPC.RUN_STATE;
 			}
 		}
 		else
-			if (state == BaseNPC.hjl)
+			if (state == BaseNPC.RUN_STATE)
 			{
 				this.UpdateRetreat();
 				
@@ -200,19 +206,19 @@ public class MeleeNpc2 : BaseNPC
 				else
 					if (this.CanStartAttack())
 				{
-					this._currentState = BaseNPC.hjm;
+					this._currentState = BaseNPC.ATTACK_STATE;
 					
 					// 清零重来
-					this._currentStateTimeLeft = BaseNPC.STATE_TIME_INTERVAL[BaseNPC.hjm];
+					this._currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.ATTACK_STATE];
 				}
 			}
 			else
-				if (state == BaseNPC.hjm)
+				if (state == BaseNPC.ATTACK_STATE)
 				{
 					this.AttackUpdate();
 				}
 				else
-					if (state == BaseNPC.hjn)
+					if (state == BaseNPC.DIE_STATE)
 				{
 					this.UpdateDie();
 					
@@ -280,7 +286,7 @@ public class MeleeNpc2 : BaseNPC
 		{
 			base.ApplyHit(flag, angle, value1, value2, value3, value4, value5, attacker);
 			
-			this.animation[this.HIT_ANI].speed = 1.0f;
+			this._npcAnimation[this.HIT_ANI].speed = 1.0f;
 		}
 	}
 	
@@ -296,13 +302,13 @@ public class MeleeNpc2 : BaseNPC
 		distance = (int)(distance * (STRONG_RETREAT_RATIO * BaseNPC.HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), this.__n5ed9f33e4b004682e03bed14())));
 		
 		// No knockback or state change once dying.
-		if (this._currentState != BaseNPC.hjn)
+		if (this._currentState != BaseNPC.DIE_STATE)
 		{
-			this._currentState = BaseNPC.hjl;
+			this._currentState = BaseNPC.RUN_STATE;
 			
-			if (this.hje)
+			if (this._inCurrentAttack)
 			{
-				this.hje = false;
+				this._inCurrentAttack = false;
 				
 				this.StopAttack();
 			}
@@ -312,7 +318,7 @@ public class MeleeNpc2 : BaseNPC
 			this._retreatDistanceZ += distance * Mathf.Sin(angle);
 			
 			// Slowed hit clip during knockback. ApplyHit restores 1.0.
-			this.animation[this.HIT_ANI].speed = 0.3f;
+			this._npcAnimation[this.HIT_ANI].speed = 0.3f;
 		}
 	}
 	

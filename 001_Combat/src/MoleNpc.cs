@@ -9,6 +9,12 @@ public class MoleNpc : BaseNPC
     	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
     	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
     {
+        // Clip names follow the model: stem + action.
+        RUN_ANI = ClipPrefix() + "Run";
+        HIT_ANI = ClipPrefix() + "Hit";
+        ATTACK_ANI = ClipPrefix() + "Attack";
+        BORN_ANI = ClipPrefix() + "Born";
+    
     }
 
     protected int NPC_TYPE;
@@ -24,16 +30,16 @@ public class MoleNpc : BaseNPC
 
     public override void ConfigureAnimations()
     {
-        hiq.wrapMode = UnityEngine.WrapMode.Loop;
+        _npcAnimation.wrapMode = UnityEngine.WrapMode.Loop;
         string runAnimation = RUN_ANI;
-        UnityEngine.AnimationState item = hiq[runAnimation];
-        float speedRatio = MAX_NORMAL_MOVE_SPEED / hiv;
+        UnityEngine.AnimationState item = _npcAnimation[runAnimation];
+        float speedRatio = MAX_NORMAL_MOVE_SPEED / _moveSpeed;
         float speedFactor;
-        // The run clip is scaled by the move-speed ratio, and by BaseNPC.hka only while this check
+        // The run clip is scaled by the move-speed ratio, and by BaseNPC.SLOW_SPEED_RATIO only while this check
         // holds, so the leg cycle keeps pace with the actual speed.
         if (__n5ced918db4058273981bf7ae())
         {
-            speedFactor = BaseNPC.hka;
+            speedFactor = BaseNPC.SLOW_SPEED_RATIO;
         }
         else
         {
@@ -44,14 +50,14 @@ public class MoleNpc : BaseNPC
         string hitAnimation = HIT_ANI;
         // The hit clip plays additively on layer 3 with wrap Once, so the flinch overlays the run
         // clip instead of replacing it.
-        hiq[hitAnimation].layer = 3;
-        hiq[HIT_ANI].blendMode = UnityEngine.AnimationBlendMode.Additive;
-        hiq[HIT_ANI].weight = 1f;
-        hiq[HIT_ANI].wrapMode = UnityEngine.WrapMode.Once;
-        hiq[HIT_ANI].speed = 1f;
-        hiq[DieAnimation].speed = 1.2f;
-        hiq[DieAnimation].wrapMode = UnityEngine.WrapMode.ClampForever;
-        hiq[BORN_ANI].wrapMode = UnityEngine.WrapMode.ClampForever;
+        _npcAnimation[hitAnimation].layer = 3;
+        _npcAnimation[HIT_ANI].blendMode = UnityEngine.AnimationBlendMode.Additive;
+        _npcAnimation[HIT_ANI].weight = 1f;
+        _npcAnimation[HIT_ANI].wrapMode = UnityEngine.WrapMode.Once;
+        _npcAnimation[HIT_ANI].speed = 1f;
+        _npcAnimation[DieAnimation].speed = 1.2f;
+        _npcAnimation[DieAnimation].wrapMode = UnityEngine.WrapMode.ClampForever;
+        _npcAnimation[BORN_ANI].wrapMode = UnityEngine.WrapMode.ClampForever;
     }
 
     protected override void ResetState(bool skipBorn)
@@ -59,8 +65,8 @@ public class MoleNpc : BaseNPC
         _speedX = 0;
         _speedZ = 0;
         ConfigureAnimations();
-        hjd = 0;
-        hje = false;
+        _attackTimeLeft = 0;
+        _inCurrentAttack = false;
         // Cached so the birth sequence can put the material's render queue back to this value when
         // it ends.
         _defaultRenderQueue = ((UnityEngine.Renderer)_npcView.GetComponentInChildren(typeof(UnityEngine.Renderer))).materials[0].renderQueue;
@@ -69,13 +75,13 @@ public class MoleNpc : BaseNPC
         // With skipBorn the mole starts chasing at once and skips the birth timer and animation.
         if (!skipBorn)
         {
-            _currentState = hjk;
-            _currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
+            _currentState = BORN_STATE;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
             PlayBornEffect();
         }
         else
         {
-            _currentState = hjl;
+            _currentState = RUN_STATE;
         }
 
         // Random offset in [0, FlapEyeInterval) so that several moles do not blink on the same
@@ -86,17 +92,17 @@ public class MoleNpc : BaseNPC
     protected override void __n7a53cc5deb60512f3dacacc7()
     {
         int currentState = _currentState;
-        if (currentState == hjk)
+        if (currentState == BORN_STATE)
         {
             string bornAnimation = BORN_ANI;
-            hiq.CrossFade(bornAnimation);
+            _npcAnimation.CrossFade(bornAnimation);
             return;
         }
 
-        if (currentState == hjl)
+        if (currentState == RUN_STATE)
         {
             string runAnimation = RUN_ANI;
-            hiq.CrossFade(runAnimation);
+            _npcAnimation.CrossFade(runAnimation);
             // The countdown stops once below zero and waits for the reroll below.
             if (_flapEyeLeftTime >= 0)
             {
@@ -105,7 +111,7 @@ public class MoleNpc : BaseNPC
 
             if (_onHit)
             {
-                hiq.Play(HIT_ANI);
+                _npcAnimation.Play(HIT_ANI);
                 int type = CharacterFaceData.FaceOptionA3;
                 _faceMgr.SwitchFace(type);
             }
@@ -122,20 +128,20 @@ public class MoleNpc : BaseNPC
             return;
         }
 
-        if (currentState == hjm)
+        if (currentState == ATTACK_STATE)
         {
             string attackAnimation = ATTACK_ANI;
-            hiq.CrossFade(attackAnimation, 0.1f);
+            _npcAnimation.CrossFade(attackAnimation, 0.1f);
             return;
         }
 
-        if (currentState == hjn)
+        if (currentState == DIE_STATE)
         {
             // The die animation and face change run only while this check is false, which keeps
             // them from restarting every frame.
             if (!__n07589b8f4ca8f3637634d614())
             {
-                hiq.Play(DieAnimation);
+                _npcAnimation.Play(DieAnimation);
                 int type3 = CharacterFaceData.FaceOptionA4;
                 _faceMgr.SwitchFace(type3);
             }
@@ -150,13 +156,13 @@ public class MoleNpc : BaseNPC
     protected override void UpdateState()
     {
         int currentState = _currentState;
-        if (currentState == hjk)
+        if (currentState == BORN_STATE)
         {
             // True only on the first frame of the birth state, because the time left still equals
             // the full interval, so the call runs once per birth.
-            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[hjk])
+            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[BORN_STATE])
             {
-                __n39cc92c170c478c2de707cba(his);
+                __n39cc92c170c478c2de707cba(BORN_SOUND_INDEX);
             }
 
             // When the birth timer reaches zero the saved render queue is restored before the mole
@@ -166,13 +172,13 @@ public class MoleNpc : BaseNPC
             {
                 ((UnityEngine.Renderer)_npcView.GetComponentInChildren(typeof(UnityEngine.Renderer))).materials[0]
                     .renderQueue = _defaultRenderQueue;
-                _currentState = hjl;
+                _currentState = RUN_STATE;
             }
 
             return;
         }
 
-        if (currentState == hjl)
+        if (currentState == RUN_STATE)
         {
             UpdateRetreat();
             MoveTowardTarget();
@@ -183,8 +189,8 @@ public class MoleNpc : BaseNPC
                 {
                     if (CanStartAttack())
                     {
-                        _currentState = hjm;
-                        _currentStateTimeLeft = STATE_TIME_INTERVAL[hjm];
+                        _currentState = ATTACK_STATE;
+                        _currentStateTimeLeft = STATE_TIME_INTERVAL[ATTACK_STATE];
                     }
                 }
             }
@@ -192,13 +198,13 @@ public class MoleNpc : BaseNPC
             return;
         }
 
-        if (currentState == hjm)
+        if (currentState == ATTACK_STATE)
         {
             AttackUpdate();
             return;
         }
 
-        if (currentState == hjn)
+        if (currentState == DIE_STATE)
         {
             UpdateDie();
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
@@ -257,7 +263,7 @@ public class MoleNpc : BaseNPC
 
         base.ApplyHit(useHitPos, hitPosDegree, otherPowerSkillId, hitEffectSkillId, attackId,
             hitAniType, playerSkillId, atker);
-        hiq[HIT_ANI].speed = 1f;
+        _npcAnimation[HIT_ANI].speed = 1f;
     }
 
     public override void TakeDamage(int hitPower, float radians)
@@ -273,12 +279,12 @@ public class MoleNpc : BaseNPC
                                      NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(),
                                          __n5ed9f33e4b004682e03bed14())));
         // A dying mole takes no knockback and does not change state.
-        if (_currentState != hjn)
+        if (_currentState != DIE_STATE)
         {
-            _currentState = hjl;
-            if (hje)
+            _currentState = RUN_STATE;
+            if (_inCurrentAttack)
             {
-                hje = false;
+                _inCurrentAttack = false;
                 StopAttack();
             }
 
@@ -287,7 +293,7 @@ public class MoleNpc : BaseNPC
             _retreatDistanceZ += hitPower * UnityEngine.Mathf.Sin(radians);
             // The flinch plays slower at 0.3 while being knocked back. OnPlayerHit sets it back to
             // 1.
-            hiq[HIT_ANI].speed = 0.3f;
+            _npcAnimation[HIT_ANI].speed = 0.3f;
         }
     }
 

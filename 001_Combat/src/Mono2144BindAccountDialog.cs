@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using CompilerGenerated;
 
 using Boo.Lang;
 
@@ -305,9 +306,9 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
         // them.
         if ( _keyboard != null )
         { return; }
-        _confirmButton . Update ();
-        _cancelButton . Update ();
-        _functionButton . Update ();
+        _confirmButton . ProcessInput ();
+        _cancelButton . ProcessInput ();
+        _functionButton . ProcessInput ();
     }
     
     public override void ConfirmCallBack ()

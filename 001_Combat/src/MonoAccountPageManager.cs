@@ -56,7 +56,7 @@ public class MonoAccountPageManager : MonoBehaviour
 		    tipText = LocalizationGeneralLogicData.GetText(YOUR_ACCOUNT_WITH_PHONE_TIP_TEXT_ID);
 		}
 	    }
-	    else if(GlobalVars.DefaultRetryCount == GlobalVars.StateIndex0 ||
+	    else if(GlobalVars.DefaultRetryCount == GlobalVars.StateIndexReserved ||
 		    GlobalVars.DefaultRetryCount == GlobalVars.StateIndex25 ||
 		    GlobalVars.DefaultRetryCount == GlobalVars.StateIndex1){
 		_functionButton = new GeneralLongFunctionButton(transform.Find("FunctionButton"), new ButtonCallback(ModifyAccountCallBack));
@@ -94,8 +94,8 @@ public class MonoAccountPageManager : MonoBehaviour
 	   GameObject.FindWithTag("BindPhoneNumDialog") != null ||
 	   RequestStatusManager.IsNetworkReady()) return;
 
-	_backButton.UpdateTouchStatus();
-	if(_functionButton != null) _functionButton.UpdateTouchStatus();
+	_backButton.ProcessInput();
+	if(_functionButton != null) _functionButton.ProcessInput();
     }
 
     public virtual void NullButtonCallBack() {}

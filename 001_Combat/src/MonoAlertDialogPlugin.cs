@@ -237,6 +237,6 @@ public class MonoAlertDialogPlugin : MonoBehaviour
 
         AlertDialogManager.ShowVerticalNotificationAlertDialog(
             LocalizationGeneralLogicData.GetText(CommonMenuUIData.Code648),
-            LocalizationGeneralLogicData.GetText(CommonMenuUIData.gen), null, serverText, text);
+            LocalizationGeneralLogicData.GetText(CommonMenuUIData.Code650), null, serverText, text);
     }
 }

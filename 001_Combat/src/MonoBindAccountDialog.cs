@@ -152,7 +152,7 @@ public class MonoBindAccountDialog : MonoDialogBase
 	    pwdMinLength = altPwdMinLength;
 	    pwdMaxLength = altPwdMaxLength;
 	}
-	else if(stateType == GlobalVars.StateIndex0 || stateType == GlobalVars.StateIndex25 || stateType == GlobalVars.StateIndex1 ) {
+	else if(stateType == GlobalVars.StateIndexReserved || stateType == GlobalVars.StateIndex25 || stateType == GlobalVars.StateIndex1 ) {
 	    nameMinLength = defaultNameMinLength;
 	    nameInputLength = defaultNameMaxLength;
 
@@ -271,9 +271,9 @@ public class MonoBindAccountDialog : MonoDialogBase
 	// Confirm or Cancel.
 	if(_keyboard != null) return;
 
-	_confirmButton.UpdateTouchStatus();
-	_cancelButton.UpdateTouchStatus();
-	_functionButton.UpdateTouchStatus();
+	_confirmButton.ProcessInput();
+	_cancelButton.ProcessInput();
+	_functionButton.ProcessInput();
     }
 
     public virtual void ConfirmCallBack() {

@@ -153,8 +153,8 @@ public class MonoBindPhoneNumDialog : MonoDialogBase
 		{
 			return;
 		}
-		_bindButton.RefreshState();
-		_cancelButton.RefreshState();
+		_bindButton.ProcessInput();
+		_cancelButton.ProcessInput();
 	}
 
 	public virtual void BindCallBack()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
+using CompilerGenerated;
 
 [System.Serializable]
 public class MonoCommentGuideDialog : MonoDialogBase
@@ -51,8 +52,8 @@ public class MonoCommentGuideDialog : MonoDialogBase
 
 		if (IsActive())
 		{
-			_okButton.UpdateState();
-			_cancelButton.UpdateState();
+			_okButton.ProcessInput();
+			_cancelButton.ProcessInput();
 		}
 	}
 

@@ -388,7 +388,7 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 					MonoMainMenuTab mainMenuTab = (MonoMainMenuTab) GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab));
 					// For costumes only, one of two sounds is picked at random with equal odds.
 					if (UnityEngine.Random.value < 0.5f) mainMenuTab.GetUIAudioManager().PlaySound(AudioData.SoundIndex20);
-					else mainMenuTab.GetUIAudioManager().PlaySound(AudioData.POWER_UP);
+					else mainMenuTab.GetUIAudioManager().PlaySound(AudioData.SoundIndex11);
 				}
 			}
 			// Each return target is reused if a page of that name already exists, otherwise it is

@@ -706,7 +706,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
         {
             if (_equipmentMeta.GetSkillBonus(i) > 0)
                 if (_equipmentMeta.GetSkillLevel(i) < _equipmentMeta.GetSkillBonus(i))
-                    propWillIncreseWhenMainEquipLevelIncrese.Add(_equipmentMeta.GetBornPropType(i));
+                    propWillIncreseWhenMainEquipLevelIncrese.Add(_equipmentMeta.GetBaseSkillId(i));
         }
 
         for (int i = 0; i < MAX_EQUIPMENT_NUM; i++)
@@ -717,7 +717,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
                 continue;
             }
 
-            int[] propTypeList = meta.GetPropTypeList();
+            int[] propTypeList = meta.GetSkillIds();
 
             for (int j = 0; j < propTypeList.Length; j++)
             {

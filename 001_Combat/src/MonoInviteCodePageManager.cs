@@ -139,7 +139,7 @@ public class MonoInviteCodePageManager : MonoBehaviour {
 		if (_shareButton != null) {
 			for (int i = 0; i < _shareButton.Length; ++i)
 				if(_shareButton[i] != null)
-					_shareButton[i].Refresh();
+					_shareButton[i].ProcessInput();
 		}
 	}
 	

@@ -219,7 +219,7 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 		{
 			return;
 		}
-		((SimpleRectButtonBase)_confirmButton).Update();
+		((SimpleRectButtonBase)_confirmButton).ProcessInput();
 	}
 
 	public virtual void ConfirmCallBack()

@@ -100,11 +100,11 @@ public class MonoSharePhotoDialog : MonoBehaviour
             for (int i = 0; i < _shareButton.Length; i++)
             {
                 if (_shareButton[i] != null)
-                    _shareButton[i].Refresh();
+                    _shareButton[i].ProcessInput();
             }
         }
         if (_backButton != null)
-            _backButton.Refresh();
+            _backButton.ProcessInput();
     }
 
     public virtual void Destroy()
@@ -461,12 +461,12 @@ public class SharePhotoButton : SimpleRectButtonBase
 
     private static int SharePhotoButtonSizeY = 80;
 
-    public override void Refresh()
+    public override void ProcessInput()
     {
-        base.Refresh();
+        base.ProcessInput();
     }
 
-    public override void Activate()
+    public override void OnClick()
     {
         ShareManager.GetInstance().SharePhotoToPlatform(_platform.GetPlatformIndex());
     }
@@ -475,13 +475,13 @@ public class SharePhotoButton : SimpleRectButtonBase
     {
         if (GameObject.FindWithTag("MainMenuTab"))
         {
-            (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlayUISound(AudioData.ReservedIdB);
+            (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
         }
     }
 
-    protected override void Reset() { }
+    protected override void ShowPressedVisual() { }
 
-    protected override void Cleanup() { }
+    protected override void ShowReleasedVisual() { }
 }
 
 [System.Serializable]
@@ -499,12 +499,12 @@ public class ShareTextButton : SimpleRectButtonBase
 
     private static int ShareTextButtonSizeY = 80;
 
-    public override void Refresh()
+    public override void ProcessInput()
     {
-        base.Refresh();
+        base.ProcessInput();
     }
 
-    public override void Activate()
+    public override void OnClick()
     {
         ShareManager.GetInstance().ShareTextToPlatform(_platform.GetPlatformIndex());
     }
@@ -513,11 +513,11 @@ public class ShareTextButton : SimpleRectButtonBase
     {
         if (GameObject.FindWithTag("MainMenuTab"))
         {
-            (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlayUISound(AudioData.ReservedIdB);
+            (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.ReservedIdB);
         }
     }
 
-    protected override void Reset() { }
+    protected override void ShowPressedVisual() { }
 
-    protected override void Cleanup() { }
+    protected override void ShowReleasedVisual() { }
 }

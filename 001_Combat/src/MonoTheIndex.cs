@@ -227,8 +227,8 @@ public class MonoTheIndex : MonoBehaviour {
         this._logoFadeFlasher.Update();
         this._indexFadeFlasher.Update();
 
-        if (this._loginButton != null) this._loginButton.Update();
-        if (this._serverButton != null) this._serverButton.Update();
+        if (this._loginButton != null) this._loginButton.ProcessInput();
+        if (this._serverButton != null) this._serverButton.ProcessInput();
 
         // After the last step the index stays past the end and no step runs again.
         if (this._indexFunctionProgress < INDEX_FUNCTIONS.Length)

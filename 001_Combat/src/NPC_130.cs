@@ -64,28 +64,35 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	[System.NonSerialized]
 	public static int ActFlashMode = 3;
 
-	public NPC_130(GameObject npcView, int HP, int HPMax, bool monsterType, int species, List<int> HPChangeSrcList, List<int> HPChangeDamageKindList, List<int> HPChangeItemTypeList, List<int> HPChangeTroopTypeList, List<int> HPChangeInteractiveTypeList, bool notDieDramatically, bool staticOnly, int formationID) : base(npcView, HP, HPMax, monsterType, species, HPChangeSrcList, HPChangeDamageKindList, HPChangeItemTypeList, HPChangeTroopTypeList, HPChangeInteractiveTypeList, notDieDramatically, staticOnly, formationID) {}
+	public NPC_130(GameObject npcView, int HP, int HPMax, bool monsterType, int species, List<int> HPChangeSrcList, List<int> HPChangeDamageKindList, List<int> HPChangeItemTypeList, List<int> HPChangeTroopTypeList, List<int> HPChangeInteractiveTypeList, bool notDieDramatically, bool staticOnly, int formationID) : base(npcView, HP, HPMax, monsterType, species, HPChangeSrcList, HPChangeDamageKindList, HPChangeItemTypeList, HPChangeTroopTypeList, HPChangeInteractiveTypeList, notDieDramatically, staticOnly, formationID) {
+		// Clip names follow the model: stem + action.
+		RUN_ANI = ClipPrefix() + "Run";
+		HIT_ANI = ClipPrefix() + "Hit";
+		ACT_ANI = ClipPrefix() + "Act";
+		DIE_ANI = ClipPrefix() + "Die";
+		BORN_ANI = ClipPrefix() + "Born";
+	}
 
 	public override void ConfigureAnimations(){
-		hiq.wrapMode = WrapMode.Loop;
-		hiq[RUN_ANI].speed = (MAX_NORMAL_MOVE_SPEED/hiv) * ((!__n5ced918db4058273981bf7ae())? (1) : (BaseNPC.hka));
+		_npcAnimation.wrapMode = WrapMode.Loop;
+		_npcAnimation[RUN_ANI].speed = (MAX_NORMAL_MOVE_SPEED/_moveSpeed) * ((!__n5ced918db4058273981bf7ae())? (1) : (BaseNPC.SLOW_SPEED_RATIO));
 		// The hit animation plays additively on layer 3 over the run animation, so a hit does not
 		// stop movement.
-		hiq[HIT_ANI].layer = 3;
-		hiq[HIT_ANI].blendMode = AnimationBlendMode.Additive;
-		hiq[HIT_ANI].weight = 1;
-		hiq[HIT_ANI].wrapMode = WrapMode.Once;
-		hiq[HIT_ANI].speed = 1.0f;
-		hiq[DIE_ANI].speed = 1.2f;
-		hiq[DIE_ANI].wrapMode = WrapMode.ClampForever;
-		hiq[BORN_ANI].wrapMode = WrapMode.ClampForever;
+		_npcAnimation[HIT_ANI].layer = 3;
+		_npcAnimation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+		_npcAnimation[HIT_ANI].weight = 1;
+		_npcAnimation[HIT_ANI].wrapMode = WrapMode.Once;
+		_npcAnimation[HIT_ANI].speed = 1.0f;
+		_npcAnimation[DIE_ANI].speed = 1.2f;
+		_npcAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
+		_npcAnimation[BORN_ANI].wrapMode = WrapMode.ClampForever;
 	}
 
 	protected override void ResetState(bool loadFromFile){
 		_speedX = _speedZ = 0;
 		ConfigureAnimations();
-		hjd = 0;
-		hje = false;
+		_attackTimeLeft = 0;
+		_inCurrentAttack = false;
 
 		// The first material's render queue is saved so the born state can restore it when it
 		// ends.
@@ -93,11 +100,11 @@ public class NPC_130 : BaseNPC, IBoostStats{
 		_retreatDistanceX = 0;
 		_retreatDistanceZ = 0;
 		if(!loadFromFile){
-			_currentState = hjk;
-			_currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
+			_currentState = BORN_STATE;
+			_currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
 			PlayBornEffect();
 		}else{
-			_currentState = hjl;
+			_currentState = RUN_STATE;
 		}
 		// A random first blink time keeps NPCs spawned together from blinking in unison.
 		_flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
@@ -107,15 +114,15 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	}
 
 	protected override void __n7a53cc5deb60512f3dacacc7(){
-		if(_currentState == hjk){
-			hiq.CrossFade(BORN_ANI);
-		}else if(_currentState == hjl){
-			hiq.CrossFade(RUN_ANI);
+		if(_currentState == BORN_STATE){
+			_npcAnimation.CrossFade(BORN_ANI);
+		}else if(_currentState == RUN_STATE){
+			_npcAnimation.CrossFade(RUN_ANI);
 			if(_flapEyeLeftTime >= 0){
 				_flapEyeLeftTime -= Time.deltaTime;
 			}
 			if(_onHit){
-				hiq.Play(HIT_ANI);
+				_npcAnimation.Play(HIT_ANI);
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			if(_flapEyeLeftTime < 0){
@@ -123,15 +130,15 @@ public class NPC_130 : BaseNPC, IBoostStats{
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
 			}
 		}else if(_currentState == ActState){
-			hiq.CrossFade(ACT_ANI, 0.1f);
-		}else if(_currentState == hjn){
+			_npcAnimation.CrossFade(ACT_ANI, 0.1f);
+		}else if(_currentState == DIE_STATE){
 			// The death animation and face start only once IsBusy() is false, so an animation in
 			// progress can finish first.
 			if(!IsBusy()){
 				if(!_notDieDramatically){
-					bool playResult = hiq.Play(DIE_ANI);
+					bool playResult = _npcAnimation.Play(DIE_ANI);
 				}else{
-					bool playResult = hiq.Play(DIE_ANI_2);
+					bool playResult = _npcAnimation.Play(DIE_ANI_2);
 				}
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 			}
@@ -146,18 +153,18 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	}
 
 	protected override void UpdateState(){
-		if(_currentState == hjk){
+		if(_currentState == BORN_STATE){
 			// Born-state setup runs only on the first frame, when the timer still equals its full
 			// interval exactly; the sound plays once because the timer is decremented right after.
-			if(_currentStateTimeLeft == STATE_TIME_INTERVAL[hjk]){
-				__n39cc92c170c478c2de707cba(his);
+			if(_currentStateTimeLeft == STATE_TIME_INTERVAL[BORN_STATE]){
+				__n39cc92c170c478c2de707cba(BORN_SOUND_INDEX);
 			}
 			_currentStateTimeLeft -= Time.deltaTime;
 			if(_currentStateTimeLeft <= 0){
 				(((Renderer)(_npcView.GetComponentInChildren(typeof(Renderer)))).materials[0]).renderQueue = _defaultRenderQueue;
-				_currentState = hjl;
+				_currentState = RUN_STATE;
 			}
-		}else if(_currentState == hjl){
+		}else if(_currentState == RUN_STATE){
 			// Emission is switched off each roaming frame in case ActState was left early, for
 			// example by knockback.
 			if(_actParticleEmitter.emit){
@@ -191,9 +198,9 @@ public class NPC_130 : BaseNPC, IBoostStats{
 			}
 			_currentStateTimeLeft -= Time.deltaTime;
 			// The state change and the explosion check run in the same frame, so an explosion due
-			// in the last frame still fires even though the state has gone back to hjl.
+			// in the last frame still fires even though the state has gone back to RUN_STATE.
 			if(_currentStateTimeLeft <= 0){
-				_currentState = hjl;
+				_currentState = RUN_STATE;
 				_actTriggerTimeCDLeft = ActTriggerCooldown;
 				_actParticleEmitter.emit = false;
 			}
@@ -206,7 +213,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 					Explode();
 				}
 			}
-		}else if(_currentState == hjn){
+		}else if(_currentState == DIE_STATE){
 			if(_actParticleEmitter.emit){
 				_actParticleEmitter.emit = false;
 			}
@@ -281,7 +288,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	}
 
 	protected virtual void RetargetAttack(){
-		if(HitPoints.IsEmpty()){
+		if(_HP.IsEmpty()){
 			return;
 		}else{
 			int[] __targetMatchList = null;
@@ -336,35 +343,35 @@ public class NPC_130 : BaseNPC, IBoostStats{
 	}
 
 	protected override void ApplyHit(bool checkCD, float retreatTheta, int damageHP, int srcTag, int srcInstanceID, int damageKind, int itemType, BasicPlayer tar){
-		if(HitPoints.IsEmpty()){
+		if(_HP.IsEmpty()){
 			return;
 		}else{
 			base.ApplyHit(checkCD, retreatTheta, damageHP, srcTag, srcInstanceID, damageKind, itemType, tar);			
-			hiq[HIT_ANI].speed = 1;
+			_npcAnimation[HIT_ANI].speed = 1;
 		}
 	}
 
 	public override void TakeDamage(int retreatDistance, float retreatTheta){	
-		if(HitPoints.IsEmpty()){
+		if(_HP.IsEmpty()){
 			return;
 		}else{
 			// The knockback distance is scaled by the resistance factors and then cast to int, so
 			// small pushes can drop to zero.
 			retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), __n5ed9f33e4b004682e03bed14())));
 
-			// Knockback interrupts a charge-up by forcing hjl, but a dying NPC keeps its state.
+			// Knockback interrupts a charge-up by forcing RUN_STATE, but a dying NPC keeps its state.
 			// Retreat distance builds up across hits until UpdateRetreat uses it.
-			if(_currentState != hjn){
-				_currentState = hjl;
-				if(hje){
-					hje = false;
+			if(_currentState != DIE_STATE){
+				_currentState = RUN_STATE;
+				if(_inCurrentAttack){
+					_inCurrentAttack = false;
 					StopAttack();
 				}
 				_retreatDistanceX += retreatDistance * Mathf.Cos(retreatTheta);
 				_retreatDistanceZ += retreatDistance * Mathf.Sin(retreatTheta);	
 				// A slower hit animation on knockback marks a stronger reaction; ApplyHit sets it
 				// back to 1.
-				hiq[HIT_ANI].speed = 0.3f;	
+				_npcAnimation[HIT_ANI].speed = 0.3f;	
 			}
 		}
 	}

@@ -12,10 +12,23 @@ public class NPC_140 : BaseNPCG
 		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
 		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
 	{
+		// The pull state comes after the derived states, past the end of the base table, so the
+		// table is lengthened to give it the pull animation's length.
+		if (STATE_TIME_INTERVAL.Length <= PullStateId)
+		{
+			float[] times = new float[PullStateId + 1];
+			STATE_TIME_INTERVAL.CopyTo(times, 0);
+			times[PullStateId] = PullStateTime;
+			STATE_TIME_INTERVAL = times;
+		}
+		// Clip names follow the model: stem + action.
+		PULL_ANI_NAME = "BaseLayer." + ClipPrefix() + "Pull";
 	}
 
 	[NonSerialized]
 	protected static int PullStateId = (BaseNPCG.ThirdDerivedState + 1);
+	[System.NonSerialized]
+	protected static float PullStateTime = 3f;
 
 	protected int NPC_TYPE;
 
@@ -85,15 +98,15 @@ public class NPC_140 : BaseNPCG
 		_retreatDistanceZ = 0;
 		if (!fakeAttack)
 		{
-			_currentState = STATE__BORN;
-			_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE__BORN];
+			_currentState = BORN_STATE;
+			_currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
 			PlayBornEffect();
 			PlaySound(-1);
 		}
 		else
 		{
-			_npcAnimator.SetInteger("State", STATE__ATTACK);
-			_currentState = STATE__ATTACK;
+			_npcAnimator.SetInteger("State", ATTACK_STATE);
+			_currentState = ATTACK_STATE;
 		}
 		// A random start for the blink timer keeps several of these enemies from blinking in step.
 		_flapEyeLeftTime = UnityEngine.Random.value * FlapEyeMaxTime;
@@ -115,10 +128,10 @@ public class NPC_140 : BaseNPCG
 		}
 		else if (nAnimatorHashName == Animator.StringToHash(RUN_ANI_NAME))
 		{
-			if ((_currentState != STATE__PAUSE) && (_currentState != STATE__DIE))
+			if ((_currentState != STOP_STATE) && (_currentState != DIE_STATE))
 			{
-				_npcAnimator.speed = MAX_NORMAL_MOVE_SPEED / _maxMoveSpeed * (!IsBoss() ? 1 : BOSS_SPEED_SPEED_RATIO);
-				_npcAnimator.SetInteger("State", STATE__ATTACK);
+				_npcAnimator.speed = MAX_NORMAL_MOVE_SPEED / _moveSpeed * (!IsBoss() ? 1 : BOSS_SPEED_SPEED_RATIO);
+				_npcAnimator.SetInteger("State", ATTACK_STATE);
 				// A pull starts only from the run animation, when the pull cooldown has run out
 				// and the target is within the z band; the pull cooldown is reset at the same
 				// moment.
@@ -155,9 +168,9 @@ public class NPC_140 : BaseNPCG
 			else if (nAnimatorHashName == Animator.StringToHash(ATTACK_ANI_NAME))
 			{
 				_npcAnimator.speed = 1.25f;
-				if (_currentState != STATE__DIE)
+				if (_currentState != DIE_STATE)
 				{
-					_npcAnimator.SetInteger("State", STATE__ATTACK);
+					_npcAnimator.SetInteger("State", ATTACK_STATE);
 				}
 				return;
 			}
@@ -167,7 +180,7 @@ public class NPC_140 : BaseNPCG
 				throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 			}
 		}
-		if (_currentState != STATE__DIE)
+		if (_currentState != DIE_STATE)
 		{
 			if (_onHit)
 			{
@@ -201,15 +214,15 @@ public class NPC_140 : BaseNPCG
 	protected override  void UpdateState()
 	{
 		int nState = _currentState;
-		if (nState == STATE__BORN)
+		if (nState == BORN_STATE)
 		{
 			_currentStateTimeLeft -= Time.deltaTime;
 			if (_currentStateTimeLeft <= 0)
 			{
-				_currentState = STATE__ATTACK;
+				_currentState = ATTACK_STATE;
 			}
 		}
-		else if (nState == STATE__ATTACK)
+		else if (nState == ATTACK_STATE)
 		{
 			_attackCDTimeLeft -= Time.deltaTime;
 			_pullCDTimeLeft -= Time.deltaTime;
@@ -221,9 +234,9 @@ public class NPC_140 : BaseNPCG
 				{
 					if (CanStartAttack() && _attackCDTimeLeft < 0)
 					{
-						_currentState = STATE__PAUSE;
-						_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE__PAUSE];
-						_npcAnimator.SetInteger("State", STATE__PAUSE);
+						_currentState = STOP_STATE;
+						_currentStateTimeLeft = STATE_TIME_INTERVAL[STOP_STATE];
+						_npcAnimator.SetInteger("State", STOP_STATE);
 					}
 				}
 			}
@@ -240,7 +253,7 @@ public class NPC_140 : BaseNPCG
 			_currentStateTimeLeft -= Time.deltaTime;
 			if (_currentStateTimeLeft < 0)
 			{
-				_currentState = STATE__ATTACK;
+				_currentState = ATTACK_STATE;
 			}
 			else if (stateInfo.nameHash == Animator.StringToHash(PULL_ANI_NAME))
 			{
@@ -257,9 +270,9 @@ public class NPC_140 : BaseNPCG
 						float nCurTime = (stateInfo.normalizedTime - i) * STATE_TIME_INTERVAL[PullStateId];
 						if (CanStartAttack() && _attackCDTimeLeft < 0)
 						{
-							_currentState = STATE__PAUSE;
-							_currentStateTimeLeft = STATE_TIME_INTERVAL[STATE__PAUSE];
-							_npcAnimator.SetInteger("State", STATE__PAUSE);
+							_currentState = STOP_STATE;
+							_currentStateTimeLeft = STATE_TIME_INTERVAL[STOP_STATE];
+							_npcAnimator.SetInteger("State", STOP_STATE);
 							if (_chains != null)
 							{
 								UnityEngine.Object.Destroy(_chains);
@@ -291,7 +304,7 @@ public class NPC_140 : BaseNPCG
 							}
 							else if (nCurTime < PULL_BACK_TRIGGLE_TIME)
 							{
-								if (_chains == null && _currentState != STATE__DIE)
+								if (_chains == null && _currentState != DIE_STATE)
 								{
 									_chains = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("NPC/NPC_140_Chains") as GameObject);
 									if (IsBoss())
@@ -343,7 +356,7 @@ public class NPC_140 : BaseNPCG
 				}
 			}
 		}
-		else if (nState == STATE__PAUSE)
+		else if (nState == STOP_STATE)
 		{
 			UpdateAttackWindup();
 			_currentStateTimeLeft -= Time.deltaTime;
@@ -353,7 +366,7 @@ public class NPC_140 : BaseNPCG
 				// state to take over.
 				if (!_HP.IsEmpty())
 				{
-					_currentState = STATE__ATTACK;
+					_currentState = ATTACK_STATE;
 				}
 			}
 			if (_chains != null)
@@ -362,7 +375,7 @@ public class NPC_140 : BaseNPCG
 				_chains = null;
 			}
 		}
-		else if (nState == STATE__DIE)
+		else if (nState == DIE_STATE)
 		{
 			UpdateDie();
 			_currentStateTimeLeft -= Time.deltaTime;
@@ -448,9 +461,9 @@ public class NPC_140 : BaseNPCG
 		}
 		else if (_attackCDTimeLeft != ATTACK_CD_TIME)
 		{
-			// The z distance is weighted by HALF_X_Z_OFFSET_RATIO, so the reach forms an ellipse
+			// The z distance is weighted by VERTICAL_DISTANCE_FACTOR, so the reach forms an ellipse
 			// rather than a circle.
-			if (Vector2.Distance(new Vector2(0, 0), new Vector2(attackTargetPosition.x - _npcTransform.position.x, (attackTargetPosition.z - _npcTransform.position.z) * HALF_X_Z_OFFSET_RATIO)) < ATTACK_JUDGE_RANGE + _attackTarget.GetOwnerId())
+			if (Vector2.Distance(new Vector2(0, 0), new Vector2(attackTargetPosition.x - _npcTransform.position.x, (attackTargetPosition.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_JUDGE_RANGE + _attackTarget.GetOwnerId())
 			{
 				_inCurrentAttack = true;
 				_attackTimeLeft = ATTACK_TIME;
@@ -499,9 +512,9 @@ public class NPC_140 : BaseNPCG
 		{
 			nHarmValue = (int)(nHarmValue * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
 			// During a pull the enemy does not take knockback or lose its attack windup.
-			if (_currentState != STATE__DIE && _currentState != PullStateId)
+			if (_currentState != DIE_STATE && _currentState != PullStateId)
 			{
-				_currentState = STATE__ATTACK;
+				_currentState = ATTACK_STATE;
 				if (_inCurrentAttack)
 				{
 					_inCurrentAttack = false;

@@ -271,7 +271,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   /// points are dropped.
   /// </summary>
   protected override void ApplyHit(bool isCritical, float damage, int attackType, int knockdown, int stun, int direction, int comboId, BasicPlayer attacker) {
-    if (HitPoints.IsEmpty()) {
+    if (_HP.IsEmpty()) {
     } else {
       bool notSheep = !(((BaseNPC)this).HasSheepBuff());
       bool shielded = ((_currentState) == (BaseBoss.MoveState));

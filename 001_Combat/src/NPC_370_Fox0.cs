@@ -201,12 +201,12 @@ public class NPC_370_Fox0 : BaseWorldBoss
 
     protected virtual void LoadSounds()
     {
-        // The roar replaces the sound at index BaseNPC.his, and the old instance is destroyed
+        // The roar replaces the sound at index BaseNPC.BORN_SOUND_INDEX, and the old instance is destroyed
         // first so it does not stay in the scene.
         AudioSource component1 = (AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.Npc370FoxRoarSound) as GameObject)).GetComponent(typeof(AudioSource));
         component1.loop = false;
-        UnityEngine.Object.Destroy(((Component)_soundList[BaseNPC.his]).gameObject);
-        _soundList[BaseNPC.his] = component1;
+        UnityEngine.Object.Destroy(((Component)_soundList[BaseNPC.BORN_SOUND_INDEX]).gameObject);
+        _soundList[BaseNPC.BORN_SOUND_INDEX] = component1;
         AudioSource component2 = (AudioSource)((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.Npc370FoxClawSound) as GameObject)).GetComponent(typeof(AudioSource));
         component2.loop = false;
         // The claw, fire-ball, inhale and exhale sounds are appended in this order, so their list

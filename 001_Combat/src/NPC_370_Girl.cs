@@ -319,8 +319,8 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 
 	public override void OnDeathEnd()
 	{
-		this.hje = false;
-		this.hjd = 0;
+		this._inCurrentAttack = false;
+		this._attackTimeLeft = 0;
 		this._onHit = false;
 		// The state is reset to MoveState only while HP remains and the boss is not already dying.
 		if (!this._HP.IsEmpty() && this._currentState != BaseBoss.DyingState)

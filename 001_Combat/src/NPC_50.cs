@@ -39,9 +39,9 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 
 	public override void ConfigureAnimations()
 	{
-		_npcAni.wrapMode = WrapMode.Loop;
-		AnimationState a = _npcAni[RUN_ANI];
-		float b = MAX_NORMAL_MOVE_SPEED / _npcViewScale;
+		_npcAnimation.wrapMode = WrapMode.Loop;
+		AnimationState a = _npcAnimation[RUN_ANI];
+		float b = MAX_NORMAL_MOVE_SPEED / _moveSpeed;
 		float i;
 		if (IsConfused())
 		{
@@ -52,14 +52,14 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 			i = 1;
 		}
 		a.speed = b * i;
-		_npcAni[HIT_ANI].layer = 3;
-		_npcAni[HIT_ANI].blendMode = AnimationBlendMode.Additive;
-		_npcAni[HIT_ANI].weight = 1f;
-		_npcAni[HIT_ANI].wrapMode = WrapMode.Once;
-		_npcAni[HIT_ANI].speed = 1f;
-		_npcAni[DIE_ANI].speed = 1.2f;
-		_npcAni[DIE_ANI].wrapMode = WrapMode.ClampForever;
-		_npcAni[BORN_ANI].wrapMode = WrapMode.ClampForever;
+		_npcAnimation[HIT_ANI].layer = 3;
+		_npcAnimation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+		_npcAnimation[HIT_ANI].weight = 1f;
+		_npcAnimation[HIT_ANI].wrapMode = WrapMode.Once;
+		_npcAnimation[HIT_ANI].speed = 1f;
+		_npcAnimation[DIE_ANI].speed = 1.2f;
+		_npcAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
+		_npcAnimation[BORN_ANI].wrapMode = WrapMode.ClampForever;
 	}
 
 	protected override void ResetState(bool a)
@@ -90,18 +90,18 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		int a = _currentState;
 		if (a == BORN_STATE)
 		{
-			_npcAni.CrossFade(BORN_ANI);
+			_npcAnimation.CrossFade(BORN_ANI);
 		}
 		else if (a == RUN_STATE)
 		{
-			_npcAni.CrossFade(RUN_ANI);
+			_npcAnimation.CrossFade(RUN_ANI);
 			if (!(_flapEyeLeftTime < 0))
 			{
 				_flapEyeLeftTime -= UnityEngine.Time.deltaTime;
 			}
 			if (_onHit)
 			{
-				bool b = _npcAni.Play(HIT_ANI);
+				bool b = _npcAnimation.Play(HIT_ANI);
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			if (!(_flapEyeLeftTime >= 0))
@@ -112,7 +112,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		}
 		else if (a == ATTACK_STATE)
 		{
-			_npcAni.CrossFade(ATTACK_ANI, 0.1f);
+			_npcAnimation.CrossFade(ATTACK_ANI, 0.1f);
 		}
 		else if (a == STOP_STATE)
 		{
@@ -124,7 +124,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 					// any later Play on this unit.
 					DIE_ANI = "NPC_50Die_2";
 				}
-				bool w = _npcAni.Play(DIE_ANI);
+				bool w = _npcAnimation.Play(DIE_ANI);
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 			}
 		}
@@ -143,7 +143,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 			// interval.
 			if (_currentStateTimeLeft == STATE_TIME_INTERVAL[BORN_STATE])
 			{
-				PlaySound(BORN_SFX);
+				PlaySound(BORN_SOUND_INDEX);
 			}
 			_currentStateTimeLeft -= UnityEngine.Time.deltaTime;
 			if (!(_currentStateTimeLeft > 0))
@@ -266,7 +266,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 		if (!RuntimeServices.EqualityOperator((object)y, (object)null))
 		{
 			base.ApplyHit(a, b, g, i, r, w, x, y);
-			_npcAni[HIT_ANI].speed = 1f;
+			_npcAnimation[HIT_ANI].speed = 1f;
 		}
 		else
 		{
@@ -294,7 +294,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 			}
 			_retreatDistanceX += (float)a * UnityEngine.Mathf.Cos(b);
 			_retreatDistanceZ += (float)a * UnityEngine.Mathf.Sin(b);
-			_npcAni[HIT_ANI].speed = 0.3f;
+			_npcAnimation[HIT_ANI].speed = 0.3f;
 		}
 	}
 
@@ -324,7 +324,7 @@ protected float EXPLODE_ATTACK_RADIUS = 100f;
 			StopAttack();
 		}
 		_buffManager.ClearAllBuffs();
-		PlaySound(HURT_SFX);
+		PlaySound(HIT_SOUND_INDEX);
 		DropItems(a);
 		ReportDeath();
 		MonoBasicLevel.levelManager.GetParticleManager().AddBombEffect(_npcTransform.position);

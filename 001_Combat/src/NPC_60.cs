@@ -60,9 +60,9 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 
 	public override void ConfigureAnimations()
 	{
-		_npcAni.wrapMode = WrapMode.Loop;
-		AnimationState a = _npcAni[RUN_ANI];
-		float b = MAX_NORMAL_MOVE_SPEED / _npcViewScale;
+		_npcAnimation.wrapMode = WrapMode.Loop;
+		AnimationState a = _npcAnimation[RUN_ANI];
+		float b = MAX_NORMAL_MOVE_SPEED / _moveSpeed;
 		float i;
 		if (IsConfused())
 		{
@@ -73,15 +73,15 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			i = 1;
 		}
 		a.speed = b * i;
-		_npcAni[RUN2DIG_1_ANI].speed = 1.4f;
-		_npcAni[HIT_ANI].layer = 3;
-		_npcAni[HIT_ANI].blendMode = AnimationBlendMode.Additive;
-		_npcAni[HIT_ANI].weight = 1f;
-		_npcAni[HIT_ANI].wrapMode = WrapMode.Once;
-		_npcAni[HIT_ANI].speed = 1f;
-		_npcAni[DIE_ANI].speed = 1.2f;
-		_npcAni[DIE_ANI].wrapMode = WrapMode.ClampForever;
-		_npcAni[BORN_ANI].wrapMode = WrapMode.ClampForever;
+		_npcAnimation[RUN2DIG_1_ANI].speed = 1.4f;
+		_npcAnimation[HIT_ANI].layer = 3;
+		_npcAnimation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+		_npcAnimation[HIT_ANI].weight = 1f;
+		_npcAnimation[HIT_ANI].wrapMode = WrapMode.Once;
+		_npcAnimation[HIT_ANI].speed = 1f;
+		_npcAnimation[DIE_ANI].speed = 1.2f;
+		_npcAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
+		_npcAnimation[BORN_ANI].wrapMode = WrapMode.ClampForever;
 	}
 
 	protected override void ResetState(bool a)
@@ -111,34 +111,34 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		int a = _currentState;
 		if (a == BORN_STATE)
 		{
-			_npcAni.CrossFade(BORN_ANI);
+			_npcAnimation.CrossFade(BORN_ANI);
 		}
 		else if (a == RUN_STATE)
 		{
-			if (_npcAni.IsPlaying(RUN2DIG_1_ANI))
+			if (_npcAnimation.IsPlaying(RUN2DIG_1_ANI))
 			{
-				_npcAni.Stop(RUN2DIG_1_ANI);
+				_npcAnimation.Stop(RUN2DIG_1_ANI);
 			}
-			if (_npcAni.IsPlaying(DIG_1_ANI))
+			if (_npcAnimation.IsPlaying(DIG_1_ANI))
 			{
-				_npcAni.Stop(DIG_1_ANI);
+				_npcAnimation.Stop(DIG_1_ANI);
 			}
-			if (_npcAni.IsPlaying(RUN2DIG_2_ANI))
+			if (_npcAnimation.IsPlaying(RUN2DIG_2_ANI))
 			{
-				_npcAni.Stop(RUN2DIG_2_ANI);
+				_npcAnimation.Stop(RUN2DIG_2_ANI);
 			}
-			if (_npcAni.IsPlaying(DIG_2_ANI))
+			if (_npcAnimation.IsPlaying(DIG_2_ANI))
 			{
-				_npcAni.Stop(DIG_2_ANI);
+				_npcAnimation.Stop(DIG_2_ANI);
 			}
-			_npcAni.CrossFade(RUN_ANI);
+			_npcAnimation.CrossFade(RUN_ANI);
 			if (!(_flapEyeLeftTime < 0))
 			{
 				_flapEyeLeftTime -= UnityEngine.Time.deltaTime;
 			}
 			if (_onHit)
 			{
-				bool b = _npcAni.Play(HIT_ANI);
+				bool b = _npcAnimation.Play(HIT_ANI);
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
 			}
 			if (!(_flapEyeLeftTime >= 0))
@@ -161,20 +161,20 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			// With more than two Dig2 lengths of escape time left the normal dig loop plays; after
 			// that Dig2 plays and the X scale flips sign on each full cycle, so the unit turns
 			// from side to side before it escapes.
-			if (!(_escapeTimeLeft <= _npcAni[DIG_2_ANI].length * 2f))
+			if (!(_escapeTimeLeft <= _npcAnimation[DIG_2_ANI].length * 2f))
 			{
-				if (!_npcAni.IsPlaying(DIG_1_ANI))
+				if (!_npcAnimation.IsPlaying(DIG_1_ANI))
 				{
-					_npcAni.CrossFade(RUN2DIG_1_ANI);
-					AnimationState b = _npcAni.CrossFadeQueued(DIG_1_ANI, 0.3f, QueueMode.CompleteOthers);
+					_npcAnimation.CrossFade(RUN2DIG_1_ANI);
+					AnimationState b = _npcAnimation.CrossFadeQueued(DIG_1_ANI, 0.3f, QueueMode.CompleteOthers);
 				}
 			}
 			else
 			{
-				_npcAni.CrossFade(DIG_2_ANI, 0f);
+				_npcAnimation.CrossFade(DIG_2_ANI, 0f);
 				// The cycle index comes from the clip time divided by its length; for example,
 				// time 2.5 over length 1 gives 2, which is even, so X becomes minus Z.
-				int c = (int)(_npcAni[DIG_2_ANI].time / _npcAni[DIG_2_ANI].length);
+				int c = (int)(_npcAnimation[DIG_2_ANI].time / _npcAnimation[DIG_2_ANI].length);
 				if (c % 2 == 0)
 				{
 					Vector3 localScale = _npcTransform.localScale;
@@ -193,7 +193,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		{
 			if (!IsBusy())
 			{
-				_npcAni.Play(DIE_ANI);
+				_npcAnimation.Play(DIE_ANI);
 				_faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
 			}
 		}
@@ -210,7 +210,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		{
 			if (_currentStateTimeLeft == STATE_TIME_INTERVAL[BORN_STATE])
 			{
-				PlaySound(BORN_SFX);
+				PlaySound(BORN_SOUND_INDEX);
 			}
 			_currentStateTimeLeft -= UnityEngine.Time.deltaTime;
 			if (!(_currentStateTimeLeft > 0))
@@ -353,7 +353,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			return;
 		}
 		base.ApplyHit(a, b, g, i, r, w, x, y);
-		_npcAni[HIT_ANI].speed = 1f;
+		_npcAnimation[HIT_ANI].speed = 1f;
 		// Damage is added up only while the unit lives; each time the total reaches 62.5% of max
 		// HP, goods drop and the total restarts. For example, with max HP 80, the drop comes at 50
 		// damage. Any hit also refills the escape timer.
@@ -381,7 +381,7 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			_currentState = RUN_STATE;
 			_retreatDistanceX += (float)a * UnityEngine.Mathf.Cos(b);
 			_retreatDistanceZ += (float)a * UnityEngine.Mathf.Sin(b);
-			_npcAni[HIT_ANI].speed = 0.3f;
+			_npcAnimation[HIT_ANI].speed = 0.3f;
 		}
 	}
 

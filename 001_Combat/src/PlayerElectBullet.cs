@@ -170,12 +170,12 @@ public class PlayerElectBullet : BaseDynamicObject, IAttackInfo, IProjectileLaun
 		return _playerOwner.SLOW_NPC_DOWN_RATIO.value;
 	}
 
-	public virtual float GetSlowSpeedRatio()
+	public virtual float GetMaxReach()
 	{
 		return _playerOwner.SLOW_NPC_DOWN_SPEED_RATIO.value;
 	}
 
-	public virtual float GetSlowTime()
+	public virtual float GetReachFalloff()
 	{
 		return _playerOwner.SLOW_NPC_DOWN_TIME.value;
 	}

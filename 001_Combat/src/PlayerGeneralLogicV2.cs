@@ -545,7 +545,7 @@ public class PlayerGeneralLogicV2
         {
             AudioData.RefreshSoundPaths();
             if(GameObject.FindWithTag("MainMenuTab"))
-                (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().LoadCommonRoleVoices();
+                (GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().ReloadSoundList();
             Resources.UnloadUnusedAssets();
         }
     }
@@ -836,7 +836,7 @@ public class PlayerGeneralLogicV2
             if (eqis[i] != 0)
             {
                 EquipmentMetaBase meta = EquipmentGeneralLogic.FindById(eqis[i]);
-                contribution += meta.GetWeight();
+                contribution += meta.GetWeightBonus();
             }
 
         return contribution;

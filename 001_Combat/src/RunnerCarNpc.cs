@@ -9,6 +9,13 @@ public class RunnerCarNpc : BaseNPC
     	List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
     	: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID)
     {
+        // Clip names follow the model: stem + action.
+        RUN_ANI = ClipPrefix() + "Run";
+        HIT_ANI = ClipPrefix() + "Hit";
+        ATTACK_ANI = ClipPrefix() + "Attack";
+        DIE_ANI = ClipPrefix() + "Die";
+        BORN_ANI = ClipPrefix() + "Born";
+    
     }
 
     protected int NPC_TYPE;
@@ -31,54 +38,54 @@ public class RunnerCarNpc : BaseNPC
     protected static float FlapEyeInterval = 5f;
     
     public override void ConfigureAnimations () {
-        hiq.wrapMode = WrapMode.Loop;
-        hiq[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / hiv * (!__n5ced918db4058273981bf7ae() ? 1 : hka);
+        _npcAnimation.wrapMode = WrapMode.Loop;
+        _npcAnimation[RUN_ANI].speed = MAX_NORMAL_MOVE_SPEED / _moveSpeed * (!__n5ced918db4058273981bf7ae() ? 1 : SLOW_SPEED_RATIO);
         // The hit clip plays once on layer 3 with additive blending, so it overlays the run clip
         // rather than replacing it.
-        hiq[HIT_ANI].layer = 3;
-        hiq[HIT_ANI].blendMode = AnimationBlendMode.Additive;
-        hiq[HIT_ANI].weight = 1f;
-        hiq[HIT_ANI].wrapMode = WrapMode.Once;
-        hiq[HIT_ANI].speed = 1f;
-        hiq[DIE_ANI].speed = 1.2f;
-        hiq[DIE_ANI].wrapMode = WrapMode.ClampForever;
-        hiq[BORN_ANI].wrapMode = WrapMode.ClampForever;
+        _npcAnimation[HIT_ANI].layer = 3;
+        _npcAnimation[HIT_ANI].blendMode = AnimationBlendMode.Additive;
+        _npcAnimation[HIT_ANI].weight = 1f;
+        _npcAnimation[HIT_ANI].wrapMode = WrapMode.Once;
+        _npcAnimation[HIT_ANI].speed = 1f;
+        _npcAnimation[DIE_ANI].speed = 1.2f;
+        _npcAnimation[DIE_ANI].wrapMode = WrapMode.ClampForever;
+        _npcAnimation[BORN_ANI].wrapMode = WrapMode.ClampForever;
     }
     
     protected override void  ResetState (bool a) {
         _speedX = 0;
         _speedZ = 0;
         ConfigureAnimations ();
-        hjd = 0;
-        hje = false;
+        _attackTimeLeft = 0;
+        _inCurrentAttack = false;
         _defaultRenderQueue = ((Renderer)_npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue;
         _retreatDistanceX = 0;
         _retreatDistanceZ = 0;
         
         // When a is true the runner skips birth and starts running at once.
         if (!a) { 
-            _currentState = hjk;
-            _currentStateTimeLeft = STATE_TIME_INTERVAL[hjk];
+            _currentState = BORN_STATE;
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[BORN_STATE];
             PlayBornEffect ();
         }
         else {
-         _currentState = hjl;
+         _currentState = RUN_STATE;
         }
           _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
     }
     
     protected override void  __n7a53cc5deb60512f3dacacc7 () {
         int v = _currentState;
-        if (v == hjk) {
-            hiq.CrossFade(BORN_ANI);
+        if (v == BORN_STATE) {
+            _npcAnimation.CrossFade(BORN_ANI);
         }
-        else if (v == hjl) {
-            hiq.CrossFade(RUN_ANI);
+        else if (v == RUN_STATE) {
+            _npcAnimation.CrossFade(RUN_ANI);
             if (_flapEyeLeftTime >= 0) {
                 _flapEyeLeftTime -= Time.deltaTime;
             }
             if (_onHit) {
-                bool u = hiq.Play(HIT_ANI);
+                bool u = _npcAnimation.Play(HIT_ANI);
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
             }
             if (_flapEyeLeftTime < 0) {
@@ -86,12 +93,12 @@ public class RunnerCarNpc : BaseNPC
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA2);
             }
         }
-        else if (v == hjm) {
-            hiq.CrossFade(ATTACK_ANI, 0.1f);
+        else if (v == ATTACK_STATE) {
+            _npcAnimation.CrossFade(ATTACK_ANI, 0.1f);
         }
-        else if (v == hjn) {
+        else if (v == DIE_STATE) {
             if (!__n07589b8f4ca8f3637634d614()) {
-                hiq.Play(DIE_ANI);
+                _npcAnimation.Play(DIE_ANI);
                 _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
         }
@@ -102,34 +109,34 @@ public class RunnerCarNpc : BaseNPC
     
     protected override void  UpdateState () {
         int p = _currentState;
-        if (p == hjk) {
+        if (p == BORN_STATE) {
             // Runs on the first birth frame only, while the timer still holds its full value.
-            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[hjk]) {
-                __n39cc92c170c478c2de707cba (his);
+            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[BORN_STATE]) {
+                __n39cc92c170c478c2de707cba (BORN_SOUND_INDEX);
             }
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= 0) {
                 ((Renderer)_npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue = _defaultRenderQueue;
-                _currentState = hjl;
+                _currentState = RUN_STATE;
             }
         }
-        else if (p == hjl) {
+        else if (p == RUN_STATE) {
             UpdateRetreat ();
             Move ();
             if (!__ne46547bc05b1d4fd1cba7bae()) {
                 if (!__n94190f0fcbf8b25e62422658()) {
                     if (IsRetreatBlocked()) {
-                        _currentState = hjm;
-                        _currentStateTimeLeft = STATE_TIME_INTERVAL[hjm];
+                        _currentState = ATTACK_STATE;
+                        _currentStateTimeLeft = STATE_TIME_INTERVAL[ATTACK_STATE];
                     }
                 }
             }
         }
-        else if (p == hjm) {
+        else if (p == ATTACK_STATE) {
             // The attack state has no timed exit here; it only calls TryAttack.
             TryAttack ();
         }
-        else if (p == hjn) {
+        else if (p == DIE_STATE) {
             UpdateDie ();
             _currentStateTimeLeft -= Time.deltaTime;
             if (_currentStateTimeLeft <= NPCData.ShadowTotalBlur && !_dieFlasher.IsFlashing())
@@ -170,7 +177,7 @@ public class RunnerCarNpc : BaseNPC
         }
         base.ApplyHit (dizzled, angle, playerSkillType, playerX, playerZ, playerPhysicalAttackValue, playerMagicAttackValue, player);
         // Puts the hit clip back to normal speed after a knockback slowed it.
-        hiq[HIT_ANI].speed = 1f;
+        _npcAnimation[HIT_ANI].speed = 1f;
     }
     
     public override void TakeDamage(int retreatValue, float retreatAngle)
@@ -181,18 +188,18 @@ public class RunnerCarNpc : BaseNPC
         }
         retreatValue = (int)(retreatValue * STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO
             * NPC_170_Data.MaxShield * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), ((BaseNPC)this).__n5ed9f33e4b004682e03bed14()));
-        if (_currentState != BaseNPC.hjn)
+        if (_currentState != BaseNPC.DIE_STATE)
         {
              // Knockback forces the runner back into the run state, which cuts short birth or an
              // attack.
-             _currentState = hjl;
-                if (hje)
+             _currentState = RUN_STATE;
+                if (_inCurrentAttack)
                 {
-                    hje = false;
+                    _inCurrentAttack = false;
                     ResetRetreat();
                 }
                 // Slows the flinch clip to 0.3x while the runner is being knocked back.
-                hiq[HIT_ANI].speed = 0.3f;
+                _npcAnimation[HIT_ANI].speed = 0.3f;
                 _retreatDistanceX += (retreatValue * Mathf.Cos(retreatAngle));
                 _retreatDistanceZ += (retreatValue * Mathf.Sin(retreatAngle));
         }

@@ -59,4 +59,6 @@ public class SacrificeBuff : BasePlayerBuff
         if (_stimulateParticle != null)
             _stimulateParticle.particleEmitter.emit = false;
     }
+
+    public virtual float GetAttackUpRatio() => _attackUpRatio;
 }

@@ -76,7 +76,12 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
     protected static int ShootActionId = 4;
 
     public ShieldLaserNpc(GameObject npcObj, int id, int level, bool exp, int sp, List<int> valuesA, List<int> valuesB, List<int> valuesC, List<int> valuesD, List<int> valuesE, bool isRarity, bool isBoss, int type)
-        : base(npcObj, id, level, exp, sp, valuesA, valuesB, valuesC, valuesD, valuesE, isRarity, isBoss, type) { }
+        : base(npcObj, id, level, exp, sp, valuesA, valuesB, valuesC, valuesD, valuesE, isRarity, isBoss, type) {
+        // Clip names follow the model: stem + action.
+        SHOOT_BEGIN_ANI_NAME = "BaseLayer." + ClipPrefix() + "ShootBegin";
+        SHOOT_LOOP_ANI_NAME = "BaseLayer." + ClipPrefix() + "ShootLoop";
+        SHOOT_END_ANI_NAME = "BaseLayer." + ClipPrefix() + "ShootEnd";
+    }
 
     // Each turn of the run draws a new pace around the walking speed.
     protected virtual void RandomizeSpeed()
@@ -108,8 +113,8 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         }
         else
         {
-            _currentState = BaseNPC.IS_WALK_TO_TARGET;
-            _npcAnimator.SetInteger("State", BaseNPC.IS_WALK_TO_TARGET);
+            _currentState = BaseNPC.RUN_STATE;
+            _npcAnimator.SetInteger("State", BaseNPC.RUN_STATE);
         }
 
         _npcAnimator.SetBool("Shild", true);
@@ -139,16 +144,16 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         {
             // The remaining time equals the full interval only on the first frame, before it is
             // decremented, so the birth sound plays once.
-            if (_currentStateTimeLeft == BaseNPC.STATE_TIME_INTERVAL[BaseNPC.BORN_STATE]) PlaySound(BaseNPC.BORN);
+            if (_currentStateTimeLeft == STATE_TIME_INTERVAL[BaseNPC.BORN_STATE]) PlaySound(BaseNPC.BORN_SOUND_INDEX);
 
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             if (_currentStateTimeLeft <= 0)
             {
-                _currentState = BaseNPC.IS_WALK_TO_TARGET;
-                _npcAnimator.SetInteger("State", BaseNPC.IS_WALK_TO_TARGET);
+                _currentState = BaseNPC.RUN_STATE;
+                _npcAnimator.SetInteger("State", BaseNPC.RUN_STATE);
             }
         }
-        else if (_currentState == IS_WALK_TO_TARGET)
+        else if (_currentState == RUN_STATE)
         {
             // walk
             if (_isLocal)
@@ -195,7 +200,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                             // be prepared
                             _shootTimeLeft = ShieldLaserNpc.ShootDuration;
                             _currentState = ShieldLaserNpc.ShootState;
-                            _currentStateTimeLeft = ShieldLaserNpc.STATE_TIME_INTERVAL[ShieldLaserNpc.ShootState];
+                            _currentStateTimeLeft = STATE_TIME_INTERVAL[ShieldLaserNpc.ShootState];
                             _npcAnimator.SetInteger("State", ShieldLaserNpc.ShootState);
 
                             float posFactor0 = IsPlayer() ? -75 : 75;
@@ -211,7 +216,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
 
                             // The laser visual is meant to cover both the shoot state and the
                             // recover state that follows it.
-                            _laserEffect = MonoBasicLevel.levelManager.GetParticleManager().AddNPCLaserEffect(_npcTransform.position + effectPosition, IsPlayer(), ShieldLaserNpc.STATE_TIME_INTERVAL[ShieldLaserNpc.ShootState] + ShieldLaserNpc.AfterShootDuration, _laserColor);
+                            _laserEffect = MonoBasicLevel.levelManager.GetParticleManager().AddNPCLaserEffect(_npcTransform.position + effectPosition, IsPlayer(), STATE_TIME_INTERVAL[ShieldLaserNpc.ShootState] + ShieldLaserNpc.AfterShootDuration, _laserColor);
 
                             float posFactor1 = IsPlayer() ? -115 : 115;
                             Vector3 fEffectPosition = new Vector3(posFactor1, 92 * (IsFlipped() ? BaseNPC.CHARACTER_IS_RIGHT_FACTOR : 1), -10.0f);
@@ -256,8 +261,8 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
             if (_currentStateTimeLeft <= 0)
             {
-                _currentState = BaseNPC.IS_WALK_TO_TARGET;
-                _npcAnimator.SetInteger("State", BaseNPC.IS_WALK_TO_TARGET);
+                _currentState = BaseNPC.RUN_STATE;
+                _npcAnimator.SetInteger("State", BaseNPC.RUN_STATE);
 
                 _retreatDistanceX = 0;
                 _retreatDistanceZ = 0;
@@ -272,7 +277,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             else
                 ResetAttackFlags();
         }
-        else if (_currentState == BaseNPC.DIE)
+        else if (_currentState == BaseNPC.DIE_STATE)
         {
             UpdateDie();
             _currentStateTimeLeft -= UnityEngine.Time.deltaTime;
@@ -389,7 +394,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         // level. The int cast truncates, so small results become 0.
         retreatDistance = (int)(retreatDistance * (STRONG_RETREAT_RATIO * HARD_SKIN_RETREAT_RATIO * NPCData.GetRetreatResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType())));
 
-        if (_currentState != BaseNPC.DIE)
+        if (_currentState != BaseNPC.DIE_STATE)
         {
             if (_isRun)
             {
@@ -412,8 +417,8 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         // The death animation and its timer start only when not busy.
         if (!IsBusy())
         {
-            _npcAnimator.SetInteger("State", BaseNPC.DIE);
-            _currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.DIE];
+            _npcAnimator.SetInteger("State", BaseNPC.DIE_STATE);
+            _currentStateTimeLeft = STATE_TIME_INTERVAL[BaseNPC.DIE_STATE];
         }
 
         if (_shootEffect != null)
@@ -455,9 +460,9 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         {
             // While walking or running, the animator is kept on walk-to-target for every state
             // below ATTACK.
-            if (_currentState < BaseNPC.ATTACK_STATE) _npcAnimator.SetInteger("State", BaseNPC.IS_WALK_TO_TARGET);
+            if (_currentState < BaseNPC.ATTACK_STATE) _npcAnimator.SetInteger("State", BaseNPC.RUN_STATE);
 
-            if (_currentState != BaseNPC.DIE)
+            if (_currentState != BaseNPC.DIE_STATE)
             {
                 // play hurt ani
                 if (_onHit)
@@ -596,14 +601,14 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
                 // reload new random speed
                 _speedTurnLeftTime = SPEED_TURN_TIME;
                 RandomizeSpeed();
-                if (!_soundList[BaseNPC.HIT].isPlaying) PlaySound(BaseNPC.HIT);
+                if (!_soundList[BaseNPC.HIT_SOUND_INDEX].isPlaying) PlaySound(BaseNPC.HIT_SOUND_INDEX);
             }
 
-            // Distances weight Z by Z_DISTANCE_FACTOR, and the threshold grows with the target's
+            // Distances weight Z by VERTICAL_DISTANCE_FACTOR, and the threshold grows with the target's
             // owner id. The chase ends once the target is farther than the keep distance.
             if (!HasAttackTarget() ||
                 Vector2.Distance(new UnityEngine.Vector2(0, 0), new UnityEngine.Vector2(buffer.x - _npcTransform.position.x,
-                            (buffer.z - _npcTransform.position.z) * Z_DISTANCE_FACTOR)) > ATTACK_KEEP_DISTANCE + _attackTarget.GetOwnerId())
+                            (buffer.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) > ATTACK_KEEP_DISTANCE + _attackTarget.GetOwnerId())
                 ResetAttackFlags();
         }
         else
@@ -621,7 +626,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             // Running starts inside the start distance and stops outside the keep distance. These
             // two thresholds decide how much the NPC hesitates between walking and running.
             if (Vector2.Distance(new Vector2(0, 0), new Vector2(buffer.x - _npcTransform.position.x,
-                            (buffer.z - _npcTransform.position.z) * Z_DISTANCE_FACTOR)) < ATTACK_START_DISTANCE + _attackTarget.GetOwnerId())
+                            (buffer.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_START_DISTANCE + _attackTarget.GetOwnerId())
             {
                 _isRun = true;
                 _speedTurnLeftTime = SPEED_TURN_TIME;
@@ -693,11 +698,11 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
         _speedTurnLeftTime = 0;
         if (!_HP.IsEmpty())
         {
-            if (_currentState != BaseNPC.DIE)
+            if (_currentState != BaseNPC.DIE_STATE)
             {
-                _currentState = BaseNPC.IS_WALK_TO_TARGET;
-                _currentStateTimeLeft = STATE_TIME_INTERVAL[IS_WALK_TO_TARGET];
-                _npcAnimator.SetInteger("State", IS_WALK_TO_TARGET);
+                _currentState = BaseNPC.RUN_STATE;
+                _currentStateTimeLeft = STATE_TIME_INTERVAL[RUN_STATE];
+                _npcAnimator.SetInteger("State", RUN_STATE);
             }
         }
 

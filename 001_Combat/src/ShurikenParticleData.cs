@@ -31,14 +31,15 @@ public class ShurikenParticleData
     [NonSerialized] public static int EFFECT_107_BOMB_FLEEZE = 21;
     [NonSerialized] public static int EFFECT_620_curse_boss = 22;
     [NonSerialized] public static int IceBlessingParticle = 23;
+    [NonSerialized] public static int EFFECT_1006_host_thunder2 = 24;
     [NonSerialized] public static int BlackHoleParticle = fra;
     // Number of effect ids and of loaded views.
-    [NonSerialized] public static int fqz = 23;
-    [NonSerialized] public static int fqx = 23;
+    [NonSerialized] public static int fqz = 24;
+    [NonSerialized] public static int fqx = 24;
     // View of each effect id (index 0 unused).
-    [NonSerialized] public static int[] fsc = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23 };
+    [NonSerialized] public static int[] fsc = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24 };
     // Instances of each effect that may be on screen at once.
-    [NonSerialized] public static int[] particleNumOnScene = new int[] { 0, 2, 4, 6, 6, 4, 4, 4, 6, 2, 3, 4, 2, 4, 6, 6, 6, 6, 4, 8, 2, 4, 2, 4 };
+    [NonSerialized] public static int[] particleNumOnScene = new int[] { 0, 2, 4, 6, 6, 4, 4, 4, 6, 2, 3, 4, 2, 4, 6, 6, 6, 6, 4, 8, 2, 4, 2, 4, 4 };
     // Prefab of each view.
     [NonSerialized] public static string[] fqy = new string[] { "",
         "Effect/Shuriken/BlackHole",
@@ -64,5 +65,6 @@ public class ShurikenParticleData
         "Effect/Shuriken/BombFreeze",
         "Effect/Shuriken/CurseBoss",
         "Effect/Shuriken/IceBlessing",
+        "Effect/Shuriken/HostThunder2",
     };
 }

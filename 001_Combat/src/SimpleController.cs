@@ -66,10 +66,10 @@ public class SimpleController : IEnemyCounter
         ResetButtonStates();
         // Only buttons with a positive weapon id are refreshed; an id of zero or less marks an
         // empty slot.
-        if (_weaponIIDList[0] > 0) _button1.__nef6cbd2161eaea7943ce8693();
-        if (_weaponIIDList[1] > 0) _button2.__nef6cbd2161eaea7943ce8693();
-        if (_weaponIIDList[2] > 0) _button3.__nef6cbd2161eaea7943ce8693();
-        _moveStick.UpdateInput();
+        if (_weaponIIDList[0] > 0) _button1.ProcessTouches();
+        if (_weaponIIDList[1] > 0) _button2.ProcessTouches();
+        if (_weaponIIDList[2] > 0) _button3.ProcessTouches();
+        _moveStick.ProcessTouches();
     }
 
     private void ResetButtonStates()

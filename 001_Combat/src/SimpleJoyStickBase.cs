@@ -18,7 +18,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 
 	private int _farRadius;
 
-	public override  void UpdateInput()
+	public override  void ProcessTouches()
 	{
 		bool flag = true;
 		int touchCount = UnityEngine.Input.touchCount;
@@ -38,7 +38,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 			{
 				if ((touch.phase == UnityEngine.TouchPhase.Began) || (touch.phase == UnityEngine.TouchPhase.Moved) || (touch.phase == UnityEngine.TouchPhase.Stationary))
 				{
-					ShowButtonDown();
+					ShowPressedVisual();
 					SetAngleFromPoint(vector);
 					_fingerId = touch.fingerId;
 					_isDown = true;
@@ -49,7 +49,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 				}
 				if ((touch.phase == UnityEngine.TouchPhase.Ended) || (touch.phase == UnityEngine.TouchPhase.Canceled))
 				{
-					ShowButtonUp();
+					ShowReleasedVisual();
 					_fingerId = -1;
 					if (_isDown)
 					{
@@ -80,7 +80,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 				}
 				else if ((touch.phase == UnityEngine.TouchPhase.Ended) || (touch.phase == UnityEngine.TouchPhase.Canceled))
 				{
-					ShowButtonUp();
+					ShowReleasedVisual();
 					_fingerId = -1;
 					if (_isDown)
 					{
@@ -94,7 +94,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 			}
 			else if (_fingerId == touch.fingerId)
 			{
-				ShowButtonUp();
+				ShowReleasedVisual();
 				_fingerId = -1;
 			}
 			num++;
@@ -111,7 +111,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 		float num4 = UnityEngine.Input.GetAxisRaw("Vertical");
 		if (((num3 == 0) && (num4 == 0)))
 		{
-			ShowButtonUp();
+			ShowReleasedVisual();
 			return;
 		}
 		// Keyboard directions are snapped to eight fixed angles in the same convention
@@ -148,7 +148,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 		{
 			_currentAngle = -180;
 		}
-		ShowButtonDown();
+		ShowPressedVisual();
 		float z = _currentAngle;
 		UnityEngine.Vector3 localEulerAngles = _buttonUp.localEulerAngles;
 		localEulerAngles.z = z;
@@ -195,7 +195,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 	{
 	}
 
-	public override  void OnReset()
+	public override  void OnCancelled()
 	{
 	}
 }

@@ -46,7 +46,7 @@ public class TheBaseAccountManager
             // The channel is read once; the chain below maps each known value to one manager
             // subclass.
             int channel = GlobalVars.DefaultRetryCount;
-            if (channel == GlobalVars.alv)
+            if (channel == GlobalVars.StateIndexReserved)
             {
                 // The two Original regions share one class and differ only by the region argument.
                 _instance = new TheOriginalAccountManager(OriginalAccountRegion.CHINA);

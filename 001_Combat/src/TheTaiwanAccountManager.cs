@@ -104,7 +104,7 @@ public class TheTaiwanAccountManager : TheBaseAccountManager
 	{
 		// The raw callback text is logged before parsing, so unparsable replies still show up in
 		// the billing log.
-		SuperDebug.Log(SuperDebug.SuperLogType.LOG_Billing, "~~ Taiwan pay callback :" + info);
+		SuperDebug.Log(SuperDebug.IAP, "~~ Taiwan pay callback :" + info);
 
 		int _result = 0;
 		// Unparsable text or 0 is a failure. Any other number leaves the pending purchase
@@ -125,7 +125,7 @@ public class TheTaiwanAccountManager : TheBaseAccountManager
 		// Later calls do nothing until Login resets the flag.
 		if (!isToolBarShown)
 		{
-			SuperDebug.Log(SuperDebug.SuperLogType.LOG_Default, "Taiwan ShowToolBar");
+			SuperDebug.Log(SuperDebug.DEFAULT, "Taiwan ShowToolBar");
 			((TheTaiwanAccountDelegate)this._accountDelegate).showToolBar(ServerGeneralLogic.GetCurServer(), string.Empty + PlayerGeneralLogicV2.GetUserId(), string.Empty + PlayerGeneralLogicV2.GetExpLevel());
 			isToolBarShown = true;
 		}
@@ -165,7 +165,7 @@ public class TheTaiwanAccountManager : TheBaseAccountManager
 		if (!BankGeneralLogicV2.IsMembership())
 			return ;
 
-	    SuperDebug.Log(SuperDebug.SuperLogType.LOG_Default, "Taiwan ShowStorePage");
+	    SuperDebug.Log(SuperDebug.DEFAULT, "Taiwan ShowStorePage");
 
 		bool canBuy = false;
 		int remainDay = 0;
@@ -191,7 +191,7 @@ public class TheTaiwanAccountManager : TheBaseAccountManager
 		string extJson = string.Format(exPropertyFmt, canBuy?"1":"0", remainDay, (active?"1":"0") );
 
 
-		SuperDebug.Log(SuperDebug.SuperLogType.LOG_Default, "Monthly card Json: " + extJson);
+		SuperDebug.Log(SuperDebug.DEFAULT, "Monthly card Json: " + extJson);
 
  		// The card JSON rides in the product id slot with price 0. The user JSON takes the place
  		// of the plain user id.

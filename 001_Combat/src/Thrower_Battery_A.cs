@@ -94,7 +94,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
         SHOOT_POSITION_OFFSET_X = 80f;
         SHOOT_POSITION_OFFSET_Y = 90f;
         SHOOT_ANIMATION_CD = 0.5f;
-        _bulletMod = WeaponGeneralLogicV2.WEAPON_EFFECT[weaponID];
+        _bulletMod = WeaponGeneralLogicV2.BULLET_MOD_NAME_LIST[weaponID];
         // The attack-up glow shows on turrets whose owner has a turret damage bonus.
         _turretAttackUp = basicPlayer.TURRET_MASTER_ADD_DAMAGE_RATIO.value > 0;
         _appearSound = (AudioSource)((GameObject)Object.Instantiate(AssetBundleDataV2.LoadAsset("Audio/Sound/Player/Weapons/MachineAppear") as GameObject)).GetComponent(typeof(AudioSource));

@@ -85,6 +85,14 @@ public class Thrower_Induce : BaseThrower, IHitInfoProvider, IAttackInfo
 		Burst();
 	}
 
+	/// <summary>
+	/// Enemies drawn to the lure can strike it only while it lies active on the ground.
+	/// </summary>
+	public virtual bool IsValid(IAttackerUnit attacker, AttackData data)
+	{
+		return _activated && _landed && !IsMarkedForDestroy();
+	}
+
 	public override int GetRank()
 	{
 		return _lureLevel;

@@ -46,8 +46,8 @@ public class TwinJetFighter : BaseFlyNPC
 	{
 		_speedX = (int)(0);
 		_speedZ = (int)(0);
-		hjd = (int)(0);
-		hje = false;
+		_attackTimeLeft = (int)(0);
+		_inCurrentAttack = false;
 		// Renderer.materials returns per-renderer material instances. The render queue is read
 		// from the first one.
 		_defaultRenderQueue = ((Renderer)_npcView.GetComponentInChildren(typeof(Renderer))).materials[0].renderQueue;
@@ -199,7 +199,7 @@ public class TwinJetFighter : BaseFlyNPC
 		{
 			Vector3 a;
 			a = _attackTarget.GetPosition();
-			if (hje)
+			if (_inCurrentAttack)
 			{
 				var b = a.x - _npcTransform.position.x;
 				if (b > (int)(0))
@@ -223,24 +223,24 @@ public class TwinJetFighter : BaseFlyNPC
 					w.x = r;
 					_npcTransform.localScale = w;
 				}
-				hjd -= Time.deltaTime;
+				_attackTimeLeft -= Time.deltaTime;
 				// The aim follows the target only while more than PRE_AIM_TIME remains. For the
 				// final PRE_AIM_TIME seconds the aim is frozen, so the target can dodge the
 				// volley.
-				if (hjd > PRE_AIM_TIME) _aimedPosition = _attackTarget.GetPosition();
-				if (!(hjd > (int)(0)))
+				if (_attackTimeLeft > PRE_AIM_TIME) _aimedPosition = _attackTarget.GetPosition();
+				if (!(_attackTimeLeft > (int)(0)))
 				{
 					__n1e1c23afd51f18678fc3ecfe();
-					hje = false;
-					hjd = (float)(0);
+					_inCurrentAttack = false;
+					_attackTimeLeft = (float)(0);
 					// Firing restarts the full cooldown.
 					_attackCDTimeLeft = ATTACK_CD_TIME;
 				}
 			}
 			else if (_attackCDTimeLeft != (float)(ATTACK_CD_TIME))
 			{
-				hje = true;
-				hjd = (float)(ATTACK_TRIGGER_TIME);
+				_inCurrentAttack = true;
+				_attackTimeLeft = (float)(ATTACK_TRIGGER_TIME);
 				// Entering the wind-up clears the cooldown. The timer is then counted down toward
 				// firing.
 				_attackCDTimeLeft = (float)(0);

@@ -39,7 +39,7 @@ public class WeaponDieExplodeEffectParticle : BasePreAnimatedParticle
 			{
 				_fadeFlasher.Start(ParticleData.fla);
 			}
-			_bounce.__ndbc1b4c900ffe48d575b5da5();
+			_bounce.Tick();
 		}
 	}
 
@@ -54,7 +54,7 @@ public class WeaponDieExplodeEffectParticle : BasePreAnimatedParticle
 		float num3 = localEulerAngles.y = newEulerAngleY;
 		Vector3 vector3 = _particleTransform.localEulerAngles = localEulerAngles;
 		// The bounce always targets BounceScale, whatever scale the transform had before.
-		_bounce.__n8f11b05da785e43e713d0377(GetTransform().gameObject, BounceDuration, Vector3.zero, BounceScale, BounceIntensity);
+		_bounce.Begin(GetTransform().gameObject, BounceDuration, Vector3.zero, BounceScale, BounceIntensity);
 	}
 
 	public override void Deactivate()

@@ -173,7 +173,9 @@ public class WeaponGeneralLogicV2
 		kxi = WeaponKinds = WeaponTypeNames = WEAPON_TYPES = Str("kind");
 		kxk = Str("subKind");
 		ElementTypeNames = Str("element");
-		ItemNames = primaryWeaponTypeList = DYNAMIC_WEAPON_NAME = kxm = WEAPON_EFFECT = WeaponModelNames = SPECIAL_ATTRIBUTE_TAGS = Str("itemName");
+		ItemNames = primaryWeaponTypeList = DYNAMIC_WEAPON_NAME = WEAPON_EFFECT = SPECIAL_ATTRIBUTE_TAGS = Str("itemName");
+		kxm = Str("arrow");
+		WeaponModelNames = Str("model");
 		BulletMods = BULLET_MOD_NAME_LIST = WEAPON_BULLET_MODEL = Str("bullet");
 		ShotEffectNames = Str("shotEffect");
 		attackMethod = Str("attackMethod");

@@ -54,7 +54,7 @@ public class WheeledNpc : BaseNPCG
         {
             return MAX_NORMAL_MOVE_SPEED * 1.1f * SPEED_UP_RATIO;
         }
-        else if (_currentState == NORMAL_1_RUN_STATE)
+        else if (_currentState == RUN_STATE)
         {
             return MAX_NORMAL_MOVE_SPEED * 1.1f * SPEED_UP_RATIO;
         }
@@ -77,10 +77,10 @@ public class WheeledNpc : BaseNPCG
         _defaultRenderQueue = this._npcView.GetComponentInChildren<Renderer>().materials[0].renderQueue;
         _retreatDistanceX = 0;
         _retreatDistanceZ = 0;
-        _currentState = NORMAL_1_IDLE_STATE;
-        _currentStateTimeLeft = STATE_TIME_INTERVAL[NORMAL_1_IDLE_STATE];
+        _currentState = STOP_STATE;
+        _currentStateTimeLeft = STATE_TIME_INTERVAL[STOP_STATE];
         OnInitObjectProperty();
-        PlaySound(SOUND_NORMAL_1_BORN);
+        PlaySound(BORN_SOUND_INDEX);
         // A random first delay keeps several of these NPCs from blinking in step.
         _flapEyeLeftTime = UnityEngine.Random.value * FlapEyeInterval;
     }
@@ -108,22 +108,22 @@ public class WheeledNpc : BaseNPCG
         {
             // The run clip plays at the ratio of this NPC's base speed to the reference speed, and
             // is slowed further while the NPC is slowed.
-            _npcAnimator.speed = (MAX_NORMAL_MOVE_SPEED / SPEED_STATE2) * (IsSlowed() ? SLOWED_ANIM_RATIO : 1);
-            if ((_currentState != StateDash && _currentState != NORMAL_1_DIE_STATE))
+            _npcAnimator.speed = (MAX_NORMAL_MOVE_SPEED / NPC_BASE_RUN_SPEED) * (IsSlowed() ? SLOW_SPEED_RATIO : 1);
+            if ((_currentState != StateDash && _currentState != DIE_STATE))
             {
-                _npcAnimator.SetInteger("State", NORMAL_1_RUN_STATE);
+                _npcAnimator.SetInteger("State", RUN_STATE);
             }
 
         }
         else if (statehash == UnityEngine.Animator.StringToHash(START_ANI_NAME) || statehash == UnityEngine.Animator.StringToHash(ACC_ANI_NAME))
         {
-            if (_currentState == NORMAL_1_DIE_STATE)
+            if (_currentState == DIE_STATE)
             {
                 // A dying NPC caught in the start or acceleration clip plays it at a huge speed,
                 // so the clip ends at once and the animator can reach the death clip.
                 _npcAnimator.speed = 99999;
             }
-            _npcAnimator.SetInteger("State", NORMAL_1_RUN_STATE);
+            _npcAnimator.SetInteger("State", RUN_STATE);
         }
         else if (statehash == UnityEngine.Animator.StringToHash(DIE_1_ANI_NAME))
         {
@@ -203,7 +203,7 @@ public class WheeledNpc : BaseNPCG
     {
         var thisRef = this;
         var state = thisRef._currentState;
-        if (state == NORMAL_1_IDLE_STATE)
+        if (state == STOP_STATE)
         {
             //原地待机，由朝向判断向后或者向前
             var destZRotation = !thisRef._initFaceLeft ? -thisRef._npcTransform.localScale.z : thisRef._npcTransform.localScale.z;
@@ -234,10 +234,10 @@ public class WheeledNpc : BaseNPCG
             // its own timer on line 239.
             if (this._currentStateTimeLeft <= 0)
             {
-                this._currentState = NORMAL_1_RUN_STATE;
+                this._currentState = RUN_STATE;
             }
         }
-        else if (state == NORMAL_1_RUN_STATE)
+        else if (state == RUN_STATE)
         {
             //移动 不能出屏幕
             this._speedX = ((!this.IsFlipped() ? 1 : -1)) * this.GetCurrentSpeed();
@@ -349,10 +349,10 @@ public class WheeledNpc : BaseNPCG
             this._currentStateTimeLeft -= Time.deltaTime;
             if (this._currentStateTimeLeft <= 0)
             {
-                this._currentState = NORMAL_1_RUN_STATE;
+                this._currentState = RUN_STATE;
             }
         }
-        else if (state == NORMAL_1_DIE_STATE)
+        else if (state == DIE_STATE)
         {
             //死
             this.UpdateDie();
@@ -366,7 +366,7 @@ public class WheeledNpc : BaseNPCG
             }
             if (!(this.IsFrozen()))
             {
-                this._npcAnimator.SetInteger("State", NORMAL_1_DIE_STATE);
+                this._npcAnimator.SetInteger("State", DIE_STATE);
                 this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA4);
             }
             // The render queue is switched to the fade type every frame of dying so the fade can
@@ -479,7 +479,7 @@ public class WheeledNpc : BaseNPCG
 
         // A dying NPC keeps its position. Only living states accumulate knockback, split into x
         // and z by the hurt angle.
-        if (this._currentState != NORMAL_1_DIE_STATE)
+        if (this._currentState != DIE_STATE)
         {
             if (this.BECOMENATRIUM_WHENATK)
             {

@@ -14,7 +14,7 @@ public class GoogleBillingV2Delegate
 		// Without an activity nothing can be posted, so the call is dropped after logging.
 		if (activity == null)
 		{
-			SuperDebug.Log(SuperDebug.DebugTypes.AccountLog, "GoogleBillingV2Delegate.InitPayment fail because activity is null");
+			SuperDebug.Log(SuperDebug.ACCOUNT, "GoogleBillingV2Delegate.InitPayment fail because activity is null");
 			return;
 		}
 		activity.Call("runOnUiThread", new AndroidJavaRunnable(delegate
@@ -27,10 +27,10 @@ public class GoogleBillingV2Delegate
 	{
 		if (activity == null)
 		{
-			SuperDebug.Log(SuperDebug.DebugTypes.AccountLog, "GoogleBillingV2Delegate.Pay fail because activity is null");
+			SuperDebug.Log(SuperDebug.ACCOUNT, "GoogleBillingV2Delegate.Pay fail because activity is null");
 			return;
 		}
-		SuperDebug.Log(SuperDebug.DebugTypes.AccountLog, $"GoogleBillingV2Delegate.Pay. ProductID: {productId}, UserID: {userId}");
+		SuperDebug.Log(SuperDebug.ACCOUNT, $"GoogleBillingV2Delegate.Pay. ProductID: {productId}, UserID: {userId}");
 		activity.Call("runOnUiThread", new AndroidJavaRunnable(delegate
 		{
 			// Both calls share one runnable, so the item is always added before it is bought.

@@ -14,11 +14,11 @@ public class GoogleBillingV3Delegate
 		// A null activity only logs, and no purchase starts.
 		if (activity == null)
 		{
-			SuperDebug.Log(SuperDebug.DebugTypes.AccountLog, "GoogleBillingV3Delegate.Pay fail because activity is null");
+			SuperDebug.Log(SuperDebug.ACCOUNT, "GoogleBillingV3Delegate.Pay fail because activity is null");
 		}
 		else
 		{
-			SuperDebug.Log(SuperDebug.DebugTypes.AccountLog, $"GoogleBillingV3Delegate.Pay. ProductID: {productId}, UserID: {userId}");
+			SuperDebug.Log(SuperDebug.ACCOUNT, $"GoogleBillingV3Delegate.Pay. ProductID: {productId}, UserID: {userId}");
 			// This is called directly on the caller's thread, not posted to the UI thread.
 			_delegate.Call("pay", activity, isDebug, postUrl, productId, userId);
 		}

@@ -47,7 +47,7 @@ public class TheXiaoMiAccountDelegate : TheBaseAccountDelegate
 	{
 		_activity.Call("runOnUiThread", new AndroidJavaRunnable(delegate
 		{
-			SuperDebug.Log(SuperDebug.DebugTypes.AccountLog, productID + " " + productName + " " + productPrice + " " + tradeNo + " " + userID + " notifyUrl=" + notifyUrl + " " + callbackClass + " " + callbackMethod);
+			SuperDebug.Log(SuperDebug.ACCOUNT, productID + " " + productName + " " + productPrice + " " + tradeNo + " " + userID + " notifyUrl=" + notifyUrl + " " + callbackClass + " " + callbackMethod);
 			_delegate.Call("pay", productID, productName, productPrice, tradeNo, userID, notifyUrl, callbackClass, callbackMethod);
 		}));
 	}
