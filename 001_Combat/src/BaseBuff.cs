@@ -62,6 +62,11 @@ public virtual int GetTypeId()
 	return _typeID;
 }
 
+public virtual void AddTime(float inTime)
+{
+	_timeLeft += inTime;
+}
+
 public virtual float GetTimeLeft()
 {
 	return _timeLeft;

@@ -90,6 +90,7 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     protected SafeFloat _frostyArmorTime;
     protected SafeFloat _frostyFieldRange;
     protected SafeFloat _frostyFieldDamage;
+    protected bool _frostyArmorOn;
     protected SafeFloat _purifyLastTime;
     protected SafeFloat _sacrificeHPRatio;
     protected SafeFloat _sacrificeTime;
@@ -309,6 +310,7 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     public virtual void OnStateExit()
     {
         StopShooting();
+        _frostyArmorOn = false;
         for (int i = 0; i < _soundList.Count; i++) if (_soundList[i] != null && _soundList[i].isPlaying) _soundList[i].Stop();
     }
 
@@ -449,6 +451,11 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     public virtual bool CanDash() { return !_ammoInfinite && GetAmmo() <= 0; }
     public virtual bool IsUnlimitedAmmo() { return _ammoInfinite; }
     public virtual void SetUnlimitedAmmo(bool value) { _ammoInfinite = value; }
+    /// <summary>
+    /// While a frost armour holds, this weapon does not cast it again; putting the weapon away
+    /// forgets it, as the off signal may then go to another weapon.
+    /// </summary>
+    public virtual void ApplyFrostyArmorBuff(bool on) { _frostyArmorOn = on; }
 
     public virtual float getAnimationSpeed() { return GetCooldown(); }
     public virtual void setAnimationSpeed(float value) { SetCooldown(value); }

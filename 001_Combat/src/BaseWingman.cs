@@ -342,7 +342,7 @@ public class BaseWingman : BaseDynamicObject
 		_mesh.uv = uv;
 	}
 
-	protected override void __n7a53cc5deb60512f3dacacc7()
+	protected override void UpdateView()
 	{
 	}
 

@@ -887,7 +887,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			// This particle has its render queue and emit state set through the level's particle
 			// manager instead of its own renderer.
 			MonoBasicLevel.levelManager.GetParticleManager().SetRenderQueue(_lessEnemyFuryParticle, ParticleData.PlayerRenderQueue);
-			MonoBasicLevel.levelManager.GetParticleManager().SetEmit(_lessEnemyFuryParticle, false);
+			MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_lessEnemyFuryParticle, false);
 			_lessEnemyFuryParticle.transform.parent = _playerTransform;
 			_lessEnemyFuryParticle.transform.localPosition = new Vector3(0, 0, 0);
 			// The first refresh of the less-enemy fury check is scheduled HalfRatio from now.

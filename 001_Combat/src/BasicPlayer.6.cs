@@ -31,7 +31,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			// BaseGood.
 			BaseGood good = collisionEntityList[i] as BaseGood;
 			
-			good.PickupGood(this);
+			good.OnCollectedBy(this);
 			int type = good.GetClass();
 			
 			if (type == StaticObjectData.HP_BOTTLE){
@@ -380,7 +380,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				if (!IsInitialized){
 					IsInitialized = true;
 					if (generatorRole != null && generatorRole.IsDead() && EntityClassifier.IsOfClass(generatorRole.GetClass(),new int[]{EntityData.SIMPLE_REMOTE_ID,EntityData.ENHANCE_REMOTE_ID})){
-						MonoBasicLevel.levelManager.GetParticleManager().AddReflexFacePlane(generatorRole.GetPosition());
+						MonoBasicLevel.levelManager.GetParticleManager().AddNPCDamageToPlayerEffect(generatorRole.GetPosition());
 					}
 					
 					InteractiveManager.ApplyInteraction(this,generatorRole,new int[]{InteractiveManager.Tag01});
@@ -817,7 +817,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	
 	public virtual void PlayReviveEffect(int medicTypeID){
-		_reviveFlasher.Flash(medicTypeID);
+		_reviveFlasher.Start(medicTypeID);
 		
 		GameObject effect = (GameObject)(UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/RevivePlayerParticle") as GameObject)); 
 		effect.transform.position = _playerTransform.position;

@@ -38,11 +38,11 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		else throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 		// Reached only for a recognised type, since unknown types throw first. A retrieved object
-		// that is not a BaseGood gets no GoodEffect.
+		// that is not a BaseGood is not collected.
 		BaseGood good = MonoBasicLevel.levelManager.GetStaticObjectManager().RetrieveStaticObjectFromEntityIndex(iid) as BaseGood;
 		if(good != null)
 		{
-			good.GoodEffect(this);
+			good.OnCollectedBy(this);
 		}
 	}
 
@@ -714,7 +714,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	public virtual void AddBuffTime(float time)
 	{
-		_buffManager.Remove(time);
+		_buffManager.AddBuffTime(time);
 	}
 	public virtual int[] GetArmorList()
 	{
@@ -728,6 +728,10 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		return _currentWeaponState;
 	}
+	/// <summary>
+	/// The weapon in hand, which a frost armour tells when it starts and ends.
+	/// </summary>
+	public virtual BasePlayerState GetEquipmentLogic() { return GetCurrentPlayerState(); }
 	/// <summary>
 	/// When EVIL_KING_EYE_CD equals 99999, the eye counts as off in all three eye methods.
 	/// </summary>

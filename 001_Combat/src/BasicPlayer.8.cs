@@ -49,7 +49,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		
 
 		if (_lessEnemyFuryParticle != null)
-			MonoBasicLevel.levelManager.GetParticleManager().ShowParticleWithBillboard(_lessEnemyFuryParticle, false) ;
+			MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_lessEnemyFuryParticle, false) ;
 		
 		if (_moreHPStrongerSniperParticle != null)
 			_moreHPStrongerSniperParticle.particleEmitter.emit = false ;
@@ -172,10 +172,10 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				&& MonoBasicLevel.levelManager.GetNpcManager().CountNPCs() < LESS_ENEMY_FURY_THRESHOLD.value
 				&& !IsDead2()
 			) {
-				MonoBasicLevel.levelManager.GetParticleManager().ShowParticleWithBillboard(_lessEnemyFuryParticle, true) ;
+				MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_lessEnemyFuryParticle, true) ;
 			}
 			else {
-				MonoBasicLevel.levelManager.GetParticleManager().ShowParticleWithBillboard(_lessEnemyFuryParticle, false) ;				
+				MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_lessEnemyFuryParticle, false) ;				
 			}
 		}
 		
@@ -268,7 +268,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 
 		bool hit = IsValid( attacker, atkData ) ;
 
-		MonoBasicLevel.levelManager.GetParticleManager().Play_FrontParticle_AtPosition( _playerTransform.position, _playerTransform.localScale.x < 0 ) ;
+		MonoBasicLevel.levelManager.GetParticleManager().AddHit( _playerTransform.position, _playerTransform.localScale.x < 0 ) ;
 	}
 		
 	 
@@ -742,7 +742,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			else {
 				particle.transform.parent = _playerTransform ;
 				particle.transform.localPosition = Vector3.zero ;
-				MonoBasicLevel.levelManager.GetParticleManager().SetParticleLayer( particle, ParticleData.FRONT_EFFECT_PARTICLE_LAYER ) ;
+				MonoBasicLevel.levelManager.GetParticleManager().SetRenderQueue( particle, ParticleData.FRONT_EFFECT_PARTICLE_LAYER ) ;
 			}
 			
 			if (_effectParticles.ContainsKey( resourcePath ))
@@ -752,7 +752,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		
 		// Visibility is set on every call, for both cached and new particles.
-		MonoBasicLevel.levelManager.GetParticleManager().ShowParticleWithBillboard( particle, isByEffect ) ;
+		MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible( particle, isByEffect ) ;
 	}
 	
  }

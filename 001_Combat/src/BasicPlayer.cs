@@ -490,7 +490,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	protected virtual void Player_DoHit(float damage){
 		float blocked = Mathf.Min(damage * MELEE_BLOCK_RATIO.value, MELEE_BLOCK_VALUE.value);
 		if (blocked > 0){
-			MonoBasicLevel.levelManager.GetParticleManager().ShowParticleWithBillboard(_blockEffectView, IsPlayer());
+			MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_blockEffectView, IsPlayer());
 			if (!AudioGeneralLogicV2.IsSoundMuted()) _blockAudioSource.Play();
 		}
 		Player_DoNonblockHit(damage - Mathf.Max(0, blocked));

@@ -309,6 +309,19 @@ public class BuffManager {
 		}
 	}
 
+	/// <summary>
+	/// Lengthens every buff that runs out by the given seconds; permanent ones have no end to move.
+	/// </summary>
+	public virtual void AddBuffTime(float inTime)
+	{
+		for(var i = 0 ; i < _buffList.Length ; i++ )
+		{
+			if(_buffList[i] == null || _buffList[i].IsPermanent())
+				continue;
+			_buffList[i].AddTime(inTime);
+		}
+	}
+
 	public virtual float GetBuffTimeLeft(int inTypeID)
 	{
 		var _baseBuff = GetBuff(inTypeID);

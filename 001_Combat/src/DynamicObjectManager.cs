@@ -619,7 +619,7 @@ public class DynamicObjectManager {
         {
             if (iter < hitCounter)
                 break;
-            x.Expire();
+            x.__nf25a3ecbac0116fdbb747757();
             iter -= 1;
         }
         _dynamicObjectsList.Add(thrower);
@@ -649,7 +649,7 @@ public class DynamicObjectManager {
         {
             if (iter < maxCount)
                 break;
-            x.Expire();
+            x.__nf25a3ecbac0116fdbb747757();
             iter -= 1;
         }
         
@@ -669,7 +669,7 @@ public class DynamicObjectManager {
             {
                 break;
             }
-            x.Expire();
+            x.__nf25a3ecbac0116fdbb747757();
             iter -= 1;
         }
         _dynamicObjectsList.Add(thrower);
@@ -689,7 +689,7 @@ public class DynamicObjectManager {
             {
                 break;
             }
-            x.Expire();
+            x.__nf25a3ecbac0116fdbb747757();
             iter -= 1;
         }
         _dynamicObjectsList.Add(thrower);
@@ -710,7 +710,7 @@ public class DynamicObjectManager {
             {
                 break;
             }
-            x.Expire();
+            x.__nf25a3ecbac0116fdbb747757();
             iter -= 1;
         }
 
@@ -1212,7 +1212,7 @@ public class DynamicObjectManager {
     
     public virtual ChainLightning SpawnChainLightning(Vector3 position, Vector3 chainDeltaRange, IAttackerUnit enemyType, float damageProb, int damageResistDecay, int currChainNum, List<int> chainList, BasicPlayer player) 
     {
-        var wave = new ChainLightning((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry43)), GenDynObjManagerID(), position, chainDeltaRange, enemyType, damageProb, damageResistDecay, currChainNum, chainList, player);
+        var wave = new ChainLightning((GameObject)AssetBundleDataV2.LoadAsset(DynamicObjectData.GetObjectPath(DynamicObjectData.ObjectIdEntry43)), "chain_lightning_1", (int)position.x, (int)position.z, (int)chainDeltaRange.x, (int)chainDeltaRange.z, damageProb, damageResistDecay, currChainNum, chainList, player);
         _dynamicObjectsList.Add(wave);
         return wave;
     }
@@ -1379,7 +1379,7 @@ public class DynamicObjectManager {
                     continue;
                 if (isForward) 
                 {
-                    (currDynObj as BaseThrower).Expire();
+                    (currDynObj as BaseThrower).__nf25a3ecbac0116fdbb747757();
                 }
                 else
                 {

@@ -869,7 +869,7 @@ public class GlobalVars
         RotateQuadUvs(NPC_200_Data.AttackFrameUvs);
         RotateQuadUvs(NPC_200_Data.DeathFrameUvs);
         RotateQuadUvs(NPC_210_Data.IdleFrameUvs);
-        RotateQuadUvs(NPC_210_Data.WalkFrameUvs);
+        RotateQuadUvs(NPC_210_Data.uvBoxCoords1);
         RotateQuadUvs(NPC_210_Data.AttackFrameUvs);
         RotateQuadUvs(NPC_210_Data.DeathFrameUvs);
         RotateQuadUvs(NPC_220_Data.IdleFrameUvs);
@@ -966,7 +966,7 @@ public class GlobalVars
             }
             else
             {
-                if (localIndex == ShareManager.PlatformEfun)
+                if (localIndex == ShareManager.PlatformRalvilor)
                 {
                     secret = string.Empty;
                 }
@@ -1009,7 +1009,7 @@ public class GlobalVars
             }
             else
             {
-                if (localIndex == ShareManager.PlatformEfun)
+                if (localIndex == ShareManager.PlatformRalvilor)
                 {
                     shareUrl = string.Empty;
                 }

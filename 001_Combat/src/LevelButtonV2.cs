@@ -103,7 +103,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 	}
 	
 	//如果点击按钮还以增加针对关卡的处理逻辑
-	public override void OnSelected()
+	public override void OnClick()
 	{
 		if(_callBack != null)
 		{
@@ -113,7 +113,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 		}
 	}
 	
-	public override void OnActivated()
+	public override void PlayClickSound()
 	{
 		if(_callBack != null)
 		{
@@ -184,10 +184,10 @@ public class LevelButtonV2:SimpleRectButtonBase
 		return result; 
 	}
 	
-	public override void Refresh()
+	public override void ProcessInput()
 	{
 		LevelButtonV2 rButton = this;
-		base.Refresh();
+		base.ProcessInput();
 		
 		// The frameworks are redrawn only on a change, and the cache is taken after the redraw.
 		// UpdateMapFrameworks clears the finish-packet flag, so that flag is already cleared in
@@ -449,7 +449,7 @@ public class LevelButtonV2:SimpleRectButtonBase
 		_goodForEffect.transform.parent = _buttonView.transform.parent;
 		
 		_buttonView.transform.parent = _goodForEffect.transform;
-		_bounce.SetBounce(_goodForEffect, BounceHeight, Vector3.zero, Vector3.one, BounceSpeed);
+		_bounce.Begin(_goodForEffect, BounceHeight, Vector3.zero, Vector3.one, BounceSpeed);
 		// The foreground holes are refreshed because the button has just been moved under a new
 		// parent.
 		if(GameObject.FindWithTag("MapPageManager") != null)
@@ -468,8 +468,8 @@ public class LevelButtonV2:SimpleRectButtonBase
 				_newEffectTimeLeft = 0;
 			}
 		}else{
-			_bounce.OnUpdate();
-			if(_bounce.IsFinished())
+			_bounce.Tick();
+			if(_bounce.IsEnded())
 				if(_goodForEffect != null)
 				{
 					// The button must be reparented back before the temporary object is destroyed,
@@ -505,28 +505,28 @@ public class LevelButtonV2:SimpleRectButtonBase
 			_buttonView.transform.Find("RankIcon/SilverFrame").localScale = Vector3.zero;
 			_buttonView.transform.Find("RankIcon/GoldFrame").localScale = Vector3.zero;
 			
-			if(mStarsCount == LevelFinishPacket.mLevelFinishPacketC)
+			if(mStarsCount == LevelFinishPacket.FirstStarIndex)
 			{
 				_buttonView.transform.Find("RankIcon/C").localScale = Vector3.one;
 				_buttonView.transform.Find("RankIcon/SilverFrame").localScale = Vector3.one;
 				_buttonView.transform.Find("MapFrameworks").localScale = Vector3.one;
 				_buttonView.transform.Find("MapFrameworks2").localScale = Vector3.zero;
 			}
-			else if(mStarsCount == LevelFinishPacket.mLevelFinishPacketB)
+			else if(mStarsCount == LevelFinishPacket.SecondStarIndex)
 			{
 				_buttonView.transform.Find("RankIcon/B").localScale = Vector3.one;
 				_buttonView.transform.Find("RankIcon/SilverFrame").localScale = Vector3.one;
 				_buttonView.transform.Find("MapFrameworks").localScale = Vector3.one;
 				_buttonView.transform.Find("MapFrameworks2").localScale = Vector3.zero;
 			}
-			else if(mStarsCount == LevelFinishPacket.mLevelFinishPacketA)
+			else if(mStarsCount == LevelFinishPacket.ThirdStarIndex)
 			{
 				_buttonView.transform.Find("RankIcon/A").localScale = Vector3.one;
 				_buttonView.transform.Find("RankIcon/SilverFrame").localScale = Vector3.one;
 				_buttonView.transform.Find("MapFrameworks").localScale = Vector3.one;
 				_buttonView.transform.Find("MapFrameworks2").localScale = Vector3.zero;
 			}
-			else if(mStarsCount == LevelFinishPacket.mLevelFinishPacketS)
+			else if(mStarsCount == LevelFinishPacket.FourthStarIndex)
 			{
 				// Rank S uses the gold frame and MapFrameworks2, while ranks A, B and C use the
 				// silver frame and MapFrameworks.
@@ -544,11 +544,11 @@ public class LevelButtonV2:SimpleRectButtonBase
 			GameObject.Destroy(_buttonView);
 	}
 	
-	protected override void OnSetup()
+	protected override void ShowPressedVisual()
 	{
 	}
 	
-	protected override void OnClear()
+	protected override void ShowReleasedVisual()
 	{
 	}
 	

@@ -536,7 +536,7 @@ public class LevelManagerV2 : System.Object
 	/// </summary>
 	private LevelFinishPacket BuildLevelFinishPacket()
 	{
-		byte result = (byte)(LevelGeneralLogicV2.GetHasOverride() ? LevelFinishPacket.mip : LevelFinishPacket.mio);
+		byte result = (byte)(LevelGeneralLogicV2.GetHasOverride() ? LevelFinishPacket.SecondIndex : LevelFinishPacket.FirstIndex);
 		LevelFinishPacket packet = new LevelFinishPacket(((short)(_levelID + MapGeneralLogicDataV2.LevelIdOffsets[_levelMode])), result, _levelScorer.GetAssistantTimes(), _useStaminaSaved);
 		packet._assistantID = LevelGeneralLogicV2.GetTeamId();
 		if (LevelGeneralLogicV2.GetHasOverride())

@@ -38,6 +38,26 @@ public class PKHistoryEventItem
 		_utime = X.Read(_utime);
 		_ures = X.Read(_ures);
 	}
+
+	public virtual long GetFromUID()
+	{
+		return _ufromUID;
+	}
+
+	public virtual long GetToUID()
+	{
+		return _utoUID;
+	}
+
+	public virtual int GetTime()
+	{
+		return _utime;
+	}
+
+	public virtual byte GetResult()
+	{
+		return _ures;
+	}
 }
 
 [Serializable]

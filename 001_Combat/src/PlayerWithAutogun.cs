@@ -417,7 +417,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
     {
         base.OnStateExit();
         if (_isShooting) _isShooting = false;
-        if (((_insidePowerParticle != null))) MonoBasicLevel.levelManager.GetParticleManager().SetEffectActive(_insidePowerParticle, false);
+        if (((_insidePowerParticle != null))) MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_insidePowerParticle, false);
     }
 
     private void FireGun(float radian, float z, Vector3 missPosition, bool status)
@@ -449,7 +449,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
             UpdateFlameEffect();
             UpdateLaserEffect();
         }
-        if (((_insidePowerParticle != null))) MonoBasicLevel.levelManager.GetParticleManager().SetEffectActive(_insidePowerParticle, true);
+        if (((_insidePowerParticle != null))) MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_insidePowerParticle, true);
 
         _currentFirstShotTime = 0;
         _isFirstShot = false;
@@ -550,7 +550,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
     {
         _insidePowerParticle = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/PureParticle/InsidePowerParticle") as GameObject) as GameObject;
         MonoBasicLevel.levelManager.GetParticleManager().SetRenderQueue(_insidePowerParticle, ParticleData.RENDER_QUEUE);
-        MonoBasicLevel.levelManager.GetParticleManager().SetEffectActive(_insidePowerParticle, false);
+        MonoBasicLevel.levelManager.GetParticleManager().SetParticleVisible(_insidePowerParticle, false);
         Transform temp = _playerTransform.Find("Player_01 1/UpBody/AutoShotSniperLeftArm/GunWithHand/Autogun/Autogun 1");
         if (((temp != null)))
         {

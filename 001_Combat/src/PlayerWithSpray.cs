@@ -439,7 +439,7 @@ public class PlayerWithSpray : BasePlayerState
                     _basicPlayer.ResetCombatState();
                 }
             }
-            else if (skillName == "frosty_armor")
+            else if (skillName == "frosty_armor" && !_frostyArmorOn)
             {
                 _basicPlayer.ApplyFrostyArmor(_frostyArmorReduceDmg.value, _frostyArmorTime.value, _frostyFieldRange.value, _frostyFieldDamage.value);
             }

@@ -586,7 +586,7 @@ public class StaticObjectManager  {
 
 	public void RefreshGood(bool isClient, int entityIdx){
 		BaseGood good = MonoBasicLevel.levelManager.GetStaticObjectManager().RetrieveStaticObjectFromEntityIndex(entityIdx) as BaseGood;
-		good.ExpectGood();
+		good.SetCollected();
 	}
 	
 	//sync status!!!important!!!
@@ -608,7 +608,7 @@ public class StaticObjectManager  {
 	}
 	
 	/// <summary>
-	/// Only live goods that are equipment get OnPlayerEnter with the current player.
+	/// Only live goods that are equipment get OnCollectedBy with the current player.
 	/// </summary>
 	public void TryExpectEquipment(bool active){
 		if(!active) return;
@@ -616,7 +616,7 @@ public class StaticObjectManager  {
 		for(int i=0; i<_goodList.Count; i++){
 			if(_goodList[i].IsDestroyed()){continue;}
 			if(_goodList[i] as BaseEquipment == null){continue;}
-			_goodList[i].OnPlayerEnter(pyr);
+			_goodList[i].OnCollectedBy(pyr);
 		}
 	}
 }
