@@ -4,6 +4,20 @@ using Xunit;
 
 public class StartTests
 {
+    static GameObject Shown(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent(typeof(MeshRenderer));
+        return go;
+    }
+
+    static void EntryScene()
+    {
+        Shown("IndexLogoIPhone5");
+        Shown("IndexLogoIPad");
+        new GameObject("GameEntry").AddComponent(typeof(MonoGameEntry));
+    }
+
     [Fact]
     public void EntryReachesTheIndexScene()
     {
@@ -12,18 +26,16 @@ public class StartTests
         {
             if (name == SceneGeneralLogicDataV2.IndexMenuSceneName)
             {
-                new GameObject("IndexLogoIPhone5");
-                new GameObject("IndexLogoIPad");
-                new GameObject("IndexCG");
+                Shown("IndexLogoIPhone5");
+                Shown("IndexLogoIPad");
+                Shown("IndexCG");
                 new GameObject("LoginButton");
                 new GameObject("ServerButton");
                 new GameObject("LOGO_INTRO").AddComponent(typeof(AudioSource));
                 new GameObject("TheIndex").AddComponent(typeof(MonoTheIndex));
             }
         };
-        new GameObject("IndexLogoIPhone5");
-        new GameObject("IndexLogoIPad");
-        new GameObject("GameEntry").AddComponent(typeof(MonoGameEntry));
+        EntryScene();
         GameHarness.Frames(5);
         Assert.Equal(SceneGeneralLogicDataV2.IndexMenuSceneName, Application.loadedLevelName);
         GameHarness.Frames(200);

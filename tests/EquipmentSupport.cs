@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// What the equipment and store tests share: the game's data tables of those jobs read afresh,
+/// no scene objects left from an earlier test, and the network manager connected to a fake server.
+/// </summary>
+public static class EquipmentSupport
+{
+    public static FakeGameServer Start()
+    {
+        GameHarness.Init();
+        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+            if (go.name != "NetworkManagerV2") UnityEngine.Object.Destroy(go);
+        GameHarness.Frames(1);
+        PlayerPrefs.DeleteAll();
+        LocalizationGeneralLogicData.LoadTextMap();
+        RequestStatusManager.InitializeStatuses();
+        BankGeneralLogicV2.Init();
+        WeaponGeneralLogicV2.Init();
+        PossiveGeneralLogicV2.Init();
+        CostumeGeneralLogicV2.Init();
+        MaterialGeneralLogic.Load();
+        EquipmentGeneralLogic.Initialize();
+        PlayerGeneralLogicV2.InitializeDefaults();
+        PriceData.LoadPrices();
+        StoreItemFrame.ClearPurchasePending();
+
+        FakeGameServer server = new FakeGameServer();
+        MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
+        net.Logout();
+        net.SetNetAddrPort("127.0.0.1", server.Port);
+        net.Connect();
+        if (!GameHarness.FramesUntil(() => net.IsConnected()))
+            throw new Exception("the client did not connect to the fake server");
+        return server;
+    }
+
+    /// <summary>
+    /// One pack item as SyncPackDataPacket reads it, with no skills.
+    /// </summary>
+    public static void WriteItem(WriteStream s, int uid, int metaId, int level, int exp, byte star = 0)
+    {
+        s.Write(uid);
+        s.Write(metaId);
+        s.Write((short)level);
+        s.Write(exp);
+        s.Write((byte)0);
+        s.Write(star);
+        s.Write((byte)0);
+    }
+
+    /// <summary>
+    /// Sends a pack sync (1 replaces the pack, 3 updates items, 4 removes them) and runs frames
+    /// until the client has handled it.
+    /// </summary>
+    public static void SyncPack(FakeGameServer server, byte op, params int[][] items)
+    {
+        int before = EquipmentGeneralLogic.GetEquipmentCount();
+        server.Send(CommandType.CommandCode59, s =>
+        {
+            s.Write(op);
+            s.Write((short)items.Length);
+            foreach (int[] it in items) WriteItem(s, it[0], it[1], it[2], it[3], (byte)(it.Length > 4 ? it[4] : 0));
+        });
+        GameHarness.Frames(10);
+    }
+
+    public static T Page<T>(string prefabPath) where T : Component
+    {
+        GameObject go = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(prefabPath)) as GameObject;
+        go.name = System.IO.Path.GetFileName(prefabPath);
+        return go.GetComponent(typeof(T)) as T;
+    }
+}

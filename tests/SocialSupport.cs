@@ -1,0 +1,74 @@
+using System;
+using System.Net;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// For the friend, community and chat tests: a fresh game state, logged in to a FakeGameServer
+/// the way the game logs in (PlayerLoginPacket answered with the player id in the header).
+/// </summary>
+public static class SocialSupport
+{
+    public const int MyUid = 4321;
+
+    public static FakeGameServer LogIn()
+    {
+        GameHarness.Init();
+        MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
+        net.Logout();
+        GameHarness.Frames(2);
+        PlayerPrefs.DeleteAll();
+        // The modules these jobs use, in InitClientProcessModules' order.
+        LocalizationGeneralLogicData.LoadTextMap();
+        RequestStatusManager.InitializeStatuses();
+        ChatGeneralLogic.Initialize();
+        PlayerGeneralLogicV2.InitializeDefaults();
+        FriendGeneralLogicV2.Initialize();
+        CommunityGeneralLogic.Init();
+        EmblemGeneralLogic.Initialize();
+        FakeGameServer server = new FakeGameServer();
+        net.SetNetAddrPort("127.0.0.1", server.Port);
+        net.SetUUID("tsocial-uuid");
+        net.Connect();
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode1));
+        server.Send(CommandType.CommandCode1, s =>
+        {
+            BitConverter.GetBytes(IPAddress.HostToNetworkOrder((long)MyUid)).CopyTo(s.GetBuffer(), ProtocolHead.IdOffset);
+            s.Write(Text("tsocial-uuid", 50));
+        });
+        Assert.True(GameHarness.FramesUntil(() => net.IsLogin()));
+        return server;
+    }
+
+    public static DATA_STRING Text(string text, int size)
+    {
+        byte[] bytes = Encoding.UTF8.GetBytes(text);
+        DATA_STRING data = new DATA_STRING(size);
+        data.SetData(bytes, (short)bytes.Length);
+        return data;
+    }
+
+    /// <summary>
+    /// One player record as GetPlayerMetaReadPacket.ReadFriend reads it, with no equipped slots.
+    /// </summary>
+    public static void WriteFriend(WriteStream s, int id, string name, short level, byte vip, int since)
+    {
+        s.Write(id);
+        s.Write(Text(name, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+        s.Write(level);
+        s.Write(vip);
+        s.Write(since);
+        s.Write(0);
+        s.Write(0);
+        s.Write(0);
+        s.Write(Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+        s.Write(0);
+        s.Write((byte)0);
+    }
+
+    public static string TextOf(Transform t)
+    {
+        return (t.GetComponent(typeof(TextMesh)) as TextMesh).text;
+    }
+}
