@@ -14,9 +14,13 @@ public static class EquipmentSupport
             if (go.name != "NetworkManagerV2") UnityEngine.Object.Destroy(go);
         GameHarness.Frames(1);
         PlayerPrefs.DeleteAll();
+        // The menu scene's foreground, which the pages find by name.
+        new GameObject("GeneralFG");
         LocalizationGeneralLogicData.LoadTextMap();
         RequestStatusManager.InitializeStatuses();
         BankGeneralLogicV2.Init();
+        ServerGeneralLogic.Init();
+        RoleGeneralLogic.Init();
         WeaponGeneralLogicV2.Init();
         PossiveGeneralLogicV2.Init();
         CostumeGeneralLogicV2.Init();
@@ -56,15 +60,40 @@ public static class EquipmentSupport
     /// </summary>
     public static void SyncPack(FakeGameServer server, byte op, params int[][] items)
     {
-        int before = EquipmentGeneralLogic.GetEquipmentCount();
         server.Send(CommandType.CommandCode59, s =>
         {
             s.Write(op);
             s.Write((short)items.Length);
             foreach (int[] it in items) WriteItem(s, it[0], it[1], it[2], it[3], (byte)(it.Length > 4 ? it[4] : 0));
         });
-        GameHarness.Frames(10);
+        GameHarness.FramesUntil(() => Array.TrueForAll(items, it =>
+        {
+            EquipmentMetaBase meta = EquipmentGeneralLogic.FindById(it[0]);
+            return op == 4 ? meta == null : meta != null && meta.GetExpForNextLevel() == it[3] && meta.GetEffectiveLevel() == Math.Max(1, it[2]);
+        }));
     }
+
+    /// <summary>
+    /// A finger put down on the button drawn at this transform and lifted a frame later.
+    /// </summary>
+    public static void Tap(Transform button)
+    {
+        float w = GlobalVars.GetScreenWidthForAspect(), h = GlobalVars.GetScreenHeightForAspect();
+        float x = ((w / 2 + button.position.x) / w - 0.5f) * GlobalVars.ComputeScreenScale() + 0.5f;
+        float y = (h / 2 + button.position.y) / h;
+        Vector2 at = new Vector2(x * Screen.width, y * Screen.height);
+        Input.SetTouches(new Touch(0, at, TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches(new Touch(0, at, TouchPhase.Ended));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        GameHarness.Frames(1);
+    }
+
+    /// <summary>
+    /// True when no message of that command arrives within a few frames.
+    /// </summary>
+    public static bool NothingSent(FakeGameServer server, short cmd) => server.WaitFor(cmd, 20) == null;
 
     public static T Page<T>(string prefabPath) where T : Component
     {

@@ -39,4 +39,201 @@ public class EquipmentTests
         Assert.Equal(2, EquipmentGeneralLogic.FindById(101).GetEffectiveLevel());
         Assert.Equal(10, EquipmentGeneralLogic.FindById(101).GetExpForNextLevel());
     }
+
+    [Fact]
+    public void LevelsFollowTheExperienceTableUpToTheCapAndTheFeeCountsStars()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        // Weapon 1 uses experience table 1 (100, 114, 130 ... to leave levels 1, 2, 3) and stops at 30.
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0, 1 }, new[] { 102, 1, 29, 0 }, new[] { 103, 1, 30, 0 },
+            new[] { 201, 3001, 1, 0, 2 }, new[] { 202, 1003, 10, 0 });
+        EquipmentMetaBase low = EquipmentGeneralLogic.FindById(101);
+        Assert.Equal(1, low.GetLevelForExp(100));
+        Assert.Equal(2, low.GetLevelForExp(101));
+        Assert.Equal(2, low.GetLevelForExp(100 + 114));
+        Assert.Equal(3, low.GetLevelForExp(100 + 114 + 1));
+        Assert.Equal(30, EquipmentGeneralLogic.FindById(102).GetLevelForExp(1000000));
+        EquipmentMetaBase max = EquipmentGeneralLogic.FindById(103);
+        Assert.True(max.IsMaxLevel());
+        Assert.False(EquipmentGeneralLogic.FindById(102).IsMaxLevel());
+        Assert.Equal(1f, max.GetExpRatio());
+        Assert.Equal(0, max.GetSurplusExp());
+
+        MonoEquipmentPowerUpPageManager page = EquipmentSupport.Page<MonoEquipmentPowerUpPageManager>("MenusV2/Equipment/EquipmentPowerUpPageManager");
+        page.Init(101, MonoEquipmentPowerUpPageManager.FROM_BOX_TO_POWER_UP);
+        MonoEquipmentPowerUpPageManager.AddMaterial(201);
+        // Fee: level 1 x 100 for one material, and 1000 a star on the main item and the material.
+        Assert.Equal(100 + (1 + 2) * 1000, MonoEquipmentPowerUpPageManager.GetCostCoins());
+        // A material not in the pack fills no slot; a sixth material finds no free slot.
+        MonoEquipmentPowerUpPageManager.AddMaterial(999);
+        Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
+
+        // A starred material of another kind warns that its stars are lost; declining sends nothing.
+        MonoEquipmentPowerUpPageManager.AddMaterial(202);
+        MonoEquipmentPowerUpPageManager.RemoveMaterial(201);
+        PlayerGeneralLogicV2.SetSoftCoins(1000000);
+        page.Init(0, MonoEquipmentPowerUpPageManager.FROM_BOX_TO_POWER_UP);
+        Assert.False(MonoEquipmentPowerUpPageManager.HasStarMaterialWontBeInherited());
+        MonoEquipmentPowerUpPageManager.RemoveMaterial(202);
+        MonoEquipmentPowerUpPageManager.AddMaterial(201);
+        EquipmentSupport.SyncPack(server, 3, new[] { 201, 1001, 1, 0, 2 });
+        Assert.True(MonoEquipmentPowerUpPageManager.HasStarMaterialWontBeInherited());
+        page.PowerUpCallBack();
+        GameHarness.Frames(2);
+        GameObject dialog = GameObject.Find("GeneralDoubleButtonDialogV2");
+        Assert.NotNull(dialog);
+        ((MonoGeneralDoubleButtonDialogV2)dialog.GetComponent(typeof(MonoGeneralDoubleButtonDialogV2))).CancelCallBack();
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode61));
+        Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
+    }
+
+    [Fact]
+    public void ExpandingThePackCostsCrystalsAndTheServersCapacityIsKeptFromThirtyUp()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentGeneralLogic.SetCapacity(40);
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetExpandPackPrice() - 1);
+        MonoExpandPackPageManager page = EquipmentSupport.Page<MonoExpandPackPageManager>("MenusV2/Equipment/ExpandPackPageManager");
+        page.Init(MonoExpandPackPageManager.FROM_EQUIPMENT_PAGE);
+        // Too few crystals: the dialog's button leads to the store.
+        PressOk();
+        GameHarness.Frames(1);
+        Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode74));
+        ((MonoStoreItemBoxPageManager)GameObject.Find("StoreItemBoxPageManager").GetComponent(typeof(MonoStoreItemBoxPageManager))).Destroy();
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
+
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetExpandPackPrice());
+        page = EquipmentSupport.Page<MonoExpandPackPageManager>("MenusV2/Equipment/ExpandPackPageManager");
+        page.Init(MonoExpandPackPageManager.FROM_EQUIPMENT_PAGE);
+        PressOk();
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode74));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
+        server.Send(CommandType.CommandCode74, s => s.Write((short)45));
+        Assert.True(GameHarness.FramesUntil(() => EquipmentGeneralLogic.GetCapacity() == 45));
+        // The result dialog's button goes back to the equipment page.
+        PressOk();
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
+        Assert.NotNull(GameObject.Find("EquipmentTopBtnManager"));
+        // A capacity under 30 is the server saying no: the pack keeps its size.
+        server.Send(CommandType.CommandCode74, s => s.Write((short)20));
+        GameHarness.Frames(20);
+        Assert.Equal(45, EquipmentGeneralLogic.GetCapacity());
+
+        // At the 500 limit there is nothing to buy: no OK button.
+        EquipmentGeneralLogic.SetCapacity(500);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
+        page = EquipmentSupport.Page<MonoExpandPackPageManager>("MenusV2/Equipment/ExpandPackPageManager");
+        page.Init(MonoExpandPackPageManager.FROM_EQUIPMENT_PAGE);
+        Assert.Equal(Vector3.zero, GameObject.Find("ExpandPackDialog").transform.Find("OkButton").localScale);
+    }
+
+    static void PressOk()
+    {
+        // The player can press once the dialog has come in.
+        MonoExpandPackDialog dialog = (MonoExpandPackDialog)GameObject.Find("ExpandPackDialog").GetComponent(typeof(MonoExpandPackDialog));
+        Assert.True(GameHarness.FramesUntil(() => dialog.IsActive()));
+        dialog.CallBack();
+    }
+
+    [Fact]
+    public void SellingSendsThePickedItemsAndShowsTheirPrice()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
+        MonoEquipmentBoxPageManager box = EquipmentSupport.Page<MonoEquipmentBoxPageManager>("MenusV2/Equipment/EquipmentBoxPageManager");
+        box.Init(MonoEquipmentBoxPageManager.SELECT_EQUIP_TO_SELL);
+        box.EquipmentFrameButtonCallBack(201);
+        box.EquipmentFrameButtonCallBack(202);
+        box.EquipmentFrameButtonCallBack(202);
+        box.EquipmentFrameButtonCallBack(202);
+        // A material sells for its rating: 200 at level 1.
+        Assert.Equal(400, box.GetTotalSellCoin());
+        box.SellCallBack();
+        GameObject dialog = GameObject.Find("SellEquipmentDialog");
+        Assert.EndsWith(" 400", ((TextMesh)dialog.transform.Find("PriceText").GetComponent(typeof(TextMesh))).text);
+        ((MonoSellEquipmentDialog)dialog.GetComponent(typeof(MonoSellEquipmentDialog))).ConfirmSellCallBack();
+        FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode47);
+        Assert.NotNull(sent);
+        ReadStream body = sent.Body();
+        Assert.Equal((short)2, body.Read((short)0));
+        Assert.Equal(new[] { 201, 202 }, new[] { body.Read(0), body.Read(0) });
+        Assert.Equal(0, box.GetTotalSellCoin());
+        EquipmentSupport.SyncPack(server, 4, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
+        Assert.Equal(1, EquipmentGeneralLogic.GetEquipmentCount());
+    }
+
+    [Fact]
+    public void AWeaponChosenForTheTeamIsSentWhenTheEquipmentPagesAreLeft()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 102, 2, 1, 0 });
+        int suit = PlayerGeneralLogicV2.GetCurrentSuit();
+        server.Send(CommandType.CommandCode141, s =>
+        {
+            s.Write((byte)0);
+            s.Write((byte)1);
+            s.Write((byte)suit);
+            s.Write((byte)8);
+            s.Write((byte)8);
+            foreach (int uid in new[] { 0, 101, 0, 0, 0, 0, 0, 0 }) s.Write(uid);
+        });
+        Assert.True(GameHarness.FramesUntil(() => PlayerGeneralLogicV2.GetCurrentSuitUids()[1] == 101));
+
+        MonoEquipmentEditTeamPageManager team = EquipmentSupport.Page<MonoEquipmentEditTeamPageManager>("MenusV2/Equipment/EquipmentEditTeamPageManager");
+        for (int i = 0; i < 8; i++) team.transform.Find("Slot" + i).position = new Vector3(-350 + i * 100, 0, 0);
+        team.Init(MonoEquipmentEditTeamPageManager.FROM_TOP_TO_EDIT_TEAM);
+        EquipmentSupport.Tap(team.transform.Find("Slot1/ButtonUp"));
+        Assert.Equal(101, MonoEquipmentEditTeamPageManager.GetEquipmentToChange().GetUid());
+        MonoEquipmentBoxPageManager box = (MonoEquipmentBoxPageManager)GameObject.FindWithTag("EquipmentBoxPageManager").GetComponent(typeof(MonoEquipmentBoxPageManager));
+        Assert.Equal(MonoEquipmentBoxPageManager.SELECT_EQUIP_TO_EQUIP, box.GetScanior());
+        box.EquipmentFrameButtonCallBack(102);
+        MonoEquipmentDetailPageManager detail = (MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager));
+        detail.FuncCallBack();
+        Assert.Equal(102, PlayerGeneralLogicV2.GetCurrentSuitUids()[1]);
+        Assert.NotNull(GameObject.Find("EquipmentEditTeamPageManager"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode141));
+
+        MonoEquipmentEditTeamPageManager.SendEquipmentChangePacketIfNeeded();
+        FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode141);
+        Assert.NotNull(sent);
+        ReadStream body = sent.Body();
+        body.Read((byte)0);
+        Assert.Equal(1, body.Read((byte)0));
+        body.Read((byte)0);
+        body.Read((byte)0);
+        int[] uids = new int[body.Read((byte)0)];
+        for (int i = 0; i < uids.Length; i++) uids[i] = body.Read(0);
+        Assert.Equal(102, uids[1]);
+        Assert.False(MonoEquipmentEditTeamPageManager.EQUIPMENT_HAVE_CHANGED);
+    }
+
+    [Fact]
+    public void AMaxLevelWeaponEvolvesWithItsMaterialsAndTheReplyChangesIt()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        // Weapon 1 at its cap (30) evolves into weapon 3 for 5000 coins and two 3001 materials.
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 30, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 }, new[] { 203, 3001, 1, 0 });
+        PlayerGeneralLogicV2.SetSoftCoins(5000);
+        MonoEquipmentEvoUpPageManager page = EquipmentSupport.Page<MonoEquipmentEvoUpPageManager>("MenusV2/Equipment/EquipmentEvoUpPageManager");
+        page.Init(101, MonoEquipmentEvoUpPageManager.FROM_BOX_TO_EVO_UP, 0);
+        page.EvoUpCallBack();
+        FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode62);
+        Assert.NotNull(sent);
+        ReadStream body = sent.Body();
+        Assert.Equal(101, body.Read(0));
+        Assert.Equal(3, body.Read(0));
+        int[] uids = new int[body.Read((byte)0)];
+        for (int i = 0; i < uids.Length; i++) uids[i] = body.Read(0);
+        int[] used = Array.FindAll(uids, u => u != 0);
+        Assert.Equal(2, used.Length);
+        Assert.NotEqual(used[0], used[1]);
+
+        server.Send(CommandType.CommandCode62, s => s.Write(101));
+        EquipmentSupport.SyncPack(server, 3, new[] { 101, 3, 1, 0 });
+        EquipmentSupport.SyncPack(server, 4, new[] { used[0], 3001, 1, 0 }, new[] { used[1], 3001, 1, 0 });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("EquipmentEvoUpAniPageManager") != null));
+        Assert.Equal(3, EquipmentGeneralLogic.FindById(101).GetMetaId());
+        Assert.Equal(2, EquipmentGeneralLogic.GetEquipmentCount());
+    }
 }

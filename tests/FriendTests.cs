@@ -37,6 +37,166 @@ public class FriendTests
             Assert.Equal("Ayla", SocialSupport.TextOf(GameObject.Find("1001").transform.Find("NameText")));
             Assert.Equal("Bram", SocialSupport.TextOf(GameObject.Find("1002").transform.Find("NameText")));
             Assert.EndsWith(" 2 / " + FriendGeneralLogicV2.GetMaxFriends(), SocialSupport.TextOf(GameObject.Find("FriendListContent").transform.Find("DespText")));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    static void TypeIntoSearchField(string typed)
+    {
+        Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * 0.37f), TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        TouchScreenKeyboard.current.text = typed;
+        TouchScreenKeyboard.current.done = true;
+        GameHarness.Frames(1);
+    }
+
+    [Fact]
+    public void APlayerFoundByIdIsShownAndAskedToBeAFriend()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            GameHarness.Frames(1);
+            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToSearchFriend();
+            GameHarness.Frames(1);
+            MonoFriendSearchPageManager search = Page<MonoFriendSearchPageManager>("FriendSearchPageManager");
+            Assert.Equal("" + SocialSupport.MyUid, SocialSupport.TextOf(search.transform.Find("MyIDNumberText")));
+
+            TypeIntoSearchField("10a03");
+            Assert.Equal("1003", SocialSupport.TextOf(search.transform.Find("InputBG/InputIDText")));
+            search.SearchCallBack();
+            Assert.Equal(1003, server.WaitFor(CommandType.CommandCode41).Body().Read(0));
+
+            server.Send(CommandType.CommandCode42, s =>
+            {
+                s.Write((byte)1);
+                s.Write((byte)1);
+                SocialSupport.WriteFriend(s, 1003, "Cora", 20, 0, 0);
+            });
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewFriendDetailDialog") != null));
+            // Not a friend yet: the lookup only shows the player.
+            Assert.Null(FriendGeneralLogicV2.FindFriend(1003));
+
+            (GameObject.FindWithTag("ViewFriendDetailDialog").GetComponent(typeof(MonoViewFriendDetailDialog)) as MonoViewFriendDetailDialog).Button1CallBack();
+            Assert.Equal(1003, server.WaitFor(CommandType.CommandCode33).Body().Read(0));
+
+            server.Send(CommandType.CommandCode34, s => s.Write((byte)AddFriendReadPacket.ResultSent));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
+            Transform dialog = GameObject.FindWithTag("GeneralSingleButtonDialog").transform;
+            Assert.Equal(LocalizationGeneralLogicData.GetText(PacketCallbackManager.FriendSearchTextId), SocialSupport.TextOf(dialog.Find("DespText")));
+
+            // Once the player accepts, the server sends the player again with the time they became friends.
+            server.Send(CommandType.CommandCode42, s =>
+            {
+                s.Write((byte)1);
+                s.Write((byte)1);
+                SocialSupport.WriteFriend(s, 1003, "Cora", 20, 0, 1700000000);
+            });
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1003) != null));
+            Assert.Equal("Cora", FriendGeneralLogicV2.FindFriend(1003).GetPlayerNickName());
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    static void SendFriendList(FakeGameServer server, params (int id, string name)[] friends)
+    {
+        server.Send(CommandType.CommandCode42, s =>
+        {
+            s.Write((byte)0);
+            s.Write((byte)friends.Length);
+            foreach (var f in friends) SocialSupport.WriteFriend(s, f.id, f.name, 10, 0, 1600000000);
+        });
+    }
+
+    [Fact]
+    public void TheSearchPageRefusesLowOwnAndFriendIdsAndShowsWhenNoPlayerIsFound()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SendFriendList(server, (1001, "Ayla"));
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendSearchPageManager")).name = "FriendSearchPageManager";
+            MonoFriendSearchPageManager search = Page<MonoFriendSearchPageManager>("FriendSearchPageManager");
+            search.Init(MonoFriendSearchPageManager.FROM_TOP_TO_FRIEND_SEARCH, "");
+            Transform error = search.transform.Find("ErrorText");
+
+            foreach (var (typed, textId) in new[] { ("1000", MonoFriendSearchPageManager.ERROR_INPUT_TEXT_ID), ("" + SocialSupport.MyUid, MonoFriendSearchPageManager.ERROR_SELF_TEXT_ID), ("1001", MonoFriendSearchPageManager.ERROR_ALREADY_TEXT_ID) })
+            {
+                TypeIntoSearchField(typed);
+                search.SearchCallBack();
+                Assert.Equal(LocalizationGeneralLogicData.GetText(textId), SocialSupport.TextOf(error));
+                Assert.Equal("", search.GetType().GetField("_friendIDText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(search));
+            }
+
+            // None of those went out: the first lookup the server sees is this one.
+            TypeIntoSearchField("2002");
+            search.SearchCallBack();
+            Assert.Equal(2002, server.WaitFor(CommandType.CommandCode41).Body().Read(0));
+            server.Send(CommandType.CommandCode42, s => { s.Write((byte)1); s.Write((byte)0); });
+            Assert.True(GameHarness.FramesUntil(() => SocialSupport.TextOf(error) == LocalizationGeneralLogicData.GetText(PacketCallbackManager.FriendSearchTextId)));
+            Assert.Null(GameObject.FindWithTag("ViewFriendDetailDialog"));
+
+            // A refusal of the server names the friend limit in its text.
+            server.Send(CommandType.CommandCode34, s => s.Write((byte)AddFriendReadPacket.ResultAlreadyFriend));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
+            string shown = SocialSupport.TextOf(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText"));
+            Assert.Equal(LocalizationGeneralLogicData.GetText(PacketCallbackManager.FriendRequestFailedTextId).Replace("#1", "" + FriendGeneralLogicV2.GetMaxFriends()), shown);
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
+    public void DeletingAFriendFromTheBoxRemovesItThereAndInTheSavedList()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SendFriendList(server, (1001, "Ayla"), (1002, "Bram"));
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.GetFriendCount() == 2));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendBoxPageManager")).name = "FriendBoxPageManager";
+            MonoFriendBoxPageManager box = Page<MonoFriendBoxPageManager>("FriendBoxPageManager");
+            box.Init(MonoFriendBoxPageManager.DIRECTLY_VIEW_BOX);
+
+            box.FriendFrameButtonCallBack(1001);
+            (GameObject.FindWithTag("ViewFriendDetailDialog").GetComponent(typeof(MonoViewFriendDetailDialog)) as MonoViewFriendDetailDialog).Button2CallBack();
+            MonoGeneralDoubleButtonDialog confirm = GameObject.FindWithTag("GeneralDoubleButtonDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialog)) as MonoGeneralDoubleButtonDialog;
+            Assert.Contains("Ayla", SocialSupport.TextOf(confirm.transform.Find("DespText")));
+            confirm.LeftCallBack();
+            Assert.Equal(1001, server.WaitFor(CommandType.CommandCode45).Body().Read(0));
+            Assert.NotNull(FriendGeneralLogicV2.FindFriend(1001));
+
+            server.Send(CommandType.CommandCode46, s => s.Write(1001));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("1001") == null));
+            Assert.NotNull(GameObject.Find("1002"));
+            Assert.EndsWith(" 1 / " + FriendGeneralLogicV2.GetMaxFriends(), SocialSupport.TextOf(GameObject.Find("FriendListContent").transform.Find("DespText")));
+
+            // The saved list is what the next start reads.
+            FriendGeneralLogicV2.Initialize();
+            Assert.Equal(new[] { 1002 }, FriendGeneralLogicV2.GetFriends().ConvertAll(f => f.GetPlayerId()));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
+    public void OfflineFriendPointsAndTheInviteCodeReachThePlayer()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            server.Send(CommandType.CommandCode77, s => s.Write((short)35));
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.GetPageIndex() == 35));
+
+            // The code the player shares decodes back to the player; the invite dialog takes it
+            // and refuses it with a wrong check character.
+            string code = FriendGeneralLogicV2.GetEncodedUid();
+            Assert.Equal(SocialSupport.MyUid, ParseUID2EncodedID.parse_34_10(code, true));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/InviteCodeInputDialog")).name = "InviteCodeInputDialog";
+            MonoInviteCodeInputDialog input = Page<MonoInviteCodeInputDialog>("InviteCodeInputDialog");
+            Assert.True(input.TestInviteCode(code));
+            char wrong = code[code.Length - 1] == 'Z' ? 'Y' : 'Z';
+            Assert.False(input.TestInviteCode(code.Substring(0, code.Length - 1) + wrong));
+            Assert.False(input.TestInviteCode("0"));
+            Assert.Equal(2002, ParseUID2EncodedID.parse_34_10(ParseUID2EncodedID.parse_10_34(2002, true), true));
+            Assert.Empty(SocialSupport.Errors);
         }
     }
 }

@@ -23,16 +23,32 @@ public static class GameHarness
         GlobalVars.IsLoggingEnabled = false;
     }
 
+    /// <summary>
+    /// Nothing to do itself: calling it makes sure the setup above has run before a test's first
+    /// engine call.
+    /// </summary>
     public static void Init()
     {
     }
 
-    static string FindRoot()
+    /// <summary>
+    /// As a newly started player: every object gone, the prefs empty and no pending frame work.
+    /// The game's own statics stay, as they would not on a real restart: a test that depends on
+    /// one sets it.
+    /// </summary>
+    public static void Reset()
     {
-        string dir = AppContext.BaseDirectory;
-        while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-            dir = Path.GetDirectoryName(dir);
-        return dir;
+        Init();
+        foreach (UnityEngine.Object go in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            UnityEngine.Object.DestroyImmediate(go);
+        PlayerPrefs.DeleteAll();
+        Frames(1);
+    }
+
+    // The folder above this file's, wherever the tests are built.
+    static string FindRoot([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+    {
+        return Path.GetDirectoryName(Path.GetDirectoryName(file));
     }
 
     public static void Frames(int count, float deltaTime = 1f / 30f)

@@ -12,6 +12,7 @@ public class LevelTests
     public void StoryLevelIsWonWhenTheWavesAreCleared()
     {
         GameHarness.Init();
+        var w = new System.IO.StreamWriter("/tmp/tlevel/err.log") { AutoFlush = true }; Console.SetError(w); Console.SetOut(w);
         GeneralLogicManagerV2.InitializeGameLogic();
         LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
         LevelGeneralLogicV2.StartLevel(2, 0, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -12,12 +14,27 @@ public static class SocialSupport
 {
     public const int MyUid = 4321;
 
+    /// <summary>
+    /// The errors the game logged since LogIn (a handler that throws is logged and skipped).
+    /// </summary>
+    public static readonly List<string> Errors = new List<string>();
+
     public static FakeGameServer LogIn()
     {
         GameHarness.Init();
+        Errors.Clear();
+        ((bool[])typeof(SuperDebug).GetField("DEBUG_SWITCH", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[SuperDebug.NETWORK] = true;
+        Application.RegisterLogCallback((text, stack, type) =>
+        {
+            if (type == LogType.Error || type == LogType.Exception) Errors.Add(text);
+        });
         MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
         net.Logout();
+        // A fresh menu scene: what earlier tests left goes, the scene's foreground overlay stays.
+        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
+            if (go.transform.parent == null && go != net.gameObject) UnityEngine.Object.Destroy(go);
         GameHarness.Frames(2);
+        new GameObject("GeneralFG");
         PlayerPrefs.DeleteAll();
         // The modules these jobs use, in InitClientProcessModules' order.
         LocalizationGeneralLogicData.LoadTextMap();
@@ -26,6 +43,7 @@ public static class SocialSupport
         PlayerGeneralLogicV2.InitializeDefaults();
         FriendGeneralLogicV2.Initialize();
         CommunityGeneralLogic.Init();
+        VIPGeneralLogic.Init();
         EmblemGeneralLogic.Initialize();
         FakeGameServer server = new FakeGameServer();
         net.SetNetAddrPort("127.0.0.1", server.Port);

@@ -4,40 +4,70 @@ using Xunit;
 
 public class StartTests
 {
-    static GameObject Shown(string name)
+    [Fact]
+    public void FirstStartAsksForTermsThenTouchLogsInWithTheDeviceUuid()
     {
-        GameObject go = new GameObject(name);
-        go.AddComponent(typeof(MeshRenderer));
-        return go;
-    }
+        using (FakeGameServer server = new FakeGameServer())
+        {
+            // A first start: nothing saved yet.
+            PlayerPrefs.DeleteAll();
+            StartSupport.ForgetLoadedGameData();
+            StartSupport.Boot(server);
+            Assert.NotNull(StartSupport.Index());
 
-    static void EntryScene()
-    {
-        Shown("IndexLogoIPhone5");
-        Shown("IndexLogoIPad");
-        new GameObject("GameEntry").AddComponent(typeof(MonoGameEntry));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("UserTermsWindow") != null, 200));
+            StartSupport.AgreeTerms();
+            Assert.True(PlayerGeneralLogicV2.HasAgreedUserTerms());
+
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 100));
+            GameHarness.Frames(5);
+            // The only server of the list is taken and kept, so no server button is offered; the
+            // game's own account offers its login button.
+            Assert.Equal(1, PlayerPrefs.GetInt(ServerGeneralLogic.ServerIdKey));
+            Assert.Equal(Vector3.zero, GameObject.Find("ServerButton").transform.localScale);
+            Assert.Equal(Vector3.one, GameObject.Find("LoginButton").transform.localScale);
+            StartSupport.Tap(new Vector2(Screen.width / 2, Screen.height / 4));
+
+            FakeGameServer.Message login = server.WaitFor(CommandType.CommandCode1);
+            Assert.NotNull(login);
+            ReadStream body = login.Body();
+            string uuid = StartSupport.ReadText(body, 50);
+            Assert.Equal(GlobalVars.GetDeviceIdentifier(), uuid);
+
+            StartSupport.SendLoginReply(server, 4242, uuid);
+            Assert.True(GameHarness.FramesUntil(() => MonoNetworkManagerV2.GetInstance().IsLogin(), 100));
+            Assert.Equal(4242L, ProtocolHead.Uin);
+            Assert.Equal(4242, PlayerGeneralLogicV2.GetUserId());
+            Assert.Equal(uuid, PlayerGeneralLogicV2.GetUuid());
+            // Logged in from the index, the game asks for the player's data.
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode41, 50));
+        }
     }
 
     [Fact]
-    public void EntryReachesTheIndexScene()
+    public void ALoginTheServerRefusesShowsAlreadyOnlineAndATapTriesAgain()
     {
-        GameHarness.Init();
-        PlayerLoop.SceneLoader = name =>
+        using (FakeGameServer server = new FakeGameServer())
         {
-            if (name == SceneGeneralLogicDataV2.IndexMenuSceneName)
+            StartSupport.LogIn(server, 0);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("FailLogInDialog") != null, 20));
+            Assert.False(MonoNetworkManagerV2.GetInstance().IsConnected());
+            Assert.Equal(ProtocolHead.InvalidUid, ProtocolHead.Uin);
+
+            MonoGeneralSingleButtonDialog dialog = (MonoGeneralSingleButtonDialog)GameObject.Find("FailLogInDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog));
+            GameHarness.FramesUntil(() => dialog.IsActive(), 50);
+            dialog.CallBack();
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("FailLogInDialog") == null, 50));
+            using (FakeGameServer retry = new FakeGameServer())
             {
-                Shown("IndexLogoIPhone5");
-                Shown("IndexLogoIPad");
-                Shown("IndexCG");
-                new GameObject("LoginButton");
-                new GameObject("ServerButton");
-                new GameObject("LOGO_INTRO").AddComponent(typeof(AudioSource));
-                new GameObject("TheIndex").AddComponent(typeof(MonoTheIndex));
+                MonoNetworkManagerV2.GetInstance().SetNetAddrPort("127.0.0.1", retry.Port);
+                StartSupport.Tap(new Vector2(Screen.width / 2, Screen.height / 4));
+                FakeGameServer.Message login = retry.WaitFor(CommandType.CommandCode1);
+                Assert.NotNull(login);
+                StartSupport.SendLoginReply(retry, 5150, StartSupport.ReadText(login.Body(), 50));
+                Assert.True(GameHarness.FramesUntil(() => MonoNetworkManagerV2.GetInstance().IsLogin(), 100));
+                Assert.Equal(5150L, ProtocolHead.Uin);
             }
-        };
-        EntryScene();
-        GameHarness.Frames(5);
-        Assert.Equal(SceneGeneralLogicDataV2.IndexMenuSceneName, Application.loadedLevelName);
-        GameHarness.Frames(200);
+        }
     }
 }

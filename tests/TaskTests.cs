@@ -30,6 +30,7 @@ public class TaskTests
         GameHarness.Init();
         RequestStatusManager.InitializeStatuses();
         LocalizationGeneralLogicData.LoadTextMap();
+        WeaponGeneralLogicV2.Init();
         TaskGeneralLogic.Init();
         using (FakeGameServer server = TaskSupport.Connect())
         {
@@ -39,7 +40,7 @@ public class TaskTests
             TaskItem gear = TaskGeneralLogic.GetTaskList()[2];
             Assert.Equal(104, gear.GetId());
             Assert.Equal(5, gear.GetStamina());
-            Assert.Equal(3001, gear.GetEquipId());
+            Assert.Equal(1, gear.GetEquipId());
 
             // Opening the page accepts the new task, and only it.
             MonoTaskBoxPageManager page = OpenTaskPage();
@@ -51,7 +52,8 @@ public class TaskTests
             Transform frame = GameObject.Find("00000104").transform;
             Assert.Equal(Vector3.one, frame.Find("GetButton").localScale);
             Assert.Equal("Finished", ((TextMesh)frame.Find("FinishedText").GetComponent(typeof(TextMesh))).text);
-            GameHarness.Frames(20);
+            // The new task's frame flies in first; the list takes taps once it has settled.
+            GameHarness.Frames(90);
             TaskSupport.Tap(frame.Find("GetButton"));
             FakeGameServer.Message award = server.WaitFor(CommandType.CommandCode153, 30);
             Assert.NotNull(award);

@@ -32,7 +32,7 @@ public partial class BasicPlayer : ITargetListener,IHitInfoProvider,IAttackInfo,
 						bool isFriend,
 						int runtimeID):base()
 	{	
-		
+		InitStatFields();
 		_runtimeID = runtimeID;
 		
 		_typeID = EntityData.ENTID_PLAYER;

@@ -36,7 +36,7 @@ public class CVSetupBox : SimpleRectButtonBase
     /// RefreshMuteState then refreshes the UI audio manager, which needs a "MainMenuTab"-tagged object
     /// present.
     /// </summary>
-    public virtual void OnToggle()
+    public override void OnClick()
     {
         if (AudioGeneralLogicV2.IsCvMuted())
         {

@@ -90,6 +90,7 @@ public class CommunityGeneralLogic
 	/// </summary>
 	public static void Init()
 	{
+		CommunityGeneralLogicData.LoadGuildData();
 		_myCommunity = null;
 		_suggestedCommunities = null;
 		_levelRankList = null;

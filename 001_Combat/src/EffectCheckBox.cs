@@ -35,7 +35,7 @@ public class EffectCheckBox : SimpleRectButtonBase
     /// Unlike the sound toggles, this one does not call ApplySettings. Whatever consumes the blood
     /// flag has to read it again itself.
     /// </summary>
-    public virtual void OnToggle()
+    public override void OnClick()
     {
         if (AudioGeneralLogicV2.IsBloodOff())
         {

@@ -49,7 +49,8 @@ public class GameDataStore
 
     public virtual bool HasKey(string key)
     {
-        return _ints.ContainsKey(key) || _strings.ContainsKey(key);
+        // Arrays are written by PlayerPrefsX straight to PlayerPrefs, so their keys are found there.
+        return _ints.ContainsKey(key) || _strings.ContainsKey(key) || (!_deletedKeys.Contains(key) && PlayerPrefs.HasKey(key));
     }
 
     public virtual void SetInt(string key, int value)

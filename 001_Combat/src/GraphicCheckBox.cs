@@ -35,7 +35,7 @@ public class GraphicCheckBox : SimpleRectButtonBase
     /// The quality flag is flipped and the graphic updated. Nothing here reapplies the quality
     /// setting, so it takes effect only where it is read.
     /// </summary>
-    public virtual void OnToggle()
+    public override void OnClick()
     {
         if (!AudioGeneralLogicV2.IsGraphicHigh())
         {

@@ -179,6 +179,10 @@ public class MonoMapPageManager : MonoBehaviour
 		}
 		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || IsShowDetailPanel())
 			return;
+		// The mini game of the map runs first; a touch it takes does not reach the levels.
+		_miniGameManager.UpdateGame();
+		if (_miniGameManager.IsBlocking())
+			return;
 		for (int i = 0; i < _levelButtons.Count; i++)
 			_levelButtons[i].ProcessInput();
 		if (_insideWorldRankButton != null)

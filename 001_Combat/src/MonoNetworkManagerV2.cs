@@ -48,6 +48,9 @@ public class MonoNetworkManagerV2 : MonoBehaviour
 
 	private float _lastSendTime;
 
+	// Packets handed to the socket whose send has not finished yet.
+	private int _pendingSends;
+
 	private float _reconnectTime;
 
 	public static MonoNetworkManagerV2 GetInstance()
@@ -191,10 +194,13 @@ public class MonoNetworkManagerV2 : MonoBehaviour
 		{
 			_recvBuffer.Clear();
 		}
+		_connectedEvent = false;
+		_lostEvent = false;
 		// Events of a connection already closed find another service here and are dropped.
 		NetworkCallbackService service = new NetworkCallbackService();
 		service.FOnConnectedDelegate = delegate() { if (_service == service) _connectedEvent = true; };
 		service.FOnRecvDelegate = delegate(byte[] data) { if (_service == service) OnRecv(data); };
+		service.FOnSendDelegate = delegate() { if (_service == service) System.Threading.Interlocked.Decrement(ref _pendingSends); };
 		service.FOnDisconnectDelegate = delegate() { if (_service == service) _lostEvent = true; };
 		service.FOnExceptionDelegate = delegate(string type) { if (_service == service) _lostEvent = true; };
 		_service = service;
@@ -239,11 +245,11 @@ public class MonoNetworkManagerV2 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// True when a packet can go out now.
+	/// True while a packet sent is still going out; the pages wait for it before taking input.
 	/// </summary>
 	public virtual bool IsSending()
 	{
-		return _connected && _client != null;
+		return _connected && _client != null && _pendingSends > 0;
 	}
 
 	public virtual bool SendPack(BaseNormalPacket packet)
@@ -262,6 +268,7 @@ public class MonoNetworkManagerV2 : MonoBehaviour
 		{
 			return false;
 		}
+		System.Threading.Interlocked.Increment(ref _pendingSends);
 		connections[0].BeginSend(bytes);
 		_lastSendTime = Time.time;
 		return true;
@@ -301,6 +308,7 @@ public class MonoNetworkManagerV2 : MonoBehaviour
 		_connected = false;
 		_connecting = false;
 		_loginSent = false;
+		_pendingSends = 0;
 		ProtocolHead.Uin = ProtocolHead.InvalidUid;
 		if (client != null)
 		{

@@ -35,7 +35,7 @@ public class MusicCheckBox : SimpleRectButtonBase
     /// The setting is flipped first and the graphic follows. ApplySettings then makes the audio
     /// manager pick up the change, which needs a "MainMenuTab"-tagged object present.
     /// </summary>
-    public virtual void OnToggle()
+    public override void OnClick()
     {
         if (AudioGeneralLogicV2.IsMusicMuted())
         {

@@ -36,7 +36,7 @@ public class SoundCheckBox : SimpleRectButtonBase
     /// re-reads settings so the mute takes effect immediately. This requires a "MainMenuTab"-tagged
     /// object to exist.
     /// </summary>
-    public virtual void OnToggle()
+    public override void OnClick()
     {
         if (AudioGeneralLogicV2.IsSoundMuted())
         {

@@ -35,7 +35,7 @@ public class StaminaFullNotifySetupBox : SimpleRectButtonBase
     /// Writes StaminaNotifyOn or StaminaNotifyOff through the notification logic. There is no audio
     /// refresh here, since the setting does not affect sound.
     /// </summary>
-    public virtual void OnToggle()
+    public override void OnClick()
     {
         if (!NotificationGeneralLogic.IsStaminaFullNotifyEnabled())
         {

@@ -1,7 +1,8 @@
 // Stand-in for Unity's player: UnityEngine.AndroidJavaObject, the bridge to Java objects.
 // There is no device and no Java side: every call is logged. A call returns the default value
 // of its type, except that a Java object asked for is a new blank bridge object (so a chain such
-// as GetStatic<AndroidJavaObject>("currentActivity").Call(...) logs each step instead of failing).
+// as GetStatic<AndroidJavaObject>("currentActivity").Call(...) logs each step instead of failing)
+// and an array asked for is empty.
 using System;
 
 namespace UnityEngine
@@ -26,6 +27,7 @@ namespace UnityEngine
         {
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
             if (typeof(T) == typeof(AndroidJavaClass)) return (T)(object)new AndroidJavaClass(name);
+            if (typeof(T).IsArray) return (T)(object)Array.CreateInstance(typeof(T).GetElementType(), 0);
             return default(T);
         }
 

@@ -186,7 +186,8 @@ namespace UnityEngine
         }
 
         // ---- shortcuts of the Unity 4 API ----
-        public Renderer renderer => GetComponent<Renderer>();
+        // A blank prefab's renderer is a skinned one: it serves as a plain renderer and as a character's skin.
+        public Renderer renderer => m_placeholder && GetComponents(typeof(Renderer)).Length == 0 ? (Renderer)AddComponent(typeof(SkinnedMeshRenderer)) : GetComponent<Renderer>();
         public Animation animation => GetComponent<Animation>();
         public AudioSource audio => GetComponent<AudioSource>();
         public Collider collider => GetComponent<Collider>();

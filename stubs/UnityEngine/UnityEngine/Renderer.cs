@@ -28,10 +28,13 @@ namespace UnityEngine
         {
             get
             {
-                if (!m_ownsMaterial)
+                // A placeholder prefab given a material that was not there (null) holds a blank one.
+                if (!m_ownsMaterial || (m_placeholder && sharedMaterial == null))
                 {
                     Material shared = sharedMaterial;
                     Material own = shared != null ? new Material(shared) { name = shared.name + " (Instance)" } : new Material(Shader.Find("Diffuse"));
+                    // A placeholder prefab's renderer draws a blank sheet of 96-pixel icon cells.
+                    if (shared == null && m_placeholder) own.mainTexture = new Texture2D(480, 480);
                     sharedMaterial = own;
                     m_ownsMaterial = true;
                 }

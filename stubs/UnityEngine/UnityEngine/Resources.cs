@@ -1,7 +1,7 @@
 // Stand-in for Unity's player: UnityEngine.Resources. Load reads Assets/Resources/<path>.* below
 // the current directory, or below env UNITY_RESOURCES_ROOT when set (that folder is the
-// Resources folder itself). A file found is a TextAsset (or, asked as a texture, a Texture2D
-// read from it); anything not there is a blank placeholder of the asked type (a prefab: a blank
+// Resources folder itself). A file found is a TextAsset (or, asked as a texture or an image file
+// asked untyped, a Texture2D read from it); anything not there is a blank placeholder of the asked type (a prefab: a blank
 // GameObject whose children and components appear as they are asked for).
 using System;
 using System.Collections.Generic;
@@ -43,14 +43,18 @@ namespace UnityEngine
             string name = Path.GetFileName(path);
             string file = FindFile(path);
             Object asset;
-            if (file != null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)))
+            bool image = file != null && (file.EndsWith(".png") || file.EndsWith(".jpg"));
+            if (file != null && !image && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)))
                 asset = new TextAsset(name, File.ReadAllBytes(file));
-            else if (file != null && (systemTypeInstance == typeof(Texture2D) || systemTypeInstance == typeof(Texture)))
+            else if (file != null && (systemTypeInstance == typeof(Texture2D) || systemTypeInstance == typeof(Texture) || (image && systemTypeInstance == typeof(Object))))
             {
                 Texture2D tex = new Texture2D(2, 2) { name = name };
                 tex.LoadImage(File.ReadAllBytes(file));
                 asset = tex;
             }
+            // The game keeps its fonts in its Fonts folders and loads them untyped: a missing one
+            // is a blank font, not a prefab.
+            else if (systemTypeInstance == typeof(Object) && path.StartsWith("Fonts")) asset = Placeholder(name, typeof(Font));
             else asset = Placeholder(name, systemTypeInstance);
             if (asset != null) s_loaded[key] = asset;
             return asset;
@@ -81,6 +85,7 @@ namespace UnityEngine
             }
             else if (type == typeof(Texture2D) || type == typeof(Texture)) asset = new Texture2D(2, 2);
             else if (type == typeof(Material)) asset = new Material(Shader.Find("Diffuse"));
+            else if (type == typeof(Font)) asset = new Font(name) { material = new Material(Shader.Find("Diffuse")) };
             else if (type == typeof(Shader)) return Shader.Find(name);
             else if (type == typeof(TextAsset)) return null;
             else

@@ -3,7 +3,9 @@ namespace UnityEngine
 {
     public class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh { get; set; }
+        Mesh m_sharedMesh;
+        // A blank prefab's skin holds a blank mesh.
+        public Mesh sharedMesh { get => m_sharedMesh ?? (m_placeholder ? m_sharedMesh = new Mesh() : null); set => m_sharedMesh = value; }
         public Transform[] bones { get; set; } = new Transform[0];
     }
 }

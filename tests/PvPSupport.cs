@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+/// <summary>
+/// What the PvP and world boss tests share: a fresh game connected to a fake server, pages opened
+/// as the game opens them, and the text a label shows.
+/// </summary>
+public static class PvPSupport
+{
+    public static FakeGameServer Connect(ITestOutputHelper output)
+    {
+        GameHarness.Init();
+        int errors = 0;
+        Application.RegisterLogCallback((c, st, t) => { if (t != LogType.Log && errors++ < 6) output.WriteLine(t + ": " + c + "\n" + st); });
+        GeneralLogicManagerV2.InitializeGameLogic();
+        FakeGameServer server = new FakeGameServer();
+        MonoNetworkManagerV2.GetInstance().Logout();
+        MonoNetworkManagerV2.GetInstance().SetNetAddrPort("127.0.0.1", server.Port);
+        MonoNetworkManagerV2.GetInstance().Connect();
+        Assert.True(GameHarness.FramesUntil(() => MonoNetworkManagerV2.GetInstance().IsConnected()));
+        return server;
+    }
+
+    // A page as the game opens it: its prefab instantiated and named, its script asked for.
+    public static GameObject Open(string path, Type script)
+    {
+        GameObject page = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(path));
+        page.name = path.Substring(path.LastIndexOf('/') + 1);
+        page.GetComponent(script);
+        return page;
+    }
+
+    public static string Text(Transform t) => ((TextMesh)t.GetComponent(typeof(TextMesh))).text;
+}

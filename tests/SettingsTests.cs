@@ -1,0 +1,66 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class SettingsTests
+{
+    static MonoSetupPageManager OpenSetupPage()
+    {
+        StartSupport.SceneObject("HUDCamera");
+        StartSupport.SceneObject("MainMenuTab").AddComponent(typeof(MonoMainMenuTab));
+        // The page as the other tab's setup button opens it, its two switches apart on the page.
+        GameObject page = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/SetupPageManager"));
+        page.name = "SetupPageManager";
+        page.transform.Find("SoundCheckBox").position = new Vector3(-250, 150, 0);
+        page.transform.Find("MusicCheckBox").position = new Vector3(250, 150, 0);
+        MonoSetupPageManager manager = (MonoSetupPageManager)page.GetComponent(typeof(MonoSetupPageManager));
+        GameHarness.Frames(2);
+        return manager;
+    }
+
+    static bool ShownMuted(string box)
+    {
+        Transform t = GameObject.Find("SetupPageManager").transform.Find(box);
+        return t.Find("Down").localScale == Vector3.one && t.Find("Up").localScale == Vector3.zero;
+    }
+
+    [Fact]
+    public void SwitchesOnTheSetupPageAreSavedAndReadBackOnTheNextStart()
+    {
+        PlayerPrefs.DeleteAll();
+        StartSupport.ForgetLoadedGameData();
+        StartSupport.Boot(null);
+        OpenSetupPage();
+        Assert.False(ShownMuted("SoundCheckBox"));
+        Assert.False(ShownMuted("MusicCheckBox"));
+
+        StartSupport.Tap(StartSupport.ScreenPoint(new Vector3(-250, 150, 0)));
+        Assert.True(AudioGeneralLogicV2.IsSoundMuted());
+        Assert.False(AudioGeneralLogicV2.IsMusicMuted());
+        Assert.True(ShownMuted("SoundCheckBox"));
+        GameHarness.Frames(15);
+        StartSupport.Tap(StartSupport.ScreenPoint(new Vector3(250, 150, 0)));
+        Assert.True(AudioGeneralLogicV2.IsMusicMuted());
+        Assert.True(ShownMuted("MusicCheckBox"));
+        Assert.Equal(1, PlayerPrefs.GetInt("IS_SOUND_MUTE"));
+        Assert.Equal(1, PlayerPrefs.GetInt("IS_MUSIC_MUTE"));
+
+        // The next start: the title stays silent and the page shows both switches off.
+        StartSupport.ForgetLoadedGameData();
+        StartSupport.Boot(null);
+        Assert.True(AudioGeneralLogicV2.IsSoundMuted());
+        Assert.True(AudioGeneralLogicV2.IsMusicMuted());
+        GameHarness.Frames(10);
+        Assert.False(((AudioSource)GameObject.Find("LOGO_INTRO").GetComponent(typeof(AudioSource))).isPlaying);
+        OpenSetupPage();
+        Assert.True(ShownMuted("SoundCheckBox"));
+        Assert.True(ShownMuted("MusicCheckBox"));
+
+        // Switched back on, the title's intro plays again on the start after.
+        StartSupport.Tap(StartSupport.ScreenPoint(new Vector3(-250, 150, 0)));
+        Assert.False(AudioGeneralLogicV2.IsSoundMuted());
+        StartSupport.ForgetLoadedGameData();
+        StartSupport.Boot(null);
+        Assert.True(GameHarness.FramesUntil(() => ((AudioSource)GameObject.Find("LOGO_INTRO").GetComponent(typeof(AudioSource))).isPlaying, 10));
+    }
+}

@@ -1,0 +1,160 @@
+using System;
+using System.Net;
+using UnityEngine;
+
+/// <summary>
+/// Plays the host's part for the start: creates the objects the entry and index scenes hold (as
+/// their scripts Find them), boots from the entry scene and touches the title screen.
+/// </summary>
+public static class StartSupport
+{
+    // A scene object as the scene file holds it: children and components appear as they are asked.
+    public static GameObject SceneObject(string name)
+    {
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Scenes/" + name));
+        go.name = name;
+        return go;
+    }
+
+    public static void InstallScenes()
+    {
+        PlayerLoop.SceneLoader = name =>
+        {
+            if (name == SceneGeneralLogicDataV2.EntrySceneName)
+            {
+                SceneObject("IndexLogoIPhone5");
+                SceneObject("IndexLogoIPad");
+                SceneObject("GameEntry").AddComponent(typeof(MonoGameEntry));
+            }
+            else if (name == SceneGeneralLogicDataV2.IndexMenuSceneName)
+            {
+                SceneObject("IndexLogoIPhone5");
+                SceneObject("IndexLogoIPad");
+                SceneObject("IndexCG");
+                SceneObject("LoginButton");
+                SceneObject("ServerButton");
+                ((AudioSource)SceneObject("LOGO_INTRO").GetComponent(typeof(AudioSource))).clip = new AudioClip();
+                SceneObject("IndexLoading").AddComponent(typeof(MonoTheIndex));
+            }
+        };
+    }
+
+    /// <summary>
+    /// A new start of the app: the saved game data is read from the prefs again.
+    /// </summary>
+    public static void ForgetLoadedGameData()
+    {
+        typeof(GameDataStore).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+    }
+
+    /// <summary>
+    /// The screen point over a button whose frame sits at this world position.
+    /// </summary>
+    public static Vector2 ScreenPoint(Vector3 world)
+    {
+        float w = GlobalVars.GetScreenWidthForAspect(), h = GlobalVars.GetScreenHeightForAspect();
+        float x = ((w / 2 + world.x) / w - 0.5f) * GlobalVars.ComputeScreenScale() + 0.5f;
+        float y = (h / 2 + world.y) / h;
+        return new Vector2(x * Screen.width, y * Screen.height);
+    }
+
+    public static MonoTheIndex Index()
+    {
+        GameObject go = GameObject.Find("IndexLoading");
+        return go == null ? null : (MonoTheIndex)go.GetComponent(typeof(MonoTheIndex));
+    }
+
+    /// <summary>
+    /// Starts the game from its entry scene, pointed at the server, and runs it to the index.
+    /// </summary>
+    public static void Boot(FakeGameServer server)
+    {
+        GameHarness.Init();
+        InstallScenes();
+        MonoNetworkManagerV2.GetInstance().Logout();
+        if (server != null) MonoNetworkManagerV2.GetInstance().SetNetAddrPort("127.0.0.1", server.Port);
+        Application.LoadLevel(SceneGeneralLogicDataV2.EntrySceneName);
+        GameHarness.Frames(1);
+        GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.IndexMenuSceneName && Index() != null, 30);
+    }
+
+    /// <summary>
+    /// The terms window's agree button, then its closing tween's end.
+    /// </summary>
+    public static void AgreeTerms()
+    {
+        GameObject window = GameObject.FindWithTag("UserTermsWindow");
+        MonoUserTermsWindow terms = (MonoUserTermsWindow)window.GetComponent(typeof(MonoUserTermsWindow));
+        terms.AgreeCallBack();
+        terms.transform.Find("UI Root (2D)/Camera/Anchor/Panel").localPosition = new Vector3(0, -600, 0);
+        terms.HandleTweenEnd();
+    }
+
+    /// <summary>
+    /// One tap on the title screen, away from its buttons.
+    /// </summary>
+    public static void Tap(Vector2 position)
+    {
+        Input.SetTouches(new Touch(0, position, TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches(new Touch(0, position, TouchPhase.Ended));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+    }
+
+    /// <summary>
+    /// The server's answer to a login: the player id in the header, the account's uuid in the body.
+    /// </summary>
+    public static void SendLoginReply(FakeGameServer server, long playerId, string uuid)
+    {
+        server.Send(CommandType.CommandCode1, stream =>
+        {
+            BitConverter.GetBytes(IPAddress.HostToNetworkOrder(playerId)).CopyTo(stream.GetBuffer(), ProtocolHead.IdOffset);
+            stream.Write(Text(uuid, 50));
+        });
+    }
+
+    /// <summary>
+    /// Boots, agrees to the terms if asked, taps the title screen and answers the login.
+    /// </summary>
+    public static void LogIn(FakeGameServer server, long playerId)
+    {
+        Boot(server);
+        GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null || GameObject.FindWithTag("UserTermsWindow") != null, 200);
+        if (GameObject.FindWithTag("UserTermsWindow") != null) AgreeTerms();
+        GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 100);
+        GameHarness.Frames(5);
+        Tap(new Vector2(Screen.width / 2, Screen.height / 4));
+        FakeGameServer.Message login = server.WaitFor(CommandType.CommandCode1);
+        SendLoginReply(server, playerId, ReadText(login.Body(), 50));
+        GameHarness.FramesUntil(() => MonoNetworkManagerV2.GetInstance().IsLogin(), 100);
+    }
+
+    /// <summary>
+    /// The server's answer to a register request.
+    /// </summary>
+    public static void SendRegisterReply(FakeGameServer server, byte result, long playerId, string uuid, int token)
+    {
+        server.Send(CommandType.CommandCode4, stream =>
+        {
+            stream.Write(result);
+            stream.Write(playerId);
+            stream.Write(Text(uuid, 50));
+            stream.Write(token);
+        });
+    }
+
+    public static DATA_STRING Text(string text, int max)
+    {
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
+        DATA_STRING data = new DATA_STRING(max);
+        data.SetData(bytes, (short)bytes.Length);
+        return data;
+    }
+
+    public static string ReadText(ReadStream stream, int max)
+    {
+        DATA_STRING data = stream.Read(new DATA_STRING(max));
+        return System.Text.Encoding.UTF8.GetString(data.m_pData, 0, data.m_uLen);
+    }
+}

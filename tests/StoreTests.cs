@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests
+{
+    [Fact]
+    public void StaminaRechargeIsAskedOfTheServerWhenCrystalsSufficeElseTheStoreOpens()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRecoverStaminaPrice());
+        MonoChargeStaminaPageManager page = EquipmentSupport.Page<MonoChargeStaminaPageManager>("MenusV2/Map/ChargeStaminaPageManager");
+        page.Init(MonoChargeStaminaPageManager.FROM_LEVEL_DETAIL);
+        Assert.NotNull(GameObject.Find("ChargeStaminaDialog"));
+        page.ChargeStaminaCallBack();
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode75));
+        Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.RechargeStaminaRequest));
+        // Result 2: the server refused the recharge.
+        server.Send(CommandType.CommandCode75, s => s.Write((byte)2));
+        Assert.True(GameHarness.FramesUntil(() => RequestStatusManager.IsFailed(RequestStatusManager.RechargeStaminaRequest)));
+        Assert.Null(GameObject.Find("ChargeStaminaDialog"));
+
+        // One crystal short: the button leads to the store and nothing goes to the server.
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRecoverStaminaPrice() - 1);
+        page = EquipmentSupport.Page<MonoChargeStaminaPageManager>("MenusV2/Map/ChargeStaminaPageManager");
+        page.Init(MonoChargeStaminaPageManager.FROM_LEVEL_DETAIL);
+        page.ChargeStaminaCallBack();
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode75));
+        Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
+    }
+
+    [Fact]
+    public void ARealMoneyPurchaseGoesToBillingAndGrantsNothingWhenUnpaid()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        PlayerGeneralLogicV2.SetHardCoins(7);
+        BankGeneralLogicV2.OpenStore(MonoStoreItemBoxPageManager.FROM_OTHER_PAGE);
+        GameObject page = GameObject.Find("StoreItemBoxPageManager");
+        List<StoreItemFrame> frames = (List<StoreItemFrame>)typeof(MonoStoreItemBoxPageManager)
+            .GetField("_storeItemFrameList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .GetValue(page.GetComponent(typeof(MonoStoreItemBoxPageManager)));
+        Assert.Equal(BankGeneralLogicV2.getStoreItemList().Count, frames.Count);
+        Assert.True(frames.Count >= 2);
+
+        frames[0].OnBuyClicked();
+        Assert.True(StoreItemFrame.IsPurchasePending());
+        Assert.True(MonoStoreItemBoxPageManager.HAS_CLICK_BUY);
+        // While the purchase waits for billing, another product cannot be bought.
+        MonoStoreItemBoxPageManager.HAS_CLICK_BUY = false;
+        frames[1].OnBuyClicked();
+        Assert.False(MonoStoreItemBoxPageManager.HAS_CLICK_BUY);
+
+        // Billing answers unpaid through the account callback object: nothing is granted and the
+        // store takes clicks again.
+        GameObject handler = GameObject.FindWithTag("AccountCallbackHandler");
+        Assert.NotNull(handler);
+        handler.SendMessage("PayFinishedCallBack", "0");
+        GameHarness.Frames(2);
+        Assert.False(StoreItemFrame.IsPurchasePending());
+        Assert.Equal(7, PlayerGeneralLogicV2.GetHardCoins());
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode73));
+        Assert.Null(BankGeneralLogicV2.getKeepBuyProductID());
+    }
+
+    [Fact]
+    public void TheServersProductListSetsThePricesTheStoreShows()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        List<StoreItem> items = BankGeneralLogicV2.getStoreItemList();
+        string id = items[1].GetProductId();
+        server.Send(CommandType.CommandCode76, s =>
+        {
+            s.Write((byte)2);
+            DATA_STRING known = new DATA_STRING(64); byte[] b = System.Text.Encoding.UTF8.GetBytes(id); known.SetData(b, (short)b.Length); s.Write(known);
+            DATA_STRING unknown = new DATA_STRING(64); b = System.Text.Encoding.UTF8.GetBytes("no.such.product"); unknown.SetData(b, (short)b.Length); s.Write(unknown);
+            s.Write(120); s.Write(999);
+        });
+        Assert.True(GameHarness.FramesUntil(() => items[1].GetFormattedPrice() == "120"));
+        Assert.False(BankGeneralLogicV2.IsMembership() && !items[1].IsSubscription());
+    }
+
+    [Fact]
+    public void TheEggMachineTakesCrystalsThroughTheServerAndShowsWhatCameOut()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        // The machine texts come with the login; the page shows one line of each.
+        server.Send(CommandType.CommandCode90, s =>
+        {
+            s.Write((byte)2);
+            foreach (string text in new[] { "first", "second" })
+            {
+                DATA_STRING d = new DATA_STRING(150); byte[] b = System.Text.Encoding.UTF8.GetBytes(text); d.SetData(b, (short)b.Length); s.Write(d);
+            }
+        });
+        Assert.True(GameHarness.FramesUntil(() => EquipmentGeneralLogic.GetPackKeys().Count == 2));
+        EquipmentGeneralLogic.SetCapacity(50);
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
+
+        OpenMachine();
+        Assert.Equal(2, Array.FindAll(GameObject.FindObjectsOfType<GameObject>(), g => g.name == "BarrageText").Length);
+        PullMidMachine();
+        FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode63);
+        Assert.NotNull(sent);
+        Assert.Equal(3, sent.Body().Read((byte)0));
+
+        // The mid machine answers with the item; the animation page shows it.
+        server.Send(CommandType.CommandCode63, s => { s.Write((byte)3); s.Write((1 << 24) | (5 << 8) | 1); });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("EggMachineAniPageManager") != null));
+        Assert.Null(GameObject.FindWithTag("MachinePageManager"));
+    }
+
+    [Fact]
+    public void TheEggMachineSendsNothingWhenThePackIsFullOrCrystalsAreShort()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 102, 2, 1, 0 });
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
+        // Two items in a pack of one: the box-full notice comes instead of the machine.
+        EquipmentGeneralLogic.SetCapacity(1);
+        OpenMachine();
+        EquipmentSupport.Tap(GameObject.Find("MidEggMachineFrame").transform.Find("OkButton/ButtonUp"));
+        Assert.Null(GameObject.FindWithTag("MachineDialog"));
+        Assert.Single(GameObject.FindGameObjectsWithTag("EquipmentBoxFullDialog"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode63));
+
+        // The notice offers to buy room: the expand page comes from the machine page and goes back to it.
+        MonoEquipmentBoxFullDialog full = (MonoEquipmentBoxFullDialog)GameObject.FindWithTag("EquipmentBoxFullDialog").GetComponent(typeof(MonoEquipmentBoxFullDialog));
+        Assert.True(GameHarness.FramesUntil(() => full.IsActive()));
+        full.BuyCallBack();
+        GameHarness.Frames(1);
+        Assert.Null(GameObject.FindWithTag("MachinePageManager"));
+        MonoExpandPackPageManager expand = (MonoExpandPackPageManager)GameObject.Find("ExpandPackPageManager").GetComponent(typeof(MonoExpandPackPageManager));
+        expand.BackCallBack();
+        Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("EquipmentBoxFullDialog") == null && GameObject.Find("ExpandPackDialog") == null));
+        PlaceOkButton();
+
+        // A full pack of two is still room enough; one crystal short leads to the store.
+        EquipmentGeneralLogic.SetCapacity(2);
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice() - 1);
+        PullMidMachine();
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode63));
+        Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
+
+        // The server can still refuse (103: crystals short on its side): the machine page closes
+        // and nothing is shown.
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
+        OpenMachine();
+        server.Send(CommandType.CommandCode63, s => { s.Write((byte)103); s.Write(PriceData.GetMidEggPrice()); });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MachinePageManager") == null));
+        Assert.Null(GameObject.Find("EggMachineAniPageManager"));
+    }
+
+    static void OpenMachine()
+    {
+        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Machine/MachinePageManager")).name = "MachinePageManager";
+        ((MonoMachinePageManager)GameObject.FindWithTag("MachinePageManager").GetComponent(typeof(MonoMachinePageManager))).Init();
+        PlaceOkButton();
+    }
+
+    static void PlaceOkButton()
+    {
+        // The button sits under the machine, out of the machine's own touch area.
+        GameObject.Find("MidEggMachineFrame").transform.Find("OkButton").position = new Vector3(0, -260, 0);
+        GameHarness.Frames(1);
+    }
+
+    static void PullMidMachine()
+    {
+        EquipmentSupport.Tap(GameObject.Find("MidEggMachineFrame").transform.Find("OkButton/ButtonUp"));
+        GameObject dialog = GameObject.FindWithTag("MachineDialog");
+        Assert.NotNull(dialog);
+        MonoMachineDialog machine = (MonoMachineDialog)dialog.GetComponent(typeof(MonoMachineDialog));
+        Assert.True(GameHarness.FramesUntil(() => machine.IsActive()));
+        machine.OkCallBack();
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Text;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+public class WorldBossTests
+{
+    readonly ITestOutputHelper _out;
+    public WorldBossTests(ITestOutputHelper output) { _out = output; }
+
+    static void WriteName(WriteStream s, string name)
+    {
+        DATA_STRING text = new DATA_STRING(GetPlayerMetaReadPacket.NICKNAME_MAX_LEN);
+        byte[] bytes = Encoding.UTF8.GetBytes(name);
+        text.SetData(bytes, (short)bytes.Length);
+        s.Write(text);
+    }
+
+    [Fact]
+    public void TheBossTheRankingAndAnExchangeComeFromTheServer()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        server.Send(CommandType.CommandCode182, s => { s.Write((short)3); s.Write(4000); s.Write(9000); s.Write(100); s.Write(200); s.Write(75); });
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
+        Assert.Equal(4000, WorldBossGeneralLogic.GetBossItem().GetCurHP());
+        Assert.Equal(9000, WorldBossGeneralLogic.GetBossItem().GetMaxHP());
+
+        // Opening the ranking asks the server for the tab last chosen.
+        PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossRankMenuBar", typeof(MonoWorldBossRankMenuBar));
+        FakeGameServer.Message ask = server.WaitFor(CommandType.CommandCode183);
+        Assert.NotNull(ask);
+        int rankType = ask.Body().Read(0);
+        Assert.Equal(WorldBossGeneralLogic.RANK_TOP_LAST, rankType);
+        Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossRankRequest));
+        server.Send(CommandType.CommandCode184, s =>
+        {
+            s.Write((byte)rankType); s.Write(2);
+            s.Write((byte)2);
+            s.Write(11); WriteName(s, "Ann"); s.Write(1); s.Write(5000);
+            s.Write(12); WriteName(s, "Bob"); s.Write(2); s.Write(3000);
+        });
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetRankData(rankType) != null));
+        Assert.Equal(new[] { "Ann", "Bob" }, WorldBossGeneralLogic.GetRankData(rankType).ConvertAll(p => p.GetName()));
+        Assert.Equal(2, WorldBossGeneralLogic.GetMyRank(rankType));
+        Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossRankRequest));
+        Assert.Equal(Vector3.zero, GameObject.Find("WorldBossRankBoxPageManager").transform.Find("HintText").localScale);
+
+        // One exchange row per offer of the data file; a row's button sends its id and the reply
+        // sets the coins left.
+        GameObject page = PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossExchangePageManager", typeof(MonoWorldBossExchangePageManager));
+        Assert.EndsWith("80", PvPSupport.Text(page.transform.GetChild(2).Find("CostText")));
+        RequestStatusManager.SendWorldBossExchangeSync(1);
+        FakeGameServer.Message exchange = server.WaitFor(CommandType.CommandCode185);
+        Assert.Equal(1, exchange.Body().Read(0));
+        server.Send(CommandType.CommandCode185, s => { s.Write((byte)SyncWorldBossExchangePacket.ResultSuccess); s.Write(45); });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
+        Assert.EndsWith("45", PvPSupport.Text(page.transform.Find("CoinText")));
+    }
+
+    [Fact]
+    public void AFailedOrUnknownExchangeSaysSoAndLeavesThePageCoinsAlone()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        GameObject page = PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossExchangePageManager", typeof(MonoWorldBossExchangePageManager));
+        foreach (int result in new[] { SyncWorldBossExchangePacket.ResultFailed, 7 })
+        {
+            RequestStatusManager.SendWorldBossExchangeSync(0);
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode185));
+            Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossExchangeRequest));
+            server.Send(CommandType.CommandCode185, s => { s.Write((byte)result); s.Write(12); });
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
+            GameObject dialog = GameObject.FindWithTag("GeneralSingleButtonDialog");
+            int textId = result == SyncWorldBossExchangePacket.ResultFailed ? PacketCallbackManager.WorldBossExchangeTextId : PacketCallbackManager.UnknownErrorTextId;
+            Assert.Equal(LocalizationGeneralLogicData.GetText(textId), PvPSupport.Text(dialog.transform.Find("DespText")));
+            Assert.True(RequestStatusManager.IsFailed(RequestStatusManager.SyncWorldBossExchangeRequest));
+            Assert.DoesNotContain("12", PvPSupport.Text(page.transform.Find("CoinText")));
+            UnityEngine.Object.Destroy(dialog);
+            GameHarness.Frames(1);
+        }
+    }
+
+    [Fact]
+    public void ANewBossBecomesCurrentAndTheOldOneTheLastWhileCode187IsIgnored()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        Action<short, short> boss = (cmd, id) => server.Send(cmd, s => { s.Write(id); s.Write(100); s.Write(900); s.Write(1); s.Write(2); s.Write(0); });
+        boss(CommandType.CommandCode182, 3);
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
+        BossItem first = WorldBossGeneralLogic.GetBossItem();
+        boss(CommandType.CommandCode182, 3);
+        boss(CommandType.CommandCode187, 9);
+        GameHarness.Frames(10);
+        Assert.Null(WorldBossGeneralLogic.GetLastBossItem());
+        BossItem same = WorldBossGeneralLogic.GetBossItem();
+        boss(CommandType.CommandCode182, 4);
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != same));
+        Assert.Same(same, WorldBossGeneralLogic.GetLastBossItem());
+        Assert.NotSame(first, same);
+
+        // An empty ranking shows the not-ready hint.
+        PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossRankBoxPageManager", typeof(MonoWorldBossRankBoxPageManager));
+        server.Send(CommandType.CommandCode184, s => { s.Write((byte)WorldBossGeneralLogic.RANK_MY_TODAY); s.Write(0); s.Write((byte)0); });
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetRankData(WorldBossGeneralLogic.RANK_MY_TODAY) != null));
+        Assert.Equal(Vector3.one, GameObject.Find("WorldBossRankBoxPageManager").transform.Find("HintText").localScale);
+    }
+}
