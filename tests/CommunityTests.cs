@@ -72,7 +72,7 @@ public class CommunityTests
                 WriteCommunity(s, 501, "Night Owls", (9001, "Lead", 1));
                 WriteCommunity(s, 502, "Early Birds", (9002, "Boss", 1));
             });
-            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("502") != null), string.Join("\n", SocialSupport.Errors));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("502") != null));
             Assert.EndsWith("Night Owls", SocialSupport.TextOf(GameObject.Find("501").transform.Find("NameText")));
 
             CommunityItem owls = CommunityGeneralLogic.GetCommunityList()[0];
@@ -94,6 +94,178 @@ public class CommunityTests
             Assert.Equal("Lead", SocialSupport.TextOf(GameObject.Find("9001").transform.Find("NameText")));
             Assert.Equal("Me", SocialSupport.TextOf(GameObject.Find("" + SocialSupport.MyUid).transform.Find("NameText")));
             Assert.StartsWith(LocalizationGeneralLogicData.GetText(MonoMyCommunityPageManager.MEMBER_TEXT_ID) + " 2 / ", SocialSupport.TextOf(GameObject.Find("MemberListContent").transform.Find("DespText")));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    static void PressOk()
+    {
+        // The player taps once the dialog has opened.
+        MonoGeneralSingleButtonDialog dialog = GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog;
+        Assert.True(GameHarness.FramesUntil(() => dialog.IsActive()));
+        (GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog).CallBack();
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null));
+    }
+
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
+    }
+
+    [Fact]
+    public void CreatingACommunityNeedsANameAndADeclarationAndShowsTheServersRefusal()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            GameHarness.Frames(1);
+            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToCreateCommunity();
+            MonoSetupCommunityPageManger setup = Page<MonoSetupCommunityPageManger>("SetupCommunityPageManger");
+
+            // What the text areas hold: a blank name is no name, and nothing is sent.
+            Set(setup, "_nameText", "   ");
+            Set(setup, "_declarationText", "All welcome");
+            setup.CreateCallBack();
+            Assert.NotNull(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+            PressOk();
+
+            Set(setup, "_nameText", " Sea Wolves ");
+            Set(setup, "_declarationText", "All welcome");
+            setup.CreateCallBack();
+            ReadStream sent = server.WaitFor(CommandType.CommandCode106).Body();
+            Assert.Equal((short)10001, sent.Read((short)0));
+            Assert.Equal(CommunityGeneralLogicData.FirstOptionValue, sent.Read((byte)0));
+            Assert.Equal("Sea Wolves", System.Text.Encoding.UTF8.GetString(sent.Read(new DATA_STRING(24)).GetData(), 0, 10));
+
+            server.Send(CommandType.CommandCode107, s => s.Write((byte)CreateCommunityReadPacket.ResultInvalidName));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
+            Assert.Equal(LocalizationGeneralLogicData.GetText(PacketCallbackManager.SetupCommunityFailTextId), SocialSupport.TextOf(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
+            Assert.NotNull(GameObject.FindWithTag("SetupCommunityPageManger"));
+            PressOk();
+
+            setup.CreateCallBack();
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode106));
+            server.Send(CommandType.CommandCode107, s => s.Write((byte)CreateCommunityReadPacket.ResultSuccess));
+            SyncCommunity(server, 777, "Sea Wolves", (SocialSupport.MyUid, "Me", 1));
+            Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.GetMyCommunityId() == 777));
+            Assert.Null(GameObject.FindWithTag("SetupCommunityPageManger"));
+            Assert.NotNull(GameObject.Find("FriendTopBtnManager"));
+            Assert.Equal("Sea Wolves", CommunityGeneralLogic.GetMyCommunity().GetName());
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
+    public void LeavingTheCommunityClearsItOnceTheServerSaysSo()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SyncCommunity(server, 501, "Night Owls", (9001, "Lead", 1), (SocialSupport.MyUid, "Me", 3));
+            Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/MyCommunityPageManager")).name = "MyCommunityPageManager";
+            MonoMyCommunityPageManager page = Page<MonoMyCommunityPageManager>("MyCommunityPageManager");
+            page.Init();
+            CommunityDetailFrame frame = page.GetType().GetField("_communityFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page) as CommunityDetailFrame;
+
+            frame.ConfirmQuitCommunity();
+            (GameObject.FindWithTag("GeneralDoubleButtonDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialog)) as MonoGeneralDoubleButtonDialog).LeftCallBack();
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode113));
+            // A refusal leaves the player where they were.
+            server.Send(CommandType.CommandCode114, s => s.Write((byte)QuitCommunityReadPacket.ResultNotMember));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("FailDialog") != null));
+            Assert.Equal(501, CommunityGeneralLogic.GetMyCommunityId());
+            UnityEngine.Object.Destroy(GameObject.Find("FailDialog"));
+            GameHarness.Frames(1);
+
+            server.Send(CommandType.CommandCode114, s => s.Write((byte)QuitCommunityReadPacket.ResultSuccess));
+            SyncCommunity(server, 0, "");
+            Assert.True(GameHarness.FramesUntil(() => !CommunityGeneralLogic.HasCommunity()));
+            Assert.NotNull(GameObject.Find("SuccessDialog"));
+            Assert.Null(CommunityGeneralLogic.GetMyCommunity());
+            Assert.Null(CommunityGeneralLogic.FindMember(9001));
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode128));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
+    public void SearchingByCodeShowsTheCommunityOrTheErrorAndOnlyOneJoinWaits()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/SearchCommunityPageManager")).name = "SearchCommunityPageManager";
+            MonoSearchCommunityPageManager search = GameObject.Find("SearchCommunityPageManager").GetComponent(typeof(MonoSearchCommunityPageManager)) as MonoSearchCommunityPageManager;
+            search.Init();
+            Set(search, "_communityIDText", "3141");
+            search.SearchCallBack();
+            ReadStream sent = server.WaitFor(CommandType.CommandCode110).Body();
+            Assert.Equal(3141, sent.Read(0));
+            Assert.Equal(SearchCommunityWritePacket.SEARCH_TYPE_PUBLIC_CODE, sent.Read((byte)0));
+            server.Send(CommandType.CommandCode111, s => s.Write((byte)SearchCommunityReadPacket.ResultNotExist));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
+            Assert.Equal(LocalizationGeneralLogicData.GetText(PacketCallbackManager.CommunityFailTextId), SocialSupport.TextOf(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
+            UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+            GameHarness.Frames(1);
+
+            Set(search, "_communityIDText", "2718");
+            search.SearchCallBack();
+            Assert.Equal(2718, server.WaitFor(CommandType.CommandCode110).Body().Read(0));
+            server.Send(CommandType.CommandCode111, s => { s.Write((byte)SearchCommunityReadPacket.ResultSuccess); WriteCommunity(s, 502, "Early Birds", (9002, "Boss", 1)); });
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewCommunityDetailDialog") != null));
+            Assert.False(CommunityGeneralLogic.HasCommunity());
+
+            // Asked to join: the request waits for the leader, and a second ask is refused here.
+            new CommunityFrame(new CommunityItem("Early Birds", 502, "", 1, 10001, 1, 2, 1, 0, 0, 0, 0, 0)).JoinCommunity();
+            Assert.Equal(502, server.WaitFor(CommandType.CommandCode108).Body().Read(0));
+            server.Send(CommandType.CommandCode109, s => s.Write((byte)JoinCommunityReadPacket.ResultRequestSent));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("successSendDialog") != null));
+            UnityEngine.Object.Destroy(GameObject.Find("successSendDialog"));
+            GameHarness.Frames(1);
+            new CommunityFrame(new CommunityItem("Night Owls", 501, "", 1, 10001, 1, 1, 1, 0, 0, 0, 0, 0)).JoinCommunity();
+            Assert.Equal("FailDialog", GameObject.FindWithTag("GeneralSingleButtonDialog").name);
+            Assert.Null(server.WaitFor(CommandType.CommandCode108, 10));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    static void SendRanking(FakeGameServer server, byte result, byte type, params (int id, string name)[] communities)
+    {
+        server.Send(CommandType.CommandCode138, s =>
+        {
+            s.Write(result);
+            s.Write(type);
+            s.Write((byte)communities.Length);
+            foreach (var c in communities) WriteCommunity(s, c.id, c.name);
+        });
+    }
+
+    [Fact]
+    public void TheRankingOpenedFromMyCommunityShowsTheListOfItsTab()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SyncCommunity(server, 501, "Night Owls", (SocialSupport.MyUid, "Me", 1));
+            Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/MyCommunityPageManager")).name = "MyCommunityPageManager";
+            MonoMyCommunityPageManager page = Page<MonoMyCommunityPageManager>("MyCommunityPageManager");
+            page.Init();
+            (page.GetType().GetField("_communityFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page) as CommunityDetailFrame).OpenRankPage();
+            Assert.Equal(CommunityGeneralLogic.RankTypeAll, server.WaitFor(CommandType.CommandCode137).Body().Read((byte)0));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MyCommunityPageManager") == null));
+
+            // A list of another tab is kept but not drawn over this one.
+            SendRanking(server, 0, (byte)CommunityGeneralLogic.RankTypeWeekly, (601, "Weekly Kings"));
+            SendRanking(server, 0, (byte)CommunityGeneralLogic.RankTypeAll, (502, "Early Birds"), (501, "Night Owls"));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("502") != null));
+            Assert.Equal("Early Birds", SocialSupport.TextOf(GameObject.Find("502").transform.Find("NameText")));
+            Assert.Equal("Night Owls", SocialSupport.TextOf(GameObject.Find("501").transform.Find("NameText")));
+            Assert.Null(GameObject.Find("601"));
+            Assert.Equal(601, CommunityGeneralLogic.GetGetCommunityWeekTotalGoldRankList()[0].GetId());
+
+            SendRanking(server, (byte)GetCommunityRankListReadPacket.ResultNoPermission, (byte)CommunityGeneralLogic.RankTypeAll);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("FailDialog") != null));
+            Assert.Equal(LocalizationGeneralLogicData.GetText(PacketCallbackManager.CommunityRankFailTextId), SocialSupport.TextOf(GameObject.Find("FailDialog").transform.Find("DespText")));
+            Assert.Equal(2, CommunityGeneralLogic.GetCommunityRankList().Count);
             Assert.Empty(SocialSupport.Errors);
         }
     }

@@ -28,6 +28,7 @@ public static class EquipmentSupport
         EquipmentGeneralLogic.Initialize();
         PlayerGeneralLogicV2.InitializeDefaults();
         PriceData.LoadPrices();
+        VIPGeneralLogic.Init();
         StoreItemFrame.ClearPurchasePending();
 
         FakeGameServer server = new FakeGameServer();

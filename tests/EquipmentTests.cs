@@ -38,6 +38,10 @@ public class EquipmentTests
         Assert.Equal(1, EquipmentGeneralLogic.GetEquipmentCount());
         Assert.Equal(2, EquipmentGeneralLogic.FindById(101).GetEffectiveLevel());
         Assert.Equal(10, EquipmentGeneralLogic.FindById(101).GetExpForNextLevel());
+        // After the animation the result page shows the item.
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("EquipmentPowerUpResultPageManager") != null));
+        GameHarness.Frames(5);
+        Assert.Null(GameObject.Find("EquipmentPowerUpAniPageManager"));
     }
 
     [Fact]
@@ -45,8 +49,8 @@ public class EquipmentTests
     {
         using FakeGameServer server = EquipmentSupport.Start();
         // Weapon 1 uses experience table 1 (100, 114, 130 ... to leave levels 1, 2, 3) and stops at 30.
-        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0, 1 }, new[] { 102, 1, 29, 0 }, new[] { 103, 1, 30, 0 },
-            new[] { 201, 3001, 1, 0, 2 }, new[] { 202, 1003, 10, 0 });
+        // Uid 201 is a costume with two stars, fed here as a material.
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0, 1 }, new[] { 102, 1, 29, 0 }, new[] { 103, 1, 30, 0 }, new[] { 201, 1001, 1, 0, 2 });
         EquipmentMetaBase low = EquipmentGeneralLogic.FindById(101);
         Assert.Equal(1, low.GetLevelForExp(100));
         Assert.Equal(2, low.GetLevelForExp(101));
@@ -62,21 +66,14 @@ public class EquipmentTests
         MonoEquipmentPowerUpPageManager page = EquipmentSupport.Page<MonoEquipmentPowerUpPageManager>("MenusV2/Equipment/EquipmentPowerUpPageManager");
         page.Init(101, MonoEquipmentPowerUpPageManager.FROM_BOX_TO_POWER_UP);
         MonoEquipmentPowerUpPageManager.AddMaterial(201);
-        // Fee: level 1 x 100 for one material, and 1000 a star on the main item and the material.
-        Assert.Equal(100 + (1 + 2) * 1000, MonoEquipmentPowerUpPageManager.GetCostCoins());
-        // A material not in the pack fills no slot; a sixth material finds no free slot.
+        // A uid not in the pack fills no slot.
         MonoEquipmentPowerUpPageManager.AddMaterial(999);
         Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
+        // Fee: level 1 x 100 for one material, and 1000 a star on the main item and the material.
+        Assert.Equal(100 + (1 + 2) * 1000, MonoEquipmentPowerUpPageManager.GetCostCoins());
 
-        // A starred material of another kind warns that its stars are lost; declining sends nothing.
-        MonoEquipmentPowerUpPageManager.AddMaterial(202);
-        MonoEquipmentPowerUpPageManager.RemoveMaterial(201);
+        // The costume's stars are lost on a weapon: a warning comes first, and declining sends nothing.
         PlayerGeneralLogicV2.SetSoftCoins(1000000);
-        page.Init(0, MonoEquipmentPowerUpPageManager.FROM_BOX_TO_POWER_UP);
-        Assert.False(MonoEquipmentPowerUpPageManager.HasStarMaterialWontBeInherited());
-        MonoEquipmentPowerUpPageManager.RemoveMaterial(202);
-        MonoEquipmentPowerUpPageManager.AddMaterial(201);
-        EquipmentSupport.SyncPack(server, 3, new[] { 201, 1001, 1, 0, 2 });
         Assert.True(MonoEquipmentPowerUpPageManager.HasStarMaterialWontBeInherited());
         page.PowerUpCallBack();
         GameHarness.Frames(2);

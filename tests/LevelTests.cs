@@ -14,10 +14,22 @@ public class LevelTests
         GameHarness.Init();
         var w = new System.IO.StreamWriter("/tmp/tlevel/err.log") { AutoFlush = true }; Console.SetError(w); Console.SetOut(w);
         GeneralLogicManagerV2.InitializeGameLogic();
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        Console.WriteLine("weapons " + string.Join(",", PlayerGeneralLogicV2.GetWeaponLevels()));
         LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
         LevelGeneralLogicV2.StartLevel(2, 0, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
         new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
-        GameHarness.Frames(200);
-        _out.WriteLine("npcs " + MonoBasicLevel.levelManager.GetNpcManager().CountNPCs());
+        LevelManagerV2 lm = null;
+        for (int f = 0; f < 600; f += 30)
+        {
+            GameHarness.Frames(30);
+            lm = MonoBasicLevel.levelManager;
+            string line = "t=" + Time.time.ToString("0.0") + " run=" + lm.IsRunningState() + " fin=" + lm.IsFinishedState() + " act=" + lm.IsInActionState() + " p=" + lm.GetPlayer().GetPosition() + " hp=" + lm.GetPlayer().GetHpRatio() + " npcs=" + lm.GetNpcManager().GetNPCList().Count;
+            foreach (BaseNPC n in lm.GetNpcManager().GetNPCList()) line += " [" + n.GetPosition().x.ToString("0") + "," + n.GetPosition().z.ToString("0") + " " + n.GetHpRatio().ToString("0.00") + "]";
+            Console.WriteLine(line);
+        }
     }
 }

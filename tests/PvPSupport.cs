@@ -11,16 +11,25 @@ public static class PvPSupport
 {
     public static FakeGameServer Connect(ITestOutputHelper output)
     {
-        GameHarness.Init();
-        int errors = 0;
-        Application.RegisterLogCallback((c, st, t) => { if (t != LogType.Log && errors++ < 6) output.WriteLine(t + ": " + c + "\n" + st); });
-        GeneralLogicManagerV2.InitializeGameLogic();
+        Start(output);
         FakeGameServer server = new FakeGameServer();
         MonoNetworkManagerV2.GetInstance().Logout();
         MonoNetworkManagerV2.GetInstance().SetNetAddrPort("127.0.0.1", server.Port);
         MonoNetworkManagerV2.GetInstance().Connect();
         Assert.True(GameHarness.FramesUntil(() => MonoNetworkManagerV2.GetInstance().IsConnected()));
         return server;
+    }
+
+    public static void Start(ITestOutputHelper output)
+    {
+        GameHarness.Init();
+        int errors = 0;
+        Application.RegisterLogCallback((c, st, t) => { if (t != LogType.Log && errors++ < 6) output.WriteLine(t + ": " + c + "\n" + st); });
+        // Objects of the tests before are let go as a scene change would.
+        PlayerLoop.SceneLoader = null;
+        Application.LoadLevel("Test");
+        GameHarness.Frames(1);
+        GeneralLogicManagerV2.InitializeGameLogic();
     }
 
     // A page as the game opens it: its prefab instantiated and named, its script asked for.

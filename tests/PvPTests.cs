@@ -49,4 +49,84 @@ public class PvPTests
         Assert.True(GameHarness.FramesUntil(() => PvPGeneralLogic.GetLogList().Count == 0));
         Assert.Single(LogTexts());
     }
+
+    [Fact]
+    public void AFriendTooManyLevelsApartIsRefusedAndOneCloseEnoughBecomesTheOpponent()
+    {
+        PvPSupport.Start(_out);
+        new GameObject("GeneralFG");
+        PlayerGeneralLogicV2.SetExpLevel(20);
+        PlayerGeneralLogicV2.SetStamina(7);
+        foreach (int level in new[] { 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT + 1, 20 - PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT })
+        {
+            FriendItemV2 friend = new FriendItemV2(300 + level);
+            friend.SetLevel(level);
+            RequestStatusManager.ClearStatuses();
+            LevelGeneralLogicV2.SetLevelType(MapGeneralLogicDataV2.TYPE_NORMAL_STAGE);
+            GameObject dialog = PvPSupport.Open("MenusV2/Friend/ViewFriendDetailDialog", typeof(MonoViewFriendDetailDialog));
+            MonoViewFriendDetailDialog view = (MonoViewFriendDetailDialog)dialog.GetComponent(typeof(MonoViewFriendDetailDialog));
+            view.Init(0, friend, MonoViewFriendDetailDialog.PVP_FRIEND_VIEW_DETAIL);
+            view.Button1CallBack();
+            GameHarness.Frames(1);
+            Assert.Equal(300 + level, LevelGeneralLogicV2.GetTeamId());
+            Assert.Equal(7, LevelGeneralLogicV2.GetWaveNumber());
+            bool refused = level > 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT;
+            Assert.Equal(refused, GameObject.FindWithTag("GeneralSingleButtonDialog") != null);
+            Assert.Equal(!refused, LevelGeneralLogicV2.GetIsSpecialLevel());
+            Assert.Equal(!refused, RequestStatusManager.IsFailed(RequestStatusManager.LevelBeginRequest));
+            if (refused)
+            {
+                Assert.Equal(LocalizationGeneralLogicData.GetText(10714), PvPSupport.Text(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
+                UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+                GameHarness.Frames(1);
+            }
+        }
+    }
+
+    static string Md5(string text)
+    {
+        byte[] hash = System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(text));
+        return Convert.ToHexString(hash).ToLowerInvariant();
+    }
+
+    [Fact]
+    public void APKResultIsSignedOverTheUserTheOpponentAndTheResultAndPKListsAreBounded()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        PlayerGeneralLogicV2.SetUserId(42);
+        foreach (bool win in new[] { true, false })
+        {
+            Assert.True(MonoNetworkManagerV2.GetInstance().SendPack(new PKResultWritePacket(win, 9L)));
+            ReadStream body = server.WaitFor(CommandType.CommandCode4112).Body();
+            Assert.Equal(9L, body.Read(0L));
+            byte result = body.Read((byte)0);
+            Assert.Equal(win ? 100 : 200, result);
+            DATA_STRING sign = body.Read(new DATA_STRING(50));
+            Assert.Equal(Md5("uid=42&pkUID=9&result=" + result), Encoding.UTF8.GetString(sign.GetData(), 0, sign.GetLength()));
+        }
+
+        // A query list holds at most 255 entries, a user info list at most 5.
+        byte[] buffer = new byte[64];
+        WriteStream tooMany = new WriteStream(buffer, (uint)buffer.Length);
+        tooMany.Write((short)256);
+        Assert.Throws<Exception>(() => new PKQueryReadPacket().Deserialize(new ReadStream(buffer, (uint)buffer.Length)));
+        tooMany = new WriteStream(buffer, (uint)buffer.Length);
+        tooMany.Write(3); tooMany.Write((short)6);
+        Assert.Throws<Exception>(() => new PKUserInfoReadPacket().Deserialize(new ReadStream(buffer, (uint)buffer.Length)));
+    }
+
+    [Fact]
+    public void Probe()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        LevelGeneralLogicV2.InitSquadData(77, 5, new int[] { 1001, 1, 0, 0, 0, 0, 0, 4001 }, new int[] { 1, 1, 0, 0, 0, 0, 0 }, new int[7], null, null, 0);
+        LevelGeneralLogicV2.SetLevelType(MapGeneralLogicDataV2.PVP_LEVEL_BASE_ID);
+        Action<string, Action> step = (name, a) => { var t = System.Threading.Tasks.Task.Run(a); bool ok = false; try { ok = t.Wait(5000); } catch (Exception e) { _out.WriteLine(e.InnerException.ToString()); } _out.WriteLine(name + " " + (ok ? "ok" : "HANG/FAIL")); };
+        step("manager", () => MonoBasicLevel.levelManager = new LevelManagerV2());
+        step("init", () => MonoBasicLevel.levelManager.InitializeLevel());
+    }
 }

@@ -77,7 +77,9 @@ public class StoreTests
             s.Write(120); s.Write(999);
         });
         Assert.True(GameHarness.FramesUntil(() => items[1].GetFormattedPrice() == "120"));
-        Assert.False(BankGeneralLogicV2.IsMembership() && !items[1].IsSubscription());
+        BankGeneralLogicV2.OpenStore(MonoStoreItemBoxPageManager.FROM_OTHER_PAGE);
+        TextMesh price = (TextMesh)GameObject.Find(id).transform.Find("PriceText").GetComponent(typeof(TextMesh));
+        Assert.EndsWith(":120", price.text);
     }
 
     [Fact]
@@ -143,12 +145,15 @@ public class StoreTests
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode63));
         Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
 
-        // The server can still refuse (103: crystals short on its side): the machine page closes
-        // and nothing is shown.
+        // The server can still refuse (103: crystals short on its side): nothing is shown.
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MachineDialog") == null));
         OpenMachine();
+        PullMidMachine();
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode63));
         server.Send(CommandType.CommandCode63, s => { s.Write((byte)103); s.Write(PriceData.GetMidEggPrice()); });
-        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MachinePageManager") == null));
+        GameHarness.Frames(20);
+        Assert.Null(GameObject.FindWithTag("MachinePageManager"));
         Assert.Null(GameObject.Find("EggMachineAniPageManager"));
     }
 

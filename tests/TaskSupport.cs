@@ -35,4 +35,14 @@ public static class TaskSupport
         GameHarness.Frames(1);
         Input.SetTouches();
     }
+
+    /// <summary>
+    /// Holds a finger on the screen point where the HUD camera shows the transform.
+    /// </summary>
+    public static void Touch(Transform target)
+    {
+        Camera hud = (Camera)GameObject.FindWithTag("HUDCamera").GetComponent(typeof(Camera));
+        Vector3 point = hud.WorldToScreenPoint(target.position);
+        Input.SetTouches(new Touch(0, new Vector2(point.x, point.y), TouchPhase.Began));
+    }
 }

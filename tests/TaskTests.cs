@@ -27,7 +27,7 @@ public class TaskTests
     [Fact]
     public void TaskListIsAcceptedAndACompletedTasksRewardIsClaimed()
     {
-        GameHarness.Init();
+        GameHarness.Reset();
         RequestStatusManager.InitializeStatuses();
         LocalizationGeneralLogicData.LoadTextMap();
         WeaponGeneralLogicV2.Init();
@@ -69,5 +69,88 @@ public class TaskTests
             Assert.Null(GameObject.Find("00000104"));
             Assert.NotNull(GameObject.Find("10000101"));
         }
+    }
+
+    static void SendAchievements(FakeGameServer server, short[] ids, byte[] states, int[] progress)
+    {
+        server.Send(CommandType.CommandCode91, s =>
+        {
+            s.Write((byte)ids.Length);
+            foreach (short id in ids) s.Write(id);
+            foreach (byte state in states) s.Write(state);
+            foreach (int p in progress) s.Write(p);
+        });
+    }
+
+    [Fact]
+    public void AchievementsShowTheirProgressAndAClaimedOneTurnsFinished()
+    {
+        GameHarness.Reset();
+        RequestStatusManager.InitializeStatuses();
+        LocalizationGeneralLogicData.LoadTextMap();
+        AchievementGeneralLogic.BuildAchievementList();
+        using (FakeGameServer server = TaskSupport.Connect())
+        {
+            SendAchievements(server, new short[] { 103, 104 }, new byte[] { 0, 1 }, new[] { 3, 50 });
+            Assert.True(GameHarness.FramesUntil(() => AchievementGeneralLogic.FindItem(104).GetStatus() == 1));
+            // The claimable one sorts first; the page shows the mean progress (30% and 100%).
+            Assert.Equal(104, AchievementGeneralLogic.GetSortedItems()[0].GetId());
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/AchievementBoxPageManager")).name = "AchievementBoxPageManager";
+            ((MonoAchievementBoxPageManager)GameObject.Find("AchievementBoxPageManager").GetComponent(typeof(MonoAchievementBoxPageManager))).Init();
+            Assert.Equal("Progress 65%", ((TextMesh)GameObject.Find("AchievementContent").transform.Find("DespText").GetComponent(typeof(TextMesh))).text);
+
+            Transform frame = GameObject.Find("104").transform;
+            Assert.Equal("Claim", ((TextMesh)frame.Find("FinishedText").GetComponent(typeof(TextMesh))).text);
+            GameHarness.Frames(2);
+            TaskSupport.Tap(frame.Find("GetButton"));
+            FakeGameServer.Message award = server.WaitFor(CommandType.CommandCode92, 30);
+            Assert.NotNull(award);
+            Assert.Equal(104, award.Body().Read((short)0));
+
+            // The server's answer redraws the open page.
+            SendAchievements(server, new short[] { 104 }, new byte[] { 2 }, new[] { 50 });
+            Assert.True(GameHarness.FramesUntil(() => AchievementGeneralLogic.FindItem(104).GetStatus() == 2));
+            Assert.Equal("Completed", ((TextMesh)frame.Find("FinishedText").GetComponent(typeof(TextMesh))).text);
+            Assert.Equal(Vector3.zero, frame.Find("GetButton").localScale);
+        }
+    }
+
+    [Fact]
+    public void LevelProgressCountsOnlyForRunningTasksThatMatchAndFullTasksComplete()
+    {
+        GameHarness.Reset();
+        RequestStatusManager.InitializeStatuses();
+        LocalizationGeneralLogicData.LoadTextMap();
+        TaskGeneralLogic.Init();
+        using (FakeGameServer server = TaskSupport.Connect())
+        {
+            // 101 has reached its count of 5; 104 waits for its reward.
+            SendTasks(server, new short[] { 101, 102, 103, 104 }, new byte[] { 1, 1, 0, 2 }, new[] { 5, 0, 0, 1 });
+            Assert.True(GameHarness.FramesUntil(() => TaskGeneralLogic.GetTaskList().Count == 4));
+            // A reward task gets its replacement time.
+            int refresh = (int)(DateTime.UtcNow.AddDays(2).AddHours(1) - new DateTime(1970, 1, 1)).TotalSeconds;
+            server.Send(CommandType.CommandCode154, s => { s.Write(refresh); s.Write((byte)1); s.Write((short)102); s.Write((byte)1); });
+            Assert.True(GameHarness.FramesUntil(() => TaskGeneralLogic.GetTaskList()[1].GetLeftTimeText() != string.Empty));
+            Assert.Equal("2 days left", TaskGeneralLogic.GetTaskList()[1].GetLeftTimeText());
+        }
+
+        // A level starts: the full task is complete and the counters are new.
+        LevelGeneralLogicV2.ResetAllState();
+        Assert.Equal(2, TaskGeneralLogic.GetTaskList()[0].GetStatus());
+        Assert.Equal(2, TaskGeneralLogic.CountCompleted());
+        TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1013, 1002, 0, "Sword");
+        TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1013, 1001, 0, "Rifle");
+        TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1013, 1001, 0, "Sword");
+        TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1018, 7, 119, string.Empty);
+        TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1018, 7, 120, string.Empty);
+        TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1018, 8, 300, string.Empty);
+        TaskGeneralLogic.kvm(1, TaskGeneralLogicData.TaskCode1014, 7, 5, string.Empty);
+        TaskGeneralLogic.UpdateTask(1, TaskGeneralLogicData.TaskCode1012, 0, 0, string.Empty);
+        var gained = TaskGeneralLogic.rhh();
+        Assert.Equal(new[] { 102, 103 }, new System.Collections.Generic.List<int>(gained.Keys).ToArray());
+        Assert.Equal(1, gained[102].value);
+        Assert.Equal(2, gained[103].value);
+        Assert.False(TaskGeneralLogic.rhi(101));
+        Assert.True(TaskGeneralLogic.rhi(103));
     }
 }

@@ -84,19 +84,18 @@ public class WorldBossTests
     public void ANewBossBecomesCurrentAndTheOldOneTheLastWhileCode187IsIgnored()
     {
         using FakeGameServer server = PvPSupport.Connect(_out);
-        Action<short, short> boss = (cmd, id) => server.Send(cmd, s => { s.Write(id); s.Write(100); s.Write(900); s.Write(1); s.Write(2); s.Write(0); });
+        Action<short, short> boss = (cmd, id) => server.Send(cmd, s => { s.Write(id); s.Write(id * 100); s.Write(900); s.Write(1); s.Write(2); s.Write(0); });
         boss(CommandType.CommandCode182, 3);
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
         BossItem first = WorldBossGeneralLogic.GetBossItem();
         boss(CommandType.CommandCode182, 3);
-        boss(CommandType.CommandCode187, 9);
-        GameHarness.Frames(10);
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != first));
         Assert.Null(WorldBossGeneralLogic.GetLastBossItem());
         BossItem same = WorldBossGeneralLogic.GetBossItem();
+        boss(CommandType.CommandCode187, 9);
         boss(CommandType.CommandCode182, 4);
-        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != same));
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem().GetCurHP() == 400));
         Assert.Same(same, WorldBossGeneralLogic.GetLastBossItem());
-        Assert.NotSame(first, same);
 
         // An empty ranking shows the not-ready hint.
         PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossRankBoxPageManager", typeof(MonoWorldBossRankBoxPageManager));

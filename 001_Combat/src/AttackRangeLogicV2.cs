@@ -12,7 +12,7 @@ public class AttackRangeLogicV2
     {
         for (int i = 0; i < WeaponGeneralLogicV2.BULLET_MOD_NAME_LIST.Length; i++)
         {
-            if (WeaponGeneralLogicV2.BULLET_MOD_NAME_LIST[i] == bulletName) return WeaponGeneralLogicV2.ACTIVE_RANGE_LIST[i];
+            if (WeaponGeneralLogicV2.BULLET_MOD_NAME_LIST[i] == bulletName) return WeaponGeneralLogicV2.AttackRadii[i];
         }
         // A bullet kind no weapon fires has no range, so nothing is pushed by it.
         return 0f;

@@ -575,7 +575,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 		// separate object.
 		bool isNormalAttack = true;
 		
-		switch (WeaponGeneralLogicV2.primaryWeaponTypeList [_weaponID])
+		switch (WeaponGeneralLogicV2.ItemNames [_weaponID])
 		{
 			case "bomb_flash_1":
 			case "bomb_flash_2":
@@ -685,7 +685,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 	{
 		// Kill shows only the visual effect, with no area damage. Blackhole, dark sanction and
 		// iceberg show nothing here, but they still shake the camera and play the sound.
-		switch (WeaponGeneralLogicV2.primaryWeaponTypeList [_weaponID])
+		switch (WeaponGeneralLogicV2.ItemNames [_weaponID])
 		{
 			case "bomb_1":
 			case "bomb_2":

@@ -12,7 +12,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		float roleLevelHp = PlayerGeneralLogicV2.GetExpCapByLevel(_EXPLevel.value);
 		// The costume's base value is scaled by one plus its star factor, so a factor of 0.2 turns
 		// 500 into 600.
-		float costumeHp = CostumeGeneralLogicV2.jzg(_costumeIIDList[0], _costumeLevelList[0]) * ( 1 + CostumeGeneralLogicV2.qxx( _costumeIIDList[0], _costumeStarList[0] ) );
+		float costumeHp = CostumeGeneralLogicV2.getPassiveHPV2(_costumeIIDList[0], _costumeLevelList[0]) * ( 1 + CostumeGeneralLogicV2.GetCostumeStarAddition( _costumeIIDList[0], _costumeStarList[0] ) );
 		float roleHp = RoleGeneralLogic.rfz(_roleIID);
 		// Outside level modes that allow item bonuses, the multiplier stays at 1, leaving the
 		// total unchanged.

@@ -55,10 +55,10 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			if (tempIids[i] <= 0) continue;
 			// tempIidsPossive must have a second dimension at least as large as the highest
 			// passive count of any equipped costume, or the [i, j] read goes out of range.
-			for (int j = 0; j < CostumeGeneralLogicV2.PossiveCounts[tempIids[i]]; j++) {
+			for (int j = 0; j < CostumeGeneralLogicV2.SkillCounts[tempIids[i]]; j++) {
 				int cIId = tempIids[i];
 				int cn = tempLvls[i];
-				int dy = CostumeGeneralLogicV2.PossiveIds[tempIids[i]][j];
+				int dy = CostumeGeneralLogicV2.SkillIds[tempIids[i]][j];
 				string str = EquipmentGeneralLogicData.GetSkillName(dy);
 				// The raw per-slot value is passed to GetPossiveValue with the item id, level and
 				// passive id. The last argument picks which of a passive's several numbers to
@@ -440,10 +440,10 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			if (accessIids[i] <= 0) continue;
 			// accessIidsPossive must have a second dimension at least as large as the highest
 			// passive count of any equipped item.
-			for (int j = 0; j < PossiveGeneralLogicV2.PossiveCounts[accessIids[i]]; j++) {
+			for (int j = 0; j < PossiveGeneralLogicV2.SkillCounts[accessIids[i]]; j++) {
 				int cIId = accessIids[i];
 				int cn = accessLvls[i];
-				int dy = PossiveGeneralLogicV2.PossiveIds[accessIids[i]][j];
+				int dy = PossiveGeneralLogicV2.SkillIds[accessIids[i]][j];
 				string str = EquipmentGeneralLogicData.GetSkillName(dy);
 				int value = accessIidsPossive[i, j];
 				string pStr = str;

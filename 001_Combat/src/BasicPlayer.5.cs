@@ -134,7 +134,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
     {
         BasePlayerState state_ = null;
 
-        string IID = WeaponGeneralLogicV2.WeaponIds[joyTex_];
+        string IID = WeaponGeneralLogicV2.weaponIdToBaseType[joyTex_];
 
         // Each weapon carries exactly three level entries, copied out of row weaponIndex_ of the
         // 2-D array.

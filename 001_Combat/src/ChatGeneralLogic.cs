@@ -147,14 +147,20 @@ public class ChatGeneralLogic
 
 	public static int GetUnreadCount() => _communityUnread;
 
-	/// <summary>The latest world line with its color, for the broadcast; empty when there is none.</summary>
+	/// <summary>The latest world line with its color, for the broadcast; null when there is none.</summary>
 	public static string GetLastMessageWithColor()
 	{
-		if (_worldMessages.Count == 0) return string.Empty;
+		if (_worldMessages.Count == 0) return null;
 		ChatMsg last = _worldMessages[_worldMessages.Count - 1];
 		return last.GetColorTag() + last.GetText() + ChatMsg.ColorReset;
 	}
 
+	/// <summary>The sender's name as its room's player list gives it; "Player.id" when the list has none.</summary>
+	public static string GetSenderName(int kind, int id)
+	{
+		string name;
+		return (kind == ChatMsg.CommunityPlayerKind ? _communityNames : _worldNames).TryGetValue(id, out name) ? name : "Player." + id;
+	}
 	public static void LoadPlayerNames(int[] ids, string[] names) => LoadNames(_worldNames, ids, names);
 	public static void AddPlayerName(int id, string name) => _worldNames[id] = name;
 	public static void RemovePlayerName(int id) => _worldNames.Remove(id);

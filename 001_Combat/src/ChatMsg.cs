@@ -92,7 +92,7 @@ public class ChatMsg
 			}
 			return LocalizationGeneralLogicData.GetText(_kind == WorldNoticeKind ? EnterWorldRoomTextId : EnterCommunityRoomTextId);
 		}
-		string sender = _kind == OwnPlayerKind ? PlayerGeneralLogicV2.GetDisplayName() : ("Player." + _senderId);
+		string sender = _kind == OwnPlayerKind ? PlayerGeneralLogicV2.GetDisplayName() : ChatGeneralLogic.GetSenderName(_kind, _senderId);
 		return sender + ": " + _text;
 	}
 

@@ -431,7 +431,7 @@ public class DataLogicV2
     public static int GetWeaponTypeIndex(int index)
     {
         int result = 15;
-        string weaponName = WeaponGeneralLogicV2.WeaponTypeNames[index];
+        string weaponName = WeaponGeneralLogicV2.WeaponKinds[index];
 
         if (weaponName == "pistol")
             result = 5;

@@ -89,7 +89,7 @@ public class DynamicObjectManager {
             // The UV slot is added before the image is chosen, so textPosList keeps the same
             // length and order as weaTypeIDList whatever happens in the chain below.
             textPosList.Add(new Vector2[4] { Vector2.zero, Vector2.zero, Vector2.zero, Vector2.zero});
-            string weaponName = WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeIDList[i]];
+            string weaponName = WeaponGeneralLogicV2.ItemNames[weaTypeIDList[i]];
             if (weaponName == "bomb_1")
                 text = AssetBundleDataV2.LoadAsset("DynamicObject/SingleDynamicObj/021") as Texture2D;
             else if (weaponName == "bomb_2")
@@ -325,7 +325,7 @@ public class DynamicObjectManager {
     public virtual Vector3 GetTrapOffset(int weaTypeID) 
     {
         var offset = new Vector3();
-        var weaponName = WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID];
+        var weaponName = WeaponGeneralLogicV2.ItemNames[weaTypeID];
         if (weaponName == "trap_1")
             offset = new Vector3(-0.1659729f, 5.0F, 0.0F);
         else if (weaponName == "trap_2")
@@ -360,7 +360,7 @@ public class DynamicObjectManager {
     /// </summary>
     public virtual GameObject CreateWeaponQuad(int weaTypeID) 
     {
-        var quad = new GameObject(WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID]);
+        var quad = new GameObject(WeaponGeneralLogicV2.ItemNames[weaTypeID]);
         quad.AddComponent("MeshFilter");
         var MeshRend = quad.AddComponent("MeshRenderer");
         // A new Material is created for each quad, so quads do not share a material instance even
@@ -408,14 +408,14 @@ public class DynamicObjectManager {
         // Traps get an empty parent so the image can be shifted by GetTrapOffset while the root
         // stays at the object's logical position. The inner quad is renamed so the two objects can
         // be told apart.
-        if (WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID].StartsWith("trap"))
+        if (WeaponGeneralLogicV2.ItemNames[weaTypeID].StartsWith("trap"))
         {
-            root = new GameObject(WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID]);
+            root = new GameObject(WeaponGeneralLogicV2.ItemNames[weaTypeID]);
             quad.name = quad.name + "_inner";
             quad.transform.parent = root.transform;
             quad.transform.localPosition = GetTrapOffset(weaTypeID);
         }
-        else if (WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID].StartsWith("rpg_arrow"))
+        else if (WeaponGeneralLogicV2.ItemNames[weaTypeID].StartsWith("rpg_arrow"))
         {
             // The quad takes the place of the prefab's "RPGArrow 1" child and copies its local
             // transform, so the rest of the prefab (for example, effects) stays where it was. The
@@ -447,7 +447,7 @@ public class DynamicObjectManager {
     public virtual GameObject CreateBombPrefab(int weaTypeID) 
     {
         GameObject go = null;
-        var weaponName = WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID];
+        var weaponName = WeaponGeneralLogicV2.ItemNames[weaTypeID];
         if (weaponName == "bomb_elect_1")
             go = Object.Instantiate(AssetBundleDataV2.LoadAsset("DynamicObject/Throw_6") as GameObject) as GameObject;
         else if (weaponName == "bomb_elect_2")
@@ -464,7 +464,7 @@ public class DynamicObjectManager {
     public virtual GameObject CreateRpgArrowPrefab(int weaTypeID) 
     {
         GameObject go = null;
-        var weaponName = WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID];
+        var weaponName = WeaponGeneralLogicV2.ItemNames[weaTypeID];
         if (weaponName == "rpg_arrow_1")
             go = Object.Instantiate(AssetBundleDataV2.LoadAsset("DynamicObject/RPGArrow") as GameObject) as GameObject;
         else if (weaponName == "rpg_arrow_2")
@@ -533,7 +533,7 @@ public class DynamicObjectManager {
     public virtual GameObject LoadInducePrefab(int weaTypeID) 
     {
         GameObject go = null;
-        var weaponName = (WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID]);
+        var weaponName = (WeaponGeneralLogicV2.ItemNames[weaTypeID]);
         if (weaponName == "induce_1")
             go = AssetBundleDataV2.LoadAsset("DynamicObject/Throw_1") as GameObject;
         else if (weaponName == "induce_2")
@@ -561,7 +561,7 @@ public class DynamicObjectManager {
     public virtual GameObject LoadMachinePrefab(int weaTypeID) 
     {
         GameObject go = null;
-        var weaponName = WeaponGeneralLogicV2.DYNAMIC_WEAPON_NAME[weaTypeID];
+        var weaponName = WeaponGeneralLogicV2.ItemNames[weaTypeID];
         if (weaponName == "place_autogun_battery_1")
             go = AssetBundleDataV2.LoadAsset("DynamicObject/MachineGun1") as GameObject;
         else if (weaponName == "place_autogun_battery_2")

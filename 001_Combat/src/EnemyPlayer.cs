@@ -22,7 +22,7 @@ public class EnemyPlayer : BasicPlayer
 	override protected void CalculateHitPoints()
 	{
 		float roleLevelHP = PlayerGeneralLogicV2.GetExpCapByLevel(_EXPLevel.value);
-		float costumeHP = CostumeGeneralLogicV2.getPassiveHPV2(_costumeIIDList[0], _costumeLevelList[0]) * (1 + CostumeGeneralLogicV2.getPassiveHPStarRatio(_costumeIIDList[0], _costumeStarList[0]));
+		float costumeHP = CostumeGeneralLogicV2.getPassiveHPV2(_costumeIIDList[0], _costumeLevelList[0]) * (1 + CostumeGeneralLogicV2.GetCostumeStarAddition(_costumeIIDList[0], _costumeStarList[0]));
 		float roleHP = RoleGeneralLogic.getLifeByRID(_roleIID);
 		
 		// The online HP ratio applies only in online levels; offline, HP is unscaled.

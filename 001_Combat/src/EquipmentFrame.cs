@@ -292,7 +292,6 @@ public class EquipmentFrame : SimpleRectButtonBase, IUnitHost
 	{
 		if (_view != null)
 			UnityEngine.Object.Destroy(_view.gameObject);
-		_view = null;
 	}
 
 	private void DrawCard()

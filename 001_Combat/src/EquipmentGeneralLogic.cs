@@ -1089,7 +1089,7 @@ public class EquipmentGeneralLogic
     }
     public static int ClampCostumeId(int partIdx)
     {
-        if (partIdx > 1000 && partIdx <= 1000 + CostumeGeneralLogicV2.CostumeGain)
+        if (partIdx > 1000 && partIdx <= 1000 + CostumeGeneralLogicV2.CostumeCount)
             return partIdx;
 
         return 1001;
@@ -1103,7 +1103,7 @@ public class EquipmentGeneralLogic
         if (partIdx == 0)
             return NormalizeRoleId(0);
 
-        if (partIdx >= 0 && partIdx <= WeaponGeneralLogicV2.WeaponGain)
+        if (partIdx >= 0 && partIdx <= WeaponGeneralLogicV2.WeaponCount)
             return partIdx;
 
         return NormalizeRoleId(1);
@@ -1117,7 +1117,7 @@ public class EquipmentGeneralLogic
         if (partIdx == 0)
             return NormalizeRoleId(0);
 
-        if (partIdx > 2000 && partIdx <= 2000 + PossiveGeneralLogicV2.FrameGain)
+        if (partIdx > 2000 && partIdx <= 2000 + PossiveGeneralLogicV2.PossiveCount)
             return partIdx;
 
         return 2001;

@@ -310,7 +310,7 @@ public class EquipmentMetaBase
 		int r;
 		r = default(int);
 		int id = _typeID.value;
-		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.lac(_metaID.value, GetEffectiveLevel());
+		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.GetMaxBulletsNumber(_metaID.value, GetEffectiveLevel());
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
 	}
@@ -321,7 +321,7 @@ public class EquipmentMetaBase
 		int id = _typeID.value;
 		// A zero multiplier in the table is treated as 1, so damage is never zeroed by missing
 		// data.
-		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.lab(_metaID.value, GetEffectiveLevel()) * (WeaponGeneralLogicV2.kyb[_metaID.value] != 0 ? WeaponGeneralLogicV2.kyb[_metaID.value] : 1);
+		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.GetAttackValue(_metaID.value, GetEffectiveLevel()) * (WeaponGeneralLogicV2.kyb[_metaID.value] != 0 ? WeaponGeneralLogicV2.kyb[_metaID.value] : 1);
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
 	}
@@ -330,7 +330,7 @@ public class EquipmentMetaBase
 		float r;
 		r = default(float);
 		int id = _typeID.value;
-		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.rhy(_metaID.value, GetEffectiveLevel());
+		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.GetAttackSpeedPerSecond(_metaID.value, GetEffectiveLevel());
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		// Rounded to one decimal for display: 12.345 becomes 12.3.
 		r = Mathf.Round(r * 10) / 10;
@@ -341,7 +341,7 @@ public class EquipmentMetaBase
 		int r;
 		r = default(int);
 		int id = _typeID.value;
-		if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jzg(_metaID.value - 1000, GetEffectiveLevel());
+		if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.getPassiveHPV2(_metaID.value - 1000, GetEffectiveLevel());
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
 	}
@@ -350,9 +350,9 @@ public class EquipmentMetaBase
 		int r;
 		r = default(int);
 		int id = _typeID.value;
-		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kyu[_metaID.value];
-		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyx[_metaID.value - 1000];
-		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kqi[_metaID.value - 2000];
+		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.SkillCounts[_metaID.value];
+		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.SkillCounts[_metaID.value - 1000];
+		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.SkillCounts[_metaID.value - 2000];
 		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = 0;
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = RoleGeneralLogicData.RoleSkillCounts[_metaID.value - 4000];
 		else if (id == EquipmentGeneralLogicData.ExtraKindId) r = 0;
@@ -403,9 +403,9 @@ public class EquipmentMetaBase
 		int r;
 		r = default(int);
 		int id = _typeID.value;
-		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kyv[_metaID.value][index];
-		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.jyy[_metaID.value - 1000][index];
-		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.kqj[_metaID.value - 2000][index];
+		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.SkillIds[_metaID.value][index];
+		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = CostumeGeneralLogicV2.SkillIds[_metaID.value - 1000][index];
+		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.SkillIds[_metaID.value - 2000][index];
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
 	}
@@ -592,7 +592,7 @@ public class EquipmentMetaBase
 		{
 			// The "near" and "place"+"normal" checks come before the "spray_1" check, so a weapon
 			// that matches several takes the first branch. Types outside 1-3 return null.
-			if (WeaponGeneralLogicV2.kxi[_metaID.value] == "near")
+			if (WeaponGeneralLogicV2.WeaponKinds[_metaID.value] == "near")
 			{
 				switch (type)
 				{
@@ -608,7 +608,7 @@ public class EquipmentMetaBase
 				}
 
 			}
-			else if (WeaponGeneralLogicV2.kxi[_metaID.value] == "place" && WeaponGeneralLogicV2.kxk[_metaID.value] == "normal")
+			else if (WeaponGeneralLogicV2.WeaponKinds[_metaID.value] == "place" && WeaponGeneralLogicV2.kxk[_metaID.value] == "normal")
 			{
 				switch (type)
 				{
@@ -623,7 +623,7 @@ public class EquipmentMetaBase
 						break;
 				}
 			}
-			else if (WeaponGeneralLogicV2.kxj[_metaID.value] == "spray_1")
+			else if (WeaponGeneralLogicV2.weaponIdToBaseType[_metaID.value] == "spray_1")
 			{
 				switch (type)
 				{
@@ -661,7 +661,7 @@ public class EquipmentMetaBase
 	{
 		string r = null;
 		int id = _typeID.value;
-		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.kxi[_metaID.value];
+		if (id == EquipmentGeneralLogicData.WeaponKindId) r = WeaponGeneralLogicV2.WeaponKinds[_metaID.value];
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
 	}
@@ -674,7 +674,7 @@ public class EquipmentMetaBase
 			// Kinds not in _skillPreWeapons map to index 0, the same as "pistol".
 			for (int i = 0; i < _skillPreWeapons.Length; i++)
 			{
-				if (WeaponGeneralLogicV2.kxi[_metaID.value] == _skillPreWeapons[i])
+				if (WeaponGeneralLogicV2.WeaponKinds[_metaID.value] == _skillPreWeapons[i])
 				{
 					r = i;
 					break;
@@ -722,15 +722,15 @@ public class EquipmentMetaBase
 		int id = _typeID.value;
 		if (id == EquipmentGeneralLogicData.WeaponKindId)
 		{
-			var starKey = WeaponGeneralLogicV2.rid(_metaID.value);
+			var starKey = WeaponGeneralLogicV2.GetWeaponPropCharacter(_metaID.value);
 			if (starKey == "damage")
-				r = GetDamage() * (1 + WeaponGeneralLogicV2.ria(_metaID.value, _star.value));
+				r = GetDamage() * (1 + WeaponGeneralLogicV2.GetWeaponStarAddition(_metaID.value, _star.value));
 			else if (starKey == "ammo")
-				r = GetWeaponAmmo() * (1 + WeaponGeneralLogicV2.ria(_metaID.value, _star.value));
+				r = GetWeaponAmmo() * (1 + WeaponGeneralLogicV2.GetWeaponStarAddition(_metaID.value, _star.value));
 			else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		}
-		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = GetCostumeBonus() * (1 + CostumeGeneralLogicV2.qxx(_metaID.value - 1000, _star.value));
-		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.rfu(_metaID.value - 2000, _star.value);
+		else if (id == EquipmentGeneralLogicData.CostumeKindId) r = GetCostumeBonus() * (1 + CostumeGeneralLogicV2.GetCostumeStarAddition(_metaID.value - 1000, _star.value));
+		else if (id == EquipmentGeneralLogicData.PossiveKindId) r = PossiveGeneralLogicV2.GetPossiveStarAddition(_metaID.value - 2000, _star.value);
 		else if (id == EquipmentGeneralLogicData.MaterialKindId) { }
 		else if (id == EquipmentGeneralLogicData.SkipKindId) { }
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);

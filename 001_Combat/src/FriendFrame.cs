@@ -107,7 +107,7 @@ public class FriendFrame : SimpleRectButtonBase, IPlayerRef {
 		
 		// With 10 icons per texture, icon 25 gives category 2 and local icon 5; icons 1 to 10 stay
 		// on the default material.
-		var category = (icon-1) / CostumeGeneralLogicV2._costumesNumPerIconTex;
+		var category = (icon-1) / CostumeGeneralLogicV2.IconsPerSheet;
 		if(category>0){
 			// Each category's material loads once and is then reused by every friend and member
 			// frame.
@@ -115,7 +115,7 @@ public class FriendFrame : SimpleRectButtonBase, IPlayerRef {
 				MaterialCache.Add(category, AssetBundleDataV2.LoadAsset("MenusV2/Friend/AllFriendIConsAdditional/AllFriendIcons"+category) as Material);
 
 			(_frameView.transform.Find("Icon").renderer).material = MaterialCache[category];
-			icon -= (category*CostumeGeneralLogicV2._costumesNumPerIconTex);
+			icon -= (category*CostumeGeneralLogicV2.IconsPerSheet);
 		}
 		
 		// Size is read after any material swap so the UVs match the texture actually shown.

@@ -50,14 +50,14 @@ public class FriendItemV2
 		_lastLoginTime = 0;
 		// All slots start at 0. A zero item id marks an empty slot, and the power and score sums
 		// skip it.
-		_equipedItemMID = new int[PlayerGeneralLogicDataV2.jev];
-		_equipedItemlevel = new int[PlayerGeneralLogicDataV2.jev];
-		_equipedItemStar = new int[PlayerGeneralLogicDataV2.jev];
-		_equipedItemSkillCount = new int[PlayerGeneralLogicDataV2.jev];
+		_equipedItemMID = new int[PlayerGeneralLogicDataV2.EquipmentNum];
+		_equipedItemlevel = new int[PlayerGeneralLogicDataV2.EquipmentNum];
+		_equipedItemStar = new int[PlayerGeneralLogicDataV2.EquipmentNum];
+		_equipedItemSkillCount = new int[PlayerGeneralLogicDataV2.EquipmentNum];
 		// Each slot has three skill columns, so a slot can hold at most three skill ids and
 		// levels.
-		_equipedItemSkillID = ((int[,])System.Array.CreateInstance(typeof(int), new int[]{PlayerGeneralLogicDataV2.jev, 3}));
-		_equipedItemSkillLevel = ((int[,])System.Array.CreateInstance(typeof(int), new int[]{PlayerGeneralLogicDataV2.jev, 3}));
+		_equipedItemSkillID = ((int[,])System.Array.CreateInstance(typeof(int), new int[]{PlayerGeneralLogicDataV2.EquipmentNum, 3}));
+		_equipedItemSkillLevel = ((int[,])System.Array.CreateInstance(typeof(int), new int[]{PlayerGeneralLogicDataV2.EquipmentNum, 3}));
 		_lastFightTime = 0;
 		_maxInfiniteLevelPoint = 0;
 		_emblemMid = 0;
@@ -382,7 +382,7 @@ public class FriendItemV2
 		}
 
 		// _Lv indexes jem directly, so a level outside that table throws.
-		int baseHp = 	((int)(((PlayerGeneralLogicDataV2.jem[_Lv] + ((CostumeGeneralLogicV2.jzg(costumeId, costumeLevel) * ((1 + CostumeGeneralLogicV2.qxx(costumeId, costumeStar))))) + RoleGeneralLogic.rfz(roleId)))));
+		int baseHp = 	((int)(((PlayerGeneralLogicDataV2.LevelExpCapTable[_Lv] + ((CostumeGeneralLogicV2.getPassiveHPV2(costumeId, costumeLevel) * ((1 + CostumeGeneralLogicV2.GetCostumeStarAddition(costumeId, costumeStar))))) + RoleGeneralLogic.rfz(roleId)))));
 		float hpBonus = 0;
 		int skillId;
 		string skillName = null;
@@ -390,23 +390,23 @@ public class FriendItemV2
 		bool hasBlackFireBlade = HasBlackFireBlade();
 		if ( costumeId > 0 )
 		{
-			for ( i = 0; i < CostumeGeneralLogicV2.jyx[costumeId]; i++ )
+			for ( i = 0; i < CostumeGeneralLogicV2.SkillCounts[costumeId]; i++ )
 			{
-				skillId = CostumeGeneralLogicV2.jyy[costumeId][i];
+				skillId = CostumeGeneralLogicV2.SkillIds[costumeId][i];
 				skillName = EquipmentGeneralLogicData.GetSkillName(skillId);
 				if ( skillName == "hp_increase" )
 				{
 					// HP bonuses add up as fractions and are applied once at the end. For example,
 					// a base of 1000 with bonuses totalling 0.15 gives 1150, truncated toward
 					// zero.
-					hpBonus += CostumeGeneralLogicV2.jzf(costumeId, costumeLevel, skillId, costumeSkillLevels[0, i], 0);
+					hpBonus += CostumeGeneralLogicV2.GetPossiveValue(costumeId, costumeLevel, skillId, costumeSkillLevels[0, i], 0);
 				}
 				else if ( skillName == "hp_increase_black_fire_enhance" )
 				{
-					hpBonus += CostumeGeneralLogicV2.jzf(costumeId, costumeLevel, skillId, costumeSkillLevels[0, i], 0);
+					hpBonus += CostumeGeneralLogicV2.GetPossiveValue(costumeId, costumeLevel, skillId, costumeSkillLevels[0, i], 0);
 					if ( hasBlackFireBlade )
 					{
-						hpBonus += CostumeGeneralLogicV2.jzf(costumeId, costumeLevel, skillId, costumeSkillLevels[0, i], 1);
+						hpBonus += CostumeGeneralLogicV2.GetPossiveValue(costumeId, costumeLevel, skillId, costumeSkillLevels[0, i], 1);
 					}
 				}
 			}
@@ -417,20 +417,20 @@ public class FriendItemV2
 			// 1.
 			if ( passiveIds[i] > 0 )
 			{
-				for ( j = 0; j < PossiveGeneralLogicV2.kqi[passiveIds[i]]; j++ )
+				for ( j = 0; j < PossiveGeneralLogicV2.SkillCounts[passiveIds[i]]; j++ )
 				{
-					skillId = PossiveGeneralLogicV2.kqj[passiveIds[i]][j];
+					skillId = PossiveGeneralLogicV2.SkillIds[passiveIds[i]][j];
 					skillName = EquipmentGeneralLogicData.GetSkillName(skillId);
 					if ( skillName == "hp_increase" )
 					{
-						hpBonus += PossiveGeneralLogicV2.kqq(passiveIds[i], passiveLevels[i], skillId, passiveSkillLevels[i, j], 0);
+						hpBonus += PossiveGeneralLogicV2.GetPossiveValue(passiveIds[i], passiveLevels[i], skillId, passiveSkillLevels[i, j], 0);
 					}
 					else if ( skillName == "hp_increase_black_fire_enhance" )
 					{
-						hpBonus += PossiveGeneralLogicV2.kqq(passiveIds[i], passiveLevels[i], skillId, passiveSkillLevels[i, j], 0);
+						hpBonus += PossiveGeneralLogicV2.GetPossiveValue(passiveIds[i], passiveLevels[i], skillId, passiveSkillLevels[i, j], 0);
 						if ( hasBlackFireBlade )
 						{
-							hpBonus += PossiveGeneralLogicV2.kqq(passiveIds[i], passiveLevels[i], skillId, passiveSkillLevels[i, j], 1);
+							hpBonus += PossiveGeneralLogicV2.GetPossiveValue(passiveIds[i], passiveLevels[i], skillId, passiveSkillLevels[i, j], 1);
 						}
 					}
 				}
@@ -450,7 +450,7 @@ public class FriendItemV2
 		{
 			if ( weaponIds[k] != 0 )
 			{
-				string[] skillNames = WeaponGeneralLogicV2.kzz(weaponIds[k]);
+				string[] skillNames = WeaponGeneralLogicV2.GetSkillNames(weaponIds[k]);
 				for ( int n = 0; n < skillNames.Length; n++ )
 				{
 					if ( skillNames[n] == "black_fire_blade" )
@@ -469,7 +469,7 @@ public class FriendItemV2
 		// with jyf = 10, role 2 and costume 3 give 13.
 		int costumeId = Mathf.Max(GetEquipedItemPower(0), 1);
 		int roleId = GetEquipedItemPower(7);
-		return ((roleId - 1) * CostumeGeneralLogicV2.jyf + costumeId);
+		return ((roleId - 1) * CostumeGeneralLogicV2.CostumeCountInEachLevel + costumeId);
 	}
 
 	public virtual bool IsEstablishedFlagSet()

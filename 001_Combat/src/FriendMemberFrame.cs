@@ -54,7 +54,7 @@ public class FriendMemberFrame : SimpleRectButtonBase, IPlayerRef {
 		
 		// Same paging as the friend frame: icon 25 with 10 per texture uses category 2 and local
 		// icon 5.
-		var category = (icon-1) / CostumeGeneralLogicV2._costumesNumPerIconTex;
+		var category = (icon-1) / CostumeGeneralLogicV2.IconsPerSheet;
 		if(category>0){
 			// Uses the friend frame's cache, so both frame types share a single material per
 			// category.
@@ -62,7 +62,7 @@ public class FriendMemberFrame : SimpleRectButtonBase, IPlayerRef {
 				FriendFrame.MaterialCache.Add(category, AssetBundleDataV2.LoadAsset("MenusV2/Friend/AllFriendIConsAdditional/AllFriendIcons"+category) as Material);
 			}
 			(_frameView.transform.Find("Icon").renderer).material = FriendFrame.MaterialCache[category];
-			icon -= (category*CostumeGeneralLogicV2._costumesNumPerIconTex);
+			icon -= (category*CostumeGeneralLogicV2.IconsPerSheet);
 		}
 		
 		var w = _frameView.transform.Find("Icon").renderer.material.mainTexture.width;

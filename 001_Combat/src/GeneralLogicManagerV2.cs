@@ -171,10 +171,10 @@ public class GeneralLogicManagerV2
 		List<string> missingNames = new List<string>();
 		
 		// verify weapon special attributes names
-		for (int i = 1; i < WeaponGeneralLogicV2.SPECIAL_ATTRIBUTE_TAGS.Length; i++)
+		for (int i = 1; i < WeaponGeneralLogicV2.ItemNames.Length; i++)
 			for (int k = 0; k < WeaponGeneralLogicV2.SPECIAL_ATTRIBUTES[i].Count; k++)
 				if (EquipmentGeneralLogicData.GetSkillName(WeaponGeneralLogicV2.SPECIAL_ATTRIBUTES[i][k]).Equals(string.Empty))
-					missingNames.Add(string.Format("Weapon {0} prop{1} value doesn't exist in SpecialAttributeData.txt: {2}", WeaponGeneralLogicV2.SPECIAL_ATTRIBUTE_TAGS[i], k + 1, WeaponGeneralLogicV2.SPECIAL_ATTRIBUTES[i][k]));
+					missingNames.Add(string.Format("Weapon {0} prop{1} value doesn't exist in SpecialAttributeData.txt: {2}", WeaponGeneralLogicV2.ItemNames[i], k + 1, WeaponGeneralLogicV2.SPECIAL_ATTRIBUTES[i][k]));
 		
 		// verify costume special attribute names
 		for (int i = 1; i < CostumeGeneralLogicV2.SPECIAL_ATTRIBUTE_TAGS.Length; i++)

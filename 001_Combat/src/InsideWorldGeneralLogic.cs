@@ -209,7 +209,7 @@ public class RankRewardItem
             return LocalizationGeneralLogicData.GetText(_nameTextID);
     }
     /// <summary>
-    /// Reads _nameTextID, not _despTextID, so a row with no name text has an empty description.
+    /// A row with no name text (an equipment reward) has an empty description.
     /// </summary>
     public string GetDescription()//desp text
     {
@@ -217,7 +217,7 @@ public class RankRewardItem
             return string.Empty;
 
         else
-            return LocalizationGeneralLogicData.GetText(_nameTextID);
+            return LocalizationGeneralLogicData.GetText(_despTextID);
     }
 
 	public int GetLevel()
@@ -612,7 +612,7 @@ public class InsideWorldGeneralLogic
             int[] weaponsInTeam = PlayerGeneralLogicV2.GetCurrentSuitUids();
 
             // The last suit slot is left out of the check, the same as in HasOverLimitEquip.
-            for(int j = 0; j < PlayerGeneralLogicDataV2.SuitSlotCount-1; ++j)
+            for(int j = 0; j < PlayerGeneralLogicDataV2.EquipmentNum-1; ++j)
             {
                 if(weaponsInTeam[j] > 0)
                 {

@@ -671,9 +671,9 @@ public class LevelManagerV2 : System.Object
 						// are skipped, and one mismatch marks the loadout as mixed.
 						if ((weaponType == string.Empty))
 						{
-							weaponType = WeaponGeneralLogicV2.kxi[weapons[weaponIndex]];
+							weaponType = WeaponGeneralLogicV2.WeaponKinds[weapons[weaponIndex]];
 						}
-						else if ((weaponType != WeaponGeneralLogicV2.kxi[weapons[weaponIndex]]))
+						else if ((weaponType != WeaponGeneralLogicV2.WeaponKinds[weapons[weaponIndex]]))
 						{
 							sameType = false;
 							break;

@@ -203,10 +203,11 @@ public class MapGeneralLogicDataV2
         return stage < ChallengeStageCount && mapMetaData[levelId] != null;
     }
 
-    // The team of the next stage is the player's level plus one per stage, capped at the table.
+    // The team of the next stage is the player's level less one per stage, at least level 1, so
+    // the dynamic hard level (player's bonus less this team's) is never below zero.
     public static int GetNextStageTeamID(int levelId, int stage, int expLevel)
     {
-        return Mathf.Min(expLevel + stage, HardLevelData.HardLevelBonuses.Length - 1);
+        return Mathf.Clamp(expLevel - stage, 1, HardLevelData.HardLevelBonuses.Length - 1);
     }
 
     // Challenge rows: raw id = level * 100 + stage.

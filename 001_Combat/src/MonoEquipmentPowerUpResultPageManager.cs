@@ -601,7 +601,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
             {
                 int num;
                 num = default(int);
-                string pattern = WeaponGeneralLogicV2.getWeaponStarMaterial(source.GetGroupId());
+                string pattern = WeaponGeneralLogicV2.GetWeaponPropCharacter(source.GetGroupId());
                 // A weapon's star material decides the row: "damage" uses row 0 and "ammo" uses
                 // row 1. Anything else is an invalid state.
                 if (pattern == "damage")
@@ -619,7 +619,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
                     num = this._equipBase.GetWeaponAmmo();
                 }
                 this._starText = new EquipmentStarText(this._equipSpecificDataPanel.GetItemLabel(this._starRow), source.GetStar());
-                this._starText.SetupFromContent(this._equipSpecificDataPanel.GetItemLabel(this._starRow), WeaponGeneralLogicV2.getWeaponStarCalName(source.GetGroupId(), source.GetStar()));
+                this._starText.SetupFromContent(this._equipSpecificDataPanel.GetItemLabel(this._starRow), WeaponGeneralLogicV2.GetWeaponStarAddition(source.GetGroupId(), source.GetStar()));
                 this._starText.Configure(source.GetStar(), this._equipBase.GetStar(), num, WeaponGeneralLogicV2.getStarMaxRewardSkillName(this._equipBase.GetGroupId()), false, this._equipGeneralDataPanel.GetItemLabel(3));
             }
         }
@@ -629,7 +629,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
             {
                 this._starRow = 1;
                 this._starText = new EquipmentStarText(this._equipSpecificDataPanel.GetItemLabel(this._starRow), source.GetStar());
-                this._starText.SetupFromContent(this._equipSpecificDataPanel.GetItemLabel(this._starRow), CostumeGeneralLogicV2.getCostumeStarCalName(source.GetGroupId(), source.GetStar()));
+                this._starText.SetupFromContent(this._equipSpecificDataPanel.GetItemLabel(this._starRow), CostumeGeneralLogicV2.GetCostumeStarAddition(source.GetGroupId(), source.GetStar()));
                 this._starText.Configure(source.GetStar(), this._equipBase.GetStar(), this._equipBase.GetCostumeBonus(), CostumeGeneralLogicV2.getCostumeStarMaxRewardSkillName(this._equipBase.GetGroupId()), false, this._equipGeneralDataPanel.GetItemLabel(3));
             }
         }
@@ -639,7 +639,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
             // row that the star text fills.
             if (force || source.GetStar() > 0)
             {
-                float calStarValue3 = PossiveGeneralLogicV2.calStarValue(source.GetGroupId(), source.GetStar());
+                float calStarValue3 = PossiveGeneralLogicV2.GetPossiveStarAddition(source.GetGroupId(), source.GetStar());
                 this._equipSpecificDataPanel = new BaseStaticPanel(BaseStaticPanel.VIEW_4_EQUIPMENT_RESULT, 4);
                 UnityEngine.Transform trans = this._equipSpecificDataPanel.NextLine();
                 CommonMenuUIData.SetTextWithFont(trans, LocalizationGeneralLogicData.GetText(SKILL_STAR_TITLE_TEXT_ID), CommonMenuUIData.ColorGrayMedium, true);

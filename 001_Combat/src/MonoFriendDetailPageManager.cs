@@ -174,7 +174,7 @@ public class MonoFriendDetailPageManager : MonoBehaviour
 		// The array length is maxEquipmentSize minus one, and indices 0 through 6 are filled
 		// below, so maxEquipmentSize must be at least 8 or this throws IndexOutOfRangeException.
 		// Slot 7 gets no frame here; its power only feeds the player figure in Init.
-		_equipFrameList = new EquipmentFrame[PlayerGeneralLogicDataV2.maxEquipmentSize - 1];
+		_equipFrameList = new EquipmentFrame[PlayerGeneralLogicDataV2.EquipmentNum - 1];
 		_equipFrameList[0] = new EquipmentFrame(new IntCallback(ShowEquipmentDetailCallback), 0, _friendBase.GetEquipedItemId(0), _friendBase.GetEquipedItemLevel(0), _friendBase.GetEquipedItemStar(0), (_equipmentFrameGroupView.transform.Find("CostumeFrame")).gameObject);
 		_equipFrameList[1] = new EquipmentFrame(new IntCallback(ShowEquipmentDetailCallback), 1, _friendBase.GetEquipedItemId(1), _friendBase.GetEquipedItemLevel(1), _friendBase.GetEquipedItemStar(1), (_equipmentFrameGroupView.transform.Find("WeaponFrame1")).gameObject);
 		_equipFrameList[2] = new EquipmentFrame(new IntCallback(ShowEquipmentDetailCallback), 2, _friendBase.GetEquipedItemId(2), _friendBase.GetEquipedItemLevel(2), _friendBase.GetEquipedItemStar(2), (_equipmentFrameGroupView.transform.Find("WeaponFrame2")).gameObject);

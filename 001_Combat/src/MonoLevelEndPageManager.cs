@@ -388,18 +388,18 @@ public class MonoLevelEndPageManager : UnityEngine.MonoBehaviour {
         if (!(this._timeLeft <= 0)) {
             this._timeLeft -= UnityEngine.Time.deltaTime;
             int level = LevelGeneralLogicV2.GetLifeCount();
-            int expForLevel = PlayerGeneralLogicDataV2.jek[level];
+            int expForLevel = PlayerGeneralLogicDataV2.LevelExpTable[level];
             float currentExp = LevelGeneralLogicV2.GetTimeScale();
             int expGained = LevelGeneralLogicV2.CalculateMaxSlots(LevelGeneralLogicV2.GetIsAutoBattle());
             float expStep = expGained * UnityEngine.Time.deltaTime / this.DURATION;
             // At the level cap jej the bar is pinned to full (newExp = expForLevel) instead of
             // growing, so the cap is never passed and jek[level + 1] is never read there.
-            float newExp = level != PlayerGeneralLogicDataV2.jej ? currentExp + expStep : expForLevel;
+            float newExp = level != PlayerGeneralLogicDataV2.MaxLevel ? currentExp + expStep : expForLevel;
             // Crossing the threshold carries the overflow into the next level. Example: a level
             // needing 100, at 98 plus a step of 5, becomes level+1 with 3.
             if (!(newExp <= expForLevel)) {
                 newExp -= expForLevel;
-                expForLevel = PlayerGeneralLogicDataV2.jek[level + 1];
+                expForLevel = PlayerGeneralLogicDataV2.LevelExpTable[level + 1];
                 // Level and experience are written back into LevelGeneralLogicV2 only to drive the
                 // animation. They are restored from _originalLevel/_originalExp once the timer
                 // ends.
@@ -414,10 +414,10 @@ public class MonoLevelEndPageManager : UnityEngine.MonoBehaviour {
                 this.transform.Find("HPText").localScale = MonoLevelEndPageManager.TEXT_SCALE*UnityEngine.Vector3.one;
                 // Stat gains are measured from the level held when the page opened, not the
                 // previous level. After two level-ups, each row shows the total gain across both.
-                int staminaGain = PlayerGeneralLogicDataV2.jen[level + 1] - PlayerGeneralLogicDataV2.jen[this._expLevelBefore];
+                int staminaGain = PlayerGeneralLogicDataV2.InitialStaminaNum[level + 1] - PlayerGeneralLogicDataV2.InitialStaminaNum[this._expLevelBefore];
                 int weightGain = PlayerGeneralLogicDataV2.jeo[level + 1] - PlayerGeneralLogicDataV2.jeo[this._expLevelBefore];
                 int friendGain = PlayerGeneralLogicDataV2.jep[level + 1] - PlayerGeneralLogicDataV2.jep[this._expLevelBefore];
-                int hpGain = PlayerGeneralLogicDataV2.jem[level + 1] - PlayerGeneralLogicDataV2.jem[this._expLevelBefore];
+                int hpGain = PlayerGeneralLogicDataV2.LevelExpCapTable[level + 1] - PlayerGeneralLogicDataV2.LevelExpCapTable[this._expLevelBefore];
                 CommonMenuUIData.SetTextWithFont(this.transform.Find("LvText"), LocalizationGeneralLogicData.GetText(MonoLevelEndPageManager.LV_TEXT_ID) + (level + 1), CommonMenuUIData.ColorWhite, true);
                 CommonMenuUIData.SetTextWithFont(this.transform.Find("StaminaText"), LocalizationGeneralLogicData.GetText(MonoLevelEndPageManager.STAMINA_TEXT_ID) + staminaGain, CommonMenuUIData.ColorWhite, true);
                 CommonMenuUIData.SetTextWithFont(this.transform.Find("WeightText"), LocalizationGeneralLogicData.GetText(MonoLevelEndPageManager.WEIGHT_TEXT_ID) + weightGain, CommonMenuUIData.ColorWhite, true);

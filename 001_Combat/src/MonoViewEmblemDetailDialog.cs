@@ -198,7 +198,7 @@ public class MonoViewEmblemDetailDialog : MonoBehaviour {
 		
 		//change to correct material for diff icon group
 		
-		int iconGroup = ((iconID-1)/ CostumeGeneralLogicV2.ICONS_PER_GROUP);
+		int iconGroup = ((iconID-1)/ CostumeGeneralLogicV2.IconsPerSheet);
 		
 		if( iconGroup > 0 )
 		{
@@ -209,7 +209,7 @@ public class MonoViewEmblemDetailDialog : MonoBehaviour {
 	           _friendIconView.transform.Find("Icon").renderer.material
 	           		= FriendFrame.MaterialCache[iconGroup];
 			 
-			 iconID -= (iconGroup * CostumeGeneralLogicV2.ICONS_PER_GROUP);
+			 iconID -= (iconGroup * CostumeGeneralLogicV2.IconsPerSheet);
 		}
 		// Texture size is read after the material swap, so the UVs match the atlas in use.
 		int iconTextureWidth = _friendIconView.transform.Find("Icon").renderer.material.mainTexture.width;

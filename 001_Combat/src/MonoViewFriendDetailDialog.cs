@@ -377,7 +377,7 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
         // Costume indices are 1-based, and each sheet holds COSTUME_COUNT_PER_SHEET icons. With 20
         // per sheet, index 20 stays on sheet 0, and index 21 moves to sheet 1 and becomes local
         // index 1.
-        int additionalSpriteSheet = (costumeIndex - 1) / CostumeGeneralLogicV2.COSTUME_COUNT_PER_SHEET;
+        int additionalSpriteSheet = (costumeIndex - 1) / CostumeGeneralLogicV2.IconsPerSheet;
         if (additionalSpriteSheet > 0)
         {
             // Extra sheet materials are loaded once and kept in FriendFrame.MaterialCache, so
@@ -390,7 +390,7 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
             _friendIconView.transform.Find("Icon").renderer.material = FriendFrame.MaterialCache[additionalSpriteSheet];
             // After the sheet material is swapped, the index is made local to that sheet so the UV
             // lookup uses a position inside the loaded texture.
-            costumeIndex -= (additionalSpriteSheet * CostumeGeneralLogicV2.COSTUME_COUNT_PER_SHEET);
+            costumeIndex -= (additionalSpriteSheet * CostumeGeneralLogicV2.IconsPerSheet);
         }
         // The texture size is read after any material swap, so the UVs match the sheet that is
         // actually shown.

@@ -254,7 +254,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 
 	/// <summary>
 	/// Builds the portrait from a shared prefab. Icon ids start at 1 and are split into pages of
-	/// CostumeGeneralLogicV2.jyf icons each.
+	/// CostumeGeneralLogicV2.CostumeCountInEachLevel icons each.
 	/// </summary>
 	public virtual void SetIcon()
 	{
@@ -264,7 +264,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 		int iconId = _memberBase.GetIconId();
 		// With jyf = 100, id 250 gives page 2 and local index 50, while ids 1 to 100 stay on page
 		// 0.
-		int iconPage = (iconId - 1) / CostumeGeneralLogicV2.jyf;
+		int iconPage = (iconId - 1) / CostumeGeneralLogicV2.CostumeCountInEachLevel;
 		// Page 0 keeps the material already on the prefab. Only later pages load the numbered
 		// material.
 		if (iconPage > 0)
@@ -276,7 +276,7 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 				FriendFrame.MaterialCache.Add(iconPage, AssetBundleDataV2.LoadAsset(RuntimeServices.op_Addition("MenusV2/Friend/AllFriendIConsAdditional/AllFriendIcons", iconPage)) as Material);
 			}
 			_memberIconView.transform.Find("Icon").renderer.material = FriendFrame.MaterialCache[iconPage];
-			iconId -= iconPage * CostumeGeneralLogicV2.jyf;
+			iconId -= iconPage * CostumeGeneralLogicV2.CostumeCountInEachLevel;
 		}
 		// The UVs are computed from the chosen material's texture size. The material must
 		// therefore be assigned before this line.

@@ -82,7 +82,7 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 		{
 			// Sheet 0 is the icon's own material; higher sheets are loaded once and cached by
 			// sheet number. For example, with IMAGE_COUNT 16, ID 20 gives sheet 1 and local ID 4.
-			int iconSetNum = (friendID - 1) / CostumeGeneralLogicV2.IMAGE_COUNT;		
+			int iconSetNum = (friendID - 1) / CostumeGeneralLogicV2.IconsPerSheet;		
 			if (iconSetNum > 0)
 			{ 
 				if (!FriendFrame.MaterialCache.ContainsKey(iconSetNum))
@@ -91,7 +91,7 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 				(_frameView.transform.Find("Icon")).renderer.material = FriendFrame.MaterialCache[iconSetNum];					
 				// Rebase the ID to the chosen sheet so the UV lookup below indexes within that
 				// sheet.
-				friendID -= iconSetNum * CostumeGeneralLogicV2.IMAGE_COUNT;
+				friendID -= iconSetNum * CostumeGeneralLogicV2.IconsPerSheet;
 			}
 			// UVs are computed from the size of whichever texture is now on the icon, so the
 			// material swap above must happen first.

@@ -226,7 +226,7 @@ public class NotificationItemV2
 			// uses the same combined index as GetInfiniteLevelPointValue.
 			int roleId = Mathf.Max((high - 4000), 1);
 			int costumeId = Mathf.Max((low - 1000), 1);
-			index = ((roleId - 1) * CostumeGeneralLogicV2.jyf + costumeId);
+			index = ((roleId - 1) * CostumeGeneralLogicV2.CostumeCountInEachLevel + costumeId);
 		}
 		else if ( type == QueryNotificationListReadPacket.mkf )
 		{

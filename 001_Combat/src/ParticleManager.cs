@@ -64,11 +64,11 @@ public class ParticleManager
 		{
 			if (weaponList[i] > 0)
 			{
-				if (weaponList[i] < WeaponGeneralLogicV2.skillAmount.Length)
+				if (weaponList[i] < WeaponGeneralLogicV2.SkillCounts.Length)
 				{
-					for (j = 0; j < WeaponGeneralLogicV2.skillAmount[weaponList[i]]; j++)
+					for (j = 0; j < WeaponGeneralLogicV2.SkillCounts[weaponList[i]]; j++)
 					{
-						equipProtoList.Add(EquipmentGeneralLogicData.GetSkillName(WeaponGeneralLogicV2.skillIds[weaponList[i]][j]));
+						equipProtoList.Add(EquipmentGeneralLogicData.GetSkillName(WeaponGeneralLogicV2.SkillIds[weaponList[i]][j]));
 					}
 				}
 			}
@@ -77,22 +77,22 @@ public class ParticleManager
 		{
 			if (costumeList[i] > 0)
 			{
-				if (costumeList[i] < CostumeGeneralLogicV2.skillAmount.Length)
+				if (costumeList[i] < CostumeGeneralLogicV2.SkillCounts.Length)
 				{
-					for (j = 0; j < CostumeGeneralLogicV2.skillAmount[costumeList[i]]; j++)
+					for (j = 0; j < CostumeGeneralLogicV2.SkillCounts[costumeList[i]]; j++)
 					{
-						equipProtoList.Add(EquipmentGeneralLogicData.GetSkillName(CostumeGeneralLogicV2.skillIds[costumeList[i]][j]));
+						equipProtoList.Add(EquipmentGeneralLogicData.GetSkillName(CostumeGeneralLogicV2.SkillIds[costumeList[i]][j]));
 					}
 				}
 			}
 		}
 		for (i = 0; i < skillList.Count; i++)
 		{
-			if (skillList[i] > 0 && skillList[i] < PossiveGeneralLogicV2.skillAmount.Length)
+			if (skillList[i] > 0 && skillList[i] < PossiveGeneralLogicV2.SkillCounts.Length)
 			{
-				for (j = 0; j < PossiveGeneralLogicV2.skillAmount[skillList[i]]; j++)
+				for (j = 0; j < PossiveGeneralLogicV2.SkillCounts[skillList[i]]; j++)
 				{
-					equipProtoList.Add(EquipmentGeneralLogicData.GetSkillName(PossiveGeneralLogicV2.skillIds[skillList[i]][j]));
+					equipProtoList.Add(EquipmentGeneralLogicData.GetSkillName(PossiveGeneralLogicV2.SkillIds[skillList[i]][j]));
 				}
 			}
 		}
@@ -101,9 +101,9 @@ public class ParticleManager
 		// id, so it must be at least as long as prototype.
 		for (i = 0; i < weaponList.Count; i++)
 		{
-			if (weaponList[i] > 0 && weaponList[i] < WeaponGeneralLogicV2.prototype.Length)
+			if (weaponList[i] > 0 && weaponList[i] < WeaponGeneralLogicV2.weaponIdToBaseType.Length)
 			{
-				string unitwearWeapon = WeaponGeneralLogicV2.prototype[weaponList[i]];
+				string unitwearWeapon = WeaponGeneralLogicV2.weaponIdToBaseType[weaponList[i]];
 				// Matching is by exact prototype string. A prototype not listed here gets no extra
 				// preload, but its pools can still be created later on first use.
 				if (unitwearWeapon == "rpg_1")

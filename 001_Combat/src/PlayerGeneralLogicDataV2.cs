@@ -16,23 +16,11 @@ public class PlayerGeneralLogicDataV2
 	public static int MaxLevel = 50;
 
 	[NonSerialized]
-	public static int jej = MaxLevel;
-
-	[NonSerialized]
 	public static int HARD_LEVEL_MAX = 10;
 
 	/// <summary>Slots of a suit: costume, three weapons, three passives and the role.</summary>
 	[NonSerialized]
 	public static int EquipmentNum = 8;
-
-	[NonSerialized]
-	public static int SuitSlotCount = EquipmentNum;
-
-	[NonSerialized]
-	public static int jev = EquipmentNum;
-
-	[NonSerialized]
-	public static int maxEquipmentSize = EquipmentNum;
 
 	[NonSerialized]
 	public static int InitialUserID = 0;
@@ -64,7 +52,7 @@ public class PlayerGeneralLogicDataV2
 	public static float jeq = 0.3f;
 
 	[NonSerialized]
-	public static SafeList<int> LevelExpTable, jek, LevelTotalExpTable, LevelExpCapTable, jem, InitialStaminaNum, jen, jeo, jep, LevelTeamPowerTable;
+	public static SafeList<int> LevelExpTable, LevelTotalExpTable, LevelExpCapTable, InitialStaminaNum, jeo, jep, LevelTeamPowerTable;
 
 	/// <summary>Reads the level table unless it is already read.</summary>
 	public static void InitializeDataIFCantFind()
@@ -77,9 +65,9 @@ public class PlayerGeneralLogicDataV2
 		string[] lines = data.text.Split(new char[] { GlobalVars.NewlineToken[0] });
 		int count = 0;
 		while (count + 1 < lines.Length && lines[count + 1].Trim(GlobalVars.CarriageReturnToken[0]).Length > 0) count++;
-		LevelExpTable = jek = new SafeList<int>(count);
-		LevelExpCapTable = jem = new SafeList<int>(count);
-		InitialStaminaNum = jen = new SafeList<int>(count);
+		LevelExpTable = new SafeList<int>(count);
+		LevelExpCapTable = new SafeList<int>(count);
+		InitialStaminaNum = new SafeList<int>(count);
 		jeo = new SafeList<int>(count);
 		jep = new SafeList<int>(count);
 		LevelTeamPowerTable = new SafeList<int>(count);
@@ -88,9 +76,9 @@ public class PlayerGeneralLogicDataV2
 		{
 			string[] row = lines[i + 1].Trim(GlobalVars.CarriageReturnToken[0]).Split(new char[] { GlobalVars.TabToken[0] });
 			int level = UnityBuiltins.parseInt(row[0]);
-			jek[level] = UnityBuiltins.parseInt(row[1]);
-			jem[level] = UnityBuiltins.parseInt(row[2]);
-			jen[level] = UnityBuiltins.parseInt(row[3]);
+			LevelExpTable[level] = UnityBuiltins.parseInt(row[1]);
+			LevelExpCapTable[level] = UnityBuiltins.parseInt(row[2]);
+			InitialStaminaNum[level] = UnityBuiltins.parseInt(row[3]);
 			jeo[level] = UnityBuiltins.parseInt(row[4]);
 			jep[level] = UnityBuiltins.parseInt(row[5]);
 			LevelTeamPowerTable[level] = UnityBuiltins.parseInt(row[6]);
@@ -98,7 +86,7 @@ public class PlayerGeneralLogicDataV2
 		// Entry N is the experience of levels 1 to N together, so entry 0 is 0.
 		for (int i = 1; i < count; i++)
 		{
-			LevelTotalExpTable[i] = LevelTotalExpTable[i - 1] + jek[i];
+			LevelTotalExpTable[i] = LevelTotalExpTable[i - 1] + LevelExpTable[i];
 		}
 	}
 }

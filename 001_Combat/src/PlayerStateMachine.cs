@@ -65,7 +65,7 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 		// Attack interval in seconds: the inverse of the attack rate, shortened by the near-attack
 		// speed bonus. Example: rate 2 with a 0.25 bonus gives 1/2/1.25 = 0.4 s before the
 		// NEAR_CD_RATIO multiplier below.
-		CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackRate(weaponIndex, level) / (1 + player.NEAR_ATTACK_SPEED_UP.value));
+		CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(weaponIndex, level) / (1 + player.NEAR_ATTACK_SPEED_UP.value));
 		ANIMATION_CD = 0.333f;
 		CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[weaponIndex]);
 		MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[weaponIndex]);

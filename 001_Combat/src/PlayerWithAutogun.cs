@@ -58,42 +58,42 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
     public PlayerWithAutogun(Animation animation, Transform playerTransform, BasicPlayer player, GameObject gunObject, int weaponId, int weaponLevel, int controlId, int weaponType, int[] targetTypes, int[] interactiveTypes)
         :base(animation, playerTransform, player, weaponId, weaponLevel, controlId, weaponType, targetTypes, interactiveTypes)
     {
-        STANDBY_ANI = WeaponGeneralLogicV2.STATE_ANIMATION_STANDBY[weaponType];
-        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.STATE_READY_WEAPON_ANIMATION[weaponType];
-        RUN_ANI = WeaponGeneralLogicV2.STATE_ANIMATION_RUN[weaponType];
-        RUN_SHOOT = WeaponGeneralLogicV2.STATE_RUN_SHOOT_ANIMATION[weaponType];
-        STANDBY_SHOOT = WeaponGeneralLogicV2.STATE_STANDBY_SHOOT_ANIMATION[weaponType];
-        STANDBY_SHOOT_ONCE = WeaponGeneralLogicV2.STATE_STANDBY_SHOOT_ONCE_ANIMATION[weaponType];
-        STANDBY_HOLD = WeaponGeneralLogicV2.STATE_STANDBY_HOLD_ANIMATION[weaponType];
-        STANDBY_DROP = WeaponGeneralLogicV2.STATE_STANDBY_DROP_ANIMATION[weaponType];
-        STANDBY_HIT = WeaponGeneralLogicV2.STATE_STANDBY_HIT_ANIMATION[weaponType];
-        RUN_HIT = WeaponGeneralLogicV2.STATE_RUN_HIT_ANIMATION[weaponType];
-        RUN_READY_WEAPON = WeaponGeneralLogicV2.STATE_RUN_READY_WEAPON_ANIMATION[weaponType];
+        STANDBY_ANI = WeaponGeneralLogicV2.StandbyAnimations[weaponType];
+        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.StandbyReadyWeaponAnimations[weaponType];
+        RUN_ANI = WeaponGeneralLogicV2.RunAnimations[weaponType];
+        RUN_SHOOT = WeaponGeneralLogicV2.RunShootAnimations[weaponType];
+        STANDBY_SHOOT = WeaponGeneralLogicV2.StandbyShootAnimations[weaponType];
+        STANDBY_SHOOT_ONCE = WeaponGeneralLogicV2.StandbyShootOnceAnimations[weaponType];
+        STANDBY_HOLD = WeaponGeneralLogicV2.StandbyHoldAnimations[weaponType];
+        STANDBY_DROP = WeaponGeneralLogicV2.StandbyDropAnimations[weaponType];
+        STANDBY_HIT = WeaponGeneralLogicV2.StandbyHitAnimations[weaponType];
+        RUN_HIT = WeaponGeneralLogicV2.RunHitAnimations[weaponType];
+        RUN_READY_WEAPON = WeaponGeneralLogicV2.RunReadyWeaponAnimations[weaponType];
         DIE_ANI = "All_Die";
         // Cooldown is the inverse of attack speed; a speed of 5 shots/s gives 0.2 s.
-        CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeed(weaponType, weaponLevel));
+        CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(weaponType, weaponLevel));
         ANIMATION_CD = 0.1667f;
-        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.WEAPON_CRITICAL_TIME[weaponType]);
-        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MAX_MISS_RATE[weaponType]);
+        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[weaponType]);
+        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[weaponType]);
         // Spread half-angle in whole degrees, reduced by the player's accuracy ratio and
         // truncated. For example, 20 × (1 − 0.25) = 15.
-        SHOOT_RAND_ANGLE = new SafeInt((int)(WeaponGeneralLogicV2.WEAPON_AIM_RADIAN[weaponType] * (1 - player.ACCURATE_ANGLE_DOWN_RATIO.value)));
+        SHOOT_RAND_ANGLE = new SafeInt((int)(WeaponGeneralLogicV2.ShootRandAngles[weaponType] * (1 - player.ACCURATE_ANGLE_DOWN_RATIO.value)));
         _currentCD = new SafeFloat(CD.value);
         SHOOT_POSITION_OFFSET_X = (int)WeaponGeneralLogicDataV2.GetShootPositionOffset(weaponType).x;
         SHOOT_POSITION_OFFSET_Y = (int)WeaponGeneralLogicDataV2.GetShootPositionOffset(weaponType).y;
         CAMERA_SHAKE_TIME = WeaponGeneralLogicDataV2.GetCameraShakeTime(weaponType);
         CAMERA_SHAKE_RANGE = BasicCamera.DefaultSmoothing * WeaponGeneralLogicDataV2.GetCameraShakeRange(weaponType);
-        BULLET_INIT_POSITION_SHIFT = WeaponGeneralLogicV2.BULLET_INIT_POSITION_SHIFT[weaponType];
-        BULLET_INIT_SPEED_X_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_X_RANGE[weaponType];
-        BULLET_INIT_SPEED_Y_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_Y_RANGE[weaponType];
-        BULLET_INIT_SPEED_Z_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_Z_RANGE[weaponType];
-        BULLET_INIT_SCALE_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SCALE_RANGE[weaponType];
-        BULLET_ROTATE_SPEED = WeaponGeneralLogicV2.BULLET_ROTATE_SPEED[weaponType];
-        BULLET_HIT_GROUND_LIMITED = WeaponGeneralLogicV2.BULLET_HIT_GROUND_LIMITED[weaponType];
+        BULLET_INIT_POSITION_SHIFT = WeaponGeneralLogicV2.BulletInitPositionShifts[weaponType];
+        BULLET_INIT_SPEED_X_RANGE = WeaponGeneralLogicV2.BulletInitSpeedXRanges[weaponType];
+        BULLET_INIT_SPEED_Y_RANGE = WeaponGeneralLogicV2.BulletInitSpeedYRanges[weaponType];
+        BULLET_INIT_SPEED_Z_RANGE = WeaponGeneralLogicV2.BulletInitSpeedZRanges[weaponType];
+        BULLET_INIT_SCALE_RANGE = WeaponGeneralLogicV2.BulletInitScaleRanges[weaponType];
+        BULLET_ROTATE_SPEED = WeaponGeneralLogicV2.BulletRotateSpeeds[weaponType];
+        BULLET_HIT_GROUND_LIMITED = WeaponGeneralLogicV2.BulletHitGroundLimits[weaponType];
         _interactiveType.Add(InteractiveManager.Tag01);
         _isShooting = false;
         _isTriggerDown = false;
-        _bulletMod = WeaponGeneralLogicV2.WEAPON_BULLET_MODEL[_weaponID.value];
+        _bulletMod = WeaponGeneralLogicV2.BULLET_MOD_NAME_LIST[_weaponID.value];
         // This bullet model uses its own instantiated gun object instead of the one passed in.
         if (_bulletMod == "element_power_shot_1")
         {

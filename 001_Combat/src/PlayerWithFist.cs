@@ -21,7 +21,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         STANDBY_READY_WEAPON = WeaponGeneralLogicV2.StandbyReadyWeaponAnimations[FistWeaponID];
         RUN_READY_WEAPON = WeaponGeneralLogicV2.RunReadyWeaponAnimations[FistWeaponID];
         DIE_ANI = "All_Die";
-        CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackRate(FistWeaponID, weaponLevel) / (1 + player.NEAR_ATTACK_SPEED_UP.value));
+        CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(FistWeaponID, weaponLevel) / (1 + player.NEAR_ATTACK_SPEED_UP.value));
         ANIMATION_CD = 0.333f;
         CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[FistWeaponID]);
         MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[FistWeaponID]);

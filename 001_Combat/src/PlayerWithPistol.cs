@@ -82,12 +82,12 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		STANDBY_DROP = WeaponGeneralLogicV2.StandbyDropAnimations[weaponIndex];
 		STANDBY_HIT = WeaponGeneralLogicV2.StandbyHitAnimations[weaponIndex];
 		RUN_HIT = WeaponGeneralLogicV2.RunHitAnimations[weaponIndex];
-		STANDBY_READY_WEAPON = WeaponGeneralLogicV2.StandbyReadyAnimations[weaponIndex];
-		RUN_READY_WEAPON = WeaponGeneralLogicV2.RunReadyAnimations[weaponIndex];
+		STANDBY_READY_WEAPON = WeaponGeneralLogicV2.StandbyReadyWeaponAnimations[weaponIndex];
+		RUN_READY_WEAPON = WeaponGeneralLogicV2.RunReadyWeaponAnimations[weaponIndex];
 		DIE_ANI = "All_Die";
 		// The cooldown in seconds is the inverse of fire speed. For example, 4 shots per second
 		// gives 0.25 s.
-		CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetFireSpeed(weaponIndex, weaponLevel));
+		CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(weaponIndex, weaponLevel));
 		CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[weaponIndex]);
 		MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[weaponIndex]);
 		// The spread narrows by the player's accuracy ratio. For example, 10 degrees with a ratio
@@ -456,7 +456,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 				}
 				// The last argument skips camera shake only for shots that hit nothing. The
 				// "pistol_2" weapon always shakes.
-				FireBullet(projectedAngle, range, direction, _basicPlayer.IsPlayer(), RuntimeServices.EqualityOperator(target, null) && WeaponGeneralLogicV2.WeaponNames[_weaponID.value] != "pistol_2");
+				FireBullet(projectedAngle, range, direction, _basicPlayer.IsPlayer(), RuntimeServices.EqualityOperator(target, null) && WeaponGeneralLogicV2.weaponIdToBaseType[_weaponID.value] != "pistol_2");
 			}
 			else
 			{

@@ -71,7 +71,7 @@ public class PlayerWithRPG : BasePlayerState
 		RUN_READY_WEAPON = WeaponGeneralLogicV2.getRun_ReadyWeapon (wid);
 		DIE_ANI = WeaponGeneralLogicV2.getDie_Ani ();
 
-		CD = new SafeFloat(1f / WeaponGeneralLogicV2.getBasicROF(wid,wlv));
+		CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(wid,wlv));
 		SHOOT_FREEZE_TIME = new SafeFloat(WeaponGeneralLogicV2.getShoot_Freeze_Time (wid));
 		CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.getCriticalRate (wid));
 		MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.getMax_Miss_Rate(wid));

@@ -68,7 +68,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		this.DIE_ANI = "All_Die";
 		// The cooldown is the reciprocal of the fire rate. A rate of 2 shots per second gives a CD
 		// of 0.5 seconds. A fire rate of zero would give an infinite cooldown.
-		this.CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetFireRate(weaponControlID, weaponID));
+		this.CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(weaponControlID, weaponID));
 		this.CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[weaponControlID]);
 		this.MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[weaponControlID]);
 		this.SHOOT_FAN_ANGLE = WeaponGeneralLogicV2.ShootFanAngles[weaponControlID];
@@ -115,7 +115,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		this._CDTimeLeft = new SafeFloat(0f);
 		// The number of empty-trigger attempts allowed before the weapon auto-switches to fist.
 		this._changeToFistTimeLeft = FistChangeTime;
-		this._bulletMod = WeaponGeneralLogicV2.BulletMods[this._weaponID.value];
+		this._bulletMod = WeaponGeneralLogicV2.BULLET_MOD_NAME_LIST[this._weaponID.value];
 		this.ConfigureAnimations();
 		this.InitPenetrateSound();
 	}

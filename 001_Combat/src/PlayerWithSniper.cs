@@ -75,35 +75,35 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
          : 
         base(playerAnimation, playerTransform, basicPlayer, weaponControlId, weaponLevel, weaponSlot, weaponId, interactiveTypes, activeSkillTypes)
     {
-        STANDBY_ANI = WeaponGeneralLogicV2.kzc[weaponId];
-        RUN_ANI = WeaponGeneralLogicV2.kzd[weaponId];
-        STANDBY_SHOOT = WeaponGeneralLogicV2.kzf[weaponId];
-        STANDBY_HOLD = WeaponGeneralLogicV2.kzi[weaponId];
-        STANDBY_HIT = WeaponGeneralLogicV2.kzk[weaponId];
-        RUN_HIT = WeaponGeneralLogicV2.kzm[weaponId];
-        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.kzb[weaponId];
-        RUN_READY_WEAPON = WeaponGeneralLogicV2.kzo[weaponId];
+        STANDBY_ANI = WeaponGeneralLogicV2.StandbyAnimations[weaponId];
+        RUN_ANI = WeaponGeneralLogicV2.RunAnimations[weaponId];
+        STANDBY_SHOOT = WeaponGeneralLogicV2.StandbyShootAnimations[weaponId];
+        STANDBY_HOLD = WeaponGeneralLogicV2.StandbyHoldAnimations[weaponId];
+        STANDBY_HIT = WeaponGeneralLogicV2.StandbyHitAnimations[weaponId];
+        RUN_HIT = WeaponGeneralLogicV2.RunHitAnimations[weaponId];
+        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.StandbyReadyWeaponAnimations[weaponId];
+        RUN_READY_WEAPON = WeaponGeneralLogicV2.RunReadyWeaponAnimations[weaponId];
         LINE_ANI = WeaponGeneralLogicV2.kzp[weaponId];
         DieAnimation = "All_Die";
         // The cooldown is the reciprocal of the level's rate minus this weapon's base charge time,
         // since the charge time is spent before each shot. For example, a rate of 0.5 and a charge
         // of 1.2 leave 2 - 1.2 = 0.8 seconds.
-        Cooldown = new SafeFloat(1f / WeaponGeneralLogicV2.rhy(weaponId, weaponLevel) - WeaponGeneralLogicV2.kyi[weaponId]);
+        Cooldown = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(weaponId, weaponLevel) - WeaponGeneralLogicV2.kyi[weaponId]);
         ANI_CHARGE_TIME = 0.6F;
-        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.kxx[weaponId]);
-        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.kxy[weaponId]);
-        SHOOT_RAND_ANGLE = new SafeInt((int)(WeaponGeneralLogicV2.kxz[weaponId] * (1 - basicPlayer.ACCURATE_ANGLE_DOWN_RATIO.value)));
+        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[weaponId]);
+        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[weaponId]);
+        SHOOT_RAND_ANGLE = new SafeInt((int)(WeaponGeneralLogicV2.ShootRandAngles[weaponId] * (1 - basicPlayer.ACCURATE_ANGLE_DOWN_RATIO.value)));
         SHOOT_POSITION_OFFSET_X = (int)WeaponGeneralLogicDataV2.GetShootPositionOffset(weaponId).x;
         SHOOT_POSITION_OFFSET_Y = (int)WeaponGeneralLogicDataV2.GetShootPositionOffset(weaponId).y;
         CAMERA_SHAKE_TIME = WeaponGeneralLogicDataV2.GetCameraShakeTime(weaponId);
         CAMERA_SHAKE_RANGE = BasicCamera.DefaultSmoothing * WeaponGeneralLogicDataV2.GetCameraShakeRange(weaponId);
-        BULLET_INIT_POSITION_SHIFT = WeaponGeneralLogicV2.kzq[weaponId];
-        BULLET_INIT_SPEED_X_RANGE = WeaponGeneralLogicV2.kzr[weaponId];
-        BULLET_INIT_SPEED_Y_RANGE = WeaponGeneralLogicV2.kzs[weaponId];
-        BULLET_INIT_SPEED_Z_RANGE = WeaponGeneralLogicV2.kzt[weaponId];
-        BULLET_INIT_SCALE_RANGE = WeaponGeneralLogicV2.kzu[weaponId];
-        BULLET_ROTATE_SPEED = WeaponGeneralLogicV2.kzv[weaponId];
-        BULLET_HIT_GROUND_LIMITED = WeaponGeneralLogicV2.kzw[weaponId];
+        BULLET_INIT_POSITION_SHIFT = WeaponGeneralLogicV2.BulletInitPositionShifts[weaponId];
+        BULLET_INIT_SPEED_X_RANGE = WeaponGeneralLogicV2.BulletInitSpeedXRanges[weaponId];
+        BULLET_INIT_SPEED_Y_RANGE = WeaponGeneralLogicV2.BulletInitSpeedYRanges[weaponId];
+        BULLET_INIT_SPEED_Z_RANGE = WeaponGeneralLogicV2.BulletInitSpeedZRanges[weaponId];
+        BULLET_INIT_SCALE_RANGE = WeaponGeneralLogicV2.BulletInitScaleRanges[weaponId];
+        BULLET_ROTATE_SPEED = WeaponGeneralLogicV2.BulletRotateSpeeds[weaponId];
+        BULLET_HIT_GROUND_LIMITED = WeaponGeneralLogicV2.BulletHitGroundLimits[weaponId];
         // The charge time is cut by the _chargeDown ratio. A base of 1.2 with a ratio of 0.25
         // gives 0.9 seconds. A ratio of 1 or more gives zero or a negative time, and the hold
         // animation speed then divides by that value.

@@ -49,16 +49,16 @@ public class PlayerWithSpray : BasePlayerState
     public PlayerWithSpray(Animation thisPlayerAnimation, Transform thisPlayerTransform, BasicPlayer thisPlayer, GameObject thisGameObject, int thisPlayerID, int weaponLevel, int weaponControlID, int weaponType, int[] passiveSkillID, int[] activeSkillID)
         : base(thisPlayerAnimation, thisPlayerTransform, thisPlayer, thisPlayerID, weaponLevel, weaponControlID, weaponType, passiveSkillID, activeSkillID)
     {
-        STANDBY_ANI = WeaponGeneralLogicV2.STANDBY_ANI_LIST[weaponType];
-        RUN_ANI = WeaponGeneralLogicV2.RUN_ANI_LIST[weaponType];
-        RUN_SHOOT = WeaponGeneralLogicV2.RUN_SHOOT_LIST[weaponType];
-        STANDBY_SHOOT = WeaponGeneralLogicV2.STANDBY_SHOOT_LIST[weaponType];
-        STANDBY_HOLD = WeaponGeneralLogicV2.STANDBY_HOLD_LIST[weaponType];
-        STANDBY_DROP = WeaponGeneralLogicV2.STANDBY_DROP_LIST[weaponType];
-        STANDBY_HIT = WeaponGeneralLogicV2.STANDBY_HIT_LIST[weaponType];
-        RUN_HIT = WeaponGeneralLogicV2.RUN_HIT_LIST[weaponType];
-        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.STANDBY_READY_WEAPON_LIST[weaponType];
-        RUN_READY_WEAPON = WeaponGeneralLogicV2.RUN_READY_WEAPON_LIST[weaponType];
+        STANDBY_ANI = WeaponGeneralLogicV2.StandbyAnimations[weaponType];
+        RUN_ANI = WeaponGeneralLogicV2.RunAnimations[weaponType];
+        RUN_SHOOT = WeaponGeneralLogicV2.RunShootAnimations[weaponType];
+        STANDBY_SHOOT = WeaponGeneralLogicV2.StandbyShootAnimations[weaponType];
+        STANDBY_HOLD = WeaponGeneralLogicV2.StandbyHoldAnimations[weaponType];
+        STANDBY_DROP = WeaponGeneralLogicV2.StandbyDropAnimations[weaponType];
+        STANDBY_HIT = WeaponGeneralLogicV2.StandbyHitAnimations[weaponType];
+        RUN_HIT = WeaponGeneralLogicV2.RunHitAnimations[weaponType];
+        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.StandbyReadyWeaponAnimations[weaponType];
+        RUN_READY_WEAPON = WeaponGeneralLogicV2.RunReadyWeaponAnimations[weaponType];
         DIE_ANI = "All_Die";
 
         ATTACK = new SafeInt(WeaponGeneralLogicV2.GetAttackValue(weaponType, weaponLevel), 1f);
@@ -66,12 +66,12 @@ public class PlayerWithSpray : BasePlayerState
         // CD is seconds per shot, the inverse of shots per second, e.g. 4 shots per second gives a
         // 0.25 s cooldown; a rate of zero would make this infinite.
         CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(weaponType, weaponLevel));
-        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CRITICAL_RATE_LIST[weaponType]);
-        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MAX_MISS_RATE_LIST[weaponType]);
+        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[weaponType]);
+        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[weaponType]);
         // Accuracy bonuses narrow the random spread, e.g. a 20 degree maximum with a 0.25
         // reduction ratio gives (int)15.0 = 15; a ratio above 1 would turn the angle negative.
-        SHOOT_RAND_ANGLE = new SafeInt((int)(WeaponGeneralLogicV2.MAX_SHOOT_RAND_ANGLE_LIST[weaponType] * (1 - thisPlayer.ACCURATE_ANGLE_DOWN_RATIO.value)));
-        ACTIVE_RANGE = new SafeFloat(WeaponGeneralLogicV2.ACTIVE_RANGE_LIST[weaponType]);
+        SHOOT_RAND_ANGLE = new SafeInt((int)(WeaponGeneralLogicV2.ShootRandAngles[weaponType] * (1 - thisPlayer.ACCURATE_ANGLE_DOWN_RATIO.value)));
+        ACTIVE_RANGE = new SafeFloat(WeaponGeneralLogicV2.AttackRadii[weaponType]);
         SHOOT_POSITION_OFFSET_X = (int)WeaponGeneralLogicDataV2.GetShootPositionOffset(weaponType).x;
         SHOOT_POSITION_OFFSET_Y = (int)WeaponGeneralLogicDataV2.GetShootPositionOffset(weaponType).y;
         CAMERA_SHAKE_TIME = WeaponGeneralLogicDataV2.GetCameraShakeTime(weaponType);
@@ -79,13 +79,13 @@ public class PlayerWithSpray : BasePlayerState
         // also changes every spray weapon's shake strength.
         CAMERA_SHAKE_RANGE = BasicCamera.DefaultSmoothing * WeaponGeneralLogicDataV2.GetCameraShakeRange(weaponType);
 
-        BULLET_INIT_POSITION_SHIFT = WeaponGeneralLogicV2.BULLET_INIT_POSITION_SHIFT_LIST[weaponType];
-        BULLET_INIT_SPEED_X_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_X_RANGE_LIST[weaponType];
-        BULLET_INIT_SPEED_Y_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_Y_RANGE_LIST[weaponType];
-        BULLET_INIT_SPEED_Z_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SPEED_Z_RANGE_LIST[weaponType];
-        BULLET_INIT_SCALE_RANGE = WeaponGeneralLogicV2.BULLET_INIT_SCALE_RANGE_LIST[weaponType];
-        BULLET_ROTATE_SPEED = WeaponGeneralLogicV2.BULLET_ROTATE_SPEED_LIST[weaponType];
-        BULLET_HIT_GROUND_LIMITED = WeaponGeneralLogicV2.BULLET_HIT_GROUND_LIMITED_LIST[weaponType];
+        BULLET_INIT_POSITION_SHIFT = WeaponGeneralLogicV2.BulletInitPositionShifts[weaponType];
+        BULLET_INIT_SPEED_X_RANGE = WeaponGeneralLogicV2.BulletInitSpeedXRanges[weaponType];
+        BULLET_INIT_SPEED_Y_RANGE = WeaponGeneralLogicV2.BulletInitSpeedYRanges[weaponType];
+        BULLET_INIT_SPEED_Z_RANGE = WeaponGeneralLogicV2.BulletInitSpeedZRanges[weaponType];
+        BULLET_INIT_SCALE_RANGE = WeaponGeneralLogicV2.BulletInitScaleRanges[weaponType];
+        BULLET_ROTATE_SPEED = WeaponGeneralLogicV2.BulletRotateSpeeds[weaponType];
+        BULLET_HIT_GROUND_LIMITED = WeaponGeneralLogicV2.BulletHitGroundLimits[weaponType];
 
         _onShoot = false;
         _gunFirer = new GunFirer(PlayerData.angleOffsetOfAllProjectiles, thisGameObject, 1);

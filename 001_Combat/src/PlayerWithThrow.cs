@@ -44,21 +44,21 @@ public class PlayerWithThrow : BasePlayerState
                     player, weaponControlID, weaponLevel, initAmmo, weaponID, upcontrolIDs, upLevels)
     {
         /* 武器动画初始化 */
-        STANDBY_ANI = WeaponGeneralLogicV2.STANDBY_ANI[weaponID];
-        RUN_ANI = WeaponGeneralLogicV2.RUN_ANI[weaponID];
-        RUN_SHOOT = WeaponGeneralLogicV2.RUN_SHOOT[weaponID];
-        STANDBY_SHOOT = WeaponGeneralLogicV2.STANDBY_SHOOT[weaponID];
-        STANDBY_HIT = WeaponGeneralLogicV2.STANDBY_HIT[weaponID];
-        RUN_HIT = WeaponGeneralLogicV2.RUN_HIT[weaponID];
+        STANDBY_ANI = WeaponGeneralLogicV2.StandbyAnimations[weaponID];
+        RUN_ANI = WeaponGeneralLogicV2.RunAnimations[weaponID];
+        RUN_SHOOT = WeaponGeneralLogicV2.RunShootAnimations[weaponID];
+        STANDBY_SHOOT = WeaponGeneralLogicV2.StandbyShootAnimations[weaponID];
+        STANDBY_HIT = WeaponGeneralLogicV2.StandbyHitAnimations[weaponID];
+        RUN_HIT = WeaponGeneralLogicV2.RunHitAnimations[weaponID];
 
-        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.STANDBY_READY_WEAPON[weaponID];
-        RUN_READY_WEAPON = WeaponGeneralLogicV2.RUN_READY_WEAPON[weaponID];
+        STANDBY_READY_WEAPON = WeaponGeneralLogicV2.StandbyReadyWeaponAnimations[weaponID];
+        RUN_READY_WEAPON = WeaponGeneralLogicV2.RunReadyWeaponAnimations[weaponID];
         DIE_ANI = "All_Die";
         /* 武器属性初始化 */
-        CD = new SafeFloat(1.0f / WeaponGeneralLogicV2.getCD(weaponID, weaponLevel));
-        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CRITICAL_RATE[weaponID]);
-        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MAX_MISS_RATE[weaponID]);
-        SHOOT_RAND_ANGLE = new SafeInt((int)(WeaponGeneralLogicV2.SHOOT_RAND_ANGLE[weaponID]
+        CD = new SafeFloat(1.0f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(weaponID, weaponLevel));
+        CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[weaponID]);
+        MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[weaponID]);
+        SHOOT_RAND_ANGLE = new SafeInt((int)(WeaponGeneralLogicV2.ShootRandAngles[weaponID]
                     * (1 - player.ACCURATE_ANGLE_DOWN_RATIO.value)));
         SHOOT_POSITION_OFFSET_X = (int)WeaponGeneralLogicDataV2.GetShootPositionOffset(weaponID).x;
         SHOOT_POSITION_OFFSET_Y = (int)WeaponGeneralLogicDataV2.GetShootPositionOffset(weaponID).y;
@@ -390,7 +390,7 @@ public class PlayerWithThrow : BasePlayerState
 
         // Only the first four characters of the effect name pick the kind of throwable. The name
         // must be at least four characters long, or Substring throws.
-        string effectType = WeaponGeneralLogicV2.WEAPON_EFFECT[_weaponID.value].Substring(0, 4);
+        string effectType = WeaponGeneralLogicV2.ItemNames[_weaponID.value].Substring(0, 4);
         if (effectType.Equals("indu"))
         {
             MonoBasicLevel.levelManager.GetDynamicObjectManager().SpawnInduceThrower
@@ -423,7 +423,7 @@ public class PlayerWithThrow : BasePlayerState
             epl += _basicPlayer.TURRET_MASTER_ADD_COUNT.value;
             BaseThrower placeWeapon = null;
             // 火箭炮电池
-            if (WeaponGeneralLogicV2.WEAPON_EFFECT[_weaponID.value].StartsWith("place_rpg_battery"))
+            if (WeaponGeneralLogicV2.ItemNames[_weaponID.value].StartsWith("place_rpg_battery"))
                 placeWeapon = MonoBasicLevel.levelManager.GetDynamicObjectManager()
                               .SpawnBatteryAThrower(_basicPlayer.GetPosition() + after,
                                     _basicPlayer.IsPlayer(), speedX,
@@ -433,7 +433,7 @@ public class PlayerWithThrow : BasePlayerState
                                     dir, Attack, CD.value, CRITICAL_RATE.value, baseInaccuracy, inaccuracy,
                                     maxInaccuracy, frameInaccuracy, _weaponID.value, this);
             // 自动步枪电池
-            else if (WeaponGeneralLogicV2.WEAPON_EFFECT[_weaponID.value].StartsWith("place_autogun_battery"))
+            else if (WeaponGeneralLogicV2.ItemNames[_weaponID.value].StartsWith("place_autogun_battery"))
                 placeWeapon = MonoBasicLevel.levelManager.GetDynamicObjectManager()
                               .SpawnBatteryBThrower(_basicPlayer.GetPosition() + after,
                                     _basicPlayer.IsPlayer(), speedX,
@@ -443,7 +443,7 @@ public class PlayerWithThrow : BasePlayerState
                                     Attack, CD.value, CRITICAL_RATE.value, MAX_MISS_RATE.value,
                                     SHOOT_RAND_ANGLE.value, _weaponID.value, this);
             // 充能电池
-            else if (WeaponGeneralLogicV2.WEAPON_EFFECT[_weaponID.value].StartsWith("place_field_battery"))
+            else if (WeaponGeneralLogicV2.ItemNames[_weaponID.value].StartsWith("place_field_battery"))
                 placeWeapon = MonoBasicLevel.levelManager.GetDynamicObjectManager()
                               .SpawnBatteryCThrower(_basicPlayer.GetPosition() + after,
                                     _basicPlayer.IsPlayer(), speedX,

@@ -99,7 +99,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 		DIE_ANI = "All_Die";
 		// Cooldown is the inverse of attack speed, reduced by the near-attack bonus: speed 10 with
 		// a 0.25 bonus gives 1 / 10 / 1.25 = 0.08 s.
-		CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeed(y, w) / (1f + g.NEAR_ATTACK_SPEED_UP.value));
+		CD = new SafeFloat(1f / WeaponGeneralLogicV2.GetAttackSpeedPerSecond(y, w) / (1f + g.NEAR_ATTACK_SPEED_UP.value));
 		ANIMATION_CD = 0.1f;
 		CRITICAL_RATE = new SafeFloat(WeaponGeneralLogicV2.CriticalRates[y]);
 		MAX_MISS_RATE = new SafeFloat(WeaponGeneralLogicV2.MaxMissRates[y]);

@@ -20,9 +20,6 @@ public class PossiveGeneralLogicV2
 	public static int PossiveCount;
 
 	[NonSerialized]
-	public static int FrameGain;
-
-	[NonSerialized]
 	public static int[] gloveArray;
 
 	[NonSerialized]
@@ -32,13 +29,13 @@ public class PossiveGeneralLogicV2
 	public static SafeList<int> kqf, kqg, kpz, kpy, kpx, kqe, kqh, kpw, kqn, kql, Rarities, FinalRarities;
 
 	[NonSerialized]
-	public static SafeList<int> kqi, PossiveCounts, SkillCounts, skillAmount;
+	public static SafeList<int> SkillCounts;
 
 	[NonSerialized]
 	public static SafeList<float> HprBase, HprGrowth, PowerBase, PowerGrowth, SynergyBase, SynergyGrowth, StarValues;
 
 	[NonSerialized]
-	public static int[][] kqj, PossiveIds, SkillIds, skillIds;
+	public static int[][] SkillIds;
 
 	[NonSerialized]
 	public static float[][][] kqk;
@@ -46,105 +43,36 @@ public class PossiveGeneralLogicV2
 	[NonSerialized]
 	public static List<int>[] SPECIAL_ATTRIBUTES;
 
-	[NonSerialized]
-	private static string[] _header;
-
-	[NonSerialized]
-	private static string[][] _rows;
-
 	/// <summary>
 	/// Reads the table. Counting stops at the first empty line, like the other tables.
 	/// </summary>
 	public static void Init()
 	{
-		TextAsset data = AssetBundleData.LoadAsset(DataPath) as TextAsset;
-		string[] lines = data.text.Split(new char[] { GlobalVars.NewlineToken[0] });
-		int i = 0;
-		while (i < lines.Length && lines[i].Trim(GlobalVars.CarriageReturnToken[0]).Length > 0) i++;
-		PossiveCount = i - 1;
-		FrameGain = PossiveCount;
-		_header = lines[0].Trim(GlobalVars.CarriageReturnToken[0]).Split(new char[] { GlobalVars.TabToken[0] });
-		_rows = new string[PossiveCount + 1][];
+		GeneralLogicTable table = new GeneralLogicTable(DataPath);
+		PossiveCount = table.Count;
 		gloveArray = new int[PossiveCount + 1];
-		for (i = 1; i <= PossiveCount; i++)
-		{
-			_rows[i] = lines[i].Trim(GlobalVars.CarriageReturnToken[0]).Split(new char[] { GlobalVars.TabToken[0] });
-			gloveArray[i] = 2000 + UnityBuiltins.parseInt(_rows[i][0]);
-		}
-		SPECIAL_ATTRIBUTE_TAGS = Str("tag");
-		kqf = Int("nameText");
-		kqg = Int("sort");
-		kpz = Int("expTable");
-		kpy = Int("maxLevel");
-		kpx = Int("stat1");
-		kqe = Int("stat2");
-		kqh = Int("stat3");
-		kpw = Int("stat4");
-		kqn = Int("extra");
-		kql = Int("weight");
-		Rarities = Int("rarity");
-		FinalRarities = Int("rarity");
-		HprBase = Float("hprBase");
-		HprGrowth = Float("hprGrow");
-		PowerBase = Float("powerBase");
-		PowerGrowth = Float("powerGrow");
-		SynergyBase = Float("synergyBase");
-		SynergyGrowth = Float("synergyGrow");
-		StarValues = Float("starValue");
-
-		// Skills: ids separated by ';'; each skill's values are six numbers (three bases, then the
-		// three per-level growths), skills separated by ';'.
-		string[] skillCol = Str("skills");
-		string[] valueCol = Str("skillValues");
-		kqj = PossiveIds = SkillIds = skillIds = new int[PossiveCount + 1][];
-		kqk = new float[PossiveCount + 1][][];
-		SPECIAL_ATTRIBUTES = new List<int>[PossiveCount + 1];
-		kqi = PossiveCounts = SkillCounts = skillAmount = new SafeList<int>(PossiveCount + 1);
-		kqj[0] = new int[0];
-		kqk[0] = new float[0][];
-		SPECIAL_ATTRIBUTES[0] = new List<int>();
-		for (i = 1; i <= PossiveCount; i++)
-		{
-			string[] ids = skillCol[i].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-			string[] values = valueCol[i].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-			kqj[i] = new int[ids.Length];
-			kqk[i] = new float[ids.Length][];
-			for (int k = 0; k < ids.Length; k++)
-			{
-				kqj[i][k] = UnityBuiltins.parseInt(ids[k]);
-				kqk[i][k] = new float[6];
-				string[] parts = k < values.Length ? values[k].Split(',') : new string[0];
-				for (int o = 0; o < 6 && o < parts.Length; o++) kqk[i][k][o] = UnityBuiltins.parseFloat(parts[o]);
-			}
-			kqi[i] = ids.Length;
-			SPECIAL_ATTRIBUTES[i] = new List<int>(kqj[i]);
-		}
-	}
-
-	private static string[] Str(string name)
-	{
-		int c = System.Array.IndexOf(_header, name);
-		if (c < 0) throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-		string[] r = new string[PossiveCount + 1];
-		r[0] = string.Empty;
-		for (int i = 1; i <= PossiveCount; i++) r[i] = c < _rows[i].Length ? _rows[i][c] : string.Empty;
-		return r;
-	}
-
-	private static SafeList<int> Int(string name)
-	{
-		string[] s = Str(name);
-		SafeList<int> r = new SafeList<int>(PossiveCount + 1);
-		for (int i = 1; i <= PossiveCount; i++) r[i] = UnityBuiltins.parseInt(s[i]);
-		return r;
-	}
-
-	private static SafeList<float> Float(string name)
-	{
-		string[] s = Str(name);
-		SafeList<float> r = new SafeList<float>(PossiveCount + 1);
-		for (int i = 1; i <= PossiveCount; i++) r[i] = UnityBuiltins.parseFloat(s[i]);
-		return r;
+		for (int i = 1; i <= PossiveCount; i++) gloveArray[i] = 2000 + table.Id(i);
+		SPECIAL_ATTRIBUTE_TAGS = table.Str("tag");
+		kqf = table.Int("nameText");
+		kqg = table.Int("sort");
+		kpz = table.Int("expTable");
+		kpy = table.Int("maxLevel");
+		kpx = table.Int("stat1");
+		kqe = table.Int("stat2");
+		kqh = table.Int("stat3");
+		kpw = table.Int("stat4");
+		kqn = table.Int("extra");
+		kql = table.Int("weight");
+		Rarities = table.Int("rarity");
+		FinalRarities = table.Int("rarity");
+		HprBase = table.Float("hprBase");
+		HprGrowth = table.Float("hprGrow");
+		PowerBase = table.Float("powerBase");
+		PowerGrowth = table.Float("powerGrow");
+		SynergyBase = table.Float("synergyBase");
+		SynergyGrowth = table.Float("synergyGrow");
+		StarValues = table.Float("starValue");
+		table.ReadSkills(out SkillIds, out kqk, out SkillCounts, out SPECIAL_ATTRIBUTES);
 	}
 
 	/// <summary>HP regained per second at the given level.</summary>
@@ -160,11 +88,11 @@ public class PossiveGeneralLogicV2
 	/// above 1, plus the unlock value for each unlocked skill level. A skill the item does not
 	/// have gives 0.
 	/// </summary>
-	public static float kqq(int id, int level, int skillId, int skillLevel, int option)
+	public static float GetPossiveValue(int id, int level, int skillId, int skillLevel, int option)
 	{
-		for (int k = 0; k < kqi[id]; k++)
+		for (int k = 0; k < SkillCounts[id]; k++)
 		{
-			if (kqj[id][k] == skillId)
+			if (SkillIds[id][k] == skillId)
 			{
 				return kqk[id][k][option] + (level - 1) * kqk[id][k][option + 3]
 					+ EquipmentGeneralLogicData.GetSkillParamValue(2000 + id, skillId, option) * skillLevel;
@@ -173,14 +101,10 @@ public class PossiveGeneralLogicV2
 		return 0;
 	}
 
-	public static float GetPossiveValue(int id, int level, int skillId, int skillLevel, int option) => kqq(id, level, skillId, skillLevel, option);
-
 	/// <summary>
 	/// The value the item's stars give at the given star count; stars above MaxStar count as
 	/// MaxStar.
 	/// </summary>
-	public static float rfu(int id, int star) => StarValues[id] * Mathf.Min(star, MaxStar);
-	public static float calStarValue(int id, int star) => rfu(id, star);
-	public static float GetPossiveStarAddition(int id, int star) => rfu(id, star);
-	public static float getStarMaxRewardSkillName(int id) => rfu(id, MaxStar);
+	public static float GetPossiveStarAddition(int id, int star) => StarValues[id] * Mathf.Min(star, MaxStar);
+	public static float getStarMaxRewardSkillName(int id) => GetPossiveStarAddition(id, MaxStar);
 }

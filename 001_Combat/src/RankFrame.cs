@@ -103,7 +103,7 @@ public class RankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 	{
 		// This splits the icon index into an atlas page and an index within that page. A page
 		// above 0 loads that page's material once and keeps it in the shared FriendFrame cache.
-		int id = (characterId - 1) / CostumeGeneralLogicV2.jyf;
+		int id = (characterId - 1) / CostumeGeneralLogicV2.CostumeCountInEachLevel;
 		if (id > 0)
 		{
 			if (!FriendFrame.MaterialCache.ContainsKey(id))
@@ -111,7 +111,7 @@ public class RankFrame : SimpleRectButtonBase, Combat.IPlayerRef
 			
 			_frameView.transform.Find(@"Icon").renderer.material = FriendFrame.MaterialCache[id];
 			// This makes characterId relative to the chosen page before the UVs are looked up.
-			characterId -= id * CostumeGeneralLogicV2.jyf;
+			characterId -= id * CostumeGeneralLogicV2.CostumeCountInEachLevel;
 		}
 		
 		// The UVs depend on the size of the texture that is currently applied, so this must run

@@ -121,7 +121,7 @@ public class RoleTexture
                     if (weaponTagList[r] == RoleUVGeneralLogic.UnmappedUVIndex) { continue; }
                     for (j = 0; j < _UVMap[i].Count; ++j)                                                                          /// Weapon + Costume + Cap 共用UV
                     {
-                        if (_UVMap[i][j].WeaponBaseType() == WeaponGeneralLogicV2.TEXTURE_NAME_MAP[weaponTagList[r]])          /// Weapon
+                        if (_UVMap[i][j].WeaponBaseType() == WeaponGeneralLogicV2.weaponIdToBaseType[weaponTagList[r]])          /// Weapon
                         {
                             if (_UVMap[i][j].CostumeId() == costumeIndex)
                             {
@@ -138,7 +138,7 @@ public class RoleTexture
                     if (weaponTagList[r] == RoleUVGeneralLogic.UnmappedUVIndex) { continue; }
                     for (j = 0; j < _UVMap[i].Count; ++j)                                                                          /// Weapon + Costume + Cap 共用UV
                     {
-                        if (_UVMap[i][j].WeaponBaseType() == WeaponGeneralLogicV2.TEXTURE_NAME_MAP[weaponTagList[r]])          /// Weapon
+                        if (_UVMap[i][j].WeaponBaseType() == WeaponGeneralLogicV2.weaponIdToBaseType[weaponTagList[r]])          /// Weapon
                         {
                             LoadTextureAndUV(i, _UVMap[i][j]);              /// Weapon Hand                       
                             // Only the second-hand slot gets its weapon hand quads recorded
@@ -175,19 +175,19 @@ public class RoleTexture
                             // to the general weapon map and every later part goes to the second
                             // map. An rpg_1 part goes to the arrow map only when it sits in the
                             // arrow slot.
-                            if (WeaponGeneralLogicV2.TEXTURE_NAME_MAP[weaponTagList[r]] == "autogun_2" && weaponCounter != 1)
+                            if (WeaponGeneralLogicV2.weaponIdToBaseType[weaponTagList[r]] == "autogun_2" && weaponCounter != 1)
                             {
                                 AUTOGUN_SECOND_TEXTURE_TEMP_INFO.Add(i);
                                 AUTOGUN_SECOND_TEXTURE_TEMP_INFO.Add(weaponTagList[r]);
                                 AUTOGUN_SECOND_TEXTURE_TEMP_INFO.Add(_uvList[i].Count - 1);
                             }
-                            else if (WeaponGeneralLogicV2.TEXTURE_NAME_MAP[weaponTagList[r]] == "near_2" && weaponCounter != 1)
+                            else if (WeaponGeneralLogicV2.weaponIdToBaseType[weaponTagList[r]] == "near_2" && weaponCounter != 1)
                             {
                                 ZIGZAW_SECOND_TEXTURE_TEMP_INFO.Add(i);
                                 ZIGZAW_SECOND_TEXTURE_TEMP_INFO.Add(weaponTagList[r]);
                                 ZIGZAW_SECOND_TEXTURE_TEMP_INFO.Add(_uvList[i].Count - 1);
                             }
-                            else if (WeaponGeneralLogicV2.TEXTURE_NAME_MAP[weaponTagList[r]] == "rpg_1" && i == _RPGArrowTextureID)
+                            else if (WeaponGeneralLogicV2.weaponIdToBaseType[weaponTagList[r]] == "rpg_1" && i == _RPGArrowTextureID)
                             {
                                 RPG_ARROW_TEXTURE_TEMP_INFO.Add(i);
                                 RPG_ARROW_TEXTURE_TEMP_INFO.Add(weaponTagList[r]);
@@ -228,7 +228,7 @@ public class RoleTexture
                         for (r = 0; r < weaponTagList.Length; ++r)                                                                             /// 流程                    
                         {
                             if (weaponTagList[r] == RoleUVGeneralLogic.UnmappedUVIndex) { continue; }
-                            if (_UVMap[i][j].WeaponBaseType() == WeaponGeneralLogicV2.TEXTURE_NAME_MAP[weaponTagList[r]])          /// Weapon
+                            if (_UVMap[i][j].WeaponBaseType() == WeaponGeneralLogicV2.weaponIdToBaseType[weaponTagList[r]])          /// Weapon
                             {
                                 LoadTextureAndUV(i, _UVMap[i][j]);                                              /// Costume + Accessory + Cap
                             }

@@ -45,33 +45,33 @@ public class ShurikenParticleManager
 		{
 			int weaponId = weaponIds[i];
 			// Ids of zero or less, or past the table's end, are skipped instead of throwing.
-			if (weaponId > 0 && weaponId < WeaponGeneralLogicV2.kyu.length)
+			if (weaponId > 0 && weaponId < WeaponGeneralLogicV2.SkillCounts.length)
 			{
-				for (j = 0; j < WeaponGeneralLogicV2.kyu[weaponId]; j++)
+				for (j = 0; j < WeaponGeneralLogicV2.SkillCounts[weaponId]; j++)
 				{
-					skillNames.Add(EquipmentGeneralLogicData.GetSkillName(WeaponGeneralLogicV2.kyv[weaponId][j]));
+					skillNames.Add(EquipmentGeneralLogicData.GetSkillName(WeaponGeneralLogicV2.SkillIds[weaponId][j]));
 				}
 			}
 		}
 		for (i = 0; i < costumeIds.Count; i++)
 		{
 			int costumeId = costumeIds[i];
-			if (costumeId > 0 && costumeId < CostumeGeneralLogicV2.jyx.length)
+			if (costumeId > 0 && costumeId < CostumeGeneralLogicV2.SkillCounts.length)
 			{
-				for (j = 0; j < CostumeGeneralLogicV2.jyx[costumeId]; j++)
+				for (j = 0; j < CostumeGeneralLogicV2.SkillCounts[costumeId]; j++)
 				{
-					skillNames.Add(EquipmentGeneralLogicData.GetSkillName(CostumeGeneralLogicV2.jyy[costumeId][j]));
+					skillNames.Add(EquipmentGeneralLogicData.GetSkillName(CostumeGeneralLogicV2.SkillIds[costumeId][j]));
 				}
 			}
 		}
 		for (i = 0; i < possiveIds.Count; i++)
 		{
 			int possiveId = possiveIds[i];
-			if (possiveId > 0 && possiveId < PossiveGeneralLogicV2.kqi.length)
+			if (possiveId > 0 && possiveId < PossiveGeneralLogicV2.SkillCounts.length)
 			{
-				for (j = 0; j < PossiveGeneralLogicV2.kqi[possiveId]; j++)
+				for (j = 0; j < PossiveGeneralLogicV2.SkillCounts[possiveId]; j++)
 				{
-					skillNames.Add(EquipmentGeneralLogicData.GetSkillName(PossiveGeneralLogicV2.kqj[possiveId][j]));
+					skillNames.Add(EquipmentGeneralLogicData.GetSkillName(PossiveGeneralLogicV2.SkillIds[possiveId][j]));
 				}
 			}
 		}

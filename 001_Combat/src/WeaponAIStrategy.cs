@@ -56,8 +56,8 @@ public class WeaponAIStrategy
         else ApplyAIData(data);
         // Read after the range data, so an id that these tables do not hold throws here even when
         // AI data was found.
-        _weaponType = WeaponGeneralLogicV2.WEAPON_TYPES[weaponId];
-        _baseType = WeaponGeneralLogicV2.BASE_TYPES[weaponId];
+        _weaponType = WeaponGeneralLogicV2.WeaponKinds[weaponId];
+        _baseType = WeaponGeneralLogicV2.weaponIdToBaseType[weaponId];
     }
 
     private void ApplyAIData(WeaponAIData data)
@@ -82,7 +82,7 @@ public class WeaponAIStrategy
             return;
         }
 
-        string weaponType = WeaponGeneralLogicV2.WEAPON_TYPES[_baseWeaponState.GetWeaponId()];
+        string weaponType = WeaponGeneralLogicV2.WeaponKinds[_baseWeaponState.GetWeaponId()];
         SuperDebug.Log(19, weaponType);
         _isInited = true;
         switch (weaponType)

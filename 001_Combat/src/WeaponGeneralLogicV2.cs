@@ -5,8 +5,7 @@ using UnityScript.Lang;
 
 /// <summary>
 /// Holds the weapon table as static columns, one row per weapon meta ID (1 to WeaponCount, index 0
-/// unused). The first line of the data names the columns; several callers read the same column
-/// under their own name, so those names share one array.
+/// unused). The first line of the data names the columns.
 /// </summary>
 [Serializable]
 public class WeaponGeneralLogicV2
@@ -20,9 +19,6 @@ public class WeaponGeneralLogicV2
 	[NonSerialized]
 	public static int WeaponCount;
 
-	[NonSerialized]
-	public static int WeaponGain;
-
 	/// <summary>
 	/// The meta IDs in table order from index 1; index 0 is unused like in the other columns.
 	/// </summary>
@@ -30,49 +26,49 @@ public class WeaponGeneralLogicV2
 	public static int[] weaponIDArray;
 
 	[NonSerialized]
-	public static string[] WeaponIds, weaponIdToBaseType, TEXTURE_NAME_MAP, WeaponNames, kxj, BASE_TYPES, prototype, SPECIAL_ATTRIBUTE_TAGS;
+	public static string[] weaponIdToBaseType;
 
 	[NonSerialized]
-	public static string[] kxi, WeaponKinds, WeaponTypeNames, WEAPON_TYPES, kxk, ElementTypeNames;
+	public static string[] WeaponKinds, kxk, ElementTypeNames;
 
 	[NonSerialized]
-	public static string[] ItemNames, primaryWeaponTypeList, DYNAMIC_WEAPON_NAME, kxm, WEAPON_EFFECT, WeaponModelNames;
+	public static string[] ItemNames, kxm, WeaponModelNames;
 
 	[NonSerialized]
-	public static string[] BulletMods, BULLET_MOD_NAME_LIST, WEAPON_BULLET_MODEL, ShotEffectNames, attackMethod, weaponPropPossives, StarKeys;
+	public static string[] BULLET_MOD_NAME_LIST, ShotEffectNames, attackMethod, weaponPropPossives, StarKeys;
 
 	[NonSerialized]
-	public static string[] StandbyAnimations, STANDBY_ANI, STANDBY_ANI_LIST, STATE_ANIMATION_STANDBY, kzc;
+	public static string[] StandbyAnimations;
 
 	[NonSerialized]
-	public static string[] RunAnimations, RUN_ANI, RUN_ANI_LIST, STATE_ANIMATION_RUN, kzd;
+	public static string[] RunAnimations;
 
 	[NonSerialized]
-	public static string[] StandbyShootAnimations, STANDBY_SHOOT, STANDBY_SHOOT_LIST, STATE_STANDBY_SHOOT_ANIMATION, kzf;
+	public static string[] StandbyShootAnimations;
 
 	[NonSerialized]
-	public static string[] RunShootAnimations, RUN_SHOOT, RUN_SHOOT_LIST, STATE_RUN_SHOOT_ANIMATION;
+	public static string[] RunShootAnimations;
 
 	[NonSerialized]
-	public static string[] StandbyShootOnceAnimations, STATE_STANDBY_SHOOT_ONCE_ANIMATION, StandbyShootForRunAnimations;
+	public static string[] StandbyShootOnceAnimations, StandbyShootForRunAnimations;
 
 	[NonSerialized]
-	public static string[] StandbyHoldAnimations, STANDBY_HOLD_LIST, STATE_STANDBY_HOLD_ANIMATION, kzi;
+	public static string[] StandbyHoldAnimations;
 
 	[NonSerialized]
-	public static string[] StandbyDropAnimations, STANDBY_DROP_LIST, STATE_STANDBY_DROP_ANIMATION;
+	public static string[] StandbyDropAnimations;
 
 	[NonSerialized]
-	public static string[] StandbyHitAnimations, STANDBY_HIT, STANDBY_HIT_LIST, STATE_STANDBY_HIT_ANIMATION, kzk;
+	public static string[] StandbyHitAnimations;
 
 	[NonSerialized]
-	public static string[] RunHitAnimations, RUN_HIT, RUN_HIT_LIST, STATE_RUN_HIT_ANIMATION, kzm;
+	public static string[] RunHitAnimations;
 
 	[NonSerialized]
-	public static string[] StandbyReadyAnimations, StandbyReadyWeaponAnimations, STANDBY_READY_WEAPON, STANDBY_READY_WEAPON_LIST, STATE_READY_WEAPON_ANIMATION, kzb;
+	public static string[] StandbyReadyWeaponAnimations;
 
 	[NonSerialized]
-	public static string[] RunReadyAnimations, RunReadyWeaponAnimations, RUN_READY_WEAPON, RUN_READY_WEAPON_LIST, STATE_RUN_READY_WEAPON_ANIMATION, kzo;
+	public static string[] RunReadyWeaponAnimations;
 
 	[NonSerialized]
 	public static string[] StandbyLoadAnimations, RunLoadAnimations, kzp;
@@ -81,13 +77,13 @@ public class WeaponGeneralLogicV2
 	public static SafeList<int> WeaponTypes, kxo, kxp, kxd, kxc, kxb, kxn, kxq, kxa, kzx, kyb, kyx, Rarities, FinalRarities;
 
 	[NonSerialized]
-	public static SafeList<int> ShootFanAngles, ShootLineNums, BulletRotateSpeeds, BULLET_ROTATE_SPEED, BULLET_ROTATE_SPEED_LIST, kzv;
+	public static SafeList<int> ShootFanAngles, ShootLineNums, BulletRotateSpeeds;
 
 	[NonSerialized]
-	public static SafeList<int> BulletHitGroundLimits, BULLET_HIT_GROUND_LIMITED, BULLET_HIT_GROUND_LIMITED_LIST, kzw;
+	public static SafeList<int> BulletHitGroundLimits;
 
 	[NonSerialized]
-	public static SafeList<int> kyu, SkillCounts, skillAmount;
+	public static SafeList<int> SkillCounts;
 
 	[NonSerialized]
 	public static SafeList<float> AttackBase, AttackGrowth, RateBase, RateGrowth, AmmoBase, AmmoGrowth, ReloadBase, ReloadGrowth;
@@ -96,16 +92,16 @@ public class WeaponGeneralLogicV2
 	public static SafeList<float> DurationBase, DurationGrowth, PowerBase, PowerGrowth, SynergyBase, SynergyGrowth, StarRatios;
 
 	[NonSerialized]
-	public static SafeList<float> AttackRadii, ACTIVE_RANGE_LIST, BulletSpeeds, AttackMins;
+	public static SafeList<float> AttackRadii, BulletSpeeds, AttackMins;
 
 	[NonSerialized]
-	public static SafeList<float> CriticalRates, CRITICAL_RATE, CRITICAL_RATE_LIST, WEAPON_CRITICAL_TIME, kxx;
+	public static SafeList<float> CriticalRates;
 
 	[NonSerialized]
-	public static SafeList<float> MaxMissRates, MAX_MISS_RATE, MAX_MISS_RATE_LIST, kxy;
+	public static SafeList<float> MaxMissRates;
 
 	[NonSerialized]
-	public static SafeList<float> ShootRandAngles, SHOOT_RAND_ANGLE, MAX_SHOOT_RAND_ANGLE_LIST, WEAPON_AIM_RADIAN, kxz;
+	public static SafeList<float> ShootRandAngles;
 
 	[NonSerialized]
 	public static SafeList<float> ShootFreezeTimes, AttackTriggerTimes, AttackHalfDegrees, AttackInnerFactors, RetreatDistances, RetreatUpRatios, RetreatMins;
@@ -120,22 +116,22 @@ public class WeaponGeneralLogicV2
 	public static SafeList<float> MinWarpages, MaxWarpages, GrenadeWarpages;
 
 	[NonSerialized]
-	public static Vector3[] BulletInitPositionShifts, BULLET_INIT_POSITION_SHIFT, BULLET_INIT_POSITION_SHIFT_LIST, kzq;
+	public static Vector3[] BulletInitPositionShifts;
 
 	[NonSerialized]
-	public static Vector2[] BulletInitSpeedXRanges, BULLET_INIT_SPEED_X_RANGE, BULLET_INIT_SPEED_X_RANGE_LIST, kzr;
+	public static Vector2[] BulletInitSpeedXRanges;
 
 	[NonSerialized]
-	public static Vector2[] BulletInitSpeedYRanges, BULLET_INIT_SPEED_Y_RANGE, BULLET_INIT_SPEED_Y_RANGE_LIST, kzs;
+	public static Vector2[] BulletInitSpeedYRanges;
 
 	[NonSerialized]
-	public static Vector2[] BulletInitSpeedZRanges, BULLET_INIT_SPEED_Z_RANGE, BULLET_INIT_SPEED_Z_RANGE_LIST, kzt;
+	public static Vector2[] BulletInitSpeedZRanges;
 
 	[NonSerialized]
-	public static Vector2[] BulletInitScaleRanges, BULLET_INIT_SCALE_RANGE, BULLET_INIT_SCALE_RANGE_LIST, kzu;
+	public static Vector2[] BulletInitScaleRanges;
 
 	[NonSerialized]
-	public static int[][] kyv, SkillIds, skillIds;
+	public static int[][] SkillIds;
 
 	[NonSerialized]
 	public static List<int>[] SPECIAL_ATTRIBUTES;
@@ -143,192 +139,116 @@ public class WeaponGeneralLogicV2
 	[NonSerialized]
 	public static float[][][] kyw;
 
-	[NonSerialized]
-	private static string[] _header;
-
-	[NonSerialized]
-	private static string[][] _rows;
-
 	/// <summary>
 	/// Reads the table. Counting stops at the first empty line, like the other tables.
 	/// </summary>
 	public static void Init()
 	{
-		TextAsset data = AssetBundleData.LoadAsset(DataPath) as TextAsset;
-		string[] lines = data.text.Split(new char[] { GlobalVars.NewlineToken[0] });
-		int i = 0;
-		while (i < lines.Length && lines[i].Trim(GlobalVars.CarriageReturnToken[0]).Length > 0) i++;
-		WeaponCount = i - 1;
-		WeaponGain = WeaponCount;
-		_header = lines[0].Trim(GlobalVars.CarriageReturnToken[0]).Split(new char[] { GlobalVars.TabToken[0] });
-		_rows = new string[WeaponCount + 1][];
+		GeneralLogicTable table = new GeneralLogicTable(DataPath);
+		WeaponCount = table.Count;
 		weaponIDArray = new int[WeaponCount + 1];
-		for (i = 1; i <= WeaponCount; i++)
-		{
-			_rows[i] = lines[i].Trim(GlobalVars.CarriageReturnToken[0]).Split(new char[] { GlobalVars.TabToken[0] });
-			weaponIDArray[i] = UnityBuiltins.parseInt(_rows[i][0]);
-		}
+		for (int i = 1; i <= WeaponCount; i++) weaponIDArray[i] = table.Id(i);
 
-		WeaponIds = weaponIdToBaseType = TEXTURE_NAME_MAP = WeaponNames = kxj = BASE_TYPES = prototype = Str("baseType");
-		kxi = WeaponKinds = WeaponTypeNames = WEAPON_TYPES = Str("kind");
-		kxk = Str("subKind");
-		ElementTypeNames = Str("element");
-		ItemNames = primaryWeaponTypeList = DYNAMIC_WEAPON_NAME = WEAPON_EFFECT = SPECIAL_ATTRIBUTE_TAGS = Str("itemName");
-		kxm = Str("arrow");
-		WeaponModelNames = Str("model");
-		BulletMods = BULLET_MOD_NAME_LIST = WEAPON_BULLET_MODEL = Str("bullet");
-		ShotEffectNames = Str("shotEffect");
-		attackMethod = Str("attackMethod");
-		weaponPropPossives = Str("propPossive");
-		StarKeys = Str("starKey");
-		StandbyAnimations = STANDBY_ANI = STANDBY_ANI_LIST = STATE_ANIMATION_STANDBY = kzc = Str("standby");
-		RunAnimations = RUN_ANI = RUN_ANI_LIST = STATE_ANIMATION_RUN = kzd = Str("run");
-		StandbyShootAnimations = STANDBY_SHOOT = STANDBY_SHOOT_LIST = STATE_STANDBY_SHOOT_ANIMATION = kzf = Str("standbyShoot");
-		RunShootAnimations = RUN_SHOOT = RUN_SHOOT_LIST = STATE_RUN_SHOOT_ANIMATION = Str("runShoot");
-		StandbyShootOnceAnimations = STATE_STANDBY_SHOOT_ONCE_ANIMATION = Str("standbyShootOnce");
-		StandbyShootForRunAnimations = Str("standbyShootForRun");
-		StandbyHoldAnimations = STANDBY_HOLD_LIST = STATE_STANDBY_HOLD_ANIMATION = kzi = Str("standbyHold");
-		StandbyDropAnimations = STANDBY_DROP_LIST = STATE_STANDBY_DROP_ANIMATION = Str("standbyDrop");
-		StandbyHitAnimations = STANDBY_HIT = STANDBY_HIT_LIST = STATE_STANDBY_HIT_ANIMATION = kzk = Str("standbyHit");
-		RunHitAnimations = RUN_HIT = RUN_HIT_LIST = STATE_RUN_HIT_ANIMATION = kzm = Str("runHit");
-		StandbyReadyAnimations = StandbyReadyWeaponAnimations = STANDBY_READY_WEAPON = STANDBY_READY_WEAPON_LIST = STATE_READY_WEAPON_ANIMATION = kzb = Str("standbyReady");
-		RunReadyAnimations = RunReadyWeaponAnimations = RUN_READY_WEAPON = RUN_READY_WEAPON_LIST = STATE_RUN_READY_WEAPON_ANIMATION = kzo = Str("runReady");
-		StandbyLoadAnimations = Str("standbyLoad");
-		RunLoadAnimations = Str("runLoad");
-		kzp = Str("line");
+		weaponIdToBaseType = table.Str("baseType");
+		WeaponKinds = table.Str("kind");
+		kxk = table.Str("subKind");
+		ElementTypeNames = table.Str("element");
+		ItemNames = table.Str("itemName");
+		kxm = table.Str("arrow");
+		WeaponModelNames = table.Str("model");
+		BULLET_MOD_NAME_LIST = table.Str("bullet");
+		ShotEffectNames = table.Str("shotEffect");
+		attackMethod = table.Str("attackMethod");
+		weaponPropPossives = table.Str("propPossive");
+		StarKeys = table.Str("starKey");
+		StandbyAnimations = table.Str("standby");
+		RunAnimations = table.Str("run");
+		StandbyShootAnimations = table.Str("standbyShoot");
+		RunShootAnimations = table.Str("runShoot");
+		StandbyShootOnceAnimations = table.Str("standbyShootOnce");
+		StandbyShootForRunAnimations = table.Str("standbyShootForRun");
+		StandbyHoldAnimations = table.Str("standbyHold");
+		StandbyDropAnimations = table.Str("standbyDrop");
+		StandbyHitAnimations = table.Str("standbyHit");
+		RunHitAnimations = table.Str("runHit");
+		StandbyReadyWeaponAnimations = table.Str("standbyReady");
+		RunReadyWeaponAnimations = table.Str("runReady");
+		StandbyLoadAnimations = table.Str("standbyLoad");
+		RunLoadAnimations = table.Str("runLoad");
+		kzp = table.Str("line");
 
-		WeaponTypes = Int("group");
-		kxo = Int("nameText");
-		kxp = Int("sort");
-		kxd = Int("expTable");
-		kxc = Int("maxLevel");
-		kxb = Int("stat1");
-		kxn = Int("stat2");
-		kxq = Int("stat3");
-		kxa = Int("stat4");
-		kzx = Int("extra");
-		kyb = Int("dmgMul");
-		kyx = Int("weight");
-		Rarities = Int("rarity");
-		FinalRarities = Int("rarity");
-		ShootFanAngles = Int("fanAngle");
-		ShootLineNums = Int("lineNum");
-		BulletRotateSpeeds = BULLET_ROTATE_SPEED = BULLET_ROTATE_SPEED_LIST = kzv = Int("rotateSpeed");
-		BulletHitGroundLimits = BULLET_HIT_GROUND_LIMITED = BULLET_HIT_GROUND_LIMITED_LIST = kzw = Int("groundLimit");
+		WeaponTypes = table.Int("group");
+		kxo = table.Int("nameText");
+		kxp = table.Int("sort");
+		kxd = table.Int("expTable");
+		kxc = table.Int("maxLevel");
+		kxb = table.Int("stat1");
+		kxn = table.Int("stat2");
+		kxq = table.Int("stat3");
+		kxa = table.Int("stat4");
+		kzx = table.Int("extra");
+		kyb = table.Int("dmgMul");
+		kyx = table.Int("weight");
+		Rarities = table.Int("rarity");
+		FinalRarities = table.Int("rarity");
+		ShootFanAngles = table.Int("fanAngle");
+		ShootLineNums = table.Int("lineNum");
+		BulletRotateSpeeds = table.Int("rotateSpeed");
+		BulletHitGroundLimits = table.Int("groundLimit");
 
-		AttackBase = Float("atkBase");
-		AttackGrowth = Float("atkGrow");
-		RateBase = Float("rateBase");
-		RateGrowth = Float("rateGrow");
-		AmmoBase = Float("ammoBase");
-		AmmoGrowth = Float("ammoGrow");
-		ReloadBase = Float("reloadBase");
-		ReloadGrowth = Float("reloadGrow");
-		DurationBase = Float("durBase");
-		DurationGrowth = Float("durGrow");
-		PowerBase = Float("powerBase");
-		PowerGrowth = Float("powerGrow");
-		SynergyBase = Float("synergyBase");
-		SynergyGrowth = Float("synergyGrow");
-		StarRatios = Float("starRatio");
-		AttackRadii = ACTIVE_RANGE_LIST = Float("radius");
-		BulletSpeeds = Float("speed");
-		CriticalRates = CRITICAL_RATE = CRITICAL_RATE_LIST = WEAPON_CRITICAL_TIME = kxx = Float("crit");
-		MaxMissRates = MAX_MISS_RATE = MAX_MISS_RATE_LIST = kxy = Float("miss");
-		ShootRandAngles = SHOOT_RAND_ANGLE = MAX_SHOOT_RAND_ANGLE_LIST = WEAPON_AIM_RADIAN = kxz = Float("randAngle");
-		ShootFreezeTimes = Float("freeze");
-		AttackTriggerTimes = Float("trigger");
-		AttackHalfDegrees = Float("halfDeg");
-		AttackInnerFactors = Float("inner");
-		RetreatDistances = Float("retreat");
-		RetreatUpRatios = Float("retreatUp");
-		RetreatMins = Float("retreatMin");
-		BladeHeights = Float("bladeHeight");
-		WEAPON_HIT_RANGE = Float("hitRange");
-		AccurateHitRanges = Float("accurate");
-		kyi = Float("charge");
-		AttackMins = Float("attackMin");
-		BASE_INACCURACY = Float("baseInacc");
-		BASE_INACCURACY_NO_MOVE = Float("baseInaccNoMove");
-		INACCURACY_PER_SECOND = Float("inaccPerSec");
-		MAX_INACCURACY = Float("maxInacc");
-		CUT_TIME = Float("cutTime");
-		DIR = Float("dir");
-		EPL = Float("epl");
-		MinWarpages = Float("warpMin");
-		MaxWarpages = Float("warpMax");
-		GrenadeWarpages = Float("warpGrenade");
+		AttackBase = table.Float("atkBase");
+		AttackGrowth = table.Float("atkGrow");
+		RateBase = table.Float("rateBase");
+		RateGrowth = table.Float("rateGrow");
+		AmmoBase = table.Float("ammoBase");
+		AmmoGrowth = table.Float("ammoGrow");
+		ReloadBase = table.Float("reloadBase");
+		ReloadGrowth = table.Float("reloadGrow");
+		DurationBase = table.Float("durBase");
+		DurationGrowth = table.Float("durGrow");
+		PowerBase = table.Float("powerBase");
+		PowerGrowth = table.Float("powerGrow");
+		SynergyBase = table.Float("synergyBase");
+		SynergyGrowth = table.Float("synergyGrow");
+		StarRatios = table.Float("starRatio");
+		AttackRadii = table.Float("radius");
+		BulletSpeeds = table.Float("speed");
+		CriticalRates = table.Float("crit");
+		MaxMissRates = table.Float("miss");
+		ShootRandAngles = table.Float("randAngle");
+		ShootFreezeTimes = table.Float("freeze");
+		AttackTriggerTimes = table.Float("trigger");
+		AttackHalfDegrees = table.Float("halfDeg");
+		AttackInnerFactors = table.Float("inner");
+		RetreatDistances = table.Float("retreat");
+		RetreatUpRatios = table.Float("retreatUp");
+		RetreatMins = table.Float("retreatMin");
+		BladeHeights = table.Float("bladeHeight");
+		WEAPON_HIT_RANGE = table.Float("hitRange");
+		AccurateHitRanges = table.Float("accurate");
+		kyi = table.Float("charge");
+		AttackMins = table.Float("attackMin");
+		BASE_INACCURACY = table.Float("baseInacc");
+		BASE_INACCURACY_NO_MOVE = table.Float("baseInaccNoMove");
+		INACCURACY_PER_SECOND = table.Float("inaccPerSec");
+		MAX_INACCURACY = table.Float("maxInacc");
+		CUT_TIME = table.Float("cutTime");
+		DIR = table.Float("dir");
+		EPL = table.Float("epl");
+		MinWarpages = table.Float("warpMin");
+		MaxWarpages = table.Float("warpMax");
+		GrenadeWarpages = table.Float("warpGrenade");
 
-		BulletInitPositionShifts = BULLET_INIT_POSITION_SHIFT = BULLET_INIT_POSITION_SHIFT_LIST = kzq = Vec3("posShift");
-		BulletInitSpeedXRanges = BULLET_INIT_SPEED_X_RANGE = BULLET_INIT_SPEED_X_RANGE_LIST = kzr = Vec2("spdX");
-		BulletInitSpeedYRanges = BULLET_INIT_SPEED_Y_RANGE = BULLET_INIT_SPEED_Y_RANGE_LIST = kzs = Vec2("spdY");
-		BulletInitSpeedZRanges = BULLET_INIT_SPEED_Z_RANGE = BULLET_INIT_SPEED_Z_RANGE_LIST = kzt = Vec2("spdZ");
-		BulletInitScaleRanges = BULLET_INIT_SCALE_RANGE = BULLET_INIT_SCALE_RANGE_LIST = kzu = Vec2("scale");
-
-		// Skills: ids separated by ';'; each skill's values are six numbers (three bases, then the
-		// three per-level growths), skills separated by ';'.
-		string[] skillCol = Str("skills");
-		string[] valueCol = Str("skillValues");
-		kyv = SkillIds = skillIds = new int[WeaponCount + 1][];
-		kyw = new float[WeaponCount + 1][][];
-		SPECIAL_ATTRIBUTES = new List<int>[WeaponCount + 1];
-		kyu = SkillCounts = skillAmount = new SafeList<int>(WeaponCount + 1);
-		kyv[0] = new int[0];
-		kyw[0] = new float[0][];
-		SPECIAL_ATTRIBUTES[0] = new List<int>();
-		for (i = 1; i <= WeaponCount; i++)
-		{
-			string[] ids = skillCol[i].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-			string[] values = valueCol[i].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-			kyv[i] = new int[ids.Length];
-			kyw[i] = new float[ids.Length][];
-			for (int k = 0; k < ids.Length; k++)
-			{
-				kyv[i][k] = UnityBuiltins.parseInt(ids[k]);
-				kyw[i][k] = new float[6];
-				string[] parts = k < values.Length ? values[k].Split(',') : new string[0];
-				for (int o = 0; o < 6 && o < parts.Length; o++) kyw[i][k][o] = UnityBuiltins.parseFloat(parts[o]);
-			}
-			kyu[i] = ids.Length;
-			SPECIAL_ATTRIBUTES[i] = new List<int>(kyv[i]);
-		}
+		BulletInitPositionShifts = Vec3(table.Str("posShift"));
+		BulletInitSpeedXRanges = Vec2(table.Str("spdX"));
+		BulletInitSpeedYRanges = Vec2(table.Str("spdY"));
+		BulletInitSpeedZRanges = Vec2(table.Str("spdZ"));
+		BulletInitScaleRanges = Vec2(table.Str("scale"));
+		table.ReadSkills(out SkillIds, out kyw, out SkillCounts, out SPECIAL_ATTRIBUTES);
 	}
 
-	private static int Column(string name)
+	private static Vector2[] Vec2(string[] s)
 	{
-		int c = System.Array.IndexOf(_header, name);
-		if (c < 0) throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
-		return c;
-	}
-
-	private static string[] Str(string name)
-	{
-		int c = Column(name);
-		string[] r = new string[WeaponCount + 1];
-		r[0] = string.Empty;
-		for (int i = 1; i <= WeaponCount; i++) r[i] = c < _rows[i].Length ? _rows[i][c] : string.Empty;
-		return r;
-	}
-
-	private static SafeList<int> Int(string name)
-	{
-		string[] s = Str(name);
-		SafeList<int> r = new SafeList<int>(WeaponCount + 1);
-		for (int i = 1; i <= WeaponCount; i++) r[i] = UnityBuiltins.parseInt(s[i]);
-		return r;
-	}
-
-	private static SafeList<float> Float(string name)
-	{
-		string[] s = Str(name);
-		SafeList<float> r = new SafeList<float>(WeaponCount + 1);
-		for (int i = 1; i <= WeaponCount; i++) r[i] = UnityBuiltins.parseFloat(s[i]);
-		return r;
-	}
-
-	private static Vector2[] Vec2(string name)
-	{
-		string[] s = Str(name);
 		Vector2[] r = new Vector2[WeaponCount + 1];
 		for (int i = 1; i <= WeaponCount; i++)
 		{
@@ -338,9 +258,8 @@ public class WeaponGeneralLogicV2
 		return r;
 	}
 
-	private static Vector3[] Vec3(string name)
+	private static Vector3[] Vec3(string[] s)
 	{
-		string[] s = Str(name);
 		Vector3[] r = new Vector3[WeaponCount + 1];
 		for (int i = 1; i <= WeaponCount; i++)
 		{
@@ -356,22 +275,13 @@ public class WeaponGeneralLogicV2
 	private static float Scaled(SafeList<float> b, SafeList<float> g, int id, int level) => b[id] + (level - 1) * g[id];
 
 	/// <summary>Shots or swings per second at the given level.</summary>
-	public static float rhy(int id, int level) => Scaled(RateBase, RateGrowth, id, level);
-	public static float GetAttackRate(int id, int level) => rhy(id, level);
-	public static float GetAttackSpeed(int id, int level) => rhy(id, level);
-	public static float GetAttackSpeedPerSecond(int id, int level) => rhy(id, level);
-	public static float GetFireRate(int id, int level) => rhy(id, level);
-	public static float GetFireSpeed(int id, int level) => rhy(id, level);
-	public static float getBasicROF(int id, int level) => rhy(id, level);
-	public static float getCD(int id, int level) => rhy(id, level);
+	public static float GetAttackSpeedPerSecond(int id, int level) => Scaled(RateBase, RateGrowth, id, level);
 
 	/// <summary>Damage of one hit at the given level, truncated.</summary>
-	public static int lab(int id, int level) => (int)Scaled(AttackBase, AttackGrowth, id, level);
-	public static int GetAttackValue(int id, int level) => lab(id, level);
+	public static int GetAttackValue(int id, int level) => (int)Scaled(AttackBase, AttackGrowth, id, level);
 
 	/// <summary>Magazine size at the given level, truncated.</summary>
-	public static int lac(int id, int level) => (int)Scaled(AmmoBase, AmmoGrowth, id, level);
-	public static int GetMaxBulletsNumber(int id, int level) => lac(id, level);
+	public static int GetMaxBulletsNumber(int id, int level) => (int)Scaled(AmmoBase, AmmoGrowth, id, level);
 
 	/// <summary>Reload time in seconds of a placed weapon, rounded to one decimal.</summary>
 	public static float lad(int id, int level) => Mathf.Round(Scaled(ReloadBase, ReloadGrowth, id, level) * 10) / 10;
@@ -385,17 +295,15 @@ public class WeaponGeneralLogicV2
 	public static int kzz(int id, int level) => (int)Scaled(PowerBase, PowerGrowth, id, level);
 
 	/// <summary>The names of the weapon's skills, in slot order.</summary>
-	public static string[] kzz(int id)
+	public static string[] GetSkillNames(int id)
 	{
-		string[] r = new string[kyu[id]];
-		for (int i = 0; i < r.Length; i++) r[i] = EquipmentGeneralLogicData.GetSkillName(kyv[id][i]);
+		string[] r = new string[SkillCounts[id]];
+		for (int i = 0; i < r.Length; i++) r[i] = EquipmentGeneralLogicData.GetSkillName(SkillIds[id][i]);
 		return r;
 	}
 
-	public static string[] GetSkillNames(int id) => kzz(id);
-
 	/// <summary>The skill IDs that a weapon state is built with.</summary>
-	public static int[] GetWeaponConfig(int id) => (int[])kyv[id].Clone();
+	public static int[] GetWeaponConfig(int id) => (int[])SkillIds[id].Clone();
 
 	public static float getMinWarpage(int id, int level) => MinWarpages[id];
 	public static float getMaxWarpage(int id, int level) => MaxWarpages[id];
@@ -408,8 +316,8 @@ public class WeaponGeneralLogicV2
 	public static string getRun_Load(int id) => RunLoadAnimations[id];
 	public static string getStandby_Hit(int id) => StandbyHitAnimations[id];
 	public static string getRun_Hit(int id) => RunHitAnimations[id];
-	public static string getStandby_ReadyWeapon(int id) => StandbyReadyAnimations[id];
-	public static string getRun_ReadyWeapon(int id) => RunReadyAnimations[id];
+	public static string getStandby_ReadyWeapon(int id) => StandbyReadyWeaponAnimations[id];
+	public static string getRun_ReadyWeapon(int id) => RunReadyWeaponAnimations[id];
 	public static string getDie_Ani() => "die";
 	public static float getShoot_Freeze_Time(int id) => ShootFreezeTimes[id];
 	public static float getCriticalRate(int id) => CriticalRates[id];
@@ -424,16 +332,12 @@ public class WeaponGeneralLogicV2
 	/// <summary>
 	/// The value a star raises: "damage" or "ammo".
 	/// </summary>
-	public static string rid(int id) => StarKeys[id];
-	public static string getWeaponStarMaterial(int id) => rid(id);
-	public static string GetWeaponPropCharacter(int id) => rid(id);
+	public static string GetWeaponPropCharacter(int id) => StarKeys[id];
 
 	/// <summary>
 	/// The bonus ratio of the star value at the given star count; stars above MaxStar count as
 	/// MaxStar.
 	/// </summary>
-	public static float ria(int id, int star) => StarRatios[id] * Mathf.Min(star, MaxStar);
-	public static float getWeaponStarCalName(int id, int star) => ria(id, star);
-	public static float GetWeaponStarAddition(int id, int star) => ria(id, star);
-	public static float getStarMaxRewardSkillName(int id) => ria(id, MaxStar);
+	public static float GetWeaponStarAddition(int id, int star) => StarRatios[id] * Mathf.Min(star, MaxStar);
+	public static float getStarMaxRewardSkillName(int id) => GetWeaponStarAddition(id, MaxStar);
 }

@@ -1,8 +1,9 @@
 // Stand-in for Unity's player: UnityEngine.Resources. Load reads Assets/Resources/<path>.* below
 // the current directory, or below env UNITY_RESOURCES_ROOT when set (that folder is the
-// Resources folder itself). A file found is a TextAsset (or, asked as a texture or an image file
-// asked untyped, a Texture2D read from it); anything not there is a blank placeholder of the asked type (a prefab: a blank
-// GameObject whose children and components appear as they are asked for).
+// Resources folder itself). A file found is a TextAsset (or, asked as a texture, or an image file
+// asked untyped, a Texture2D read from it); anything not there is a blank placeholder of the
+// asked type (a prefab: a blank GameObject whose children and components appear as they are
+// asked for).
 using System;
 using System.Collections.Generic;
 using System.IO;

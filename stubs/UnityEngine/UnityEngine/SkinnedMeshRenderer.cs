@@ -4,8 +4,8 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         Mesh m_sharedMesh;
-        // A blank prefab's skin holds a blank mesh.
-        public Mesh sharedMesh { get => m_sharedMesh ?? (m_placeholder ? m_sharedMesh = new Mesh() : null); set => m_sharedMesh = value; }
+        // A blank prefab's skin holds a blank mesh of 64 quads, room for a character's UV slots.
+        public Mesh sharedMesh { get => m_sharedMesh ?? (m_placeholder ? m_sharedMesh = new Mesh { vertices = new Vector3[256], uv = new Vector2[256] } : null); set => m_sharedMesh = value; }
         public Transform[] bones { get; set; } = new Transform[0];
     }
 }

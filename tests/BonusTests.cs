@@ -1,0 +1,93 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class BonusTests
+{
+    static void SendStages(FakeGameServer server, int[] ids, byte[] states)
+    {
+        server.Send(CommandType.CommandCode100, s =>
+        {
+            s.Write((byte)ids.Length);
+            foreach (int id in ids) s.Write(id);
+            foreach (byte state in states) s.Write(state);
+        });
+    }
+
+    static string ButtonText() =>
+        ((TextMesh)GameObject.FindWithTag("StageBonusPageManager").transform.Find("GetButton/ButtonText").GetComponent(typeof(TextMesh))).text;
+
+    [Fact]
+    public void AnOpenStageBonusIsTakenFromItsPage()
+    {
+        GameHarness.Reset();
+        RequestStatusManager.InitializeStatuses();
+        LocalizationGeneralLogicData.LoadTextMap();
+        StageBonusGeneralLogic.Initialize();
+        if (GameObject.Find("GeneralFG") == null) new GameObject("GeneralFG");
+        // The page's get button sits below its back button.
+        ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/Map/StageBonusPageManager")).transform.Find("GetButton").localPosition = new Vector3(0f, -200f, 0f);
+        using (FakeGameServer server = TaskSupport.Connect())
+        {
+            SendStages(server, new[] { 1, 2 }, new byte[] { 1, 0 });
+            Assert.True(GameHarness.FramesUntil(() => StageBonusGeneralLogic.IsOpen(1)));
+            Assert.True(StageBonusGeneralLogic.IsLocked(2));
+
+            // The bonus box of stage 1 on the map opens the page.
+            GameObject box = new GameObject("StageBonusBox");
+            new StageBonusBoxButton(box.transform, 1).OnClick();
+            MonoStageBonusPageManager page = (MonoStageBonusPageManager)GameObject.FindWithTag("StageBonusPageManager").GetComponent(typeof(MonoStageBonusPageManager));
+            Assert.Equal("Get", ButtonText());
+            Assert.Equal("10", ((TextMesh)page.transform.Find("StaminaText").GetComponent(typeof(TextMesh))).text);
+            GameHarness.Frames(2);
+            TaskSupport.Tap(page.transform.Find("GetButton"));
+            FakeGameServer.Message request = server.WaitFor(CommandType.CommandCode99, 30);
+            Assert.NotNull(request);
+            Assert.Equal(1 + SyncStageBonusWritePacket.StageIdOffset, request.Body().Read(0));
+            GameHarness.Frames(1);
+            Assert.Null(GameObject.FindWithTag("StageBonusPageManager"));
+            Assert.Equal(Vector3.zero, GameObject.Find("GeneralFG").transform.localScale);
+
+            // Taken: the page opened again says so.
+            SendStages(server, new[] { 1 }, new byte[] { 2 });
+            Assert.True(GameHarness.FramesUntil(() => StageBonusGeneralLogic.IsCleared(1)));
+            new StageBonusBoxButton(box.transform, 1).OnClick();
+            Assert.Equal("Done", ButtonText());
+            ((MonoStageBonusPageManager)GameObject.FindWithTag("StageBonusPageManager").GetComponent(typeof(MonoStageBonusPageManager))).Destroy();
+            UnityEngine.Object.Destroy(box);
+            GameHarness.Frames(1);
+        }
+    }
+
+    [Fact]
+    public void TheSignInDialogMarksTheDaysTakenAndAsksForToday()
+    {
+        GameHarness.Reset();
+        RequestStatusManager.InitializeStatuses();
+        LocalizationGeneralLogicData.LoadTextMap();
+        // Three days of this month are signed in already.
+        PlayerPrefs.SetInt(DailyBonusGeneralLogic.LastSignInDayKey, DateTime.Now.Year * 10000 + DateTime.Now.Month * 100);
+        PlayerPrefs.SetInt(DailyBonusGeneralLogic.SignInCountKey, 3);
+        DailyBonusGeneralLogic.Init();
+        Assert.False(DailyBonusGeneralLogic.IsDailyBonusReceived());
+        ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/DailyBonus/DailyBonusDialog")).transform.Find("GetButton").localPosition = new Vector3(0f, -250f, 0f);
+        using (FakeGameServer server = TaskSupport.Connect())
+        {
+            ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/DailyBonus/DailyBonusDialog") as GameObject)).name = "DailyBonusDialog";
+            MonoDailyBonusDialog dialog = (MonoDailyBonusDialog)GameObject.FindWithTag("DailyBonusDialog").GetComponent(typeof(MonoDailyBonusDialog));
+            // Day 4 gives 2000 coins; days 1 to 3 carry the taken mark, day 4 not.
+            Assert.Equal("Today: 2000 coins", ((TextMesh)dialog.transform.Find("BonusText").GetComponent(typeof(TextMesh))).text);
+            System.Collections.Generic.List<float> marks = new System.Collections.Generic.List<float>();
+            for (int i = 0; i < dialog.transform.childCount; i++)
+                if (dialog.transform.GetChild(i).name.StartsWith("DailyBonusItem"))
+                    marks.Add(dialog.transform.GetChild(i).Find("GettedMark").localScale.x);
+            Assert.Equal(DailyBonusGeneralLogicData.SignInDayCount, marks.Count);
+            Assert.Equal(new[] { 1.5f, 1.5f, 1.5f, 0f }, marks.GetRange(0, 4));
+            GameHarness.Frames(40);
+            TaskSupport.Tap(dialog.transform.Find("GetButton"));
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode20, 30));
+            UnityEngine.Object.Destroy(dialog.gameObject);
+            GameHarness.Frames(1);
+        }
+    }
+}

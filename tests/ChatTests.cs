@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class ChatTests
+{
+    const string Panel = "UI Root (2D)/Camera/Anchor/Panel/";
+
+    /// <summary>
+    /// Logs in, answers the join of the world room the login sends with room 7, and opens the chat
+    /// window from the chat button, its text list showing in a label.
+    /// </summary>
+    static MonoChatWindow OpenWindow(FakeGameServer server, out UILabel text)
+    {
+        Assert.Equal(0, server.WaitFor(CommandType.CommandCode80).Body().Read(0));
+        GameObject button = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/ChatRoom/ChatButton")) as GameObject;
+        (button.GetComponent(typeof(MonoChatButton)) as MonoChatButton).OpenChatCallBack();
+        GameObject window = GameObject.Find("ChatWindowIPhone(Clone)") ?? GameObject.Find("ChatWindowIPad(Clone)") ?? GameObject.Find("ChatWindowIPhone5(Clone)");
+        window.tag = "ChatWindow";
+        MonoChatWindow chat = window.GetComponent(typeof(MonoChatWindow)) as MonoChatWindow;
+        UITextList list = chat.transform.Find(Panel + "TextWindow").GetComponent(typeof(UITextList)) as UITextList;
+        list.textLabel = list.gameObject.AddComponent(typeof(UILabel)) as UILabel;
+        text = list.textLabel;
+        server.Send(CommandType.CommandCode81, s => { s.Write((byte)2); s.Write(7); });
+        UILabel shown = text;
+        Assert.True(GameHarness.FramesUntil(() => shown.text.Contains(LocalizationGeneralLogicData.GetText(ChatMsg.EnterWorldRoomTextId))));
+        Assert.Equal(7, ChatGeneralLogic.GetCurrentTarget());
+        return chat;
+    }
+
+    static void Type(MonoChatWindow chat, string field, string value)
+    {
+        (chat.transform.Find(Panel + field).GetComponent(typeof(UIInput)) as UIInput).value = value;
+    }
+
+    [Fact]
+    public void InTheWorldRoomThePlayerReadsOthersLinesAndSendsOwn()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            PlayerGeneralLogicV2.SetExpLevel(ChatGeneralLogic.MaxRetries);
+            MonoChatWindow chat = OpenWindow(server, out UILabel text);
+
+            server.Send(CommandType.CommandCode82, s =>
+            {
+                s.Write((byte)1);
+                s.Write((short)1);
+                s.Write(9001);
+                s.Write(SocialSupport.Text("Zed", 25));
+            });
+            server.Send(CommandType.CommandCode84, s =>
+            {
+                s.Write((byte)0);
+                s.Write(9001);
+                VAR_DATA_STRING line = new VAR_DATA_STRING();
+                line.SetData(System.Text.Encoding.UTF8.GetBytes("hello room"), 10);
+                s.Write(line);
+            });
+            Assert.True(GameHarness.FramesUntil(() => text.text.Contains("hello room")));
+            Assert.Contains(ChatMsg.PlayerColor + "Zed: hello room" + ChatMsg.ColorReset, text.text);
+
+            Type(chat, "InputField", "hi all");
+            chat.AddTextFromClient();
+            ReadStream sent = server.WaitFor(CommandType.CommandCode83).Body();
+            VAR_DATA_STRING content = sent.Read(new VAR_DATA_STRING());
+            Assert.Equal("hi all", System.Text.Encoding.UTF8.GetString(content.GetData(), 0, content.GetLength()));
+            GameHarness.Frames(2);
+            Assert.Contains(ChatMsg.OwnColor + PlayerGeneralLogicV2.GetDisplayName() + ": hi all", text.text);
+            Assert.Equal("", (chat.transform.Find(Panel + "InputField").GetComponent(typeof(UIInput)) as UIInput).value);
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
+    public void TheWindowHoldsBackLowLevelAndTooFrequentLinesAndKeepsRoomsInRange()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            PlayerGeneralLogicV2.SetExpLevel(ChatGeneralLogic.MaxRetries - 1);
+            MonoChatWindow chat = OpenWindow(server, out UILabel text);
+
+            Type(chat, "InputField", "first");
+            chat.AddTextFromClient();
+            GameHarness.Frames(2);
+            Assert.Contains("Chatting opens at level " + ChatGeneralLogic.MaxRetries, text.text);
+
+            PlayerGeneralLogicV2.SetExpLevel(ChatGeneralLogic.MaxRetries);
+            chat.AddTextFromClient();
+            Type(chat, "InputField", "second");
+            chat.AddTextFromClient();
+            GameHarness.Frames(2);
+            Assert.Contains(LocalizationGeneralLogicData.GetText(10447) + ChatMsg.ColorReset, text.text);
+            Assert.DoesNotContain("second", text.text);
+
+            // Rooms run from 1 to 100: a larger number is brought back with a hint.
+            Type(chat, "RoomInputField", "250");
+            chat.RefreshRoomInputField();
+            GameHarness.Frames(2);
+            Assert.Equal("100", (chat.transform.Find(Panel + "RoomInputField").GetComponent(typeof(UIInput)) as UIInput).value);
+            Assert.EndsWith(LocalizationGeneralLogicData.GetText(10231) + ChatMsg.ColorReset, text.text);
+            chat.ChangeRoom();
+            // The first message sent after the join at login is this one: the line held back never went out.
+            VAR_DATA_STRING first = server.WaitFor(CommandType.CommandCode83).Body().Read(new VAR_DATA_STRING());
+            Assert.Equal("first", System.Text.Encoding.UTF8.GetString(first.GetData(), 0, first.GetLength()));
+            Assert.Equal(100, server.WaitFor(CommandType.CommandCode80).Body().Read(0));
+            server.Send(CommandType.CommandCode81, s => { s.Write((byte)1); s.Write(100); });
+            Assert.True(GameHarness.FramesUntil(() => text.text.EndsWith(LocalizationGeneralLogicData.GetText(10232) + ChatMsg.ColorReset)));
+            Assert.Equal("7", (chat.transform.Find(Panel + "RoomInputField").GetComponent(typeof(UIInput)) as UIInput).value);
+            Assert.Equal(7, ChatGeneralLogic.GetCurrentTarget());
+
+            chat.ChangeRoom();
+            GameHarness.Frames(2);
+            Assert.EndsWith(LocalizationGeneralLogicData.GetText(10240) + ChatMsg.ColorReset, text.text);
+            chat.ChangeCommunityRoom();
+            GameHarness.Frames(2);
+            Assert.EndsWith(LocalizationGeneralLogicData.GetText(10565) + ChatMsg.ColorReset, text.text);
+            Assert.Equal(ChatGeneralLogic.WorldChannel, ChatGeneralLogic.GetCurrentChannel());
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    static void SendLine(FakeGameServer server, short cmd, int sender, string line)
+    {
+        server.Send(cmd, s =>
+        {
+            s.Write((byte)0);
+            s.Write(sender);
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(line);
+            VAR_DATA_STRING data = new VAR_DATA_STRING();
+            data.SetData(bytes, (short)bytes.Length);
+            s.Write(data);
+        });
+    }
+
+    [Fact]
+    public void AMemberTalksInTheCommunityRoomWithItsMembersNames()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            PlayerGeneralLogicV2.SetExpLevel(ChatGeneralLogic.MaxRetries);
+            MonoChatWindow chat = OpenWindow(server, out UILabel text);
+            chat.ChangeCommunityRoom();
+            GameHarness.Frames(2);
+            Assert.EndsWith(LocalizationGeneralLogicData.GetText(10565) + ChatMsg.ColorReset, text.text);
+
+            // The community the server gives the player brings its room.
+            server.Send(CommandType.CommandCode112, s =>
+            {
+                s.Write(501);
+                s.Write((byte)0);
+                s.Write(SocialSupport.Text("Night Owls", 24));
+                s.Write(501);
+                s.Write(SocialSupport.Text("", 140));
+                s.Write((short)1); s.Write((short)10001); s.Write((byte)1); s.Write((byte)1); s.Write((byte)0);
+                s.Write(0); s.Write(0); s.Write(0); s.Write(0); s.Write(0); s.Write((short)0); s.Write((byte)0);
+            });
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode128));
+            server.Send(CommandType.CommandCode129, s => s.Write((byte)0));
+            server.Send(CommandType.CommandCode132, s =>
+            {
+                s.Write((byte)1);
+                s.Write((short)1);
+                s.Write(9001);
+                s.Write(SocialSupport.Text("Lead", 25));
+            });
+            // A line of the community room while the world room is shown waits, counted on the button.
+            SendLine(server, CommandType.CommandCode131, 9001, "hey team");
+            Assert.True(GameHarness.FramesUntil(() => ChatGeneralLogic.GetUnreadCount() == 1));
+            Assert.DoesNotContain("hey team", text.text);
+
+            chat.ChangeCommunityRoom();
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode155));
+            Assert.True(GameHarness.FramesUntil(() => text.text.Contains("hey team")));
+            Assert.Contains(ChatMsg.CommunityColor + "Lead: hey team" + ChatMsg.ColorReset, text.text);
+            Assert.Contains(LocalizationGeneralLogicData.GetText(ChatMsg.EnterCommunityRoomTextId), text.text);
+            Assert.Equal(0, ChatGeneralLogic.GetUnreadCount());
+
+            Type(chat, "InputField", "on my way");
+            chat.AddTextFromClient();
+            VAR_DATA_STRING sent = server.WaitFor(CommandType.CommandCode130).Body().Read(new VAR_DATA_STRING());
+            Assert.Equal("on my way", System.Text.Encoding.UTF8.GetString(sent.GetData(), 0, sent.GetLength()));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+}

@@ -1,0 +1,231 @@
+using System;
+using System.Text;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+public class InsideWorldTests
+{
+    readonly ITestOutputHelper _out;
+    public InsideWorldTests(ITestOutputHelper output) { _out = output; }
+
+    // A ranking reply: type, world line, percent, then the counted players.
+    static void WriteRank(WriteStream s, int rankType, int line, int percent, params (int id, string name, int rank)[] players)
+    {
+        s.Write((byte)rankType); s.Write(line); s.Write(percent); s.Write((byte)players.Length);
+        foreach (var p in players)
+        {
+            s.Write(p.id);
+            DATA_STRING text = new DATA_STRING(GetPlayerMetaReadPacket.NICKNAME_MAX_LEN);
+            byte[] bytes = Encoding.UTF8.GetBytes(p.name);
+            text.SetData(bytes, (short)bytes.Length);
+            s.Write(text);
+            s.Write(p.rank); s.Write(1000 - p.rank);
+        }
+    }
+
+    // The line picker as its prefab holds it: one button per line, named after it.
+    static GameObject[] Picker()
+    {
+        GameObject[] buttons = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            buttons[i] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("MenusV2/Map/InsideWorld/SelectWorldLineButton"));
+            buttons[i].name = "WorldLine" + (i + 1);
+        }
+        GameObject go = new GameObject("SelectWorldLineManager");
+        go.SetActive(false);
+        MonoSelectWorldLineManager picker = (MonoSelectWorldLineManager)go.AddComponent(typeof(MonoSelectWorldLineManager));
+        picker._buttonSelectWorldLineList = buttons;
+        picker._spriteWorldLineList = new GameObject[0];
+        picker._labelRecommendLevelList = new UILabel[0];
+        go.SetActive(true);
+        GameHarness.Frames(1);
+        return buttons;
+    }
+
+    [Fact]
+    public void PickingALineSendsItAndTheRankPagesShowTheServersRankings()
+    {
+        GameHarness.Reset();
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        InsideWorldGeneralLogic.SetWorldLine(InsideWorldGeneralLogic.LineOne);
+        int uid = PlayerGeneralLogicV2.GetUserId();
+        PlayerGeneralLogicV2.SetUserId(77);
+
+        // Picking the current line only closes the picker; another line is asked of the server.
+        foreach (int pick in new[] { 0, 1 })
+        {
+            GameObject button = Picker()[pick];
+            UIEventListener.Get(button).onClick(button);
+            GameHarness.Frames(1);
+            Assert.Null(GameObject.Find("SelectWorldLineManager"));
+        }
+        Assert.Equal(2, server.WaitFor(CommandType.CommandCode167).Body().Read(0));
+        Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.InsideWorldChangeLineRequest));
+
+        // The overall ranking of the player's line comes from the server.
+        MonoInsideWorldRankBoxPageManager.InitForNormal();
+        GameObject barObject = PvPSupport.Open("MenusV2/Map/InsideWorld/InsideWorldRankMenuBar", typeof(MonoInsideWorldRankMenuBar));
+        MonoInsideWorldRankMenuBar bar = (MonoInsideWorldRankMenuBar)barObject.GetComponent(typeof(MonoInsideWorldRankMenuBar));
+        // The bar made the box page from its prefab, which holds the page's script.
+        MonoInsideWorldRankBoxPageManager box = (MonoInsideWorldRankBoxPageManager)GameObject.Find("InsideWorldRankBoxPageManager").GetComponent(typeof(MonoInsideWorldRankBoxPageManager));
+        ReadStream ask = server.WaitFor(CommandType.CommandCode191).Body();
+        Assert.Equal(new[] { 1, 0, 1 }, new int[] { ask.Read((short)0), ask.Read((short)0), ask.Read((byte)0) });
+        server.Send(CommandType.CommandCode192, s => WriteRank(s, 1, 1, 0, (11, "Ann", 1), (12, "Bob", 2)));
+        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetRankPlayers(1, 1) != null));
+        Assert.Equal(new[] { "Ann", "Bob" }, InsideWorldGeneralLogic.GetRankPlayers(1, 1).ConvertAll(p => p.GetName()));
+        Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncInsideWorldRankRequest));
+        Transform hint = box.transform.Find("HintText");
+        Assert.Equal(Vector3.zero, hint.localScale);
+
+        // The player's own ranking gives the percent shown under it.
+        bar.MyRankCallBack();
+        ask = server.WaitFor(CommandType.CommandCode191).Body();
+        Assert.Equal(2, ask.Read((short)0));
+        server.Send(CommandType.CommandCode192, s => WriteRank(s, 2, 1, 20, (30, "Cat", 6), (77, "Me", 7)));
+        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetRankPlayers(2, 1) != null));
+        Assert.Equal(35, InsideWorldGeneralLogic.GetProgress());
+        GameObject percent = GameObject.Find("RankPercentView");
+        Assert.Equal("Top 35%", PvPSupport.Text(percent.transform.Find("DespText")));
+
+        // Back on the overall tab the kept ranking is shown without asking again; an empty
+        // ranking of another line shows the hint.
+        bar.AllRankCallBack();
+        Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncInsideWorldRankRequest));
+        Assert.False(percent.activeSelf);
+        box.WorldLine03CallBack();
+        ask = server.WaitFor(CommandType.CommandCode191).Body();
+        Assert.Equal(new[] { 1, 0, 3 }, new int[] { ask.Read((short)0), ask.Read((short)0), ask.Read((byte)0) });
+        server.Send(CommandType.CommandCode192, s => WriteRank(s, 1, 3, 0));
+        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetRankPlayers(1, 3) != null));
+        Assert.Equal(Vector3.one * 8f, hint.localScale);
+        PlayerGeneralLogicV2.SetUserId(uid);
+    }
+
+    [Fact]
+    public void AnExchangeSetsTheCoinsLeftAndAFailureSaysSo()
+    {
+        GameHarness.Reset();
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        InsideWorldGeneralLogic.SetPendingCost(200);
+        GameObject page = PvPSupport.Open("MenusV2/Map/InsideWorld/InsideWorldExchangePageManager", typeof(MonoInsideWorldExchangePageManager));
+        GameHarness.Frames(1);
+        Transform coins = GameObject.Find("InsideWorldCoinView").transform.Find("DespText");
+        Assert.EndsWith(":200", PvPSupport.Text(coins));
+
+        // One frame per offer of the data file, with its price and how many are left.
+        Assert.EndsWith("80", PvPSupport.Text(GameObject.Find("1").transform.Find("CostText")));
+        Assert.EndsWith("5", PvPSupport.Text(GameObject.Find("1").transform.Find("LeftText")));
+        Assert.EndsWith("120", PvPSupport.Text(GameObject.Find("2").transform.Find("CostText")));
+        Assert.EndsWith("0", PvPSupport.Text(GameObject.Find("2").transform.Find("LeftText")));
+
+        RequestStatusManager.SendInsideWorldExchangeSync(1);
+        Assert.Equal(1, server.WaitFor(CommandType.CommandCode189).Body().Read(0));
+        server.Send(CommandType.CommandCode189, s => { s.Write((byte)SyncInsideWorldExchangePacket.ResultSuccess); s.Write(120); });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
+        Assert.EndsWith(":120", PvPSupport.Text(coins));
+        Assert.Equal(120, InsideWorldGeneralLogic.GetPendingCost());
+        Assert.True(RequestStatusManager.IsFailed(RequestStatusManager.SyncInsideWorldExchangeRequest));
+        UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+        GameHarness.Frames(1);
+
+        // A refused exchange says why and leaves the page's coins as they were.
+        RequestStatusManager.SendInsideWorldExchangeSync(2);
+        Assert.Equal(2, server.WaitFor(CommandType.CommandCode189).Body().Read(0));
+        server.Send(CommandType.CommandCode189, s => { s.Write((byte)SyncInsideWorldExchangePacket.ResultFailed); s.Write(120); });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
+        Assert.Equal("Not enough coins", PvPSupport.Text(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
+        Assert.EndsWith(":120", PvPSupport.Text(coins));
+    }
+
+    [Fact]
+    public void RankRewardsFollowTheChapterAndRankAndTheLineRulesFollowTheConfig()
+    {
+        GameHarness.Reset();
+        GeneralLogicManagerV2.InitializeGameLogic();
+        InsideWorldGeneralLogic.SetSelectedChapter(2);
+        Assert.Equal(new[] { 1, 11 }, InsideWorldGeneralLogic.GetRankRewards(1).ConvertAll(r => r.GetRangeFrom()));
+        Assert.Equal(3, InsideWorldGeneralLogic.GetRankRewards(1)[0].GetLevel());
+        // A named reward shows its own description; an equipment reward has none.
+        Assert.Equal(string.Empty, InsideWorldGeneralLogic.GetRankRewards(2)[0].GetDescription());
+        Assert.Equal("Gold crate", InsideWorldGeneralLogic.GetRankRewards(2)[1].GetName());
+        Assert.Equal("A crate of coins", InsideWorldGeneralLogic.GetRankRewards(2)[1].GetDescription());
+        Assert.Empty(InsideWorldGeneralLogic.GetRankRewards(3));
+        InsideWorldGeneralLogic.SetSelectedChapter(1);
+        Assert.Empty(InsideWorldGeneralLogic.GetRankRewards(1));
+
+        // The reward page shows the player's line's rewards with their rank ranges, and a tab the
+        // other line's.
+        InsideWorldGeneralLogic.SetSelectedChapter(2);
+        InsideWorldGeneralLogic.SetWorldLine(1);
+        GameObject bar = PvPSupport.Open("MenusV2/Map/InsideWorld/InsideWorldRewardMenuBar", typeof(MonoInsideWorldRewardMenuBar));
+        GameHarness.Frames(1);
+        Assert.EndsWith("1-10", PvPSupport.Text(GameObject.Find("0").transform.Find("RankText")));
+        Assert.EndsWith("11-100", PvPSupport.Text(GameObject.Find("1").transform.Find("RankText")));
+        ((MonoInsideWorldRewardMenuBar)bar.GetComponent(typeof(MonoInsideWorldRewardMenuBar))).WorldLine02CallBack();
+        GameHarness.Frames(1);
+        Assert.EndsWith("11-20", PvPSupport.Text(GameObject.Find("1").transform.Find("RankText")));
+        Assert.Equal("A crate of coins", PvPSupport.Text(GameObject.Find("1").transform.Find("DespText")));
+
+        InsideWorldGeneralLogic.SetWorldLine(2);
+        Assert.Equal(2100, InsideWorldGeneralLogic.GetLineBaseCost());
+        Assert.Equal(2051, InsideWorldGeneralLogic.GetLineUnlockCost());
+        InsideWorldGeneralLogic.SetWorldLine(4);
+        Assert.Equal(0, InsideWorldGeneralLogic.GetLineBaseCost());
+
+        InsideWorldGeneralLogic.SetProgress(7, 9);
+        Assert.Equal(77, InsideWorldGeneralLogic.GetProgress());
+        InsideWorldGeneralLogic.SetRatio(0.3f);
+        InsideWorldGeneralLogic.SetRatio(0.5f);
+        Assert.Equal(0.3f, InsideWorldGeneralLogic.GetPreviousRatio());
+        Assert.Equal(0.5f, InsideWorldGeneralLogic.GetCurrentRatio());
+    }
+    [Fact]
+    public void EachLinesLimitsAndCostsComeFromItsBranchAndTheChapterGatesEntry()
+    {
+        GameHarness.Reset();
+        GeneralLogicManagerV2.InitializeGameLogic();
+        int level = PlayerGeneralLogicV2.GetExpLevel();
+        try
+        {
+            // A bonus reaching the line's limit for the item's kind is over it; a line with no
+            // branch has no room at all.
+            EquipmentMetaBase weapon = new EquipmentMetaBase(1, 3, 0);
+            InsideWorldGeneralLogic.LoadEquipBonuses(new System.Collections.Generic.List<int> { 1 }, new System.Collections.Generic.List<int> { 2 });
+            InsideWorldGeneralLogic.SetWorldLine(1);
+            Assert.False(InsideWorldGeneralLogic.IsEquipOverLimit(weapon));
+            InsideWorldGeneralLogic.LoadEquipBonuses(new System.Collections.Generic.List<int> { 1, 1 }, new System.Collections.Generic.List<int> { 2, 3 });
+            Assert.True(InsideWorldGeneralLogic.IsEquipOverLimit(weapon));
+            InsideWorldGeneralLogic.SetWorldLine(2);
+            Assert.False(InsideWorldGeneralLogic.IsEquipOverLimit(weapon));
+            Assert.Equal(2f, InsideWorldGeneralLogic.GetInfinitePointRatio());
+            InsideWorldGeneralLogic.SetWorldLine(3);
+            Assert.True(InsideWorldGeneralLogic.IsEquipOverLimit(new EquipmentMetaBase(1001, 1, 0)));
+            Assert.Equal(1f, InsideWorldGeneralLogic.GetInfinitePointRatio());
+            Assert.Equal(new[] { 50, 80, 0 }, new[] { InsideWorldGeneralLogic.GetResetInfiniteCost(1), InsideWorldGeneralLogic.GetResetInfiniteCost(2), InsideWorldGeneralLogic.GetResetInfiniteCost(3) });
+            Assert.Equal(new[] { 136, 137, 138 }, new[] { InsideWorldGeneralLogic.GetMapLevelIndex(0), InsideWorldGeneralLogic.GetMapLevelIndex(3), InsideWorldGeneralLogic.GetMapLevelIndex(7) });
+            Assert.Equal(10, InsideWorldGeneralLogic.GetExchangeLimit());
+
+            // The closed chapter of the config lets no one in; opened, the player's level decides,
+            // and a completed chapter counts as closed again.
+            PlayerGeneralLogicV2.SetExpLevel(5);
+            Assert.False(InsideWorldGeneralLogic.CanEnterChallenge());
+            InsideWorldGeneralLogic.SetChapterOpened(true);
+            Assert.True(InsideWorldGeneralLogic.CanEnterChallenge());
+            PlayerGeneralLogicV2.SetExpLevel(4);
+            Assert.False(InsideWorldGeneralLogic.CanEnterChallenge());
+            InsideWorldGeneralLogic.SetSelectedChapter(2);
+            InsideWorldGeneralLogic.SetWorldLine(0);
+            Assert.True(InsideWorldGeneralLogic.CanClaimReward());
+            InsideWorldGeneralLogic.SetCompleted(true);
+            Assert.False(InsideWorldGeneralLogic.CanClaimReward());
+        }
+        finally
+        {
+            InsideWorldGeneralLogic.SetCompleted(false);
+            InsideWorldGeneralLogic.Initialize();
+            PlayerGeneralLogicV2.SetExpLevel(level);
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+public class StoryTests
+{
+    readonly ITestOutputHelper _out;
+    public StoryTests(ITestOutputHelper output) { _out = output; }
+
+    static string Line(GameObject dialog) => PvPSupport.Text(dialog.transform.Find("Text"));
+
+    // Waits out the dialog's touch pause, then touches the screen for one frame.
+    static void Touch()
+    {
+        GameHarness.Frames(16);
+        Input.SetTouches(new Touch(0, new Vector2(10, 10), TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+    }
+
+    [Fact]
+    public void AMapStoryShowsItsLinesInOrderAndItsEndReportsTheProgress()
+    {
+        GameHarness.Reset();
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        StoryGeneralLogic.ShowStoryDialog(2, MonoStoryDialog.STORY_IN_MAP, 0);
+        GameObject dialog = GameObject.Find("StoryDialog");
+        GameHarness.Frames(2);
+        Assert.Equal(Vector3.one, dialog.transform.localScale);
+        List<string> lines = new List<string> { Line(dialog) };
+        Assert.NotNull(GameObject.Find("Figure"));
+        Touch();
+        lines.Add(Line(dialog));
+        Assert.Null(GameObject.Find("Figure"));
+        Touch();
+        lines.Add(Line(dialog));
+        Assert.Equal(new[] { "Story line 2", "Story line 3", "Story line 4" }, lines);
+        Touch();
+        Assert.True(dialog == null);
+        FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode18);
+        Assert.NotNull(sent);
+        Assert.Equal(3, sent.Body().Read(0));
+        Assert.Equal(3, StoryGeneralLogic.GetStoryProgress());
+    }
+
+    [Fact]
+    public void AnExtraStoryStaysSeenAfterARestartAndAPassedStoryIsNotShownAgain()
+    {
+        GameHarness.Reset();
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        bool called = false;
+        StoryGeneralLogic.ShowStoryDialogWithCallback(1, MonoStoryDialog.STORY_IN_MAP, new CompilerGenerated.ButtonCallback(() => called = true));
+        GameObject dialog = GameObject.Find("StoryDialog");
+        GameHarness.Frames(2);
+        Assert.Equal("Story line 5", Line(dialog));
+
+        // While an error dialog is up, touches do not move the story on.
+        GameObject error = new GameObject("ErrorDialog");
+        error.tag = "ErrorDialog";
+        Touch();
+        Assert.Equal("Story line 5", Line(dialog));
+        UnityEngine.Object.Destroy(error);
+        Touch();
+        Assert.Equal("Story line 6", Line(dialog));
+        Assert.False(StoryGeneralLogic.HasSeenStory(1));
+        Touch();
+        Assert.True(dialog == null);
+        Assert.True(called);
+        StartSupport.ForgetLoadedGameData();
+        Assert.True(StoryGeneralLogic.HasSeenStory(1));
+        Assert.False(StoryGeneralLogic.HasSeenStory(2));
+
+        // Inside-world progress moves on when its story ends and is sent to the server.
+        StoryGeneralLogic.PlayInsideMapStory(null);
+        GameHarness.Frames(2);
+        Assert.Equal("Story line 7", Line(GameObject.Find("StoryDialog")));
+        Touch();
+        Assert.Equal(1, server.WaitFor(CommandType.CommandCode188).Body().Read(0));
+        Assert.True(StoryGeneralLogic.HasPassedInsideStory(0));
+        Assert.False(StoryGeneralLogic.HasPassedInsideStory(1));
+
+        // A story the progress has passed is not shown in a level again.
+        StoryGeneralLogic.SetStoryProgress(3);
+        StoryGeneralLogic.TryPlayStoryInLevel(2, 1);
+        StoryGeneralLogic.TryPlayInsideStoryInLevel(0, null);
+        GameHarness.Frames(2);
+        Assert.Null(GameObject.Find("StoryDialog"));
+    }
+}
