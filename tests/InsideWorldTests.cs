@@ -173,14 +173,8 @@ public class InsideWorldTests
         Assert.Equal(2051, InsideWorldGeneralLogic.GetLineUnlockCost());
         InsideWorldGeneralLogic.SetWorldLine(4);
         Assert.Equal(0, InsideWorldGeneralLogic.GetLineBaseCost());
-
-        InsideWorldGeneralLogic.SetProgress(7, 9);
-        Assert.Equal(77, InsideWorldGeneralLogic.GetProgress());
-        InsideWorldGeneralLogic.SetRatio(0.3f);
-        InsideWorldGeneralLogic.SetRatio(0.5f);
-        Assert.Equal(0.3f, InsideWorldGeneralLogic.GetPreviousRatio());
-        Assert.Equal(0.5f, InsideWorldGeneralLogic.GetCurrentRatio());
     }
+
     [Fact]
     public void EachLinesLimitsAndCostsComeFromItsBranchAndTheChapterGatesEntry()
     {

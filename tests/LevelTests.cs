@@ -27,7 +27,7 @@ public class LevelTests
         {
             GameHarness.Frames(30);
             lm = MonoBasicLevel.levelManager;
-            string line = "t=" + Time.time.ToString("0.0") + " run=" + lm.IsRunningState() + " fin=" + lm.IsFinishedState() + " act=" + lm.IsInActionState() + " p=" + lm.GetPlayer().GetPosition() + " hp=" + lm.GetPlayer().GetHpRatio() + " npcs=" + lm.GetNpcManager().GetNPCList().Count;
+            string line = "t=" + Time.time.ToString("0.0") + " run=" + lm.IsRunningState() + " fin=" + lm.IsFinishedState() + " act=" + lm.IsInActionState() + " p=" + lm.GetPlayer().GetPosition() + " hp=" + lm.GetPlayer().GetCurrentHp() + " npcs=" + lm.GetNpcManager().GetNPCList().Count;
             foreach (BaseNPC n in lm.GetNpcManager().GetNPCList()) line += " [" + n.GetPosition().x.ToString("0") + "," + n.GetPosition().z.ToString("0") + " " + n.GetHpRatio().ToString("0.00") + "]";
             Console.WriteLine(line);
         }

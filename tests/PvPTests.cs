@@ -126,7 +126,9 @@ public class PvPTests
         LevelGeneralLogicV2.InitSquadData(77, 5, new int[] { 1001, 1, 0, 0, 0, 0, 0, 4001 }, new int[] { 1, 1, 0, 0, 0, 0, 0 }, new int[7], null, null, 0);
         LevelGeneralLogicV2.SetLevelType(MapGeneralLogicDataV2.PVP_LEVEL_BASE_ID);
         Action<string, Action> step = (name, a) => { var t = System.Threading.Tasks.Task.Run(a); bool ok = false; try { ok = t.Wait(5000); } catch (Exception e) { _out.WriteLine(e.InnerException.ToString()); } _out.WriteLine(name + " " + (ok ? "ok" : "HANG/FAIL")); };
-        step("manager", () => MonoBasicLevel.levelManager = new LevelManagerV2());
-        step("init", () => MonoBasicLevel.levelManager.InitializeLevel());
+        Application.RegisterLogCallback((c, st, t) => { if (t != LogType.Log) System.IO.File.AppendAllText("/tmp/tpvp/probe.log", t + ": " + c + "\n" + st + "\n"); });
+        new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
+        var sw = System.Diagnostics.Stopwatch.StartNew();
+        for (int i = 0; i < 9000; i++) { if (i % 500 == 0) System.IO.File.AppendAllText("/tmp/tpvp/probe.log", "frame " + i + " " + sw.ElapsedMilliseconds + " run " + MonoBasicLevel.levelManager.IsRunningState() + "\n"); GameHarness.Frames(1); }
     }
 }
