@@ -2,8 +2,10 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class AccountTests
+public class AccountTests : IDisposable
 {
+    public void Dispose() => StartSupport.Leave();
+
     static void ReadRegister(FakeGameServer.Message message, out byte subType, out string name, out string password)
     {
         ReadStream body = message.Body();

@@ -90,4 +90,43 @@ public class BonusTests
             GameHarness.Frames(1);
         }
     }
+
+    static void SendVip(FakeGameServer server, byte level, int giftBits)
+    {
+        server.Send(CommandType.CommandCode157, s =>
+        {
+            s.Write(level); s.Write((byte)0); s.Write(120); s.Write((byte)1); s.Write(0); s.Write(giftBits);
+        });
+    }
+
+    [Fact]
+    public void AVipLevelGainedOnTheStorePageIsAnnouncedOnce()
+    {
+        GameHarness.Reset();
+        RequestStatusManager.InitializeStatuses();
+        LocalizationGeneralLogicData.LoadTextMap();
+        VIPGeneralLogic.Init();
+        using (FakeGameServer server = TaskSupport.Connect())
+        {
+            // Away from the store the new level is only stored.
+            SendVip(server, 1, 0);
+            Assert.True(GameHarness.FramesUntil(() => VIPGeneralLogic.GetVipLevel() == 1));
+            Assert.Equal(1, VIPGeneralLogic.GetSupportingItems());
+            Assert.Null(GameObject.Find("VIPLevelUpDialog"));
+
+            GameObject store = new GameObject("StoreItemBoxPageManager");
+            SendVip(server, 2, 0);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null));
+            GameObject dialog = GameObject.Find("VIPLevelUpDialog");
+            Assert.Equal("You reached VIP 2", ((TextMesh)dialog.transform.Find("DespText").GetComponent(typeof(TextMesh))).text);
+            UnityEngine.Object.Destroy(dialog);
+            GameHarness.Frames(1);
+            // The same level again, with the gift of level 2 taken: no second dialog.
+            SendVip(server, 2, 1 << 2);
+            GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null, 30);
+            Assert.Null(GameObject.Find("VIPLevelUpDialog"));
+            Assert.Equal(0, VIPGeneralLogic.UpdateGiftStatus(1 << 2));
+            UnityEngine.Object.Destroy(store);
+        }
+    }
 }

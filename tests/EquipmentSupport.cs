@@ -10,10 +10,8 @@ public static class EquipmentSupport
     public static FakeGameServer Start()
     {
         GameHarness.Init();
-        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-            if (go.name != "NetworkManagerV2") UnityEngine.Object.Destroy(go);
-        GameHarness.Frames(1);
-        PlayerPrefs.DeleteAll();
+        MonoNetworkManagerV2.GetInstance().Logout();
+        GameHarness.Reset();
         // The menu scene's foreground, which the pages find by name.
         new GameObject("GeneralFG");
         LocalizationGeneralLogicData.LoadTextMap();
@@ -33,7 +31,6 @@ public static class EquipmentSupport
 
         FakeGameServer server = new FakeGameServer();
         MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
-        net.Logout();
         net.SetNetAddrPort("127.0.0.1", server.Port);
         net.Connect();
         if (!GameHarness.FramesUntil(() => net.IsConnected()))

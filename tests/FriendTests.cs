@@ -199,4 +199,45 @@ public class FriendTests
             Assert.Empty(SocialSupport.Errors);
         }
     }
+
+    [Fact]
+    public void AFriendRequestInTheMessageBoxIsAcceptedAndLeavesTheBox()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            server.Send(CommandType.CommandCode36, s =>
+            {
+                s.Write((short)1);
+                s.Write(71);
+                s.Write(1005);
+                s.Write(QueryNotificationListReadPacket.FriendNotificationType);
+                s.Write(1700000000);
+                s.Write(0);
+                byte[] name = System.Text.Encoding.UTF8.GetBytes("Dax");
+                VAR_DATA_STRING text = new VAR_DATA_STRING();
+                text.SetData(name, (short)name.Length);
+                s.Write(text);
+            });
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
+            Assert.Equal(71, FriendGeneralLogicV2.GetMaxReceivedNotifId());
+
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/NotificationBoxPageManager")).name = "NotificationBoxPageManager";
+            MonoNotificationBoxPageManager box = Page<MonoNotificationBoxPageManager>("NotificationBoxPageManager");
+            box.Init();
+            Assert.Equal("Dax", SocialSupport.TextOf(GameObject.Find("171").transform.Find("NameText")));
+
+            var frames = box.GetType().GetField("_notificationFrameList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box) as List<NotificationFrame>;
+            frames[0].AcceptFriendRequest();
+            ReadStream answer = server.WaitFor(CommandType.CommandCode37).Body();
+            Assert.Equal(1005, answer.Read(0));
+            Assert.Equal(AnswerNotificationWritePacket.PLAYER_ACCEPT, answer.Read((byte)0));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("171") == null));
+            Assert.Empty(FriendGeneralLogicV2.GetAllNotifications());
+
+            // The box is what the next start reads back too.
+            FriendGeneralLogicV2.Initialize();
+            Assert.Empty(FriendGeneralLogicV2.GetAllNotifications());
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
 }

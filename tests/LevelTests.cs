@@ -23,10 +23,29 @@ public class LevelTests
         LevelGeneralLogicV2.StartLevel(2, 0, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
         new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
         LevelManagerV2 lm = null;
-        for (int f = 0; f < 600; f += 30)
+        for (int f = 0; f < 3000 && !MonoBasicLevel.levelManager.IsFinishedState(); f += 30)
         {
-            GameHarness.Frames(30);
             lm = MonoBasicLevel.levelManager;
+            if (lm.GetNpcManager().GetNPCList().Count > 0)
+            {
+                for (int k = 0; k < 3; k++)
+                {
+                    Input.SetTouches(LevelSupport.TouchOn("_button1", f + k + 10, TouchPhase.Began));
+                    GameHarness.Frames(1);
+                    Input.SetTouches(LevelSupport.TouchOn("_button1", f + k + 10, TouchPhase.Ended));
+                    GameHarness.Frames(1);
+                    Input.SetTouches();
+                    GameHarness.Frames(8);
+                }
+            }
+            else if (Time.time > 7f)
+            {
+                Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, 20f));
+                GameHarness.Frames(29);
+                Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Ended, 20f));
+                GameHarness.Frames(1);
+            }
+            else GameHarness.Frames(30);
             string line = "t=" + Time.time.ToString("0.0") + " run=" + lm.IsRunningState() + " fin=" + lm.IsFinishedState() + " act=" + lm.IsInActionState() + " p=" + lm.GetPlayer().GetPosition() + " hp=" + lm.GetPlayer().GetCurrentHp() + " npcs=" + lm.GetNpcManager().GetNPCList().Count;
             foreach (BaseNPC n in lm.GetNpcManager().GetNPCList()) line += " [" + n.GetPosition().x.ToString("0") + "," + n.GetPosition().z.ToString("0") + " " + n.GetHpRatio().ToString("0.00") + "]";
             Console.WriteLine(line);

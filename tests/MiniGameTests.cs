@@ -57,12 +57,19 @@ public class MiniGameTests
             games.TryStartGame(1, map.transform, 2, map.transform);
             Assert.Equal(2, MapMiniGameGeneralLogic.GetInProgressIndex());
 
-            // Held still, nothing counts; each shake counts once per half second.
+            // Held still, nothing counts; shaken, once per half second. Shakes made before
+            // leaving the game count when it is taken up again.
             GameHarness.Frames(60);
             Input.acceleration = new Vector3(0f, 3f, -1f);
             try
             {
-                Assert.NotNull(server.WaitFor(CommandType.CommandCode162, 400));
+                GameHarness.Frames(40);
+                games.StopCurrentGame();
+                Assert.Equal(3, MapMiniGameGeneralLogic.GetPendingRewardCount());
+                games.TryStartGame(1, map.transform, 2, map.transform);
+                GameHarness.Frames(100);
+                Assert.Equal(2, MapMiniGameGeneralLogic.GetInProgressIndex());
+                Assert.NotNull(server.WaitFor(CommandType.CommandCode162, 60));
             }
             finally
             {

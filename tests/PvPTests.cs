@@ -26,6 +26,51 @@ public class PvPTests
         return texts;
     }
 
+    static void ChooseOpponent(FriendItemV2 friend)
+    {
+        GameObject dialog = PvPSupport.Open("MenusV2/Friend/ViewFriendDetailDialog", typeof(MonoViewFriendDetailDialog));
+        MonoViewFriendDetailDialog view = (MonoViewFriendDetailDialog)dialog.GetComponent(typeof(MonoViewFriendDetailDialog));
+        view.Init(0, friend, MonoViewFriendDetailDialog.PVP_FRIEND_VIEW_DETAIL);
+        view.Button1CallBack();
+    }
+
+    [Fact]
+    public void AFightAgainstAFriendsCopySendsItsResultAndTheServersLogIsShown()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        // The id a login reply sets (the fake server's headers carry none).
+        ProtocolHead.Uin = 42;
+        PlayerGeneralLogicV2.SetUserId(42);
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        new GameObject("GeneralFG");
+        FriendItemV2 friend = new FriendItemV2(77);
+        friend.SetLevel(PlayerGeneralLogicV2.GetExpLevel());
+        friend.SetEquipedItem(0, 1001, 1);
+        friend.SetEquipedItem(1, 1, 1);
+        friend.SetEquipedItem(7, 4001, 1);
+        ChooseOpponent(friend);
+
+        new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
+        GameHarness.Frames(1);
+        Assert.True(MonoBasicLevel.levelManager.IsPvPLevel());
+        Assert.NotNull(MonoBasicLevel.levelManager.GetPlayerManager().__n2b4c342f5433ebe591a1da77(0) as EnemyPlayer);
+        // The fight runs out its clock; the player did not win.
+        for (int i = 0; i < 100 && !MonoBasicLevel.levelManager.IsFinishedState(); i++)
+            GameHarness.Frames(100);
+        ReadStream result = server.WaitFor((short)CommandType.CommandCode168).Body();
+        Assert.Equal(77, result.Read(0));
+        Assert.Equal(2, result.Read((byte)0));
+
+        server.Send((short)CommandType.CommandCode169, null);
+        Assert.NotNull(server.WaitFor((short)CommandType.CommandCode170));
+        server.Send((short)CommandType.CommandCode171, s => { s.Write((short)1); s.Write(0); s.Write(1); s.Write(9); Entry(s, 42, 77, 0); });
+        Assert.True(GameHarness.FramesUntil(() => PvPGeneralLogic.GetLogList().Count == 1));
+        Assert.Equal(new[] { "You lost to Player 77" }, LogTexts());
+    }
+
     [Fact]
     public void TheServersAnswerToAResultBringsTheLogSeenFromThePlayersSide()
     {
@@ -63,10 +108,7 @@ public class PvPTests
             friend.SetLevel(level);
             RequestStatusManager.ClearStatuses();
             LevelGeneralLogicV2.SetLevelType(MapGeneralLogicDataV2.TYPE_NORMAL_STAGE);
-            GameObject dialog = PvPSupport.Open("MenusV2/Friend/ViewFriendDetailDialog", typeof(MonoViewFriendDetailDialog));
-            MonoViewFriendDetailDialog view = (MonoViewFriendDetailDialog)dialog.GetComponent(typeof(MonoViewFriendDetailDialog));
-            view.Init(0, friend, MonoViewFriendDetailDialog.PVP_FRIEND_VIEW_DETAIL);
-            view.Button1CallBack();
+            ChooseOpponent(friend);
             GameHarness.Frames(1);
             Assert.Equal(300 + level, LevelGeneralLogicV2.GetTeamId());
             Assert.Equal(7, LevelGeneralLogicV2.GetWaveNumber());
@@ -113,22 +155,5 @@ public class PvPTests
         tooMany = new WriteStream(buffer, (uint)buffer.Length);
         tooMany.Write(3); tooMany.Write((short)6);
         Assert.Throws<Exception>(() => new PKUserInfoReadPacket().Deserialize(new ReadStream(buffer, (uint)buffer.Length)));
-    }
-
-    [Fact]
-    public void Probe()
-    {
-        using FakeGameServer server = PvPSupport.Connect(_out);
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
-        LevelGeneralLogicV2.InitSquadData(77, 5, new int[] { 1001, 1, 0, 0, 0, 0, 0, 4001 }, new int[] { 1, 1, 0, 0, 0, 0, 0 }, new int[7], null, null, 0);
-        LevelGeneralLogicV2.SetLevelType(MapGeneralLogicDataV2.PVP_LEVEL_BASE_ID);
-        Action<string, Action> step = (name, a) => { var t = System.Threading.Tasks.Task.Run(a); bool ok = false; try { ok = t.Wait(5000); } catch (Exception e) { _out.WriteLine(e.InnerException.ToString()); } _out.WriteLine(name + " " + (ok ? "ok" : "HANG/FAIL")); };
-        Application.RegisterLogCallback((c, st, t) => { if (t != LogType.Log) System.IO.File.AppendAllText("/tmp/tpvp/probe.log", t + ": " + c + "\n" + st + "\n"); });
-        new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
-        var sw = System.Diagnostics.Stopwatch.StartNew();
-        for (int i = 0; i < 9000; i++) { if (i % 500 == 0) System.IO.File.AppendAllText("/tmp/tpvp/probe.log", "frame " + i + " " + sw.ElapsedMilliseconds + " run " + MonoBasicLevel.levelManager.IsRunningState() + "\n"); GameHarness.Frames(1); }
     }
 }

@@ -2,8 +2,10 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class SettingsTests
+public class SettingsTests : IDisposable
 {
+    public void Dispose() => StartSupport.Leave();
+
     static MonoSetupPageManager OpenSetupPage()
     {
         StartSupport.SceneObject("HUDCamera");

@@ -58,6 +58,17 @@ public static class StartSupport
         return new Vector2(x * Screen.width, y * Screen.height);
     }
 
+    /// <summary>
+    /// After a test: off the network and out of the scenes, so the next test starts from nothing.
+    /// </summary>
+    public static void Leave()
+    {
+        Input.SetTouches();
+        MonoNetworkManagerV2.GetInstance().Logout();
+        Application.LoadLevel("Empty");
+        GameHarness.Frames(1);
+    }
+
     public static MonoTheIndex Index()
     {
         GameObject go = GameObject.Find("IndexLoading");

@@ -2,8 +2,10 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class StartTests
+public class StartTests : IDisposable
 {
+    public void Dispose() => StartSupport.Leave();
+
     [Fact]
     public void FirstStartAsksForTermsThenTouchLogsInWithTheDeviceUuid()
     {

@@ -9,7 +9,10 @@ namespace UnityEngine
         [System.NonSerialized] float m_startTime;
         [System.NonSerialized] float m_pausedAt;
 
-        public AudioClip clip { get; set; }
+        AudioClip m_clip;
+
+        // A placeholder prefab's source holds a blank clip, as the game's sound prefabs do.
+        public AudioClip clip { get => m_clip ?? (m_placeholder ? m_clip = new AudioClip() : null); set => m_clip = value; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
