@@ -229,7 +229,7 @@ public class FriendTests
             var frames = box.GetType().GetField("_notificationFrameList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box) as List<NotificationFrame>;
             frames[0].AcceptFriendRequest();
             ReadStream answer = server.WaitFor(CommandType.CommandCode37).Body();
-            Assert.Equal(1005, answer.Read(0));
+            Assert.Equal(1005L, answer.Read(0L));
             Assert.Equal(AnswerNotificationWritePacket.PLAYER_ACCEPT, answer.Read((byte)0));
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("171") == null));
             Assert.Empty(FriendGeneralLogicV2.GetAllNotifications());
@@ -237,6 +237,38 @@ public class FriendTests
             // The box is what the next start reads back too.
             FriendGeneralLogicV2.Initialize();
             Assert.Empty(FriendGeneralLogicV2.GetAllNotifications());
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    static void SendEmblems(FakeGameServer server, params short[] ids)
+    {
+        server.Send(CommandType.CommandCode205, s =>
+        {
+            s.Write((byte)ids.Length);
+            foreach (short id in ids) s.Write(id);
+        });
+    }
+
+    [Fact]
+    public void EmblemsNewInTheServersListAreMarkedAndALostOneIsTakenOff()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SendEmblems(server, 5001, 5002);
+            Assert.True(GameHarness.FramesUntil(() => EmblemGeneralLogic.GetEmblemItems().Count == 2));
+            Assert.Equal(0, EmblemGeneralLogic.CountAvailableItems());
+            EmblemGeneralLogic.SetEquippedEmblemId(5002);
+
+            SendEmblems(server, 5001, 5003);
+            Assert.True(GameHarness.FramesUntil(() => EmblemGeneralLogic.FindItemById(5003) != null));
+            Assert.True(EmblemGeneralLogic.FindItemById(5003).ToBeSeen());
+            Assert.False(EmblemGeneralLogic.FindItemById(5001).ToBeSeen());
+
+            // The worn emblem is no longer the player's: it comes off and the server is told.
+            EmblemGeneralLogic.ValidateEquippedEmblem();
+            Assert.Equal(EmblemGeneralLogicData.NoEmblemId, EmblemGeneralLogic.GetEquippedEmblemId());
+            Assert.Equal(EmblemGeneralLogicData.NoEmblemId, server.WaitFor(CommandType.CommandCode206).Body().Read(0));
             Assert.Empty(SocialSupport.Errors);
         }
     }

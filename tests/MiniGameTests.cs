@@ -270,7 +270,9 @@ public class MiniGameTests
             }
             Assert.NotNull(result);
             Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
-            Assert.Equal(0, MapMiniGameGeneralLogic.ApplyPieceLayout(new GameObject().transform, new GameObject().transform));
+            // The board is back to its start: no hits, the left ball at its first place.
+            Assert.Equal(0, MapMiniGameGeneralLogic.ApplyPieceLayout(lhs, rhs));
+            Assert.Equal(-90f, lhs.localPosition.x);
             map.Destroy();
             GameHarness.Frames(1);
         }

@@ -29,7 +29,7 @@ public class SettingsTests : IDisposable
     [Fact]
     public void SwitchesOnTheSetupPageAreSavedAndReadBackOnTheNextStart()
     {
-        PlayerPrefs.DeleteAll();
+        GameHarness.Reset();
         StartSupport.ForgetLoadedGameData();
         StartSupport.Boot(null);
         OpenSetupPage();

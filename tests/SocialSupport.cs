@@ -21,7 +21,8 @@ public static class SocialSupport
 
     public static FakeGameServer LogIn()
     {
-        GameHarness.Init();
+        MonoNetworkManagerV2.GetInstance().Logout();
+        GameHarness.Reset();
         Errors.Clear();
         ((bool[])typeof(SuperDebug).GetField("DEBUG_SWITCH", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[SuperDebug.NETWORK] = true;
         Application.RegisterLogCallback((text, stack, type) =>
@@ -29,13 +30,8 @@ public static class SocialSupport
             if (type == LogType.Error || type == LogType.Exception) Errors.Add(text);
         });
         MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
-        net.Logout();
-        // A fresh menu scene: what earlier tests left goes, the scene's foreground overlay stays.
-        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
-            if (go.transform.parent == null && go != net.gameObject) UnityEngine.Object.Destroy(go);
-        GameHarness.Frames(2);
+        // The menu scene's foreground overlay, which the dialogs hide and show.
         new GameObject("GeneralFG");
-        PlayerPrefs.DeleteAll();
         // The modules these jobs use, in InitClientProcessModules' order.
         LocalizationGeneralLogicData.LoadTextMap();
         RequestStatusManager.InitializeStatuses();

@@ -65,8 +65,7 @@ public static class StartSupport
     {
         Input.SetTouches();
         MonoNetworkManagerV2.GetInstance().Logout();
-        Application.LoadLevel("Empty");
-        GameHarness.Frames(1);
+        GameHarness.Reset();
     }
 
     public static MonoTheIndex Index()

@@ -12,7 +12,7 @@ public class StartTests : IDisposable
         using (FakeGameServer server = new FakeGameServer())
         {
             // A first start: nothing saved yet.
-            PlayerPrefs.DeleteAll();
+            GameHarness.Reset();
             StartSupport.ForgetLoadedGameData();
             StartSupport.Boot(server);
             Assert.NotNull(StartSupport.Index());

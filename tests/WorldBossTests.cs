@@ -103,4 +103,36 @@ public class WorldBossTests
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetRankData(WorldBossGeneralLogic.RANK_MY_TODAY) != null));
         Assert.Equal(Vector3.one, GameObject.Find("WorldBossRankBoxPageManager").transform.Find("HintText").localScale);
     }
+
+    [Fact]
+    public void TheBossLevelReportsTheTimeFoughtAndTheDamageDealtWhenItsClockRunsOut()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        ProtocolHead.Uin = 42;
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        server.Send(CommandType.CommandCode182, s => { s.Write((short)1); s.Write(4000); s.Write(9000); s.Write(100); s.Write(200); s.Write(0); });
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
+        LevelGeneralLogicV2.InitSquadData(0, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
+        LevelGeneralLogicV2.StartLevel(MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID, MapGeneralLogicDataV2.SpecialLevelMode, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
+        new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
+        GameHarness.Frames(1);
+        Assert.IsType<LevelDesignWorldBoss>(MonoBasicLevel.levelManager.GetLevelDesign());
+        GameHarness.Frames(300);
+        BaseWorldBoss boss = (BaseWorldBoss)MonoBasicLevel.levelManager.GetNpcManager().GetNPCList()[0];
+        boss.TakeDamage(500, 1f, true);
+        for (int i = 0; i < 100 && !MonoBasicLevel.levelManager.IsFinishedState(); i++)
+            GameHarness.Frames(100);
+        FakeGameServer.Message finish = server.WaitFor(CommandType.CommandCode66);
+        Assert.NotNull(finish);
+        ReadStream body = finish.Body();
+        body.Read((byte)0);
+        Assert.Equal(MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.SpecialLevelMode], body.Read((short)0));
+        body.Read(0); body.Read(0); body.Read((short)0); body.Read(0); body.Read((byte)0); body.Read((byte)0); body.Read((short)0);
+        Assert.Equal(((LevelDesignWorldBoss)MonoBasicLevel.levelManager.GetLevelDesign()).GetTimeLimit(), body.Read(0));
+        int damage = body.Read(0);
+        Assert.InRange(damage, 1, 500);
+    }
 }

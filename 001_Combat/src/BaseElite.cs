@@ -34,7 +34,7 @@ public class BaseElite
 
     public virtual void Update()
     {
-        if (_npc.IsDead()) RemoveEffect();
+        if (_npc.IsKilled()) RemoveEffect();
     }
 
     /// <summary>A shield elite flashes its shield on the side that was hit.</summary>

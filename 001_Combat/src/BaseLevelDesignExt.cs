@@ -120,7 +120,7 @@ public class BaseLevelDesignExt : BaseLevelDesign
             {
                 _scriptNpcSeen[index] = true;
             }
-            if ((npc == null && _scriptNpcSeen[index]) || (npc != null && npc.IsDead()))
+            if ((npc == null && _scriptNpcSeen[index]) || (npc != null && npc.IsKilled()))
             {
                 _scriptNpcIds.RemoveAt(index);
                 _scriptNpcSeen.RemoveAt(index);
@@ -337,7 +337,7 @@ public class BaseLevelDesignExt : BaseLevelDesign
         {
             HpDownDrop entry = _hpDownDrops[index];
             BaseNPC npc = GetNpc(entry.npcId);
-            if (npc == null || npc.IsDead())
+            if (npc == null || npc.IsKilled())
             {
                 _hpDownDrops.RemoveAt(index);
                 continue;

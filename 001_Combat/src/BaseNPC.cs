@@ -456,7 +456,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     /// <summary>Burn and bleed damage over time is dealt by the buffs; here the dead stop them.</summary>
     protected virtual void UpdateDotState()
     {
-        if (IsDead() && _buffManager.HasAnyExclusiveBuff()) _buffManager.RemoveExclusiveBuffs();
+        if (IsKilled() && _buffManager.HasAnyExclusiveBuff()) _buffManager.RemoveExclusiveBuffs();
     }
 
     protected virtual void UpdateHPBar()
@@ -585,7 +585,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     protected virtual void InterruptAttacking(bool force, bool silent)
     {
         StopAttack();
-        if (_currentState == ATTACK_STATE && (force || !IsDead()))
+        if (_currentState == ATTACK_STATE && (force || !IsKilled()))
             _currentState = RUN_STATE;
         if (!silent)
             _faceMgr.SwitchFace(CharacterFaceData.FaceOptionA3);
@@ -834,7 +834,8 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual float GetSpeedRate() { return 1 - SLOW_RATIO; }
     public virtual float GetSlowWeight() { return IsSlowed() ? 1f : 0f; }
 
-    public virtual bool IsDead() { return _HP.IsEmpty(); }
+    // As every attacker unit: true while the NPC is still in play (not killed).
+    public virtual bool IsDead() { return !_HP.IsEmpty(); }
     public virtual bool IsKilled() { return _HP.IsEmpty(); }
     public virtual bool IsDisappearing() { return _toBeDestroyed; }
     public virtual bool IsAlwaysTargetable() { return false; }
@@ -853,7 +854,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual bool IsNavMeshRole() { return IsCharmed(); }
     public virtual bool IsNPCDead() { return IsReadyToRemove(); }
     public virtual bool IsDeflecting() { return shieldElite != null; }
-    public virtual bool __n1e41fa5a397c649fafed65ef() { return IsDead(); }
+    public virtual bool __n1e41fa5a397c649fafed65ef() { return IsKilled(); }
     /// <summary>Gone for good: marked for removal, so it takes no more damage or effects.</summary>
     public virtual bool __n2ddedf015e6c0e0dd7763db9() { return _toBeDestroyed; }
 
@@ -960,7 +961,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     /// <summary>When a sheep spell ends, a living NPC goes back to chasing its target.</summary>
     public virtual void changeAttackMode()
     {
-        if (IsDead()) return;
+        if (IsKilled()) return;
         StopAttack();
         _currentState = RUN_STATE;
     }
@@ -995,14 +996,14 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
 
     public virtual void Halt(float duration, int level)
     {
-        if (IsDead()) return;
+        if (IsKilled()) return;
         _buffManager.TryAddBuff(new NPCHaltBuff(this, duration * (1 - NPCData.GetHaltResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), level))));
     }
 
     /// <summary>The player's summon passive turns the NPC to the player's side for a while.</summary>
     public virtual void ApplySummonPossiveEffect()
     {
-        if (IsDead() || IsBoss()) return;
+        if (IsKilled() || IsBoss()) return;
         _buffManager.TryAddBuff(new NPCTurnBuff(this, SUMMON_TIME, true, 1f, 1f));
     }
 

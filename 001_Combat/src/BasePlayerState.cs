@@ -360,6 +360,8 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
         }
         _currentState = CURRENT_STATE_WALK;
         float radian = controller.GetEnemyCount() * Mathf.Deg2Rad;
+        // The player turns the way it walks: a yaw of 0 faces negative x (IsPlayer), 180 positive x.
+        if (Mathf.Abs(Mathf.Cos(radian)) > 0.01f) _basicPlayer.SetFacingDirection(Mathf.Cos(radian) < 0);
         float distance = _basicPlayer.GetMoveSpeed() * _basicPlayer.GetSpeedRatio() * (1f + _basicPlayer.SPD_UP.value - _basicPlayer.SPD_DOWN.value) * Time.deltaTime;
         Vector3 position = _playerTransform.position;
         position.x += distance * Mathf.Cos(radian);

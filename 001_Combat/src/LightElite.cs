@@ -27,7 +27,7 @@ public class LightElite : BaseElite
     public override void Update()
     {
         base.Update();
-        if (_npc.IsDead()) return;
+        if (_npc.IsKilled()) return;
         _createTimeLeft -= Time.deltaTime;
         if (_createTimeLeft <= 0)
         {

@@ -55,7 +55,7 @@ public class MonoGizmoManager : MonoBehaviour
             return;
         }
         _reportTimeLeft = PopupLifetime;
-        _npcs.RemoveAll(npc => npc == null || npc.IsDead());
+        _npcs.RemoveAll(npc => npc == null || npc.IsKilled());
         for (int index = 0; index < _npcs.Count; index++)
         {
             SuperDebug.Log(SuperDebug.ENTITY, "NPC hp " + _npcs[index].GetHpRatio());

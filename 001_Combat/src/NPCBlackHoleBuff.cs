@@ -43,7 +43,7 @@ public class NPCBlackHoleBuff : BaseNPCBuff
 
     protected override void ApplyEffect()
     {
-        if (_npc == null || _npc.IsDead())
+        if (_npc == null || _npc.IsKilled())
         {
             ExpireNow();  //如果NPC为空或者已经不是IsAlive状态则退出
             return;

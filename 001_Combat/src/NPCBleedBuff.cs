@@ -33,7 +33,7 @@ public class NPCBleedBuff : BaseNPCBuff
 
     protected override void ApplyEffect()
     {
-        if (_npc.IsDead())
+        if (_npc.IsKilled())
         {
             ExpireNow();
             return;

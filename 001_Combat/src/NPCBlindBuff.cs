@@ -28,7 +28,7 @@ public class NPCBlindBuff : BaseNPCBuff
     {
         // Lets the blind effect fade out on its own during the last stretch or when the NPC dies,
         // instead of vanishing on removal.
-        if (_npc.IsDead() || GetTimeLeft() < ParticleData.BlindFadeOutTime)
+        if (_npc.IsKilled() || GetTimeLeft() < ParticleData.BlindFadeOutTime)
         {
             if(_npcBlind!=null)
                 DetachBlindEffect();

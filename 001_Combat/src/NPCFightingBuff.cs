@@ -27,7 +27,7 @@ public class NPCFightingBuff : BaseNPCBuff
 
     protected override void ApplyEffect()
     {
-        if (_npc.IsDead()){ExpireNow();return;}
+        if (_npc.IsKilled()){ExpireNow();return;}
         if (_fightingParticle)
             _fightingParticle.position = _npc.GetTransform().position + new Vector3(0, 90, -5);
     }

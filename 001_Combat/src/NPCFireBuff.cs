@@ -59,7 +59,7 @@ public class NPCFireBuff : BaseNPCBuff
 
     protected override void ApplyEffect()
     {
-        if (_npc.IsDead())
+        if (_npc.IsKilled())
         {
             ExpireNow();
             // Resets the flash so a dead NPC doesn't stay tinted.

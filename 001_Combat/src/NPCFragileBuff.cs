@@ -33,7 +33,7 @@ public class NPCFragileBuff : BaseNPCBuff
 
     protected override void ApplyEffect()
     {
-        if (_npc.IsDead()){ExpireNow();return;}
+        if (_npc.IsKilled()){ExpireNow();return;}
         // Written every frame, so any other change to the ratio is overwritten while this buff
         // lasts.
         _npc.FRAGILE_RATIO = _fragileRatio;

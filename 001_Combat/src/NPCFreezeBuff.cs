@@ -57,7 +57,7 @@ public class NPCFreezeBuff : BaseNPCBuff
     protected override void ApplyEffect()
     {
         // Hides the ice at once if the NPC dies before the buff runs out.
-        if (_npc.IsDead()){_freezeShape.localScale = Vector3.zero; ExpireNow();return;}
+        if (_npc.IsKilled()){_freezeShape.localScale = Vector3.zero; ExpireNow();return;}
         // The ice shakes sideways by up to ±5 in the last second to show it is about to break.
         if (GetTimeLeft() <= ShakeDuration)
         {

@@ -25,7 +25,7 @@ public class NPCHaltBuff : BaseNPCBuff
 
     protected override void ApplyEffect()
     {
-        if (_npc.IsDead()){ExpireNow();return;}
+        if (_npc.IsKilled()){ExpireNow();return;}
         _npcHalt.UpdateEffect();
     }
 

@@ -43,7 +43,7 @@ public class NPCImmobilizeBuff : BaseNPCBuff
 	}
 	protected override void ApplyEffect()
 	{
-		if (_npc.IsDead())
+		if (_npc.IsKilled())
 			ExpireNow();
 		else
 		{

@@ -817,7 +817,7 @@ public class NPCManager
       float minDistance = float.MaxValue;
       foreach (BaseNPC npc in _npcList)
       {
-         if (npc == from || npc.IsDead() || npc.IsDisappearing()) continue;
+         if (npc == from || npc.IsKilled() || npc.IsDisappearing()) continue;
          float distance = UnityEngine.Vector3.Distance(npc.GetPosition(), from.GetPosition());
          if (distance < minDistance)
          {
@@ -836,7 +836,7 @@ public class NPCManager
       float minDistance = float.MaxValue;
       foreach (BaseNPC npc in _npcList)
       {
-         if (npc.IsDead() || npc.IsDisappearing() || npc.IsPlayer()) continue;
+         if (npc.IsKilled() || npc.IsDisappearing() || npc.IsPlayer()) continue;
          float distance = UnityEngine.Vector3.Distance(npc.GetPosition(), playerPos);
          if (distance < minDistance)
          {

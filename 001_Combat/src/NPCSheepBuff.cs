@@ -58,7 +58,7 @@ public class NPCSheepBuff : BaseNPCBuff
 
 	protected override void ApplyEffect()
 	{
-		if (_npc.IsDead())
+		if (_npc.IsKilled())
 		{
 			// Hides the sheep at once on death, before expiry cleanup runs.
 			_sheepShape.localScale = Vector3.zero;
@@ -93,7 +93,7 @@ public class NPCSheepBuff : BaseNPCBuff
 	{
 		MonoBasicLevel.levelManager.GetParticleManager().AddBornEffect(_npc.GetPosition(), false);
 		// Attack mode is restored only for a living NPC.
-		if (!_npc.IsDead())
+		if (!_npc.IsKilled())
 			_npc.changeAttackMode();
 		_npc.SHEEP_SLOW_RATIO = 0;
 		// Restores Y scale from Z, matching the zero Y set in OnAdded; this assumes the NPC was

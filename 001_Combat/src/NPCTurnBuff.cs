@@ -67,7 +67,7 @@ public class NPCTurnBuff : BaseNPCBuff
 			attackData = DataLogicV2.ApplyAttackModifiers(attackData);
 			bool hited = _npc.IsValid(player,attackData);
 		}
-		if (_npc.IsDead())
+		if (_npc.IsKilled())
 		{
 			transferBuff();
 		}

@@ -38,7 +38,7 @@ public class NPCWanderBuff : BaseNPCBuff
 	protected override void ApplyEffect()
 	{
 		// A dead NPC gets no new wander targets, but the buff does not expire itself.
-		if (_npc.IsDead())
+		if (_npc.IsKilled())
 		{
 
 		}

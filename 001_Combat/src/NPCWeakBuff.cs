@@ -30,7 +30,7 @@ public class NPCWeakBuff : BaseNPCBuff
 
 	protected override void ApplyEffect()
 	{
-		if (_npc.IsDead())
+		if (_npc.IsKilled())
 		{
 			ExpireNow();
 		}

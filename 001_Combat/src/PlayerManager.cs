@@ -90,7 +90,7 @@ public class PlayerManager
 		float nearestDistance = float.MaxValue;
 		foreach (BaseNPC npc in MonoBasicLevel.levelManager.GetNpcManager().GetList())
 		{
-			if (npc == null || npc.IsDead()) continue;
+			if (npc == null || npc.IsKilled()) continue;
 			float distance = (npc.GetPosition() - player.GetPosition()).sqrMagnitude;
 			if (distance < nearestDistance)
 			{

@@ -40,7 +40,7 @@ public class PowerElite : BaseElite
     public override void Update()
     {
         base.Update();
-        if (_npc.IsDead()) return;
+        if (_npc.IsKilled()) return;
         _powerTimeLeft -= Time.deltaTime;
         if (_powerTimeLeft <= 0)
         {
