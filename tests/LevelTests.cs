@@ -53,6 +53,9 @@ public class LevelTests
         LevelManagerV2 level = StartStoryLevel();
         var w = new System.IO.StreamWriter("/tmp/tlevel/err.log") { AutoFlush = true }; Console.SetError(w); Console.SetOut(w);
         GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300);
+        Input.SetTouches(LevelSupport.TouchOn("_button1", 99, TouchPhase.Began));
+        level.GetUIController().ResetControls();
+        Console.WriteLine("counter " + level.GetUIController().GetCounter(1) + " touch " + Input.GetTouch(0).position + " screen " + Screen.width + "x" + Screen.height + " state " + level.GetPlayer().GetCurrentPlayerState());
         Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, 20f));
         GameHarness.Frames(2);
         Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Ended, 20f));

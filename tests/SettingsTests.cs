@@ -6,7 +6,7 @@ public class SettingsTests : IDisposable
 {
     public void Dispose() => StartSupport.Leave();
 
-    static MonoSetupPageManager OpenSetupPage()
+    static void OpenSetupPage()
     {
         StartSupport.SceneObject("HUDCamera");
         StartSupport.SceneObject("MainMenuTab").AddComponent(typeof(MonoMainMenuTab));
@@ -15,9 +15,8 @@ public class SettingsTests : IDisposable
         page.name = "SetupPageManager";
         page.transform.Find("SoundCheckBox").position = new Vector3(-250, 150, 0);
         page.transform.Find("MusicCheckBox").position = new Vector3(250, 150, 0);
-        MonoSetupPageManager manager = (MonoSetupPageManager)page.GetComponent(typeof(MonoSetupPageManager));
+        page.GetComponent(typeof(MonoSetupPageManager));
         GameHarness.Frames(2);
-        return manager;
     }
 
     static bool ShownMuted(string box)

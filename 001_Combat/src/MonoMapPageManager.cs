@@ -78,6 +78,10 @@ public class MonoMapPageManager : MonoBehaviour
 			_insideWorldRankButton = null;
 			transform.Find("InsideWorldRankButton").localScale = Vector3.zero;
 		}
+		// A stage's mini game carries its number (the shake game on stage 2...): shown, it starts
+		// or resumes there.
+		if (mapState == FROM_TOP_TO_NORMAL_MAP)
+			_miniGameManager.TryStartGame(MapGeneralLogicV2.GetNormalStageIndex(), transform, MapGeneralLogicV2.GetNormalStageIndex(), transform);
 	}
 
 	private void OpenLevelDetail(LevelMetaDataV2 level)
