@@ -17,6 +17,7 @@ public class LevelTests
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
         LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
         LevelGeneralLogicV2.StartLevel(2, MapGeneralLogicDataV2.mLevelModeNormal, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
+        LevelSupport.LayOutControls();
         new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
         GameHarness.Frames(1);
         return MonoBasicLevel.levelManager;
@@ -48,30 +49,23 @@ public class LevelTests
     }
 
     [Fact]
-    public void ProbeFight()
+    public void QuittingAStoryLevelLosesItAndRunsTheFinishStepOnce()
     {
         LevelManagerV2 level = StartStoryLevel();
-        var w = new System.IO.StreamWriter("/tmp/tlevel/err.log") { AutoFlush = true }; Console.SetError(w); Console.SetOut(w);
-        GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300);
-        Input.SetTouches(LevelSupport.TouchOn("_button1", 99, TouchPhase.Began));
-        level.GetUIController().ResetControls();
-        Console.WriteLine("counter " + level.GetUIController().GetCounter(1) + " touch " + Input.GetTouch(0).position + " screen " + Screen.width + "x" + Screen.height + " state " + level.GetPlayer().GetCurrentPlayerState());
-        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, 20f));
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        Assert.False(LevelGeneralLogicV2.GetIsPaused());
+
+        // The pause dialog's quit: a loss with the player alive.
+        level.EndLevel(false);
+        Assert.True(level.IsFinishedState());
+        Assert.False(LevelGeneralLogicV2.GetHasOverride());
+        Assert.Equal(0, LevelGeneralLogicV2.GetFourthSlotCount());
+        level.EndLevel(true);
+        Assert.False(LevelGeneralLogicV2.GetHasOverride());
+
+        // No finish wait for a loss while alive: the finish step runs on the next frame.
         GameHarness.Frames(2);
-        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Ended, 20f));
-        GameHarness.Frames(1);
-        for (int f = 0; f < 900; f += 10)
-        {
-            Input.SetTouches(LevelSupport.TouchOn("_button1", f + 10, TouchPhase.Began));
-            GameHarness.Frames(1);
-            Input.SetTouches(LevelSupport.TouchOn("_button1", f + 10, TouchPhase.Ended));
-            GameHarness.Frames(1);
-            Input.SetTouches();
-            GameHarness.Frames(8);
-            if (f % 60 == 0) {
-            string line = "t=" + Time.time.ToString("0.0") + " isP=" + level.GetPlayer().IsPlayer() + " fin=" + level.IsFinishedState() + " p=" + level.GetPlayer().GetPosition() + " hp=" + level.GetPlayer().GetCurrentHp() + " npcs=" + level.GetNpcManager().GetNPCList().Count;
-            foreach (BaseNPC n in level.GetNpcManager().GetNPCList()) line += " [" + n.GetPosition().x.ToString("0") + "," + n.GetPosition().z.ToString("0") + " " + n.GetHpRatio().ToString("0.00") + "]";
-            Console.WriteLine(line); }
-        }
+        Assert.True(LevelGeneralLogicV2.GetIsPaused());
+        Assert.Equal(PlayerGeneralLogicV2.GetExpLevel(), LevelGeneralLogicV2.GetLifeCount());
     }
 }

@@ -4,8 +4,8 @@ using Xunit;
 using Xunit.Abstractions;
 
 /// <summary>
-/// What the PvP and world boss tests share: a fresh game connected to a fake server, pages opened
-/// as the game opens them, and the text a label shows.
+/// What the PvP and world boss tests share: a fresh game connected to a fake server, an equipped
+/// player, pages opened as the game opens them, and the text a label shows.
 /// </summary>
 public static class PvPSupport
 {
@@ -30,6 +30,15 @@ public static class PvPSupport
         Application.LoadLevel("Test");
         GameHarness.Frames(1);
         GeneralLogicManagerV2.InitializeGameLogic();
+    }
+
+    // The player wears a costume, a weapon and a role of its own, as a level needs.
+    public static void Equip()
+    {
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
     }
 
     // A page as the game opens it: its prefab instantiated and named, its script asked for.

@@ -41,10 +41,7 @@ public class PvPTests
         // The id a login reply sets (the fake server's headers carry none).
         ProtocolHead.Uin = 42;
         PlayerGeneralLogicV2.SetUserId(42);
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        PvPSupport.Equip();
         new GameObject("GeneralFG");
         FriendItemV2 friend = new FriendItemV2(77);
         friend.SetLevel(PlayerGeneralLogicV2.GetExpLevel());

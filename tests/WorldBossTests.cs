@@ -108,11 +108,9 @@ public class WorldBossTests
     public void TheBossLevelReportsTheTimeFoughtAndTheDamageDealtWhenItsClockRunsOut()
     {
         using FakeGameServer server = PvPSupport.Connect(_out);
+        // The id a login reply sets (the fake server's headers carry none).
         ProtocolHead.Uin = 42;
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        PvPSupport.Equip();
         server.Send(CommandType.CommandCode182, s => { s.Write((short)1); s.Write(4000); s.Write(9000); s.Write(100); s.Write(200); s.Write(0); });
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
         LevelGeneralLogicV2.InitSquadData(0, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);

@@ -95,12 +95,12 @@ public class NPC_300_Data
 
 	private static float Read(JSONNode node, string key, float fallback)
 	{
-		return ReferenceEquals(node[key], null) ? fallback : node[key].AsFloat;
+		return node[key] == null ? fallback : node[key].AsFloat;
 	}
 
 	private static float[] ReadRow(JSONNode node, string key, float[] fallback)
 	{
-		if (ReferenceEquals(node[key], null) || node[key].Count == 0) return fallback;
+		if (node[key] == null || node[key].Count == 0) return fallback;
 		float[] row = new float[node[key].Count];
 		for (int i = 0; i < row.Length; i++) row[i] = node[key][i].AsFloat;
 		return row;

@@ -66,6 +66,6 @@ public class NPC_80_Data
 
 	private static float Read(JSONNode node, string key, float fallback)
 	{
-		return ReferenceEquals(node[key], null) ? fallback : node[key].AsFloat;
+		return node[key] == null ? fallback : node[key].AsFloat;
 	}
 }
