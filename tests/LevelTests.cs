@@ -18,7 +18,12 @@ public class LevelTests
         LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
         LevelGeneralLogicV2.StartLevel(2, MapGeneralLogicDataV2.mLevelModeNormal, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
         LevelSupport.LayOutControls();
-        new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
+        PlayerLoop.SceneLoader = name =>
+        {
+            if (name == SceneGeneralLogicDataV2.GameLevelSceneName)
+                new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
+        };
+        Application.LoadLevel(SceneGeneralLogicDataV2.GameLevelSceneName);
         GameHarness.Frames(1);
         return MonoBasicLevel.levelManager;
     }
