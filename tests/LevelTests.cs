@@ -73,4 +73,20 @@ public class LevelTests
         Assert.True(LevelGeneralLogicV2.GetIsPaused());
         Assert.Equal(PlayerGeneralLogicV2.GetExpLevel(), LevelGeneralLogicV2.GetLifeCount());
     }
+
+    [Fact]
+    public void ProbeFight()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        var w = new System.IO.StreamWriter("/tmp/tlevel/err.log") { AutoFlush = true }; Console.SetError(w); Console.SetOut(w);
+        GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300);
+        GameHarness.Frames(200);
+        var st = level.GetPlayer().GetCurrentPlayerState();
+        BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
+        Console.WriteLine("npc " + npc.GetPosition() + " alive " + npc.IsDead() + " class " + npc.GetClass() + " player " + level.GetPlayer().GetPosition() + " isP " + st.IsPlayer());
+        var t = CollisionManager.FindNearestAhead(st, 0.05f, EntityData.GetTargetTypes(false));
+        Console.WriteLine("found " + t + " types " + string.Join(",", EntityData.GetTargetTypes(false)) + " nearby " + CollisionManager.GetNearbyEntities(EntityData.GetTargetTypes(false)).Count);
+        InteractiveManager.TryInteract(st, npc, new int[0]);
+        Console.WriteLine("after " + npc.GetHpRatio());
+    }
 }
