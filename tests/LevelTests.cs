@@ -80,13 +80,27 @@ public class LevelTests
         LevelManagerV2 level = StartStoryLevel();
         var w = new System.IO.StreamWriter("/tmp/tlevel/err.log") { AutoFlush = true }; Console.SetError(w); Console.SetOut(w);
         GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300);
-        GameHarness.Frames(200);
+        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, 20f));
+        GameHarness.Frames(2);
+        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Ended, 20f));
+        GameHarness.Frames(1);
+        for (int f = 0; f < 150; f += 10)
+        {
+            Input.SetTouches(LevelSupport.TouchOn("_button1", f + 10, TouchPhase.Began));
+            GameHarness.Frames(1);
+            Input.SetTouches(LevelSupport.TouchOn("_button1", f + 10, TouchPhase.Ended));
+            GameHarness.Frames(1);
+            Input.SetTouches();
+            GameHarness.Frames(8);
+        }
         var st = level.GetPlayer().GetCurrentPlayerState();
         BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
         Console.WriteLine("npc " + npc.GetPosition() + " alive " + npc.IsDead() + " class " + npc.GetClass() + " player " + level.GetPlayer().GetPosition() + " isP " + st.IsPlayer());
         var t = CollisionManager.FindNearestAhead(st, 0.05f, EntityData.GetTargetTypes(false));
         Console.WriteLine("found " + t + " types " + string.Join(",", EntityData.GetTargetTypes(false)) + " nearby " + CollisionManager.GetNearbyEntities(EntityData.GetTargetTypes(false)).Count);
-        InteractiveManager.TryInteract(st, npc, new int[0]);
+        var tags = (System.Collections.Generic.List<int>)typeof(BasePlayerState).GetField("_interactiveType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(st);
+        Console.WriteLine("tags " + (tags == null ? "null" : string.Join(",", tags)) + " hp " + string.Join(",", level.GetNpcManager().GetNPCList().ConvertAll(n => n.GetHpRatio().ToString())));
+        InteractiveManager.TryInteract(st, npc, tags.ToArray());
         Console.WriteLine("after " + npc.GetHpRatio());
     }
 }

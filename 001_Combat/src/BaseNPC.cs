@@ -873,7 +873,8 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual int GetTeam() { return EntityData.GROUP_ENEMY; }
     /// <summary>The side the NPC fights on; hits and reach checks read it as for the players (0).</summary>
     public virtual int GetOwnerId() { return GetFaction(); }
-    public virtual int GetFaction() { return IsPlayer() ? 1 : 0; }
+    // The width a shot must pass within to hit the NPC; none once it is killed.
+    public virtual int GetFaction() { return IsKilled() ? 0 : GetShootingCollisionRadius(); }
     public virtual int GetRank() { return IsElite() ? 1 : 0; }
     /// <summary>The reach of the NPC's attack, which the interaction checks read.</summary>
     public virtual int GetUnitId() { return (int)ATTACK_JUDGE_RANGE; }

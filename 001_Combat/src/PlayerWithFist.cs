@@ -7,7 +7,8 @@ using UnityEngine;
 public class PlayerWithFist : BasePlayerState, IAttackInfo
 {
     /// <summary>
-    /// The fist uses the weapon tables' row FistWeaponID; weaponControlID is the slot of the
+    /// The fist uses the weapon tables' row FistWeaponID, the first near weapon's (the tables have
+    /// no row 0); weaponControlID is the slot of the
     /// weapon it stands in for (SetWeaponControlId changes it on every switch).
     /// </summary>
     public PlayerWithFist(Animation animation, Transform transform, BasicPlayer player, GameObject gunObject, int weaponControlID, int weaponLevel, int weaponStar) : base(animation, transform, player, weaponControlID, weaponLevel, weaponStar, FistWeaponID, new int[0], new int[0])
@@ -54,7 +55,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
     }
 
     [NonSerialized]
-    public static int FistWeaponID = 0;
+    public static int FistWeaponID = 6;
 
     [NonSerialized]
     protected static float FistNpcAttackRatio = 1.5f;
