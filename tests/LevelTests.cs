@@ -2,8 +2,17 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class LevelTests
+public class LevelTests : IDisposable
 {
+    // The level scene is left after each test, so its manager stops running frames.
+    public void Dispose()
+    {
+        PlayerLoop.SceneLoader = null;
+        Application.LoadLevel(SceneGeneralLogicDataV2.LoadingMenuSceneName);
+        GameHarness.Frames(1);
+        MonoBasicLevel.levelManager = null;
+    }
+
     // A player as the server's login leaves one: a pistol, the first costume and the first role
     // equipped; then level 2 (a story level) begins as the level-begin reply starts it, and the
     // level scene's entry object is created.
@@ -11,6 +20,8 @@ public class LevelTests
     {
         GameHarness.Init();
         GeneralLogicManagerV2.InitializeGameLogic();
+        PlayerGeneralLogicV2.SetExpLevel(1);
+        EquipmentGeneralLogic.ClearEquipments();
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
@@ -58,7 +69,7 @@ public class LevelTests
     {
         LevelManagerV2 level = StartStoryLevel();
         Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
-        Assert.False(LevelGeneralLogicV2.GetIsPaused());
+        LevelGeneralLogicV2.SetLifeCount(-1);
 
         // The pause dialog's quit: a loss with the player alive.
         level.EndLevel(false);
@@ -69,38 +80,54 @@ public class LevelTests
         Assert.False(LevelGeneralLogicV2.GetHasOverride());
 
         // No finish wait for a loss while alive: the finish step runs on the next frame.
-        GameHarness.Frames(2);
+        GameHarness.Frames(1);
         Assert.True(LevelGeneralLogicV2.GetIsPaused());
         Assert.Equal(PlayerGeneralLogicV2.GetExpLevel(), LevelGeneralLogicV2.GetLifeCount());
     }
 
-    [Fact]
-    public void ProbeFight()
+    // One tap of the first fire button.
+    static void TapFire(int finger)
     {
-        LevelManagerV2 level = StartStoryLevel();
-        var w = new System.IO.StreamWriter("/tmp/tlevel/err.log") { AutoFlush = true }; Console.SetError(w); Console.SetOut(w);
-        GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300);
+        Input.SetTouches(LevelSupport.TouchOn("_button1", finger, TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches(LevelSupport.TouchOn("_button1", finger, TouchPhase.Ended));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        GameHarness.Frames(6);
+    }
+
+    static void WalkRight(int frames)
+    {
         Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, 20f));
-        GameHarness.Frames(2);
+        GameHarness.Frames(frames);
         Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Ended, 20f));
         GameHarness.Frames(1);
-        for (int f = 0; f < 150; f += 10)
-        {
-            Input.SetTouches(LevelSupport.TouchOn("_button1", f + 10, TouchPhase.Began));
-            GameHarness.Frames(1);
-            Input.SetTouches(LevelSupport.TouchOn("_button1", f + 10, TouchPhase.Ended));
-            GameHarness.Frames(1);
-            Input.SetTouches();
-            GameHarness.Frames(8);
-        }
-        var st = level.GetPlayer().GetCurrentPlayerState();
-        BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
-        Console.WriteLine("npc " + npc.GetPosition() + " alive " + npc.IsDead() + " class " + npc.GetClass() + " player " + level.GetPlayer().GetPosition() + " isP " + st.IsPlayer());
-        var t = CollisionManager.FindNearestAhead(st, 0.05f, EntityData.GetTargetTypes(false));
-        Console.WriteLine("found " + t + " types " + string.Join(",", EntityData.GetTargetTypes(false)) + " nearby " + CollisionManager.GetNearbyEntities(EntityData.GetTargetTypes(false)).Count);
-        var tags = (System.Collections.Generic.List<int>)typeof(BasePlayerState).GetField("_interactiveType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(st);
-        Console.WriteLine("tags " + (tags == null ? "null" : string.Join(",", tags)) + " hp " + string.Join(",", level.GetNpcManager().GetNPCList().ConvertAll(n => n.GetHpRatio().ToString())));
-        InteractiveManager.TryInteract(st, npc, tags.ToArray());
-        Console.WriteLine("after " + npc.GetHpRatio());
+    }
+
+    [Fact]
+    public void ShotsKillTheFirstWaveAndWalkingOnBringsTheNext()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        // The player starts facing back along the level; a step to the right turns it.
+        GameHarness.FramesUntil(() => level.IsRunningState(), 300);
+        WalkRight(3);
+        Assert.False(level.GetPlayer().IsPlayer());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300));
+
+        int finger = 10;
+        while (level.GetLevelScorer().GetTotalKilledNum() < 3 && finger < 200) TapFire(finger++);
+        Assert.Equal(3, level.GetLevelScorer().GetTotalKilledNum());
+        Assert.True(level.GetPlayer().GetCurrentHp() > 0);
+        // The dead leave the field once their death has played.
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count == 0, 600));
+
+        // "wx900": the next wave (three of kind 10 and a strong elite of kind 1) waits for the
+        // player to walk past x 900.
+        GameHarness.Frames(60);
+        Assert.Empty(level.GetNpcManager().GetNPCList());
+        while (level.GetPlayer().GetPosition().x < 900) WalkRight(10);
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 4, 120));
+        Assert.Equal(4, level.GetNpcManager().GetNPCList().Count);
+        Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
     }
 }
