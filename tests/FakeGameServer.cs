@@ -29,6 +29,7 @@ public sealed class FakeGameServer : IDisposable
 
     readonly TcpListener _listener;
     readonly BlockingCollection<Message> _received = new BlockingCollection<Message>();
+    readonly ManualResetEventSlim _accepted = new ManualResetEventSlim();
     TcpClient _client;
     NetworkStream _stream;
 
@@ -48,6 +49,7 @@ public sealed class FakeGameServer : IDisposable
         {
             _client = _listener.AcceptTcpClient();
             _stream = _client.GetStream();
+            _accepted.Set();
             byte[] head = new byte[4];
             while (ReadFull(head, 4))
             {
@@ -92,6 +94,8 @@ public sealed class FakeGameServer : IDisposable
     /// </summary>
     public void Send(short cmd, Action<WriteStream> body)
     {
+        // The game may see its connection before this side has taken it.
+        _accepted.Wait(5000);
         byte[] buffer = new byte[NetworkConstants.PACKAGE_MAX_LENGTH];
         WriteStream stream = new WriteStream(buffer, (uint)buffer.Length);
         ProtocolHead head = new ProtocolHead();
