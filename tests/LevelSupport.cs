@@ -30,13 +30,13 @@ public static class LevelSupport
     }
 
     // button: "_button1".."_button3" (fire buttons) or "_moveStick".
-    public static Touch TouchOn(string control, int finger, TouchPhase phase, float dx = 0f)
+    public static Touch TouchOn(string control, int finger, TouchPhase phase, float dx = 0f, float dy = 0f)
     {
         object c = Field(MonoBasicLevel.levelManager.GetUIController(), control);
         Vector2 centre = (Vector2)Field(c, "_buttonCenter");
         // The fire buttons scale x by the screen scale; the stick does not.
         float width = control == "_moveStick" ? GlobalVars.GetScreenWidthForAspect() : GlobalVars.GetScreenWidthForAspect() / GlobalVars.ComputeScreenScale();
-        Vector2 pixels = new Vector2((centre.x + dx) * Screen.width / width, centre.y * Screen.height / GlobalVars.GetScreenHeightForAspect());
+        Vector2 pixels = new Vector2((centre.x + dx) * Screen.width / width, (centre.y + dy) * Screen.height / GlobalVars.GetScreenHeightForAspect());
         return new Touch(finger, pixels, phase);
     }
 }

@@ -11,6 +11,8 @@ public class LevelTests : IDisposable
         Application.LoadLevel(SceneGeneralLogicDataV2.LoadingMenuSceneName);
         GameHarness.Frames(1);
         MonoBasicLevel.levelManager = null;
+        // A test that fixed the random draws lets the next ones draw freely again.
+        UnityEngine.Random.seed = Environment.TickCount;
     }
 
     // A player as the server's login leaves one: a pistol, the first costume and the first role
@@ -129,5 +131,90 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 4, 120));
         Assert.Equal(4, level.GetNpcManager().GetNPCList().Count);
         Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
+    }
+
+    // Steps toward the first NPC on the field (which turns the player to it), then fires once.
+    static void FightFirstNpc(LevelManagerV2 level, int finger)
+    {
+        float dx = level.GetNpcManager().GetNPCList()[0].GetPosition().x - level.GetPlayer().GetPosition().x;
+        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, dx > 0 ? 20f : -20f));
+        GameHarness.Frames(2);
+        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Ended, dx > 0 ? 20f : -20f));
+        GameHarness.Frames(1);
+        TapFire(finger);
+    }
+
+    static void ClearWave(LevelManagerV2 level, ref int finger)
+    {
+        for (int limit = finger + 300; level.GetNpcManager().GetNPCList().Count > 0 && finger < limit; finger++)
+            if (level.GetNpcManager().GetNPCList()[0].IsKilled()) GameHarness.Frames(5); else FightFirstNpc(level, finger);
+    }
+
+    [Fact]
+    public void ClearingBothWavesAndReachingTheExitWinsTheLevelAndReportsItToTheServer()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        using FakeGameServer server = new FakeGameServer();
+        MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
+        net.Logout();
+        net.SetNetAddrPort("127.0.0.1", server.Port);
+        net.Connect();
+        Assert.True(GameHarness.FramesUntil(() => net.IsConnected()));
+        StartSupport.SendLoginReply(server, 7, "u7");
+        Assert.True(GameHarness.FramesUntil(() => net.IsLogin()));
+        // One fixed draw of spawn places, dodges and misses: with others the elite may win.
+        UnityEngine.Random.seed = 3;
+
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 400));
+        int finger = 10;
+        ClearWave(level, ref finger);
+        while (level.GetPlayer().GetPosition().x < 900) WalkRight(10);
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 4, 120));
+        ClearWave(level, ref finger);
+        Assert.Equal(7, level.GetLevelScorer().GetTotalKilledNum());
+
+        // "sd": the exit appears just past the level's right end ("rightX" 2400), half way up its
+        // depth; walking into it wins.
+        Vector2 exit = new Vector2(2401, (level.GetLowerZ() + level.GetUpperZ()) / 2);
+        for (int step = 0; step < 100 && !level.IsFinishedState(); step++)
+        {
+            Vector3 at = level.GetPlayer().GetPosition();
+            Vector2 stick = new Vector2(exit.x - at.x, exit.y - at.z).normalized * 20f;
+            Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, stick.x, stick.y));
+            GameHarness.Frames(3);
+        }
+        Input.SetTouches();
+        Assert.True(level.IsFinishedState());
+        Assert.True(LevelGeneralLogicV2.GetHasOverride());
+        ReadStream body = server.WaitFor(CommandType.CommandCode66).Body();
+        Assert.Equal((byte)LevelFinishPacket.SecondIndex, body.Read((byte)0));
+        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeNormal]), body.Read((short)0));
+        net.Logout();
+    }
+
+    [Fact]
+    public void ThePlayerBeatenByTheFirstWaveDiesAndQuittingThenLosesTheLevelByDeath()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        BasicPlayer player = level.GetPlayer();
+        float fullHp = player.GetCurrentHp();
+        // The melee NPCs come within their reach of the player and their blows land.
+        Assert.True(GameHarness.FramesUntil(() => player.GetCurrentHp() < fullHp, 900));
+        Assert.True(GameHarness.FramesUntil(() => player.IsDead2(), 3000));
+        BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
+
+        // A second later the save-me wait begins: the field stops.
+        Assert.True(GameHarness.FramesUntil(() => level.IsTimedState(), 90));
+        Vector3 stopped = npc.GetPosition();
+        GameHarness.Frames(30);
+        Assert.Equal(stopped, npc.GetPosition());
+
+        // Quitting now is a loss by death: the finish step waits the full finish time.
+        LevelGeneralLogicV2.SetLifeCount(-1);
+        level.EndLevel(false);
+        Assert.True(level.IsFinishedState());
+        Assert.False(LevelGeneralLogicV2.GetHasOverride());
+        GameHarness.Frames(1);
+        Assert.Equal(-1, LevelGeneralLogicV2.GetLifeCount());
     }
 }

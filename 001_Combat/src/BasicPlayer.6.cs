@@ -459,12 +459,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				
 				float retreatXPos = _beforeRetreatX + distX;
 				float retreatZPos = _beforeRetreatZ + distZ;
-				// Z is kept inside the map bounds. The "down" limit is the larger Z value.
-				if (retreatZPos > MonoBasicLevel.levelManager.GetLowerZ()){
-					retreatZPos = MonoBasicLevel.levelManager.GetLowerZ();
-				}
-				else if(retreatZPos < MonoBasicLevel.levelManager.GetUpperZ()){
+				// Z is kept inside the map bounds. The upper limit is the larger Z value.
+				if (retreatZPos > MonoBasicLevel.levelManager.GetUpperZ()){
 					retreatZPos = MonoBasicLevel.levelManager.GetUpperZ();
+				}
+				else if(retreatZPos < MonoBasicLevel.levelManager.GetLowerZ()){
+					retreatZPos = MonoBasicLevel.levelManager.GetLowerZ();
 				}
 			
 				// Y is derived from Z with the field-of-view tangent to keep the projected height

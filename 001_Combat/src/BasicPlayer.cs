@@ -408,7 +408,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
     public SafeFloat FROSTY_REDUCE_DMG_BUFF_TYPE;
 
     //保底数据
-    private float _toLevelSaveMeTimeLeft;
+    private float _toLevelSaveMeTimeLeft = DefaultTimeLeft;
 
     /// <summary>
     /// Each item kind keeps parallel arrays for id, level and star. Entry i in each array belongs

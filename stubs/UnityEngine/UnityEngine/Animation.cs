@@ -14,7 +14,10 @@ namespace UnityEngine
         [System.NonSerialized] readonly List<AnimationState> m_order = new List<AnimationState>();
         [System.NonSerialized] readonly List<string> m_queue = new List<string>();
 
-        public AnimationClip clip { get; set; }
+        // A model's animation always has its default clip; the one of a prefab that is not here is
+        // made up on first ask.
+        AnimationClip m_clip;
+        public AnimationClip clip { get => m_clip ?? (m_clip = new AnimationClip { name = "Default" }); set => m_clip = value; }
         public WrapMode wrapMode { get; set; }
 
         public AnimationState this[string name] => State(name);
@@ -24,7 +27,7 @@ namespace UnityEngine
             if (name == null) return null;
             if (!m_states.TryGetValue(name, out AnimationState s))
             {
-                AnimationClip c = clip != null && clip.name == name ? clip : new AnimationClip { name = name };
+                AnimationClip c = m_clip != null && m_clip.name == name ? m_clip : new AnimationClip { name = name };
                 s = new AnimationState(this, name, c);
                 m_states[name] = s;
                 m_order.Add(s);
@@ -48,7 +51,7 @@ namespace UnityEngine
 
         public bool IsPlaying(string name) => m_states.TryGetValue(name, out AnimationState s) && s.m_playing;
 
-        public bool Play() => clip != null ? Play(clip.name) : (m_order.Count > 0 && Play(m_order[0].name));
+        public bool Play() => m_clip != null ? Play(m_clip.name) : (m_order.Count > 0 && Play(m_order[0].name));
         public bool Play(PlayMode mode) => Play();
         public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
 
