@@ -13,7 +13,15 @@ public class InLevelAchievementPacket : BaseNormalPacket
 	private int[] _values;
 
 	public InLevelAchievementPacket(short[] ids, int[] values)
-		: base(CommandType.CommandCode93)
+		: this(CommandType.CommandCode93, ids, values)
+	{
+	}
+
+	/// <summary>
+	/// The in-level task progress goes out in the same form under its own command.
+	/// </summary>
+	protected InLevelAchievementPacket(short cmd, short[] ids, int[] values)
+		: base(cmd)
 	{
 		_count = (byte)ids.Length;
 		_ids = ids;

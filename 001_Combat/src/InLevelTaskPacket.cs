@@ -4,37 +4,10 @@ using System;
 /// The task progress made in the level, as id and value pairs.
 /// </summary>
 [Serializable]
-public class InLevelTaskPacket : BaseNormalPacket
+public class InLevelTaskPacket : InLevelAchievementPacket
 {
-	private byte _count;
-
-	private short[] _ids;
-
-	private int[] _values;
-
 	public InLevelTaskPacket(short[] ids, int[] values)
-		: base(CommandType.CommandCode152)
+		: base(CommandType.CommandCode152, ids, values)
 	{
-		_count = (byte)ids.Length;
-		_ids = ids;
-		_values = values;
-	}
-
-	public override void Serialize(WriteStream stream)
-	{
-		stream.Write(_count);
-		for (int i = 0; i < _count; i++)
-		{
-			stream.Write(_ids[i]);
-		}
-		for (int i = 0; i < _count; i++)
-		{
-			stream.Write(_values[i]);
-		}
-	}
-
-	public override void Deserialize(ReadStream stream)
-	{
-		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 }
