@@ -13,7 +13,15 @@ public class ChatMessageReadPacket : BaseNormalPacket
 	private VAR_DATA_STRING _content;
 
 	public ChatMessageReadPacket()
-		: base(CommandType.CommandCode84)
+		: this(CommandType.CommandCode84)
+	{
+	}
+
+	/// <summary>
+	/// A community room's line arrives in the same form under its own command.
+	/// </summary>
+	protected ChatMessageReadPacket(short cmd)
+		: base(cmd)
 	{
 	}
 
