@@ -84,10 +84,16 @@ public class BonusTests
             Assert.Equal(DailyBonusGeneralLogicData.SignInDayCount, marks.Count);
             Assert.Equal(new[] { 1.5f, 1.5f, 1.5f, 0f }, marks.GetRange(0, 4));
             GameHarness.Frames(40);
+            bool closed = false;
+            dialog.Init(new CompilerGenerated.ButtonCallback(() => closed = true));
             TaskSupport.Tap(dialog.transform.Find("GetButton"));
             Assert.NotNull(server.WaitFor(CommandType.CommandCode20, 30));
-            UnityEngine.Object.Destroy(dialog.gameObject);
-            GameHarness.Frames(1);
+            // Taken: the day is kept as signed in and the dialog closes, handing back to its opener.
+            server.Send(CommandType.CommandCode20, s => s.Write((byte)GetDailyBonusPacket.ResultSuccess));
+            Assert.True(GameHarness.FramesUntil(() => closed, 150));
+            Assert.True(DailyBonusGeneralLogic.IsDailyBonusReceived());
+            Assert.Equal(4, DailyBonusGeneralLogic.GetSignInCount());
+            Assert.Null(GameObject.FindWithTag("DailyBonusDialog"));
         }
     }
 

@@ -38,4 +38,11 @@ public class DailyBonusGeneralLogic
 	public static int GetLoginCount() => GetSignInCount();
 
 	public static bool IsDailyBonusReceived() => PlayerPrefs.GetInt(LastSignInDayKey, 0) == Today();
+
+	/// <summary>Today's bonus taken: one more day signed in this month, and today is the last.</summary>
+	public static void SetDailyBonusReceived()
+	{
+		PlayerPrefs.SetInt(SignInCountKey, GetSignInCount() + 1);
+		PlayerPrefs.SetInt(LastSignInDayKey, Today());
+	}
 }

@@ -46,6 +46,10 @@ public class NetworkOperation
         {
             packet = new SPReadPacket();
         }
+        else if (type == CommandType.CommandCode20)
+        {
+            packet = new GetDailyBonusPacket();
+        }
         else if (type == CommandType.CommandCode26)
         {
             packet = new ExchangeKeyReadPacket();

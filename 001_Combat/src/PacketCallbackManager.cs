@@ -198,6 +198,7 @@ public virtual void InitializeHandlers ()
 	_typeFuncMap.Add(CommandType.CommandCode52, new PacketHandler<InviteReadPacket>(HandleInvite));
 	_typeFuncMap.Add(CommandType.CommandCode4, new PacketHandler<RegisterReadPacket>(HandleRegister));
 	_typeFuncMap.Add(CommandType.CommandCode17, new PacketHandler<SPReadPacket>(HandleSpUpdate));
+	_typeFuncMap.Add(CommandType.CommandCode20, new PacketHandler<GetDailyBonusPacket>(HandleGetDailyBonus));
 	_typeFuncMap.Add(CommandType.CommandCode91, new PacketHandler<SyncAchievementPacket>(HandleSyncAchievement));
 	_typeFuncMap.Add(CommandType.CommandCode31, new PacketHandler<GetDSvrListReadPacket>(HandleGetDSvrList));
 	_typeFuncMap.Add(CommandType.CommandCode26, new PacketHandler<ExchangeKeyReadPacket>(HandleExchangeKey));
@@ -1150,6 +1151,20 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		}
 		else
 			RequestStatusManager.SetSending(RequestStatusManager.RechargeStaminaRequest);
+		return true;
+	}
+
+	public static  bool HandleGetDailyBonus (GetDailyBonusPacket a)
+	{
+		// Answers the dialog's request as the recharge answer does: failed is its done state.
+		if( RequestStatusManager.IsSucceeded(RequestStatusManager.DailyBonusRequest) )
+		if( a.GetResult() == GetDailyBonusPacket.ResultSuccess )
+		{
+			DailyBonusGeneralLogic.SetDailyBonusReceived();
+			RequestStatusManager.SetFailed(RequestStatusManager.DailyBonusRequest);
+		}
+		else
+			RequestStatusManager.SetSending(RequestStatusManager.DailyBonusRequest);
 		return true;
 	}
 
