@@ -241,6 +241,42 @@ public class FriendTests
         }
     }
 
+    [Fact]
+    public void AMailTappedInTheMessageBoxOpensItsText()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            server.Send(CommandType.CommandCode36, s =>
+            {
+                s.Write((short)1);
+                s.Write(72);
+                s.Write(1006);
+                s.Write(QueryNotificationListReadPacket.MSG_PLAYER_MAIL);
+                s.Write(1700000000);
+                s.Write(0);
+                byte[] body = System.Text.Encoding.UTF8.GetBytes("See you at the gate");
+                VAR_DATA_STRING text = new VAR_DATA_STRING();
+                text.SetData(body, (short)body.Length);
+                s.Write(text);
+            });
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            GameHarness.Frames(1);
+            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToMessageBox();
+            GameHarness.Frames(2);
+
+            // The frame's right half, away from the sender's icon.
+            Transform frame = GameObject.Find(QueryNotificationListReadPacket.MSG_PLAYER_MAIL + "72").transform;
+            TaskSupport.Tap(frame, 300f);
+            Assert.Null(GameObject.Find("NotificationBoxPageManager"));
+            MonoMessageDetailPageManager detail = Page<MonoMessageDetailPageManager>("MessageDetailPageManager");
+            Assert.NotNull(detail);
+            Assert.Equal("Player.1006", SocialSupport.TextOf(detail.transform.Find("NameText")));
+            Assert.Equal(0, FriendGeneralLogicV2.CountUnreadNotifications());
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
     static void SendEmblems(FakeGameServer server, params short[] ids)
     {
         server.Send(CommandType.CommandCode205, s =>

@@ -23,10 +23,10 @@ public static class TaskSupport
     /// Presses and releases a finger on the screen point over the world position of the
     /// transform, as SimpleRectButtonBase maps its bounds.
     /// </summary>
-    public static void Tap(Transform button)
+    public static void Tap(Transform button, float offsetX = 0f)
     {
         float w = GlobalVars.GetScreenWidthForAspect(), h = GlobalVars.GetScreenHeightForAspect();
-        float x = ((w / 2 + button.position.x) / w - 0.5f) * GlobalVars.ComputeScreenScale() + 0.5f;
+        float x = ((w / 2 + button.position.x + offsetX) / w - 0.5f) * GlobalVars.ComputeScreenScale() + 0.5f;
         float y = (h / 2 + button.position.y) / h;
         Vector2 point = new Vector2(x * Screen.width, y * Screen.height);
         Input.SetTouches(new Touch(0, point, TouchPhase.Began));

@@ -146,6 +146,9 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 				
 			}
 		}
+		// Elsewhere on a notice or a mail (the frames without buttons), the tap opens its text.
+		else if (_leftButton == null)
+			OpenMessageDetail ();
 	}
 	
 	public override void PlayClickSound ()
