@@ -287,6 +287,34 @@ public class FriendTests
     }
 
     [Fact]
+    public void AnEmblemTappedInTheEmblemBoxIsWornOnceTheServerAgrees()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SendEmblems(server, 5001, 5002);
+            Assert.True(GameHarness.FramesUntil(() => EmblemGeneralLogic.GetEmblemItems().Count == 2));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/OtherTopBtnManager")).name = "OtherTopBtnManager";
+            GameHarness.Frames(1);
+            Page<MonoOtherTopButtonManager>("OtherTopBtnManager").ChangeToEmblem();
+            GameHarness.Frames(2);
+            Assert.Equal("Vanguard", SocialSupport.TextOf(GameObject.Find("5002").transform.Find("TitleText")));
+
+            TaskSupport.Tap(GameObject.Find("5002").transform);
+            MonoViewEmblemDetailDialog detail = (MonoViewEmblemDetailDialog)GameObject.FindWithTag("ViewEmblemDetailDialog").GetComponent(typeof(MonoViewEmblemDetailDialog));
+            Assert.Equal("Vanguard", SocialSupport.TextOf(detail.transform.Find("TitleText")));
+            GameHarness.Frames(10);
+            TaskSupport.Tap(detail.transform.Find("Button2"));
+            Assert.Equal(5002, server.WaitFor(CommandType.CommandCode206).Body().Read(0));
+            Assert.Equal(EmblemGeneralLogicData.NoEmblemId, EmblemGeneralLogic.GetEquippedEmblemId());
+
+            server.Send(CommandType.CommandCode208, s => s.Write((byte)SetEquipedEmblemReadPacket.ResultSuccess));
+            Assert.True(GameHarness.FramesUntil(() => EmblemGeneralLogic.GetEquippedEmblemId() == 5002));
+            Assert.Equal("Worn", SocialSupport.TextOf(GameObject.Find("5002").transform.Find("SelectedText")));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
     public void EmblemsNewInTheServersListAreMarkedAndALostOneIsTakenOff()
     {
         using (FakeGameServer server = SocialSupport.LogIn())

@@ -7,6 +7,7 @@ public class EmblemGeneralLogic
 	private static SafeInt s_iCurEmblemID;
 	private static List<EmblemItem> s_cEmblems;
 	private static int s_iLastSentArgument;
+	private static int s_iLastSentEmblemID;
 	
 	public static int pendingSendValue;
 	public static int FirstState = 1;
@@ -96,6 +97,7 @@ public class EmblemGeneralLogic
 	{
 		// Stored so GetLastSentArgument can report which flag went with the most recent send.
 		s_iLastSentArgument = iHandleResultFlag;
+		s_iLastSentEmblemID = iSendValue;
 		
 		SetEquipedEmblemWritePacket writePacket = new SetEquipedEmblemWritePacket(iSendValue);
 		MonoNetworkManagerV2.GetInstance().SendPack(writePacket);
@@ -194,6 +196,11 @@ public class EmblemGeneralLogic
 	public static int GetLastSentArgument() 
 	{
 		return s_iLastSentArgument;
+	}
+	
+	public static int GetLastSentEmblemId() 
+	{
+		return s_iLastSentEmblemID;
 	}
 	
 	public static int CountAvailableItems() 

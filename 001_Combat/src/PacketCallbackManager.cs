@@ -2770,6 +2770,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		int retCode = a.GetResult();
 		if(retCode == SetEquipedEmblemReadPacket.ResultSuccess)
 		{
+			EmblemGeneralLogic.SetEquippedEmblemId(EmblemGeneralLogic.GetLastSentEmblemId());
 			if(null == GameObject.FindWithTag("GeneralSingleButtonDialog"))
 			{
 				GameObject.Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog") ).name = "GeneralSingleButtonDialog";
