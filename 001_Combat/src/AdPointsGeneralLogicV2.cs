@@ -66,7 +66,7 @@ public class AdPointsGeneralLogicV2 {
 
     /// <summary>
     /// The receipt is saved to the local cache before uploading. It stays cached until
-    /// RemoveReceiptsByUuid is called, presumably after the server confirms it. Always returns
+    /// RemoveReceiptsByUuid is called, when the server's answer counts it. Always returns
     /// true.
     /// </summary>
     public static bool AddPoints ( int _type, int _point ) {

@@ -1271,7 +1271,10 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleAddAdPoints (AddAdPointsReadPacket a)
 	{
 		for(int i = 0; i < a.GetPoints().Length; ++i) 
+		{
 			AdPointsGeneralLogicV2.SetPendingPoints(a.GetPoints()[i]);
+			AdPointsGeneralLogicV2.RemoveReceiptsByUuid(a.GetUuids()[i]);
+		}
 
 		return true;
 	}
