@@ -10,8 +10,8 @@ public class AccountTests : IDisposable
     {
         ReadStream body = message.Body();
         subType = body.Read((byte)0);
-        name = StartSupport.ReadText(body, 50);
-        password = StartSupport.ReadText(body, 64);
+        name = GameFraming.ReadText(body, 50);
+        password = GameFraming.ReadText(body, 64);
     }
 
     [Fact]
@@ -37,7 +37,7 @@ public class AccountTests : IDisposable
             // The device takes the account's uuid and logs in with it at once.
             FakeGameServer.Message relogin = server.WaitFor(CommandType.CommandCode1);
             Assert.NotNull(relogin);
-            Assert.Equal("account-uuid", StartSupport.ReadText(relogin.Body(), 50));
+            Assert.Equal("account-uuid", GameFraming.ReadText(relogin.Body(), 50));
             Assert.Equal("account-uuid", PlayerGeneralLogicV2.GetUuid());
             Assert.Equal(200L, ProtocolHead.time);
             Assert.Equal("hero", AccountGeneralLogic.GetUserName());

@@ -6,8 +6,7 @@ using System.Threading;
 
 /// <summary>
 /// A game server for the tests, on loopback: it takes one client, cuts what arrives into messages
-/// (ProtocolHead first, its length field giving the whole size) and sends the replies a test
-/// writes with the game's own WriteStream.
+/// by the game's framing and sends the replies a test writes with the game's own WriteStream.
 /// </summary>
 public sealed class FakeGameServer : IDisposable
 {
@@ -19,12 +18,7 @@ public sealed class FakeGameServer : IDisposable
         /// <summary>
         /// A reader placed after the header, at the start of the body.
         /// </summary>
-        public ReadStream Body()
-        {
-            ReadStream stream = new ReadStream(Bytes, (uint)Bytes.Length);
-            new ProtocolHead().Deserialize(stream);
-            return stream;
-        }
+        public ReadStream Body() => GameFraming.Body(Bytes);
     }
 
     readonly TcpListener _listener;
@@ -50,28 +44,11 @@ public sealed class FakeGameServer : IDisposable
             _client = _listener.AcceptTcpClient();
             _stream = _client.GetStream();
             _accepted.Set();
-            byte[] head = new byte[4];
-            while (ReadFull(head, 4))
-            {
-                int len = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 0));
-                byte[] msg = new byte[len];
-                Array.Copy(head, msg, 4);
-                if (!ReadFull(msg, len, 4)) break;
+            byte[] msg;
+            while ((msg = GameFraming.ReadMessage(_stream)) != null)
                 _received.Add(new Message { Cmd = ProtocolHead.ReadCmd(msg), Bytes = msg });
-            }
         }
         catch (Exception) { }
-    }
-
-    bool ReadFull(byte[] buffer, int count, int offset = 0)
-    {
-        while (offset < count)
-        {
-            int n = _stream.Read(buffer, offset, count - offset);
-            if (n <= 0) return false;
-            offset += n;
-        }
-        return true;
     }
 
     /// <summary>
@@ -90,22 +67,15 @@ public sealed class FakeGameServer : IDisposable
     }
 
     /// <summary>
-    /// Sends one message of the command: the header, then the body the action writes.
+    /// Sends one message of the command: the header (with the player id), then the body the action
+    /// writes.
     /// </summary>
-    public void Send(short cmd, Action<WriteStream> body)
+    public void Send(short cmd, Action<WriteStream> body, long playerId = 0)
     {
         // The game may see its connection before this side has taken it.
         _accepted.Wait(5000);
-        byte[] buffer = new byte[NetworkConstants.PACKAGE_MAX_LENGTH];
-        WriteStream stream = new WriteStream(buffer, (uint)buffer.Length);
-        ProtocolHead head = new ProtocolHead();
-        head.m_uCmd = cmd;
-        head.Serialize(stream);
-        body?.Invoke(stream);
-        int len = (int)stream.GetPosition();
-        byte[] lenBytes = BitConverter.GetBytes(IPAddress.HostToNetworkOrder(len));
-        Array.Copy(lenBytes, 0, buffer, 0, 4);
-        _stream.Write(buffer, 0, len);
+        byte[] msg = GameFraming.Frame(cmd, playerId, body);
+        _stream.Write(msg, 0, msg.Length);
     }
 
     public void Dispose()

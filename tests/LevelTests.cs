@@ -17,7 +17,7 @@ public class LevelTests : IDisposable
 
     // A player as the server's login leaves one: a pistol, the first costume and the first role
     // equipped; then level 2 (a story level) begins as the level-begin reply starts it, and the
-    // level scene's entry object is created.
+    // level scene is loaded.
     static LevelManagerV2 StartStoryLevel()
     {
         GameHarness.Init();
@@ -31,11 +31,7 @@ public class LevelTests : IDisposable
         LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
         LevelGeneralLogicV2.StartLevel(2, MapGeneralLogicDataV2.mLevelModeNormal, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
         LevelSupport.LayOutControls();
-        PlayerLoop.SceneLoader = name =>
-        {
-            if (name == SceneGeneralLogicDataV2.GameLevelSceneName)
-                new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
-        };
+        SceneTable.Install();
         Application.LoadLevel(SceneGeneralLogicDataV2.GameLevelSceneName);
         GameHarness.Frames(1);
         return MonoBasicLevel.levelManager;

@@ -50,7 +50,8 @@ public class PvPTests
         friend.SetEquipedItem(7, 4001, 1);
         ChooseOpponent(friend);
 
-        new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
+        SceneTable.Install();
+        Application.LoadLevel(SceneGeneralLogicDataV2.GameLevelSceneName);
         GameHarness.Frames(1);
         Assert.True(MonoBasicLevel.levelManager.IsPvPLevel());
         Assert.NotNull(MonoBasicLevel.levelManager.GetPlayerManager().__n2b4c342f5433ebe591a1da77(0) as EnemyPlayer);

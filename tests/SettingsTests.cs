@@ -8,8 +8,8 @@ public class SettingsTests : IDisposable
 
     static void OpenSetupPage()
     {
-        StartSupport.SceneObject("HUDCamera");
-        StartSupport.SceneObject("MainMenuTab").AddComponent(typeof(MonoMainMenuTab));
+        Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
+        GameHarness.Frames(1);
         // The page as the other tab's setup button opens it, its two switches apart on the page.
         GameObject page = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/SetupPageManager"));
         page.name = "SetupPageManager";
@@ -30,7 +30,7 @@ public class SettingsTests : IDisposable
     {
         GameHarness.Reset();
         StartSupport.ForgetLoadedGameData();
-        StartSupport.Boot(null);
+        StartSupport.Boot(0);
         OpenSetupPage();
         Assert.False(ShownMuted("SoundCheckBox"));
         Assert.False(ShownMuted("MusicCheckBox"));
@@ -48,7 +48,7 @@ public class SettingsTests : IDisposable
 
         // The next start: the title stays silent and the page shows both switches off.
         StartSupport.ForgetLoadedGameData();
-        StartSupport.Boot(null);
+        StartSupport.Boot(0);
         Assert.True(AudioGeneralLogicV2.IsSoundMuted());
         Assert.True(AudioGeneralLogicV2.IsMusicMuted());
         GameHarness.Frames(10);
@@ -61,7 +61,7 @@ public class SettingsTests : IDisposable
         StartSupport.Tap(StartSupport.ScreenPoint(new Vector3(-250, 150, 0)));
         Assert.False(AudioGeneralLogicV2.IsSoundMuted());
         StartSupport.ForgetLoadedGameData();
-        StartSupport.Boot(null);
+        StartSupport.Boot(0);
         Assert.True(GameHarness.FramesUntil(() => ((AudioSource)GameObject.Find("LOGO_INTRO").GetComponent(typeof(AudioSource))).isPlaying, 10));
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using UnityEngine;
 
 /// <summary>
@@ -8,37 +7,6 @@ using UnityEngine;
 /// </summary>
 public static class StartSupport
 {
-    // A scene object as the scene file holds it: children and components appear as they are asked.
-    public static GameObject SceneObject(string name)
-    {
-        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Scenes/" + name));
-        go.name = name;
-        return go;
-    }
-
-    public static void InstallScenes()
-    {
-        PlayerLoop.SceneLoader = name =>
-        {
-            if (name == SceneGeneralLogicDataV2.EntrySceneName)
-            {
-                SceneObject("IndexLogoIPhone5");
-                SceneObject("IndexLogoIPad");
-                SceneObject("GameEntry").AddComponent(typeof(MonoGameEntry));
-            }
-            else if (name == SceneGeneralLogicDataV2.IndexMenuSceneName)
-            {
-                SceneObject("IndexLogoIPhone5");
-                SceneObject("IndexLogoIPad");
-                SceneObject("IndexCG");
-                SceneObject("LoginButton");
-                SceneObject("ServerButton");
-                ((AudioSource)SceneObject("LOGO_INTRO").GetComponent(typeof(AudioSource))).clip = new AudioClip();
-                SceneObject("IndexLoading").AddComponent(typeof(MonoTheIndex));
-            }
-        };
-    }
-
     /// <summary>
     /// A new start of the app: the saved game data is read from the prefs again.
     /// </summary>
@@ -75,14 +43,15 @@ public static class StartSupport
     }
 
     /// <summary>
-    /// Starts the game from its entry scene, pointed at the server, and runs it to the index.
+    /// Starts the game from its entry scene, pointed at the server's port (0: none), and runs it to
+    /// the index.
     /// </summary>
-    public static void Boot(FakeGameServer server)
+    public static void Boot(int port)
     {
         GameHarness.Init();
-        InstallScenes();
+        SceneTable.Install();
         MonoNetworkManagerV2.GetInstance().Logout();
-        if (server != null) MonoNetworkManagerV2.GetInstance().SetNetAddrPort("127.0.0.1", server.Port);
+        if (port != 0) MonoNetworkManagerV2.GetInstance().SetNetAddrPort("127.0.0.1", port);
         Application.LoadLevel(SceneGeneralLogicDataV2.EntrySceneName);
         GameHarness.Frames(1);
         GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.IndexMenuSceneName && Index() != null, 30);
@@ -117,11 +86,7 @@ public static class StartSupport
     /// </summary>
     public static void SendLoginReply(FakeGameServer server, long playerId, string uuid)
     {
-        server.Send(CommandType.CommandCode1, stream =>
-        {
-            BitConverter.GetBytes(IPAddress.HostToNetworkOrder(playerId)).CopyTo(stream.GetBuffer(), ProtocolHead.IdOffset);
-            stream.Write(Text(uuid, 50));
-        });
+        server.Send(CommandType.CommandCode1, stream => stream.Write(GameFraming.Text(uuid, 50)), playerId);
     }
 
     /// <summary>
@@ -129,14 +94,14 @@ public static class StartSupport
     /// </summary>
     public static void LogIn(FakeGameServer server, long playerId)
     {
-        Boot(server);
+        Boot(server.Port);
         GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null || GameObject.FindWithTag("UserTermsWindow") != null, 200);
         if (GameObject.FindWithTag("UserTermsWindow") != null) AgreeTerms();
         GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 100);
         GameHarness.Frames(5);
         Tap(new Vector2(Screen.width / 2, Screen.height / 4));
         FakeGameServer.Message login = server.WaitFor(CommandType.CommandCode1);
-        SendLoginReply(server, playerId, ReadText(login.Body(), 50));
+        SendLoginReply(server, playerId, GameFraming.ReadText(login.Body(), 50));
         GameHarness.FramesUntil(() => MonoNetworkManagerV2.GetInstance().IsLogin(), 100);
     }
 
@@ -149,22 +114,8 @@ public static class StartSupport
         {
             stream.Write(result);
             stream.Write(playerId);
-            stream.Write(Text(uuid, 50));
+            stream.Write(GameFraming.Text(uuid, 50));
             stream.Write(token);
         });
-    }
-
-    public static DATA_STRING Text(string text, int max)
-    {
-        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
-        DATA_STRING data = new DATA_STRING(max);
-        data.SetData(bytes, (short)bytes.Length);
-        return data;
-    }
-
-    public static string ReadText(ReadStream stream, int max)
-    {
-        DATA_STRING data = stream.Read(new DATA_STRING(max));
-        return System.Text.Encoding.UTF8.GetString(data.m_pData, 0, data.m_uLen);
     }
 }

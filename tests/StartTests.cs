@@ -14,7 +14,7 @@ public class StartTests : IDisposable
             // A first start: nothing saved yet.
             GameHarness.Reset();
             StartSupport.ForgetLoadedGameData();
-            StartSupport.Boot(server);
+            StartSupport.Boot(server.Port);
             Assert.NotNull(StartSupport.Index());
 
             Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("UserTermsWindow") != null, 200));
@@ -33,7 +33,7 @@ public class StartTests : IDisposable
             FakeGameServer.Message login = server.WaitFor(CommandType.CommandCode1);
             Assert.NotNull(login);
             ReadStream body = login.Body();
-            string uuid = StartSupport.ReadText(body, 50);
+            string uuid = GameFraming.ReadText(body, 50);
             Assert.Equal(GlobalVars.GetDeviceIdentifier(), uuid);
 
             StartSupport.SendLoginReply(server, 4242, uuid);
@@ -66,10 +66,37 @@ public class StartTests : IDisposable
                 StartSupport.Tap(new Vector2(Screen.width / 2, Screen.height / 4));
                 FakeGameServer.Message login = retry.WaitFor(CommandType.CommandCode1);
                 Assert.NotNull(login);
-                StartSupport.SendLoginReply(retry, 5150, StartSupport.ReadText(login.Body(), 50));
+                StartSupport.SendLoginReply(retry, 5150, GameFraming.ReadText(login.Body(), 50));
                 Assert.True(GameHarness.FramesUntil(() => MonoNetworkManagerV2.GetInstance().IsLogin(), 100));
                 Assert.Equal(5150L, ProtocolHead.Uin);
             }
+        }
+    }
+
+    [Fact]
+    public void FromTheEntrySceneALoginToTheServerStandInReachesTheMainMenu()
+    {
+        using (GameServer server = new GameServer(0, line => { }))
+        {
+            GameHarness.Reset();
+            StartSupport.ForgetLoadedGameData();
+            StartSupport.Boot(server.Port);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("UserTermsWindow") != null, 200));
+            StartSupport.AgreeTerms();
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 100));
+            GameHarness.Frames(5);
+            StartSupport.Tap(new Vector2(Screen.width / 2, Screen.height / 4));
+
+            // The player's data come with the login; the index goes on to the loading scene and
+            // from there to the main menu.
+            Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.LoadingMenuSceneName, 300));
+            Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.MainMenuSceneName, 100));
+            Assert.Equal(10001L, ProtocolHead.Uin);
+            Assert.Equal(PlayerGeneralLogicDataV2.InitialNickName, PlayerGeneralLogicV2.GetNickName());
+            // The menu's tab bar has started: it sized the scene's HUD camera to the screen.
+            GameHarness.Frames(2);
+            Assert.NotNull(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)));
+            Assert.Equal(GlobalVars.GetScreenHeightForAspect() / 2, ((Camera)GameObject.Find("HUDCamera").GetComponent(typeof(Camera))).orthographicSize);
         }
     }
 }

@@ -115,7 +115,8 @@ public class WorldBossTests
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
         LevelGeneralLogicV2.InitSquadData(0, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
         LevelGeneralLogicV2.StartLevel(MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID, MapGeneralLogicDataV2.SpecialLevelMode, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
-        new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
+        SceneTable.Install();
+        Application.LoadLevel(SceneGeneralLogicDataV2.GameLevelSceneName);
         GameHarness.Frames(1);
         Assert.IsType<LevelDesignWorldBoss>(MonoBasicLevel.levelManager.GetLevelDesign());
         GameHarness.Frames(300);

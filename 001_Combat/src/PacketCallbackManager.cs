@@ -203,6 +203,7 @@ public virtual void InitializeHandlers ()
 	_typeFuncMap.Add(CommandType.CommandCode26, new PacketHandler<ExchangeKeyReadPacket>(HandleExchangeKey));
 	_typeFuncMap.Add(CommandType.CommandCode73, new PacketHandler<IAPReceiptReadPacket>(HandleIapReceipt));
 	_typeFuncMap.Add(CommandType.CommandCode1, new PacketHandler<PlayerLoginPacket>(HandlePlayerLogin));
+	_typeFuncMap.Add(CommandType.CommandCode57, new PacketHandler<QueryPlayerDataReadPacket>(HandleQueryPlayerData));
 	_typeFuncMap.Add(CommandType.CommandCode98, new PacketHandler<RegistryCloseReadPacket>(HandleRegistryClose));
 	_typeFuncMap.Add(CommandType.CommandCode6, new PacketHandler<GetConnSvrInfoReadPacket>(HandleGetConnSvrInfo));
 	_typeFuncMap.Add(CommandType.CommandCode95, new PacketHandler<AppCheckSumErrorPacket>(HandleAppCheckSumError));
@@ -871,6 +872,27 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 				BankGeneralLogicV2.RestorePurchases(MonoStoreItemBoxPageManager.FROM_LOGIN_IMPLICIT);
 		}
 		
+		return true;
+	}
+
+	/// <summary>
+	/// The player's data, asked for at the login; on the index it moves the game on, through the
+	/// loading scene, to the main menu the entry chose.
+	/// </summary>
+	public static  bool HandleQueryPlayerData (QueryPlayerDataReadPacket a)
+	{
+		PlayerGeneralLogicV2.SetExpLevel(a.GetExpLevel());
+		PlayerGeneralLogicV2.SetExpForNextLevel(a.GetExpForNextLevel());
+		PlayerGeneralLogicV2.SetHardCoins(a.GetHardCoins());
+		PlayerGeneralLogicV2.SetSoftCoins(a.GetSoftCoins());
+		PlayerGeneralLogicV2.SetFriendPoint(a.GetFriendPoint());
+		PlayerGeneralLogicV2.SetNickName(a.GetNickName());
+		
+		if(GameObject.Find("IndexLoading") != null)
+		{
+			SceneGeneralLogic.setLevelProcessFileName(MonoTheIndex.GetNextScene());
+			Application.LoadLevel(SceneGeneralLogicDataV2.LoadingMenuSceneName);
+		}
 		return true;
 	}
 

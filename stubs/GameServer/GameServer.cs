@@ -1,0 +1,167 @@
+// Stand-in for the game's server: not a rebuilt server. It listens on loopback, cuts what arrives
+// by the game's framing, logs each command and answers only what the start needs to reach the
+// main menu, computed from what the client sent: the login (a player id for each uuid, new for one
+// it has not seen, kept while it runs), the register request (bind an account name to the player,
+// or log in to a bound one) and the player data the index waits on (a new player's plainest data).
+// Every other command is logged and left unanswered.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+public sealed class GameServer : IDisposable
+{
+    readonly TcpListener _listener;
+    readonly Dictionary<string, long> _players = new Dictionary<string, long>();
+    readonly Dictionary<string, Tuple<string, string>> _accounts = new Dictionary<string, Tuple<string, string>>();
+    readonly Action<string> _log;
+    long _nextPlayerId = 10001;
+
+    public int Port { get; }
+
+    public GameServer(int port, Action<string> log)
+    {
+        _log = log;
+        _listener = new TcpListener(IPAddress.Loopback, port);
+        _listener.Start();
+        Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
+        new Thread(Accept) { IsBackground = true }.Start();
+    }
+
+    void Accept()
+    {
+        try
+        {
+            while (true)
+            {
+                TcpClient client = _listener.AcceptTcpClient();
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            }
+        }
+        catch (SocketException) { }
+        catch (ObjectDisposedException) { }
+    }
+
+    void Serve(TcpClient client)
+    {
+        using (client)
+        {
+            try
+            {
+                NetworkStream stream = client.GetStream();
+                long playerId = ProtocolHead.InvalidUid;
+                byte[] msg;
+                while ((msg = GameFraming.ReadMessage(stream)) != null)
+                {
+                    short cmd = ProtocolHead.ReadCmd(msg);
+                    _log("cmd " + cmd + " from player " + ProtocolHead.ReadId(msg));
+                    byte[] reply = Answer(cmd, GameFraming.Body(msg), ref playerId);
+                    if (reply != null) stream.Write(reply, 0, reply.Length);
+                }
+            }
+            catch (IOException) { }
+        }
+    }
+
+    byte[] Answer(short cmd, ReadStream body, ref long playerId)
+    {
+        if (cmd == CommandType.CommandCode1)
+        {
+            string uuid = GameFraming.ReadText(body, 50);
+            playerId = PlayerFor(uuid);
+            _log("login of " + uuid + ": player " + playerId);
+            // The player id goes in the header, the uuid in the body.
+            return GameFraming.Frame(CommandType.CommandCode1, playerId, s => s.Write(GameFraming.Text(uuid, 50)));
+        }
+        if (cmd == CommandType.CommandCode3)
+        {
+            byte subType = body.Read((byte)0);
+            string name = GameFraming.ReadText(body, 50);
+            string passwordHash = GameFraming.ReadText(body, 64);
+            byte result;
+            string uuid;
+            lock (_players)
+            {
+                uuid = UuidOf(playerId);
+                Tuple<string, string> account;
+                if (subType == RegisterWritePacket.mlb)
+                {
+                    // Binding a name to this player: refused when the name is bound already.
+                    result = _accounts.ContainsKey(name) || uuid == null ? (byte)1 : (byte)3;
+                    if (result == 3) _accounts[name] = Tuple.Create(passwordHash, uuid);
+                }
+                else if (_accounts.TryGetValue(name, out account) && account.Item1 == passwordHash)
+                {
+                    // Logging in to a bound name: its player comes back.
+                    result = 4;
+                    uuid = account.Item2;
+                }
+                else result = 2;
+            }
+            long id = uuid == null ? 0 : PlayerFor(uuid);
+            _log("register " + subType + " of " + name + ": result " + result);
+            return GameFraming.Frame(CommandType.CommandCode4, playerId, s =>
+            {
+                s.Write(result);
+                s.Write(id);
+                s.Write(GameFraming.Text(uuid ?? string.Empty, 50));
+                s.Write((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds);
+            });
+        }
+        if (cmd == CommandType.CommandCode56)
+        {
+            // A new player's data, as the game itself starts one.
+            return GameFraming.Frame(CommandType.CommandCode57, playerId, s =>
+            {
+                s.Write(PlayerGeneralLogicDataV2.InitialLevel);
+                s.Write(PlayerGeneralLogicDataV2.InitialExpForNextLevel);
+                s.Write(PlayerGeneralLogicDataV2.InitialHardCoinNum);
+                s.Write(PlayerGeneralLogicDataV2.InitialSoftCoinNum);
+                s.Write(PlayerGeneralLogicDataV2.InitialFriendPoint);
+                s.Write(GameFraming.Text(PlayerGeneralLogicDataV2.InitialNickName, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            });
+        }
+        return null;
+    }
+
+    long PlayerFor(string uuid)
+    {
+        lock (_players)
+        {
+            long id;
+            if (!_players.TryGetValue(uuid, out id))
+            {
+                id = _nextPlayerId++;
+                _players[uuid] = id;
+            }
+            return id;
+        }
+    }
+
+    string UuidOf(long playerId)
+    {
+        foreach (KeyValuePair<string, long> player in _players)
+            if (player.Value == playerId) return player.Key;
+        return null;
+    }
+
+    public void Dispose()
+    {
+        _listener.Stop();
+    }
+
+    // Listens at the port that Assets/Resources/Data/ServerData.txt names (the folder given, or the
+    // one below the current directory) until it is stopped.
+    public static void Main(string[] args)
+    {
+        string resources = args.Length > 0 ? args[0] : Path.Combine("Assets", "Resources");
+        SimpleJSON.JSONNode servers = SimpleJSON.JSON.Parse(File.ReadAllText(Path.Combine(resources, "Data", "ServerData.txt")))["servers"];
+        using (GameServer server = new GameServer(servers[0]["server_port"].AsInt, line => Console.WriteLine("[server] " + line)))
+        {
+            Console.WriteLine("[server] listening on 127.0.0.1:" + server.Port);
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+}
