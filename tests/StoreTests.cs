@@ -38,8 +38,8 @@ public class StoreTests
         ReadStream sent = server.WaitFor(CommandType.CommandCode85).Body();
         Assert.Equal(1, sent.Read((byte)0));
         sent.Read((byte)0);
-        string uuid = StartSupport.ReadText(sent, 64);
-        server.Send(CommandType.CommandCode86, s => { s.Write((byte)1); s.Write(30); s.Write(StartSupport.Text(uuid, 64)); });
+        string uuid = GameFraming.ReadText(sent, 64);
+        server.Send(CommandType.CommandCode86, s => { s.Write((byte)1); s.Write(30); s.Write(GameFraming.Text(uuid, 64)); });
         Assert.True(GameHarness.FramesUntil(() => AdPointsGeneralLogicV2.GetPendingPoints() == 30));
         // The next receipt goes alone: the counted one left the cache.
         AdPointsGeneralLogicV2.AddPoints(AdPointsGeneralLogicV2.PointTypeTwo, 40);
