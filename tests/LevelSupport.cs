@@ -18,17 +18,6 @@ public static class LevelSupport
         throw new MissingFieldException(target.GetType().Name, name);
     }
 
-    // The level UI prefab's layout: the move stick at the bottom left, the fire buttons at the
-    // bottom right (controls are placed by their centre, from the screen's centre).
-    public static void LayOutControls()
-    {
-        GameObject ui = (GameObject)Resources.Load(InLevelUIData.InLevelUIPath);
-        float w = GlobalVars.GetScreenWidthForAspect() / GlobalVars.ComputeScreenScale(), h = GlobalVars.GetScreenHeightForAspect();
-        ui.transform.Find("Controller/StickUp").position = new Vector3(200 - w / 2, 200 - h / 2, 0);
-        for (int i = 1; i <= 3; i++)
-            ui.transform.Find("Controller/Button" + i + "Up").position = new Vector3(w / 2 - 120, 120 + (i - 1) * 160 - h / 2, 0);
-    }
-
     // button: "_button1".."_button3" (fire buttons) or "_moveStick".
     public static Touch TouchOn(string control, int finger, TouchPhase phase, float dx = 0f, float dy = 0f)
     {

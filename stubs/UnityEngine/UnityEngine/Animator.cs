@@ -1,7 +1,14 @@
 // Stand-in for Unity's player: UnityEngine.Animator (Mecanim). The controllers are art that is
-// not here, so parameters are kept but drive no transitions; the current state is the one last
-// played, its time advancing with game time and the animator's speed (a state lasts one second).
+// not here: an Animator without one keeps its parameters and plays whatever state it is told.
+// One that a prefab's data gives a controller (Resources) has its layers, each starting in its
+// "default" state and entering the state that an integer parameter's value names (a state it is
+// already in goes on):
+//   { "layers": [ { "default": "BaseLayer.NPC_300Born", "State": { "1": "BaseLayer.NPC_300Run" } } ] }
+// A state its controller does not hold is not played: Unity warns and the layer stays where it
+// is. The current state's time advances with game time and the animator's speed (a state lasts
+// one second).
 using System.Collections.Generic;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -17,10 +24,12 @@ namespace UnityEngine
         [System.NonSerialized] float m_recordTime;
         [System.NonSerialized] float m_playbackTime;
 
+        internal JsonElement m_controller;
+
         public float speed { get; set; } = 1f;
 
-        // No controller is loaded: one base layer.
-        public int layerCount => 1;
+        // Without a controller: one base layer.
+        public int layerCount => m_controller.ValueKind == JsonValueKind.Object ? m_controller.GetProperty("layers").GetArrayLength() : 1;
         public void SetLayerWeight(int layerIndex, float weight) => m_layerWeights[layerIndex] = weight;
 
         // The recorder: times are seconds since StartRecording; -1 while nothing was recorded.
@@ -70,7 +79,17 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => m_params[StringToHash(name)] = value;
         public void SetBool(int id, bool value) => m_params[id] = value;
-        public void SetInteger(string name, int value) => m_params[StringToHash(name)] = value;
+        public void SetInteger(string name, int value)
+        {
+            m_params[StringToHash(name)] = value;
+            if (m_controller.ValueKind != JsonValueKind.Object) return;
+            JsonElement layers = m_controller.GetProperty("layers");
+            for (int i = 0; i < layers.GetArrayLength(); i++)
+                if (layers[i].TryGetProperty(name, out JsonElement states) && states.TryGetProperty(value.ToString(), out JsonElement state)
+                    && GetCurrentAnimatorStateInfo(i).nameHash != StringToHash(state.GetString()))
+                    Enter(StringToHash(state.GetString()), i, 0f);
+        }
+
         public void SetInteger(int id, int value) => m_params[id] = value;
         public void SetFloat(string name, float value) => m_params[StringToHash(name)] = value;
         public void SetFloat(int id, float value) => m_params[id] = value;
@@ -87,6 +106,28 @@ namespace UnityEngine
 
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
+            if (m_controller.ValueKind == JsonValueKind.Object && !Holds(m_controller.GetProperty("layers")[layer < 0 ? 0 : layer], stateNameHash))
+            {
+                Debug.LogWarning("Animator.Play: State could not be found");
+                return;
+            }
+            Enter(stateNameHash, layer, normalizedTime);
+        }
+
+        static bool Holds(JsonElement layer, int stateNameHash)
+        {
+            foreach (JsonProperty p in layer.EnumerateObject())
+            {
+                if (p.Value.ValueKind == JsonValueKind.String && StringToHash(p.Value.GetString()) == stateNameHash) return true;
+                if (p.Value.ValueKind == JsonValueKind.Object)
+                    foreach (JsonProperty state in p.Value.EnumerateObject())
+                        if (StringToHash(state.Value.GetString()) == stateNameHash) return true;
+            }
+            return false;
+        }
+
+        void Enter(int stateNameHash, int layer, float normalizedTime)
+        {
             m_layers[layer < 0 ? 0 : layer] = new KeyValuePair<int, float>(stateNameHash, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
             MarkActive();
         }
@@ -101,7 +142,9 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            m_layers.TryGetValue(layerIndex, out KeyValuePair<int, float> s);
+            if (!m_layers.TryGetValue(layerIndex, out KeyValuePair<int, float> s) && m_controller.ValueKind == JsonValueKind.Object
+                && m_controller.GetProperty("layers")[layerIndex].TryGetProperty("default", out JsonElement first))
+                s = new KeyValuePair<int, float>(StringToHash(first.GetString()), 0f);
             return new AnimatorStateInfo(s.Key, s.Value, 1f);
         }
 

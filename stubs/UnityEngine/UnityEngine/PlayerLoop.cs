@@ -5,11 +5,13 @@
 //   PlayerLoop.RunFrame(1f / 30f);   // one frame
 //
 // A frame: advance Time; Start for behaviours that have not started; Update; due Invokes;
-// coroutines; animations advance; LateUpdate; OnGUI; end-of-frame coroutines; the destroys
+// coroutines; animations advance; LateUpdate; the cameras render (nothing is drawn: their
+// enabled behaviours get OnRenderImage with blank render textures); OnGUI; end-of-frame coroutines; the destroys
 // that are due; a level load that Application.LoadLevel asked for; then the key edges of
 // Input (down/up) end with the frame.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -48,6 +50,7 @@ namespace UnityEngine
             Animation.Tick(Time.deltaTime);
             Animator.Tick(Time.deltaTime);
             CallAll("LateUpdate");
+            RenderImages();
             CallAll("OnGUI");
             Scheduler.RunCoroutines(true);
             Registry.ProcessDestroys();
@@ -60,6 +63,19 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Registry.Behaviours.ToArray())
                 if (mb.m_live && mb.m_started && !mb.m_destroyed && mb.m_gameObject.activeInHierarchy)
                     Messages.CallLifecycle(mb, message);
+        }
+
+        static void RenderImages()
+        {
+            foreach (MonoBehaviour mb in Registry.Behaviours.ToArray())
+            {
+                if (!mb.m_live || !mb.m_started || mb.m_destroyed || !mb.m_gameObject.activeInHierarchy) continue;
+                Camera camera = mb.m_gameObject.GetComponent(typeof(Camera)) as Camera;
+                MethodInfo m = mb.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(RenderTexture), typeof(RenderTexture) }, null);
+                if (camera == null || !camera.enabled || m == null) continue;
+                try { m.Invoke(mb, new object[] { new RenderTexture(Screen.width, Screen.height, 24), new RenderTexture(Screen.width, Screen.height, 24) }); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            }
         }
 
         // Sends OnApplicationPause(paused) to every live behaviour, as the OS pausing the app would.

@@ -3,10 +3,21 @@
 // Resources folder itself). A file found is a TextAsset (or, asked as a texture, or an image file
 // asked untyped, a Texture2D read from it); anything not there is a blank placeholder of the
 // asked type (a prefab: a blank GameObject whose children and components appear as they are
-// asked for).
+// asked for). The pictures that the game loads untyped and casts are blank files there.
+//
+// What a prefab holds that the game depends on comes from a data file beside the prefab's path,
+// Assets/Resources/<path>.prefab.json, read onto the blank prefab (every entry optional; a path
+// is a child's path from the root, "" the root itself):
+//   {
+//     "tag": "ViewFriendDetailDialog",                  the root's tag, where it differs from the file name
+//     "scripts": { "": ["MonoExceptionCatcher"] },      scripts (type names) on paths
+//     "positions": { "Controller/StickUp": [-280, -120, 0] },   local positions on paths
+//     "animators": { "": { ... } }                      an Animator's controller on a path (see Animator)
+//   }
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -55,18 +66,38 @@ namespace UnityEngine
             }
             // The game keeps its fonts in its Fonts folders and loads them untyped: a missing one
             // is a blank font, not a prefab.
-            else if (systemTypeInstance == typeof(Object) && path.StartsWith("Fonts")) asset = Placeholder(name, typeof(Font));
-            else asset = Placeholder(name, systemTypeInstance);
+            else if (systemTypeInstance == typeof(Object) && path.StartsWith("Fonts")) asset = Placeholder(path, typeof(Font));
+            else asset = Placeholder(path, systemTypeInstance);
             if (asset != null) s_loaded[key] = asset;
             return asset;
+        }
+
+        static void ApplyPrefabData(GameObject go, string json)
+        {
+            JsonElement data = JsonDocument.Parse(json).RootElement;
+            if (data.TryGetProperty("tag", out JsonElement tag)) go.tag = tag.GetString();
+            if (data.TryGetProperty("scripts", out JsonElement scripts))
+                foreach (JsonProperty on in scripts.EnumerateObject())
+                    foreach (JsonElement type in on.Value.EnumerateArray())
+                        go.transform.Find(on.Name).gameObject.AddComponent(type.GetString());
+            if (data.TryGetProperty("positions", out JsonElement positions))
+                foreach (JsonProperty on in positions.EnumerateObject())
+                {
+                    JsonElement p = on.Value;
+                    go.transform.Find(on.Name).localPosition = new Vector3(p[0].GetSingle(), p[1].GetSingle(), p[2].GetSingle());
+                }
+            if (data.TryGetProperty("animators", out JsonElement animators))
+                foreach (JsonProperty on in animators.EnumerateObject())
+                    go.transform.Find(on.Name).gameObject.AddComponent<Animator>().m_controller = on.Value.Clone();
         }
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         // A blank object of the asked type, marked as made up by the stand-in.
-        static Object Placeholder(string name, Type type)
+        static Object Placeholder(string path, Type type)
         {
             Object asset;
+            string name = Path.GetFileName(path);
             if (type == typeof(Object) || type == typeof(GameObject))
             {
                 // The game tags the root of each of its prefabs with the prefab's name (it finds
@@ -76,6 +107,8 @@ namespace UnityEngine
                 go.m_placeholder = true;
                 go.m_transform.m_placeholder = true;
                 asset = go;
+                string data = FindFile(path + ".prefab");
+                if (data != null) ApplyPrefabData(go, File.ReadAllText(data));
             }
             else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
