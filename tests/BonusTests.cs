@@ -60,20 +60,27 @@ public class BonusTests
     }
 
     [Fact]
-    public void TheSignInDialogMarksTheDaysTakenAndAsksForToday()
+    public void TheMainMenusSignInDialogTakesTodaysBonusAndTheMenuGoesOn()
     {
-        GameHarness.Reset();
-        RequestStatusManager.InitializeStatuses();
-        LocalizationGeneralLogicData.LoadTextMap();
-        // Three days of this month are signed in already.
-        PlayerPrefs.SetInt(DailyBonusGeneralLogic.LastSignInDayKey, DateTime.Now.Year * 10000 + DateTime.Now.Month * 100);
-        PlayerPrefs.SetInt(DailyBonusGeneralLogic.SignInCountKey, 3);
-        DailyBonusGeneralLogic.Init();
-        Assert.False(DailyBonusGeneralLogic.IsDailyBonusReceived());
-        ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/DailyBonus/DailyBonusDialog")).transform.Find("GetButton").localPosition = new Vector3(0f, -250f, 0f);
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = new FakeGameServer())
         {
-            ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/DailyBonus/DailyBonusDialog") as GameObject)).name = "DailyBonusDialog";
+            GameHarness.Reset();
+            StartSupport.ForgetLoadedGameData();
+            MonoMainMenuTab.SetShowMapDireclty(false);
+            // A player past the tutorial who signed in three days of this month already.
+            PlayerPrefs.SetInt(TutorialGeneralLogic.StepKey, 1000);
+            PlayerPrefs.SetInt(DailyBonusGeneralLogic.LastSignInDayKey, DateTime.Now.Year * 10000 + DateTime.Now.Month * 100);
+            PlayerPrefs.SetInt(DailyBonusGeneralLogic.SignInCountKey, 3);
+            // Asked to bind an account an hour ago, so that reminder waits.
+            GameDataStore.GetInstance().SetString("Last_Notify_Bind_Time", DateTime.Now.AddHours(-1).ToString());
+            StartSupport.LogIn(server, 4343);
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode56));
+            server.Send(CommandType.CommandCode57, s =>
+            {
+                s.Write(5); s.Write(100); s.Write(10); s.Write(1000); s.Write(0);
+                s.Write(GameFraming.Text("Kit", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            });
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("DailyBonusDialog") != null, 300));
             MonoDailyBonusDialog dialog = (MonoDailyBonusDialog)GameObject.FindWithTag("DailyBonusDialog").GetComponent(typeof(MonoDailyBonusDialog));
             // Day 4 gives 2000 coins; days 1 to 3 carry the taken mark, day 4 not.
             Assert.Equal("Today: 2000 coins", ((TextMesh)dialog.transform.Find("BonusText").GetComponent(typeof(TextMesh))).text);
@@ -84,17 +91,24 @@ public class BonusTests
             Assert.Equal(DailyBonusGeneralLogicData.SignInDayCount, marks.Count);
             Assert.Equal(new[] { 1.5f, 1.5f, 1.5f, 0f }, marks.GetRange(0, 4));
             GameHarness.Frames(40);
-            bool closed = false;
-            dialog.Init(new CompilerGenerated.ButtonCallback(() => closed = true));
             TaskSupport.Tap(dialog.transform.Find("GetButton"));
             Assert.NotNull(server.WaitFor(CommandType.CommandCode20, 30));
-            // Taken: the day is kept as signed in and the dialog closes, handing back to its opener.
+
+            // Taken: the day counts and the dialog closes.
             server.Send(CommandType.CommandCode20, s => s.Write((byte)GetDailyBonusPacket.ResultSuccess));
-            Assert.True(GameHarness.FramesUntil(() => closed, 150));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("DailyBonusDialog") == null, 150));
             Assert.True(DailyBonusGeneralLogic.IsDailyBonusReceived());
             Assert.Equal(4, DailyBonusGeneralLogic.GetSignInCount());
-            Assert.Null(GameObject.FindWithTag("DailyBonusDialog"));
+            // The start-up steps go on to the last, the news page; then the tabs take taps.
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("OpenWebView") != null, 30));
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MachineTab/MachineTabUp"));
+            Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
+            // The machine page runs: its right arrow slides the next machine in.
+            GameHarness.Frames(2);
+            TaskSupport.Tap(GameObject.Find("RightArrow").transform);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("HighEggMachineFrame") != null && GameObject.Find("MidEggMachineFrame") == null, 60));
         }
+        StartSupport.Leave();
     }
 
     static void SendVip(FakeGameServer server, byte level, int giftBits)
