@@ -116,7 +116,12 @@ public class StoreTests
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
 
         OpenMachine();
-        Assert.Equal(2, Array.FindAll(GameObject.FindObjectsOfType<GameObject>(), g => g.name == "BarrageText").Length);
+        GameObject[] lines = Array.FindAll(GameObject.FindObjectsOfType<GameObject>(), g => g.name == "BarrageText");
+        Assert.Equal(2, lines.Length);
+        // Each line waits off the right edge, then scrolls across.
+        Assert.All(lines, g => Assert.Equal(1000f, g.transform.position.x));
+        GameHarness.Frames(200);
+        Assert.All(lines, g => Assert.True(g.transform.position.x < 1000f));
         PullMidMachine();
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode63);
         Assert.NotNull(sent);
