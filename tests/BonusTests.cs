@@ -103,10 +103,12 @@ public class BonusTests
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("OpenWebView") != null, 30));
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MachineTab/MachineTabUp"));
             Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
-            // The machine page runs: its right arrow slides the next machine in.
+            // The machine page runs: its arrows slide the next machine in and back.
             GameHarness.Frames(2);
             TaskSupport.Tap(GameObject.Find("RightArrow").transform);
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("HighEggMachineFrame") != null && GameObject.Find("MidEggMachineFrame") == null, 60));
+            TaskSupport.Tap(GameObject.Find("LeftArrow").transform);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("MidEggMachineFrame") != null && GameObject.Find("HighEggMachineFrame") == null, 60));
         }
         StartSupport.Leave();
     }
