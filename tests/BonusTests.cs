@@ -111,6 +111,8 @@ public class BonusTests
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("MidEggMachineFrame") != null && GameObject.Find("HighEggMachineFrame") == null, 60));
         }
         StartSupport.Leave();
+        // The tests after start from a player in the tutorial again.
+        TutorialGeneralLogic.Init();
     }
 
     static void SendVip(FakeGameServer server, byte level, int giftBits)
