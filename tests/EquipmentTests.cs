@@ -5,6 +5,35 @@ using Xunit;
 public class EquipmentTests
 {
     [Fact]
+    public void TheEquipmentTabsTopBarHoldsItsButtonsAndRunsWhileOpen()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        // What the main menu's equipment tab makes when touched.
+        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/EquipmentTopBtnManager")).name = "EquipmentTopBtnManager";
+        GameHarness.Frames(5);
+        System.Collections.Generic.List<string> buttons = new System.Collections.Generic.List<string>();
+        foreach (Transform b in GameObject.FindWithTag("EquipmentTopButtonScroller").transform) buttons.Add(b.name);
+        Assert.Equal(new[] { "EditTeam", "Power-Up", "Evo", "Sell", "Box", "ExpandPack", "Store" }, buttons);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheRolePageShowsTheRolesFigureAndItsVoiceButtonOpensTheVoices()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        // As the egg machine opens it for a role won there (meta id 4002).
+        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleDetailPageManager")).name = "RoleDetailPageManager";
+        MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
+        page.Init(2, MonoRoleDetailPageManager.FROM_MACHINE_LOW_LEVEL);
+        GameHarness.Frames(1);
+
+        page.CVCallBack();
+        Assert.NotNull(GameObject.Find("CVSelection"));
+    }
+
+    [Fact]
     public void PowerUpSendsTheChosenMaterialsAndTheServerReplyUpdatesTheBox()
     {
         using FakeGameServer server = EquipmentSupport.Start();

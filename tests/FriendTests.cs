@@ -147,6 +147,29 @@ public class FriendTests
     }
 
     [Fact]
+    public void AFriendChosenToFightAlongsideOpensTheFightDialogWithTheFriend()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            // The dialog shows the friend's first equipped item from the equipment tables.
+            WeaponGeneralLogicV2.Init();
+            SendFriendList(server, (1001, "Ayla"));
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
+            // The friend box as the level detail page's friend button opens it.
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendBoxPageManager")).name = "FriendBoxPageManager";
+            MonoFriendBoxPageManager box = Page<MonoFriendBoxPageManager>("FriendBoxPageManager");
+            box.Init(MonoFriendBoxPageManager.CHOOSE_FIGHT_FRIEND_BOX);
+
+            box.FriendFrameButtonCallBack(1001);
+            GameHarness.Frames(1);
+            GameObject dialog = GameObject.FindWithTag("ViewFriendDetailDialog");
+            Assert.NotNull(dialog);
+            Assert.Equal("Ayla", SocialSupport.TextOf(dialog.transform.Find("NameText")));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
     public void DeletingAFriendFromTheBoxRemovesItThereAndInTheSavedList()
     {
         using (FakeGameServer server = SocialSupport.LogIn())

@@ -47,6 +47,19 @@ public class StartTests : IDisposable
     }
 
     [Fact]
+    public void TheExceptionCatcherAndTheAntiCheatCheckMadeAtTheEntryAreKeptToTheIndex()
+    {
+        using (FakeGameServer server = new FakeGameServer())
+        {
+            GameHarness.Reset();
+            StartSupport.Boot(server);
+            Assert.NotNull(StartSupport.Index());
+            Assert.Single(GameObject.Find("ExceptionCatcher").GetComponents(typeof(MonoExceptionCatcher)));
+            Assert.Single(GameObject.Find("AntiCheatManager").GetComponents(typeof(MonoAntiCheatManager)));
+        }
+    }
+
+    [Fact]
     public void ALoginTheServerRefusesShowsAlreadyOnlineAndATapTriesAgain()
     {
         using (FakeGameServer server = new FakeGameServer())
