@@ -15,8 +15,8 @@ public class LevelTests : IDisposable
         UnityEngine.Random.seed = Environment.TickCount;
     }
 
-    // A player as the server's login leaves one: a pistol, the first costume and the first role
-    // equipped; then level 2 (a story level) begins as the level-begin reply starts it, and the
+    // A player as the server's login leaves one: a pistol and weapon 2, the first costume and the
+    // first role equipped; then level 2 (a story level) begins as the level-begin reply starts it, and the
     // level scene's entry object is created.
     static LevelManagerV2 StartStoryLevel()
     {
@@ -27,7 +27,8 @@ public class LevelTests : IDisposable
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 2, 9004, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 9004, 0, 0, 0, 0, 9003 });
         LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
         LevelGeneralLogicV2.StartLevel(2, MapGeneralLogicDataV2.mLevelModeNormal, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
         PlayerLoop.SceneLoader = name =>
