@@ -52,7 +52,7 @@ public class StartTests : IDisposable
         using (FakeGameServer server = new FakeGameServer())
         {
             GameHarness.Reset();
-            StartSupport.Boot(server);
+            StartSupport.Boot(server.Port);
             Assert.NotNull(StartSupport.Index());
             Assert.Single(GameObject.Find("ExceptionCatcher").GetComponents(typeof(MonoExceptionCatcher)));
             Assert.Single(GameObject.Find("AntiCheatManager").GetComponents(typeof(MonoAntiCheatManager)));
