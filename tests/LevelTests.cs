@@ -129,6 +129,39 @@ public class LevelTests : IDisposable
         Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
     }
 
+    [Fact]
+    public void ABossDrivenByItsAnimatorBornRunsAttacksAndDies()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        GameHarness.FramesUntil(() => level.IsRunningState(), 300);
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        // The boss as a level's boss wave brings it on, ahead of the player.
+        level.GetNpcManager().SpawnNpc(NPCData.Npc300Id, (int)level.GetPlayer().GetPosition().x + 300, 0, false, null, null, 0);
+        GameHarness.Frames(1);
+        NPC_300 boss = (NPC_300)level.GetNpcManager().GetNPCList().Find(npc => npc is NPC_300);
+        Animator animator = (Animator)boss.GetTransform().GetComponent(typeof(Animator));
+        Assert.True(boss.IsBornAnimationPlaying());
+
+        // The boss comes out of its birth and goes for the player, who stands still.
+        System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
+        for (int i = 0; i < 300; i++)
+        {
+            GameHarness.Frames(1);
+            states.Add(animator.GetCurrentAnimatorStateInfo(0).nameHash);
+        }
+        Assert.Contains(Animator.StringToHash("BaseLayer.NPC_300Run"), states);
+        Assert.True(boss.GetPosition().x < level.GetPlayer().GetPosition().x + 300);
+        Assert.Empty(errors);
+
+        // Its hit points run out (as the mirror buff ends it): it plays its death and leaves the field.
+        boss.deadInMap();
+        GameHarness.Frames(2);
+        Assert.Equal(Animator.StringToHash("BaseLayer.NPC_300Die"), animator.GetCurrentAnimatorStateInfo(0).nameHash);
+        Assert.True(GameHarness.FramesUntil(() => !level.GetNpcManager().GetNPCList().Contains(boss), 300));
+        Assert.Empty(errors);
+    }
+
     // Steps toward the first NPC on the field (which turns the player to it), then fires once.
     static void FightFirstNpc(LevelManagerV2 level, int finger)
     {

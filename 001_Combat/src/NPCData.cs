@@ -897,7 +897,10 @@ public class NPCData
     public static int FindNpcIndex(int npcId)
     {
         // Index 0 holds NpcBaseId and has empty or zero rows in every parallel table. A match on
-        // it returns blank paths and zero offsets rather than throwing.
+        // it returns blank paths and zero offsets rather than throwing. NpcBaseId is the NPC
+        // group, which every NPC id is of, so an id's own row is looked for first.
+        int own = Array.IndexOf(NpcIds, npcId);
+        if (own > 0) return own;
         for (int i = 0; i < NpcIds.Length; i++)
         {
             // Matching goes through EntityClassifier.gzl rather than ==, and the first table entry
