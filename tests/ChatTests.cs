@@ -17,7 +17,6 @@ public class ChatTests
         GameObject button = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/ChatRoom/ChatButton")) as GameObject;
         (button.GetComponent(typeof(MonoChatButton)) as MonoChatButton).OpenChatCallBack();
         GameObject window = GameObject.Find("ChatWindowIPhone(Clone)") ?? GameObject.Find("ChatWindowIPad(Clone)") ?? GameObject.Find("ChatWindowIPhone5(Clone)");
-        window.tag = "ChatWindow";
         MonoChatWindow chat = window.GetComponent(typeof(MonoChatWindow)) as MonoChatWindow;
         UITextList list = chat.transform.Find(Panel + "TextWindow").GetComponent(typeof(UITextList)) as UITextList;
         list.textLabel = list.gameObject.AddComponent(typeof(UILabel)) as UILabel;
