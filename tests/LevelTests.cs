@@ -15,9 +15,9 @@ public class LevelTests : IDisposable
         UnityEngine.Random.seed = Environment.TickCount;
     }
 
-    // A player as the server's login leaves one: a pistol, the first costume and the first role
-    // equipped; then level 2 (a story level) begins as the level-begin reply starts it, and the
-    // level scene is loaded.
+    // A player as the server's login leaves one: a pistol and weapon 2, the first costume and the
+    // first role equipped; then level 2 (a story level) begins as the level-begin reply starts it,
+    // and the level scene is loaded.
     static LevelManagerV2 StartStoryLevel()
     {
         GameHarness.Init();
@@ -27,7 +27,8 @@ public class LevelTests : IDisposable
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 2, 9004, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 9004, 0, 0, 0, 0, 9003 });
         LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
         LevelGeneralLogicV2.StartLevel(2, MapGeneralLogicDataV2.mLevelModeNormal, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
         SceneTable.Install();
@@ -126,6 +127,39 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 4, 120));
         Assert.Equal(4, level.GetNpcManager().GetNPCList().Count);
         Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
+    }
+
+    [Fact]
+    public void ABossDrivenByItsAnimatorBornRunsAttacksAndDies()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        GameHarness.FramesUntil(() => level.IsRunningState(), 300);
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        // The boss as a level's boss wave brings it on, ahead of the player.
+        level.GetNpcManager().SpawnNpc(NPCData.Npc300Id, (int)level.GetPlayer().GetPosition().x + 300, 0, false, null, null, 0);
+        GameHarness.Frames(1);
+        NPC_300 boss = (NPC_300)level.GetNpcManager().GetNPCList().Find(npc => npc is NPC_300);
+        Animator animator = (Animator)boss.GetTransform().GetComponent(typeof(Animator));
+        Assert.True(boss.IsBornAnimationPlaying());
+
+        // The boss comes out of its birth and goes for the player, who stands still.
+        System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
+        for (int i = 0; i < 300; i++)
+        {
+            GameHarness.Frames(1);
+            states.Add(animator.GetCurrentAnimatorStateInfo(0).nameHash);
+        }
+        Assert.Contains(Animator.StringToHash("BaseLayer.NPC_300Run"), states);
+        Assert.True(boss.GetPosition().x < level.GetPlayer().GetPosition().x + 300);
+        Assert.Empty(errors);
+
+        // Its hit points run out (as the mirror buff ends it): it plays its death and leaves the field.
+        boss.deadInMap();
+        GameHarness.Frames(2);
+        Assert.Equal(Animator.StringToHash("BaseLayer.NPC_300Die"), animator.GetCurrentAnimatorStateInfo(0).nameHash);
+        Assert.True(GameHarness.FramesUntil(() => !level.GetNpcManager().GetNPCList().Contains(boss), 300));
+        Assert.Empty(errors);
     }
 
     // Steps toward the first NPC on the field (which turns the player to it), then fires once.
