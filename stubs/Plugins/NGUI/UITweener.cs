@@ -1,12 +1,14 @@
 // Stand-in for NGUI's UITweener: the base of the Tween* components. Once enabled it moves its
 // factor from 0 to 1 (or back) over duration seconds of game time, after an optional delay,
-// hands each step to OnUpdate, and turns itself off at the end.
+// hands each step to OnUpdate, and turns itself off at the end, telling its event receiver.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
     public float delay;
     public float duration = 1f;
+    public GameObject eventReceiver;
+    public string callWhenFinished;
 
     private bool mStarted;
     private float mStartTime;
@@ -44,7 +46,11 @@ public abstract class UITweener : MonoBehaviour
         mFactor = Mathf.Clamp01(mFactor);
         Sample(mFactor, finished);
         if (finished)
+        {
             enabled = false;
+            if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+                eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     public void Sample(float factor, bool isFinished)
