@@ -39,4 +39,108 @@ public static class LevelSupport
         Vector2 pixels = new Vector2((centre.x + dx) * Screen.width / width, (centre.y + dy) * Screen.height / GlobalVars.GetScreenHeightForAspect());
         return new Touch(finger, pixels, phase);
     }
+
+    static T Page<T>(string tag) where T : Component
+    {
+        GameObject go = GameObject.FindWithTag(tag);
+        return go == null ? null : (T)go.GetComponent(typeof(T));
+    }
+
+    // The objects the loading, manga and level scenes hold, with their scripts.
+    public static void InstallLevelScenes()
+    {
+        PlayerLoop.SceneLoader = name =>
+        {
+            if (name == SceneGeneralLogicDataV2.GameLevelSceneName)
+                new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
+            else if (name == SceneGeneralLogicDataV2.MangaCgSceneName)
+                new GameObject("MangaCG").AddComponent(typeof(MonoMangaCG));
+            else if (name == SceneGeneralLogicDataV2.LoadingMenuSceneName)
+            {
+                StartSupport.SceneObject("LoadingCG");
+                new GameObject("Loading").AddComponent(typeof(MonoTheLoading));
+            }
+        };
+    }
+
+    /// <summary>
+    /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
+    /// first role equipped), on the map page of the normal stages.
+    /// </summary>
+    public static FakeGameServer LogInToMap()
+    {
+        FakeGameServer server = SocialSupport.LogIn();
+        InstallLevelScenes();
+        server.Send(CommandType.CommandCode42, s =>
+        {
+            s.Write((byte)0);
+            s.Write((byte)1);
+            // A friend who wears the first costume, a pistol and the first role.
+            s.Write(1001);
+            s.Write(SocialSupport.Text("Ayla", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            s.Write((short)1);
+            s.Write((byte)0);
+            for (int i = 0; i < 5; i++) s.Write(0);
+            s.Write(SocialSupport.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            s.Write(0);
+            int[] items = { 1001, 1, 0, 0, 0, 0, 0, 4001 };
+            s.Write((byte)items.Length);
+            foreach (int item in items)
+            {
+                s.Write(item);
+                s.Write((short)1);
+                s.Write((byte)1);
+                s.Write((byte)0);
+            }
+        });
+        GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null);
+        GeneralLogicManagerV2.InitializeGameLogic();
+        PlayerGeneralLogicV2.SetExpLevel(1);
+        EquipmentGeneralLogic.ClearEquipments();
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        Camera hud = (Camera)new GameObject("HUDCamera").AddComponent(typeof(Camera));
+        hud.gameObject.tag = "HUDCamera";
+        hud.orthographic = true;
+        hud.orthographicSize = Screen.height / 2;
+        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapPageManager")).name = "MapPageManager";
+        Page<MonoMapPageManager>("MapPageManager").Init(MonoMapPageManager.FROM_TOP_TO_NORMAL_MAP);
+        return server;
+    }
+
+    /// <summary>
+    /// The player taps the level on the map, its fight button and a friend to fight beside; the
+    /// server answers the level begin.
+    /// </summary>
+    public static void Fight(FakeGameServer server, int levelId)
+    {
+        MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
+        ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId).OnClick();
+        GameHarness.Frames(1);
+        // The level's friend dialog prefab is tagged as the friend dialog it stands for.
+        ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/Map/ViewFriendDetailDialogForLevel")).tag = "ViewFriendDetailDialog";
+        Page<MonoLevelDetailPageManager>("LevelDetailPageManager").FightCallBack();
+        GameHarness.Frames(1);
+        ((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).FriendFrameButtonCallBack(1001);
+        GameHarness.Frames(1);
+        Page<MonoViewFriendDetailDialog>("ViewFriendDetailDialog").Button1CallBack();
+        ReadStream begin = server.WaitFor(CommandType.CommandCode65).Body();
+        short id = begin.Read((short)0), mode = begin.Read((short)0);
+        server.Send(CommandType.CommandCode65, s =>
+        {
+            s.Write(id);
+            s.Write(mode);
+            s.Write(0);
+            for (int i = 0; i < 5; i++) s.Write((byte)0);
+            s.Write(0);
+            s.Write(0);
+            s.Write(0);
+            s.Write((byte)0);
+            s.Write((byte)0);
+            s.Write((byte)0);
+            s.Write((byte)1);
+        });
+    }
 }

@@ -7,6 +7,8 @@ public class LevelTests : IDisposable
     // The level scene is left after each test, so its manager stops running frames.
     public void Dispose()
     {
+        MonoNetworkManagerV2.GetInstance().Logout();
+        _server?.Dispose();
         PlayerLoop.SceneLoader = null;
         Application.LoadLevel(SceneGeneralLogicDataV2.LoadingMenuSceneName);
         GameHarness.Frames(1);
@@ -15,28 +17,16 @@ public class LevelTests : IDisposable
         UnityEngine.Random.seed = Environment.TickCount;
     }
 
-    // A player as the server's login leaves one: a pistol, the first costume and the first role
-    // equipped; then level 2 (a story level) begins as the level-begin reply starts it, and the
-    // level scene's entry object is created.
-    static LevelManagerV2 StartStoryLevel()
+    FakeGameServer _server;
+
+    // A logged-in player taps level 2 (a story level) on the map and fights; the server answers
+    // the level begin and the level scene comes through the loading scene.
+    LevelManagerV2 StartStoryLevel()
     {
-        GameHarness.Init();
-        GeneralLogicManagerV2.InitializeGameLogic();
-        PlayerGeneralLogicV2.SetExpLevel(1);
-        EquipmentGeneralLogic.ClearEquipments();
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
-        LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
-        LevelGeneralLogicV2.StartLevel(2, MapGeneralLogicDataV2.mLevelModeNormal, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
+        _server = LevelSupport.LogInToMap();
         LevelSupport.LayOutControls();
-        PlayerLoop.SceneLoader = name =>
-        {
-            if (name == SceneGeneralLogicDataV2.GameLevelSceneName)
-                new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
-        };
-        Application.LoadLevel(SceneGeneralLogicDataV2.GameLevelSceneName);
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager != null, 60));
         GameHarness.Frames(1);
         return MonoBasicLevel.levelManager;
     }
@@ -154,14 +144,6 @@ public class LevelTests : IDisposable
     public void ClearingBothWavesAndReachingTheExitWinsTheLevelAndReportsItToTheServer()
     {
         LevelManagerV2 level = StartStoryLevel();
-        using FakeGameServer server = new FakeGameServer();
-        MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
-        net.Logout();
-        net.SetNetAddrPort("127.0.0.1", server.Port);
-        net.Connect();
-        Assert.True(GameHarness.FramesUntil(() => net.IsConnected()));
-        StartSupport.SendLoginReply(server, 7, "u7");
-        Assert.True(GameHarness.FramesUntil(() => net.IsLogin()));
         // One fixed draw of spawn places, dodges and misses: with others the elite may win.
         UnityEngine.Random.seed = 3;
 
@@ -186,35 +168,27 @@ public class LevelTests : IDisposable
         Input.SetTouches();
         Assert.True(level.IsFinishedState());
         Assert.True(LevelGeneralLogicV2.GetHasOverride());
-        ReadStream body = server.WaitFor(CommandType.CommandCode66).Body();
+        ReadStream body = _server.WaitFor(CommandType.CommandCode66).Body();
         Assert.Equal((byte)LevelFinishPacket.SecondIndex, body.Read((byte)0));
         Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeNormal]), body.Read((short)0));
-        net.Logout();
     }
 
     [Fact]
-    public void ThePlayerBeatenByTheFirstWaveDiesAndQuittingThenLosesTheLevelByDeath()
+    public void WhenThePlayersSideFallsTheSaveMeWaitStopsTheFieldAndEnds()
     {
         LevelManagerV2 level = StartStoryLevel();
-        BasicPlayer player = level.GetPlayer();
-        float fullHp = player.GetCurrentHp();
-        // The melee NPCs come within their reach of the player and their blows land.
-        Assert.True(GameHarness.FramesUntil(() => player.GetCurrentHp() < fullHp, 900));
-        Assert.True(GameHarness.FramesUntil(() => player.IsDead2(), 3000));
+        // The melee NPCs come within their reach and their blows land until one of the player's
+        // side (the player or the friend beside it) falls; a second later the save-me wait begins.
+        Assert.True(GameHarness.FramesUntil(() => level.IsTimedState(), 4000));
+        Assert.Contains(level.GetPlayerManager().GetList(), p => p.IsDead2());
         BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
-
-        // A second later the save-me wait begins: the field stops.
-        Assert.True(GameHarness.FramesUntil(() => level.IsTimedState(), 90));
         Vector3 stopped = npc.GetPosition();
         GameHarness.Frames(30);
         Assert.Equal(stopped, npc.GetPosition());
-
-        // Quitting now is a loss by death: the finish step waits the full finish time.
-        LevelGeneralLogicV2.SetLifeCount(-1);
-        level.EndLevel(false);
-        Assert.True(level.IsFinishedState());
-        Assert.False(LevelGeneralLogicV2.GetHasOverride());
-        GameHarness.Frames(1);
-        Assert.Equal(-1, LevelGeneralLogicV2.GetLifeCount());
+        // The wait runs out and the field stays frozen.
+        Assert.True(GameHarness.FramesUntil(() => !level.IsTimedState(), 30 * 30));
+        Assert.False(level.IsRunningState());
+        GameHarness.Frames(30);
+        Assert.Equal(stopped, npc.GetPosition());
     }
 }

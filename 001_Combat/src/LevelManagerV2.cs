@@ -357,6 +357,7 @@ public class LevelManagerV2 : System.Object
 				else
 				{
 					_currentState = StateRunning;
+					LevelGeneralLogicV2.SetIsInBattle(true);
 				}
 			}
 			_inLevelUIManager.__ndbc1b4c900ffe48d575b5da5();

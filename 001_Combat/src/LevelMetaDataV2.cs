@@ -130,13 +130,13 @@ public class LevelMetaDataV2
     // A level of the main map keeps the first environment of the line.
     public virtual int GetStageParam(int key) { return 0; }
 
-    // Texts, as text id tokens: the name "L<id>", a mode's title "L<id>_<mode>" and its
-    // description "L<id>_<mode>D".
-    public virtual string GetData(int key) { return key == MapGeneralLogicDataV2.kDataKeyMapSN ? "L" + _lvMetaId : "L" + _lvMetaId + "_" + key; }
+    // Texts, as the "TEXT<n>" tokens the text map reads: the name is text 40000 + id * 100, a
+    // mode's title that plus 10 + mode and its description that plus 20 + mode.
+    public virtual string GetData(int key) { return LocalizationGeneralLogicData.TextTokenPrefix + (40000 + _lvMetaId * 100 + (key == MapGeneralLogicDataV2.kDataKeyMapSN ? 0 : key)); }
     public virtual string _GetLevelName() { return GetData(MapGeneralLogicDataV2.kDataKeyMapSN); }
     public virtual string __n3da5c199770b6698291ece54() { return LocalizationGeneralLogicData.GetText(LocalizationGeneralLogicData.ParseTextId(_GetLevelName())); }
-    public virtual string __ndf5a59a3fc11519aaa5e9566(int mode) { return "L" + _lvMetaId + "_" + mode; }
-    public virtual string __n7c2f2290b282a9630f38a244(int mode) { return "L" + _lvMetaId + "_" + mode + "D"; }
+    public virtual string __ndf5a59a3fc11519aaa5e9566(int mode) { return GetData(10 + mode); }
+    public virtual string __n7c2f2290b282a9630f38a244(int mode) { return GetData(20 + mode); }
     public virtual string GetRemark() { return _eventId > 0 ? "E" + _eventId : string.Empty; }
 
     // Path slots of the world map.
@@ -191,7 +191,7 @@ public class LevelMetaDataV2
     public virtual int GetLoadOrderByMode(int mode) { return _lvIndex * MapGeneralLogicDataV2.ModeCount + mode; }
     public virtual int __nbd6e29718aa3b7dd0d1df56c(int mode) { return 1 + _lvStage * 2 + mode * 10; }
     public virtual int __nd2b626dae0c97499d0cc2bdc(int mode) { return _modeCleared[mode] ? 0 : 1 + mode; }
-    public virtual List<int> __nee9040f65c341855e070ff43(int mode) { return new List<int>(new int[] { 100 + _lvMetaId % 50, 200 + mode }); }
+    public virtual List<int> __nee9040f65c341855e070ff43(int mode) { return new List<int>(new int[] { 1 + (_lvMetaId + mode) % WeaponGeneralLogicV2.WeaponCount, 1 + (_lvMetaId + mode + 1) % WeaponGeneralLogicV2.WeaponCount }); }
     public virtual int GetLevelFinishTimes(int mode) { return _finishTimes[mode]; }
     public virtual int GetMaxRemainTime(int mode) { return 3 + mode; }
     public virtual int GetLevelFinishPacket(int mode) { return _finishPackets[mode]; }

@@ -181,6 +181,14 @@ public class MonoMapPageManager : MonoBehaviour
 			_insideworldChangeUnTouchTime -= Time.deltaTime;
 			return;
 		}
+		// The server's answer to the finish of the level just played opens its end page over the
+		// map, as the drop detail pages reopen it.
+		if (RequestStatusManager.IsFailed(RequestStatusManager.LevelFinishRequest))
+		{
+			RequestStatusManager.SetIdle(RequestStatusManager.LevelFinishRequest);
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelEndPageManager")).name = "LevelEndPageManager";
+			((MonoLevelEndPageManager)GameObject.FindWithTag("LevelEndPageManager").GetComponent(typeof(MonoLevelEndPageManager))).Init(MonoLevelEndPageManager.FROM_MAP_TO_LEVEL_END);
+		}
 		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || IsShowDetailPanel())
 			return;
 		// The mini game of the map runs first; a touch it takes does not reach the levels.
