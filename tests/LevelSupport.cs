@@ -55,12 +55,26 @@ public static class LevelSupport
                 new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
             else if (name == SceneGeneralLogicDataV2.MangaCgSceneName)
                 new GameObject("MangaCG").AddComponent(typeof(MonoMangaCG));
+            else if (name == SceneGeneralLogicDataV2.MainMenuSceneName)
+            {
+                MenuCamera();
+                new GameObject("GeneralFG");
+            }
             else if (name == SceneGeneralLogicDataV2.LoadingMenuSceneName)
             {
                 StartSupport.SceneObject("LoadingCG");
                 new GameObject("Loading").AddComponent(typeof(MonoTheLoading));
             }
         };
+    }
+
+    // The menu scene's camera, which the map's mini games look through.
+    static void MenuCamera()
+    {
+        Camera hud = (Camera)new GameObject("HUDCamera").AddComponent(typeof(Camera));
+        hud.gameObject.tag = "HUDCamera";
+        hud.orthographic = true;
+        hud.orthographicSize = Screen.height / 2;
     }
 
     /// <summary>
@@ -101,12 +115,8 @@ public static class LevelSupport
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
-        Camera hud = (Camera)new GameObject("HUDCamera").AddComponent(typeof(Camera));
-        hud.gameObject.tag = "HUDCamera";
-        hud.orthographic = true;
-        hud.orthographicSize = Screen.height / 2;
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapPageManager")).name = "MapPageManager";
-        Page<MonoMapPageManager>("MapPageManager").Init(MonoMapPageManager.FROM_TOP_TO_NORMAL_MAP);
+        MenuCamera();
+        OpenMap();
         return server;
     }
 
@@ -141,6 +151,49 @@ public static class LevelSupport
             s.Write((byte)0);
             s.Write((byte)0);
             s.Write((byte)1);
+        });
+    }
+
+    /// <summary>
+    /// The map page as the main menu's map tab opens it.
+    /// </summary>
+    public static MonoMapPageManager OpenMap()
+    {
+        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapPageManager")).name = "MapPageManager";
+        Page<MonoMapPageManager>("MapPageManager").Init(MonoMapPageManager.FROM_TOP_TO_NORMAL_MAP);
+        return Page<MonoMapPageManager>("MapPageManager");
+    }
+
+    /// <summary>
+    /// The finish packet the game sent: whether it passed, the level id, the exp and the kill count.
+    /// </summary>
+    public static (byte pass, short id, int exp, short kills) ReadFinish(ReadStream s)
+    {
+        byte pass = s.Read((byte)0);
+        short id = s.Read((short)0);
+        int exp = s.Read(0);
+        s.Read(0); s.Read((short)0); s.Read(0); s.Read((byte)0); s.Read((byte)0); s.Read((short)0); s.Read(0); s.Read(0);
+        byte drops = s.Read((byte)0);
+        for (int i = 0; i < drops; i++) { s.Read((byte)0); s.Read((short)0); s.Read((byte)0); s.Read((byte)0); }
+        s.Read((short)0);
+        return (pass, id, exp, s.Read((short)0));
+    }
+
+    /// <summary>
+    /// The server takes the finish: no buff, no contribution and no drops.
+    /// </summary>
+    public static void AnswerFinish(FakeGameServer server)
+    {
+        server.Send(CommandType.CommandCode66, s =>
+        {
+            s.Write((byte)0);
+            s.Write((byte)0);
+            s.Write((short)0);
+            s.Write(0);
+            s.Write(0);
+            s.Write((byte)0);
+            s.Write(0);
+            s.Write((byte)0);
         });
     }
 }

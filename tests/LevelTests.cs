@@ -168,9 +168,22 @@ public class LevelTests : IDisposable
         Input.SetTouches();
         Assert.True(level.IsFinishedState());
         Assert.True(LevelGeneralLogicV2.GetHasOverride());
-        ReadStream body = _server.WaitFor(CommandType.CommandCode66).Body();
-        Assert.Equal((byte)LevelFinishPacket.SecondIndex, body.Read((byte)0));
-        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeNormal]), body.Read((short)0));
+        var finish = LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body());
+        Assert.Equal((byte)LevelFinishPacket.SecondIndex, finish.pass);
+        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeNormal]), finish.id);
+        // The win's exp: the level's exp and a bonus of one a kill.
+        Assert.Equal(7, LevelGeneralLogicV2.GetSecondSlotCount());
+        Assert.Equal(LevelGeneralLogicV2.GetFirstSlotCount() + 7, finish.exp);
+
+        // The server takes it; the game goes back to the menu, whose map shows the end page.
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager == null || Application.loadedLevelName != SceneGeneralLogicDataV2.GameLevelSceneName, 300));
+        GameHarness.Frames(5);
+        LevelSupport.OpenMap();
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 30));
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40210), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        GameHarness.Frames(30);
+        Assert.True(SocialSupport.Errors.Count == 0, string.Join("\n", SocialSupport.Errors));
     }
 
     [Fact]

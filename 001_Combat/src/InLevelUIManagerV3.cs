@@ -128,7 +128,7 @@ public class InLevelUIManagerV3
     public virtual void __n36a9e7f1c95b82ffb99743e0()
     {
         _finalCombo = LevelGeneralLogicV2.GetComboCount();
-        _finalKills = LevelGeneralLogicV2.GetKillCount();
+        _finalKills = MonoBasicLevel.levelManager.GetLevelScorer().GetTotalKilledNum();
         _countersStopped = true;
     }
 
@@ -139,7 +139,7 @@ public class InLevelUIManagerV3
 
     public virtual int __nef6cbd2161eaea7943ce8693()
     {
-        return _countersStopped ? _finalKills : LevelGeneralLogicV2.GetKillCount();
+        return _countersStopped ? _finalKills : MonoBasicLevel.levelManager.GetLevelScorer().GetTotalKilledNum();
     }
 
     // Hides the HUD behind the end dialogs.
