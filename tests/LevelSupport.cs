@@ -46,37 +46,6 @@ public static class LevelSupport
         return go == null ? null : (T)go.GetComponent(typeof(T));
     }
 
-    // The objects the loading, manga and level scenes hold, with their scripts.
-    public static void InstallLevelScenes()
-    {
-        PlayerLoop.SceneLoader = name =>
-        {
-            if (name == SceneGeneralLogicDataV2.GameLevelSceneName)
-                new GameObject("Level").AddComponent(typeof(MonoBasicLevel));
-            else if (name == SceneGeneralLogicDataV2.MangaCgSceneName)
-                new GameObject("MangaCG").AddComponent(typeof(MonoMangaCG));
-            else if (name == SceneGeneralLogicDataV2.MainMenuSceneName)
-            {
-                MenuCamera();
-                new GameObject("GeneralFG");
-            }
-            else if (name == SceneGeneralLogicDataV2.LoadingMenuSceneName)
-            {
-                StartSupport.SceneObject("LoadingCG");
-                new GameObject("Loading").AddComponent(typeof(MonoTheLoading));
-            }
-        };
-    }
-
-    // The menu scene's camera, which the map's mini games look through.
-    static void MenuCamera()
-    {
-        Camera hud = (Camera)new GameObject("HUDCamera").AddComponent(typeof(Camera));
-        hud.gameObject.tag = "HUDCamera";
-        hud.orthographic = true;
-        hud.orthographicSize = Screen.height / 2;
-    }
-
     /// <summary>
     /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
     /// first role equipped), on the map page of the normal stages.
@@ -84,7 +53,7 @@ public static class LevelSupport
     public static FakeGameServer LogInToMap()
     {
         FakeGameServer server = SocialSupport.LogIn();
-        InstallLevelScenes();
+        SceneTable.Install();
         server.Send(CommandType.CommandCode42, s =>
         {
             s.Write((byte)0);
@@ -115,8 +84,10 @@ public static class LevelSupport
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
-        MenuCamera();
-        OpenMap();
+        // A returning player's main menu opens on the map.
+        MonoMainMenuTab.SetShowMapDireclty(true);
+        Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
+        GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 30);
         return server;
     }
 
@@ -152,16 +123,6 @@ public static class LevelSupport
             s.Write((byte)0);
             s.Write((byte)1);
         });
-    }
-
-    /// <summary>
-    /// The map page as the main menu's map tab opens it.
-    /// </summary>
-    public static MonoMapPageManager OpenMap()
-    {
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapPageManager")).name = "MapPageManager";
-        Page<MonoMapPageManager>("MapPageManager").Init(MonoMapPageManager.FROM_TOP_TO_NORMAL_MAP);
-        return Page<MonoMapPageManager>("MapPageManager");
     }
 
     /// <summary>

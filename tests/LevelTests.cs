@@ -177,10 +177,7 @@ public class LevelTests : IDisposable
 
         // The server takes it; the game goes back to the menu, whose map shows the end page.
         LevelSupport.AnswerFinish(_server);
-        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager == null || Application.loadedLevelName != SceneGeneralLogicDataV2.GameLevelSceneName, 300));
-        GameHarness.Frames(5);
-        LevelSupport.OpenMap();
-        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 30));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40210), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
         GameHarness.Frames(30);
         Assert.True(SocialSupport.Errors.Count == 0, string.Join("\n", SocialSupport.Errors));
