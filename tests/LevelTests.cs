@@ -24,9 +24,8 @@ public class LevelTests : IDisposable
     LevelManagerV2 StartStoryLevel()
     {
         _server = LevelSupport.LogInToMap();
-        LevelSupport.LayOutControls();
         LevelSupport.Fight(_server, 2);
-        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager != null, 60));
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         return MonoBasicLevel.levelManager;
     }

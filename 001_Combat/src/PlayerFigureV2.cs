@@ -41,7 +41,9 @@ public class PlayerFigureV2
 		{
 			if (weaponIds[i] <= 0)
 				continue;
-			_weapons[i] = new BaseFigure("MenusV2/Equipment/AllEquipmentFigures/" + weaponIds[i]);
+			// The weapon's picture is named by its figure id (its third stat) in three digits, as
+			// the equipment pages name it.
+			_weapons[i] = new BaseFigure("MenusV2/Equipment/AllEquipmentFigures/" + WeaponGeneralLogicV2.kxq[weaponIds[i]].ToString("000"));
 			_weapons[i].GetTransform().parent = _root.transform;
 			_weapons[i].GetTransform().localPosition = WeaponOffsets[i];
 			_weapons[i].GetTransform().localScale = Vector3.one * 0.5f;
