@@ -84,22 +84,24 @@ public static class LevelSupport
     /// The player taps the level on the map, its fight button and a friend to fight beside; the
     /// server answers the level begin.
     /// </summary>
-    public static void Fight(FakeGameServer server, int levelId)
+    public static void Fight(FakeGameServer server, int levelId, int mode = 0)
     {
         MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
         ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId).OnClick();
         GameHarness.Frames(1);
+        // The mode's tab, as it shows once the mode is open.
+        if (mode != 0) Page<MonoLevelDetailPageManager>("LevelDetailPageManager").SetLevelMode(mode);
         Page<MonoLevelDetailPageManager>("LevelDetailPageManager").FightCallBack();
         GameHarness.Frames(1);
         ((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).FriendFrameButtonCallBack(1001);
         GameHarness.Frames(1);
         Page<MonoViewFriendDetailDialog>("ViewFriendDetailDialog").Button1CallBack();
         ReadStream begin = server.WaitFor(CommandType.CommandCode65).Body();
-        short id = begin.Read((short)0), mode = begin.Read((short)0);
+        short id = begin.Read((short)0), sentMode = begin.Read((short)0);
         server.Send(CommandType.CommandCode65, s =>
         {
             s.Write(id);
-            s.Write(mode);
+            s.Write(sentMode);
             s.Write(0);
             for (int i = 0; i < 5; i++) s.Write((byte)0);
             s.Write(0);

@@ -200,4 +200,28 @@ public class LevelTests : IDisposable
         GameHarness.Frames(30);
         Assert.Equal(stopped, npc.GetPosition());
     }
+
+    [Fact]
+    public void AHardLevelStartsHardFromTheMapAndItsQuitIsReportedAsTheHardLevel()
+    {
+        _server = LevelSupport.LogInToMap();
+        LevelSupport.Fight(_server, 2, MapGeneralLogicDataV2.mLevelModeHard);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        // The hard file: three NPCs at once, one of them a strong elite, and a harder level.
+        Assert.Equal(MapGeneralLogicDataV2.mLevelModeHard, LevelGeneralLogicV2.GetLevelMode());
+        Assert.Equal(4 + LevelGeneralLogicV2.GetDifficulty(), level.GetLevelDesign().GetHardLevel());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300));
+        Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        var finish = LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body());
+        Assert.Equal((byte)LevelFinishPacket.FirstIndex, finish.pass);
+        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeHard]), finish.id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40211), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+    }
 }
