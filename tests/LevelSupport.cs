@@ -39,7 +39,7 @@ public static class LevelSupport
     /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
     /// first role equipped), on the map page of the normal stages.
     /// </summary>
-    public static FakeGameServer LogInToMap()
+    public static FakeGameServer LogInToMap(int stage = 1)
     {
         FakeGameServer server = SocialSupport.LogIn();
         SceneTable.Install();
@@ -73,6 +73,7 @@ public static class LevelSupport
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        MapGeneralLogicV2.SetNormalStage(stage);
         // A returning player's main menu opens on the map.
         MonoMainMenuTab.SetShowMapDireclty(true);
         Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);

@@ -224,4 +224,24 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40211), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
     }
+
+    [Fact]
+    public void AChallengeLevelStartsFromTheMapAndItsQuitShowsTheEndPage()
+    {
+        _server = LevelSupport.LogInToMap(3);
+        LevelSupport.Fight(_server, 4);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignChallengeV3>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 600));
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        Assert.Equal((short)4, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        // A challenge's end page is titled with the level's name.
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40400), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+    }
 }
