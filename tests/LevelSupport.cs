@@ -39,7 +39,7 @@ public static class LevelSupport
     /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
     /// first role equipped), on the map page of the normal stages.
     /// </summary>
-    public static FakeGameServer LogInToMap(int stage = 1)
+    public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true)
     {
         FakeGameServer server = SocialSupport.LogIn();
         SceneTable.Install();
@@ -74,6 +74,8 @@ public static class LevelSupport
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
         MapGeneralLogicV2.SetNormalStage(stage);
+        // A returning player has done the tutorial.
+        if (tutorialDone) TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         // A returning player's main menu opens on the map.
         MonoMainMenuTab.SetShowMapDireclty(true);
         Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
