@@ -244,4 +244,33 @@ public class LevelTests : IDisposable
         // A challenge's end page is titled with the level's name.
         Assert.Equal(LocalizationGeneralLogicData.GetText(40400), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
     }
+
+    [Fact]
+    public void ANewPlayersFirstLevelPlaysTheMangaAndStartsTheTutorialLevel()
+    {
+        _server = LevelSupport.LogInToMap(1, false);
+        LevelSupport.Fight(_server, 1);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.MangaCgSceneName, 60));
+        // A tap on each clip's prompt plays the next; after the last the tutorial level is asked
+        // for and entered.
+        for (int clip = 0; clip < 30 && Application.loadedLevelName == SceneGeneralLogicDataV2.MangaCgSceneName; clip++)
+        {
+            GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 60);
+            StartSupport.Tap(new Vector2(Screen.width / 2, Screen.height / 2));
+        }
+        Assert.Equal(MapGeneralLogicDataV2.FIRST_LEVEL_ID, _server.WaitFor(CommandType.CommandCode65).Body().Read((short)0));
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignTutorial>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        GameHarness.Frames(60);
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        Assert.Equal((short)MapGeneralLogicDataV2.FIRST_LEVEL_ID, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Empty(SocialSupport.Errors);
+    }
 }

@@ -9,7 +9,9 @@ using UnityEngine;
 public class SceneData
 {
     [NonSerialized] public static int DefaultSuite = 1;
-    [NonSerialized] public static int TutorialSuite = 2;
+    // The tutorial and the endless levels are drawn in suites of the world's set (13 to 28), the
+    // ones the scene effects know.
+    [NonSerialized] public static int TutorialSuite = 13;
     [NonSerialized] public static int TestScrollScene = 3;
     [NonSerialized] public static int SCENE_SUITE_13 = 13;
     [NonSerialized] public static int SCENE_SUITE_14 = 14;
@@ -27,7 +29,7 @@ public class SceneData
     [NonSerialized] public static int SCENE_SUITE_26 = 26;
     [NonSerialized] public static int SCENE_SUITE_27 = 27;
     [NonSerialized] public static int SCENE_SUITE_28 = 28;
-    [NonSerialized] public static int SCENE_SUITE_ENDLESS = 29;
+    [NonSerialized] public static int SCENE_SUITE_ENDLESS = 28;
     [NonSerialized] public static int fpn = 14;
     [NonSerialized] public static int fpq = 17;
     [NonSerialized] public static int fps = 19;
