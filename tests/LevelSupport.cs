@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Touches on the level's on-screen controls, as a finger would give them: the control's centre
@@ -43,6 +44,13 @@ public static class LevelSupport
     {
         FakeGameServer server = SocialSupport.LogIn();
         SceneTable.Install();
+        GeneralLogicManagerV2.InitializeGameLogic();
+        PlayerGeneralLogicV2.SetExpLevel(1);
+        EquipmentGeneralLogic.ClearEquipments();
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
         server.Send(CommandType.CommandCode42, s =>
         {
             s.Write((byte)0);
@@ -65,14 +73,7 @@ public static class LevelSupport
                 s.Write((byte)0);
             }
         });
-        GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null);
-        GeneralLogicManagerV2.InitializeGameLogic();
-        PlayerGeneralLogicV2.SetExpLevel(1);
-        EquipmentGeneralLogic.ClearEquipments();
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
         MapGeneralLogicV2.SetNormalStage(stage);
         // A returning player has done the tutorial.
         if (tutorialDone) TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
@@ -106,7 +107,7 @@ public static class LevelSupport
             s.Write(id);
             s.Write(sentMode);
             s.Write(0);
-            for (int i = 0; i < 5; i++) s.Write((byte)0);
+            for (int i = 0; i < 4; i++) s.Write((byte)0);
             s.Write(0);
             s.Write(0);
             s.Write(0);
