@@ -40,7 +40,7 @@ public static class LevelSupport
     /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
     /// first role equipped), on the map page of the normal stages.
     /// </summary>
-    public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true)
+    public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true, int role = 4001)
     {
         FakeGameServer server = SocialSupport.LogIn();
         SceneTable.Install();
@@ -49,7 +49,7 @@ public static class LevelSupport
         EquipmentGeneralLogic.ClearEquipments();
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, role, 9003, 1, 0, 0, 1, 0, null, null));
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
         server.Send(CommandType.CommandCode42, s =>
         {

@@ -306,4 +306,18 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Empty(SocialSupport.Errors);
     }
+
+    [Fact]
+    public void TheSecondRolesPlayerIsBuiltWithItsWeaponAndFights()
+    {
+        _server = LevelSupport.LogInToMap(1, true, 4002);
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.Equal(RoleGeneralLogicData.RoleKindTwo, level.GetPlayer().GetRoleId());
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        TapFire(10);
+        Assert.Empty(SocialSupport.Errors);
+    }
 }
