@@ -279,6 +279,26 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void AnEndlessLevelStartsFromTheMapAndItsQuitShowsTheEndPage()
+    {
+        _server = LevelSupport.LogInToMap(3);
+        LevelSupport.Fight(_server, 5);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignEndless>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 600));
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        Assert.Equal((short)5, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40510), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
     public void ANewPlayersFirstLevelPlaysTheMangaAndStartsTheTutorialLevel()
     {
         _server = LevelSupport.LogInToMap(1, false);
