@@ -138,7 +138,9 @@ public class LevelTests : IDisposable
 
         // The boss comes out of its birth and goes for the player, who stands still.
         System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
-        for (int i = 0; i < 300; i++)
+        // (Until it has run a little: the first wave is beating the player meanwhile, and once the
+        // player's side has fallen the save-me wait stops the field.)
+        for (int i = 0; i < 300 && !(states.Contains(Animator.StringToHash("BaseLayer.NPC_300Run")) && boss.GetPosition().x < level.GetPlayer().GetPosition().x + 250); i++)
         {
             GameHarness.Frames(1);
             states.Add(animator.GetCurrentAnimatorStateInfo(0).nameHash);

@@ -182,12 +182,15 @@ public class MonoMapPageManager : MonoBehaviour
 			return;
 		}
 		// The server's answer to the finish of the level just played opens its end page over the
-		// map, as the drop detail pages reopen it.
+		// map, as the drop detail pages reopen it; a PvP fight, finished without one, has its log.
 		if (RequestStatusManager.IsFailed(RequestStatusManager.LevelFinishRequest))
 		{
 			RequestStatusManager.SetIdle(RequestStatusManager.LevelFinishRequest);
-			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelEndPageManager")).name = "LevelEndPageManager";
-			((MonoLevelEndPageManager)GameObject.FindWithTag("LevelEndPageManager").GetComponent(typeof(MonoLevelEndPageManager))).Init(MonoLevelEndPageManager.FROM_MAP_TO_LEVEL_END);
+			if (!LevelGeneralLogicV2.GetIsSpecialLevel())
+			{
+				UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelEndPageManager")).name = "LevelEndPageManager";
+				((MonoLevelEndPageManager)GameObject.FindWithTag("LevelEndPageManager").GetComponent(typeof(MonoLevelEndPageManager))).Init(MonoLevelEndPageManager.FROM_MAP_TO_LEVEL_END);
+			}
 		}
 		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || IsShowDetailPanel())
 			return;
