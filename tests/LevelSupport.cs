@@ -119,18 +119,11 @@ public static class LevelSupport
     }
 
     /// <summary>
-    /// The finish packet the game sent: whether it passed, the level id, the exp and the kill count.
+    /// The finish packet the game sent: whether it passed, the level id and the exp.
     /// </summary>
-    public static (byte pass, short id, int exp, short kills) ReadFinish(ReadStream s)
+    public static (byte pass, short id, int exp) ReadFinish(ReadStream s)
     {
-        byte pass = s.Read((byte)0);
-        short id = s.Read((short)0);
-        int exp = s.Read(0);
-        s.Read(0); s.Read((short)0); s.Read(0); s.Read((byte)0); s.Read((byte)0); s.Read((short)0); s.Read(0); s.Read(0);
-        byte drops = s.Read((byte)0);
-        for (int i = 0; i < drops; i++) { s.Read((byte)0); s.Read((short)0); s.Read((byte)0); s.Read((byte)0); }
-        s.Read((short)0);
-        return (pass, id, exp, s.Read((short)0));
+        return (s.Read((byte)0), s.Read((short)0), s.Read(0));
     }
 
     /// <summary>
