@@ -214,7 +214,7 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40210), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
         GameHarness.Frames(30);
-        Assert.True(SocialSupport.Errors.Count == 0, string.Join("\n", SocialSupport.Errors));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
