@@ -31,6 +31,22 @@ public class StoreTests
     }
 
     [Fact]
+    public void AdPointReceiptsTheServerCountedAreNotSentAgain()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        AdPointsGeneralLogicV2.AddPoints(AdPointsGeneralLogicV2.PointTypeOne, 30);
+        ReadStream sent = server.WaitFor(CommandType.CommandCode85).Body();
+        Assert.Equal(1, sent.Read((byte)0));
+        sent.Read((byte)0);
+        string uuid = GameFraming.ReadText(sent, 64);
+        server.Send(CommandType.CommandCode86, s => { s.Write((byte)1); s.Write(30); s.Write(GameFraming.Text(uuid, 64)); });
+        Assert.True(GameHarness.FramesUntil(() => AdPointsGeneralLogicV2.GetPendingPoints() == 30));
+        // The next receipt goes alone: the counted one left the cache.
+        AdPointsGeneralLogicV2.AddPoints(AdPointsGeneralLogicV2.PointTypeTwo, 40);
+        Assert.Equal(1, server.WaitFor(CommandType.CommandCode85).Body().Read((byte)0));
+    }
+
+    [Fact]
     public void ARealMoneyPurchaseGoesToBillingAndGrantsNothingWhenUnpaid()
     {
         using FakeGameServer server = EquipmentSupport.Start();
@@ -100,7 +116,12 @@ public class StoreTests
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
 
         OpenMachine();
-        Assert.Equal(2, Array.FindAll(GameObject.FindObjectsOfType<GameObject>(), g => g.name == "BarrageText").Length);
+        GameObject[] lines = Array.FindAll(GameObject.FindObjectsOfType<GameObject>(), g => g.name == "BarrageText");
+        Assert.Equal(2, lines.Length);
+        // Each line waits off the right edge, then scrolls across.
+        Assert.All(lines, g => Assert.Equal(1000f, g.transform.position.x));
+        GameHarness.Frames(200);
+        Assert.All(lines, g => Assert.True(g.transform.position.x < 1000f));
         PullMidMachine();
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode63);
         Assert.NotNull(sent);

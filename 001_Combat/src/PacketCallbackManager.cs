@@ -198,6 +198,7 @@ public virtual void InitializeHandlers ()
 	_typeFuncMap.Add(CommandType.CommandCode52, new PacketHandler<InviteReadPacket>(HandleInvite));
 	_typeFuncMap.Add(CommandType.CommandCode4, new PacketHandler<RegisterReadPacket>(HandleRegister));
 	_typeFuncMap.Add(CommandType.CommandCode17, new PacketHandler<SPReadPacket>(HandleSpUpdate));
+	_typeFuncMap.Add(CommandType.CommandCode20, new PacketHandler<GetDailyBonusPacket>(HandleGetDailyBonus));
 	_typeFuncMap.Add(CommandType.CommandCode91, new PacketHandler<SyncAchievementPacket>(HandleSyncAchievement));
 	_typeFuncMap.Add(CommandType.CommandCode31, new PacketHandler<GetDSvrListReadPacket>(HandleGetDSvrList));
 	_typeFuncMap.Add(CommandType.CommandCode26, new PacketHandler<ExchangeKeyReadPacket>(HandleExchangeKey));
@@ -1175,6 +1176,20 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		return true;
 	}
 
+	public static  bool HandleGetDailyBonus (GetDailyBonusPacket a)
+	{
+		// Answers the dialog's request as the recharge answer does: failed is its done state.
+		if( RequestStatusManager.IsSucceeded(RequestStatusManager.DailyBonusRequest) )
+		if( a.GetResult() == GetDailyBonusPacket.ResultSuccess )
+		{
+			DailyBonusGeneralLogic.SetDailyBonusReceived();
+			RequestStatusManager.SetFailed(RequestStatusManager.DailyBonusRequest);
+		}
+		else
+			RequestStatusManager.SetSending(RequestStatusManager.DailyBonusRequest);
+		return true;
+	}
+
 	public static  bool HandleOfflineFriendPoints (OfflineFriendPointsPacket a)
 	{
 		FriendGeneralLogicV2.SetPageIndex((short)a.GetPoints());
@@ -1278,7 +1293,10 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleAddAdPoints (AddAdPointsReadPacket a)
 	{
 		for(int i = 0; i < a.GetPoints().Length; ++i) 
+		{
 			AdPointsGeneralLogicV2.SetPendingPoints(a.GetPoints()[i]);
+			AdPointsGeneralLogicV2.RemoveReceiptsByUuid(a.GetUuids()[i]);
+		}
 
 		return true;
 	}
@@ -2789,6 +2807,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		int retCode = a.GetResult();
 		if(retCode == SetEquipedEmblemReadPacket.ResultSuccess)
 		{
+			EmblemGeneralLogic.SetEquippedEmblemId(EmblemGeneralLogic.GetLastSentEmblemId());
 			if(null == GameObject.FindWithTag("GeneralSingleButtonDialog"))
 			{
 				GameObject.Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog") ).name = "GeneralSingleButtonDialog";
