@@ -301,6 +301,29 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void TheSecondButtonSwitchesThePlayerToItsSecondWeaponAndTheOneWeaponFriendKeepsItsOwn()
+    {
+        _server = LevelSupport.LogInToMap();
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 2, 9004, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 9004, 0, 0, 0, 0, 9003 });
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+
+        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Ended));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        GameHarness.Frames(5);
+        Assert.True(level.GetPlayer().IsWeaponStateCurrent(1));
+        Assert.True(level.GetPlayerManager().GetList()[1].IsWeaponStateCurrent(0));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
     public void ANewPlayersFirstLevelPlaysTheMangaAndStartsTheTutorialLevel()
     {
         _server = LevelSupport.LogInToMap(1, false);

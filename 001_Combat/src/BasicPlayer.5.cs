@@ -732,8 +732,9 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			for (int i = 0; i < WeaponGeneralLogicDataV2.DefaultSlotCount; i++)
 			{
 				// A slot whose counter equals RetryLimitB forces a switch to that slot, unless it
-				// is already the current weapon.
-				if (controller.GetCounter(i + 1) == GlobalVars.RetryLimitB)
+				// is already the current weapon or holds none (the friend shares the player's
+				// buttons, and may carry fewer weapons).
+				if (controller.GetCounter(i + 1) == GlobalVars.RetryLimitB && this._weaponIIDList[i] > 0)
 				{
 					if (!RuntimeServices.EqualityOperator(this._weaponStateList[this._currentWeaponState.GetWeaponIndex()], this._weaponStateList[i]))
 					{
