@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Touches on the level's on-screen controls, as a finger would give them: the control's centre
@@ -27,5 +28,119 @@ public static class LevelSupport
         float width = control == "_moveStick" ? GlobalVars.GetScreenWidthForAspect() : GlobalVars.GetScreenWidthForAspect() / GlobalVars.ComputeScreenScale();
         Vector2 pixels = new Vector2((centre.x + dx) * Screen.width / width, (centre.y + dy) * Screen.height / GlobalVars.GetScreenHeightForAspect());
         return new Touch(finger, pixels, phase);
+    }
+
+    static T Page<T>(string tag) where T : Component
+    {
+        GameObject go = GameObject.FindWithTag(tag);
+        return go == null ? null : (T)go.GetComponent(typeof(T));
+    }
+
+    /// <summary>
+    /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
+    /// first role equipped), on the map page of the normal stages.
+    /// </summary>
+    public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true, int role = 4001)
+    {
+        FakeGameServer server = SocialSupport.LogIn();
+        SceneTable.Install();
+        GeneralLogicManagerV2.InitializeGameLogic();
+        PlayerGeneralLogicV2.SetExpLevel(1);
+        EquipmentGeneralLogic.ClearEquipments();
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, role, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        server.Send(CommandType.CommandCode42, s =>
+        {
+            s.Write((byte)0);
+            s.Write((byte)1);
+            // A friend who wears the first costume, a pistol and the first role.
+            s.Write(1001);
+            s.Write(SocialSupport.Text("Ayla", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            s.Write((short)1);
+            s.Write((byte)0);
+            for (int i = 0; i < 5; i++) s.Write(0);
+            s.Write(SocialSupport.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            s.Write(0);
+            int[] items = { 1001, 1, 0, 0, 0, 0, 0, 4001 };
+            s.Write((byte)items.Length);
+            foreach (int item in items)
+            {
+                s.Write(item);
+                s.Write((short)1);
+                s.Write((byte)1);
+                s.Write((byte)0);
+            }
+        });
+        Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
+        MapGeneralLogicV2.SetNormalStage(stage);
+        // A returning player has done the tutorial.
+        if (tutorialDone) TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
+        // A returning player's main menu opens on the map.
+        MonoMainMenuTab.SetShowMapDireclty(true);
+        Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
+        GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 30);
+        return server;
+    }
+
+    /// <summary>
+    /// The player taps the level on the map, its fight button and a friend to fight beside; the
+    /// server answers the level begin.
+    /// </summary>
+    public static void Fight(FakeGameServer server, int levelId, int mode = 0)
+    {
+        MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
+        ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId).OnClick();
+        GameHarness.Frames(1);
+        // The mode's tab, as it shows once the mode is open.
+        if (mode != 0) Page<MonoLevelDetailPageManager>("LevelDetailPageManager").SetLevelMode(mode);
+        Page<MonoLevelDetailPageManager>("LevelDetailPageManager").FightCallBack();
+        GameHarness.Frames(1);
+        ((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).FriendFrameButtonCallBack(1001);
+        GameHarness.Frames(1);
+        Page<MonoViewFriendDetailDialog>("ViewFriendDetailDialog").Button1CallBack();
+        ReadStream begin = server.WaitFor(CommandType.CommandCode65).Body();
+        short id = begin.Read((short)0), sentMode = begin.Read((short)0);
+        server.Send(CommandType.CommandCode65, s =>
+        {
+            s.Write(id);
+            s.Write(sentMode);
+            s.Write(0);
+            for (int i = 0; i < 4; i++) s.Write((byte)0);
+            s.Write(0);
+            s.Write(0);
+            s.Write(0);
+            s.Write((byte)0);
+            s.Write((byte)0);
+            s.Write((byte)0);
+            s.Write((byte)1);
+        });
+    }
+
+    /// <summary>
+    /// The finish packet the game sent: whether it passed, the level id and the exp.
+    /// </summary>
+    public static (byte pass, short id, int exp) ReadFinish(ReadStream s)
+    {
+        return (s.Read((byte)0), s.Read((short)0), s.Read(0));
+    }
+
+    /// <summary>
+    /// The server takes the finish: no buff, no contribution and no drops.
+    /// </summary>
+    public static void AnswerFinish(FakeGameServer server)
+    {
+        server.Send(CommandType.CommandCode66, s =>
+        {
+            s.Write((byte)0);
+            s.Write((byte)0);
+            s.Write((short)0);
+            s.Write(0);
+            s.Write(0);
+            s.Write((byte)0);
+            s.Write(0);
+            s.Write((byte)0);
+        });
     }
 }

@@ -7,6 +7,8 @@ public class LevelTests : IDisposable
     // The level scene is left after each test, so its manager stops running frames.
     public void Dispose()
     {
+        MonoNetworkManagerV2.GetInstance().Logout();
+        _server?.Dispose();
         PlayerLoop.SceneLoader = null;
         Application.LoadLevel(SceneGeneralLogicDataV2.LoadingMenuSceneName);
         GameHarness.Frames(1);
@@ -15,24 +17,15 @@ public class LevelTests : IDisposable
         UnityEngine.Random.seed = Environment.TickCount;
     }
 
-    // A player as the server's login leaves one: a pistol and weapon 2, the first costume and the
-    // first role equipped; then level 2 (a story level) begins as the level-begin reply starts it,
-    // and the level scene is loaded.
-    static LevelManagerV2 StartStoryLevel()
+    FakeGameServer _server;
+
+    // A logged-in player taps level 2 (a story level) on the map and fights; the server answers
+    // the level begin and the level scene comes through the loading scene.
+    LevelManagerV2 StartStoryLevel()
     {
-        GameHarness.Init();
-        GeneralLogicManagerV2.InitializeGameLogic();
-        PlayerGeneralLogicV2.SetExpLevel(1);
-        EquipmentGeneralLogic.ClearEquipments();
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 2, 9004, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 9004, 0, 0, 0, 0, 9003 });
-        LevelGeneralLogicV2.InitSquadData(500, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
-        LevelGeneralLogicV2.StartLevel(2, MapGeneralLogicDataV2.mLevelModeNormal, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
-        SceneTable.Install();
-        Application.LoadLevel(SceneGeneralLogicDataV2.GameLevelSceneName);
+        _server = LevelSupport.LogInToMap();
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         return MonoBasicLevel.levelManager;
     }
@@ -145,7 +138,9 @@ public class LevelTests : IDisposable
 
         // The boss comes out of its birth and goes for the player, who stands still.
         System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
-        for (int i = 0; i < 300; i++)
+        // (Until it has run a little: the first wave is beating the player meanwhile, and once the
+        // player's side has fallen the save-me wait stops the field.)
+        for (int i = 0; i < 300 && !(states.Contains(Animator.StringToHash("BaseLayer.NPC_300Run")) && boss.GetPosition().x < level.GetPlayer().GetPosition().x + 250); i++)
         {
             GameHarness.Frames(1);
             states.Add(animator.GetCurrentAnimatorStateInfo(0).nameHash);
@@ -183,14 +178,6 @@ public class LevelTests : IDisposable
     public void ClearingBothWavesAndReachingTheExitWinsTheLevelAndReportsItToTheServer()
     {
         LevelManagerV2 level = StartStoryLevel();
-        using FakeGameServer server = new FakeGameServer();
-        MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
-        net.Logout();
-        net.SetNetAddrPort("127.0.0.1", server.Port);
-        net.Connect();
-        Assert.True(GameHarness.FramesUntil(() => net.IsConnected()));
-        StartSupport.SendLoginReply(server, 7, "u7");
-        Assert.True(GameHarness.FramesUntil(() => net.IsLogin()));
         // One fixed draw of spawn places, dodges and misses: with others the elite may win.
         UnityEngine.Random.seed = 3;
 
@@ -215,35 +202,167 @@ public class LevelTests : IDisposable
         Input.SetTouches();
         Assert.True(level.IsFinishedState());
         Assert.True(LevelGeneralLogicV2.GetHasOverride());
-        ReadStream body = server.WaitFor(CommandType.CommandCode66).Body();
-        Assert.Equal((byte)LevelFinishPacket.SecondIndex, body.Read((byte)0));
-        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeNormal]), body.Read((short)0));
-        net.Logout();
+        var finish = LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body());
+        Assert.Equal((byte)LevelFinishPacket.SecondIndex, finish.pass);
+        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeNormal]), finish.id);
+        // The win's exp: the level's exp and a bonus of one a kill.
+        Assert.Equal(7, LevelGeneralLogicV2.GetSecondSlotCount());
+        Assert.Equal(LevelGeneralLogicV2.GetFirstSlotCount() + 7, finish.exp);
+
+        // The server takes it; the game goes back to the menu, whose map shows the end page.
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40210), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        GameHarness.Frames(30);
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
-    public void ThePlayerBeatenByTheFirstWaveDiesAndQuittingThenLosesTheLevelByDeath()
+    public void WhenThePlayersSideFallsTheSaveMeWaitStopsTheFieldAndEnds()
     {
         LevelManagerV2 level = StartStoryLevel();
-        BasicPlayer player = level.GetPlayer();
-        float fullHp = player.GetCurrentHp();
-        // The melee NPCs come within their reach of the player and their blows land.
-        Assert.True(GameHarness.FramesUntil(() => player.GetCurrentHp() < fullHp, 900));
-        Assert.True(GameHarness.FramesUntil(() => player.IsDead2(), 3000));
+        // The melee NPCs come within their reach and their blows land until one of the player's
+        // side (the player or the friend beside it) falls; a second later the save-me wait begins.
+        Assert.True(GameHarness.FramesUntil(() => level.IsTimedState(), 4000));
+        Assert.Contains(level.GetPlayerManager().GetList(), p => p.IsDead2());
         BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
-
-        // A second later the save-me wait begins: the field stops.
-        Assert.True(GameHarness.FramesUntil(() => level.IsTimedState(), 90));
         Vector3 stopped = npc.GetPosition();
         GameHarness.Frames(30);
         Assert.Equal(stopped, npc.GetPosition());
+        // The wait runs out and the field stays frozen.
+        Assert.True(GameHarness.FramesUntil(() => !level.IsTimedState(), 30 * 30));
+        Assert.False(level.IsRunningState());
+        GameHarness.Frames(30);
+        Assert.Equal(stopped, npc.GetPosition());
+    }
 
-        // Quitting now is a loss by death: the finish step waits the full finish time.
-        LevelGeneralLogicV2.SetLifeCount(-1);
-        level.EndLevel(false);
-        Assert.True(level.IsFinishedState());
-        Assert.False(LevelGeneralLogicV2.GetHasOverride());
+    [Fact]
+    public void AHardLevelStartsHardFromTheMapAndItsQuitIsReportedAsTheHardLevel()
+    {
+        _server = LevelSupport.LogInToMap();
+        LevelSupport.Fight(_server, 2, MapGeneralLogicDataV2.mLevelModeHard);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
-        Assert.Equal(-1, LevelGeneralLogicV2.GetLifeCount());
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        // The hard file: three NPCs at once, one of them a strong elite, and a harder level.
+        Assert.Equal(MapGeneralLogicDataV2.mLevelModeHard, LevelGeneralLogicV2.GetLevelMode());
+        Assert.Equal(4 + LevelGeneralLogicV2.GetDifficulty(), level.GetLevelDesign().GetHardLevel());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300));
+        Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        var finish = LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body());
+        Assert.Equal((byte)LevelFinishPacket.FirstIndex, finish.pass);
+        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeHard]), finish.id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40211), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+    }
+
+    [Fact]
+    public void AChallengeLevelStartsFromTheMapAndItsQuitShowsTheEndPage()
+    {
+        _server = LevelSupport.LogInToMap(3);
+        LevelSupport.Fight(_server, 4);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignChallengeV3>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 600));
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        Assert.Equal((short)4, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        // A challenge's end page is titled with the level's name.
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40400), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+    }
+
+    [Fact]
+    public void AnEndlessLevelStartsFromTheMapAndItsQuitShowsTheEndPage()
+    {
+        _server = LevelSupport.LogInToMap(3);
+        LevelSupport.Fight(_server, 5);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignEndless>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 600));
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        Assert.Equal((short)5, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40510), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void TheSecondButtonSwitchesThePlayerToItsSecondWeaponAndTheOneWeaponFriendKeepsItsOwn()
+    {
+        _server = LevelSupport.LogInToMap();
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 2, 9004, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 9004, 0, 0, 0, 0, 9003 });
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+
+        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Ended));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        GameHarness.Frames(5);
+        Assert.True(level.GetPlayer().IsWeaponStateCurrent(1));
+        Assert.True(level.GetPlayerManager().GetList()[1].IsWeaponStateCurrent(0));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void ANewPlayersFirstLevelPlaysTheMangaAndStartsTheTutorialLevel()
+    {
+        _server = LevelSupport.LogInToMap(1, false);
+        LevelSupport.Fight(_server, 1);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.MangaCgSceneName, 60));
+        // A tap on each clip's prompt plays the next; after the last the tutorial level is asked
+        // for and entered.
+        for (int clip = 0; clip < 30 && Application.loadedLevelName == SceneGeneralLogicDataV2.MangaCgSceneName; clip++)
+        {
+            GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 60);
+            StartSupport.Tap(new Vector2(Screen.width / 2, Screen.height / 2));
+        }
+        Assert.Equal(MapGeneralLogicDataV2.FIRST_LEVEL_ID, _server.WaitFor(CommandType.CommandCode65).Body().Read((short)0));
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignTutorial>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        GameHarness.Frames(60);
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        Assert.Equal((short)MapGeneralLogicDataV2.FIRST_LEVEL_ID, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void TheSecondRolesPlayerIsBuiltWithItsWeaponAndFights()
+    {
+        _server = LevelSupport.LogInToMap(1, true, 4002);
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.Equal(RoleGeneralLogicData.RoleKindTwo, level.GetPlayer().GetRoleId());
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        TapFire(10);
+        Assert.Empty(SocialSupport.Errors);
     }
 }
