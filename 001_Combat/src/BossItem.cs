@@ -8,10 +8,10 @@ using System;
 public class BossItem
 {
 	/// <summary>
-	/// The boss changes form each time it loses another quarter of its health.
+	/// The boss changes form each time it loses another third of its health.
 	/// </summary>
 	[NonSerialized]
-	private static int FormCount = 4;
+	private static int FormCount = 3;
 
 	private int _bossId;
 
@@ -50,14 +50,14 @@ public class BossItem
 	}
 
 	/// <summary>
-	/// 0 at full health, up to FormCount - 1 near the end.
+	/// 1 at full health, up to FormCount near the end.
 	/// </summary>
 	public virtual int GetForm()
 	{
 		if (_maxHP <= 0)
-			return 0;
+			return 1;
 		int form = (int)((1f - (float)_curHP / _maxHP) * FormCount);
-		return Math.Max(0, Math.Min(FormCount - 1, form));
+		return 1 + Math.Max(0, Math.Min(FormCount - 1, form));
 	}
 
 	public virtual int GetGroup()

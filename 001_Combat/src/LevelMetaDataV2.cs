@@ -172,6 +172,7 @@ public class LevelMetaDataV2
 
     // Modes.
     public virtual bool IsModeOpen(int mode) { return _modeOpen[mode]; }
+    public virtual void SetModeOpen(int mode, bool open) { _modeOpen[mode] = open; }
     public virtual bool IsModePassed(int mode) { return _modeCleared[mode]; }
     public virtual bool CountCoreProperty(int mode) { return _modeCleared[mode] && _finishTimes[mode] > 0; }
     public virtual int __n3ff9292ba5f21031dff50cc2(int mode) { return _modeCleared[mode] ? MapGeneralLogicDataV2.izz : (_modeOpen[mode] ? 1 : 0); }

@@ -44,6 +44,7 @@ public class MonoWorldBossExchangePageManager : MonoBehaviour
 		_rows = new List<GameObject>();
 		for (int i = 0; i < WorldBossGeneralLogicData.ExchangeCount; i++)
 			AddRow(i);
+		SetCoinDisplay(WorldBossGeneralLogic.GetCoin());
 	}
 
 	private void AddRow(int exchangeId)

@@ -390,6 +390,10 @@ public class NetworkOperation
         {
             packet = new SyncAdditionalFriendReadPacket();
         }
+        else if (type == CommandType.CommandCode167)
+        {
+            packet = new InsideWorldChangeLineReadPacket();
+        }
         else if (type == CommandType.CommandCode182)
         {
             packet = new SyncWorldBossReadPacket();

@@ -183,7 +183,7 @@ public PacketCallbackManager ()
 /// Dictionary.Add throws on a duplicate key, so each command code may be registered once only, and
 /// calling this method twice throws on its first line. A code with no entry is never dispatched to
 /// any handler. Each packet class is registered under the code its constructor gives it, the code
-/// NetworkOperation creates it for; code 187 goes to a handler that ignores it.
+/// NetworkOperation creates it for.
 /// </summary>
 public virtual void InitializeHandlers ()
 {
@@ -278,7 +278,8 @@ public virtual void InitializeHandlers ()
 	_typeFuncMap.Add((short)CommandType.CommandCode177, new PacketHandler<GetCommunityLevelReadPacket>(HandleGetCommunityLevel));
 	_typeFuncMap.Add((short)CommandType.CommandCode179, new PacketHandler<GetCommunityLevelFinishRankListReadPacket>(HandleGetCommunityLevelFinishRankList));
 	_typeFuncMap.Add((short)CommandType.CommandCode181, new PacketHandler<SetCommunityLevelHardReadPacket>(HandleSetCommunityLevelHard));
-	_typeFuncMap.Add(CommandType.CommandCode187, new PacketHandler<SyncWorldBossReadPacket>(SkipSyncWorldBoss));
+	_typeFuncMap.Add(CommandType.CommandCode187, new PacketHandler<SyncInsideWorldPacket>(HandleSyncInsideWorld));
+	_typeFuncMap.Add(CommandType.CommandCode167, new PacketHandler<InsideWorldChangeLineReadPacket>(HandleInsideWorldChangeLine));
 	_typeFuncMap.Add(CommandType.CommandCode182, new PacketHandler<SyncWorldBossReadPacket>(HandleSyncWorldBoss));
 	_typeFuncMap.Add(CommandType.CommandCode184, new PacketHandler<SyncWorldBossRankReadPacket>(HandleSyncWorldBossRank));
 	_typeFuncMap.Add(CommandType.CommandCode190, new PacketHandler<SyncLevelFightCountInfoReadPacket>(HandleSyncLevelFightCountInfo));
@@ -2695,11 +2696,20 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		return false;
 	}
 
-	/// <summary>
-	/// Registered for code 187, so that packet is consumed without any effect.
-	/// </summary>
-	public static  bool SkipSyncWorldBoss (SyncWorldBossReadPacket a)
+	public static  bool HandleSyncInsideWorld (SyncInsideWorldPacket a)
 	{
+		InsideWorldGeneralLogic.SetEnabled(a.IsEnabled());
+		InsideWorldGeneralLogic.SetWorldLine(a.GetWorldLine());
+		InsideWorldGeneralLogic.SetWorldTier(a.GetWorldTier());
+		InsideWorldGeneralLogic.SetSelectedChapter(a.GetChapter());
+		InsideWorldGeneralLogic.SetPendingCost(a.GetCoin());
+		return true;
+	}
+
+	public static  bool HandleInsideWorldChangeLine (InsideWorldChangeLineReadPacket a)
+	{
+		InsideWorldGeneralLogic.SetWorldLine(a.GetLineId());
+		RequestStatusManager.SetFailed(RequestStatusManager.InsideWorldChangeLineRequest);
 		return true;
 	}
 

@@ -256,15 +256,15 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
     }
 
     /// <summary>
-    /// Available means level data exists, the level reports false for IsWorldBossLevel and the
-    /// player has not yet joined.
+    /// Available means level data exists, the level's boss mode is not closed and the player has
+    /// not yet joined.
     /// </summary>
     bool _CheckLevelAvailable()
     {
         bool isAvailable = !RuntimeServices.EqualityOperator(_levelMeta, null);
         if (isAvailable)
         {
-            isAvailable = !_levelMeta.IsWorldBossLevel(MapGeneralLogicDataV2.kDataKeyMapSN);
+            isAvailable = !_levelMeta.IsClosed(MapGeneralLogicDataV2.SpecialLevelMode);
         }
 
         //if also not already joined
