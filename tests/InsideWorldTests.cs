@@ -63,6 +63,11 @@ public class InsideWorldTests
         }
         Assert.Equal(2, server.WaitFor(CommandType.CommandCode167).Body().Read(0));
         Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.InsideWorldChangeLineRequest));
+        // The server's answer puts the player on the new line.
+        server.Send(CommandType.CommandCode167, s => s.Write(2));
+        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetWorldLine() == 2));
+        Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.InsideWorldChangeLineRequest));
+        InsideWorldGeneralLogic.SetWorldLine(InsideWorldGeneralLogic.LineOne);
 
         // The overall ranking of the player's line comes from the server.
         MonoInsideWorldRankBoxPageManager.InitForNormal();
@@ -108,7 +113,11 @@ public class InsideWorldTests
     {
         GameHarness.Reset();
         using FakeGameServer server = PvPSupport.Connect(_out);
-        InsideWorldGeneralLogic.SetPendingCost(200);
+        // The inside world the server syncs: enabled, line 2, tier 1, chapter 2, 200 coins.
+        server.Send(CommandType.CommandCode187, s => { s.Write((byte)1); s.Write(2); s.Write(1); s.Write(2); s.Write(200); });
+        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetPendingCost() == 200));
+        Assert.Equal(new[] { 2, 1, 2 }, new[] { InsideWorldGeneralLogic.GetWorldLine(), InsideWorldGeneralLogic.GetWorldTier(), InsideWorldGeneralLogic.GetSelectedChapter() });
+        Assert.True(InsideWorldGeneralLogic.IsEnabled());
         GameObject page = PvPSupport.Open("MenusV2/Map/InsideWorld/InsideWorldExchangePageManager", typeof(MonoInsideWorldExchangePageManager));
         GameHarness.Frames(1);
         Transform coins = GameObject.Find("InsideWorldCoinView").transform.Find("DespText");

@@ -49,6 +49,7 @@ public class WorldBossTests
         // One exchange row per offer of the data file; a row's button sends its id and the reply
         // sets the coins left.
         GameObject page = PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossExchangePageManager", typeof(MonoWorldBossExchangePageManager));
+        Assert.EndsWith("75", PvPSupport.Text(page.transform.Find("CoinText")));
         Assert.EndsWith("80", PvPSupport.Text(page.transform.GetChild(2).Find("CostText")));
         RequestStatusManager.SendWorldBossExchangeSync(1);
         FakeGameServer.Message exchange = server.WaitFor(CommandType.CommandCode185);
@@ -81,7 +82,7 @@ public class WorldBossTests
     }
 
     [Fact]
-    public void ANewBossBecomesCurrentAndTheOldOneTheLastWhileCode187IsIgnored()
+    public void ANewBossBecomesCurrentAndTheOldOneTheLast()
     {
         using FakeGameServer server = PvPSupport.Connect(_out);
         Action<short, short> boss = (cmd, id) => server.Send(cmd, s => { s.Write(id); s.Write(id * 100); s.Write(900); s.Write(1); s.Write(2); s.Write(0); });
@@ -92,7 +93,6 @@ public class WorldBossTests
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != first));
         Assert.Null(WorldBossGeneralLogic.GetLastBossItem());
         BossItem same = WorldBossGeneralLogic.GetBossItem();
-        boss(CommandType.CommandCode187, 9);
         boss(CommandType.CommandCode182, 4);
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem().GetCurHP() == 400));
         Assert.Same(same, WorldBossGeneralLogic.GetLastBossItem());
