@@ -24,24 +24,25 @@ public class InsideWorldTests
         }
     }
 
-    // The line picker as its prefab holds it: one button per line, named after it.
-    static GameObject[] Picker()
+    // The inside world's map as the main menu shows it to a player coming back to it (the map's
+    // switch into the inside world is not among the game's scripts: its mode is set here).
+    static MonoMapPageManager InsideWorldMap()
     {
-        GameObject[] buttons = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            buttons[i] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("MenusV2/Map/InsideWorld/SelectWorldLineButton"));
-            buttons[i].name = "WorldLine" + (i + 1);
-        }
-        GameObject go = new GameObject("SelectWorldLineManager");
-        go.SetActive(false);
-        MonoSelectWorldLineManager picker = (MonoSelectWorldLineManager)go.AddComponent(typeof(MonoSelectWorldLineManager));
-        picker._buttonSelectWorldLineList = buttons;
-        picker._spriteWorldLineList = new GameObject[0];
-        picker._labelRecommendLevelList = new UILabel[0];
-        go.SetActive(true);
+        MapGeneralLogicV2.UseInsideWorldMode();
+        MonoMainMenuTab.SetShowMapDireclty(true);
+        SceneTable.Install();
+        Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null));
+        MapGeneralLogicV2.UseNormalMode();
+        return (MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager));
+    }
+
+    // The line picker opened on the map, as the helper dialog's change button opens it.
+    static GameObject PickerButton(MonoMapPageManager map, int line)
+    {
+        map.LoadSelectInsideWorldLineManager();
         GameHarness.Frames(1);
-        return buttons;
+        return GameObject.FindWithTag("SelectWorldLineManager").transform.Find("WorldLine" + line).gameObject;
     }
 
     [Fact]
@@ -54,9 +55,10 @@ public class InsideWorldTests
         PlayerGeneralLogicV2.SetUserId(77);
 
         // Picking the current line only closes the picker; another line is asked of the server.
-        foreach (int pick in new[] { 0, 1 })
+        MonoMapPageManager map = InsideWorldMap();
+        foreach (int line in new[] { 1, 2 })
         {
-            GameObject button = Picker()[pick];
+            GameObject button = PickerButton(map, line);
             UIEventListener.Get(button).onClick(button);
             GameHarness.Frames(1);
             Assert.Null(GameObject.Find("SelectWorldLineManager"));
@@ -69,13 +71,16 @@ public class InsideWorldTests
         Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.InsideWorldChangeLineRequest));
         InsideWorldGeneralLogic.SetWorldLine(InsideWorldGeneralLogic.LineOne);
 
-        // The overall ranking of the player's line comes from the server.
-        MonoInsideWorldRankBoxPageManager.InitForNormal();
-        GameObject barObject = PvPSupport.Open("MenusV2/Map/InsideWorld/InsideWorldRankMenuBar", typeof(MonoInsideWorldRankMenuBar));
-        MonoInsideWorldRankMenuBar bar = (MonoInsideWorldRankMenuBar)barObject.GetComponent(typeof(MonoInsideWorldRankMenuBar));
-        // The bar made the box page from its prefab, which holds the page's script.
-        MonoInsideWorldRankBoxPageManager box = (MonoInsideWorldRankBoxPageManager)GameObject.Find("InsideWorldRankBoxPageManager").GetComponent(typeof(MonoInsideWorldRankBoxPageManager));
+        // The map's rank button offers the ranking: the overall ranking of the player's line
+        // comes from the server.
+        Assert.True(GameHarness.FramesUntil(() => map._insideworldChangeUnTouchTime <= 0));
+        TaskSupport.Tap(map.transform.Find("InsideWorldRankButton"));
+        GameHarness.Frames(1);
+        GameObject ranking = GameObject.Find("SelectRankRewardManager").transform.Find("Selector/RankLabel").gameObject;
+        UIEventListener.Get(ranking).onClick(ranking);
         ReadStream ask = server.WaitFor(CommandType.CommandCode191).Body();
+        MonoInsideWorldRankMenuBar bar = (MonoInsideWorldRankMenuBar)GameObject.Find("InsideWorldRankMenuBar").GetComponent(typeof(MonoInsideWorldRankMenuBar));
+        MonoInsideWorldRankBoxPageManager box = (MonoInsideWorldRankBoxPageManager)GameObject.Find("InsideWorldRankBoxPageManager").GetComponent(typeof(MonoInsideWorldRankBoxPageManager));
         Assert.Equal(new[] { 1, 0, 1 }, new int[] { ask.Read((short)0), ask.Read((short)0), ask.Read((byte)0) });
         server.Send(CommandType.CommandCode192, s => WriteRank(s, 1, 1, 0, (11, "Ann", 1), (12, "Bob", 2)));
         Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetRankPlayers(1, 1) != null));
@@ -152,7 +157,7 @@ public class InsideWorldTests
     public void RankRewardsFollowTheChapterAndRankAndTheLineRulesFollowTheConfig()
     {
         GameHarness.Reset();
-        GeneralLogicManagerV2.InitializeGameLogic();
+        using FakeGameServer server = PvPSupport.Connect(_out);
         InsideWorldGeneralLogic.SetSelectedChapter(2);
         Assert.Equal(new[] { 1, 11 }, InsideWorldGeneralLogic.GetRankRewards(1).ConvertAll(r => r.GetRangeFrom()));
         Assert.Equal(3, InsideWorldGeneralLogic.GetRankRewards(1)[0].GetLevel());
@@ -168,8 +173,13 @@ public class InsideWorldTests
         // other line's.
         InsideWorldGeneralLogic.SetSelectedChapter(2);
         InsideWorldGeneralLogic.SetWorldLine(1);
-        GameObject bar = PvPSupport.Open("MenusV2/Map/InsideWorld/InsideWorldRewardMenuBar", typeof(MonoInsideWorldRewardMenuBar));
+        // The map's rank button offers the ranking and the rewards.
+        TaskSupport.Tap(InsideWorldMap().transform.Find("InsideWorldRankButton"));
         GameHarness.Frames(1);
+        GameObject rewards = GameObject.Find("SelectRankRewardManager").transform.Find("Selector/RankRewardLabel").gameObject;
+        UIEventListener.Get(rewards).onClick(rewards);
+        GameHarness.Frames(1);
+        GameObject bar = GameObject.Find("InsideWorldRewardMenuBar");
         Assert.EndsWith("1-10", PvPSupport.Text(GameObject.Find("0").transform.Find("RankText")));
         Assert.EndsWith("11-100", PvPSupport.Text(GameObject.Find("1").transform.Find("RankText")));
         ((MonoInsideWorldRewardMenuBar)bar.GetComponent(typeof(MonoInsideWorldRewardMenuBar))).WorldLine02CallBack();

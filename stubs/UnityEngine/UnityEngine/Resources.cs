@@ -13,6 +13,10 @@
 //     "scripts": { "": ["MonoExceptionCatcher"] },      scripts (type names) on paths
 //     "positions": { "Controller/StickUp": [-280, -120, 0] },   local positions on paths
 //     "animators": { "": { ... } }                      an Animator's controller on a path (see Animator)
+//     "fields": { "": { "_selector": "Selector", "_delay": 0.1 } }   public fields of the scripts on
+//                                                       a path, as the prefab's inspector set them: a
+//                                                       child's path (the child, or its component of
+//                                                       the field's type), a list of them, or a number
 //   }
 using System;
 using System.Collections.Generic;
@@ -89,6 +93,27 @@ namespace UnityEngine
             if (data.TryGetProperty("animators", out JsonElement animators))
                 foreach (JsonProperty on in animators.EnumerateObject())
                     go.transform.Find(on.Name).gameObject.AddComponent<Animator>().m_controller = on.Value.Clone();
+            if (data.TryGetProperty("fields", out JsonElement fields))
+                foreach (JsonProperty on in fields.EnumerateObject())
+                    foreach (Component script in go.transform.Find(on.Name).gameObject.GetComponents(typeof(MonoBehaviour)))
+                        foreach (JsonProperty field in on.Value.EnumerateObject())
+                        {
+                            System.Reflection.FieldInfo f = script.GetType().GetField(field.Name);
+                            if (f != null) f.SetValue(script, FieldValue(go.transform, field.Value, f.FieldType));
+                        }
+        }
+
+        static object FieldValue(Transform root, JsonElement value, Type type)
+        {
+            if (value.ValueKind == JsonValueKind.Number) return Convert.ChangeType(value.GetDouble(), type);
+            if (value.ValueKind == JsonValueKind.Array)
+            {
+                Array list = Array.CreateInstance(type.GetElementType(), value.GetArrayLength());
+                for (int i = 0; i < list.Length; i++) list.SetValue(FieldValue(root, value[i], type.GetElementType()), i);
+                return list;
+            }
+            GameObject child = root.Find(value.GetString()).gameObject;
+            return type == typeof(GameObject) ? child : child.GetComponent(type);
         }
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
