@@ -105,33 +105,58 @@ public class WorldBossTests
     }
 
     [Fact]
-    public void TheBossLevelReportsTheTimeFoughtAndTheDamageDealtWhenItsClockRunsOut()
+    public void TheBossIsFoughtFromItsMapButtonToTheDamageReport()
     {
-        using FakeGameServer server = PvPSupport.Connect(_out);
-        // The id a login reply sets (the fake server's headers carry none).
-        ProtocolHead.Uin = 42;
-        PvPSupport.Equip();
-        server.Send(CommandType.CommandCode182, s => { s.Write((short)1); s.Write(4000); s.Write(9000); s.Write(100); s.Write(200); s.Write(0); });
+        using FakeGameServer server = LevelSupport.LogInToMap();
+        // The box room the player data of a login gives.
+        EquipmentGeneralLogic.SetCapacity(40);
+        // The boss the server sends lights the boss button (the panel as the map would hold it:
+        // nothing among the game's scripts opens it).
+        int end = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600;
+        server.Send(CommandType.CommandCode182, s => { s.Write((short)1); s.Write(4000); s.Write(9000); s.Write(100); s.Write(end); s.Write(0); });
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
-        LevelGeneralLogicV2.InitSquadData(0, 1, LevelDesignTutorial.TUTORIAL_SQUAD_IDS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, LevelDesignTutorial.TUTORIAL_SQUAD_LEVELS, null, null, 0);
-        LevelGeneralLogicV2.StartLevel(MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID, MapGeneralLogicDataV2.SpecialLevelMode, 0, null, null, null, 0, 0, 0, 0, false, null, null, false);
-        SceneTable.Install();
-        Application.LoadLevel(SceneGeneralLogicDataV2.GameLevelSceneName);
+        GameObject panel = PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossPanel", typeof(MonoWorldBossPanel));
+        GameHarness.Frames(1);
+        Transform button = panel.transform.Find("WorldBossLevelButton");
+        Assert.Equal(Vector3.one, button.Find("BossHPBar").localScale);
+
+        // Its detail page fights the boss beside a friend; the server answers the level begin.
+        TaskSupport.Tap(button.Find("MapIcons"));
+        GameObject detail = GameObject.Find("WorldBossLevelDetailManager");
+        Assert.Equal(Vector3.one, detail.transform.Find("FightButton").localScale);
+        TaskSupport.Tap(detail.transform.Find("FightButton"));
+        Assert.Null(GameObject.Find("WorldBossLevelDetailManager"));
+        ((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).FriendFrameButtonCallBack(1001);
+        GameHarness.Frames(1);
+        ((MonoViewFriendDetailDialog)GameObject.FindWithTag("ViewFriendDetailDialog").GetComponent(typeof(MonoViewFriendDetailDialog))).Button1CallBack();
+        ReadStream begin = server.WaitFor(CommandType.CommandCode65).Body();
+        short id = begin.Read((short)0), mode = begin.Read((short)0);
+        server.Send(CommandType.CommandCode65, s =>
+        {
+            s.Write(id); s.Write(mode); s.Write(0);
+            for (int i = 0; i < 5; i++) s.Write((byte)0);
+            s.Write(0); s.Write(0); s.Write(0); s.Write((byte)0); s.Write((byte)0); s.Write((byte)0); s.Write((byte)1);
+        });
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName && MonoBasicLevel.levelManager != null, 120));
         GameHarness.Frames(1);
         Assert.IsType<LevelDesignWorldBoss>(MonoBasicLevel.levelManager.GetLevelDesign());
+
+        // The fight runs out the boss's clock; the finish reports the time and the damage dealt,
+        // and the end page over the map shows the damage.
         GameHarness.Frames(300);
         BaseWorldBoss boss = (BaseWorldBoss)MonoBasicLevel.levelManager.GetNpcManager().GetNPCList()[0];
         boss.TakeDamage(500, 1f, true);
         for (int i = 0; i < 100 && !MonoBasicLevel.levelManager.IsFinishedState(); i++)
             GameHarness.Frames(100);
-        FakeGameServer.Message finish = server.WaitFor(CommandType.CommandCode66);
-        Assert.NotNull(finish);
-        ReadStream body = finish.Body();
+        ReadStream body = server.WaitFor(CommandType.CommandCode66).Body();
         body.Read((byte)0);
         Assert.Equal(MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.SpecialLevelMode], body.Read((short)0));
         body.Read(0); body.Read(0); body.Read((short)0); body.Read(0); body.Read((byte)0); body.Read((byte)0); body.Read((short)0);
         Assert.Equal(((LevelDesignWorldBoss)MonoBasicLevel.levelManager.GetLevelDesign()).GetTimeLimit(), body.Read(0));
-        int damage = body.Read(0);
-        Assert.InRange(damage, 1, 500);
+        Assert.InRange(body.Read(0), 1, 500);
+        LevelSupport.AnswerFinish(server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Transform report = GameObject.FindWithTag("LevelEndPageManager").transform.Find("WorldBossLevelResult");
+        Assert.True(GameHarness.FramesUntil(() => report.localScale == Vector3.one, 300));
     }
 }
