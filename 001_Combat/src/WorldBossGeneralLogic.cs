@@ -63,9 +63,7 @@ public class WorldBossGeneralLogic
 		_coin = info[5];
 		_bossItem = new BossItem(info[0], info[1], info[2], info[3], info[4]);
 		// A boss sent opens the boss mode of the world boss level.
-		LevelMetaDataV2 level = MapGeneralLogicV2.FindLevelById((short)MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID);
-		if (level != null)
-			level.SetModeOpen(MapGeneralLogicDataV2.SpecialLevelMode, true);
+		MapGeneralLogicV2.FindLevelById((short)MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID).SetModeOpen(MapGeneralLogicDataV2.SpecialLevelMode, true);
 	}
 
 	public static BossItem GetBossItem() => _bossItem;
