@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Touches on the level's on-screen controls, as a finger would give them: the control's centre
@@ -39,10 +40,17 @@ public static class LevelSupport
     /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
     /// first role equipped), on the map page of the normal stages.
     /// </summary>
-    public static FakeGameServer LogInToMap()
+    public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true, int role = 4001)
     {
         FakeGameServer server = SocialSupport.LogIn();
         SceneTable.Install();
+        GeneralLogicManagerV2.InitializeGameLogic();
+        PlayerGeneralLogicV2.SetExpLevel(1);
+        EquipmentGeneralLogic.ClearEquipments();
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, role, 9003, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
         server.Send(CommandType.CommandCode42, s =>
         {
             s.Write((byte)0);
@@ -65,14 +73,10 @@ public static class LevelSupport
                 s.Write((byte)0);
             }
         });
-        GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null);
-        GeneralLogicManagerV2.InitializeGameLogic();
-        PlayerGeneralLogicV2.SetExpLevel(1);
-        EquipmentGeneralLogic.ClearEquipments();
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
-        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
-        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
+        Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
+        MapGeneralLogicV2.SetNormalStage(stage);
+        // A returning player has done the tutorial.
+        if (tutorialDone) TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         // A returning player's main menu opens on the map.
         MonoMainMenuTab.SetShowMapDireclty(true);
         Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
@@ -84,24 +88,26 @@ public static class LevelSupport
     /// The player taps the level on the map, its fight button and a friend to fight beside; the
     /// server answers the level begin.
     /// </summary>
-    public static void Fight(FakeGameServer server, int levelId)
+    public static void Fight(FakeGameServer server, int levelId, int mode = 0)
     {
         MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
         ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId).OnClick();
         GameHarness.Frames(1);
+        // The mode's tab, as it shows once the mode is open.
+        if (mode != 0) Page<MonoLevelDetailPageManager>("LevelDetailPageManager").SetLevelMode(mode);
         Page<MonoLevelDetailPageManager>("LevelDetailPageManager").FightCallBack();
         GameHarness.Frames(1);
         ((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).FriendFrameButtonCallBack(1001);
         GameHarness.Frames(1);
         Page<MonoViewFriendDetailDialog>("ViewFriendDetailDialog").Button1CallBack();
         ReadStream begin = server.WaitFor(CommandType.CommandCode65).Body();
-        short id = begin.Read((short)0), mode = begin.Read((short)0);
+        short id = begin.Read((short)0), sentMode = begin.Read((short)0);
         server.Send(CommandType.CommandCode65, s =>
         {
             s.Write(id);
-            s.Write(mode);
+            s.Write(sentMode);
             s.Write(0);
-            for (int i = 0; i < 5; i++) s.Write((byte)0);
+            for (int i = 0; i < 4; i++) s.Write((byte)0);
             s.Write(0);
             s.Write(0);
             s.Write(0);

@@ -122,6 +122,39 @@ public class LevelTests : IDisposable
         Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
     }
 
+    [Fact]
+    public void ABossDrivenByItsAnimatorBornRunsAttacksAndDies()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        GameHarness.FramesUntil(() => level.IsRunningState(), 300);
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        // The boss as a level's boss wave brings it on, ahead of the player.
+        level.GetNpcManager().SpawnNpc(NPCData.Npc300Id, (int)level.GetPlayer().GetPosition().x + 300, 0, false, null, null, 0);
+        GameHarness.Frames(1);
+        NPC_300 boss = (NPC_300)level.GetNpcManager().GetNPCList().Find(npc => npc is NPC_300);
+        Animator animator = (Animator)boss.GetTransform().GetComponent(typeof(Animator));
+        Assert.True(boss.IsBornAnimationPlaying());
+
+        // The boss comes out of its birth and goes for the player, who stands still.
+        System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
+        for (int i = 0; i < 300; i++)
+        {
+            GameHarness.Frames(1);
+            states.Add(animator.GetCurrentAnimatorStateInfo(0).nameHash);
+        }
+        Assert.Contains(Animator.StringToHash("BaseLayer.NPC_300Run"), states);
+        Assert.True(boss.GetPosition().x < level.GetPlayer().GetPosition().x + 300);
+        Assert.Empty(errors);
+
+        // Its hit points run out (as the mirror buff ends it): it plays its death and leaves the field.
+        boss.deadInMap();
+        GameHarness.Frames(2);
+        Assert.Equal(Animator.StringToHash("BaseLayer.NPC_300Die"), animator.GetCurrentAnimatorStateInfo(0).nameHash);
+        Assert.True(GameHarness.FramesUntil(() => !level.GetNpcManager().GetNPCList().Contains(boss), 300));
+        Assert.Empty(errors);
+    }
+
     // Steps toward the first NPC on the field (which turns the player to it), then fires once.
     static void FightFirstNpc(LevelManagerV2 level, int finger)
     {
@@ -199,5 +232,92 @@ public class LevelTests : IDisposable
         Assert.False(level.IsRunningState());
         GameHarness.Frames(30);
         Assert.Equal(stopped, npc.GetPosition());
+    }
+
+    [Fact]
+    public void AHardLevelStartsHardFromTheMapAndItsQuitIsReportedAsTheHardLevel()
+    {
+        _server = LevelSupport.LogInToMap();
+        LevelSupport.Fight(_server, 2, MapGeneralLogicDataV2.mLevelModeHard);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        // The hard file: three NPCs at once, one of them a strong elite, and a harder level.
+        Assert.Equal(MapGeneralLogicDataV2.mLevelModeHard, LevelGeneralLogicV2.GetLevelMode());
+        Assert.Equal(4 + LevelGeneralLogicV2.GetDifficulty(), level.GetLevelDesign().GetHardLevel());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300));
+        Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        var finish = LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body());
+        Assert.Equal((byte)LevelFinishPacket.FirstIndex, finish.pass);
+        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeHard]), finish.id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40211), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+    }
+
+    [Fact]
+    public void AChallengeLevelStartsFromTheMapAndItsQuitShowsTheEndPage()
+    {
+        _server = LevelSupport.LogInToMap(3);
+        LevelSupport.Fight(_server, 4);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignChallengeV3>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 600));
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        Assert.Equal((short)4, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        // A challenge's end page is titled with the level's name.
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40400), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+    }
+
+    [Fact]
+    public void ANewPlayersFirstLevelPlaysTheMangaAndStartsTheTutorialLevel()
+    {
+        _server = LevelSupport.LogInToMap(1, false);
+        LevelSupport.Fight(_server, 1);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.MangaCgSceneName, 60));
+        // A tap on each clip's prompt plays the next; after the last the tutorial level is asked
+        // for and entered.
+        for (int clip = 0; clip < 30 && Application.loadedLevelName == SceneGeneralLogicDataV2.MangaCgSceneName; clip++)
+        {
+            GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 60);
+            StartSupport.Tap(new Vector2(Screen.width / 2, Screen.height / 2));
+        }
+        Assert.Equal(MapGeneralLogicDataV2.FIRST_LEVEL_ID, _server.WaitFor(CommandType.CommandCode65).Body().Read((short)0));
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignTutorial>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        GameHarness.Frames(60);
+
+        // The pause dialog's quit.
+        level.EndLevel(false);
+        Assert.Equal((short)MapGeneralLogicDataV2.FIRST_LEVEL_ID, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void TheSecondRolesPlayerIsBuiltWithItsWeaponAndFights()
+    {
+        _server = LevelSupport.LogInToMap(1, true, 4002);
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.Equal(RoleGeneralLogicData.RoleKindTwo, level.GetPlayer().GetRoleId());
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        TapFire(10);
+        Assert.Empty(SocialSupport.Errors);
     }
 }
