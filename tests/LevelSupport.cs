@@ -97,6 +97,15 @@ public static class LevelSupport
         if (mode != 0) Page<MonoLevelDetailPageManager>("LevelDetailPageManager").SetLevelMode(mode);
         Page<MonoLevelDetailPageManager>("LevelDetailPageManager").FightCallBack();
         GameHarness.Frames(1);
+        FightBesideFriend(server);
+    }
+
+    /// <summary>
+    /// From the friend box a fight opens: the player picks the friend and fights; the server
+    /// answers the level begin.
+    /// </summary>
+    public static void FightBesideFriend(FakeGameServer server)
+    {
         ((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).FriendFrameButtonCallBack(1001);
         GameHarness.Frames(1);
         Page<MonoViewFriendDetailDialog>("ViewFriendDetailDialog").Button1CallBack();

@@ -36,6 +36,7 @@ public static class SocialSupport
         LocalizationGeneralLogicData.LoadTextMap();
         RequestStatusManager.InitializeStatuses();
         ChatGeneralLogic.Initialize();
+        ServerGeneralLogic.Init();
         PlayerGeneralLogicV2.InitializeDefaults();
         FriendGeneralLogicV2.Initialize();
         CommunityGeneralLogic.Init();

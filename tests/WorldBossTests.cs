@@ -126,17 +126,7 @@ public class WorldBossTests
         Assert.Equal(Vector3.one, detail.transform.Find("FightButton").localScale);
         TaskSupport.Tap(detail.transform.Find("FightButton"));
         Assert.Null(GameObject.Find("WorldBossLevelDetailManager"));
-        ((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).FriendFrameButtonCallBack(1001);
-        GameHarness.Frames(1);
-        ((MonoViewFriendDetailDialog)GameObject.FindWithTag("ViewFriendDetailDialog").GetComponent(typeof(MonoViewFriendDetailDialog))).Button1CallBack();
-        ReadStream begin = server.WaitFor(CommandType.CommandCode65).Body();
-        short id = begin.Read((short)0), mode = begin.Read((short)0);
-        server.Send(CommandType.CommandCode65, s =>
-        {
-            s.Write(id); s.Write(mode); s.Write(0);
-            for (int i = 0; i < 5; i++) s.Write((byte)0);
-            s.Write(0); s.Write(0); s.Write(0); s.Write((byte)0); s.Write((byte)0); s.Write((byte)0); s.Write((byte)1);
-        });
+        LevelSupport.FightBesideFriend(server);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName && MonoBasicLevel.levelManager != null, 120));
         GameHarness.Frames(1);
         Assert.IsType<LevelDesignWorldBoss>(MonoBasicLevel.levelManager.GetLevelDesign());
