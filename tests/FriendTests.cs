@@ -264,6 +264,42 @@ public class FriendTests
         }
     }
 
+    [Fact]
+    public void AMailTappedInTheMessageBoxOpensItsText()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            server.Send(CommandType.CommandCode36, s =>
+            {
+                s.Write((short)1);
+                s.Write(72);
+                s.Write(1006);
+                s.Write(QueryNotificationListReadPacket.MSG_PLAYER_MAIL);
+                s.Write(1700000000);
+                s.Write(0);
+                byte[] body = System.Text.Encoding.UTF8.GetBytes("See you at the gate");
+                VAR_DATA_STRING text = new VAR_DATA_STRING();
+                text.SetData(body, (short)body.Length);
+                s.Write(text);
+            });
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            GameHarness.Frames(1);
+            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToMessageBox();
+            GameHarness.Frames(2);
+
+            // The frame's right half, away from the sender's icon.
+            Transform frame = GameObject.Find(QueryNotificationListReadPacket.MSG_PLAYER_MAIL + "72").transform;
+            TaskSupport.Tap(frame, 300f);
+            Assert.Null(GameObject.Find("NotificationBoxPageManager"));
+            MonoMessageDetailPageManager detail = Page<MonoMessageDetailPageManager>("MessageDetailPageManager");
+            Assert.NotNull(detail);
+            Assert.Equal("Player.1006", SocialSupport.TextOf(detail.transform.Find("NameText")));
+            Assert.Equal(0, FriendGeneralLogicV2.CountUnreadNotifications());
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
     static void SendEmblems(FakeGameServer server, params short[] ids)
     {
         server.Send(CommandType.CommandCode205, s =>
@@ -271,6 +307,34 @@ public class FriendTests
             s.Write((byte)ids.Length);
             foreach (short id in ids) s.Write(id);
         });
+    }
+
+    [Fact]
+    public void AnEmblemTappedInTheEmblemBoxIsWornOnceTheServerAgrees()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SendEmblems(server, 5001, 5002);
+            Assert.True(GameHarness.FramesUntil(() => EmblemGeneralLogic.GetEmblemItems().Count == 2));
+            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/OtherTopBtnManager")).name = "OtherTopBtnManager";
+            GameHarness.Frames(1);
+            Page<MonoOtherTopButtonManager>("OtherTopBtnManager").ChangeToEmblem();
+            GameHarness.Frames(2);
+            Assert.Equal("Vanguard", SocialSupport.TextOf(GameObject.Find("5002").transform.Find("TitleText")));
+
+            TaskSupport.Tap(GameObject.Find("5002").transform);
+            MonoViewEmblemDetailDialog detail = (MonoViewEmblemDetailDialog)GameObject.FindWithTag("ViewEmblemDetailDialog").GetComponent(typeof(MonoViewEmblemDetailDialog));
+            Assert.Equal("Vanguard", SocialSupport.TextOf(detail.transform.Find("TitleText")));
+            GameHarness.Frames(10);
+            TaskSupport.Tap(detail.transform.Find("Button2"));
+            Assert.Equal(5002, server.WaitFor(CommandType.CommandCode206).Body().Read(0));
+            Assert.Equal(EmblemGeneralLogicData.NoEmblemId, EmblemGeneralLogic.GetEquippedEmblemId());
+
+            server.Send(CommandType.CommandCode208, s => s.Write((byte)SetEquipedEmblemReadPacket.ResultSuccess));
+            Assert.True(GameHarness.FramesUntil(() => EmblemGeneralLogic.GetEquippedEmblemId() == 5002));
+            Assert.Equal("Worn", SocialSupport.TextOf(GameObject.Find("5002").transform.Find("SelectedText")));
+            Assert.Empty(SocialSupport.Errors);
+        }
     }
 
     [Fact]
