@@ -124,7 +124,8 @@ public class WorldBossTests
         TaskSupport.Tap(button.Find("MapIcons"));
         GameObject detail = GameObject.Find("WorldBossLevelDetailManager");
         Assert.Equal(Vector3.one, detail.transform.Find("FightButton").localScale);
-        TaskSupport.Tap(detail.transform.Find("FightButton"));
+        ((MonoWorldBossLevelDetailManager)detail.GetComponent(typeof(MonoWorldBossLevelDetailManager))).FightCallBack();
+        GameHarness.Frames(1);
         Assert.Null(GameObject.Find("WorldBossLevelDetailManager"));
         LevelSupport.FightBesideFriend(server);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName && MonoBasicLevel.levelManager != null, 120));
