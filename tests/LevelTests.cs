@@ -138,7 +138,9 @@ public class LevelTests : IDisposable
 
         // The boss comes out of its birth and goes for the player, who stands still.
         System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
-        for (int i = 0; i < 300; i++)
+        // (Until it has run a little: the first wave is beating the player meanwhile, and once the
+        // player's side has fallen the save-me wait stops the field.)
+        for (int i = 0; i < 300 && !(states.Contains(Animator.StringToHash("BaseLayer.NPC_300Run")) && boss.GetPosition().x < level.GetPlayer().GetPosition().x + 250); i++)
         {
             GameHarness.Frames(1);
             states.Add(animator.GetCurrentAnimatorStateInfo(0).nameHash);
@@ -212,7 +214,7 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40210), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
         GameHarness.Frames(30);
-        Assert.True(SocialSupport.Errors.Count == 0, string.Join("\n", SocialSupport.Errors));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
@@ -295,6 +297,29 @@ public class LevelTests : IDisposable
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40510), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void TheSecondButtonSwitchesThePlayerToItsSecondWeaponAndTheOneWeaponFriendKeepsItsOwn()
+    {
+        _server = LevelSupport.LogInToMap();
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 2, 9004, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 9004, 0, 0, 0, 0, 9003 });
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+
+        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Ended));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        GameHarness.Frames(5);
+        Assert.True(level.GetPlayer().IsWeaponStateCurrent(1));
+        Assert.True(level.GetPlayerManager().GetList()[1].IsWeaponStateCurrent(0));
         Assert.Empty(SocialSupport.Errors);
     }
 
