@@ -151,8 +151,6 @@ public class FriendTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            // The dialog shows the friend's first equipped item from the equipment tables.
-            WeaponGeneralLogicV2.Init();
             SendFriendList(server, (1001, "Ayla"));
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
             // The friend box as the level detail page's friend button opens it.

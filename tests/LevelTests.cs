@@ -130,7 +130,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void ABossDrivenByItsAnimatorBornRunsAttacksAndDies()
+    public void ABossDrivenByItsAnimatorIsBornRunsAtThePlayerAndDies()
     {
         LevelManagerV2 level = StartStoryLevel();
         GameHarness.FramesUntil(() => level.IsRunningState(), 300);
@@ -142,16 +142,12 @@ public class LevelTests : IDisposable
         NPC_300 boss = (NPC_300)level.GetNpcManager().GetNPCList().Find(npc => npc is NPC_300);
         Animator animator = (Animator)boss.GetTransform().GetComponent(typeof(Animator));
         Assert.True(boss.IsBornAnimationPlaying());
+        float gap = boss.GetPosition().x - level.GetPlayer().GetPosition().x;
 
         // The boss comes out of its birth and goes for the player, who stands still.
-        System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
-        for (int i = 0; i < 300; i++)
-        {
-            GameHarness.Frames(1);
-            states.Add(animator.GetCurrentAnimatorStateInfo(0).nameHash);
-        }
-        Assert.Contains(Animator.StringToHash("BaseLayer.NPC_300Run"), states);
-        Assert.True(boss.GetPosition().x < level.GetPlayer().GetPosition().x + 300);
+        Assert.True(GameHarness.FramesUntil(() => animator.GetCurrentAnimatorStateInfo(0).nameHash == Animator.StringToHash("BaseLayer.NPC_300Run"), 300));
+        GameHarness.Frames(30);
+        Assert.True(Math.Abs(boss.GetPosition().x - level.GetPlayer().GetPosition().x) < gap);
         Assert.Empty(errors);
 
         // Its hit points run out (as the mirror buff ends it): it plays its death and leaves the field.

@@ -36,6 +36,8 @@ public static class SocialSupport
         LocalizationGeneralLogicData.LoadTextMap();
         RequestStatusManager.InitializeStatuses();
         ChatGeneralLogic.Initialize();
+        ServerGeneralLogic.Init();
+        WeaponGeneralLogicV2.Init();
         PlayerGeneralLogicV2.InitializeDefaults();
         FriendGeneralLogicV2.Initialize();
         CommunityGeneralLogic.Init();

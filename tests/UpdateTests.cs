@@ -16,6 +16,7 @@ public class UpdateTests : IDisposable
     {
         GlobalVars.IsOfflineMode = false;
         NetworkConstants.update_server_domain = "localhost";
+        ServerGeneralLogicData.LoadServerData();
         _http.Close();
         StartSupport.Leave();
     }
@@ -72,6 +73,8 @@ public class UpdateTests : IDisposable
         Assert.Equal(SceneGeneralLogicDataV2.UpdatingAssetsSceneName, MonoTheIndex.GetNextScene());
         Assert.False(MonoAssetBundleLoaderV2.GetInstance().IsDownloadCompleted());
 
+        // The server list's download address is this machine's server; the index, once logged in,
+        // loads the page it was given.
         for (int i = 0; i < ServerGeneralLogicData.DownloadUrls.Length; i++) ServerGeneralLogicData.DownloadUrls[i] = host;
         Application.LoadLevel(MonoTheIndex.GetNextScene());
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.MainMenuSceneName, 300));

@@ -5,10 +5,10 @@
 //   PlayerLoop.RunFrame(1f / 30f);   // one frame
 //
 // A frame: advance Time; Start for behaviours that have not started; Update; due Invokes;
-// coroutines; animations advance; LateUpdate; the cameras render (nothing is drawn: their
-// enabled behaviours get OnRenderImage with blank render textures); OnGUI; end-of-frame coroutines; the destroys
-// that are due; a level load that Application.LoadLevel asked for; then the key edges of
-// Input (down/up) end with the frame.
+// coroutines; animations advance; LateUpdate; the cameras render (nothing is drawn: a camera's
+// enabled behaviours get OnRenderImage with blank render textures); OnGUI; end-of-frame
+// coroutines; the destroys that are due; a level load that Application.LoadLevel asked for; then
+// the key edges of Input (down/up) end with the frame.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
