@@ -60,20 +60,27 @@ public class BonusTests
     }
 
     [Fact]
-    public void TheSignInDialogMarksTheDaysTakenAndAsksForToday()
+    public void TheMainMenusSignInDialogTakesTodaysBonusAndTheMenuGoesOn()
     {
-        GameHarness.Reset();
-        RequestStatusManager.InitializeStatuses();
-        LocalizationGeneralLogicData.LoadTextMap();
-        // Three days of this month are signed in already.
-        PlayerPrefs.SetInt(DailyBonusGeneralLogic.LastSignInDayKey, DateTime.Now.Year * 10000 + DateTime.Now.Month * 100);
-        PlayerPrefs.SetInt(DailyBonusGeneralLogic.SignInCountKey, 3);
-        DailyBonusGeneralLogic.Init();
-        Assert.False(DailyBonusGeneralLogic.IsDailyBonusReceived());
-        ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/DailyBonus/DailyBonusDialog")).transform.Find("GetButton").localPosition = new Vector3(0f, -250f, 0f);
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = new FakeGameServer())
         {
-            ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/DailyBonus/DailyBonusDialog") as GameObject)).name = "DailyBonusDialog";
+            GameHarness.Reset();
+            StartSupport.ForgetLoadedGameData();
+            MonoMainMenuTab.SetShowMapDireclty(false);
+            // A player past the tutorial who signed in three days of this month already.
+            PlayerPrefs.SetInt(TutorialGeneralLogic.StepKey, 1000);
+            PlayerPrefs.SetInt(DailyBonusGeneralLogic.LastSignInDayKey, DateTime.Now.Year * 10000 + DateTime.Now.Month * 100);
+            PlayerPrefs.SetInt(DailyBonusGeneralLogic.SignInCountKey, 3);
+            // Asked to bind an account an hour ago, so that reminder waits.
+            GameDataStore.GetInstance().SetString("Last_Notify_Bind_Time", DateTime.Now.AddHours(-1).ToString());
+            StartSupport.LogIn(server, 4343);
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode56));
+            server.Send(CommandType.CommandCode57, s =>
+            {
+                s.Write(5); s.Write(100); s.Write(10); s.Write(1000); s.Write(0);
+                s.Write(GameFraming.Text("Kit", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            });
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("DailyBonusDialog") != null, 300));
             MonoDailyBonusDialog dialog = (MonoDailyBonusDialog)GameObject.FindWithTag("DailyBonusDialog").GetComponent(typeof(MonoDailyBonusDialog));
             // Day 4 gives 2000 coins; days 1 to 3 carry the taken mark, day 4 not.
             Assert.Equal("Today: 2000 coins", ((TextMesh)dialog.transform.Find("BonusText").GetComponent(typeof(TextMesh))).text);
@@ -86,9 +93,26 @@ public class BonusTests
             GameHarness.Frames(40);
             TaskSupport.Tap(dialog.transform.Find("GetButton"));
             Assert.NotNull(server.WaitFor(CommandType.CommandCode20, 30));
-            UnityEngine.Object.Destroy(dialog.gameObject);
-            GameHarness.Frames(1);
+
+            // Taken: the day counts and the dialog closes.
+            server.Send(CommandType.CommandCode20, s => s.Write((byte)GetDailyBonusPacket.ResultSuccess));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("DailyBonusDialog") == null, 150));
+            Assert.True(DailyBonusGeneralLogic.IsDailyBonusReceived());
+            Assert.Equal(4, DailyBonusGeneralLogic.GetSignInCount());
+            // The start-up steps go on to the last, the news page; then the tabs take taps.
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("OpenWebView") != null, 30));
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MachineTab/MachineTabUp"));
+            Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
+            // The machine page runs: its arrows slide the next machine in and back.
+            GameHarness.Frames(2);
+            TaskSupport.Tap(GameObject.Find("RightArrow").transform);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("HighEggMachineFrame") != null && GameObject.Find("MidEggMachineFrame") == null, 60));
+            TaskSupport.Tap(GameObject.Find("LeftArrow").transform);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("MidEggMachineFrame") != null && GameObject.Find("HighEggMachineFrame") == null, 60));
         }
+        StartSupport.Leave();
+        // The tests after start from a player in the tutorial again.
+        TutorialGeneralLogic.Init();
     }
 
     static void SendVip(FakeGameServer server, byte level, int giftBits)
