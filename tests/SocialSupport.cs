@@ -37,6 +37,7 @@ public static class SocialSupport
         RequestStatusManager.InitializeStatuses();
         ChatGeneralLogic.Initialize();
         ServerGeneralLogic.Init();
+        WeaponGeneralLogicV2.Init();
         PlayerGeneralLogicV2.InitializeDefaults();
         FriendGeneralLogicV2.Initialize();
         CommunityGeneralLogic.Init();
