@@ -58,15 +58,14 @@ public static class StartSupport
     }
 
     /// <summary>
-    /// The terms window's agree button, then its closing tween's end.
+    /// The terms window's agree button, as its prefab sets it: the agree message to the window and
+    /// the closing tween of its panel, whose end removes the window.
     /// </summary>
     public static void AgreeTerms()
     {
-        GameObject window = GameObject.FindWithTag("UserTermsWindow");
-        MonoUserTermsWindow terms = (MonoUserTermsWindow)window.GetComponent(typeof(MonoUserTermsWindow));
-        terms.AgreeCallBack();
-        terms.transform.Find("UI Root (2D)/Camera/Anchor/Panel").localPosition = new Vector3(0, -600, 0);
-        terms.HandleTweenEnd();
+        GameObject.Find("UserTermsWindow").SendMessage("AgreeCallBack");
+        GameObject.Find("Panel").SendMessage("PlayForward");
+        GameHarness.FramesUntil(() => GameObject.FindWithTag("UserTermsWindow") == null, 30);
     }
 
     /// <summary>

@@ -16,7 +16,8 @@
 //     "fields": { "": { "_selector": "Selector", "_delay": 0.1 } }   public fields of the scripts on
 //                                                       a path, as the prefab's inspector set them: a
 //                                                       child's path (the child, or its component of
-//                                                       the field's type), a list of them, or a number
+//                                                       the field's type), a list of them, a number, a
+//                                                       text or a vector; "enabled" the scripts' switch
 //   }
 using System;
 using System.Collections.Generic;
@@ -100,12 +101,15 @@ namespace UnityEngine
                         {
                             System.Reflection.FieldInfo f = script.GetType().GetField(field.Name);
                             if (f != null) f.SetValue(script, FieldValue(go.transform, field.Value, f.FieldType));
+                            else if (field.Name == "enabled") ((Behaviour)script).enabled = field.Value.GetBoolean();
                         }
         }
 
         static object FieldValue(Transform root, JsonElement value, Type type)
         {
             if (value.ValueKind == JsonValueKind.Number) return Convert.ChangeType(value.GetDouble(), type);
+            if (type == typeof(string)) return value.GetString();
+            if (type == typeof(Vector3)) return new Vector3(value[0].GetSingle(), value[1].GetSingle(), value[2].GetSingle());
             if (value.ValueKind == JsonValueKind.Array)
             {
                 Array list = Array.CreateInstance(type.GetElementType(), value.GetArrayLength());
