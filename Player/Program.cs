@@ -27,6 +27,8 @@ public static class Program
         // The game's data come from Assets/Resources, as in the editor, not from the asset bundles
         // that this switch of the game's would fetch from a bundle server.
         GlobalVars.IsLoggingEnabled = false;
+        // Crash reports go to this machine, not to the recorder address the game names.
+        MonoExceptionCatcher.RecorderAddress = "127.0.0.1:9001";
 
         BlockingCollection<string> commands = new BlockingCollection<string>();
         new Thread(() =>

@@ -21,6 +21,7 @@ public static class GameHarness
         string prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", prefs);
         GlobalVars.IsLoggingEnabled = false;
+        MonoExceptionCatcher.RecorderAddress = "127.0.0.1:9001";
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ public class PvPTests
         ProtocolHead.Uin = 42;
         PlayerGeneralLogicV2.SetUserId(42);
         PvPSupport.Equip();
-        new GameObject("GeneralFG");
+        StartSupport.LoadMainMenu();
         FriendItemV2 friend = new FriendItemV2(77);
         friend.SetLevel(PlayerGeneralLogicV2.GetExpLevel());
         friend.SetEquipedItem(0, 1001, 1);
@@ -97,7 +97,7 @@ public class PvPTests
     public void AFriendTooManyLevelsApartIsRefusedAndOneCloseEnoughBecomesTheOpponent()
     {
         PvPSupport.Start(_out);
-        new GameObject("GeneralFG");
+        StartSupport.LoadMainMenu();
         PlayerGeneralLogicV2.SetExpLevel(20);
         PlayerGeneralLogicV2.SetStamina(7);
         foreach (int level in new[] { 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT + 1, 20 - PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT })

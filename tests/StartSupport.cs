@@ -8,6 +8,16 @@ using UnityEngine;
 public static class StartSupport
 {
     /// <summary>
+    /// The main menu scene as the game loads it, with the objects its file holds.
+    /// </summary>
+    public static void LoadMainMenu()
+    {
+        SceneTable.Install();
+        Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
+        GameHarness.Frames(1);
+    }
+
+    /// <summary>
     /// A new start of the app: the saved game data is read from the prefs again.
     /// </summary>
     public static void ForgetLoadedGameData()

@@ -12,6 +12,10 @@ public class MonoExceptionCatcher : MonoBehaviour
 	string _logEntry;
 	string _stackTrace;
 
+	// The crash recorder's host and port; the host program may point it elsewhere.
+	[NonSerialized]
+	public static string RecorderAddress = "203.0.113.10:9001";
+
 	public virtual void OnEnable ()
 	{
 		Application.RegisterLogCallback (HandleLogEntry);
@@ -133,7 +137,7 @@ public class MonoExceptionCatcher : MonoBehaviour
 	IEnumerator PostingCrash (string stString, string edString, string errKey)
 	{
 		// The message and stack trace are joined by a space and escaped into one st parameter.
-		string url = RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition ("http://203.0.113.10:9001/recorder?", "uid="), PlayerGeneralLogicV2.GetUserId ()), "&bid="), GlobalVars.BundleName), "&eid="), errKey), "&st="), WWW.EscapeURL (RuntimeServices.op_Addition (RuntimeServices.op_Addition (stString, " "), edString)));
+		string url = RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition ("http://" + RecorderAddress + "/recorder?", "uid="), PlayerGeneralLogicV2.GetUserId ()), "&bid="), GlobalVars.BundleName), "&eid="), errKey), "&st="), WWW.EscapeURL (RuntimeServices.op_Addition (RuntimeServices.op_Addition (stString, " "), edString)));
 		WWW i = new WWW (url);
 		yield return i;
 	}
