@@ -12,21 +12,9 @@ public static class EquipmentSupport
         GameHarness.Init();
         MonoNetworkManagerV2.GetInstance().Logout();
         GameHarness.Reset();
-        // The menu scene's foreground, which the pages find by name.
-        new GameObject("GeneralFG");
-        LocalizationGeneralLogicData.LoadTextMap();
-        RequestStatusManager.InitializeStatuses();
-        BankGeneralLogicV2.Init();
-        ServerGeneralLogic.Init();
-        RoleGeneralLogic.Init();
-        WeaponGeneralLogicV2.Init();
-        PossiveGeneralLogicV2.Init();
-        CostumeGeneralLogicV2.Init();
-        MaterialGeneralLogic.Load();
-        EquipmentGeneralLogic.Initialize();
-        PlayerGeneralLogicV2.InitializeDefaults();
-        PriceData.LoadPrices();
-        VIPGeneralLogic.Init();
+        // The game's data as its entry scene reads it, for a player past the tutorial.
+        GeneralLogicManagerV2.InitializeGameLogic();
+        TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         StoreItemFrame.ClearPurchasePending();
 
         FakeGameServer server = new FakeGameServer();
@@ -35,6 +23,11 @@ public static class EquipmentSupport
         net.Connect();
         if (!GameHarness.FramesUntil(() => net.IsConnected()))
             throw new Exception("the client did not connect to the fake server");
+        // A returning player's main menu opens on the map; the player touches the equipment tab.
+        MonoMainMenuTab.SetShowMapDireclty(true);
+        StartSupport.LoadMainMenu();
+        GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 30);
+        Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
         return server;
     }
 

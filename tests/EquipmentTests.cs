@@ -7,11 +7,10 @@ public class EquipmentTests
     [Fact]
     public void TheEquipmentTabsTopBarHoldsItsButtonsAndRunsWhileOpen()
     {
-        using FakeGameServer server = EquipmentSupport.Start();
         System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
         Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
         // What the main menu's equipment tab makes when touched.
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/EquipmentTopBtnManager")).name = "EquipmentTopBtnManager";
+        using FakeGameServer server = EquipmentSupport.Start();
         GameHarness.Frames(5);
         System.Collections.Generic.List<string> buttons = new System.Collections.Generic.List<string>();
         foreach (Transform b in GameObject.FindWithTag("EquipmentTopButtonScroller").transform) buttons.Add(b.name);

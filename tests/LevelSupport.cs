@@ -42,9 +42,7 @@ public static class LevelSupport
     /// </summary>
     public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true, int role = 4001)
     {
-        FakeGameServer server = SocialSupport.LogIn();
-        SceneTable.Install();
-        GeneralLogicManagerV2.InitializeGameLogic();
+        FakeGameServer server = SocialSupport.Connect();
         PlayerGeneralLogicV2.SetExpLevel(1);
         EquipmentGeneralLogic.ClearEquipments();
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
@@ -75,12 +73,9 @@ public static class LevelSupport
         });
         Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
         MapGeneralLogicV2.SetNormalStage(stage);
-        // A returning player has done the tutorial.
-        if (tutorialDone) TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
-        // A returning player's main menu opens on the map.
-        MonoMainMenuTab.SetShowMapDireclty(true);
-        Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
-        GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 30);
+        // A new player is at the tutorial's first step.
+        if (!tutorialDone) TutorialGeneralLogic.SetCurrentStep(1);
+        SocialSupport.EnterMainMenu();
         return server;
     }
 

@@ -21,6 +21,16 @@ public static class SocialSupport
 
     public static FakeGameServer LogIn()
     {
+        FakeGameServer server = Connect();
+        EnterMainMenu();
+        return server;
+    }
+
+    /// <summary>
+    /// The login, with the game's data as its entry scene reads it, for a player past the tutorial.
+    /// </summary>
+    public static FakeGameServer Connect()
+    {
         MonoNetworkManagerV2.GetInstance().Logout();
         GameHarness.Reset();
         Errors.Clear();
@@ -30,19 +40,8 @@ public static class SocialSupport
             if (type == LogType.Error || type == LogType.Exception) Errors.Add(text);
         });
         MonoNetworkManagerV2 net = MonoNetworkManagerV2.GetInstance();
-        // The menu scene's foreground overlay, which the dialogs hide and show.
-        new GameObject("GeneralFG");
-        // The modules these jobs use, in InitClientProcessModules' order.
-        LocalizationGeneralLogicData.LoadTextMap();
-        RequestStatusManager.InitializeStatuses();
-        ChatGeneralLogic.Initialize();
-        ServerGeneralLogic.Init();
-        WeaponGeneralLogicV2.Init();
-        PlayerGeneralLogicV2.InitializeDefaults();
-        FriendGeneralLogicV2.Initialize();
-        CommunityGeneralLogic.Init();
-        VIPGeneralLogic.Init();
-        EmblemGeneralLogic.Initialize();
+        GeneralLogicManagerV2.InitializeGameLogic();
+        TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         FakeGameServer server = new FakeGameServer();
         net.SetNetAddrPort("127.0.0.1", server.Port);
         net.SetUUID("tsocial-uuid");
@@ -55,6 +54,16 @@ public static class SocialSupport
         });
         Assert.True(GameHarness.FramesUntil(() => net.IsLogin()));
         return server;
+    }
+
+    /// <summary>
+    /// The main menu scene; a returning player's menu opens on the map.
+    /// </summary>
+    public static void EnterMainMenu()
+    {
+        MonoMainMenuTab.SetShowMapDireclty(true);
+        StartSupport.LoadMainMenu();
+        GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 30);
     }
 
     public static DATA_STRING Text(string text, int size)
