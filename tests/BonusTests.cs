@@ -20,15 +20,13 @@ public class BonusTests
     [Fact]
     public void AnOpenStageBonusIsTakenFromItsPage()
     {
-        GameHarness.Reset();
-        RequestStatusManager.InitializeStatuses();
-        LocalizationGeneralLogicData.LoadTextMap();
-        StageBonusGeneralLogic.Initialize();
-        if (GameObject.Find("GeneralFG") == null) new GameObject("GeneralFG");
-        // The page's get button sits below its back button.
-        ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/Map/StageBonusPageManager")).transform.Find("GetButton").localPosition = new Vector3(0f, -200f, 0f);
-        using (FakeGameServer server = TaskSupport.Connect())
+        // The page's get button sits below its back button, above the main menu's tabs.
+        ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/Map/StageBonusPageManager")).transform.Find("GetButton").localPosition = new Vector3(0f, -100f, 0f);
+        // On the map of the main menu.
+        using (FakeGameServer server = SocialSupport.LogIn())
         {
+            // The login asked for the stage bonuses.
+            Assert.Equal(0, server.WaitFor(CommandType.CommandCode99).Body().Read(0));
             SendStages(server, new[] { 1, 2 }, new byte[] { 1, 0 });
             Assert.True(GameHarness.FramesUntil(() => StageBonusGeneralLogic.IsOpen(1)));
             Assert.True(StageBonusGeneralLogic.IsLocked(2));
@@ -126,11 +124,7 @@ public class BonusTests
     [Fact]
     public void AVipLevelGainedOnTheStorePageIsAnnouncedOnce()
     {
-        GameHarness.Reset();
-        RequestStatusManager.InitializeStatuses();
-        LocalizationGeneralLogicData.LoadTextMap();
-        VIPGeneralLogic.Init();
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = EquipmentSupport.Start())
         {
             // Away from the store the new level is only stored.
             SendVip(server, 1, 0);
@@ -138,7 +132,8 @@ public class BonusTests
             Assert.Equal(1, VIPGeneralLogic.GetSupportingItems());
             Assert.Null(GameObject.Find("VIPLevelUpDialog"));
 
-            GameObject store = new GameObject("StoreItemBoxPageManager");
+            // The equipment tab's top bar opens the store.
+            ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToStore();
             SendVip(server, 2, 0);
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null));
             GameObject dialog = GameObject.Find("VIPLevelUpDialog");
@@ -150,7 +145,6 @@ public class BonusTests
             GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null, 30);
             Assert.Null(GameObject.Find("VIPLevelUpDialog"));
             Assert.Equal(0, VIPGeneralLogic.UpdateGiftStatus(1 << 2));
-            UnityEngine.Object.Destroy(store);
         }
     }
 }
