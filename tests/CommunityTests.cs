@@ -61,7 +61,7 @@ public class CommunityTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
             Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToJoinCommunity();
             Assert.NotNull(server.WaitFor(CommandType.CommandCode125));
@@ -117,7 +117,7 @@ public class CommunityTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
             Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToCreateCommunity();
             MonoSetupCommunityPageManger setup = Page<MonoSetupCommunityPageManger>("SetupCommunityPageManger");

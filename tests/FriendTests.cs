@@ -16,7 +16,7 @@ public class FriendTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(2);
             // The list is asked for again on every second visit; this is the second.
             MonoFriendTopButtonManager.CLICK_FRIEND_LIST = 1;
@@ -56,7 +56,7 @@ public class FriendTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
             Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToSearchFriend();
             GameHarness.Frames(1);
@@ -281,7 +281,7 @@ public class FriendTests
                 s.Write(text);
             });
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
             Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToMessageBox();
             GameHarness.Frames(2);
@@ -314,7 +314,7 @@ public class FriendTests
         {
             SendEmblems(server, 5001, 5002);
             Assert.True(GameHarness.FramesUntil(() => EmblemGeneralLogic.GetEmblemItems().Count == 2));
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/OtherTopBtnManager")).name = "OtherTopBtnManager";
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
             GameHarness.Frames(1);
             Page<MonoOtherTopButtonManager>("OtherTopBtnManager").ChangeToEmblem();
             GameHarness.Frames(2);
