@@ -38,7 +38,7 @@ public static class SceneTable
         }
         else if (name == SceneGeneralLogicDataV2.MainMenuSceneName || name == SceneGeneralLogicDataV2.MainMenuIPadSceneName || name == SceneGeneralLogicDataV2.MainMenuIPhone5SceneName)
         {
-            SceneObject("HUDCamera").GetComponent(typeof(Camera));
+            ((Camera)SceneObject("HUDCamera").GetComponent(typeof(Camera))).orthographic = true;
             SceneObject("GeneralFG");
             SceneObject("MainMenuTab").AddComponent(typeof(MonoMainMenuTab));
         }

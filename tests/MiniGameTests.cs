@@ -6,18 +6,12 @@ public class MiniGameTests
 {
     static MonoMapPageManager OpenMap(int mapState = 1)
     {
+        // The main menu opens on the map; a page that leads back to the map opens it again.
+        if (GameObject.FindWithTag("MainMenuTab") == null) SocialSupport.EnterMainMenu();
         if (GameObject.FindWithTag("MapPageManager") != null)
         {
             ((MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager))).Destroy();
             GameHarness.Frames(1);
-        }
-        if (GameObject.FindWithTag("HUDCamera") == null)
-        {
-            Camera hud = (Camera)new GameObject("HUDCamera").AddComponent(typeof(Camera));
-            hud.gameObject.tag = "HUDCamera";
-            hud.orthographic = true;
-            hud.orthographicSize = Screen.height / 2;
-            hud.transform.position = new Vector3(0f, 0f, -100f);
         }
         UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapPageManager")).name = "MapPageManager";
         MonoMapPageManager map = (MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager));
@@ -38,10 +32,9 @@ public class MiniGameTests
     static void Init()
     {
         GameHarness.Reset();
-        RequestStatusManager.InitializeStatuses();
-        LocalizationGeneralLogicData.LoadTextMap();
-        MapGeneralLogicV2.InitializeStages();
-        MapMiniGameGeneralLogic.LoadGameState();
+        // The game's data as its entry scene reads it, for a player past the tutorial.
+        GeneralLogicManagerV2.InitializeGameLogic();
+        TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         MapMiniGameGeneralLogic.SaveInProgressIndex(0);
     }
 
@@ -202,8 +195,8 @@ public class MiniGameTests
             // no touch.
             Chances(server, 0);
             ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/MiniGame/TempleTrigger")).transform.Find("Collider").localPosition = new Vector3(120f, 60f, 0f);
-            // The dialog's button sits low, clear of the map's level buttons.
-            ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog")).transform.Find("OkButton").localPosition = new Vector3(0f, -200f, 0f);
+            // The dialog's button sits low, clear of the map's level buttons and above the main menu's tabs.
+            ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog")).transform.Find("OkButton").localPosition = new Vector3(0f, -150f, 0f);
             MonoMapPageManager map = OpenMap();
             map.GetMiniGameManager().TryStartGame(1, map.transform, 9, map.transform);
             Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
