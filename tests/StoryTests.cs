@@ -57,8 +57,8 @@ public class StoryTests
         Assert.Equal("Story line 5", Line(dialog));
 
         // While an error dialog is up, touches do not move the story on.
-        GameObject error = new GameObject("ErrorDialog");
-        error.tag = "ErrorDialog";
+        UnityEngine.Object error = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(CommonMenuUIData.ErrorDialogPath));
+        error.name = "ErrorDialog";
         Touch();
         Assert.Equal("Story line 5", Line(dialog));
         UnityEngine.Object.Destroy(error);

@@ -37,6 +37,15 @@ public class TutorialTests
         return go;
     }
 
+    // The role box, as the setup page's voice switch opens it.
+    static MonoRoleBoxPageManager RoleBox()
+    {
+        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleBoxPageManager")).name = "RoleBoxPageManager";
+        MonoRoleBoxPageManager page = (MonoRoleBoxPageManager)GameObject.FindWithTag("RoleBoxPageManager").GetComponent(typeof(MonoRoleBoxPageManager));
+        page.Init(MonoRoleBoxPageManager.FROM_SETUP_PAGE);
+        return page;
+    }
+
     static string Shader(GameObject go) => ((MeshRenderer)go.GetComponent(typeof(MeshRenderer))).material.shader.name;
 
     [Fact]
@@ -61,7 +70,7 @@ public class TutorialTests
             // Step 1 starts when its page is there: the guide text, the arrow and the clip.
             Frame(button);
             Assert.Null(GameObject.FindWithTag("GuideBG"));
-            Tagged("EquipmentEditTeamPageManager", Vector3.zero);
+            EquipmentSupport.Page<MonoEquipmentEditTeamPageManager>("MenusV2/Equipment/EquipmentEditTeamPageManager").Init(MonoEquipmentEditTeamPageManager.FROM_TOP_TO_EDIT_TEAM);
             Frame(button);
             Assert.Equal("Tap here", PvPSupport.Text(GameObject.FindWithTag("GuideBG").transform.Find("Text")));
             Assert.Equal(new Vector3(0, 100, -0.5f), GameObject.FindWithTag("TutorialArrow").transform.position);
@@ -111,7 +120,7 @@ public class TutorialTests
         GameHarness.Reset();
         GeneralLogicManagerV2.InitializeGameLogic();
         WeakGuideManager.EndGuide();
-        GameObject page = Tagged("RoleBoxPageManager", Vector3.zero);
+        MonoRoleBoxPageManager page = RoleBox();
         GameObject target = Tagged("GuideTargetA", new Vector3(100, 50, 0));
         Frame();
         Assert.Equal(HighlightShader, Shader(target));
@@ -131,7 +140,7 @@ public class TutorialTests
         Frame();
 
         // Leaving its page ends it; a guide for higher levels never shows.
-        UnityEngine.Object.Destroy(page);
+        UnityEngine.Object.Destroy(page.gameObject);
         Frame();
         Frame();
         Assert.True(WeakGuideGeneralLogic.IsGuideDone(2));
@@ -139,7 +148,7 @@ public class TutorialTests
 
         // Back on the page after a restart, the shown guides stay away.
         WeakGuideGeneralLogic.Init();
-        Tagged("RoleBoxPageManager", Vector3.zero);
+        RoleBox();
         Frame();
         Assert.Null(GameObject.FindWithTag("TutorialArrow"));
         Assert.Null(GameObject.FindWithTag("GuideBG"));
