@@ -23,10 +23,8 @@ public static class EquipmentSupport
         net.Connect();
         if (!GameHarness.FramesUntil(() => net.IsConnected()))
             throw new Exception("the client did not connect to the fake server");
-        // A returning player's main menu opens on the map; the player touches the equipment tab.
-        MonoMainMenuTab.SetShowMapDireclty(true);
-        StartSupport.LoadMainMenu();
-        GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 30);
+        // The main menu opens on the map; the player touches the equipment tab.
+        SocialSupport.EnterMainMenu();
         Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
         return server;
     }

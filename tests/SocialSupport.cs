@@ -57,13 +57,15 @@ public static class SocialSupport
     }
 
     /// <summary>
-    /// The main menu scene; a returning player's menu opens on the map.
+    /// The main menu scene; a returning player's menu opens on the map and takes touches once
+    /// nothing is being sent.
     /// </summary>
     public static void EnterMainMenu()
     {
         MonoMainMenuTab.SetShowMapDireclty(true);
         StartSupport.LoadMainMenu();
         GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 30);
+        GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkReady(), 30);
     }
 
     public static DATA_STRING Text(string text, int size)

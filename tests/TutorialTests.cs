@@ -37,15 +37,6 @@ public class TutorialTests
         return go;
     }
 
-    // The role box, as the setup page's voice switch opens it.
-    static MonoRoleBoxPageManager RoleBox()
-    {
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleBoxPageManager")).name = "RoleBoxPageManager";
-        MonoRoleBoxPageManager page = (MonoRoleBoxPageManager)GameObject.FindWithTag("RoleBoxPageManager").GetComponent(typeof(MonoRoleBoxPageManager));
-        page.Init(MonoRoleBoxPageManager.FROM_SETUP_PAGE);
-        return page;
-    }
-
     static string Shader(GameObject go) => ((MeshRenderer)go.GetComponent(typeof(MeshRenderer))).material.shader.name;
 
     [Fact]
@@ -120,7 +111,7 @@ public class TutorialTests
         GameHarness.Reset();
         GeneralLogicManagerV2.InitializeGameLogic();
         WeakGuideManager.EndGuide();
-        MonoRoleBoxPageManager page = RoleBox();
+        GameObject page = Tagged("RoleBoxPageManager", Vector3.zero);
         GameObject target = Tagged("GuideTargetA", new Vector3(100, 50, 0));
         Frame();
         Assert.Equal(HighlightShader, Shader(target));
@@ -140,7 +131,7 @@ public class TutorialTests
         Frame();
 
         // Leaving its page ends it; a guide for higher levels never shows.
-        UnityEngine.Object.Destroy(page.gameObject);
+        UnityEngine.Object.Destroy(page);
         Frame();
         Frame();
         Assert.True(WeakGuideGeneralLogic.IsGuideDone(2));
@@ -148,7 +139,7 @@ public class TutorialTests
 
         // Back on the page after a restart, the shown guides stay away.
         WeakGuideGeneralLogic.Init();
-        RoleBox();
+        Tagged("RoleBoxPageManager", Vector3.zero);
         Frame();
         Assert.Null(GameObject.FindWithTag("TutorialArrow"));
         Assert.Null(GameObject.FindWithTag("GuideBG"));
