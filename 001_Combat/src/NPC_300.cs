@@ -22,35 +22,35 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
   protected NPC_300_SpearAction _spearAction = null;
 
   [System.NonSerialized]
-  protected static float ClawDamage;
+  public static float ClawDamage;
   [System.NonSerialized]
-  protected static float ClawStun;
+  public static float ClawStun;
   [System.NonSerialized]
-  protected static float BulletRadius;
+  public static float BulletRadius;
   [System.NonSerialized]
-  protected static float BulletSpeed;
+  public static float BulletSpeed;
   [System.NonSerialized]
-  protected static float BulletLifeTime;
+  public static float BulletLifeTime;
   [System.NonSerialized]
-  protected static float LaserDamage;
+  public static float LaserDamage;
   [System.NonSerialized]
-  protected static float ClawSearchRadius;
+  public static float ClawSearchRadius;
   [System.NonSerialized]
-  protected static float ClawSearchAngle;
+  public static float ClawSearchAngle;
   [System.NonSerialized]
-  protected static float LaserStun;
+  public static float LaserStun;
   [System.NonSerialized]
-  protected static float SpearDamage;
+  public static float SpearDamage;
   [System.NonSerialized]
-  protected static float SpearSearchRadius;
+  public static float SpearSearchRadius;
   [System.NonSerialized]
-  protected static float SpearSearchOffset;
+  public static float SpearSearchOffset;
   [System.NonSerialized]
-  protected static float SpearSearchExtent;
+  public static float SpearSearchExtent;
   [System.NonSerialized]
-  protected static float SpearStun;
+  public static float SpearStun;
   [System.NonSerialized]
-  protected static float HitboxRadius;
+  public static float HitboxRadius;
 
   protected UnityEngine.GameObject _shieldEffectView = (null);
   protected int _repeatedTimes = (0);
@@ -152,6 +152,10 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
     if (((UnityEngine.Object)(GunEffectPrefab) == (UnityEngine.Object)null))
       GunEffectPrefab = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(PlayerData.PL_ELIXIR_SHIELD_SHIELD_BODY_PREFAB) as UnityEngine.GameObject));
     _gunFirer = new GunFirer((PlayerData.PL_ELIXIR_SHIELD_FIRE_INTERVAL), (GunEffectPrefab), (0));
+    // The shield shown on shielded hits rides on the boss, hidden until a hit plays it.
+    _shieldEffectView = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("Effect/Particle/ShieldEffect")));
+    _shieldEffectView.transform.parent = (_npcTransform);
+    _shieldEffectView.transform.localScale = (UnityEngine.Vector3.zero);
   }
   /// <summary>
   /// Drives per-frame behaviour from the animator's current states on layer 0 and the claw layer
@@ -393,7 +397,7 @@ public class NPC_300 : BaseBoss, Combat.ISpeedPair
     System.Collections.Generic.List<Combat.IAttackerUnit> nearbyUnits = (InteractiveManager.InteractAllNearby(this, (SpearSearchRadius), (SpearSearchOffset), (targets), new int[]{InteractiveManager.Tag01, InteractiveManager.Tag07}));
   }
   protected virtual void PlayShieldEffect() {
-    // Expects _shieldEffectView to be assigned before the first shielded hit; it is not set here.
+    // _shieldEffectView is made in ResetState, before the first hit can land.
     _shieldEffectView.animation.Play((ShieldEffectAnimation));
     _shieldEffectView.transform.localScale = (UnityEngine.Vector3.one);
     UnityEngine.Vector2 offset = (UnityEngine.Random.insideUnitCircle);

@@ -91,6 +91,22 @@ public class NPC_300_Data
 		FireCooldowns = ReadRow(node, "FIRE_COOLDOWN", FireCooldowns);
 		LaserCooldowns = ReadRow(node, "LASER_COOLDOWN", LaserCooldowns);
 		SpearCooldowns = ReadRow(node, "SPEAR_COOLDOWN", SpearCooldowns);
+		// The boss's own hits, bullets and reach, kept by the boss class.
+		NPC_300.ClawDamage = Read(node, "ClawDamage", NPC_300.ClawDamage);
+		NPC_300.ClawStun = Read(node, "ClawStun", NPC_300.ClawStun);
+		NPC_300.BulletRadius = Read(node, "BulletRadius", NPC_300.BulletRadius);
+		NPC_300.BulletSpeed = Read(node, "BulletSpeed", NPC_300.BulletSpeed);
+		NPC_300.BulletLifeTime = Read(node, "BulletLifeTime", NPC_300.BulletLifeTime);
+		NPC_300.LaserDamage = Read(node, "LaserDamage", NPC_300.LaserDamage);
+		NPC_300.ClawSearchRadius = Read(node, "ClawSearchRadius", NPC_300.ClawSearchRadius);
+		NPC_300.ClawSearchAngle = Read(node, "ClawSearchAngle", NPC_300.ClawSearchAngle);
+		NPC_300.LaserStun = Read(node, "LaserStun", NPC_300.LaserStun);
+		NPC_300.SpearDamage = Read(node, "SpearDamage", NPC_300.SpearDamage);
+		NPC_300.SpearSearchRadius = Read(node, "SpearSearchRadius", NPC_300.SpearSearchRadius);
+		NPC_300.SpearSearchOffset = Read(node, "SpearSearchOffset", NPC_300.SpearSearchOffset);
+		NPC_300.SpearSearchExtent = Read(node, "SpearSearchExtent", NPC_300.SpearSearchExtent);
+		NPC_300.SpearStun = Read(node, "SpearStun", NPC_300.SpearStun);
+		NPC_300.HitboxRadius = Read(node, "HitboxRadius", NPC_300.HitboxRadius);
 	}
 
 	private static float Read(JSONNode node, string key, float fallback)

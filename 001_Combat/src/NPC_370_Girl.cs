@@ -11,6 +11,9 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		List<int> equipTypeList, List<int> equipIdList, List<int> equipLevelList, bool isLocal, bool mirror, int uniqueID)
 		: base(npcPrefab, bornX, bornZ, skipBorn, runtimeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, isLocal, mirror, uniqueID, MonoBasicLevel.levelManager.GetDesignLevelIndex())
 	{
+		this.LoadEffects();
+		this.InitSounds();
+		this.InitFlashers();
 	}
 
 	protected int NPC_TYPE;
@@ -162,6 +165,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		// by scaling it to zero.
 		this._npcTransform.localScale = Vector3.one * this._originLocalScale;
 		this._faceMgr.SwitchFace(CharacterFaceData.FaceOptionA1);
+		this.CreateHPBar();
 		this._npcTransform.localScale = Vector3.zero;
 	}
 
