@@ -30,6 +30,25 @@ public static class LevelSupport
         return new Touch(finger, pixels, phase);
     }
 
+    // One tap of the first fire button.
+    public static void TapFire(int finger)
+    {
+        Input.SetTouches(LevelSupport.TouchOn("_button1", finger, TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches(LevelSupport.TouchOn("_button1", finger, TouchPhase.Ended));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        GameHarness.Frames(6);
+    }
+
+    public static void WalkRight(int frames)
+    {
+        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, 20f));
+        GameHarness.Frames(frames);
+        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Ended, 20f));
+        GameHarness.Frames(1);
+    }
+
     static T Page<T>(string tag) where T : Component
     {
         GameObject go = GameObject.FindWithTag(tag);

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static LevelSupport;
 
 public class LevelTests : IDisposable
 {
@@ -76,25 +77,6 @@ public class LevelTests : IDisposable
         Assert.Equal(PlayerGeneralLogicV2.GetExpLevel(), LevelGeneralLogicV2.GetLifeCount());
     }
 
-    // One tap of the first fire button.
-    static void TapFire(int finger)
-    {
-        Input.SetTouches(LevelSupport.TouchOn("_button1", finger, TouchPhase.Began));
-        GameHarness.Frames(1);
-        Input.SetTouches(LevelSupport.TouchOn("_button1", finger, TouchPhase.Ended));
-        GameHarness.Frames(1);
-        Input.SetTouches();
-        GameHarness.Frames(6);
-    }
-
-    static void WalkRight(int frames)
-    {
-        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, 20f));
-        GameHarness.Frames(frames);
-        Input.SetTouches(LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Ended, 20f));
-        GameHarness.Frames(1);
-    }
-
     [Fact]
     public void ShotsKillTheFirstWaveAndWalkingOnBringsTheNext()
     {
@@ -126,7 +108,11 @@ public class LevelTests : IDisposable
     public void ABossDrivenByItsAnimatorIsBornRunsAtThePlayerAndDies()
     {
         LevelManagerV2 level = StartStoryLevel();
-        GameHarness.FramesUntil(() => level.IsRunningState(), 300);
+        // The first wave shot down, the field is the boss's alone.
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 400));
+        int finger = 10;
+        ClearWave(level, ref finger);
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count == 0, 600));
         System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
         Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
         // The boss as a level's boss wave brings it on, ahead of the player.
@@ -143,7 +129,17 @@ public class LevelTests : IDisposable
         Assert.True(Math.Abs(boss.GetPosition().x - level.GetPlayer().GetPosition().x) < gap);
         Assert.Empty(errors);
 
-        // Its hit points run out (as the mirror buff ends it): it plays its death and leaves the field.
+        // The player turns to it and fires: while it moves or attacks its shield takes the shots
+        // (it loses nothing), and its attacks hurt the player.
+        float hp = level.GetPlayer().GetCurrentHp();
+        WalkRight(3);
+        for (int limit = finger + 30; finger < limit; finger++) TapFire(finger);
+        Assert.Equal(1f, boss.GetHpRatio());
+        Assert.True(level.GetPlayer().GetCurrentHp() < hp);
+        Assert.Empty(errors);
+
+        // Shots never pass its shield, and nothing a player does sheeps it: its hit points run out
+        // as the mirror buff ends it. It plays its death and leaves the field.
         boss.deadInMap();
         GameHarness.Frames(2);
         Assert.Equal(Animator.StringToHash("BaseLayer.NPC_300Die"), animator.GetCurrentAnimatorStateInfo(0).nameHash);

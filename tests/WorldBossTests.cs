@@ -127,24 +127,28 @@ public class WorldBossTests
         ((MonoWorldBossLevelDetailManager)detail.GetComponent(typeof(MonoWorldBossLevelDetailManager))).FightCallBack();
         GameHarness.Frames(1);
         Assert.Null(GameObject.Find("WorldBossLevelDetailManager"));
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
         LevelSupport.FightBesideFriend(server);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName && MonoBasicLevel.levelManager != null, 120));
         GameHarness.Frames(1);
         Assert.IsType<LevelDesignWorldBoss>(MonoBasicLevel.levelManager.GetLevelDesign());
 
-        // The fight runs out the boss's clock; the finish reports the time and the damage dealt,
-        // and the end page over the map shows the damage.
-        GameHarness.Frames(300);
-        BaseWorldBoss boss = (BaseWorldBoss)MonoBasicLevel.levelManager.GetNpcManager().GetNPCList()[0];
-        boss.TakeDamage(500, 1f, true);
+        // The player turns to the boss and fires; the boss keeps its hit points on the server, so
+        // the fight runs out its clock, with nothing thrown from its start. The finish reports the
+        // time and the damage dealt, and the end page over the map shows the damage.
+        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager.IsRunningState(), 300));
+        LevelSupport.WalkRight(3);
+        for (int finger = 10; finger < 40; finger++) LevelSupport.TapFire(finger);
         for (int i = 0; i < 100 && !MonoBasicLevel.levelManager.IsFinishedState(); i++)
             GameHarness.Frames(100);
+        Assert.Empty(errors);
         ReadStream body = server.WaitFor(CommandType.CommandCode66).Body();
         body.Read((byte)0);
         Assert.Equal(MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.SpecialLevelMode], body.Read((short)0));
         body.Read(0); body.Read(0); body.Read((short)0); body.Read(0); body.Read((byte)0); body.Read((byte)0); body.Read((short)0);
         Assert.Equal(((LevelDesignWorldBoss)MonoBasicLevel.levelManager.GetLevelDesign()).GetTimeLimit(), body.Read(0));
-        Assert.InRange(body.Read(0), 1, 500);
+        Assert.True(body.Read(0) > 0);
         LevelSupport.AnswerFinish(server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Transform report = GameObject.FindWithTag("LevelEndPageManager").transform.Find("WorldBossLevelResult");
