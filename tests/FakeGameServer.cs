@@ -59,7 +59,8 @@ public sealed class FakeGameServer : IDisposable
         Message found = null;
         GameHarness.FramesUntil(() =>
         {
-            while (found == null && _received.TryTake(out Message m))
+            // Each frame waits a little for it: on a loaded machine the sockets lag the frames.
+            while (found == null && _received.TryTake(out Message m, 5))
                 if (m.Cmd == cmd) found = m;
             return found != null;
         }, maxFrames);
