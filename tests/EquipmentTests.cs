@@ -129,8 +129,10 @@ public class EquipmentTests
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
 
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetExpandPackPrice());
-        page = EquipmentSupport.Page<MonoExpandPackPageManager>("MenusV2/Equipment/ExpandPackPageManager");
-        page.Init(MonoExpandPackPageManager.FROM_EQUIPMENT_PAGE);
+        // From the equipment tab's top bar, which makes way for the page.
+        ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToExpandPackMenu();
+        GameHarness.Frames(1);
+        Assert.Null(GameObject.Find("EquipmentTopBtnManager"));
         PressOk();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode74));
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
