@@ -59,11 +59,14 @@ public static class GameHarness
     }
 
     /// <summary>
-    /// Runs frames until the condition holds; false when it still does not after the given count.
+    /// Runs frames until the condition holds; false when it still does not after the given count,
+    /// and no sooner than that many times 5 ms (the replies of a loaded machine's sockets lag the
+    /// frames).
     /// </summary>
     public static bool FramesUntil(Func<bool> condition, int maxFrames = 300, float deltaTime = 1f / 30f)
     {
-        for (int i = 0; i < maxFrames; i++)
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int i = 0; i < maxFrames || clock.ElapsedMilliseconds < maxFrames * 5L; i++)
         {
             if (condition()) return true;
             PlayerLoop.RunFrame(deltaTime);

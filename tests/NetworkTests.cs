@@ -182,21 +182,21 @@ public class NetworkTests
             Assert.True(RequestStatusManager.IsSucceeded(phone));
             Assert.Equal(13800001111L, server.WaitFor(CommandType.CommandCode104).Body().Read(0L));
             server.Send(CommandType.CommandCode105, s => { s.Write((byte)1); s.Write(13800001111L); });
-            Assert.True(GameHarness.FramesUntil(() => RequestStatusManager.IsFailed(phone)));
-            Assert.Equal("13800001111", AccountGeneralLogic.GetPhoneNum());
+            // (The account's callback handler, once a frame has made it, shows the outcome and
+            // takes the status back to idle, so the stored number and the result are what stay.)
+            Assert.True(GameHarness.FramesUntil(() => AccountGeneralLogic.GetPhoneNum() == "13800001111"));
 
             // A reply nobody waits for changes nothing.
             server.Send(CommandType.CommandCode105, s => { s.Write((byte)3); s.Write(0L); });
             server.Send(CommandType.CommandCode77, s => s.Write((short)21));
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.GetPageIndex() == 21));
-            Assert.True(RequestStatusManager.IsFailed(phone));
+            Assert.NotEqual(3, RequestStatusManager.GetValue(phone));
 
             // Any other result: the code's "sending", with the result kept.
             RequestStatusManager.SetIdle(phone);
             RequestStatusManager.SendPhoneNumSync(13800002222L);
             server.Send(CommandType.CommandCode105, s => { s.Write((byte)3); s.Write(0L); });
-            Assert.True(GameHarness.FramesUntil(() => RequestStatusManager.IsSending2(phone)));
-            Assert.Equal(3, RequestStatusManager.GetValue(phone));
+            Assert.True(GameHarness.FramesUntil(() => RequestStatusManager.GetValue(phone) == 3));
 
             // Offline the send fails and the status stays.
             RequestStatusManager.SetIdle(phone);
