@@ -46,7 +46,7 @@ public class ChatTests
                 s.Write((byte)1);
                 s.Write((short)1);
                 s.Write(9001);
-                s.Write(SocialSupport.Text("Zed", 25));
+                s.Write(GameFraming.Text("Zed", 25));
             });
             server.Send(CommandType.CommandCode84, s =>
             {
@@ -148,9 +148,9 @@ public class ChatTests
             {
                 s.Write(501);
                 s.Write((byte)0);
-                s.Write(SocialSupport.Text("Night Owls", 24));
+                s.Write(GameFraming.Text("Night Owls", 24));
                 s.Write(501);
-                s.Write(SocialSupport.Text("", 140));
+                s.Write(GameFraming.Text("", 140));
                 s.Write((short)1); s.Write((short)10001); s.Write((byte)1); s.Write((byte)1); s.Write((byte)0);
                 s.Write(0); s.Write(0); s.Write(0); s.Write(0); s.Write(0); s.Write((short)0); s.Write((byte)0);
             });
@@ -161,7 +161,7 @@ public class ChatTests
                 s.Write((byte)1);
                 s.Write((short)1);
                 s.Write(9001);
-                s.Write(SocialSupport.Text("Lead", 25));
+                s.Write(GameFraming.Text("Lead", 25));
             });
             // A line of the community room while the world room is shown waits, counted on the button.
             SendLine(server, CommandType.CommandCode131, 9001, "hey team");

@@ -16,9 +16,9 @@ public class CommunityTests
     /// </summary>
     static void WriteCommunity(WriteStream s, int id, string name, params (int id, string name, byte position)[] members)
     {
-        s.Write(SocialSupport.Text(name, 24));
+        s.Write(GameFraming.Text(name, 24));
         s.Write(id);
-        s.Write(SocialSupport.Text("We play every day", 140));
+        s.Write(GameFraming.Text("We play every day", 140));
         s.Write((short)3);
         s.Write((short)10001);
         s.Write((byte)1);
@@ -34,7 +34,7 @@ public class CommunityTests
         foreach (var m in members)
         {
             s.Write(m.id);
-            s.Write(SocialSupport.Text(m.name, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            s.Write(GameFraming.Text(m.name, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
             s.Write((short)15);
             s.Write(1);
             s.Write((byte)0);

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -16,10 +15,7 @@ public class InsideWorldTests
         foreach (var p in players)
         {
             s.Write(p.id);
-            DATA_STRING text = new DATA_STRING(GetPlayerMetaReadPacket.NICKNAME_MAX_LEN);
-            byte[] bytes = Encoding.UTF8.GetBytes(p.name);
-            text.SetData(bytes, (short)bytes.Length);
-            s.Write(text);
+            s.Write(GameFraming.Text(p.name, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
             s.Write(p.rank); s.Write(1000 - p.rank);
         }
     }

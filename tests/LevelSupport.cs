@@ -74,11 +74,11 @@ public static class LevelSupport
             s.Write((byte)1);
             // A friend who wears the first costume, a pistol and the first role.
             s.Write(1001);
-            s.Write(SocialSupport.Text("Ayla", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            s.Write(GameFraming.Text("Ayla", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
             s.Write((short)1);
             s.Write((byte)0);
             for (int i = 0; i < 5; i++) s.Write(0);
-            s.Write(SocialSupport.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
             s.Write(0);
             int[] items = { 1001, 1, 0, 0, 0, 0, 0, 4001 };
             s.Write((byte)items.Length);

@@ -48,11 +48,7 @@ public class NetworkTests
         Assert.NotNull(login);
         byte[] uuid = Encoding.UTF8.GetBytes(Uuid);
         Assert.Equal(uuid, login.Body().Read(new DATA_STRING(50)).GetData()[..uuid.Length]);
-        server.Send(CommandType.CommandCode1, s =>
-        {
-            BitConverter.GetBytes(IPAddress.HostToNetworkOrder(uid)).CopyTo(s.GetBuffer(), ProtocolHead.IdOffset);
-            s.Write(login.Body().Read(new DATA_STRING(50)));
-        });
+        StartSupport.SendLoginReply(server, uid, Uuid);
         Assert.True(GameHarness.FramesUntil(() => MonoNetworkManagerV2.GetInstance().IsLogin()));
     }
 

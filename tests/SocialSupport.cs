@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Reflection;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -47,11 +45,7 @@ public static class SocialSupport
         net.SetUUID("tsocial-uuid");
         net.Connect();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode1));
-        server.Send(CommandType.CommandCode1, s =>
-        {
-            BitConverter.GetBytes(IPAddress.HostToNetworkOrder((long)MyUid)).CopyTo(s.GetBuffer(), ProtocolHead.IdOffset);
-            s.Write(Text("tsocial-uuid", 50));
-        });
+        StartSupport.SendLoginReply(server, MyUid, "tsocial-uuid");
         Assert.True(GameHarness.FramesUntil(() => net.IsLogin()));
         return server;
     }
@@ -68,28 +62,20 @@ public static class SocialSupport
         GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkReady(), 30);
     }
 
-    public static DATA_STRING Text(string text, int size)
-    {
-        byte[] bytes = Encoding.UTF8.GetBytes(text);
-        DATA_STRING data = new DATA_STRING(size);
-        data.SetData(bytes, (short)bytes.Length);
-        return data;
-    }
-
     /// <summary>
     /// One player record as GetPlayerMetaReadPacket.ReadFriend reads it, with no equipped slots.
     /// </summary>
     public static void WriteFriend(WriteStream s, int id, string name, short level, byte vip, int since)
     {
         s.Write(id);
-        s.Write(Text(name, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+        s.Write(GameFraming.Text(name, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
         s.Write(level);
         s.Write(vip);
         s.Write(since);
         s.Write(0);
         s.Write(0);
         s.Write(0);
-        s.Write(Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+        s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
         s.Write(0);
         s.Write((byte)0);
     }

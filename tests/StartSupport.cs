@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Plays the host's part for the start: creates the objects the entry and index scenes hold (as
-/// their scripts Find them), boots from the entry scene and touches the title screen.
+/// Plays the host's part for the start: boots from the entry scene through the player's scene
+/// table, touches the title screen and answers the login.
 /// </summary>
 public static class StartSupport
 {

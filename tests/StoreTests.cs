@@ -88,8 +88,8 @@ public class StoreTests
         server.Send(CommandType.CommandCode76, s =>
         {
             s.Write((byte)2);
-            DATA_STRING known = new DATA_STRING(64); byte[] b = System.Text.Encoding.UTF8.GetBytes(id); known.SetData(b, (short)b.Length); s.Write(known);
-            DATA_STRING unknown = new DATA_STRING(64); b = System.Text.Encoding.UTF8.GetBytes("no.such.product"); unknown.SetData(b, (short)b.Length); s.Write(unknown);
+            s.Write(GameFraming.Text(id, 64));
+            s.Write(GameFraming.Text("no.such.product", 64));
             s.Write(120); s.Write(999);
         });
         Assert.True(GameHarness.FramesUntil(() => items[1].GetFormattedPrice() == "120"));
@@ -108,7 +108,7 @@ public class StoreTests
             s.Write((byte)2);
             foreach (string text in new[] { "first", "second" })
             {
-                DATA_STRING d = new DATA_STRING(150); byte[] b = System.Text.Encoding.UTF8.GetBytes(text); d.SetData(b, (short)b.Length); s.Write(d);
+                s.Write(GameFraming.Text(text, 150));
             }
         });
         Assert.True(GameHarness.FramesUntil(() => EquipmentGeneralLogic.GetPackKeys().Count == 2));

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -9,13 +8,7 @@ public class WorldBossTests
     readonly ITestOutputHelper _out;
     public WorldBossTests(ITestOutputHelper output) { _out = output; }
 
-    static void WriteName(WriteStream s, string name)
-    {
-        DATA_STRING text = new DATA_STRING(GetPlayerMetaReadPacket.NICKNAME_MAX_LEN);
-        byte[] bytes = Encoding.UTF8.GetBytes(name);
-        text.SetData(bytes, (short)bytes.Length);
-        s.Write(text);
-    }
+    static void WriteName(WriteStream s, string name) => s.Write(GameFraming.Text(name, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
 
     [Fact]
     public void TheBossTheRankingAndAnExchangeComeFromTheServer()
