@@ -221,24 +221,30 @@ public class FriendTests
         }
     }
 
+    // One notification in the list the server sends: its id, the sender, its type and its text.
+    static void SendNotification(FakeGameServer server, int id, int from, byte type, string content)
+    {
+        server.Send(CommandType.CommandCode36, s =>
+        {
+            s.Write((short)1);
+            s.Write(id);
+            s.Write(from);
+            s.Write(type);
+            s.Write(1700000000);
+            s.Write(0);
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(content);
+            VAR_DATA_STRING text = new VAR_DATA_STRING();
+            text.SetData(bytes, (short)bytes.Length);
+            s.Write(text);
+        });
+    }
+
     [Fact]
     public void AFriendRequestInTheMessageBoxIsAcceptedAndLeavesTheBox()
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            server.Send(CommandType.CommandCode36, s =>
-            {
-                s.Write((short)1);
-                s.Write(71);
-                s.Write(1005);
-                s.Write(QueryNotificationListReadPacket.FriendNotificationType);
-                s.Write(1700000000);
-                s.Write(0);
-                byte[] name = System.Text.Encoding.UTF8.GetBytes("Dax");
-                VAR_DATA_STRING text = new VAR_DATA_STRING();
-                text.SetData(name, (short)name.Length);
-                s.Write(text);
-            });
+            SendNotification(server, 71, 1005, QueryNotificationListReadPacket.FriendNotificationType, "Dax");
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
             Assert.Equal(71, FriendGeneralLogicV2.GetMaxReceivedNotifId());
 
@@ -267,19 +273,7 @@ public class FriendTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            server.Send(CommandType.CommandCode36, s =>
-            {
-                s.Write((short)1);
-                s.Write(72);
-                s.Write(1006);
-                s.Write(QueryNotificationListReadPacket.MSG_PLAYER_MAIL);
-                s.Write(1700000000);
-                s.Write(0);
-                byte[] body = System.Text.Encoding.UTF8.GetBytes("See you at the gate");
-                VAR_DATA_STRING text = new VAR_DATA_STRING();
-                text.SetData(body, (short)body.Length);
-                s.Write(text);
-            });
+            SendNotification(server, 72, 1006, QueryNotificationListReadPacket.MSG_PLAYER_MAIL, "See you at the gate");
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
