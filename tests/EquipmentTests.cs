@@ -130,8 +130,7 @@ public class EquipmentTests
 
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetExpandPackPrice());
         // From the equipment tab's top bar, which makes way for the page.
-        ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToExpandPackMenu();
-        GameHarness.Frames(1);
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("ExpandPack/ButtonUp"));
         Assert.Null(GameObject.Find("EquipmentTopBtnManager"));
         PressOk();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode74));

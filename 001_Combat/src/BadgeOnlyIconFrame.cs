@@ -62,9 +62,9 @@ public class BadgeOnlyIconFrame : SimpleRectButtonBase, IPlayerRef
 		UnityEngine.Object.Destroy(_frameView);
 	}
 
-  public override void Deactivate()
+  public override void ProcessInput()
   {
-    base.Deactivate();
+    base.ProcessInput();
   }
 
   public override void OnClick()

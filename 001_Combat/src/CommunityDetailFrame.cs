@@ -229,8 +229,7 @@ public class CommunityDetailFrame : Combat.IPlayerRef
 	}
 
 	/// <summary>
-	/// Besides refreshing buttons this hides the badge icon and releases the gesture, so it also
-	/// works as a teardown step.
+	/// Each button, the badge icon too, takes input; then the gesture is released.
 	/// </summary>
 	public virtual void RefreshButtons()
 	{
@@ -243,7 +242,7 @@ public class CommunityDetailFrame : Combat.IPlayerRef
 		if (this._dailyBonusButton != null)
 			this._dailyBonusButton.ProcessInput();
 		if (this._badgeIconButton != null)
-			this._badgeIconButton.Deactivate();
+			this._badgeIconButton.ProcessInput();
 
 		if (this._gesture != null)
 			this._gesture.Release();

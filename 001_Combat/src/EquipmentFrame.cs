@@ -142,13 +142,18 @@ public class EquipmentFrame : SimpleRectButtonBase, IUnitHost
 		return _equipmentID;
 	}
 
+	/// <summary>
+	/// A long press then views the equipment.
+	/// </summary>
 	public virtual void SetSelectCallBack(ICallable viewCallBack)
 	{
 		_viewCallBack = viewCallBack;
+		SetLongPressCallback(viewCallBack);
 	}
 
 	/// <summary>
-	/// A tap then only views the equipment.
+	/// A tap then runs the callback only where a view callback is also set (the sell and
+	/// material picks).
 	/// </summary>
 	public virtual void NotSelectable()
 	{
@@ -157,11 +162,15 @@ public class EquipmentFrame : SimpleRectButtonBase, IUnitHost
 
 	public override void OnClick()
 	{
-		if (_selectable && _callBack != null)
+		if ((_selectable || _viewCallBack != null) && _callBack != null)
 		{
 			_callBack.Call(new object[] { _callBackValue });
 		}
-		else if (_viewCallBack != null && _equipBase != null)
+	}
+
+	protected override void OnLongPress()
+	{
+		if (_viewCallBack != null && _equipBase != null)
 		{
 			_viewCallBack.Call(new object[] { _equipBase.GetMetaId(), _equipBase.GetEffectiveLevel(), _ownedEquip != null ? _ownedEquip.GetUid() : 0 });
 		}

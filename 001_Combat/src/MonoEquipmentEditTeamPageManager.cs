@@ -5,8 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The team page: the eight pieces the player wears (costume, three weapons, three gloves and
-/// the role). Tapping one picks it as the piece to change and opens the equipment box to choose
-/// its replacement. Changes are sent to the server once, when the equipment pages are left.
+/// the role). Tapping one picks it as the piece to change and opens the equipment box (the role
+/// box for the role) to choose its replacement. Changes are sent to the server once, when the equipment pages are left.
 /// </summary>
 [Serializable]
 public class MonoEquipmentEditTeamPageManager : MonoBehaviour
@@ -71,6 +71,15 @@ public class MonoEquipmentEditTeamPageManager : MonoBehaviour
 
 	private void ChangeSlot(int slot)
 	{
+		// The last slot is the role: the role box chooses it and its back comes here again.
+		if (slot == PlayerGeneralLogicDataV2.EquipmentNum - 1)
+		{
+			Destroy();
+			if (GameObject.FindWithTag("RoleBoxPageManager") == null)
+				UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleBoxPageManager")).name = "RoleBoxPageManager";
+			((MonoRoleBoxPageManager)GameObject.FindWithTag("RoleBoxPageManager").GetComponent(typeof(MonoRoleBoxPageManager))).Init(MonoRoleBoxPageManager.FROM_EDIT_EQUIP);
+			return;
+		}
 		_equipmentToChange = EquipmentGeneralLogic.FindById(PlayerGeneralLogicV2.GetCurrentSuitUids()[slot]);
 		if (_equipmentToChange == null)
 			return;

@@ -326,7 +326,7 @@ public class MonoSetupCommunityPageManger : MonoBehaviour
 		}
 		if (_badgeButton != null)
 		{
-			_badgeButton.Deactivate();
+			_badgeButton.ProcessInput();
 		}
 	}
 	

@@ -177,9 +177,9 @@ public class MonoTopButtonScroller : MonoBehaviour
 			int i = 0;
 			for(; i < _topBtnList.Count; i += 1)
 			{
-				// IsInRange is asked of the scroller, not of each button, so one true result hides
-				// every button on this frame.
-				if(_scroller.IsInRange()) _topBtnList[i].Deactivate();
+				// IsInRange is asked of the scroller, not of each button, so while a touch is in the
+				// scroller every button takes input on this frame.
+				if(_scroller.IsInRange()) _topBtnList[i].ProcessInput();
 				_topBtnList[i].UpdateHeaderFlash();
 			}
 		}

@@ -94,9 +94,9 @@ public class TopButton : SimpleRectButtonBase, IPlayerRef
 		}
 	}
 
-	public override void Deactivate()
+	public override void ProcessInput()
 	{
-		base.Deactivate();
+		base.ProcessInput();
 	}
 
 	/// <summary>

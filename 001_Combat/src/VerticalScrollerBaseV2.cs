@@ -273,13 +273,13 @@ public class VerticalScrollerBaseV2
 			}
 		}
 		
-		// Rows are deactivated only while the list is still and the touch is in range, and
+		// Rows take input only while the list is still and the touch is in range, and are
 		// activated during motion.
 		for(int tempCntr = this._previousFirstVisibleIx; tempCntr <= this._previousLastVisibleIx; ++tempCntr)
 			if(0 <= tempCntr)
 				if(tempCntr < this._frameList.Count)
 					if(!this._isMoving && !this._isScrolling && this._inRange)
-						this._frameList[tempCntr].Deactivate();
+						this._frameList[tempCntr].ProcessInput();
 					else
 						this._frameList[tempCntr].Activate();
 	}

@@ -13,9 +13,9 @@ namespace Combat
 		void SetPosition(UnityEngine.Vector3 position);
 		UnityEngine.Vector3 GetPosition();
 		void Activate();
-		void Deactivate();
+		void ProcessInput();
 		/// <summary>
-		/// Destroy sits beside Activate and Deactivate; nothing here orders the calls or says what
+		/// Destroy sits beside Activate and ProcessInput; nothing here orders the calls or says what
 		/// other members do after it.
 		/// </summary>
 		void Destroy();
