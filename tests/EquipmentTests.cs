@@ -167,12 +167,16 @@ public class EquipmentTests
     {
         using FakeGameServer server = EquipmentSupport.Start();
         EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
-        MonoEquipmentBoxPageManager box = EquipmentSupport.Page<MonoEquipmentBoxPageManager>("MenusV2/Equipment/EquipmentBoxPageManager");
-        box.Init(MonoEquipmentBoxPageManager.SELECT_EQUIP_TO_SELL);
-        box.EquipmentFrameButtonCallBack(201);
-        box.EquipmentFrameButtonCallBack(202);
-        box.EquipmentFrameButtonCallBack(202);
-        box.EquipmentFrameButtonCallBack(202);
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Sell/ButtonUp"));
+        MonoEquipmentBoxPageManager box = (MonoEquipmentBoxPageManager)GameObject.FindWithTag("EquipmentBoxPageManager").GetComponent(typeof(MonoEquipmentBoxPageManager));
+        GameHarness.Frames(2);
+        // The cards of 101, 201 and 202 in a row; a second tap on a card takes its pick back.
+        foreach (int card in new[] { 1, 2, 2, 2 })
+        {
+            EquipmentSupport.Tap(box.transform.GetChild(card).Find("ButtonUp"));
+            GameHarness.Frames(10);
+        }
+        Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
         // A material sells for its rating: 200 at level 1.
         Assert.Equal(400, box.GetTotalSellCoin());
         box.SellCallBack();
@@ -206,14 +210,14 @@ public class EquipmentTests
         });
         Assert.True(GameHarness.FramesUntil(() => PlayerGeneralLogicV2.GetCurrentSuitUids()[1] == 101));
 
-        MonoEquipmentEditTeamPageManager team = EquipmentSupport.Page<MonoEquipmentEditTeamPageManager>("MenusV2/Equipment/EquipmentEditTeamPageManager");
-        for (int i = 0; i < 8; i++) team.transform.Find("Slot" + i).position = new Vector3(-350 + i * 100, 0, 0);
-        team.Init(MonoEquipmentEditTeamPageManager.FROM_TOP_TO_EDIT_TEAM);
-        EquipmentSupport.Tap(team.transform.Find("Slot1/ButtonUp"));
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("EditTeam/ButtonUp"));
+        EquipmentSupport.Tap(GameObject.Find("EquipmentEditTeamPageManager").transform.Find("Slot1/ButtonUp"));
         Assert.Equal(101, MonoEquipmentEditTeamPageManager.GetEquipmentToChange().GetUid());
         MonoEquipmentBoxPageManager box = (MonoEquipmentBoxPageManager)GameObject.FindWithTag("EquipmentBoxPageManager").GetComponent(typeof(MonoEquipmentBoxPageManager));
         Assert.Equal(MonoEquipmentBoxPageManager.SELECT_EQUIP_TO_EQUIP, box.GetScanior());
-        box.EquipmentFrameButtonCallBack(102);
+        GameHarness.Frames(2);
+        // The cards of 101 (worn) and 102; a tap on 102's opens its detail page.
+        EquipmentSupport.Tap(box.transform.GetChild(1).Find("ButtonUp"));
         MonoEquipmentDetailPageManager detail = (MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager));
         detail.FuncCallBack();
         Assert.Equal(102, PlayerGeneralLogicV2.GetCurrentSuitUids()[1]);
@@ -232,6 +236,26 @@ public class EquipmentTests
         for (int i = 0; i < uids.Length; i++) uids[i] = body.Read(0);
         Assert.Equal(102, uids[1]);
         Assert.False(MonoEquipmentEditTeamPageManager.EQUIPMENT_HAVE_CHANGED);
+    }
+
+    [Fact]
+    public void TheTeamsRoleSlotOpensTheRoleBoxWhoseBackComesBack()
+    {
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("EditTeam/ButtonUp"));
+        EquipmentSupport.Tap(GameObject.Find("EquipmentEditTeamPageManager").transform.Find("Slot7/ButtonUp"));
+        Assert.Null(GameObject.Find("EquipmentEditTeamPageManager"));
+        Assert.Null(GameObject.FindWithTag("EquipmentBoxPageManager"));
+        Assert.NotNull(GameObject.FindWithTag("RoleBoxPageManager"));
+        GameHarness.Frames(2);
+        // Its back button goes back to the team page.
+        EquipmentSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
+        GameHarness.Frames(2);
+        Assert.Null(GameObject.FindWithTag("RoleBoxPageManager"));
+        Assert.NotNull(GameObject.Find("EquipmentEditTeamPageManager"));
+        Assert.Empty(errors);
     }
 
     [Fact]
