@@ -133,7 +133,7 @@ public class BonusTests
             Assert.Null(GameObject.Find("VIPLevelUpDialog"));
 
             // The equipment tab's top bar opens the store.
-            ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToStore();
+            EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Store/ButtonUp"));
             SendVip(server, 2, 0);
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null));
             GameObject dialog = GameObject.Find("VIPLevelUpDialog");

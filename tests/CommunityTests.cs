@@ -61,9 +61,11 @@ public class CommunityTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
+            // The friend tab's bar offers communities from this level.
+            PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
-            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToJoinCommunity();
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "JoinCommunity");
             Assert.NotNull(server.WaitFor(CommandType.CommandCode125));
             server.Send(CommandType.CommandCode126, s =>
             {
@@ -88,8 +90,11 @@ public class CommunityTests
             // A new community means a new community chat room.
             Assert.NotNull(server.WaitFor(CommandType.CommandCode128));
 
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendTopBtnManager")).name = "FriendTopBtnManager";
-            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToMyCommunity();
+            // Back from the list to the friend tab's bar, which now leads to the community.
+            PressOk();
+            TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
             Assert.Equal(501, server.WaitFor(CommandType.CommandCode110).Body().Read(0));
             Assert.Equal("Lead", SocialSupport.TextOf(GameObject.Find("9001").transform.Find("NameText")));
             Assert.Equal("Me", SocialSupport.TextOf(GameObject.Find("" + SocialSupport.MyUid).transform.Find("NameText")));
@@ -117,9 +122,11 @@ public class CommunityTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
+            // The friend tab's bar offers communities from this level.
+            PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
-            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToCreateCommunity();
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "CreateCommunity");
             MonoSetupCommunityPageManger setup = Page<MonoSetupCommunityPageManger>("SetupCommunityPageManger");
 
             // What the text areas hold: a blank name is no name, and nothing is sent.

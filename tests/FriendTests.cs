@@ -20,7 +20,7 @@ public class FriendTests
             GameHarness.Frames(2);
             // The list is asked for again on every second visit; this is the second.
             MonoFriendTopButtonManager.CLICK_FRIEND_LIST = 1;
-            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToFriendListMenu();
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "FriendList");
             FakeGameServer.Message ask = server.WaitFor(CommandType.CommandCode41);
             Assert.Equal(0, ask.Body().Read(0));
 
@@ -58,7 +58,7 @@ public class FriendTests
         {
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
-            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToSearchFriend();
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "SearchFriend");
             GameHarness.Frames(1);
             MonoFriendSearchPageManager search = Page<MonoFriendSearchPageManager>("FriendSearchPageManager");
             Assert.Equal("" + SocialSupport.MyUid, SocialSupport.TextOf(search.transform.Find("MyIDNumberText")));
@@ -174,11 +174,11 @@ public class FriendTests
         {
             SendFriendList(server, (1001, "Ayla"), (1002, "Bram"));
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.GetFriendCount() == 2));
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendBoxPageManager")).name = "FriendBoxPageManager";
-            MonoFriendBoxPageManager box = Page<MonoFriendBoxPageManager>("FriendBoxPageManager");
-            box.Init(MonoFriendBoxPageManager.DIRECTLY_VIEW_BOX);
-
-            box.FriendFrameButtonCallBack(1001);
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "FriendList");
+            GameHarness.Frames(2);
+            TaskSupport.Tap(GameObject.Find("1001").transform);
             (GameObject.FindWithTag("ViewFriendDetailDialog").GetComponent(typeof(MonoViewFriendDetailDialog)) as MonoViewFriendDetailDialog).Button2CallBack();
             MonoGeneralDoubleButtonDialog confirm = GameObject.FindWithTag("GeneralDoubleButtonDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialog)) as MonoGeneralDoubleButtonDialog;
             Assert.Contains("Ayla", SocialSupport.TextOf(confirm.transform.Find("DespText")));
@@ -277,7 +277,7 @@ public class FriendTests
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
-            Page<MonoFriendTopButtonManager>("FriendTopBtnManager").ChangeToMessageBox();
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "MessageBox");
             GameHarness.Frames(2);
 
             // The frame's right half, away from the sender's icon.
@@ -310,7 +310,7 @@ public class FriendTests
             Assert.True(GameHarness.FramesUntil(() => EmblemGeneralLogic.GetEmblemItems().Count == 2));
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
             GameHarness.Frames(1);
-            Page<MonoOtherTopButtonManager>("OtherTopBtnManager").ChangeToEmblem();
+            SocialSupport.TapTopButton("OtherTopButtonScroller", "Emblem");
             GameHarness.Frames(2);
             Assert.Equal("Vanguard", SocialSupport.TextOf(GameObject.Find("5002").transform.Find("TitleText")));
 

@@ -63,6 +63,14 @@ public static class SocialSupport
     }
 
     /// <summary>
+    /// A tap on the button of that name in the top bar tagged scrollerTag.
+    /// </summary>
+    public static void TapTopButton(string scrollerTag, string button)
+    {
+        TaskSupport.Tap(GameObject.FindWithTag(scrollerTag).transform.Find(button + "/ButtonUp"));
+    }
+
+    /// <summary>
     /// One player record as GetPlayerMetaReadPacket.ReadFriend reads it, with no equipped slots.
     /// </summary>
     public static void WriteFriend(WriteStream s, int id, string name, short level, byte vip, int since)
