@@ -8,8 +8,9 @@ using UnityEngine;
 /// The card of one equipment in the equipment pages: icon, level and star, with marks for chosen,
 /// unavailable, new, worn and unknown. In a scroller the card borrows a pooled view only while it
 /// is on screen (CreateItem and SetParent); other pages build its view once the same way. A tap
-/// runs the callback with the card's id, or, for a card that cannot be chosen, the view callback
-/// with the equipment's meta id, level and unique id.
+/// runs the callback with the card's id (a card that cannot be chosen, only where it has a view
+/// callback); a long press runs the view callback with the equipment's meta id, level and unique
+/// id.
 /// </summary>
 [Serializable]
 public class EquipmentFrame : SimpleRectButtonBase, IUnitHost

@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The team page: the eight pieces the player wears (costume, three weapons, three gloves and
 /// the role). Tapping one picks it as the piece to change and opens the equipment box (the role
-/// box for the role) to choose its replacement. Changes are sent to the server once, when the equipment pages are left.
+/// box for the role) to choose its replacement. Changes are sent to the server once, when the
+/// equipment pages are left.
 /// </summary>
 [Serializable]
 public class MonoEquipmentEditTeamPageManager : MonoBehaviour
