@@ -40,6 +40,7 @@ public static class SceneTable
         {
             ((Camera)SceneObject("HUDCamera").GetComponent(typeof(Camera))).orthographic = true;
             SceneObject("GeneralFG");
+            SceneObject("PlayerProps").AddComponent(typeof(MonoPlayerProps));
             SceneObject("MainMenuTab").AddComponent(typeof(MonoMainMenuTab));
         }
         else if (name == SceneGeneralLogicDataV2.UpdatingAssetsSceneName)

@@ -8,14 +8,11 @@ public class SettingsTests : IDisposable
 
     static void OpenSetupPage()
     {
-        Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
+        SocialSupport.EnterMainMenu();
+        // The other tab, then its top bar's setup button.
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
         GameHarness.Frames(1);
-        // The page as the other tab's setup button opens it, its two switches apart on the page.
-        GameObject page = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/SetupPageManager"));
-        page.name = "SetupPageManager";
-        page.transform.Find("SoundCheckBox").position = new Vector3(-250, 150, 0);
-        page.transform.Find("MusicCheckBox").position = new Vector3(250, 150, 0);
-        page.GetComponent(typeof(MonoSetupPageManager));
+        ((MonoOtherTopButtonManager)GameObject.Find("OtherTopBtnManager").GetComponent(typeof(MonoOtherTopButtonManager))).ChangeToSetup();
         GameHarness.Frames(2);
     }
 

@@ -8,7 +8,8 @@
 // coroutines; animations advance; LateUpdate; the cameras render (nothing is drawn: a camera's
 // enabled behaviours get OnRenderImage with blank render textures); OnGUI; end-of-frame
 // coroutines; the destroys that are due; a level load that Application.LoadLevel asked for; then
-// the key edges of Input (down/up) end with the frame.
+// the key edges of Input (down/up) end with the frame. A behaviour whose object (or itself) a
+// behaviour before it destroyed in this frame gets no Update, LateUpdate or OnGUI after that.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -61,7 +62,7 @@ namespace UnityEngine
         static void CallAll(string message)
         {
             foreach (MonoBehaviour mb in Registry.Behaviours.ToArray())
-                if (mb.m_live && mb.m_started && !mb.m_destroyed && mb.m_gameObject.activeInHierarchy)
+                if (mb.m_live && mb.m_started && !mb.m_destroyed && mb.m_gameObject.activeInHierarchy && !Registry.DestroyDue(mb))
                     Messages.CallLifecycle(mb, message);
         }
 

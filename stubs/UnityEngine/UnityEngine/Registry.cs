@@ -42,6 +42,20 @@ namespace UnityEngine
             s_pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
         }
 
+        // True when a destroy due by the end of this frame names the behaviour, its object or one
+        // of the object's parents: Unity updates no behaviour whose object is being destroyed.
+        internal static bool DestroyDue(MonoBehaviour mb)
+        {
+            foreach (KeyValuePair<Object, float> entry in s_pendingDestroy)
+            {
+                if (entry.Value > Time.time) continue;
+                if (ReferenceEquals(entry.Key, mb)) return true;
+                for (Transform t = mb.m_gameObject.m_transform; t != null; t = t.m_parent)
+                    if (ReferenceEquals(entry.Key, t.m_gameObject)) return true;
+            }
+            return false;
+        }
+
         // Runs at the end of each frame: destroys what is due.
         internal static void ProcessDestroys()
         {
