@@ -9,13 +9,15 @@ public class ChatTests
 
     /// <summary>
     /// Logs in, answers the join of the world room the login sends with room 7, and opens the chat
-    /// window from the chat button, its text list showing in a label.
+    /// window from the chat button the other tab's bar makes, its text list showing in a label.
     /// </summary>
     static MonoChatWindow OpenWindow(FakeGameServer server, out UILabel text)
     {
         Assert.Equal(0, server.WaitFor(CommandType.CommandCode80).Body().Read(0));
-        GameObject button = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/ChatRoom/ChatButton")) as GameObject;
-        (button.GetComponent(typeof(MonoChatButton)) as MonoChatButton).OpenChatCallBack();
+        // The other tab's top bar makes the chat button; the player taps it.
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
+        GameHarness.Frames(1);
+        TaskSupport.Tap(GameObject.FindWithTag("ChatButton").transform.Find("ButtonUp"));
         GameObject window = GameObject.Find("ChatWindowIPhone(Clone)") ?? GameObject.Find("ChatWindowIPad(Clone)") ?? GameObject.Find("ChatWindowIPhone5(Clone)");
         MonoChatWindow chat = window.GetComponent(typeof(MonoChatWindow)) as MonoChatWindow;
         UITextList list = chat.transform.Find(Panel + "TextWindow").GetComponent(typeof(UITextList)) as UITextList;
