@@ -140,11 +140,14 @@ public class WorldBossTests
         body.Read((byte)0);
         Assert.Equal(MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.SpecialLevelMode], body.Read((short)0));
         body.Read(0); body.Read(0); body.Read((short)0); body.Read(0); body.Read((byte)0); body.Read((byte)0); body.Read((short)0);
-        Assert.Equal(((LevelDesignWorldBoss)MonoBasicLevel.levelManager.GetLevelDesign()).GetTimeLimit(), body.Read(0));
-        Assert.True(body.Read(0) > 0);
+        int time = body.Read(0), damage = body.Read(0);
+        Assert.Equal(((LevelDesignWorldBoss)MonoBasicLevel.levelManager.GetLevelDesign()).GetTimeLimit(), time);
+        Assert.True(damage > 0);
         LevelSupport.AnswerFinish(server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Transform report = GameObject.FindWithTag("LevelEndPageManager").transform.Find("WorldBossLevelResult");
         Assert.True(GameHarness.FramesUntil(() => report.localScale == Vector3.one, 300));
+        Assert.True(GameHarness.FramesUntil(() => PvPSupport.Text(report.Find("DamageValueText")) == damage.ToString(), 300));
+        Assert.Equal(time.ToString(), PvPSupport.Text(report.Find("TimeValueText")));
     }
 }

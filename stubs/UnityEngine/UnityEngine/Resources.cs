@@ -12,6 +12,7 @@
 //     "tag": "ViewFriendDetailDialog",                  the root's tag, where it differs from the file name
 //     "scripts": { "": ["MonoExceptionCatcher"] },      scripts (type names) on paths
 //     "positions": { "Controller/StickUp": [-280, -120, 0] },   local positions on paths
+//     "scales": { "WorldBossLevelResult": [0, 0, 0] },  local scales on paths (0: starts hidden)
 //     "animators": { "": { ... } }                      an Animator's controller on a path (see Animator)
 //     "fields": { "": { "_selector": "Selector", "_delay": 0.1 } }   public fields of the scripts on
 //                                                       a path, as the prefab's inspector set them: a
@@ -90,6 +91,12 @@ namespace UnityEngine
                 {
                     JsonElement p = on.Value;
                     go.transform.Find(on.Name).localPosition = new Vector3(p[0].GetSingle(), p[1].GetSingle(), p[2].GetSingle());
+                }
+            if (data.TryGetProperty("scales", out JsonElement scales))
+                foreach (JsonProperty on in scales.EnumerateObject())
+                {
+                    JsonElement p = on.Value;
+                    go.transform.Find(on.Name).localScale = new Vector3(p[0].GetSingle(), p[1].GetSingle(), p[2].GetSingle());
                 }
             if (data.TryGetProperty("animators", out JsonElement animators))
                 foreach (JsonProperty on in animators.EnumerateObject())
