@@ -19,6 +19,26 @@ public class EquipmentTests
     }
 
     [Fact]
+    public void AMaterialsAndACostumesDetailPagesOpenFromTheBoxWithTheirFigures()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentSupport.SyncPack(server, 1, new[] { 201, 3001, 1, 0 }, new[] { 202, 1002, 1, 0 });
+        ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToBoxMenu();
+        GameHarness.Frames(1);
+        foreach (int uid in new[] { 201, 202 })
+        {
+            // What the item's frame in the box calls when tapped.
+            ((MonoEquipmentBoxPageManager)GameObject.Find("EquipmentBoxPageManager").GetComponent(typeof(MonoEquipmentBoxPageManager))).ViewEquipmentByUIDCallBack(uid);
+            GameHarness.Frames(1);
+            Assert.NotNull(GameObject.FindWithTag("EquipmentDetailPageManager"));
+            Assert.NotNull(GameObject.Find("Figure"));
+            // Its back button returns to the box.
+            ((MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager))).BackCallBack();
+            GameHarness.Frames(2);
+        }
+    }
+
+    [Fact]
     public void TheRolePageShowsTheRolesFigureAndItsVoiceButtonOpensTheVoices()
     {
         using FakeGameServer server = EquipmentSupport.Start();
