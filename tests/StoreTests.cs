@@ -199,6 +199,6 @@ public class StoreTests
         Assert.NotNull(dialog);
         MonoMachineDialog machine = (MonoMachineDialog)dialog.GetComponent(typeof(MonoMachineDialog));
         Assert.True(GameHarness.FramesUntil(() => machine.IsActive()));
-        machine.OkCallBack();
+        EquipmentSupport.Tap(dialog.transform.Find("TwoButtons/OkButton/ButtonUp"));
     }
 }
