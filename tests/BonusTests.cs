@@ -122,6 +122,31 @@ public class BonusTests
     }
 
     [Fact]
+    public void TheVipLevelUpDialogOpensTheVipPageWhichShowsEveryLevel()
+    {
+        using (FakeGameServer server = EquipmentSupport.Start())
+        {
+            System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+            Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+            ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToStore();
+            SendVip(server, 2, 0);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null));
+            GameHarness.Frames(20);
+            TaskSupport.Tap(GameObject.Find("VIPLevelUpDialog").transform.Find("OkButton/ButtonUp"));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("VIPDetailPageManager") != null && GameObject.FindWithTag("GeneralSingleButtonDialog") == null, 60));
+            Transform page = GameObject.Find("VIPDetailPageManager").transform;
+            for (int level = 2; ; level++)
+            {
+                Assert.EndsWith(level.ToString(), SocialSupport.TextOf(page.Find("TitleText")));
+                if (level == VIPGeneralLogicData.LevelCount) break;
+                GameHarness.Frames(10);
+                TaskSupport.Tap(page.Find("NextButton/ButtonUp"));
+            }
+            Assert.Empty(errors);
+        }
+    }
+
+    [Fact]
     public void AVipLevelGainedOnTheStorePageIsAnnouncedOnce()
     {
         using (FakeGameServer server = EquipmentSupport.Start())

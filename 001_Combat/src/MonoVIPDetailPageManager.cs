@@ -25,9 +25,6 @@ public class MonoVIPDetailPageManager : MonoBehaviour
 	[NonSerialized]
 	private static int AWARD_DESC_TEXT_ID = 10742;
 
-	[NonSerialized]
-	private static int BONUS_TYPE_COUNT = 15;
-
 	private BackButton _backButton;
 
 	private GeneralShortFunctionButton _prevButton;
@@ -68,7 +65,7 @@ public class MonoVIPDetailPageManager : MonoBehaviour
 		CommonMenuUIData.SetTextWithFont(transform.Find("ExpText"), LocalizationGeneralLogicData.GetText(EXP_TEXT_ID) + VIPGeneralLogicData.LevelExpCost[_shownLevel], CommonMenuUIData.ColorGrayMedium, true);
 		// One line per bonus the level gives, in bonus order.
 		string bonusText = string.Empty;
-		for (int bonusType = 1; bonusType <= BONUS_TYPE_COUNT; bonusType++)
+		for (int bonusType = 1; bonusType <= VIPGeneralLogicData.BonusTypeCount; bonusType++)
 		{
 			if (VIPGeneralLogic.HasBonus(bonusType, _shownLevel))
 				bonusText += LocalizationGeneralLogicData.GetText(BONUS_TEXT_ID_BASE + bonusType) + "\n";
