@@ -134,6 +134,24 @@ public class StoreTests
     }
 
     [Fact]
+    public void LeavingTheMachineTabLogsNothingAndTheTabsGoOn()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        List<string> errors = new List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        Transform tabs = GameObject.Find("MainMenuTab").transform;
+        EquipmentSupport.Tap(tabs.Find("MachineTab/MachineTabUp"));
+        Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
+        EquipmentSupport.Tap(tabs.Find("MapTab/MapTabUp"));
+        Assert.Null(GameObject.FindWithTag("MachinePageManager"));
+        Assert.Empty(errors);
+        // A second later the player touches the equipment tab, which opens its page.
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(tabs.Find("EquipmentTab/EquipmentTabUp"));
+        Assert.NotNull(GameObject.Find("EquipmentTopBtnManager"));
+    }
+
+    [Fact]
     public void TheEggMachineSendsNothingWhenThePackIsFullOrCrystalsAreShort()
     {
         using FakeGameServer server = EquipmentSupport.Start();
