@@ -88,8 +88,9 @@ public sealed class GameServer : IDisposable
                 Tuple<string, string> account;
                 if (subType == RegisterWritePacket.mlb)
                 {
-                    // Binding a name to this player: refused when the name is bound already.
-                    result = _accounts.ContainsKey(name) || uuid == null ? (byte)1 : (byte)3;
+                    // Binding a name to this player: refused, as a taken name, when it is empty or
+                    // bound already.
+                    result = name.Length == 0 || _accounts.ContainsKey(name) || uuid == null ? (byte)1 : (byte)3;
                     if (result == 3) _accounts[name] = Tuple.Create(passwordHash, uuid);
                 }
                 else if (_accounts.TryGetValue(name, out account) && account.Item1 == passwordHash)
