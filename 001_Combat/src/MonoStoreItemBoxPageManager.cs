@@ -238,9 +238,7 @@ public class MonoStoreItemBoxPageManager : MonoBehaviour {
 				((MonoMapPageManager)(GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager)))).Init(returnMapPage);
 			}
 		} else if (scanior == FROM_OTHER_PAGE) {
-			// Checks for the machine page tag, not the other-page button manager, before creating
-			// OtherTopBtnManager.
-			if (GameObject.FindWithTag("MachinePageManager") == null) {
+			if (GameObject.Find("OtherTopBtnManager") == null) {
 				Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/Other/OtherTopBtnManager") ).name = "OtherTopBtnManager";
 			}
 		} else {
