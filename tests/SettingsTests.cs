@@ -23,6 +23,29 @@ public class SettingsTests : IDisposable
     }
 
     [Fact]
+    public void TheRoleBoxOpenedFromTheSetupPageGoesBackToIt()
+    {
+        GameHarness.Reset();
+        StartSupport.Boot(0);
+        OpenSetupPage();
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find("CVSwitchButton/ButtonUp"));
+        GameHarness.Frames(1);
+        Assert.Null(GameObject.Find("SetupPageManager"));
+        Assert.NotNull(GameObject.FindWithTag("RoleBoxPageManager"));
+        GameHarness.Frames(15);
+        // The box's back button, made by the box.
+        GameObject back = Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), g => g.name == "BackButton(Clone)");
+        TaskSupport.Tap(back.transform.Find("ButtonUp"));
+        GameHarness.Frames(5);
+        Assert.Null(GameObject.FindWithTag("RoleBoxPageManager"));
+        Assert.NotNull(GameObject.Find("SetupPageManager"));
+        Assert.Null(GameObject.Find("CVSelection"));
+        Assert.Empty(errors);
+    }
+
+    [Fact]
     public void SwitchesOnTheSetupPageAreSavedAndReadBackOnTheNextStart()
     {
         GameHarness.Reset();
