@@ -134,6 +134,19 @@ public class StoreTests
     }
 
     [Fact]
+    public void TheMainMenusPlayerPropsShowTheCoinsAndTheLevel()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        PlayerGeneralLogicV2.SetHardCoins(37);
+        PlayerGeneralLogicV2.SetSoftCoins(1200);
+        GameHarness.Frames(1);
+        Transform props = GameObject.FindWithTag("PlayerProps").transform;
+        Assert.Equal("37", SocialSupport.TextOf(props.Find("HardCoinText")));
+        Assert.Equal("1200", SocialSupport.TextOf(props.Find("SoftCoinText")));
+        Assert.Equal("LV." + PlayerGeneralLogicV2.GetExpLevel(), SocialSupport.TextOf(props.Find("LVText")));
+    }
+
+    [Fact]
     public void LeavingTheMachineTabLogsNothingAndTheTabsGoOn()
     {
         using FakeGameServer server = EquipmentSupport.Start();
