@@ -8,14 +8,11 @@ public class SettingsTests : IDisposable
 
     static void OpenSetupPage()
     {
-        Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
+        SocialSupport.EnterMainMenu();
+        // The other tab, then its top bar's setup button.
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
         GameHarness.Frames(1);
-        // The page as the other tab's setup button opens it, its two switches apart on the page.
-        GameObject page = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/SetupPageManager"));
-        page.name = "SetupPageManager";
-        page.transform.Find("SoundCheckBox").position = new Vector3(-250, 150, 0);
-        page.transform.Find("MusicCheckBox").position = new Vector3(250, 150, 0);
-        page.GetComponent(typeof(MonoSetupPageManager));
+        ((MonoOtherTopButtonManager)GameObject.Find("OtherTopBtnManager").GetComponent(typeof(MonoOtherTopButtonManager))).ChangeToSetup();
         GameHarness.Frames(2);
     }
 
@@ -23,6 +20,29 @@ public class SettingsTests : IDisposable
     {
         Transform t = GameObject.Find("SetupPageManager").transform.Find(box);
         return t.Find("Down").localScale == Vector3.one && t.Find("Up").localScale == Vector3.zero;
+    }
+
+    [Fact]
+    public void TheRoleBoxOpenedFromTheSetupPageGoesBackToIt()
+    {
+        GameHarness.Reset();
+        StartSupport.Boot(0);
+        OpenSetupPage();
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find("CVSwitchButton/ButtonUp"));
+        GameHarness.Frames(1);
+        Assert.Null(GameObject.Find("SetupPageManager"));
+        Assert.NotNull(GameObject.FindWithTag("RoleBoxPageManager"));
+        GameHarness.Frames(15);
+        // The box's back button, made by the box.
+        GameObject back = Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), g => g.name == "BackButton(Clone)");
+        TaskSupport.Tap(back.transform.Find("ButtonUp"));
+        GameHarness.Frames(5);
+        Assert.Null(GameObject.FindWithTag("RoleBoxPageManager"));
+        Assert.NotNull(GameObject.Find("SetupPageManager"));
+        Assert.Null(GameObject.Find("CVSelection"));
+        Assert.Empty(errors);
     }
 
     [Fact]

@@ -134,6 +134,37 @@ public class StoreTests
     }
 
     [Fact]
+    public void TheMainMenusPlayerPropsShowTheCoinsAndTheLevel()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        PlayerGeneralLogicV2.SetHardCoins(37);
+        PlayerGeneralLogicV2.SetSoftCoins(1200);
+        GameHarness.Frames(1);
+        Transform props = GameObject.FindWithTag("PlayerProps").transform;
+        Assert.Equal("37", SocialSupport.TextOf(props.Find("HardCoinText")));
+        Assert.Equal("1200", SocialSupport.TextOf(props.Find("SoftCoinText")));
+        Assert.Equal("LV." + PlayerGeneralLogicV2.GetExpLevel(), SocialSupport.TextOf(props.Find("LVText")));
+    }
+
+    [Fact]
+    public void LeavingTheMachineTabLogsNothingAndTheTabsGoOn()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        List<string> errors = new List<string>();
+        Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+        Transform tabs = GameObject.Find("MainMenuTab").transform;
+        EquipmentSupport.Tap(tabs.Find("MachineTab/MachineTabUp"));
+        Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
+        EquipmentSupport.Tap(tabs.Find("MapTab/MapTabUp"));
+        Assert.Null(GameObject.FindWithTag("MachinePageManager"));
+        Assert.Empty(errors);
+        // A second later the player touches the equipment tab, which opens its page.
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(tabs.Find("EquipmentTab/EquipmentTabUp"));
+        Assert.NotNull(GameObject.Find("EquipmentTopBtnManager"));
+    }
+
+    [Fact]
     public void TheEggMachineSendsNothingWhenThePackIsFullOrCrystalsAreShort()
     {
         using FakeGameServer server = EquipmentSupport.Start();
@@ -199,6 +230,6 @@ public class StoreTests
         Assert.NotNull(dialog);
         MonoMachineDialog machine = (MonoMachineDialog)dialog.GetComponent(typeof(MonoMachineDialog));
         Assert.True(GameHarness.FramesUntil(() => machine.IsActive()));
-        machine.OkCallBack();
+        EquipmentSupport.Tap(dialog.transform.Find("TwoButtons/OkButton/ButtonUp"));
     }
 }
