@@ -208,6 +208,40 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void ThePauseButtonOrEscapeOpensThePauseDialogWhoseBackResumesAndQuitLoses()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        GameObject hud = (GameObject)typeof(InLevelUIManagerV3).GetField("_uiView", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(level.GetInLevelUI());
+        EquipmentSupport.Tap(hud.transform.Find("PauseButton/Up"));
+        MonoLevelPauseDialog dialog = UnityEngine.Object.FindObjectOfType<MonoLevelPauseDialog>();
+        Assert.True(dialog != null && dialog.IsShow());
+        Assert.False(level.IsRunningState());
+        Vector3 stopped = level.GetPlayer().GetPosition();
+        GameHarness.Frames(30);
+        Assert.Equal(stopped, level.GetPlayer().GetPosition());
+
+        // Back: the dialog goes and the player walks again.
+        EquipmentSupport.Tap(dialog.transform.Find("BackButton/ButtonUp"));
+        Assert.True(level.IsRunningState());
+        Assert.False(dialog.IsShow());
+        WalkRight(10);
+        Assert.True(level.GetPlayer().GetPosition().x > stopped.x);
+
+        // Escape pauses too; quit loses the level, which reports it and shows the end page.
+        Input.SetKey(KeyCode.Escape, true);
+        GameHarness.Frames(1);
+        Input.SetKey(KeyCode.Escape, false);
+        GameHarness.Frames(1);
+        Assert.True(dialog.IsShow() && !level.IsRunningState());
+        EquipmentSupport.Tap(dialog.transform.Find("QuitButton/ButtonUp"));
+        Assert.Equal((byte)LevelFinishPacket.FirstIndex, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).pass);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
     public void WhenThePlayersSideFallsTheSaveMeWaitStopsTheFieldAndEnds()
     {
         LevelManagerV2 level = StartStoryLevel();

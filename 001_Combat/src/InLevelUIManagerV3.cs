@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The in-level HUD: the controller, the friend button, the combo and kill counters, the PvP
+/// The in-level HUD: the controller, the friend and pause buttons, the combo and kill counters, the PvP
 /// clock and tips, and the numbers that fly up from hit or healed units.
 /// </summary>
 [Serializable]
@@ -29,6 +29,8 @@ public class InLevelUIManagerV3
     private SimpleController _controller;
 
     private InLevelFriendButton _friendButton;
+
+    private LevelPauseButton _pauseButton;
 
     private bool _controlsLocked;
 
@@ -58,6 +60,7 @@ public class InLevelUIManagerV3
         _uiView = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(InLevelUIData.InLevelUIPath));
         _controller = new SimpleController(_uiView, _uiView.transform.Find("Controller/WeaponLR"), PlayerGeneralLogicV2.GetWeaponLevels());
         _friendButton = new InLevelFriendButton(_uiView.transform.Find("FriendButton/Up"), _uiView.transform.Find("FriendButton/Down"), 128, 128);
+        _pauseButton = new LevelPauseButton(_uiView.transform.Find("PauseButton/Up"), _uiView.transform.Find("PauseButton/Down"));
     }
 
     // Runs when the level is initialized: a PvP level has no friend to call.
@@ -75,6 +78,11 @@ public class InLevelUIManagerV3
         if (!_controlsLocked)
         {
             _controller.ResetControls();
+        }
+        // The pause button (a tap or Escape) pauses a running level only.
+        if (MonoBasicLevel.levelManager.IsRunningState())
+        {
+            _pauseButton.ProcessInput();
         }
         if (_clockRunning)
         {

@@ -118,6 +118,8 @@ public class LevelManagerV2 : System.Object
 
 	private CommitPvPResultWritePacket _levelPvPResultSend;
 
+	private MonoLevelPauseDialog _pauseDialog;
+
 	public MonoBasicLevel basicLevel;
 
 	public LevelManagerV2()
@@ -1076,6 +1078,29 @@ public class LevelManagerV2 : System.Object
 	public virtual void ResumeState()
 	{
 		_currentState = _savedState;
+	}
+
+	/// <summary>
+	/// The pause screen: the level is suspended under the pause dialog, made on the first pause
+	/// and shown again on each later one.
+	/// </summary>
+	public virtual void Pause()
+	{
+		this.SuspendState();
+		if ((_pauseDialog == null))
+		{
+			_pauseDialog = (MonoLevelPauseDialog)((UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(InLevelUIData.PauseDialogPath))).GetComponent(typeof(MonoLevelPauseDialog));
+		}
+		_pauseDialog.Show();
+	}
+
+	public virtual void Resume()
+	{
+		if ((_pauseDialog != null))
+		{
+			_pauseDialog.Hide();
+		}
+		this.ResumeState();
 	}
 
 	public virtual void SetWaitingState()

@@ -27,7 +27,7 @@ public class LevelPauseButton : SimpleRectButtonBase
     public override void OnClick()
     {
         // Opens the pause screen through the level manager rather than showing a dialog directly.
-        MonoBasicLevel.levelManager.SuspendState();
+        MonoBasicLevel.levelManager.Pause();
     }
 
     public override void PlayClickSound()

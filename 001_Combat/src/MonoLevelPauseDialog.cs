@@ -192,7 +192,7 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
     {
 		// Resumes the level and disables the input controller again after it was enabled while
 		// paused.
-		MonoBasicLevel.levelManager.ResumeState();
+		MonoBasicLevel.levelManager.Resume();
 		MonoBasicLevel.levelManager.GetUIController().Disable();
     }
 }

@@ -115,7 +115,7 @@ public class MonoLevelQuitDialog : MonoDialogBase
     {
         if (MonoBasicLevel.levelManager.IsUltimateMode())
         {
-            MonoBasicLevel.levelManager.ResumeState();
+            MonoBasicLevel.levelManager.Resume();
             MonoBasicLevel.levelManager.GetUIController().Disable();
         }
         else
@@ -123,7 +123,7 @@ public class MonoLevelQuitDialog : MonoDialogBase
             // Cancelling goes back to the pause screen during a level, otherwise it exits the
             // level.
             if (!MonoBasicLevel.levelManager.IsFinishedState())
-                MonoBasicLevel.levelManager.SuspendState();
+                MonoBasicLevel.levelManager.Pause();
             else
                 MonoBasicLevel.levelManager.EndLevel(false);
         }

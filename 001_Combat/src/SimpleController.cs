@@ -62,6 +62,8 @@ public class SimpleController : IEnemyCounter
 
     public virtual void ResetControls()
     {
+        // The fingers that closed a dialog are lifted: the controls take touches again.
+        if (Input.touchCount == 0) _isDisabled = false;
         _isMoving = false;
         ResetButtonStates();
         // Only buttons with a positive weapon id are refreshed; an id of zero or less marks an
@@ -112,7 +114,8 @@ public class SimpleController : IEnemyCounter
     }
 
     /// <summary>
-    /// While disabled (a dialog covers the level) the buttons read untouched and the stick idle.
+    /// While disabled (a dialog covers or has just closed over the level, until no finger is on
+    /// the screen) the buttons read untouched and the stick idle.
     /// </summary>
     public virtual void Disable()
     {
