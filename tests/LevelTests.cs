@@ -242,22 +242,43 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void WhenThePlayersSideFallsTheSaveMeWaitStopsTheFieldAndEnds()
+    public void WhenThePlayersSideFallsTheSaveMeDialogRevivesForItsPriceOrGivesTheLevelUp()
     {
         LevelManagerV2 level = StartStoryLevel();
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRevivePrice());
         // The melee NPCs come within their reach and their blows land until one of the player's
-        // side (the player or the friend beside it) falls; a second later the save-me wait begins.
-        Assert.True(GameHarness.FramesUntil(() => level.IsTimedState(), 4000));
-        Assert.Contains(level.GetPlayerManager().GetList(), p => p.IsDead2());
+        // side (the player or the friend beside it) falls; a second later the save-me offer stops
+        // the field.
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SaveMeDialog") != null, 4000));
+        BasicPlayer fallen = level.GetPlayerManager().GetList().Find(p => p.IsDead2());
         BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
         Vector3 stopped = npc.GetPosition();
         GameHarness.Frames(30);
         Assert.Equal(stopped, npc.GetPosition());
-        // The wait runs out and the field stays frozen.
-        Assert.True(GameHarness.FramesUntil(() => !level.IsTimedState(), 30 * 30));
         Assert.False(level.IsRunningState());
+
+        // Revive: command 71 goes out and its reply revives the fallen; the level runs again.
+        EquipmentSupport.Tap(GameObject.Find("SaveMeDialog").transform.Find("LeftButton/DialogButtonUp"));
+        _server.WaitFor(CommandType.CommandCode71);
+        _server.Send(CommandType.CommandCode71, s => s.Write((byte)VerifyPlayerRelivePacket.ResultSuccess));
+        Assert.True(GameHarness.FramesUntil(() => !fallen.IsDead2(), 120));
+        Assert.True(level.IsRunningState());
+
+        // The next fall, with the crystals spent: the offer opens the store, or gives the level up,
+        // which is reported lost and ends on the end page.
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRevivePrice() - 1);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SaveMeDialog") == null, 60));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SaveMeDialog") != null, 4000));
         GameHarness.Frames(30);
-        Assert.Equal(stopped, npc.GetPosition());
+        Assert.Equal(LocalizationGeneralLogicData.GetText(10962), SocialSupport.TextOf(GameObject.Find("SaveMeDialog").transform.Find("Desp1Text")));
+        EquipmentSupport.Tap(GameObject.Find("SaveMeDialog").transform.Find("LeftButton/DialogButtonUp"));
+        Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SaveMeDialog") != null && ((MonoGeneralDoubleButtonDialog)GameObject.Find("SaveMeDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialog))).IsActive(), 60));
+        EquipmentSupport.Tap(GameObject.Find("SaveMeDialog").transform.Find("RightButton/DialogButtonUp"));
+        Assert.Equal((byte)LevelFinishPacket.FirstIndex, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).pass);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 600));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]

@@ -450,7 +450,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 								}
 								else
 								{
-									MonoBasicLevel.levelManager.SetTimedState();
+									MonoBasicLevel.levelManager.ShowSaveMe();
 								}
 								this._toLevelSaveMeTimeLeft = DefaultTimeLeft;
 							}

@@ -58,6 +58,26 @@ public class LevelManagerV2 : System.Object
 
 	private float _currentStateTimeLeft;
 
+	// The save-me dialog's texts: its title, the offer (#1 the price), the warning of too few
+	// crystals and the revive, store and give-up buttons.
+	[System.NonSerialized()]
+	private static int SaveMeTitleTextId = 10960;
+
+	[System.NonSerialized()]
+	private static int SaveMeDespTextId = 10961;
+
+	[System.NonSerialized()]
+	private static int SaveMeWarningTextId = 10962;
+
+	[System.NonSerialized()]
+	private static int SaveMeReviveTextId = 10963;
+
+	[System.NonSerialized()]
+	private static int SaveMeStoreTextId = 10964;
+
+	[System.NonSerialized()]
+	private static int SaveMeGiveUpTextId = 10965;
+
 	[System.NonSerialized()]
 	private static float[] StateDurations;
 
@@ -1134,6 +1154,48 @@ public class LevelManagerV2 : System.Object
 	{
 		_currentState = StateTimed;
 		_currentStateTimeLeft = StateDurations[StateTimed];
+	}
+
+	/// <summary>
+	/// After the player's side falls, the level waits under the save-me dialog: its first button
+	/// asks the server for the revive at its price (command 71, whose reply revives), or opens
+	/// the store while the crystals are too few, and its second gives the level up as lost.
+	/// </summary>
+	public virtual void ShowSaveMe()
+	{
+		this.SetTimedState();
+		bool canPay = PlayerGeneralLogicV2.GetHardCoins() >= PriceData.GetRevivePrice();
+		UnityEngine.GameObject dialog = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralDoubleButtonDialog"));
+		dialog.name = "SaveMeDialog";
+		((MonoGeneralDoubleButtonDialog)dialog.GetComponent(typeof(MonoGeneralDoubleButtonDialog))).Init(LocalizationGeneralLogicData.GetText(SaveMeTitleTextId), LocalizationGeneralLogicData.GetText(SaveMeDespTextId).Replace("#1", string.Empty + PriceData.GetRevivePrice()), (canPay ? string.Empty : LocalizationGeneralLogicData.GetText(SaveMeWarningTextId)), string.Empty, LocalizationGeneralLogicData.GetText((canPay ? SaveMeReviveTextId : SaveMeStoreTextId)), LocalizationGeneralLogicData.GetText(SaveMeGiveUpTextId), (canPay ? new CompilerGenerated.ButtonCallback(RequestStatusManager.SendRelive) : new CompilerGenerated.ButtonCallback(this.SaveMeStoreCallBack)), new CompilerGenerated.ButtonCallback(this.SaveMeGiveUpCallBack));
+	}
+
+	// The store opens over the waiting level, and the offer is made again under it.
+	public virtual void SaveMeStoreCallBack()
+	{
+		BankGeneralLogicV2.OpenStore(MonoStoreItemBoxPageManager.FROM_OTHER_PAGE);
+		this.ShowSaveMe();
+	}
+
+	public virtual void SaveMeGiveUpCallBack()
+	{
+		this.EndLevel(false);
+	}
+
+	/// <summary>
+	/// The server took the revive's price (command 71's reply): the fallen of the player's side
+	/// revive and the level runs again.
+	/// </summary>
+	public virtual void Relive()
+	{
+		for (int index = 0; (index < _playerManager.GetList().Count); index++)
+		{
+			if (_playerManager.GetList()[index].IsDead2())
+			{
+				_playerManager.GetList()[index].StartRevive(false);
+			}
+		}
+		this.SetRunningState();
 	}
 
 	public virtual void SetCutsceneState()

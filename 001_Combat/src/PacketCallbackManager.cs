@@ -220,6 +220,7 @@ public virtual void InitializeHandlers ()
 	_typeFuncMap.Add(CommandType.CommandCode76, new PacketHandler<GetStoreProductIDListReadPacket>(HandleGetStoreProductIdList));
 	_typeFuncMap.Add(CommandType.CommandCode74, new PacketHandler<ExpandPackPacket>(HandleExpandPack));
 	_typeFuncMap.Add(CommandType.CommandCode75, new PacketHandler<RechargeStaminaPacket>(HandleRechargeStamina));
+	_typeFuncMap.Add(CommandType.CommandCode71, new PacketHandler<VerifyPlayerRelivePacket>(HandleVerifyPlayerRelive));
 	_typeFuncMap.Add(CommandType.CommandCode77, new PacketHandler<OfflineFriendPointsPacket>(HandleOfflineFriendPoints));
 	_typeFuncMap.Add(CommandType.CommandCode78, new PacketHandler<BrocastTextReadPacket>(HandleBroadcastText));
 	_typeFuncMap.Add(CommandType.CommandCode79, new PacketHandler<NotifyStopServerReadPacket>(HandleNotifyStopServer));
@@ -1174,6 +1175,20 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		}
 		else
 			RequestStatusManager.SetSending(RequestStatusManager.RechargeStaminaRequest);
+		return true;
+	}
+
+	public static  bool HandleVerifyPlayerRelive (VerifyPlayerRelivePacket a)
+	{
+		// The save-me dialog's revive: paid, the fallen revive; refused, the offer is made again.
+		if( RequestStatusManager.IsSucceeded(RequestStatusManager.ReliveRequest) && MonoBasicLevel.levelManager != null )
+		{
+			RequestStatusManager.SetFailed(RequestStatusManager.ReliveRequest);
+			if( a.GetRetCode() == VerifyPlayerRelivePacket.ResultSuccess )
+				MonoBasicLevel.levelManager.Relive();
+			else
+				MonoBasicLevel.levelManager.ShowSaveMe();
+		}
 		return true;
 	}
 

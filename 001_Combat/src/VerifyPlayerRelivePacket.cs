@@ -7,6 +7,8 @@ public class VerifyPlayerRelivePacket : BaseNormalPacket
 
 	private byte _result;
 
+	public static int ResultSuccess = 0;
+
 	public VerifyPlayerRelivePacket()
 		: base(CommandType.CommandCode71)
 	{
