@@ -208,6 +208,27 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void ALevelsStoryPlaysAsItStartsAndTheLevelRunsOnceItIsRead()
+    {
+        _server = LevelSupport.LogInToMap(2);
+        // The server's data: story 3, told before level 3, is next.
+        StoryGeneralLogic.InitStoryProgress(3);
+        LevelSupport.Fight(_server, 3);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("StoryDialog") != null, 90));
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        GameHarness.Frames(200);
+        Assert.False(level.IsRunningState());
+        Assert.Equal("Story line 8", PvPSupport.Text(GameObject.Find("StoryDialog").transform.Find("Text")));
+        Input.SetTouches(new Touch(0, new Vector2(10, 10), TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("StoryDialog") == null, 10));
+        Assert.Equal(4, _server.WaitFor(CommandType.CommandCode18).Body().Read(0));
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 10));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
     public void ThePauseButtonOrEscapeOpensThePauseDialogWhoseBackResumesAndQuitLoses()
     {
         LevelManagerV2 level = StartStoryLevel();

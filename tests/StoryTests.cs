@@ -88,4 +88,24 @@ public class StoryTests
         GameHarness.Frames(2);
         Assert.Null(GameObject.Find("StoryDialog"));
     }
+
+    [Fact]
+    public void TheNextStoryPlaysOverTheMapWhenItsStageShowsWithItsLevelStillClosed()
+    {
+        using FakeGameServer server = LevelSupport.LogInToMap(2);
+        // The server's data: story 3 (told before level 3) is next, and level 3 is not open yet.
+        StoryGeneralLogic.InitStoryProgress(3);
+        MapGeneralLogicV2.FindLevelById(3).SetModeOpen(MapGeneralLogicDataV2.mLevelModeNormal, false);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
+        GameHarness.Frames(2);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
+        GameHarness.Frames(2);
+        GameObject dialog = GameObject.Find("StoryDialog");
+        Assert.NotNull(GameObject.FindWithTag("MapPageManager"));
+        Assert.Equal("Story line 8", Line(dialog));
+        Touch();
+        Assert.True(dialog == null);
+        Assert.Equal(4, server.WaitFor(CommandType.CommandCode18).Body().Read(0));
+        Assert.Empty(SocialSupport.Errors);
+    }
 }

@@ -61,6 +61,16 @@ public class BaseLevelDesign
         gatheredData.levelTime = 0;
         gatheredData.hardLevel = GetHardLevel();
         gatheredData.levelType = GetLevelTypeId();
+        // The main line's story told before this level plays as it starts, unless already passed;
+        // once read, the level runs.
+        for (int i = 1; i < StoryGeneralLogicData.StoryItems.Length; i++)
+        {
+            if (StoryGeneralLogicData.StoryItems[i] != null && StoryGeneralLogicData.StoryItems[i]._unlockType == StoryGeneralLogicData.StoryKindOne && StoryGeneralLogicData.StoryItems[i]._unlockLevelIDs.Contains(LevelGeneralLogicV2.GetLevelId()))
+            {
+                StoryGeneralLogic.TryPlayStoryInLevel(i, LevelGeneralLogicV2.GetLevelId());
+                break;
+            }
+        }
     }
 
     public virtual void UpdateLevel()

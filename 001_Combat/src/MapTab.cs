@@ -36,6 +36,8 @@ public class MapTab : SingleTabBase {
 			} else {
 				(GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager)) as MonoMapPageManager).Init(MonoMapPageManager.FROM_TOP_TO_SPECIAL_MAP);
 			}
+			// A story waiting for the stage now shown plays over the map; the tabs wait for it.
+			StoryGeneralLogic.TryPlayPendingStory();
 		}
 	}
 	protected override void OnHide() {
