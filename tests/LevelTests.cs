@@ -390,6 +390,43 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void ANewPlayerFinishesTheTutorialOnTheTeamAndBoxPagesAndTheNextFightSkipsTheManga()
+    {
+        _server = LevelSupport.LogInToMap(1, false);
+        // Step 1 on the team page, which the equipment tab's top bar opens: the guide, and a tap on
+        // the team's weapon slot inside the step's rect (the costume's beside it lies outside).
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
+        GameHarness.Frames(2);
+        ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToEditTeamMenu();
+        GameHarness.Frames(2);
+        Assert.Equal("Tap here", PvPSupport.Text(GameObject.FindWithTag("GuideBG").transform.Find("Text")));
+        EquipmentSupport.Tap(GameObject.Find("EquipmentEditTeamPageManager").transform.Find("Slot0"));
+        Assert.Equal(1, TutorialGeneralLogic.GetCurrentStep());
+        EquipmentSupport.Tap(GameObject.Find("EquipmentEditTeamPageManager").transform.Find("Slot1"));
+        Assert.Equal(2, TutorialGeneralLogic.GetCurrentStep());
+        Assert.Equal(101, _server.WaitFor(CommandType.CommandCode19).Body().Read(0));
+
+        // Step 2 on the box page the slot opens: it starts with the page's back button inside the
+        // step's rect, whose taps alone are taken; a tap on that button ends the tutorial.
+        GameObject box = GameObject.FindWithTag("EquipmentBoxPageManager");
+        Assert.NotNull(box);
+        GameHarness.Frames(2);
+        Assert.False(TutorialManager.IsClipEnabled());
+        StartSupport.Tap(new Vector2(40, 40));
+        Assert.False(TutorialGeneralLogic.IsTutorialFinished());
+        EquipmentSupport.Tap(GameObject.FindWithTag("BackButton").transform.Find("ButtonUp"));
+        Assert.True(TutorialGeneralLogic.IsTutorialFinished());
+
+        // The next fight goes to its level without the manga.
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
+        GameHarness.Frames(2);
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        Assert.NotEqual(SceneGeneralLogicDataV2.MangaCgSceneName, Application.loadedLevelName);
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
     public void ANewPlayersFirstLevelPlaysTheMangaAndStartsTheTutorialLevel()
     {
         _server = LevelSupport.LogInToMap(1, false);
