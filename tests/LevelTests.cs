@@ -208,22 +208,98 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void WhenThePlayersSideFallsTheSaveMeWaitStopsTheFieldAndEnds()
+    public void ALevelsStoryPlaysAsItStartsAndTheLevelRunsOnceItIsRead()
+    {
+        _server = LevelSupport.LogInToMap(2);
+        // The server's data: story 3, told before level 3, is next.
+        StoryGeneralLogic.InitStoryProgress(3);
+        LevelSupport.Fight(_server, 3);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("StoryDialog") != null, 90));
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        GameHarness.Frames(200);
+        Assert.False(level.IsRunningState());
+        Assert.Equal("Story line 8", PvPSupport.Text(GameObject.Find("StoryDialog").transform.Find("Text")));
+        Input.SetTouches(new Touch(0, new Vector2(10, 10), TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("StoryDialog") == null, 10));
+        Assert.Equal(4, _server.WaitFor(CommandType.CommandCode18).Body().Read(0));
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 10));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void ThePauseButtonOrEscapeOpensThePauseDialogWhoseBackResumesAndQuitLoses()
     {
         LevelManagerV2 level = StartStoryLevel();
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        GameObject hud = (GameObject)typeof(InLevelUIManagerV3).GetField("_uiView", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(level.GetInLevelUI());
+        EquipmentSupport.Tap(hud.transform.Find("PauseButton/Up"));
+        MonoLevelPauseDialog dialog = UnityEngine.Object.FindObjectOfType<MonoLevelPauseDialog>();
+        Assert.True(dialog != null && dialog.IsShow());
+        Assert.False(level.IsRunningState());
+        Vector3 stopped = level.GetPlayer().GetPosition();
+        GameHarness.Frames(30);
+        Assert.Equal(stopped, level.GetPlayer().GetPosition());
+
+        // Back: the dialog goes and the player walks again.
+        EquipmentSupport.Tap(dialog.transform.Find("BackButton/ButtonUp"));
+        Assert.True(level.IsRunningState());
+        Assert.False(dialog.IsShow());
+        WalkRight(10);
+        Assert.True(level.GetPlayer().GetPosition().x > stopped.x);
+
+        // Escape pauses too; quit loses the level, which reports it and shows the end page.
+        Input.SetKey(KeyCode.Escape, true);
+        GameHarness.Frames(1);
+        Input.SetKey(KeyCode.Escape, false);
+        GameHarness.Frames(1);
+        Assert.True(dialog.IsShow() && !level.IsRunningState());
+        EquipmentSupport.Tap(dialog.transform.Find("QuitButton/ButtonUp"));
+        Assert.Equal((byte)LevelFinishPacket.FirstIndex, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).pass);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void WhenThePlayersSideFallsTheSaveMeDialogRevivesForItsPriceOrGivesTheLevelUp()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRevivePrice());
         // The melee NPCs come within their reach and their blows land until one of the player's
-        // side (the player or the friend beside it) falls; a second later the save-me wait begins.
-        Assert.True(GameHarness.FramesUntil(() => level.IsTimedState(), 4000));
-        Assert.Contains(level.GetPlayerManager().GetList(), p => p.IsDead2());
+        // side (the player or the friend beside it) falls; a second later the save-me offer stops
+        // the field.
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SaveMeDialog") != null, 4000));
+        BasicPlayer fallen = level.GetPlayerManager().GetList().Find(p => p.IsDead2());
         BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
         Vector3 stopped = npc.GetPosition();
         GameHarness.Frames(30);
         Assert.Equal(stopped, npc.GetPosition());
-        // The wait runs out and the field stays frozen.
-        Assert.True(GameHarness.FramesUntil(() => !level.IsTimedState(), 30 * 30));
         Assert.False(level.IsRunningState());
+
+        // Revive: command 71 goes out and its reply revives the fallen; the level runs again.
+        EquipmentSupport.Tap(GameObject.Find("SaveMeDialog").transform.Find("LeftButton/DialogButtonUp"));
+        _server.WaitFor(CommandType.CommandCode71);
+        _server.Send(CommandType.CommandCode71, s => s.Write((byte)VerifyPlayerRelivePacket.ResultSuccess));
+        Assert.True(GameHarness.FramesUntil(() => !fallen.IsDead2(), 120));
+        Assert.True(level.IsRunningState());
+
+        // The next fall, with the crystals spent: the offer opens the store, or gives the level up,
+        // which is reported lost and ends on the end page.
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRevivePrice() - 1);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SaveMeDialog") == null, 60));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SaveMeDialog") != null, 4000));
         GameHarness.Frames(30);
-        Assert.Equal(stopped, npc.GetPosition());
+        Assert.Equal(LocalizationGeneralLogicData.GetText(10962), SocialSupport.TextOf(GameObject.Find("SaveMeDialog").transform.Find("Desp1Text")));
+        EquipmentSupport.Tap(GameObject.Find("SaveMeDialog").transform.Find("LeftButton/DialogButtonUp"));
+        Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SaveMeDialog") != null && ((MonoGeneralDoubleButtonDialog)GameObject.Find("SaveMeDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialog))).IsActive(), 60));
+        EquipmentSupport.Tap(GameObject.Find("SaveMeDialog").transform.Find("RightButton/DialogButtonUp"));
+        Assert.Equal((byte)LevelFinishPacket.FirstIndex, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).pass);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 600));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
@@ -310,6 +386,43 @@ public class LevelTests : IDisposable
         GameHarness.Frames(5);
         Assert.True(level.GetPlayer().IsWeaponStateCurrent(1));
         Assert.True(level.GetPlayerManager().GetList()[1].IsWeaponStateCurrent(0));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void ANewPlayerFinishesTheTutorialOnTheTeamAndBoxPagesAndTheNextFightSkipsTheManga()
+    {
+        _server = LevelSupport.LogInToMap(1, false);
+        // Step 1 on the team page, which the equipment tab's top bar opens: the guide, and a tap on
+        // the team's weapon slot inside the step's rect (the costume's beside it lies outside).
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
+        GameHarness.Frames(2);
+        ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToEditTeamMenu();
+        GameHarness.Frames(2);
+        Assert.Equal("Tap here", PvPSupport.Text(GameObject.FindWithTag("GuideBG").transform.Find("Text")));
+        EquipmentSupport.Tap(GameObject.Find("EquipmentEditTeamPageManager").transform.Find("Slot0"));
+        Assert.Equal(1, TutorialGeneralLogic.GetCurrentStep());
+        EquipmentSupport.Tap(GameObject.Find("EquipmentEditTeamPageManager").transform.Find("Slot1"));
+        Assert.Equal(2, TutorialGeneralLogic.GetCurrentStep());
+        Assert.Equal(101, _server.WaitFor(CommandType.CommandCode19).Body().Read(0));
+
+        // Step 2 on the box page the slot opens: it starts with the page's back button inside the
+        // step's rect, whose taps alone are taken; a tap on that button ends the tutorial.
+        GameObject box = GameObject.FindWithTag("EquipmentBoxPageManager");
+        Assert.NotNull(box);
+        GameHarness.Frames(2);
+        Assert.False(TutorialManager.IsClipEnabled());
+        StartSupport.Tap(new Vector2(40, 40));
+        Assert.False(TutorialGeneralLogic.IsTutorialFinished());
+        EquipmentSupport.Tap(GameObject.FindWithTag("BackButton").transform.Find("ButtonUp"));
+        Assert.True(TutorialGeneralLogic.IsTutorialFinished());
+
+        // The next fight goes to its level without the manga.
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
+        GameHarness.Frames(2);
+        LevelSupport.Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        Assert.NotEqual(SceneGeneralLogicDataV2.MangaCgSceneName, Application.loadedLevelName);
         Assert.Empty(SocialSupport.Errors);
     }
 
