@@ -128,7 +128,7 @@ public class BonusTests
         {
             System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
             Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
-            ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToStore();
+            EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Store/ButtonUp"));
             SendVip(server, 2, 0);
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null));
             GameHarness.Frames(20);

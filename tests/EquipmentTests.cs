@@ -23,12 +23,11 @@ public class EquipmentTests
     {
         using FakeGameServer server = EquipmentSupport.Start();
         EquipmentSupport.SyncPack(server, 1, new[] { 201, 3001, 1, 0 }, new[] { 202, 1002, 1, 0 });
-        ((MonoEquipmentTopButtonManager)GameObject.Find("EquipmentTopBtnManager").GetComponent(typeof(MonoEquipmentTopButtonManager))).ChangeToBoxMenu();
-        GameHarness.Frames(1);
-        foreach (int uid in new[] { 201, 202 })
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Box/ButtonUp"));
+        for (int card = 0; card < 2; card++)
         {
-            // What the item's frame in the box calls when tapped.
-            ((MonoEquipmentBoxPageManager)GameObject.Find("EquipmentBoxPageManager").GetComponent(typeof(MonoEquipmentBoxPageManager))).ViewEquipmentByUIDCallBack(uid);
+            // A tap on the item's card in the box.
+            EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(card).Find("ButtonUp"));
             GameHarness.Frames(1);
             Assert.NotNull(GameObject.FindWithTag("EquipmentDetailPageManager"));
             Assert.NotNull(GameObject.Find("Figure"));

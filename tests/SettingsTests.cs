@@ -12,7 +12,7 @@ public class SettingsTests : IDisposable
         // The other tab, then its top bar's setup button.
         TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
         GameHarness.Frames(1);
-        ((MonoOtherTopButtonManager)GameObject.Find("OtherTopBtnManager").GetComponent(typeof(MonoOtherTopButtonManager))).ChangeToSetup();
+        SocialSupport.TapTopButton("OtherTopButtonScroller", "Setup");
         GameHarness.Frames(2);
     }
 

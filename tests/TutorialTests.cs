@@ -12,7 +12,7 @@ public class TutorialTests
         // The role box, from the other tab's setup page and its voice switch.
         TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
         GameHarness.Frames(2);
-        ((MonoOtherTopButtonManager)GameObject.Find("OtherTopBtnManager").GetComponent(typeof(MonoOtherTopButtonManager))).ChangeToSetup();
+        SocialSupport.TapTopButton("OtherTopButtonScroller", "Setup");
         GameHarness.Frames(2);
         EquipmentSupport.Tap(GameObject.Find("SetupPageManager").transform.Find("CVSwitchButton"));
         GameObject role = GameObject.Find("RoleDetailPageManager");
