@@ -42,7 +42,8 @@ public class PvPTests
         ProtocolHead.Uin = 42;
         PlayerGeneralLogicV2.SetUserId(42);
         PvPSupport.Equip();
-        StartSupport.LoadMainMenu();
+        TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
+        SocialSupport.EnterMainMenu();
         FriendItemV2 friend = new FriendItemV2(77);
         friend.SetLevel(PlayerGeneralLogicV2.GetExpLevel());
         friend.SetEquipedItem(0, 1001, 1);
@@ -50,8 +51,8 @@ public class PvPTests
         friend.SetEquipedItem(7, 4001, 1);
         ChooseOpponent(friend);
 
-        SceneTable.Install();
-        Application.LoadLevel(SceneGeneralLogicDataV2.GameLevelSceneName);
+        // The fight chosen, the main menu enters the PvP level through the loading scene.
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         Assert.True(MonoBasicLevel.levelManager.IsPvPLevel());
         Assert.NotNull(MonoBasicLevel.levelManager.GetPlayerManager().__n2b4c342f5433ebe591a1da77(0) as EnemyPlayer);
@@ -97,7 +98,7 @@ public class PvPTests
     public void AFriendTooManyLevelsApartIsRefusedAndOneCloseEnoughBecomesTheOpponent()
     {
         PvPSupport.Start(_out);
-        StartSupport.LoadMainMenu();
+        SocialSupport.EnterMainMenu();
         PlayerGeneralLogicV2.SetExpLevel(20);
         PlayerGeneralLogicV2.SetStamina(7);
         foreach (int level in new[] { 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT + 1, 20 - PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT })
@@ -107,13 +108,15 @@ public class PvPTests
             RequestStatusManager.ClearStatuses();
             LevelGeneralLogicV2.SetLevelType(MapGeneralLogicDataV2.TYPE_NORMAL_STAGE);
             ChooseOpponent(friend);
-            GameHarness.Frames(1);
             Assert.Equal(300 + level, LevelGeneralLogicV2.GetTeamId());
             Assert.Equal(7, LevelGeneralLogicV2.GetWaveNumber());
             bool refused = level > 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT;
-            Assert.Equal(refused, GameObject.FindWithTag("GeneralSingleButtonDialog") != null);
             Assert.Equal(!refused, LevelGeneralLogicV2.GetIsSpecialLevel());
             Assert.Equal(!refused, RequestStatusManager.IsFailed(RequestStatusManager.LevelBeginRequest));
+            GameHarness.Frames(1);
+            Assert.Equal(refused, GameObject.FindWithTag("GeneralSingleButtonDialog") != null);
+            // The opponent taken, the main menu goes to the level's loading scene.
+            Assert.Equal(refused, Application.loadedLevelName == SceneGeneralLogicDataV2.MainMenuSceneName);
             if (refused)
             {
                 Assert.Equal(LocalizationGeneralLogicData.GetText(10714), PvPSupport.Text(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));

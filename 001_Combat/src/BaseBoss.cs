@@ -561,6 +561,16 @@ public class BaseBoss : BaseNPC
         _currentActionID = NoActionId;
     }
 
+    /// <summary>
+    /// A boss runs in its own Move state; one put in Idle stays there until its idle time runs out.
+    /// </summary>
+    public override void StartRun()
+    {
+        if (_currentState == IdleState) return;
+        _currentState = MoveState;
+        _bossAnimator.SetInteger("State", MoveState);
+    }
+
     public override void InterruptAction(float time)
     {
         base.InterruptAction(time);

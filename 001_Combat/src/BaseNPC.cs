@@ -11,7 +11,7 @@ using Combat;
 /// (__n7a53cc5deb60512f3dacacc7).
 /// </summary>
 [Serializable]
-public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
+public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo, IFlashable
 {
     // Animation layers: the hit flinch plays additively on its own layer over run or attack.
     public enum AnimLayer { Base = 0, Move = 1, Attack = 2, Hit = 3 }
@@ -999,6 +999,19 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     {
         if (IsKilled()) return;
         _buffManager.TryAddBuff(new NPCHaltBuff(this, duration * (1 - NPCData.GetHaltResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), level))));
+    }
+
+    /// <summary>A shot's sheep (the flash of InteractiveManager) turns the NPC into a sheep for the duration.</summary>
+    public virtual void Flash(float duration)
+    {
+        if (IsKilled()) return;
+        _buffManager.TryAddBuff(new NPCSheepBuff(this, duration));
+    }
+
+    /// <summary>The NPC's sheep resistance, taken off a shot's sheep chance.</summary>
+    public virtual float GetFlashValue(bool toRight)
+    {
+        return NPCData.GetSheepResistance(MonoBasicLevel.levelManager.GetDesignLevelIndex(), GetNpcType());
     }
 
     /// <summary>The player's summon passive turns the NPC to the player's side for a while.</summary>

@@ -510,7 +510,7 @@ using SimpleJSON;
 		{
 			pc=GetFirstSlotCount()+GetSecondSlotCount();
 			
-			pc=Mathf.Min(pc,MapGeneralLogicDataV2.mapMetaData[GetLevelId()].GetLevelFinishTimes(GetLevelMode()));
+			pc=Mathf.Min(pc,MapGeneralLogicV2.GetAllLevels()[GetLevelId()].GetLevelFinishTimes(GetLevelMode()));
 			
 			if(isGold)
 				pc*=2;

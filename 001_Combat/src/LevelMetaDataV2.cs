@@ -3,8 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// One level of the map: where it sits (area, stage, index), its type, the slots of its world
-/// map path, and for each mode whether it is open and cleared, the stage reached, the times
-/// finished, the rewards and texts.
+/// map path with each slot's state and count as the levels' sync sets them (a mode's slot is
+/// cleared when the mode is passed), for each mode whether it is open and the stage reached, the
+/// rewards and texts.
 /// </summary>
 [Serializable]
 public class LevelMetaDataV2
@@ -35,12 +36,10 @@ public class LevelMetaDataV2
     protected int[] _intervalSpeed;
     protected int[] _intervalType;
 
-    // By mode: open, cleared, stage reached and stage count, finishes and the finish marks.
+    // By mode: open, stage reached and stage count, and the finish marks.
     protected bool[] _modeOpen;
-    protected bool[] _modeCleared;
     protected int[] _modeProgress;
     protected int[] _modeStageCount;
-    protected int[] _finishTimes;
     protected int[] _finishPackets;
 
     protected bool _bossArrived;
@@ -76,10 +75,8 @@ public class LevelMetaDataV2
         _intervalSpeed = new int[slots];
         _intervalType = new int[slots];
         _modeOpen = new bool[ModeSlots];
-        _modeCleared = new bool[ModeSlots];
         _modeProgress = new int[ModeSlots];
         _modeStageCount = new int[ModeSlots];
-        _finishTimes = new int[ModeSlots];
         _finishPackets = new int[ModeSlots];
         _modeOpen[MapGeneralLogicDataV2.mLevelModeNormal] = true;
         for (int mode = 0; mode < ModeSlots; mode++)
@@ -96,9 +93,7 @@ public class LevelMetaDataV2
         Array.Copy(previousData._intervalType, _intervalType, _intervalType.Length);
         Array.Copy(previousData._intervalSpeed, _intervalSpeed, _intervalSpeed.Length);
         Array.Copy(previousData._modeOpen, _modeOpen, ModeSlots);
-        Array.Copy(previousData._modeCleared, _modeCleared, ModeSlots);
         Array.Copy(previousData._modeProgress, _modeProgress, ModeSlots);
-        Array.Copy(previousData._finishTimes, _finishTimes, ModeSlots);
         Array.Copy(previousData._finishPackets, _finishPackets, ModeSlots);
         _bossArrived = previousData._bossArrived;
         _eventId = previousData._eventId;
@@ -173,15 +168,15 @@ public class LevelMetaDataV2
     // Modes.
     public virtual bool IsModeOpen(int mode) { return _modeOpen[mode]; }
     public virtual void SetModeOpen(int mode, bool open) { _modeOpen[mode] = open; }
-    public virtual bool IsModePassed(int mode) { return _modeCleared[mode]; }
-    public virtual bool CountCoreProperty(int mode) { return _modeCleared[mode] && _finishTimes[mode] > 0; }
-    public virtual int __n3ff9292ba5f21031dff50cc2(int mode) { return _modeCleared[mode] ? MapGeneralLogicDataV2.izz : (_modeOpen[mode] ? 1 : 0); }
+    public virtual bool IsModePassed(int mode) { return _intervalType[mode] == MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED; }
+    public virtual bool CountCoreProperty(int mode) { return IsModePassed(mode) && _intervalSpeed[mode] > 0; }
+    public virtual int __n3ff9292ba5f21031dff50cc2(int mode) { return IsModePassed(mode) ? MapGeneralLogicDataV2.izz : (_modeOpen[mode] ? 1 : 0); }
     public virtual bool IsLocked(int mode) { return !_modeOpen[mode]; }
     public virtual bool IsClosed(int mode) { return !_modeOpen[mode] || _nextUnlockStart > DateTime.Now; }
     public virtual bool IsCanPlay() { return _modeOpen[MapGeneralLogicDataV2.mLevelModeNormal] && !IsClosed(MapGeneralLogicDataV2.mLevelModeNormal); }
-    public virtual bool ThisIsTheLastDummyLevelForPlayer(int mode) { return _nextLevelMetaId == 0 && _modeCleared[mode]; }
+    public virtual bool ThisIsTheLastDummyLevelForPlayer(int mode) { return _nextLevelMetaId == 0 && IsModePassed(mode); }
     public virtual bool IsWorldBossLevel(int key) { return _lvMetaId == MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID; }
-    public virtual bool IsAlreadyJoinedWorldBossLevel(int mode) { return IsWorldBossLevel(mode) && _finishTimes[mode] > 0; }
+    public virtual bool IsAlreadyJoinedWorldBossLevel(int mode) { return IsWorldBossLevel(mode) && _intervalSpeed[mode] > 0; }
     public virtual int GetProgressValue(int mode) { return _modeProgress[mode]; }
     public virtual int _GetLevelNum(int key) { return _lvIndex; }
     public virtual bool _IsNormalLevel(int key) { return _levelType == MapGeneralLogicDataV2.TYPE_NORMAL_STAGE; }
@@ -191,15 +186,15 @@ public class LevelMetaDataV2
     public virtual int GetDifficulty(int mode) { return 1 + mode + _lvStage / 5; }
     public virtual int GetLoadOrderByMode(int mode) { return _lvIndex * MapGeneralLogicDataV2.ModeCount + mode; }
     public virtual int __nbd6e29718aa3b7dd0d1df56c(int mode) { return 1 + _lvStage * 2 + mode * 10; }
-    public virtual int __nd2b626dae0c97499d0cc2bdc(int mode) { return _modeCleared[mode] ? 0 : 1 + mode; }
+    public virtual int __nd2b626dae0c97499d0cc2bdc(int mode) { return IsModePassed(mode) ? 0 : 1 + mode; }
     public virtual List<int> __nee9040f65c341855e070ff43(int mode) { return new List<int>(new int[] { 1 + (_lvMetaId + mode) % WeaponGeneralLogicV2.WeaponCount, 1 + (_lvMetaId + mode + 1) % WeaponGeneralLogicV2.WeaponCount }); }
-    public virtual int GetLevelFinishTimes(int mode) { return _finishTimes[mode]; }
+    public virtual int GetLevelFinishTimes(int mode) { return _intervalSpeed[mode]; }
     public virtual int GetMaxRemainTime(int mode) { return 3 + mode; }
     public virtual int GetLevelFinishPacket(int mode) { return _finishPackets[mode]; }
     public virtual int GetLevelFinishPacket() { return _finishPackets[MapGeneralLogicDataV2.mLevelModeNormal]; }
     public virtual bool HaveFinishPacket() { return _haveFinishPacket; }
     public virtual void SetHaveFinishPacket(bool value) { _haveFinishPacket = value; }
-    public virtual bool NeedShowReset() { return _finishTimes[MapGeneralLogicDataV2.mLevelModeNormal] >= GetMaxRemainTime(MapGeneralLogicDataV2.mLevelModeNormal); }
+    public virtual bool NeedShowReset() { return _intervalSpeed[MapGeneralLogicDataV2.mLevelModeNormal] >= GetMaxRemainTime(MapGeneralLogicDataV2.mLevelModeNormal); }
 
     // Times of an event level.
     public virtual DateTime GetNextUnlockStartDateTime() { return _nextUnlockStart; }

@@ -144,6 +144,18 @@ public class MonoMainMenuTab : MonoBaseState
 			}
 			return;
 		}
+		// A level begin done (the server's answer to the fight, or a PvP fight chosen) enters its
+		// level: the loading scene for the screen's shape, then the level scene; in the tutorial
+		// the manga plays first.
+		if (RequestStatusManager.IsFailed(RequestStatusManager.LevelBeginRequest))
+		{
+			RequestStatusManager.SetIdle(RequestStatusManager.LevelBeginRequest);
+			SceneGeneralLogic.setLevelProcessFileName(SceneGeneralLogicDataV2.GameLevelSceneName);
+			Application.LoadLevel(TutorialGeneralLogic.isTutorial() ? SceneGeneralLogicDataV2.MangaCgSceneName
+				: GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryStandard ? SceneGeneralLogicDataV2.LoadingMenuSceneNameB
+				: GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryUltraWide ? SceneGeneralLogicDataV2.LoadingMenuSceneNameC : SceneGeneralLogicDataV2.LoadingMenuSceneName);
+			return;
+		}
 		_UIAudioManager.ApplyActivation();
 		TutorialManager.UpdateTutorial();
 		WeakGuideManager.UpdateGuide();

@@ -1421,21 +1421,13 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			return true;
 		}
 		
-		// Only the answer to the fight button's request enters the level; the tutorial's own
-		// request, sent at the end of the manga, finds the scenes already on their way.
-		bool enterLevel = RequestStatusManager.IsSucceeded(RequestStatusManager.LevelBeginRequest);
-		RequestStatusManager.SetFailed(RequestStatusManager.LevelBeginRequest);
+		// Only the answer to the fight button's request is marked done, which the main menu reads
+		// to enter the level; the tutorial's own request, sent at the end of the manga, finds the
+		// scenes already on their way.
+		if(RequestStatusManager.IsSucceeded(RequestStatusManager.LevelBeginRequest))
+			RequestStatusManager.SetFailed(RequestStatusManager.LevelBeginRequest);
 		LevelGeneralLogicV2.StartLevel(nLevelIndex, a.GetLevelMode(), monsterCount, monsterTypes, monsterIDs, bossPhase,
 								hpRandomRate, iBossSkin, iMonstersSkin, nSpecial, nToolIndex == 1, arrCommunityKillBonus, arrEncounterData, sendClickMsg);
-		// As the manga's end enters the level: the loading scene for the screen's shape, then the
-		// level scene; in the tutorial the manga plays first.
-		if(enterLevel)
-		{
-			SceneGeneralLogic.setLevelProcessFileName(SceneGeneralLogicDataV2.GameLevelSceneName);
-			Application.LoadLevel(TutorialGeneralLogic.isTutorial() ? SceneGeneralLogicDataV2.MangaCgSceneName
-				: GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryStandard ? SceneGeneralLogicDataV2.LoadingMenuSceneNameB
-				: GlobalVars.GetAspectCategory() == GlobalVars.ScreenCategoryUltraWide ? SceneGeneralLogicDataV2.LoadingMenuSceneNameC : SceneGeneralLogicDataV2.LoadingMenuSceneName);
-		}
 	
 		return true;
 	}
@@ -1490,6 +1482,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleSyncLevelData (SyncLevelDataPacket a)
 	{
+		MapGeneralLogicV2.ApplySyncFlags(a.GetFlag(), a.GetLevelIds(), a.GetBossIndicators(), a.GetSpeeds(), a.GetProceedPercents(), a.GetEventIds());
 		return true;
 	}
 
