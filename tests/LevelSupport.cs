@@ -56,14 +56,16 @@ public static class LevelSupport
     }
 
     /// <summary>
-    /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
-    /// first role equipped), on the map page of the normal stages.
+    /// A logged-in player as the server's login leaves one (a pistol, the first costume and a
+    /// role equipped), on the map page of the normal stages.
     /// </summary>
-    public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true, int role = 4001)
+    public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true, int role = 4001, int friendWeapon = 1)
     {
         FakeGameServer server = SocialSupport.Connect();
         PlayerGeneralLogicV2.SetExpLevel(1);
         EquipmentGeneralLogic.ClearEquipments();
+        // A pack with room, or the level's page opens the pack-full dialog over itself.
+        EquipmentGeneralLogic.SetCapacity(50);
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, role, 9003, 1, 0, 0, 1, 0, null, null));
@@ -72,15 +74,15 @@ public static class LevelSupport
         {
             s.Write((byte)0);
             s.Write((byte)1);
-            // A friend who wears the first costume, a pistol and the first role.
+            // A friend who wears the first costume, a weapon (a pistol) and the player's role.
             s.Write(1001);
             s.Write(GameFraming.Text("Ayla", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
             s.Write((short)1);
             s.Write((byte)0);
-            for (int i = 0; i < 5; i++) s.Write(0);
+            for (int i = 0; i < 4; i++) s.Write(0);
             s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
             s.Write(0);
-            int[] items = { 1001, 1, 0, 0, 0, 0, 0, 4001 };
+            int[] items = { 1001, friendWeapon, 0, 0, 0, 0, 0, role };
             s.Write((byte)items.Length);
             foreach (int item in items)
             {
@@ -107,8 +109,8 @@ public static class LevelSupport
         MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
         ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId).OnClick();
         GameHarness.Frames(1);
-        // The mode's tab, as it shows once the mode is open.
-        if (mode != 0) Page<MonoLevelDetailPageManager>("LevelDetailPageManager").SetLevelMode(mode);
+        // The hard mode's tab, which takes a tap once the normal mode is passed.
+        if (mode != 0) TaskSupport.Tap(Page<MonoLevelDetailPageManager>("LevelDetailPageManager").transform.Find("LevelModeTab/SurvivalLevelTab/SurvivalLevelTabUp"));
         Page<MonoLevelDetailPageManager>("LevelDetailPageManager").FightCallBack();
         GameHarness.Frames(1);
         FightBesideFriend(server);
@@ -139,6 +141,25 @@ public static class LevelSupport
             s.Write((byte)0);
             s.Write((byte)1);
         });
+    }
+
+    /// <summary>
+    /// The server's sync of one level (a full sync): its id numbered across the modes, its state in
+    /// that mode and its count; the game has applied it when the level's slot has that state.
+    /// </summary>
+    public static void SyncLevel(FakeGameServer server, short levelId, byte state, byte count)
+    {
+        server.Send(CommandType.CommandCode140, s =>
+        {
+            s.Write(0);
+            s.Write((short)1);
+            s.Write(levelId);
+            s.Write(state);
+            s.Write(count);
+            s.Write((byte)0);
+            s.Write(0);
+        });
+        Assert.True(GameHarness.FramesUntil(() => MapGeneralLogicV2.FindLevelById(levelId).GetIntervalType(0) == state));
     }
 
     /// <summary>

@@ -199,11 +199,17 @@ public class LevelTests : IDisposable
         Assert.Equal(7, LevelGeneralLogicV2.GetSecondSlotCount());
         Assert.Equal(LevelGeneralLogicV2.GetFirstSlotCount() + 7, finish.exp);
 
-        // The server takes it; the game goes back to the menu, whose map shows the end page.
+        // The server takes it, with the level's sync: its normal mode cleared, finished 20 times.
+        // The game goes back to the menu, whose map shows the end page.
+        LevelSupport.SyncLevel(_server, 2, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 20);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
-        Assert.Equal(LocalizationGeneralLogicData.GetText(40210), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
-        GameHarness.Frames(30);
+        Transform page = GameObject.FindWithTag("LevelEndPageManager").transform;
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40210), ((TextMesh)page.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        // The EXP counts up to the finish's exp and kill bonus, capped by the times finished.
+        int exp = Math.Min(LevelGeneralLogicV2.GetFirstSlotCount() + LevelGeneralLogicV2.GetSecondSlotCount(), 20);
+        Assert.True(exp > 0);
+        Assert.True(GameHarness.FramesUntil(() => ((TextMesh)page.Find("EXPText").GetComponent(typeof(TextMesh))).text.EndsWith(" " + exp), 300));
         Assert.Empty(SocialSupport.Errors);
     }
 
@@ -230,6 +236,8 @@ public class LevelTests : IDisposable
     public void AHardLevelStartsHardFromTheMapAndItsQuitIsReportedAsTheHardLevel()
     {
         _server = LevelSupport.LogInToMap();
+        // The server's sync for a player who has won level 2: its normal mode cleared.
+        LevelSupport.SyncLevel(_server, 2, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
         LevelSupport.Fight(_server, 2, MapGeneralLogicDataV2.mLevelModeHard);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
@@ -343,16 +351,30 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void TheSecondRolesPlayerIsBuiltWithItsWeaponAndFights()
+    public void TheSecondRolesPlayerAndFriendFightWithTheShotgunTheirRoleDrawsToo()
     {
-        _server = LevelSupport.LogInToMap(1, true, 4002);
+        // The player and its friend on the second role, the friend with a shotgun (weapon 2).
+        _server = LevelSupport.LogInToMap(1, true, 4002, 2);
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 2, 9004, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 9004, 0, 0, 0, 0, 9003 });
         LevelSupport.Fight(_server, 2);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         LevelManagerV2 level = MonoBasicLevel.levelManager;
         Assert.Equal(RoleGeneralLogicData.RoleKindTwo, level.GetPlayer().GetRoleId());
+        Assert.Equal(RoleGeneralLogicData.RoleKindTwo, level.GetPlayerManager().GetList()[1].GetRoleId());
         Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
         TapFire(10);
+
+        // The second button: the player takes up its shotgun and fires it.
+        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Ended));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        GameHarness.Frames(5);
+        Assert.True(level.GetPlayer().IsWeaponStateCurrent(1));
+        TapFire(11);
         Assert.Empty(SocialSupport.Errors);
     }
 }
