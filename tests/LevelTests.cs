@@ -138,13 +138,37 @@ public class LevelTests : IDisposable
         Assert.True(level.GetPlayer().GetCurrentHp() < hp);
         Assert.Empty(errors);
 
-        // Shots never pass its shield, and nothing a player does sheeps it: its hit points run out
-        // as the mirror buff ends it. It plays its death and leaves the field.
+        // Its hit points run out as the mirror buff ends it. It plays its death and leaves the
+        // field.
         boss.deadInMap();
         GameHarness.Frames(2);
         Assert.Equal(Animator.StringToHash("BaseLayer.NPC_300Die"), animator.GetCurrentAnimatorStateInfo(0).nameHash);
         Assert.True(GameHarness.FramesUntil(() => !level.GetNpcManager().GetNPCList().Contains(boss), 300));
         Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void ABossStandingIdleAfterItsBirthTakesThePlayersShots()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        // One fixed draw of misses.
+        UnityEngine.Random.seed = 3;
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 400));
+        int finger = 10;
+        ClearWave(level, ref finger);
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count == 0, 600));
+        // The boss comes on ahead of the player, in its line of fire.
+        level.GetNpcManager().SpawnNpc(NPCData.Npc300Id, (int)level.GetPlayer().GetPosition().x + 300, (int)level.GetPlayer().GetPosition().z, false, null, null, 0);
+        GameHarness.Frames(1);
+        NPC_300 boss = (NPC_300)level.GetNpcManager().GetNPCList().Find(npc => npc is NPC_300);
+
+        // Born, it stands idle a moment, neither moving nor busy, so its shield is down: the
+        // player turns to it and its shots hurt it.
+        Assert.Equal(BaseBoss.IdleState, boss.GetCurrentState());
+        WalkRight(3);
+        while (boss.GetCurrentState() == BaseBoss.IdleState && boss.GetHpRatio() == 1f) TapFire(finger++);
+        Assert.True(boss.GetHpRatio() < 1f);
+        Assert.Empty(SocialSupport.Errors);
     }
 
     // Steps toward the first NPC on the field (which turns the player to it), then fires once.
