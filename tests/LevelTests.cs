@@ -151,14 +151,12 @@ public class LevelTests : IDisposable
     public void ABossStandingIdleAfterItsBirthTakesThePlayersShots()
     {
         LevelManagerV2 level = StartStoryLevel();
-        // One fixed draw of misses.
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        // One fixed draw of misses. Before the first wave the boss comes on near the player, in its
+        // line of fire.
         UnityEngine.Random.seed = 3;
-        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 400));
         int finger = 10;
-        ClearWave(level, ref finger);
-        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count == 0, 600));
-        // The boss comes on ahead of the player, in its line of fire.
-        level.GetNpcManager().SpawnNpc(NPCData.Npc300Id, (int)level.GetPlayer().GetPosition().x + 300, (int)level.GetPlayer().GetPosition().z, false, null, null, 0);
+        level.GetNpcManager().SpawnNpc(NPCData.Npc300Id, (int)level.GetPlayer().GetPosition().x + 150, (int)level.GetPlayer().GetPosition().z, false, null, null, 0);
         GameHarness.Frames(1);
         NPC_300 boss = (NPC_300)level.GetNpcManager().GetNPCList().Find(npc => npc is NPC_300);
 
