@@ -20,17 +20,18 @@ public class InsideWorldTests
         }
     }
 
-    // The inside world's map as the main menu shows it to a player coming back to it (the map's
-    // switch into the inside world is not among the game's scripts: its mode is set here).
+    // The inside world's map as a player reaches it: the main menu's map, and its port.
     static MonoMapPageManager InsideWorldMap()
     {
-        MapGeneralLogicV2.UseInsideWorldMode();
         MonoMainMenuTab.SetShowMapDireclty(true);
         SceneTable.Install();
         Application.LoadLevel(SceneGeneralLogicDataV2.MainMenuSceneName);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null));
+        MonoMapPageManager map = (MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager));
+        TaskSupport.Tap(map.transform.Find("InSideWorldPortButton"));
+        Assert.True(MapGeneralLogicV2.IsInsideWorldMode());
         MapGeneralLogicV2.UseNormalMode();
-        return (MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager));
+        return map;
     }
 
     // The line picker opened on the map, as the helper dialog's change button opens it.

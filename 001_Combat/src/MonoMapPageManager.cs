@@ -45,6 +45,10 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private TabbedShortFunctionButton _insideWorldRankButton;
 
+	private SwitchMapButton _switchMapButton;
+
+	private InSideWorldPortButton _insideWorldPortButton;
+
 	public virtual void Awake()
 	{
 		_levelButtons = new List<LevelButtonV2>();
@@ -67,6 +71,13 @@ public class MonoMapPageManager : MonoBehaviour
 			view.parent = transform;
 			_levelButtons.Add(new LevelButtonV2(new ButtonCallback(delegate { OpenLevelDetail(level); }), level, view));
 		}
+		// The switch goes between the normal and the special map (from the inside world, back to
+		// the normal one); the port enters the inside world.
+		_switchMapButton = new SwitchMapButton(transform.Find("SwitchMapButton"), new ButtonCallback(SwitchMap));
+		_insideWorldPortButton = null;
+		transform.Find("InSideWorldPortButton").localScale = mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? Vector3.zero : Vector3.one;
+		if (mapState != FROM_TOP_TO_INSIDE_WORLD_MAP)
+			_insideWorldPortButton = new InSideWorldPortButton(transform.Find("InSideWorldPortButton"), new ButtonCallback(EnterInsideWorld));
 		if (mapState == FROM_TOP_TO_INSIDE_WORLD_MAP)
 		{
 			_insideWorldRankButton = new TabbedShortFunctionButton(transform.Find("InsideWorldRankButton"), new ButtonCallback(OpenInsideWorldRank));
@@ -92,6 +103,26 @@ public class MonoMapPageManager : MonoBehaviour
 		int scanior = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MonoLevelDetailPageManager.FROM_MAP_TO_INSIDE_WORLD_LEVEL : (_mapState == FROM_TOP_TO_SPECIAL_MAP ? MonoLevelDetailPageManager.FROM_MAP_TO_SPECIAL_LEVEL : MonoLevelDetailPageManager.FROM_MAP_TO_NORMAL_LEVEL);
 		int levelMode = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MapGeneralLogicDataV2.InsideWorld : (_mapState == FROM_TOP_TO_SPECIAL_MAP ? MapGeneralLogicDataV2.SpecialLevelMode : MapGeneralLogicDataV2.mLevelModeNormal);
 		((MonoLevelDetailPageManager)GameObject.FindWithTag("LevelDetailPageManager").GetComponent(typeof(MonoLevelDetailPageManager))).Init(scanior, level, levelMode);
+	}
+
+	private void SwitchMap()
+	{
+		if (_mapState == FROM_TOP_TO_NORMAL_MAP)
+		{
+			MapGeneralLogicV2.UseSpecialMode();
+			Init(FROM_TOP_TO_SPECIAL_MAP);
+		}
+		else
+		{
+			MapGeneralLogicV2.UseNormalMode();
+			Init(FROM_TOP_TO_NORMAL_MAP);
+		}
+	}
+
+	private void EnterInsideWorld()
+	{
+		MapGeneralLogicV2.UseInsideWorldMode();
+		Init(FROM_TOP_TO_INSIDE_WORLD_MAP);
 	}
 
 	private void OpenInsideWorldRank()
@@ -202,6 +233,9 @@ public class MonoMapPageManager : MonoBehaviour
 			_levelButtons[i].ProcessInput();
 		if (_insideWorldRankButton != null)
 			_insideWorldRankButton.ProcessInput();
+		if (_insideWorldPortButton != null)
+			_insideWorldPortButton.ProcessInput();
+		_switchMapButton.ProcessInput();
 	}
 
 	private void ClearLevelButtons()

@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The map page's parts, reached from the main menu's map by taps.
+/// </summary>
+public class MapTests
+{
+    static MonoMapPageManager Map() => (MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager));
+
+    [Fact]
+    public void TheSwitchGoesToTheSpecialMapAndBackAndThePortEntersTheInsideWorld()
+    {
+        using FakeGameServer server = SocialSupport.LogIn();
+        Transform map = Map().transform;
+        TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+        Assert.True(MapGeneralLogicV2.IsSpecialMode());
+        Assert.False(Map().IsCurrentStageActive());
+        TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+        Assert.True(MapGeneralLogicV2.IsNormalMode());
+        Assert.True(Map().IsCurrentStageActive());
+
+        // The port enters the inside world, whose map offers its ranking; the switch leads back.
+        TaskSupport.Tap(map.Find("InSideWorldPortButton"));
+        Assert.True(MapGeneralLogicV2.IsInsideWorldMode());
+        Assert.NotNull(Map().GetInsideWorldRankButton());
+        Assert.Equal(Vector3.zero, map.Find("InSideWorldPortButton").localScale);
+        TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+        Assert.True(MapGeneralLogicV2.IsNormalMode());
+        Assert.Empty(SocialSupport.Errors);
+    }
+}
