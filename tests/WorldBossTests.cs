@@ -10,17 +10,34 @@ public class WorldBossTests
 
     static void WriteName(WriteStream s, string name) => s.Write(GameFraming.Text(name, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
 
+    // The special map's world boss panel, as the main menu's map switches to it.
+    static Transform Panel()
+    {
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("SwitchMapButton/ButtonUp"));
+        return GameObject.Find("WorldBossPanel").transform;
+    }
+
+    // A page's back button: its child, or the one it left at the root.
+    static Transform BackButton(GameObject page)
+    {
+        for (int i = 0; i < page.transform.childCount; i++)
+            if (page.transform.GetChild(i).name.StartsWith("BackButton")) return page.transform.GetChild(i);
+        return GameObject.Find("BackButton(Clone)").transform;
+    }
+
     [Fact]
     public void TheBossTheRankingAndAnExchangeComeFromTheServer()
     {
-        using FakeGameServer server = PvPSupport.Connect(_out);
+        using FakeGameServer server = SocialSupport.LogIn();
         server.Send(CommandType.CommandCode182, s => { s.Write((short)3); s.Write(4000); s.Write(9000); s.Write(100); s.Write(200); s.Write(75); });
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
         Assert.Equal(4000, WorldBossGeneralLogic.GetBossItem().GetCurHP());
         Assert.Equal(9000, WorldBossGeneralLogic.GetBossItem().GetMaxHP());
 
-        // Opening the ranking asks the server for the tab last chosen.
-        PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossRankMenuBar", typeof(MonoWorldBossRankMenuBar));
+        // The panel's rank button opens the ranking in the map's place; it asks the server for
+        // the tab last chosen.
+        TaskSupport.Tap(Panel().Find("RankButton"));
+        Assert.Null(GameObject.FindWithTag("MapPageManager"));
         FakeGameServer.Message ask = server.WaitFor(CommandType.CommandCode183);
         Assert.NotNull(ask);
         int rankType = ask.Body().Read(0);
@@ -39,27 +56,35 @@ public class WorldBossTests
         Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossRankRequest));
         Assert.Equal(Vector3.zero, GameObject.Find("WorldBossRankBoxPageManager").transform.Find("HintText").localScale);
 
-        // One exchange row per offer of the data file; a row's button sends its id and the reply
-        // sets the coins left.
-        GameObject page = PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossExchangePageManager", typeof(MonoWorldBossExchangePageManager));
+        // Its back makes the special map again, whose exchange button opens one row per offer of
+        // the data file; a row's button sends its id and the reply sets the coins left.
+        TaskSupport.Tap(BackButton(GameObject.Find("WorldBossRankMenuBar")));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("WorldBossPanel") != null));
+        TaskSupport.Tap(GameObject.Find("WorldBossPanel").transform.Find("ExchangeButton"));
+        GameObject page = GameObject.Find("WorldBossExchangePageManager");
         Assert.EndsWith("75", PvPSupport.Text(page.transform.Find("CoinText")));
         Assert.EndsWith("80", PvPSupport.Text(page.transform.GetChild(2).Find("CostText")));
-        RequestStatusManager.SendWorldBossExchangeSync(1);
+        TaskSupport.Tap(page.transform.GetChild(2).Find("ExchangeButton"));
         FakeGameServer.Message exchange = server.WaitFor(CommandType.CommandCode185);
         Assert.Equal(1, exchange.Body().Read(0));
         server.Send(CommandType.CommandCode185, s => { s.Write((byte)SyncWorldBossExchangePacket.ResultSuccess); s.Write(45); });
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
         Assert.EndsWith("45", PvPSupport.Text(page.transform.Find("CoinText")));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
     public void AFailedOrUnknownExchangeSaysSoAndLeavesThePageCoinsAlone()
     {
-        using FakeGameServer server = PvPSupport.Connect(_out);
-        GameObject page = PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossExchangePageManager", typeof(MonoWorldBossExchangePageManager));
+        using FakeGameServer server = SocialSupport.LogIn();
+        TaskSupport.Tap(Panel().Find("ExchangeButton"));
+        GameObject page = GameObject.Find("WorldBossExchangePageManager");
+        GameHarness.Frames(1);
         foreach (int result in new[] { SyncWorldBossExchangePacket.ResultFailed, 7 })
         {
-            RequestStatusManager.SendWorldBossExchangeSync(0);
+            // A second tap waits out the button's guard against double taps.
+            GameHarness.Frames(10);
+            TaskSupport.Tap(page.transform.GetChild(2).Find("ExchangeButton"));
             Assert.NotNull(server.WaitFor(CommandType.CommandCode185));
             Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossExchangeRequest));
             server.Send(CommandType.CommandCode185, s => { s.Write((byte)result); s.Write(12); });
@@ -72,12 +97,27 @@ public class WorldBossTests
             UnityEngine.Object.Destroy(dialog);
             GameHarness.Frames(1);
         }
+
+        // An offer's item opens its detail, whose back comes to the exchange again; the
+        // exchange's back goes to the special map.
+        TaskSupport.Tap(page.transform.GetChild(1).Find("Icon"));
+        Assert.NotNull(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        Assert.Null(GameObject.Find("WorldBossExchangePageManager"));
+        GameHarness.Frames(10);
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        page = GameObject.Find("WorldBossExchangePageManager");
+        Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        GameHarness.Frames(10);
+        TaskSupport.Tap(BackButton(page));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("WorldBossPanel") != null));
+        Assert.Null(GameObject.Find("WorldBossExchangePageManager"));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
     public void ANewBossBecomesCurrentAndTheOldOneTheLast()
     {
-        using FakeGameServer server = PvPSupport.Connect(_out);
+        using FakeGameServer server = SocialSupport.LogIn();
         Action<short, short> boss = (cmd, id) => server.Send(cmd, s => { s.Write(id); s.Write(id * 100); s.Write(900); s.Write(1); s.Write(2); s.Write(0); });
         boss(CommandType.CommandCode182, 3);
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
@@ -91,9 +131,10 @@ public class WorldBossTests
         Assert.Same(same, WorldBossGeneralLogic.GetLastBossItem());
 
         // An empty ranking shows the not-ready hint.
-        PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossRankBoxPageManager", typeof(MonoWorldBossRankBoxPageManager));
-        server.Send(CommandType.CommandCode184, s => { s.Write((byte)WorldBossGeneralLogic.RANK_MY_TODAY); s.Write(0); s.Write((byte)0); });
-        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetRankData(WorldBossGeneralLogic.RANK_MY_TODAY) != null));
+        TaskSupport.Tap(Panel().Find("RankButton"));
+        int rankType = server.WaitFor(CommandType.CommandCode183).Body().Read(0);
+        server.Send(CommandType.CommandCode184, s => { s.Write((byte)rankType); s.Write(0); s.Write((byte)0); });
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetRankData(rankType) != null));
         Assert.Equal(Vector3.one, GameObject.Find("WorldBossRankBoxPageManager").transform.Find("HintText").localScale);
     }
 
@@ -103,14 +144,11 @@ public class WorldBossTests
         using FakeGameServer server = LevelSupport.LogInToMap();
         // The box room the player data of a login gives.
         EquipmentGeneralLogic.SetCapacity(40);
-        // The boss the server sends lights the boss button (the panel as the map would hold it:
-        // nothing among the game's scripts opens it).
+        // The boss the server sends lights the boss button of the special map's panel.
         int end = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600;
         server.Send(CommandType.CommandCode182, s => { s.Write((short)1); s.Write(4000); s.Write(9000); s.Write(100); s.Write(end); s.Write(0); });
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
-        GameObject panel = PvPSupport.Open("MenusV2/Map/WorldBoss/WorldBossPanel", typeof(MonoWorldBossPanel));
-        GameHarness.Frames(1);
-        Transform button = panel.transform.Find("WorldBossLevelButton");
+        Transform button = Panel().Find("WorldBossLevelButton");
         Assert.Equal(Vector3.one, button.Find("BossHPBar").localScale);
 
         // Its detail page fights the boss beside a friend; the server answers the level begin.

@@ -49,6 +49,8 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private InSideWorldPortButton _insideWorldPortButton;
 
+	private MonoWorldBossPanel _worldBossPanel;
+
 	public virtual void Awake()
 	{
 		_levelButtons = new List<LevelButtonV2>();
@@ -88,6 +90,17 @@ public class MonoMapPageManager : MonoBehaviour
 		{
 			_insideWorldRankButton = null;
 			transform.Find("InsideWorldRankButton").localScale = Vector3.zero;
+		}
+		// The special map holds the world boss's panel.
+		if (_worldBossPanel != null)
+			_worldBossPanel.Destroy();
+		_worldBossPanel = null;
+		if (mapState == FROM_TOP_TO_SPECIAL_MAP)
+		{
+			GameObject panel = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/WorldBossPanel"));
+			panel.name = "WorldBossPanel";
+			panel.transform.parent = transform;
+			_worldBossPanel = (MonoWorldBossPanel)panel.GetComponent(typeof(MonoWorldBossPanel));
 		}
 		// A stage's mini game carries its number (the shake game on stage 2...): shown, it starts
 		// or resumes there.

@@ -38,7 +38,7 @@ public class MonoWorldBossExchangePageManager : MonoBehaviour
 	{
 		GameObject backButton = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton"));
 		backButton.transform.parent = transform;
-		_backButton = new BackButton(backButton.transform, new ButtonCallback(Destroy));
+		_backButton = new BackButton(backButton.transform, new ButtonCallback(BackCallBack));
 		_exchangeButtons = new List<GeneralShortFunctionButton>();
 		_itemFrames = new List<EquipmentOnlyIconFrame>();
 		_rows = new List<GameObject>();
@@ -53,7 +53,7 @@ public class MonoWorldBossExchangePageManager : MonoBehaviour
 		row.transform.parent = transform;
 		row.transform.localPosition = new Vector3(0, FIRST_ROW_Y - exchangeId * ROW_HEIGHT, -1);
 		_rows.Add(row);
-		EquipmentOnlyIconFrame itemFrame = new EquipmentOnlyIconFrame(null, WorldBossGeneralLogicData.ExchangeItemId[exchangeId], WorldBossGeneralLogicData.ExchangeRewardCount[exchangeId]);
+		EquipmentOnlyIconFrame itemFrame = new EquipmentOnlyIconFrame(new EquipmentCallback(OpenEquipmentDetail), WorldBossGeneralLogicData.ExchangeItemId[exchangeId], WorldBossGeneralLogicData.ExchangeRewardCount[exchangeId]);
 		itemFrame.GetTransform().parent = row.transform;
 		itemFrame.GetTransform().localPosition = row.transform.Find("Icon").localPosition;
 		_itemFrames.Add(itemFrame);
@@ -62,6 +62,32 @@ public class MonoWorldBossExchangePageManager : MonoBehaviour
 		int id = exchangeId;
 		_exchangeButtons.Add(new GeneralShortFunctionButton(row.transform.Find("ExchangeButton"), new ButtonCallback(delegate { RequestStatusManager.SendWorldBossExchangeSync(id); })));
 		CommonMenuUIData.SetTextById(row.transform.Find("ExchangeButton/ButtonText"), EXCHANGE_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
+	}
+
+	/// <summary>
+	/// An offer's item in detail, in the page's place: the detail's back makes the page again.
+	/// </summary>
+	private void OpenEquipmentDetail(EquipmentMetaBase equipBase)
+	{
+		Destroy();
+		if (GameObject.FindWithTag("EquipmentDetailPageManager") == null)
+		{
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/EquipmentDetailPageManager")).name = "EquipmentDetailPageManager";
+			((MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager))).Init(equipBase, MonoEquipmentDetailPageManager.FROM_WORLDOBSS_EXCHANGE);
+		}
+	}
+
+	/// <summary>
+	/// Back to the special map, made again only where it is gone.
+	/// </summary>
+	public virtual void BackCallBack()
+	{
+		Destroy();
+		if (GameObject.Find("MapPageManager") == null)
+		{
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapPageManager")).name = "MapPageManager";
+			((MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager))).Init(MonoMapPageManager.FROM_TOP_TO_SPECIAL_MAP);
+		}
 	}
 
 	/// <summary>

@@ -16,10 +16,16 @@ public class MonoWorldBossPanel : MonoBehaviour
 
 	private LevelMetaDataV2 _levelMeta;
 
+	private TabbedShortFunctionButton _rankButton;
+
+	private TabbedShortFunctionButton _exchangeButton;
+
 	public virtual void Awake()
 	{
 		_levelMeta = FindWorldBossLevel();
 		_levelButton = new WorldBossLevelButton(transform.Find("WorldBossLevelButton").gameObject, new ButtonCallback(OpenLevelDetail));
+		_rankButton = new TabbedShortFunctionButton(transform.Find("RankButton"), new ButtonCallback(OpenRank));
+		_exchangeButton = new TabbedShortFunctionButton(transform.Find("ExchangeButton"), new ButtonCallback(OpenExchange));
 	}
 
 	private static LevelMetaDataV2 FindWorldBossLevel()
@@ -55,11 +61,30 @@ public class MonoWorldBossPanel : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The boss ranking and the exchange take the map's place; their backs make it again.
+	/// </summary>
+	private void OpenRank()
+	{
+		((MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager))).Destroy();
+		if (GameObject.Find("WorldBossRankMenuBar") == null)
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/WorldBossRankMenuBar")).name = "WorldBossRankMenuBar";
+	}
+
+	private void OpenExchange()
+	{
+		((MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager))).Destroy();
+		if (GameObject.Find("WorldBossExchangePageManager") == null)
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/WorldBoss/WorldBossExchangePageManager")).name = "WorldBossExchangePageManager";
+	}
+
 	public virtual void Update()
 	{
 		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.Find("WorldBossLevelDetailManager") != null)
 			return;
 		_levelButton.ProcessInput();
+		_rankButton.ProcessInput();
+		_exchangeButton.ProcessInput();
 	}
 
 	public virtual void Destroy()
