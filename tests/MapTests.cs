@@ -30,4 +30,25 @@ public class MapTests
         Assert.True(MapGeneralLogicV2.IsNormalMode());
         Assert.Empty(SocialSupport.Errors);
     }
+
+    [Fact]
+    public void TheEndlessTowersButtonOpensItsLevelBesideTheFriendsRanking()
+    {
+        using FakeGameServer server = LevelSupport.LogInToMap(3);
+        Transform map = Map().transform;
+        GameHarness.Frames(2);
+        // The friends' ranking beside the tower holds the player.
+        Assert.NotNull(GameObject.Find(SocialSupport.MyUid.ToString()));
+
+        // The tower's own button is the lowest of its column; its neighbours stand above it.
+        Transform tower = null;
+        for (int i = 0; i < map.childCount; i++)
+        {
+            Transform child = map.GetChild(i);
+            if (child.name.StartsWith("MapLevelButton") && child.position.x == 377 && (tower == null || child.position.y < tower.position.y)) tower = child;
+        }
+        TaskSupport.Tap(tower);
+        Assert.True(Map().IsShowDetailPanel());
+        Assert.Empty(SocialSupport.Errors);
+    }
 }

@@ -51,6 +51,8 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private MonoWorldBossPanel _worldBossPanel;
 
+	private MonoFriendRankBoxManager _friendRankBox;
+
 	public virtual void Awake()
 	{
 		_levelButtons = new List<LevelButtonV2>();
@@ -71,7 +73,20 @@ public class MonoMapPageManager : MonoBehaviour
 			LevelMetaDataV2 level = levels[i];
 			Transform view = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapLevelButton"))).transform;
 			view.parent = transform;
-			_levelButtons.Add(new LevelButtonV2(new ButtonCallback(delegate { OpenLevelDetail(level); }), level, view));
+			// An endless level is the tower, whose friends' ranking sits beside it.
+			if (level.GetLevelType() == MapGeneralLogicDataV2.RND_LEVEL_ENDLESS)
+				_levelButtons.Add(new InfiniteLevelButton(new ButtonCallback(delegate { OpenLevelDetail(level); }), level, view));
+			else
+				_levelButtons.Add(new LevelButtonV2(new ButtonCallback(delegate { OpenLevelDetail(level); }), level, view));
+		}
+		if (_friendRankBox != null)
+			_friendRankBox.Destroy();
+		_friendRankBox = null;
+		if (_levelButtons.Exists(b => b is InfiniteLevelButton))
+		{
+			GameObject rankBox = new GameObject("FriendRankBoxManager");
+			rankBox.transform.parent = transform;
+			_friendRankBox = (MonoFriendRankBoxManager)rankBox.AddComponent(typeof(MonoFriendRankBoxManager));
 		}
 		// The switch goes between the normal and the special map (from the inside world, back to
 		// the normal one); the port enters the inside world.
@@ -210,10 +225,12 @@ public class MonoMapPageManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Redraws the inside-world buttons, whose rank line changed.
+	/// Redraws the buttons and the friends' ranking of the endless tower.
 	/// </summary>
 	public virtual void RefreshInfiniteRankInfo()
 	{
+		if (_friendRankBox != null)
+			_friendRankBox.Init();
 		for (int i = 0; i < _levelButtons.Count; i++)
 			_levelButtons[i].UpdateMapFrameworks();
 	}
