@@ -34,12 +34,45 @@ public class InsideWorldTests
         return map;
     }
 
-    // The line picker opened on the map, as the helper dialog's change button opens it.
+    // The line picker, as the map's helper dialog opens it once its change of line is confirmed.
     static GameObject PickerButton(MonoMapPageManager map, int line)
     {
-        map.LoadSelectInsideWorldLineManager();
+        Assert.True(GameHarness.FramesUntil(() => map._insideworldChangeUnTouchTime <= 0));
+        GameHarness.Frames(10);
+        TaskSupport.Tap(map.transform.Find("InsideWorldHelperButton"));
         GameHarness.Frames(1);
+        GameObject change = ((MonoInsideWorldHelperDialog)GameObject.FindWithTag("InsideWorldHelperDialog").GetComponent(typeof(MonoInsideWorldHelperDialog)))._buttonChangeWorldLine;
+        Assert.True(((UIImageButton)change.GetComponent(typeof(UIImageButton))).isEnabled);
+        UIEventListener.Get(change).onClick(change);
+        GameObject ok = ((MonoGeneralDoubleButtonDialogV3)GameObject.Find("ChangeWorldLineAlertDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialogV3)))._okButton;
+        UIEventListener.Get(ok).onClick(ok);
+        GameHarness.Frames(1);
+        Assert.Null(GameObject.FindWithTag("InsideWorldHelperDialog"));
         return GameObject.FindWithTag("SelectWorldLineManager").transform.Find("WorldLine" + line).gameObject;
+    }
+
+    // The inside world the server syncs: enabled, on the line, tier 1, chapter 2, with coins.
+    static void Sync(FakeGameServer server, int line, int coins)
+    {
+        server.Send(CommandType.CommandCode187, s => { s.Write((byte)1); s.Write(line); s.Write(1); s.Write(2); s.Write(coins); });
+        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetPendingCost() == coins && InsideWorldGeneralLogic.GetWorldLine() == line));
+    }
+
+    [Fact]
+    public void TheInsideWorldsMapHoldsItsLevelsOfTheLineAndItsTowerOpensItsLevel()
+    {
+        GameHarness.Reset();
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        Sync(server, 1, 0);
+        MonoMapPageManager map = InsideWorldMap();
+        GameHarness.Frames(1);
+        var buttons = (System.Collections.Generic.List<LevelButtonV2>)typeof(MonoMapPageManager).GetField("_levelButtons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(map);
+        Assert.Equal(new[] { 201 }, buttons.ConvertAll(b => b.GetLevelMeta().GetLvMetaId()));
+
+        // The tower's panel holds the endless level's button, which opens its detail.
+        Transform panel = GameObject.FindWithTag("InsideWorldInfinitePanel").transform;
+        TaskSupport.Tap(panel.Find("InfiniteLevelButton"));
+        Assert.True(map.IsShowDetailPanel());
     }
 
     [Fact]
@@ -47,7 +80,7 @@ public class InsideWorldTests
     {
         GameHarness.Reset();
         using FakeGameServer server = PvPSupport.Connect(_out);
-        InsideWorldGeneralLogic.SetWorldLine(InsideWorldGeneralLogic.LineOne);
+        Sync(server, InsideWorldGeneralLogic.LineOne, 0);
         int uid = PlayerGeneralLogicV2.GetUserId();
         PlayerGeneralLogicV2.SetUserId(77);
 
@@ -116,11 +149,13 @@ public class InsideWorldTests
         GameHarness.Reset();
         using FakeGameServer server = PvPSupport.Connect(_out);
         // The inside world the server syncs: enabled, line 2, tier 1, chapter 2, 200 coins.
-        server.Send(CommandType.CommandCode187, s => { s.Write((byte)1); s.Write(2); s.Write(1); s.Write(2); s.Write(200); });
-        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetPendingCost() == 200));
+        Sync(server, 2, 200);
         Assert.Equal(new[] { 2, 1, 2 }, new[] { InsideWorldGeneralLogic.GetWorldLine(), InsideWorldGeneralLogic.GetWorldTier(), InsideWorldGeneralLogic.GetSelectedChapter() });
         Assert.True(InsideWorldGeneralLogic.IsEnabled());
-        GameObject page = PvPSupport.Open("MenusV2/Map/InsideWorld/InsideWorldExchangePageManager", typeof(MonoInsideWorldExchangePageManager));
+        // The map's exchange button opens the exchange in the map's place.
+        TaskSupport.Tap(InsideWorldMap().transform.Find("InsideWorldExchangeButton"));
+        Assert.Null(GameObject.FindWithTag("MapPageManager"));
+        GameObject page = GameObject.Find("InsideWorldExchangePageManager");
         GameHarness.Frames(1);
         Transform coins = GameObject.Find("InsideWorldCoinView").transform.Find("DespText");
         Assert.EndsWith(":200", PvPSupport.Text(coins));
@@ -148,6 +183,13 @@ public class InsideWorldTests
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
         Assert.Equal("Not enough coins", PvPSupport.Text(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
         Assert.EndsWith(":120", PvPSupport.Text(coins));
+        UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+        GameHarness.Frames(10);
+
+        // The exchange's back makes the inside world's map again.
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        Assert.Null(GameObject.Find("InsideWorldExchangePageManager"));
+        Assert.NotNull(((MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager))).GetInsideWorldRankButton());
     }
 
     [Fact]

@@ -139,7 +139,8 @@ public class MapGeneralLogicDataV2
     [NonSerialized] private static int ChallengeStageCount = 10;
     [NonSerialized] private static float ChallengeDropKeepRate = 0.35f;
 
-    // Lines of "id,type,area,stage,index,intervals,next".
+    // Lines of "id,type,area,stage,index,intervals,next", then optionally the stamina a fight
+    // costs and the world lines an inside-world level stands on (their digits, "123").
     public static void LoadData()
     {
         TextAsset table = AssetBundleData.LoadAsset("Data/Map/LevelMeta") as TextAsset;
@@ -152,6 +153,11 @@ public class MapGeneralLogicDataV2
             }
             int id = int.Parse(cells[0]);
             mapMetaData[id] = new LevelMetaDataV2(id, int.Parse(cells[1]), int.Parse(cells[2]), int.Parse(cells[3]), int.Parse(cells[4]), int.Parse(cells[5]), int.Parse(cells[6]));
+            for (int slot = 0; slot < N_LV_MAX_INTERVAL_AMOUNT; slot++)
+            {
+                mapMetaData[id].SetCost(slot, cells.Length > 7 ? int.Parse(cells[7]) : 0);
+                mapMetaData[id].SetWorInfo(slot, cells.Length > 8 && cells[8].Contains(slot.ToString()) ? INT_WOR_TYPE_LEVEL : INT_WOR_TYPE_UNDECIDED);
+            }
         }
     }
 

@@ -53,6 +53,17 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private MonoFriendRankBoxManager _friendRankBox;
 
+	private MonoInsideWorldInfinitePanel _insideWorldInfinitePanel;
+
+	private InsideWorldInfiniteLevelButton _insideWorldInfiniteButton;
+
+	private InsideWorldMapFunctionButton _insideWorldExchangeButton;
+
+	private InsideWorldMapFunctionButton _insideWorldHelperButton;
+
+	[NonSerialized]
+	private static int INSIDE_WORLD_INFINITE_BUTTON_SIZE = 96;
+
 	public virtual void Awake()
 	{
 		_levelButtons = new List<LevelButtonV2>();
@@ -68,9 +79,19 @@ public class MonoMapPageManager : MonoBehaviour
 		_mapState = mapState;
 		ClearLevelButtons();
 		List<LevelMetaDataV2> levels = mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MapGeneralLogicV2.GetInsideWorldLevels() : MapGeneralLogicV2.GetCurrentLevels();
+		if (_insideWorldInfinitePanel != null)
+			UnityEngine.Object.Destroy(_insideWorldInfinitePanel.gameObject);
+		_insideWorldInfinitePanel = null;
+		_insideWorldInfiniteButton = null;
 		for (int i = 0; i < levels.Count; i++)
 		{
 			LevelMetaDataV2 level = levels[i];
+			// The inside world's endless level is its panel's button.
+			if (level.IsInsideInfinitePage())
+			{
+				MakeInsideWorldInfinitePanel(level);
+				continue;
+			}
 			Transform view = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapLevelButton"))).transform;
 			view.parent = transform;
 			// An endless level is the tower, whose friends' ranking sits beside it.
@@ -95,6 +116,16 @@ public class MonoMapPageManager : MonoBehaviour
 		transform.Find("InSideWorldPortButton").localScale = mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? Vector3.zero : Vector3.one;
 		if (mapState != FROM_TOP_TO_INSIDE_WORLD_MAP)
 			_insideWorldPortButton = new InSideWorldPortButton(transform.Find("InSideWorldPortButton"), new ButtonCallback(EnterInsideWorld));
+		// The inside world's exchange and its helper, whose change of line opens the line picker.
+		_insideWorldExchangeButton = null;
+		_insideWorldHelperButton = null;
+		transform.Find("InsideWorldExchangeButton").localScale = mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? Vector3.one : Vector3.zero;
+		transform.Find("InsideWorldHelperButton").localScale = transform.Find("InsideWorldExchangeButton").localScale;
+		if (mapState == FROM_TOP_TO_INSIDE_WORLD_MAP)
+		{
+			_insideWorldExchangeButton = new InsideWorldMapFunctionButton(transform.Find("InsideWorldExchangeButton"), new ButtonCallback(OpenInsideWorldExchange));
+			_insideWorldHelperButton = new InsideWorldMapFunctionButton(transform.Find("InsideWorldHelperButton"), new ButtonCallback(OpenInsideWorldHelper));
+		}
 		if (mapState == FROM_TOP_TO_INSIDE_WORLD_MAP)
 		{
 			_insideWorldRankButton = new TabbedShortFunctionButton(transform.Find("InsideWorldRankButton"), new ButtonCallback(OpenInsideWorldRank));
@@ -131,6 +162,34 @@ public class MonoMapPageManager : MonoBehaviour
 		int scanior = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MonoLevelDetailPageManager.FROM_MAP_TO_INSIDE_WORLD_LEVEL : (_mapState == FROM_TOP_TO_SPECIAL_MAP ? MonoLevelDetailPageManager.FROM_MAP_TO_SPECIAL_LEVEL : MonoLevelDetailPageManager.FROM_MAP_TO_NORMAL_LEVEL);
 		int levelMode = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MapGeneralLogicDataV2.InsideWorld : (_mapState == FROM_TOP_TO_SPECIAL_MAP ? MapGeneralLogicDataV2.SpecialLevelMode : MapGeneralLogicDataV2.mLevelModeNormal);
 		((MonoLevelDetailPageManager)GameObject.FindWithTag("LevelDetailPageManager").GetComponent(typeof(MonoLevelDetailPageManager))).Init(scanior, level, levelMode);
+	}
+
+	private void MakeInsideWorldInfinitePanel(LevelMetaDataV2 level)
+	{
+		GameObject panel = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InsideWorld/InsideWorldInfinitePanel"));
+		panel.name = "InsideWorldInfinitePanel";
+		panel.transform.parent = transform;
+		_insideWorldInfinitePanel = (MonoInsideWorldInfinitePanel)panel.GetComponent(typeof(MonoInsideWorldInfinitePanel));
+		GameObject view = panel.transform.Find("InfiniteLevelButton").gameObject;
+		_insideWorldInfiniteButton = new InsideWorldInfiniteLevelButton(view, level, new ButtonCallback(delegate { OpenLevelDetail(level); }), INSIDE_WORLD_INFINITE_BUTTON_SIZE, INSIDE_WORLD_INFINITE_BUTTON_SIZE);
+		((MonoInsideWorldInfiniteButtonScript)view.GetComponent(typeof(MonoInsideWorldInfiniteButtonScript))).Init(_insideWorldInfiniteButton);
+		_insideWorldInfinitePanel.SetLevelButton(_insideWorldInfiniteButton);
+	}
+
+	/// <summary>
+	/// The exchange takes the map's place; its back makes the inside world's map again.
+	/// </summary>
+	private void OpenInsideWorldExchange()
+	{
+		Destroy();
+		if (GameObject.Find("InsideWorldExchangePageManager") == null)
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InsideWorld/InsideWorldExchangePageManager")).name = "InsideWorldExchangePageManager";
+	}
+
+	private void OpenInsideWorldHelper()
+	{
+		if (GameObject.FindWithTag("InsideWorldHelperDialog") == null)
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InsideWorld/InsideWorldHelperDialog")).name = "InsideWorldHelperDialog";
 	}
 
 	private void SwitchMap()
@@ -265,6 +324,13 @@ public class MonoMapPageManager : MonoBehaviour
 			_insideWorldRankButton.ProcessInput();
 		if (_insideWorldPortButton != null)
 			_insideWorldPortButton.ProcessInput();
+		if (_insideWorldInfiniteButton != null)
+			_insideWorldInfiniteButton.ProcessInput();
+		if (_insideWorldExchangeButton != null)
+		{
+			_insideWorldExchangeButton.ProcessInput();
+			_insideWorldHelperButton.ProcessInput();
+		}
 		_switchMapButton.ProcessInput();
 	}
 

@@ -16,8 +16,10 @@
 //     "fields": { "": { "_selector": "Selector", "_delay": 0.1 } }   public fields of the scripts on
 //                                                       a path, as the prefab's inspector set them: a
 //                                                       child's path (the child, or its component of
-//                                                       the field's type), a list of them, a number, a
-//                                                       text or a vector; "enabled" the scripts' switch
+//                                                       the field's type; an asset field such as a
+//                                                       sprite: the asset's path), a list of them, a
+//                                                       number, a text or a vector; "enabled" the
+//                                                       scripts' switch
 //   }
 using System;
 using System.Collections.Generic;
@@ -116,6 +118,8 @@ namespace UnityEngine
                 for (int i = 0; i < list.Length; i++) list.SetValue(FieldValue(root, value[i], type.GetElementType()), i);
                 return list;
             }
+            // An asset field (a sprite, a material) names the asset's path.
+            if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject)) return Load(value.GetString(), type);
             GameObject child = root.Find(value.GetString()).gameObject;
             return type == typeof(GameObject) ? child : child.GetComponent(type);
         }
