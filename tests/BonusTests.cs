@@ -32,8 +32,8 @@ public class BonusTests
             Assert.True(StageBonusGeneralLogic.IsLocked(2));
 
             // The bonus box of stage 1 on the map opens the page.
-            GameObject box = new GameObject("StageBonusBox");
-            new StageBonusBoxButton(box.transform, 1).OnClick();
+            Transform box = GameObject.FindWithTag("MapPageManager").transform.Find("StageBonusBox");
+            TaskSupport.Tap(box);
             MonoStageBonusPageManager page = (MonoStageBonusPageManager)GameObject.FindWithTag("StageBonusPageManager").GetComponent(typeof(MonoStageBonusPageManager));
             Assert.Equal("Get", ButtonText());
             Assert.Equal("10", ((TextMesh)page.transform.Find("StaminaText").GetComponent(typeof(TextMesh))).text);
@@ -49,11 +49,10 @@ public class BonusTests
             // Taken: the page opened again says so.
             SendStages(server, new[] { 1 }, new byte[] { 2 });
             Assert.True(GameHarness.FramesUntil(() => StageBonusGeneralLogic.IsCleared(1)));
-            new StageBonusBoxButton(box.transform, 1).OnClick();
+            // A moment later, past the box's guard against double taps.
+            GameHarness.Frames(10);
+            TaskSupport.Tap(box);
             Assert.Equal("Done", ButtonText());
-            ((MonoStageBonusPageManager)GameObject.FindWithTag("StageBonusPageManager").GetComponent(typeof(MonoStageBonusPageManager))).Destroy();
-            UnityEngine.Object.Destroy(box);
-            GameHarness.Frames(1);
         }
     }
 

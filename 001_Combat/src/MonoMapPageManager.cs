@@ -61,6 +61,8 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private InsideWorldMapFunctionButton _insideWorldHelperButton;
 
+	private StageBonusBoxButton _stageBonusBox;
+
 	[NonSerialized]
 	private static int INSIDE_WORLD_INFINITE_BUTTON_SIZE = 96;
 
@@ -147,6 +149,14 @@ public class MonoMapPageManager : MonoBehaviour
 			panel.name = "WorldBossPanel";
 			panel.transform.parent = transform;
 			_worldBossPanel = (MonoWorldBossPanel)panel.GetComponent(typeof(MonoWorldBossPanel));
+		}
+		// A normal stage with a bonus has its box, flashing while the bonus is open.
+		_stageBonusBox = null;
+		transform.Find("StageBonusBox").localScale = Vector3.zero;
+		if (mapState == FROM_TOP_TO_NORMAL_MAP && MapGeneralLogicV2.GetNormalStageIndex() <= StageBonusGeneralLogicData.LastStageIndex)
+		{
+			transform.Find("StageBonusBox").localScale = Vector3.one;
+			_stageBonusBox = new StageBonusBoxButton(transform.Find("StageBonusBox"), MapGeneralLogicV2.GetNormalStageIndex());
 		}
 		// A stage's mini game carries its number (the shake game on stage 2...): shown, it starts
 		// or resumes there.
@@ -326,6 +336,12 @@ public class MonoMapPageManager : MonoBehaviour
 			_insideWorldPortButton.ProcessInput();
 		if (_insideWorldInfiniteButton != null)
 			_insideWorldInfiniteButton.ProcessInput();
+		if (_stageBonusBox != null)
+		{
+			if (StageBonusGeneralLogic.IsOpen(MapGeneralLogicV2.GetNormalStageIndex()))
+				_stageBonusBox.RestartFlashIfStopped();
+			_stageBonusBox.ProcessInput();
+		}
 		if (_insideWorldExchangeButton != null)
 		{
 			_insideWorldExchangeButton.ProcessInput();
@@ -346,6 +362,8 @@ public class MonoMapPageManager : MonoBehaviour
 		ClearLevelButtons();
 		if (_insideWorldRankButton != null)
 			_insideWorldRankButton.DestroyTransform();
+		if (_stageBonusBox != null)
+			_stageBonusBox.CleanUp();
 		UnityEngine.Object.Destroy(gameObject);
 	}
 }
