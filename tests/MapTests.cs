@@ -51,4 +51,17 @@ public class MapTests
         Assert.True(Map().IsShowDetailPanel());
         Assert.Empty(SocialSupport.Errors);
     }
+
+    [Fact]
+    public void TheSpecialMapsPvPButtonOpensTheFriendsToFight()
+    {
+        using FakeGameServer server = SocialSupport.LogIn();
+        Transform map = Map().transform;
+        TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+        TaskSupport.Tap(map.Find("PvPLevelButton"));
+        GameObject box = GameObject.Find("FriendBoxPageManager");
+        Assert.NotNull(box);
+        Assert.Equal(MonoFriendBoxPageManager.PVP_FRIEND_VIEW_BOX, typeof(MonoFriendBoxPageManager).GetField("_scanior", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box.GetComponent(typeof(MonoFriendBoxPageManager))));
+        Assert.Empty(SocialSupport.Errors);
+    }
 }

@@ -15,14 +15,18 @@ public class PvPTests
         s.Write(from); s.Write(to); s.Write(1000); s.Write(result);
     }
 
+    // The log as the special map's log button shows it, from the main menu's map.
     static List<string> LogTexts()
     {
-        GameObject box = new GameObject("PvPLogBoxManager");
-        ((MonoPvPLogBoxManager)box.AddComponent(typeof(MonoPvPLogBoxManager))).Init();
+        if (GameObject.FindWithTag("MapPageManager") == null) SocialSupport.EnterMainMenu();
+        Transform map = GameObject.FindWithTag("MapPageManager").transform;
+        if (!MapGeneralLogicV2.IsSpecialMode()) TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+        GameHarness.Frames(10);
+        TaskSupport.Tap(map.Find("PvPLogButton"));
+        Transform box = map.Find("PvPLogBoxManager");
         List<string> texts = new List<string>();
         for (int i = 0; i < box.transform.childCount; i++)
-            texts.Add(PvPSupport.Text(box.transform.GetChild(i).Find("InnerText")));
-        UnityEngine.Object.Destroy(box);
+            texts.Add(PvPSupport.Text(box.GetChild(i).Find("InnerText")));
         return texts;
     }
 

@@ -63,8 +63,17 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private StageBonusBoxButton _stageBonusBox;
 
+	private PvPLevelButton _pvpButton;
+
+	private TabbedShortFunctionButton _pvpLogButton;
+
+	private MonoPvPLogBoxManager _pvpLogBox;
+
 	[NonSerialized]
 	private static int INSIDE_WORLD_INFINITE_BUTTON_SIZE = 96;
+
+	[NonSerialized]
+	private static int PVP_ICON_ID = 1;
 
 	public virtual void Awake()
 	{
@@ -158,6 +167,19 @@ public class MonoMapPageManager : MonoBehaviour
 			transform.Find("StageBonusBox").localScale = Vector3.one;
 			_stageBonusBox = new StageBonusBoxButton(transform.Find("StageBonusBox"), MapGeneralLogicV2.GetNormalStageIndex());
 		}
+		// The special map's PvP: its fight, which opens the friends to fight, and its log.
+		_pvpButton = null;
+		_pvpLogButton = null;
+		if (_pvpLogBox != null)
+			_pvpLogBox.Destroy();
+		_pvpLogBox = null;
+		transform.Find("PvPLevelButton").localScale = mapState == FROM_TOP_TO_SPECIAL_MAP ? Vector3.one : Vector3.zero;
+		transform.Find("PvPLogButton").localScale = transform.Find("PvPLevelButton").localScale;
+		if (mapState == FROM_TOP_TO_SPECIAL_MAP)
+		{
+			_pvpButton = new PvPLevelButton(transform.Find("PvPLevelButton").gameObject, new ButtonCallback(OpenPvPFriendBox), PvPLevelButton.ButtonTypeNormal, PVP_ICON_ID, true);
+			_pvpLogButton = new TabbedShortFunctionButton(transform.Find("PvPLogButton"), new ButtonCallback(OpenPvPLog));
+		}
 		// A stage's mini game carries its number (the shake game on stage 2...): shown, it starts
 		// or resumes there.
 		if (mapState == FROM_TOP_TO_NORMAL_MAP)
@@ -200,6 +222,33 @@ public class MonoMapPageManager : MonoBehaviour
 	{
 		if (GameObject.FindWithTag("InsideWorldHelperDialog") == null)
 			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/InsideWorld/InsideWorldHelperDialog")).name = "InsideWorldHelperDialog";
+	}
+
+	/// <summary>
+	/// The friends to fight in PvP, over the map.
+	/// </summary>
+	private void OpenPvPFriendBox()
+	{
+		if (GameObject.Find("FriendBoxPageManager") == null)
+		{
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendBoxPageManager")).name = "FriendBoxPageManager";
+			((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).Init(MonoFriendBoxPageManager.PVP_FRIEND_VIEW_BOX);
+		}
+		GameObject.Find("GeneralFG").transform.localScale = CommonMenuUIData.ScaleLarge;
+	}
+
+	/// <summary>
+	/// The PvP log over the map, as the server last sent it.
+	/// </summary>
+	private void OpenPvPLog()
+	{
+		if (_pvpLogBox == null)
+		{
+			GameObject logBox = new GameObject("PvPLogBoxManager");
+			logBox.transform.parent = transform;
+			_pvpLogBox = (MonoPvPLogBoxManager)logBox.AddComponent(typeof(MonoPvPLogBoxManager));
+		}
+		_pvpLogBox.Init();
 	}
 
 	private void SwitchMap()
@@ -336,6 +385,11 @@ public class MonoMapPageManager : MonoBehaviour
 			_insideWorldPortButton.ProcessInput();
 		if (_insideWorldInfiniteButton != null)
 			_insideWorldInfiniteButton.ProcessInput();
+		if (_pvpButton != null)
+		{
+			_pvpButton.ProcessInput();
+			_pvpLogButton.ProcessInput();
+		}
 		if (_stageBonusBox != null)
 		{
 			if (StageBonusGeneralLogic.IsOpen(MapGeneralLogicV2.GetNormalStageIndex()))
