@@ -16,23 +16,18 @@ public class TaskTests
         });
     }
 
+    // The task bar, from the main menu's map: it opens on the task page.
     static MonoTaskBoxPageManager OpenTaskPage()
     {
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/TaskBoxPageManager")).name = "TaskBoxPageManager";
-        MonoTaskBoxPageManager page = (MonoTaskBoxPageManager)GameObject.Find("TaskBoxPageManager").GetComponent(typeof(MonoTaskBoxPageManager));
-        page.Init();
-        return page;
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("TaskButton"));
+        Assert.Null(GameObject.FindWithTag("MapPageManager"));
+        return (MonoTaskBoxPageManager)GameObject.Find("TaskBoxPageManager").GetComponent(typeof(MonoTaskBoxPageManager));
     }
 
     [Fact]
     public void TaskListIsAcceptedAndACompletedTasksRewardIsClaimed()
     {
-        GameHarness.Reset();
-        RequestStatusManager.InitializeStatuses();
-        LocalizationGeneralLogicData.LoadTextMap();
-        WeaponGeneralLogicV2.Init();
-        TaskGeneralLogic.Init();
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = SocialSupport.LogIn())
         {
             // 999 is no task of the table: it is left out.
             SendTasks(server, new short[] { 101, 102, 104, 999 }, new byte[] { 0, 1, 2, 0 }, new[] { 0, 1, 1, 0 });
@@ -62,8 +57,10 @@ public class TaskTests
             // The server marks it rewarded: the reopened page drops its frame.
             SendTasks(server, new short[] { 101, 102, 104 }, new byte[] { 1, 1, 3 }, new[] { 0, 1, 1 });
             Assert.True(GameHarness.FramesUntil(() => TaskGeneralLogic.GetTaskList()[2].GetStatus() == 3));
-            page.Destroy();
-            GameHarness.Frames(1);
+            // The bar's back comes to the map, whose task button opens the page again.
+            TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+            Assert.Null(GameObject.Find("TaskBoxPageManager"));
+            GameHarness.Frames(10);
             OpenTaskPage();
             GameHarness.Frames(1);
             Assert.Null(GameObject.Find("00000104"));
@@ -85,18 +82,16 @@ public class TaskTests
     [Fact]
     public void AchievementsShowTheirProgressAndAClaimedOneTurnsFinished()
     {
-        GameHarness.Reset();
-        RequestStatusManager.InitializeStatuses();
-        LocalizationGeneralLogicData.LoadTextMap();
-        AchievementGeneralLogic.BuildAchievementList();
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = SocialSupport.LogIn())
         {
             SendAchievements(server, new short[] { 103, 104 }, new byte[] { 0, 1 }, new[] { 3, 50 });
             Assert.True(GameHarness.FramesUntil(() => AchievementGeneralLogic.FindItem(104).GetStatus() == 1));
             // The claimable one sorts first; the page shows the mean progress (30% and 100%).
             Assert.Equal(104, AchievementGeneralLogic.GetSortedItems()[0].GetId());
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/AchievementBoxPageManager")).name = "AchievementBoxPageManager";
-            ((MonoAchievementBoxPageManager)GameObject.Find("AchievementBoxPageManager").GetComponent(typeof(MonoAchievementBoxPageManager))).Init();
+            // The task bar's achievement tab.
+            OpenTaskPage();
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.Find("TaskAchiBoxPageMenuBar").transform.Find("AchievementButton"));
             Assert.Equal("Progress 65%", ((TextMesh)GameObject.Find("AchievementContent").transform.Find("DespText").GetComponent(typeof(TextMesh))).text);
 
             Transform frame = GameObject.Find("104").transform;

@@ -69,6 +69,8 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private MonoPvPLogBoxManager _pvpLogBox;
 
+	private TabbedShortFunctionButton _taskButton;
+
 	[NonSerialized]
 	private static int INSIDE_WORLD_INFINITE_BUTTON_SIZE = 96;
 
@@ -120,6 +122,8 @@ public class MonoMapPageManager : MonoBehaviour
 			rankBox.transform.parent = transform;
 			_friendRankBox = (MonoFriendRankBoxManager)rankBox.AddComponent(typeof(MonoFriendRankBoxManager));
 		}
+		// Every map offers the tasks and achievements, whose bar's back comes to the map again.
+		_taskButton = new TabbedShortFunctionButton(transform.Find("TaskButton"), new ButtonCallback(OpenTasks));
 		// The switch goes between the normal and the special map (from the inside world, back to
 		// the normal one); the port enters the inside world.
 		_switchMapButton = new SwitchMapButton(transform.Find("SwitchMapButton"), new ButtonCallback(SwitchMap));
@@ -249,6 +253,16 @@ public class MonoMapPageManager : MonoBehaviour
 			_pvpLogBox = (MonoPvPLogBoxManager)logBox.AddComponent(typeof(MonoPvPLogBoxManager));
 		}
 		_pvpLogBox.Init();
+	}
+
+	private void OpenTasks()
+	{
+		Destroy();
+		if (GameObject.Find("TaskAchiBoxPageMenuBar") == null)
+		{
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Other/TaskAchiBoxPageMenuBar")).name = "TaskAchiBoxPageMenuBar";
+			((MonoTaskAchiBoxPageMenuBar)GameObject.Find("TaskAchiBoxPageMenuBar").GetComponent(typeof(MonoTaskAchiBoxPageMenuBar))).Init();
+		}
 	}
 
 	private void SwitchMap()
@@ -402,6 +416,7 @@ public class MonoMapPageManager : MonoBehaviour
 			_insideWorldHelperButton.ProcessInput();
 		}
 		_switchMapButton.ProcessInput();
+		_taskButton.ProcessInput();
 	}
 
 	private void ClearLevelButtons()
