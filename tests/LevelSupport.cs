@@ -57,12 +57,13 @@ public static class LevelSupport
 
     /// <summary>
     /// A logged-in player as the server's login leaves one (a pistol, the first costume and the
-    /// first role equipped), on the map page of the normal stages.
+    /// first role equipped, rested to full stamina), on the map page of the normal stages.
     /// </summary>
     public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true, int role = 4001)
     {
         FakeGameServer server = SocialSupport.Connect();
         PlayerGeneralLogicV2.SetExpLevel(1);
+        PlayerGeneralLogicV2.SetStamina(PlayerGeneralLogicV2.GetMaxStamina());
         EquipmentGeneralLogic.ClearEquipments();
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 1, 9001, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));

@@ -64,4 +64,22 @@ public class MapTests
         Assert.Equal(MonoFriendBoxPageManager.PVP_FRIEND_VIEW_BOX, typeof(MonoFriendBoxPageManager).GetField("_scanior", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box.GetComponent(typeof(MonoFriendBoxPageManager))));
         Assert.Empty(SocialSupport.Errors);
     }
+
+    [Fact]
+    public void ALevelCostingMoreStaminaThanThePlayerHasOffersTheCharge()
+    {
+        using FakeGameServer server = LevelSupport.LogInToMap(2);
+        // The box room the player data of a login gives; level 3, the stage's one level, costs 5.
+        EquipmentGeneralLogic.SetCapacity(40);
+        PlayerGeneralLogicV2.SetStamina(4);
+        Transform level = Map().transform.Find("MapLevelButton(Clone)");
+        TaskSupport.Tap(level);
+        Transform detail = GameObject.FindWithTag("LevelDetailPageManager").transform;
+        Assert.Equal(Vector3.one, detail.Find("ChargeButton").localScale);
+        GameHarness.Frames(10);
+        TaskSupport.Tap(detail.Find("ChargeButton"));
+        Assert.NotNull(GameObject.FindWithTag("ChargeStaminaPageManager"));
+        Assert.Null(server.WaitFor(CommandType.CommandCode65, 5));
+        Assert.Empty(SocialSupport.Errors);
+    }
 }
