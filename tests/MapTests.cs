@@ -10,10 +10,19 @@ public class MapTests
     static MonoMapPageManager Map() => (MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager));
 
     [Fact]
-    public void TheSwitchGoesToTheSpecialMapAndBackAndThePortEntersTheInsideWorld()
+    public void TheArrowsWalkTheStagesTheSwitchGoesToTheSpecialMapAndThePortEntersTheInsideWorld()
     {
         using FakeGameServer server = SocialSupport.LogIn();
         Transform map = Map().transform;
+        // The arrows walk the normal stages: level 2 of stage 1 leads to stage 2.
+        Assert.Equal(Vector3.zero, map.Find("PreviousStageArrow").localScale);
+        TaskSupport.Tap(map.Find("NextStageArrow"));
+        Assert.Equal(2, MapGeneralLogicV2.GetNormalStageIndex());
+        GameHarness.Frames(10);
+        TaskSupport.Tap(map.Find("PreviousStageArrow"));
+        Assert.Equal(1, MapGeneralLogicV2.GetNormalStageIndex());
+        GameHarness.Frames(10);
+
         TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
         Assert.True(MapGeneralLogicV2.IsSpecialMode());
         Assert.False(Map().IsCurrentStageActive());
@@ -57,6 +66,15 @@ public class MapTests
     {
         using FakeGameServer server = SocialSupport.LogIn();
         Transform map = Map().transform;
+        // The arrows walk the normal stages: level 2 of stage 1 leads to stage 2.
+        Assert.Equal(Vector3.zero, map.Find("PreviousStageArrow").localScale);
+        TaskSupport.Tap(map.Find("NextStageArrow"));
+        Assert.Equal(2, MapGeneralLogicV2.GetNormalStageIndex());
+        GameHarness.Frames(10);
+        TaskSupport.Tap(map.Find("PreviousStageArrow"));
+        Assert.Equal(1, MapGeneralLogicV2.GetNormalStageIndex());
+        GameHarness.Frames(10);
+
         TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
         TaskSupport.Tap(map.Find("PvPLevelButton"));
         GameObject box = GameObject.Find("FriendBoxPageManager");

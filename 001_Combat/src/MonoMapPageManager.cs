@@ -69,7 +69,11 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private MonoPvPLogBoxManager _pvpLogBox;
 
-	private TabbedShortFunctionButton _taskButton;
+	private TaskButton _taskButton;
+
+	private GeneralArrowFunctionButton _previousStageArrow;
+
+	private GeneralArrowFunctionButton _nextStageArrow;
 
 	[NonSerialized]
 	private static int INSIDE_WORLD_INFINITE_BUTTON_SIZE = 96;
@@ -123,7 +127,19 @@ public class MonoMapPageManager : MonoBehaviour
 			_friendRankBox = (MonoFriendRankBoxManager)rankBox.AddComponent(typeof(MonoFriendRankBoxManager));
 		}
 		// Every map offers the tasks and achievements, whose bar's back comes to the map again.
-		_taskButton = new TabbedShortFunctionButton(transform.Find("TaskButton"), new ButtonCallback(OpenTasks));
+		_taskButton = new TaskButton(transform.Find("TaskButton"), new ButtonCallback(OpenTasks));
+		_taskButton.SetMode(TaskGeneralLogic.CountCompleted() + AchievementGeneralLogic.CountCompleted() > 0 ? TaskButton.HighlightMode : TaskButton.HiddenMode);
+		// The normal map's arrows go to the stage before and to the stage a level of this one leads
+		// to.
+		_previousStageArrow = null;
+		_nextStageArrow = null;
+		int nextStage = mapState == FROM_TOP_TO_NORMAL_MAP ? GetNextStage(levels) : 0;
+		transform.Find("PreviousStageArrow").localScale = mapState == FROM_TOP_TO_NORMAL_MAP && MapGeneralLogicV2.GetNormalStageIndex() > 1 ? Vector3.one : Vector3.zero;
+		transform.Find("NextStageArrow").localScale = nextStage > 0 ? Vector3.one : Vector3.zero;
+		if (mapState == FROM_TOP_TO_NORMAL_MAP && MapGeneralLogicV2.GetNormalStageIndex() > 1)
+			_previousStageArrow = new GeneralArrowFunctionButton(transform.Find("PreviousStageArrow"), new ButtonCallback(delegate { GoToStage(MapGeneralLogicV2.GetNormalStageIndex() - 1); }));
+		if (nextStage > 0)
+			_nextStageArrow = new GeneralArrowFunctionButton(transform.Find("NextStageArrow"), new ButtonCallback(delegate { GoToStage(nextStage); }));
 		// The switch goes between the normal and the special map (from the inside world, back to
 		// the normal one); the port enters the inside world.
 		_switchMapButton = new SwitchMapButton(transform.Find("SwitchMapButton"), new ButtonCallback(SwitchMap));
@@ -253,6 +269,26 @@ public class MonoMapPageManager : MonoBehaviour
 			_pvpLogBox = (MonoPvPLogBoxManager)logBox.AddComponent(typeof(MonoPvPLogBoxManager));
 		}
 		_pvpLogBox.Init();
+	}
+
+	/// <summary>
+	/// The later normal stage that a shown level of this stage leads to, 0 where there is none.
+	/// </summary>
+	private static int GetNextStage(List<LevelMetaDataV2> levels)
+	{
+		for (int i = 0; i < levels.Count; i++)
+		{
+			LevelMetaDataV2 next = levels[i].GetNextLevelMetaId() > 0 ? MapGeneralLogicV2.FindLevelById((short)levels[i].GetNextLevelMetaId()) : null;
+			if (next != null && next.GetLvStage() > levels[i].GetLvStage() && next.GetLvStage() < MapGeneralLogicDataV2.LV_STAGE_SPECIAL && next.GetIntervalType(MapGeneralLogicDataV2.IDX_NORMAL_LEVEL) != MapGeneralLogicDataV2.INT_WOR_TYPE_HIDDEN)
+				return next.GetLvStage();
+		}
+		return 0;
+	}
+
+	private void GoToStage(int stage)
+	{
+		MapGeneralLogicV2.SetNormalStage(stage);
+		Init(FROM_TOP_TO_NORMAL_MAP);
 	}
 
 	private void OpenTasks()
@@ -417,6 +453,10 @@ public class MonoMapPageManager : MonoBehaviour
 		}
 		_switchMapButton.ProcessInput();
 		_taskButton.ProcessInput();
+		if (_previousStageArrow != null)
+			_previousStageArrow.ProcessInput();
+		if (_nextStageArrow != null)
+			_nextStageArrow.ProcessInput();
 	}
 
 	private void ClearLevelButtons()
