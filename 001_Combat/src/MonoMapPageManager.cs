@@ -5,8 +5,9 @@ using UnityEngine;
 
 /// <summary>
 /// The map: one button per level of the current map (the normal, the special or the inside-world
-/// map), the mini games of the map, and in the inside world the rank button and the choice of
-/// line. Tapping a level opens its detail page.
+/// map), the mini games of the map, the switch between the maps, the normal stages' arrows, bonus
+/// box and endless tower, the special map's world boss and PvP, the inside world's tower, rank,
+/// exchange and helper, and the task button. Tapping a level opens its detail page.
 /// </summary>
 [Serializable]
 public class MonoMapPageManager : MonoBehaviour
@@ -156,9 +157,6 @@ public class MonoMapPageManager : MonoBehaviour
 		{
 			_insideWorldExchangeButton = new InsideWorldMapFunctionButton(transform.Find("InsideWorldExchangeButton"), new ButtonCallback(OpenInsideWorldExchange));
 			_insideWorldHelperButton = new InsideWorldMapFunctionButton(transform.Find("InsideWorldHelperButton"), new ButtonCallback(OpenInsideWorldHelper));
-		}
-		if (mapState == FROM_TOP_TO_INSIDE_WORLD_MAP)
-		{
 			_insideWorldRankButton = new TabbedShortFunctionButton(transform.Find("InsideWorldRankButton"), new ButtonCallback(OpenInsideWorldRank));
 			CommonMenuUIData.SetTextById(transform.Find("InsideWorldRankButton/ButtonText"), RANK_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 			_insideWorldRankButton.ApplyTransparentShader();
