@@ -57,12 +57,13 @@ public static class LevelSupport
 
     /// <summary>
     /// A logged-in player as the server's login leaves one (a pistol, the first costume and a
-    /// role equipped), on the map page of the normal stages.
+    /// role equipped, rested to full stamina), on the map page of the normal stages.
     /// </summary>
     public static FakeGameServer LogInToMap(int stage = 1, bool tutorialDone = true, int role = 4001, int friendWeapon = 1)
     {
         FakeGameServer server = SocialSupport.Connect();
         PlayerGeneralLogicV2.SetExpLevel(1);
+        PlayerGeneralLogicV2.SetStamina(PlayerGeneralLogicV2.GetMaxStamina());
         EquipmentGeneralLogic.ClearEquipments();
         // A pack with room, or the level's page opens the pack-full dialog over itself.
         EquipmentGeneralLogic.SetCapacity(50);
