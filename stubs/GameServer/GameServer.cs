@@ -2,8 +2,9 @@
 // by the game's framing, logs each command and answers only what the start needs to reach the
 // main menu, computed from what the client sent: the login (a player id for each uuid, new for one
 // it has not seen, kept while it runs), the register request (bind an account name to the player,
-// or log in to a bound one) and the player data the index waits on (a new player's plainest data).
-// Every other command is logged and left unanswered.
+// or log in to a bound one), the player data the index waits on (a new player's plainest data) and
+// the sign-in bonus that the main menu's start-up steps wait on (given). Every other command is
+// logged and left unanswered.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -123,6 +124,12 @@ public sealed class GameServer : IDisposable
                 s.Write(PlayerGeneralLogicDataV2.InitialFriendPoint);
                 s.Write(GameFraming.Text(PlayerGeneralLogicDataV2.InitialNickName, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
             });
+        }
+        if (cmd == CommandType.CommandCode20)
+        {
+            // Today's sign-in bonus, asked for from the main menu's sign-in dialog: given.
+            _log("daily bonus of player " + playerId + ": given");
+            return GameFraming.Frame(CommandType.CommandCode20, playerId, s => s.Write((byte)GetDailyBonusPacket.ResultSuccess));
         }
         return null;
     }
