@@ -118,8 +118,9 @@ public class StoreTests
         OpenMachine();
         GameObject[] lines = Array.FindAll(GameObject.FindObjectsOfType<GameObject>(), g => g.name == "BarrageText");
         Assert.Equal(2, lines.Length);
-        // Each line waits off the right edge, then scrolls across.
-        Assert.All(lines, g => Assert.Equal(1000f, g.transform.position.x));
+        // Each line waits off the right edge, then scrolls across (a wait drawn under the one frame
+        // run has it a frame's step on: 3100 in ten seconds, 10.3).
+        Assert.All(lines, g => Assert.InRange(g.transform.position.x, 989f, 1000f));
         GameHarness.Frames(200);
         Assert.All(lines, g => Assert.True(g.transform.position.x < 1000f));
         PullMidMachine();
@@ -155,6 +156,8 @@ public class StoreTests
         Transform tabs = GameObject.Find("MainMenuTab").transform;
         EquipmentSupport.Tap(tabs.Find("MachineTab/MachineTabUp"));
         Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
+        // The tab sends the machine's sync; the tabs take no touch until it has gone out.
+        Assert.True(GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkReady(), 30));
         EquipmentSupport.Tap(tabs.Find("MapTab/MapTabUp"));
         Assert.Null(GameObject.FindWithTag("MachinePageManager"));
         Assert.Empty(errors);
