@@ -188,4 +188,13 @@ public static class LevelSupport
             s.Write((byte)0);
         });
     }
+
+    /// <summary>
+    /// The player taps the level's pause button, then the pause dialog's quit.
+    /// </summary>
+    public static void Quit(LevelManagerV2 level)
+    {
+        EquipmentSupport.Tap(((GameObject)Field(level.GetInLevelUI(), "_uiView")).transform.Find("PauseButton/Up"));
+        EquipmentSupport.Tap(UnityEngine.Object.FindObjectOfType<MonoLevelPauseDialog>().transform.Find("QuitButton/ButtonUp"));
+    }
 }

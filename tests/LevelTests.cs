@@ -64,7 +64,7 @@ public class LevelTests : IDisposable
         LevelGeneralLogicV2.SetLifeCount(-1);
 
         // The pause dialog's quit: a loss with the player alive.
-        level.EndLevel(false);
+        LevelSupport.Quit(level);
         Assert.True(level.IsFinishedState());
         Assert.False(LevelGeneralLogicV2.GetHasOverride());
         Assert.Equal(0, LevelGeneralLogicV2.GetFourthSlotCount());
@@ -347,7 +347,7 @@ public class LevelTests : IDisposable
         Assert.Single(level.GetNpcManager().GetNPCList(), npc => npc.IsElite());
 
         // The pause dialog's quit.
-        level.EndLevel(false);
+        LevelSupport.Quit(level);
         var finish = LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body());
         Assert.Equal((byte)LevelFinishPacket.FirstIndex, finish.pass);
         Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeHard]), finish.id);
@@ -368,7 +368,7 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 600));
 
         // The pause dialog's quit.
-        level.EndLevel(false);
+        LevelSupport.Quit(level);
         Assert.Equal((short)4, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
@@ -388,7 +388,7 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 600));
 
         // The pause dialog's quit.
-        level.EndLevel(false);
+        LevelSupport.Quit(level);
         Assert.Equal((short)5, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
@@ -478,7 +478,7 @@ public class LevelTests : IDisposable
         GameHarness.Frames(60);
 
         // The pause dialog's quit.
-        level.EndLevel(false);
+        LevelSupport.Quit(level);
         Assert.Equal((short)MapGeneralLogicDataV2.FIRST_LEVEL_ID, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
