@@ -149,16 +149,14 @@ public class FriendTests
     [Fact]
     public void AFriendChosenToFightAlongsideOpensTheFightDialogWithTheFriend()
     {
-        using (FakeGameServer server = SocialSupport.LogIn())
+        // The friend Ayla, on the map of the stage whose one level the player taps.
+        using (FakeGameServer server = LevelSupport.LogInToMap(2))
         {
-            SendFriendList(server, (1001, "Ayla"));
-            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
-            // The friend box as the level detail page's friend button opens it.
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendBoxPageManager")).name = "FriendBoxPageManager";
-            MonoFriendBoxPageManager box = Page<MonoFriendBoxPageManager>("FriendBoxPageManager");
-            box.Init(MonoFriendBoxPageManager.CHOOSE_FIGHT_FRIEND_BOX);
-
-            box.FriendFrameButtonCallBack(1001);
+            TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("MapLevelButton(Clone)"));
+            // The level detail page's fight button opens the friend box; its frame of the friend
+            // opens the friend's dialog.
+            TaskSupport.Tap(GameObject.FindWithTag("LevelDetailPageManager").transform.Find("FightButton"));
+            TaskSupport.Tap(GameObject.Find("FriendBoxPageManager").transform.Find("1001"));
             GameHarness.Frames(1);
             GameObject dialog = GameObject.FindWithTag("ViewFriendDetailDialog");
             Assert.NotNull(dialog);

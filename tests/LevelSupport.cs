@@ -107,25 +107,27 @@ public static class LevelSupport
     /// </summary>
     public static void Fight(FakeGameServer server, int levelId, int mode = 0)
     {
+        // The map as it shows, the endless tower's button raised on its tower.
+        GameHarness.Frames(2);
         MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
-        ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId).OnClick();
-        GameHarness.Frames(1);
+        LevelButtonV2 level = ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId);
+        TaskSupport.Tap(((GameObject)Field(level, "_buttonView")).transform);
+        Transform detail = Page<MonoLevelDetailPageManager>("LevelDetailPageManager").transform;
         // The hard mode's tab, which takes a tap once the normal mode is passed.
-        if (mode != 0) TaskSupport.Tap(Page<MonoLevelDetailPageManager>("LevelDetailPageManager").transform.Find("LevelModeTab/SurvivalLevelTab/SurvivalLevelTabUp"));
-        Page<MonoLevelDetailPageManager>("LevelDetailPageManager").FightCallBack();
-        GameHarness.Frames(1);
+        if (mode != 0) TaskSupport.Tap(detail.Find("LevelModeTab/SurvivalLevelTab/SurvivalLevelTabUp"));
+        TaskSupport.Tap(detail.Find("FightButton"));
         FightBesideFriend(server);
     }
 
     /// <summary>
-    /// From the friend box a fight opens: the player picks the friend and fights; the server
-    /// answers the level begin.
+    /// From the friend box a fight opens: the player taps the friend's frame and the fight button
+    /// of the friend's dialog; the server answers the level begin.
     /// </summary>
     public static void FightBesideFriend(FakeGameServer server)
     {
-        ((MonoFriendBoxPageManager)GameObject.Find("FriendBoxPageManager").GetComponent(typeof(MonoFriendBoxPageManager))).FriendFrameButtonCallBack(1001);
-        GameHarness.Frames(1);
-        Page<MonoViewFriendDetailDialog>("ViewFriendDetailDialog").Button1CallBack();
+        // The friend's frame, named after the friend.
+        TaskSupport.Tap(GameObject.Find("FriendBoxPageManager").transform.Find("1001"));
+        TaskSupport.Tap(GameObject.FindWithTag("ViewFriendDetailDialog").transform.Find("Button1"));
         ReadStream begin = server.WaitFor(CommandType.CommandCode65).Body();
         short id = begin.Read((short)0), sentMode = begin.Read((short)0);
         server.Send(CommandType.CommandCode65, s =>

@@ -112,6 +112,8 @@ public class MonoMapPageManager : MonoBehaviour
 			}
 			Transform view = ((GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapLevelButton"))).transform;
 			view.parent = transform;
+			// Each level stands at its place on the map.
+			view.localPosition = transform.Find("LevelPlaces/" + level.GetLvMetaId()).localPosition;
 			// An endless level is the tower, whose friends' ranking sits beside it.
 			if (level.GetLevelType() == MapGeneralLogicDataV2.RND_LEVEL_ENDLESS)
 				_levelButtons.Add(new InfiniteLevelButton(new ButtonCallback(delegate { OpenLevelDetail(level); }), level, view));
