@@ -166,6 +166,23 @@ public class FriendTests
     }
 
     [Fact]
+    public void APlayerTheServerSuggestsAsAnAssistantIsOfferedInTheFightBoxAndChosenByTap()
+    {
+        using (FakeGameServer server = LevelSupport.LogInToMap(2))
+        {
+            // The assistants the server suggests (command 70): a player who is no friend.
+            server.Send(CommandType.CommandCode70, s => { s.Write((byte)1); SocialSupport.WriteFriend(s, 2001, "Cato", 10, 0, 1600000000); });
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindSortedFriend(2001) != null));
+            TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("MapLevelButton(Clone)"));
+            TaskSupport.Tap(GameObject.FindWithTag("LevelDetailPageManager").transform.Find("FightButton"));
+            TaskSupport.Tap(GameObject.Find("FriendBoxPageManager").transform.Find("2001"));
+            GameHarness.Frames(1);
+            Assert.Equal("Cato", SocialSupport.TextOf(GameObject.FindWithTag("ViewFriendDetailDialog").transform.Find("NameText")));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
     public void DeletingAFriendFromTheBoxRemovesItThereAndInTheSavedList()
     {
         using (FakeGameServer server = SocialSupport.LogIn())

@@ -28,13 +28,14 @@ public class FriendFrame : SimpleRectButtonBase, IPlayerRef {
 	static private int _index = 135;
 
 	/// <summary>
-	/// Builds the entry of the friend with uid friendUID: name, level, and the login and point
-	/// texts. callBack gets the uid when the entry is tapped.
+	/// Builds the entry of the friend or suggested assistant with uid friendUID: name, level, and
+	/// the login and point texts. callBack gets the uid when the entry is tapped.
 	/// </summary>
 	public FriendFrame(ICallable callBack, int friendUID) : base(null, null, _width, _height) {
 		_callBack = callBack;
 		_friendUID = friendUID;
-		_friendBase = FriendGeneralLogicV2.FindFriend(friendUID);
+		// A player the server suggests as an assistant is in the sorted list, not among the friends.
+		_friendBase = FriendGeneralLogicV2.FindFriend(friendUID) ?? FriendGeneralLogicV2.FindSortedFriend(friendUID);
 		_frameView = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendFrame")) as GameObject;
 		_frameView.name = GetName();
 		CommonMenuUIData.SetTextWithFont(_frameView.transform.Find("NameText"), _friendBase.GetDisplayName(), CommonMenuUIData.ColorOrange, true);
