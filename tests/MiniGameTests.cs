@@ -36,6 +36,9 @@ public class MiniGameTests
         GeneralLogicManagerV2.InitializeGameLogic();
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         MapMiniGameGeneralLogic.SaveInProgressIndex(0);
+        // The map of the first stage, which has no game of its own (an earlier test may have left
+        // the player on another).
+        MapGeneralLogicV2.SetNormalStage(1);
     }
 
     [Fact]
