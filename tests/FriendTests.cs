@@ -149,20 +149,35 @@ public class FriendTests
     [Fact]
     public void AFriendChosenToFightAlongsideOpensTheFightDialogWithTheFriend()
     {
-        using (FakeGameServer server = SocialSupport.LogIn())
+        // The friend Ayla, on the map of the stage whose one level the player taps.
+        using (FakeGameServer server = LevelSupport.LogInToMap(2))
         {
-            SendFriendList(server, (1001, "Ayla"));
-            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
-            // The friend box as the level detail page's friend button opens it.
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendBoxPageManager")).name = "FriendBoxPageManager";
-            MonoFriendBoxPageManager box = Page<MonoFriendBoxPageManager>("FriendBoxPageManager");
-            box.Init(MonoFriendBoxPageManager.CHOOSE_FIGHT_FRIEND_BOX);
-
-            box.FriendFrameButtonCallBack(1001);
+            TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("MapLevelButton(Clone)"));
+            // The level detail page's fight button opens the friend box; its frame of the friend
+            // opens the friend's dialog.
+            TaskSupport.Tap(GameObject.FindWithTag("LevelDetailPageManager").transform.Find("FightButton"));
+            TaskSupport.Tap(GameObject.Find("FriendBoxPageManager").transform.Find("1001"));
             GameHarness.Frames(1);
             GameObject dialog = GameObject.FindWithTag("ViewFriendDetailDialog");
             Assert.NotNull(dialog);
             Assert.Equal("Ayla", SocialSupport.TextOf(dialog.transform.Find("NameText")));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
+    [Fact]
+    public void APlayerTheServerSuggestsAsAnAssistantIsOfferedInTheFightBoxAndChosenByTap()
+    {
+        using (FakeGameServer server = LevelSupport.LogInToMap(2))
+        {
+            // The assistants the server suggests (command 70): a player who is no friend.
+            server.Send(CommandType.CommandCode70, s => { s.Write((byte)1); SocialSupport.WriteFriend(s, 2001, "Cato", 10, 0, 1600000000); });
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindSortedFriend(2001) != null));
+            TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("MapLevelButton(Clone)"));
+            TaskSupport.Tap(GameObject.FindWithTag("LevelDetailPageManager").transform.Find("FightButton"));
+            TaskSupport.Tap(GameObject.Find("FriendBoxPageManager").transform.Find("2001"));
+            GameHarness.Frames(1);
+            Assert.Equal("Cato", SocialSupport.TextOf(GameObject.FindWithTag("ViewFriendDetailDialog").transform.Find("NameText")));
             Assert.Empty(SocialSupport.Errors);
         }
     }
