@@ -5,7 +5,7 @@ using Xunit.Abstractions;
 
 /// <summary>
 /// What the PvP and world boss tests share: a fresh game connected to a fake server, an equipped
-/// player, pages opened as the game opens them, and the text a label shows.
+/// player and the text a label shows.
 /// </summary>
 public static class PvPSupport
 {
@@ -40,15 +40,6 @@ public static class PvPSupport
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.CostumeKindId, 1001, 9002, 1, 0, 0, 1, 0, null, null));
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.SkipKindId, 4001, 9003, 1, 0, 0, 1, 0, null, null));
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9001, 0, 0, 0, 0, 0, 9003 });
-    }
-
-    // A page as the game opens it: its prefab instantiated and named, its script asked for.
-    public static GameObject Open(string path, Type script)
-    {
-        GameObject page = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(path));
-        page.name = path.Substring(path.LastIndexOf('/') + 1);
-        page.GetComponent(script);
-        return page;
     }
 
     public static string Text(Transform t) => ((TextMesh)t.GetComponent(typeof(TextMesh))).text;

@@ -30,12 +30,40 @@ public class PvPTests
         return texts;
     }
 
-    static void ChooseOpponent(FriendItemV2 friend)
+    // The server's friend list: friends of these ids and levels, each in the first costume, a pistol
+    // and the first role.
+    static void SendFriends(FakeGameServer server, params (int id, short level)[] friends)
     {
-        GameObject dialog = PvPSupport.Open("MenusV2/Friend/ViewFriendDetailDialog", typeof(MonoViewFriendDetailDialog));
-        MonoViewFriendDetailDialog view = (MonoViewFriendDetailDialog)dialog.GetComponent(typeof(MonoViewFriendDetailDialog));
-        view.Init(0, friend, MonoViewFriendDetailDialog.PVP_FRIEND_VIEW_DETAIL);
-        view.Button1CallBack();
+        server.Send(CommandType.CommandCode42, s =>
+        {
+            s.Write((byte)0);
+            s.Write((byte)friends.Length);
+            foreach ((int id, short level) in friends)
+            {
+                s.Write(id);
+                s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+                s.Write(level);
+                s.Write((byte)0);
+                for (int i = 0; i < 4; i++) s.Write(0);
+                s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+                s.Write(0);
+                int[] items = { 1001, 1, 0, 0, 0, 0, 0, 4001 };
+                s.Write((byte)items.Length);
+                foreach (int item in items) { s.Write(item); s.Write((short)1); s.Write((byte)1); s.Write((byte)0); }
+            }
+        });
+        Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(friends[0].id) != null));
+    }
+
+    // From the special map's PvP button, the friend's frame in the box and the dialog's fight button.
+    static void ChooseOpponent(int id)
+    {
+        Transform map = GameObject.FindWithTag("MapPageManager").transform;
+        if (!MapGeneralLogicV2.IsSpecialMode()) TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+        GameHarness.Frames(10);
+        TaskSupport.Tap(map.Find("PvPLevelButton"));
+        TaskSupport.Tap(GameObject.Find("FriendBoxPageManager").transform.Find("" + id));
+        TaskSupport.Tap(GameObject.FindWithTag("ViewFriendDetailDialog").transform.Find("Button1"));
     }
 
     [Fact]
@@ -48,12 +76,8 @@ public class PvPTests
         PvPSupport.Equip();
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         SocialSupport.EnterMainMenu();
-        FriendItemV2 friend = new FriendItemV2(77);
-        friend.SetLevel(PlayerGeneralLogicV2.GetExpLevel());
-        friend.SetEquipedItem(0, 1001, 1);
-        friend.SetEquipedItem(1, 1, 1);
-        friend.SetEquipedItem(7, 4001, 1);
-        ChooseOpponent(friend);
+        SendFriends(server, (77, (short)PlayerGeneralLogicV2.GetExpLevel()));
+        ChooseOpponent(77);
 
         // The fight chosen, the main menu enters the PvP level through the loading scene.
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
@@ -101,17 +125,17 @@ public class PvPTests
     [Fact]
     public void AFriendTooManyLevelsApartIsRefusedAndOneCloseEnoughBecomesTheOpponent()
     {
-        PvPSupport.Start(_out);
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        int[] levels = { 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT + 1, 20 - PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT };
+        SendFriends(server, (300 + levels[0], (short)levels[0]), (300 + levels[1], (short)levels[1]));
         SocialSupport.EnterMainMenu();
         PlayerGeneralLogicV2.SetExpLevel(20);
         PlayerGeneralLogicV2.SetStamina(7);
-        foreach (int level in new[] { 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT + 1, 20 - PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT })
+        foreach (int level in levels)
         {
-            FriendItemV2 friend = new FriendItemV2(300 + level);
-            friend.SetLevel(level);
             RequestStatusManager.ClearStatuses();
             LevelGeneralLogicV2.SetLevelType(MapGeneralLogicDataV2.TYPE_NORMAL_STAGE);
-            ChooseOpponent(friend);
+            ChooseOpponent(300 + level);
             Assert.Equal(300 + level, LevelGeneralLogicV2.GetTeamId());
             Assert.Equal(7, LevelGeneralLogicV2.GetWaveNumber());
             bool refused = level > 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT;
