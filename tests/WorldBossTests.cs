@@ -155,7 +155,7 @@ public class WorldBossTests
         TaskSupport.Tap(button.Find("MapIcons"));
         GameObject detail = GameObject.Find("WorldBossLevelDetailManager");
         Assert.Equal(Vector3.one, detail.transform.Find("FightButton").localScale);
-        ((MonoWorldBossLevelDetailManager)detail.GetComponent(typeof(MonoWorldBossLevelDetailManager))).FightCallBack();
+        TaskSupport.Tap(detail.transform.Find("FightButton"));
         GameHarness.Frames(1);
         Assert.Null(GameObject.Find("WorldBossLevelDetailManager"));
         System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
