@@ -33,12 +33,20 @@ public static class LevelSupport
     // One tap of the first fire button.
     public static void TapFire(int finger)
     {
-        Input.SetTouches(LevelSupport.TouchOn("_button1", finger, TouchPhase.Began));
+        TapButton("_button1", finger, 6);
+    }
+
+    /// <summary>
+    /// A tap on one of the level UI's controller buttons, then the given frames with no finger.
+    /// </summary>
+    public static void TapButton(string button, int finger, int framesAfter)
+    {
+        Input.SetTouches(LevelSupport.TouchOn(button, finger, TouchPhase.Began));
         GameHarness.Frames(1);
-        Input.SetTouches(LevelSupport.TouchOn("_button1", finger, TouchPhase.Ended));
+        Input.SetTouches(LevelSupport.TouchOn(button, finger, TouchPhase.Ended));
         GameHarness.Frames(1);
         Input.SetTouches();
-        GameHarness.Frames(6);
+        GameHarness.Frames(framesAfter);
     }
 
     public static void WalkRight(int frames)

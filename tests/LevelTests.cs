@@ -408,12 +408,7 @@ public class LevelTests : IDisposable
         LevelManagerV2 level = MonoBasicLevel.levelManager;
         Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
 
-        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Began));
-        GameHarness.Frames(1);
-        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Ended));
-        GameHarness.Frames(1);
-        Input.SetTouches();
-        GameHarness.Frames(5);
+        LevelSupport.TapButton("_button2", 5, 5);
         Assert.True(level.GetPlayer().IsWeaponStateCurrent(1));
         Assert.True(level.GetPlayerManager().GetList()[1].IsWeaponStateCurrent(0));
         Assert.Empty(SocialSupport.Errors);
@@ -502,12 +497,7 @@ public class LevelTests : IDisposable
         TapFire(10);
 
         // The second button: the player takes up its shotgun and fires it.
-        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Began));
-        GameHarness.Frames(1);
-        Input.SetTouches(LevelSupport.TouchOn("_button2", 5, TouchPhase.Ended));
-        GameHarness.Frames(1);
-        Input.SetTouches();
-        GameHarness.Frames(5);
+        LevelSupport.TapButton("_button2", 5, 5);
         Assert.True(level.GetPlayer().IsWeaponStateCurrent(1));
         TapFire(11);
         Assert.Empty(SocialSupport.Errors);

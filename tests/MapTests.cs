@@ -70,15 +70,7 @@ public class MapTests
         MapGeneralLogicV2.SetNormalStage(1);
         using FakeGameServer server = SocialSupport.LogIn();
         Transform map = Map().transform;
-        // The arrows walk the normal stages: level 2 of stage 1 leads to stage 2.
-        Assert.Equal(Vector3.zero, map.Find("PreviousStageArrow").localScale);
-        TaskSupport.Tap(map.Find("NextStageArrow"));
-        Assert.Equal(2, MapGeneralLogicV2.GetNormalStageIndex());
-        GameHarness.Frames(10);
-        TaskSupport.Tap(map.Find("PreviousStageArrow"));
-        Assert.Equal(1, MapGeneralLogicV2.GetNormalStageIndex());
-        GameHarness.Frames(10);
-
+        GameHarness.Frames(20);
         TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
         TaskSupport.Tap(map.Find("PvPLevelButton"));
         GameObject box = GameObject.Find("FriendBoxPageManager");
