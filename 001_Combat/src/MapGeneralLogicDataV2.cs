@@ -153,9 +153,10 @@ public class MapGeneralLogicDataV2
             }
             int id = int.Parse(cells[0]);
             mapMetaData[id] = new LevelMetaDataV2(id, int.Parse(cells[1]), int.Parse(cells[2]), int.Parse(cells[3]), int.Parse(cells[4]), int.Parse(cells[5]), int.Parse(cells[6]));
+            int cost = cells.Length > 7 ? int.Parse(cells[7]) : 0;
             for (int slot = 0; slot < N_LV_MAX_INTERVAL_AMOUNT; slot++)
             {
-                mapMetaData[id].SetCost(slot, cells.Length > 7 ? int.Parse(cells[7]) : 0);
+                mapMetaData[id].SetCost(slot, cost);
                 mapMetaData[id].SetWorInfo(slot, cells.Length > 8 && cells[8].Contains(slot.ToString()) ? INT_WOR_TYPE_LEVEL : INT_WOR_TYPE_UNDECIDED);
             }
         }
