@@ -9,8 +9,8 @@ using UnityEngine;
 /// unavailable, new, worn and unknown. In a scroller the card borrows a pooled view only while it
 /// is on screen (CreateItem and SetParent); other pages build its view once the same way. A tap
 /// runs the callback with the card's id (a card that cannot be chosen, only where it has a view
-/// callback); a long press runs the view callback with the equipment's meta id, level and unique
-/// id.
+/// callback; a greyed card, never); a long press runs the view callback with the equipment's meta
+/// id, level and unique id.
 /// </summary>
 [Serializable]
 public class EquipmentFrame : SimpleRectButtonBase, IUnitHost
@@ -163,7 +163,7 @@ public class EquipmentFrame : SimpleRectButtonBase, IUnitHost
 
 	public override void OnClick()
 	{
-		if ((_selectable || _viewCallBack != null) && _callBack != null)
+		if ((_selectable || _viewCallBack != null) && !_offIcon && _callBack != null)
 		{
 			_callBack.Call(new object[] { _callBackValue });
 		}

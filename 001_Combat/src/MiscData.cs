@@ -18,7 +18,7 @@ public class MiscData
     [NonSerialized] private static float StarScoreRatio = 0.1f;
     [NonSerialized] private static float SkillScoreRatio = 0.05f;
     // Voice text ids and default voice of each role (index 0 unused).
-    [NonSerialized] private static int[][] CVStringIIDs = new int[][] { new int[0], new int[] { 10701, 10702, 10703 }, new int[] { 10704, 10705 }, new int[] { 10706, 10707, 10708 } };
+    [NonSerialized] private static int[][] CVStringIIDs = new int[][] { new int[0], new int[] { 10970, 10971, 10972 }, new int[] { 10973, 10974 }, new int[] { 10975, 10976, 10977 } };
     [NonSerialized] private static int[] CVDefaultIndex = new int[] { 0, 1, 0, 2 };
 
     private static List<int> _viewedHandbook = new List<int>();

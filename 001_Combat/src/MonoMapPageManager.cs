@@ -129,9 +129,9 @@ public class MonoMapPageManager : MonoBehaviour
 			rankBox.transform.parent = transform;
 			_friendRankBox = (MonoFriendRankBoxManager)rankBox.AddComponent(typeof(MonoFriendRankBoxManager));
 		}
-		// Every map offers the tasks and achievements, whose bar's back comes to the map again.
+		// Every map offers the tasks and achievements, whose bar's back comes to the map again. The
+		// button starts hidden and highlights itself while a task is done.
 		_taskButton = new TaskButton(transform.Find("TaskButton"), new ButtonCallback(OpenTasks));
-		_taskButton.SetMode(TaskGeneralLogic.CountCompleted() + AchievementGeneralLogic.CountCompleted() > 0 ? TaskButton.HighlightMode : TaskButton.HiddenMode);
 		// The normal map's arrows go to the stage before and to the stage a level of this one leads
 		// to.
 		_previousStageArrow = null;

@@ -82,6 +82,52 @@ public class MonoModifyNickNamePageManager : UnityEngine.MonoBehaviour
 	{
 	}
 
+	public virtual void Update()
+	{
+		// While any of these modal dialogs exists, the page ignores touches.
+		if (UnityEngine.GameObject.FindWithTag("ConnectionDialog") == null && UnityEngine.GameObject.FindWithTag("ErrorDialog") == null && UnityEngine.GameObject.FindWithTag("ExceptionAlertDialog") == null && UnityEngine.GameObject.FindWithTag("GeneralSingleButtonDialog") == null)
+		{
+			_backButton.ProcessInput();
+			_okButton.ProcessInput();
+
+			if (Input.touchCount != 0)
+			{
+				Vector2 touch = TutorialManager.GetValidTouchPosition();
+				// Touch y grows upward, so the field's y bounds, measured from the top, are flipped.
+				float mappingX = touch.x / Screen.width;
+				float mappingY = touch.y / Screen.height;
+				if (mappingX <= nickNameTextRatio.z &&
+				mappingX >= nickNameTextRatio.x &&
+				mappingY <= 1 - nickNameTextRatio.y &&
+				mappingY >= 1 - nickNameTextRatio.w)
+				{
+					// Only one keyboard is opened; later taps inside the field just clear the error.
+					if (object.ReferenceEquals(keyboard, null))
+					{
+						keyboard = UnityEngine.TouchScreenKeyboard.Open(nickNameText, TouchScreenKeyboardType.Default, false, false, false, false);
+					}
+					CommonMenuUIData.SetTextWithFont(this.transform.Find("ErrorText"), string.Empty, CommonMenuUIData.ColorOrange, true);
+				}
+				else
+				{
+					// A touch outside the field closes the keyboard; what was typed is dropped.
+					if (keyboard != null)
+					{
+						keyboard.active = false;
+						keyboard = null;
+					}
+				}
+			}
+			// The typed name is taken once the keyboard is done, cancelled or hidden, cut to length.
+			if (keyboard != null && (keyboard.done || keyboard.wasCanceled || !TouchScreenKeyboard.visible))
+			{
+				SetInputText(StripInputString(keyboard.text));
+				keyboard.text = nickNameText;
+				keyboard = null;
+			}
+		}
+	}
+
 	public virtual void OnDrawGizmos()
 	{
 		Gizmos.color = Color.green;

@@ -17,9 +17,6 @@ public class MonoVIPDetailPageManager : MonoBehaviour
 	private static int EXP_TEXT_ID = 10724;
 
 	[NonSerialized]
-	private static int BONUS_TEXT_ID_BASE = 10725;
-
-	[NonSerialized]
 	private static int AWARD_TITLE_TEXT_ID = 10741;
 
 	[NonSerialized]
@@ -63,12 +60,12 @@ public class MonoVIPDetailPageManager : MonoBehaviour
 		_shownLevel = Mathf.Clamp(level, 1, Mathf.Max(1, VIPGeneralLogicData.LevelCount));
 		CommonMenuUIData.SetTextWithFont(transform.Find("TitleText"), LocalizationGeneralLogicData.GetText(TITLE_TEXT_ID) + _shownLevel, CommonMenuUIData.ColorOrange, true);
 		CommonMenuUIData.SetTextWithFont(transform.Find("ExpText"), LocalizationGeneralLogicData.GetText(EXP_TEXT_ID) + VIPGeneralLogicData.LevelExpCost[_shownLevel], CommonMenuUIData.ColorGrayMedium, true);
-		// One line per bonus the level gives, in bonus order.
+		// One line per bonus the level gives, in bonus order, with the level's values.
 		string bonusText = string.Empty;
 		for (int bonusType = 1; bonusType <= VIPGeneralLogicData.BonusTypeCount; bonusType++)
 		{
 			if (VIPGeneralLogic.HasBonus(bonusType, _shownLevel))
-				bonusText += LocalizationGeneralLogicData.GetText(BONUS_TEXT_ID_BASE + bonusType) + "\n";
+				bonusText += VIPGeneralLogicData.BuildBonusDescription(bonusType, _shownLevel) + "\n";
 		}
 		CommonMenuUIData.SetTextWithFont(transform.Find("BonusText"), bonusText, CommonMenuUIData.ColorGrayMedium, true);
 		transform.Find("PrevButton").localScale = _shownLevel > 1 ? Vector3.one : Vector3.zero;
