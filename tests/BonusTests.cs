@@ -122,7 +122,7 @@ public class BonusTests
     }
 
     [Fact]
-    public void TheVipLevelUpDialogOpensTheVipPageWhichShowsEveryLevel()
+    public void TheVipLevelUpDialogOpensTheVipPageWhichShowsEveryLevelWithItsBonuses()
     {
         using (FakeGameServer server = EquipmentSupport.Start())
         {
@@ -138,6 +138,10 @@ public class BonusTests
             for (int level = 2; ; level++)
             {
                 Assert.EndsWith(level.ToString(), SocialSupport.TextOf(page.Find("TitleText")));
+                // The level's bonuses, one a line, with its values.
+                string lines = SocialSupport.TextOf(page.Find("BonusText"));
+                if (level == 3) Assert.Equal("Gold from levels +15%\nPick-up reach +1\nEXP from levels +15%\nFriend slots +3\nGift: A new role\nVIP machine open\nChain pulls\nStamina saved up to 60\nBox space +15\n", lines);
+                if (level == 4) Assert.Equal("Gold from levels +20%\nPick-up reach +2\nEXP from levels +20%\nFriend slots +4\nVIP card machine open\nChain pulls\nStamina saved up to 80\nPower-up x1.5/x0.4\nBox space +20\n", lines);
                 if (level == VIPGeneralLogicData.LevelCount) break;
                 GameHarness.Frames(10);
                 TaskSupport.Tap(page.Find("NextButton/ButtonUp"));

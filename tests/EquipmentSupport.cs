@@ -32,19 +32,20 @@ public static class EquipmentSupport
     /// <summary>
     /// One pack item as SyncPackDataPacket reads it, with no skills.
     /// </summary>
-    public static void WriteItem(WriteStream s, int uid, int metaId, int level, int exp, byte star = 0)
+    public static void WriteItem(WriteStream s, int uid, int metaId, int level, int exp, byte star = 0, byte protection = 0)
     {
         s.Write(uid);
         s.Write(metaId);
         s.Write((short)level);
         s.Write(exp);
-        s.Write((byte)0);
+        s.Write(protection);
         s.Write(star);
         s.Write((byte)0);
     }
 
     /// <summary>
-    /// Sends a pack sync (1 replaces the pack, 3 updates items, 4 removes them) and runs frames
+    /// Sends a pack sync (1 replaces the pack, 3 updates items, 4 removes them) of items given as
+    /// uid, meta id, level, experience and, if there, star and protection, and runs frames
     /// until the client has handled it.
     /// </summary>
     public static void SyncPack(FakeGameServer server, byte op, params int[][] items)
@@ -53,7 +54,7 @@ public static class EquipmentSupport
         {
             s.Write(op);
             s.Write((short)items.Length);
-            foreach (int[] it in items) WriteItem(s, it[0], it[1], it[2], it[3], (byte)(it.Length > 4 ? it[4] : 0));
+            foreach (int[] it in items) WriteItem(s, it[0], it[1], it[2], it[3], (byte)(it.Length > 4 ? it[4] : 0), (byte)(it.Length > 5 ? it[5] : 0));
         });
         GameHarness.FramesUntil(() => Array.TrueForAll(items, it =>
         {

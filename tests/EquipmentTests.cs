@@ -49,6 +49,9 @@ public class EquipmentTests
 
         page.CVCallBack();
         Assert.NotNull(GameObject.Find("CVSelection"));
+        // The role's two voices, by name.
+        GameHarness.Frames(1);
+        Assert.Equal(new[] { "Voice 1", "Voice 2" }, Array.ConvertAll(GameObject.Find("CVSelection").GetComponentsInChildren<UILabel>(), l => l.text));
     }
 
     [Fact]
@@ -210,6 +213,39 @@ public class EquipmentTests
         Assert.Equal(0, box.GetTotalSellCoin());
         EquipmentSupport.SyncPack(server, 4, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
         Assert.Equal(1, EquipmentGeneralLogic.GetEquipmentCount());
+    }
+
+    static float[] TapEachCard(Transform box)
+    {
+        GameHarness.Frames(2);
+        foreach (Transform card in box) { EquipmentSupport.Tap(card.Find("ButtonUp")); GameHarness.Frames(10); }
+        return Array.ConvertAll(new Transform[] { box.GetChild(0), box.GetChild(1) }, card => card.Find("OnMark").localScale.x);
+    }
+
+    [Fact]
+    public void AProtectedCardIsRefusedInTheSellAndTheMaterialPicks()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        // Material 201 is protected: its greyed card comes first in the box, before 101's and 202's.
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0, 0, 1 }, new[] { 202, 3001, 1, 0 });
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Sell/ButtonUp"));
+        Transform box = GameObject.FindWithTag("EquipmentBoxPageManager").transform;
+        Assert.Equal(new[] { 0f, 1f }, TapEachCard(box));
+        Assert.Equal(Vector3.one, box.GetChild(2).Find("OnMark").localScale);
+
+        // The power-up of weapon 101 (its detail page's button, which sits over the main menu's
+        // tabs, pressed by its callback), whose first material slot opens the box of materials.
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
+        GameHarness.Frames(2);
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Power-Up/ButtonUp"));
+        GameHarness.Frames(2);
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(1).Find("ButtonUp"));
+        ((MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager))).FuncCallBack();
+        GameHarness.Frames(2);
+        EquipmentSupport.Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), g => g.name == "EquipmentFrame(Clone)" && g.transform.position.x < -300).transform.Find("ButtonUp"));
+        Assert.Equal(new[] { 0f, 1f }, TapEachCard(GameObject.FindWithTag("EquipmentBoxPageManager").transform));
+        Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
+        Assert.True(MonoEquipmentPowerUpPageManager.IsSelectedMaterial(202));
     }
 
     [Fact]

@@ -41,16 +41,6 @@ public class FriendTests
         }
     }
 
-    static void TypeIntoSearchField(string typed)
-    {
-        Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * 0.37f), TouchPhase.Began));
-        GameHarness.Frames(1);
-        Input.SetTouches();
-        TouchScreenKeyboard.current.text = typed;
-        TouchScreenKeyboard.current.done = true;
-        GameHarness.Frames(1);
-    }
-
     [Fact]
     public void APlayerFoundByIdIsShownAndAskedToBeAFriend()
     {
@@ -63,7 +53,7 @@ public class FriendTests
             MonoFriendSearchPageManager search = Page<MonoFriendSearchPageManager>("FriendSearchPageManager");
             Assert.Equal("" + SocialSupport.MyUid, SocialSupport.TextOf(search.transform.Find("MyIDNumberText")));
 
-            TypeIntoSearchField("10a03");
+            SocialSupport.TypeIntoField(0.37f, "10a03");
             Assert.Equal("1003", SocialSupport.TextOf(search.transform.Find("InputBG/InputIDText")));
             search.SearchCallBack();
             Assert.Equal(1003, server.WaitFor(CommandType.CommandCode41).Body().Read(0));
@@ -123,14 +113,14 @@ public class FriendTests
 
             foreach (var (typed, textId) in new[] { ("1000", MonoFriendSearchPageManager.ERROR_INPUT_TEXT_ID), ("" + SocialSupport.MyUid, MonoFriendSearchPageManager.ERROR_SELF_TEXT_ID), ("1001", MonoFriendSearchPageManager.ERROR_ALREADY_TEXT_ID) })
             {
-                TypeIntoSearchField(typed);
+                SocialSupport.TypeIntoField(0.37f, typed);
                 search.SearchCallBack();
                 Assert.Equal(LocalizationGeneralLogicData.GetText(textId), SocialSupport.TextOf(error));
                 Assert.Equal("", search.GetType().GetField("_friendIDText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(search));
             }
 
             // None of those went out: the first lookup the server sees is this one.
-            TypeIntoSearchField("2002");
+            SocialSupport.TypeIntoField(0.37f, "2002");
             search.SearchCallBack();
             Assert.Equal(2002, server.WaitFor(CommandType.CommandCode41).Body().Read(0));
             server.Send(CommandType.CommandCode42, s => { s.Write((byte)1); s.Write((byte)0); });

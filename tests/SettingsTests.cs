@@ -45,6 +45,39 @@ public class SettingsTests : IDisposable
         Assert.Empty(errors);
     }
 
+    static Transform OpenNicknamePage()
+    {
+        GameHarness.Frames(5);
+        TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find("ModifyNicknameButton/ButtonUp"));
+        GameHarness.Frames(2);
+        return GameObject.Find("ModifyNickNamePageManager").transform;
+    }
+
+    [Fact]
+    public void ANicknameTypedOnItsPageIsSentAndTheReplyOrItsBackReturnsToTheSetupPage()
+    {
+        using FakeGameServer server = SocialSupport.Connect();
+        OpenSetupPage();
+        Transform page = OpenNicknamePage();
+        // The field keeps eight characters of what was typed; OK sends them.
+        SocialSupport.TypeIntoField(0.57f, "Ayla4455x");
+        Assert.Equal("Ayla4455", SocialSupport.TextOf(page.Find("InputBG/InputIDText")));
+        TaskSupport.Tap(page.Find("OkButton/ButtonUp"));
+        Assert.Equal("Ayla4455", GameFraming.ReadText(server.WaitFor(CommandType.CommandCode43).Body(), 25));
+        // Taken: the server's 44 sets the name and the setup page comes back.
+        server.Send(CommandType.CommandCode44, s => { s.Write((byte)2); s.Write(GameFraming.Text("Ayla4455", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN)); });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SetupPageManager") != null));
+        Assert.Equal("Ayla4455", PlayerGeneralLogicV2.GetNickName());
+
+        // The page's own back.
+        OpenNicknamePage();
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
+        GameHarness.Frames(1);
+        Assert.Null(GameObject.Find("ModifyNickNamePageManager"));
+        Assert.NotNull(GameObject.Find("SetupPageManager"));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
     [Fact]
     public void SwitchesOnTheSetupPageAreSavedAndReadBackOnTheNextStart()
     {

@@ -88,6 +88,20 @@ public static class SocialSupport
         s.Write((byte)0);
     }
 
+    /// <summary>
+    /// A touch in a page's input field at that height of the screen, then the keyboard it opens
+    /// typed into and closed.
+    /// </summary>
+    public static void TypeIntoField(float height, string typed)
+    {
+        Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * height), TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        TouchScreenKeyboard.current.text = typed;
+        TouchScreenKeyboard.current.done = true;
+        GameHarness.Frames(1);
+    }
+
     public static string TextOf(Transform t)
     {
         return (t.GetComponent(typeof(TextMesh)) as TextMesh).text;

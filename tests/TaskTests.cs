@@ -68,6 +68,21 @@ public class TaskTests
         }
     }
 
+    [Fact]
+    public void TheMapOpenedWithATaskDoneHighlightsItsTaskButton()
+    {
+        using (FakeGameServer server = SocialSupport.Connect())
+        {
+            SendTasks(server, new short[] { 101, 104 }, new byte[] { 1, 2 }, new[] { 0, 1 });
+            Assert.True(GameHarness.FramesUntil(() => TaskGeneralLogic.GetTaskList().Count == 2));
+            SocialSupport.EnterMainMenu();
+            Transform button = GameObject.FindWithTag("MapPageManager").transform.Find("TaskButton");
+            // Its frame flashes.
+            GameHarness.Frames(1);
+            Assert.Equal("lanraRa/Both Side Vertex Lit UI With Color Effect", ((Renderer)button.Find("ButtonUp").GetComponent(typeof(MeshRenderer))).material.shader.name);
+        }
+    }
+
     static void SendAchievements(FakeGameServer server, short[] ids, byte[] states, int[] progress)
     {
         server.Send(CommandType.CommandCode91, s =>

@@ -11,10 +11,10 @@ using UnityEngine;
 public class MonoVIPDetailPageManager : MonoBehaviour
 {
 	[NonSerialized]
-	private static int TITLE_TEXT_ID = 10723;
+	private static int TITLE_TEXT_ID = 10978;
 
 	[NonSerialized]
-	private static int EXP_TEXT_ID = 10724;
+	private static int EXP_TEXT_ID = 10979;
 
 	[NonSerialized]
 	private static int AWARD_TITLE_TEXT_ID = 10741;
