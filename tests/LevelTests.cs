@@ -333,10 +333,10 @@ public class LevelTests : IDisposable
     [Fact]
     public void AHardLevelStartsHardFromTheMapAndItsQuitIsReportedAsTheHardLevel()
     {
-        _server = LevelSupport.LogInToMap();
-        // The server's sync for a player who has won level 2: its normal mode cleared.
-        LevelSupport.SyncLevel(_server, 2, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
-        LevelSupport.Fight(_server, 2, MapGeneralLogicDataV2.mLevelModeHard);
+        _server = LevelSupport.LogInToMap(2);
+        // The server's sync for a player who has won level 3: its normal mode cleared.
+        LevelSupport.SyncLevel(_server, 3, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
+        LevelSupport.Fight(_server, 3, MapGeneralLogicDataV2.mLevelModeHard);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         LevelManagerV2 level = MonoBasicLevel.levelManager;
@@ -350,10 +350,34 @@ public class LevelTests : IDisposable
         LevelSupport.Quit(level);
         var finish = LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body());
         Assert.Equal((byte)LevelFinishPacket.FirstIndex, finish.pass);
-        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeHard]), finish.id);
+        Assert.Equal((short)(3 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeHard]), finish.id);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
-        Assert.Equal(LocalizationGeneralLogicData.GetText(40211), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40311), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+    }
+
+    [Fact]
+    public void TheInsideWorldsLevelStartsFromThePortAndItsQuitShowsTheEndPage()
+    {
+        _server = LevelSupport.LogInToMap();
+        // The server's sync of the inside world puts the player on its first line, whose map the
+        // port opens.
+        _server.Send(CommandType.CommandCode187, s => { s.Write((byte)1); s.Write(1); s.Write(1); s.Write(2); s.Write(0); });
+        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetWorldLine() == 1));
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("InSideWorldPortButton"));
+        LevelSupport.Fight(_server, 201);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignV3C>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 300));
+
+        // The pause dialog's quit.
+        LevelSupport.Quit(level);
+        Assert.Equal((short)(201 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.InsideWorld]), LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
