@@ -328,4 +328,25 @@ public class MiniGameTests
             GameHarness.Frames(1);
         }
     }
+
+    [Fact]
+    public void TheStageArrowsLeadStageByStageToTheMiniGamesUpToTheFourteenthsPinball()
+    {
+        using FakeGameServer server = LevelSupport.LogInToMap();
+        Transform map = GameObject.FindWithTag("MapPageManager").transform;
+        // Each stage's next arrow leads to the next; the temple of stage 9 stands on the way, and
+        // with the server's chance stage 14 starts its pinball.
+        for (int stage = 2; stage <= 14; stage++)
+        {
+            if (stage == 14) Chances(server, 1);
+            GameHarness.Frames(10);
+            TaskSupport.Tap(map.Find("NextStageArrow"));
+            Assert.Equal(stage, MapGeneralLogicV2.GetNormalStageIndex());
+            if (stage == 9) Assert.NotNull(Child(map, "TempleTrigger"));
+        }
+        Assert.Equal(14, MapMiniGameGeneralLogic.GetInProgressIndex());
+        Assert.NotNull(Child(map, "PinballLhs"));
+        Assert.Equal(Vector3.zero, map.Find("NextStageArrow").localScale);
+        Assert.Empty(SocialSupport.Errors);
+    }
 }
