@@ -243,9 +243,13 @@ public class EquipmentTests
         ((MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager))).FuncCallBack();
         GameHarness.Frames(2);
         EquipmentSupport.Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), g => g.name == "EquipmentFrame(Clone)" && g.transform.position.x < -300).transform.Find("ButtonUp"));
-        Assert.Equal(new[] { 0f, 1f }, TapEachCard(GameObject.FindWithTag("EquipmentBoxPageManager").transform));
+        box = GameObject.FindWithTag("EquipmentBoxPageManager").transform;
+        Assert.Equal(new[] { 0f, 1f }, TapEachCard(box));
         Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
         Assert.True(MonoEquipmentPowerUpPageManager.IsSelectedMaterial(202));
+        // A second tap takes the pick back: the tests after start with none.
+        EquipmentSupport.Tap(box.GetChild(1).Find("ButtonUp"));
+        Assert.Equal(0, MonoEquipmentPowerUpPageManager.GetMaterialNums());
     }
 
     [Fact]
