@@ -200,11 +200,19 @@ public static class LevelSupport
     }
 
     /// <summary>
-    /// The player taps the level's pause button, then the pause dialog's quit.
+    /// The player taps the level's pause button, the pause dialog's quit and the quit dialog's OK.
     /// </summary>
     public static void Quit(LevelManagerV2 level)
     {
         EquipmentSupport.Tap(((GameObject)Field(level.GetInLevelUI(), "_uiView")).transform.Find("PauseButton/Up"));
         EquipmentSupport.Tap(UnityEngine.Object.FindObjectOfType<MonoLevelPauseDialog>().transform.Find("QuitButton/ButtonUp"));
+        EquipmentSupport.Tap(QuitDialog().transform.Find("OkButton/ButtonUp"));
+    }
+
+    // The quit dialog, once grown to its size.
+    public static MonoLevelQuitDialog QuitDialog()
+    {
+        Assert.True(GameHarness.FramesUntil(() => UnityEngine.Object.FindObjectOfType<MonoLevelQuitDialog>()?.IsActive() == true, 60));
+        return UnityEngine.Object.FindObjectOfType<MonoLevelQuitDialog>();
     }
 }

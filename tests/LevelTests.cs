@@ -277,13 +277,22 @@ public class LevelTests : IDisposable
         WalkRight(10);
         Assert.True(level.GetPlayer().GetPosition().x > stopped.x);
 
-        // Escape pauses too; quit loses the level, which reports it and shows the end page.
+        // Escape pauses too; quit asks again in the quit dialog, whose cancel goes back to the
+        // pause dialog and whose OK loses the level, which reports it and shows the end page.
         Input.SetKey(KeyCode.Escape, true);
         GameHarness.Frames(1);
         Input.SetKey(KeyCode.Escape, false);
         GameHarness.Frames(1);
         Assert.True(dialog.IsShow() && !level.IsRunningState());
         EquipmentSupport.Tap(dialog.transform.Find("QuitButton/ButtonUp"));
+        MonoLevelQuitDialog quit = LevelSupport.QuitDialog();
+        Assert.False(dialog.IsShow() || level.IsRunningState() || level.IsFinishedState());
+        EquipmentSupport.Tap(quit.transform.Find("CancelButton/ButtonUp"));
+        Assert.True(GameHarness.FramesUntil(() => quit == null, 60));
+        Assert.True(dialog.IsShow() && !level.IsRunningState());
+        EquipmentSupport.Tap(dialog.transform.Find("BackButton/ButtonUp"));
+        Assert.True(level.IsRunningState());
+        Quit(level);
         Assert.Equal((byte)LevelFinishPacket.FirstIndex, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).pass);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));

@@ -78,6 +78,9 @@ public class InLevelUIData {
     public static string PauseDialogPath = "InLevelUI/LevelPauseDialog";
     
     [NonSerialized]
+    public static string QuitDialogPath = "InLevelUI/LevelQuitDialog";
+    
+    [NonSerialized]
     public static string EndDialogPath = "InLevelUI/LevelEndDialog";
     
     [NonSerialized]

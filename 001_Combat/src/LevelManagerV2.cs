@@ -773,6 +773,9 @@ public class LevelManagerV2 : System.Object
 			points = points + gained;
 		}
 		LevelGeneralLogicV2.SetMovePoints(points);
+		// The tower on the map plays the new floor's effect for a pass, the fall for a fail.
+		MapGeneralLogicV2.GetAllLevels()[_levelID]._SetUnlockPassEffect(LevelGeneralLogicV2.GetHasOverride());
+		MapGeneralLogicV2.GetAllLevels()[_levelID]._SetUnlockFailEffect(!LevelGeneralLogicV2.GetHasOverride());
 	}
 
 	private void UpdateInsideWorldExp()
@@ -1106,12 +1109,27 @@ public class LevelManagerV2 : System.Object
 	/// </summary>
 	public virtual void Pause()
 	{
-		this.SuspendState();
+		// The quit dialog's cancel pauses a level still suspended under it: its state before the
+		// pause stays saved.
+		if (_currentState != StateSuspended)
+		{
+			this.SuspendState();
+		}
 		if ((_pauseDialog == null))
 		{
 			_pauseDialog = (MonoLevelPauseDialog)((UnityEngine.GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(InLevelUIData.PauseDialogPath))).GetComponent(typeof(MonoLevelPauseDialog));
 		}
 		_pauseDialog.Show();
+	}
+
+	/// <summary>
+	/// The pause dialog's quit: the quit dialog takes its place over the suspended level, against
+	/// a quit touched by accident; its OK ends the level lost and its cancel pauses again.
+	/// </summary>
+	public virtual void QuitCurrentLevel()
+	{
+		_pauseDialog.Hide();
+		UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(InLevelUIData.QuitDialogPath));
 	}
 
 	public virtual void Resume()

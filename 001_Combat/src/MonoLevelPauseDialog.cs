@@ -185,7 +185,7 @@ public class MonoLevelPauseDialog : MonoDialogBase // to interact with player
     
 	public virtual void QuitCallBack()
     {
-        MonoBasicLevel.levelManager.EndLevel(false);
+        MonoBasicLevel.levelManager.QuitCurrentLevel();
     }
     
 	public virtual void BackCallBack()

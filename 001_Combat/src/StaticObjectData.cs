@@ -59,7 +59,7 @@ public class StaticObjectData
     [NonSerialized] public static int Container03Type = 26;
     [NonSerialized] public static int ContainerDeskType = 27;
     [NonSerialized] public static int Destination01Type = 28;
-    [NonSerialized] public static int Ammo01Type = EntityData.GOOD_TYPE_ID;
+    [NonSerialized] public static int Ammo01Type = ITEM_TYPE_BULLET_SINGLE;
     [NonSerialized] public static int ITEM_TYPE_MEDIC = 19;
     [NonSerialized] public static int HP_BOTTLE = ITEM_TYPE_MEDIC;
     [NonSerialized] public static int ITEM_TYPE_GOLD_COIN = EntityData.ENTITY_ID_GOOD_MONEY;
