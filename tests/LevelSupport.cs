@@ -182,9 +182,10 @@ public static class LevelSupport
     }
 
     /// <summary>
-    /// The server takes the finish: no buff, no contribution and no drops.
+    /// The server takes the finish: no buff, no contribution and no drops, the inside-world points
+    /// given.
     /// </summary>
-    public static void AnswerFinish(FakeGameServer server)
+    public static void AnswerFinish(FakeGameServer server, int insideWorldPoints = 0)
     {
         server.Send(CommandType.CommandCode66, s =>
         {
@@ -192,7 +193,7 @@ public static class LevelSupport
             s.Write((byte)0);
             s.Write((short)0);
             s.Write(0);
-            s.Write(0);
+            s.Write(insideWorldPoints);
             s.Write((byte)0);
             s.Write(0);
             s.Write((byte)0);

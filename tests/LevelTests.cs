@@ -379,10 +379,14 @@ public class LevelTests : IDisposable
         // The pause dialog's quit.
         LevelSupport.Quit(level);
         Assert.Equal((short)4, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
-        LevelSupport.AnswerFinish(_server);
+        LevelSupport.AnswerFinish(_server, 610);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
-        // A challenge's end page is titled with the level's name.
-        Assert.Equal(LocalizationGeneralLogicData.GetText(40400), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        // A challenge's end page is titled with the level's name; its inside-world result counts
+        // up to the server's points.
+        Transform page = GameObject.FindWithTag("LevelEndPageManager").transform;
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40400), PvPSupport.Text(page.Find("TitleText")));
+        Assert.True(GameHarness.FramesUntil(() => PvPSupport.Text(page.Find("InsideWorldLevelResult/FinalPtNumText")) == "610", 900));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
@@ -402,6 +406,8 @@ public class LevelTests : IDisposable
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40510), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        // The tower on the map falls for the lost floor, then the failed dialog opens.
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("InfiniteLevelFailedDialog") != null, 900));
         Assert.Empty(SocialSupport.Errors);
     }
 
