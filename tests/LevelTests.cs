@@ -390,6 +390,30 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void AChallengesSmallBossDropsItsAmmoAsItsHitPointsFall()
+    {
+        // A player past level 30, whose challenge is harder, and its friend with autoguns (weapon
+        // 3), whose hits the small boss outlasts.
+        _server = LevelSupport.LogInToMap(3, true, 4001, 3);
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 3, 9004, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9004, 0, 0, 0, 0, 0, 9003 });
+        PlayerGeneralLogicV2.SetExpLevel(31);
+        LevelSupport.Fight(_server, 4);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        UnityEngine.Random.seed = 3;
+        // Wave 0 shot down, wave 1's small boss drops a medic and an ammo for each quarter of its
+        // hit points lost; the level runs on.
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 600));
+        int finger = 10;
+        ClearWave(level, ref finger);
+        Assert.Contains(level.GetStaticObjectManager().GetAllObjects(), o => o is Ammo_01);
+        Assert.True(level.IsRunningState());
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
     public void AnEndlessLevelStartsFromTheMapAndItsQuitShowsTheEndPage()
     {
         _server = LevelSupport.LogInToMap(3);
