@@ -54,6 +54,10 @@ public class BonusTests
             GameHarness.Frames(10);
             TaskSupport.Tap(box);
             Assert.Equal("Done", ButtonText());
+            // Its back closes it alone: the map under it opens no level.
+            TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+            Assert.Null(GameObject.FindWithTag("StageBonusPageManager"));
+            Assert.Null(GameObject.FindWithTag("LevelDetailPageManager"));
         }
     }
 

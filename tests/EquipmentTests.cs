@@ -59,15 +59,31 @@ public class EquipmentTests
         EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
         Assert.Equal(3, EquipmentGeneralLogic.GetEquipmentCount());
 
-        MonoEquipmentPowerUpPageManager page = EquipmentSupport.Page<MonoEquipmentPowerUpPageManager>("MenusV2/Equipment/EquipmentPowerUpPageManager");
-        page.Init(101, MonoEquipmentPowerUpPageManager.FROM_BOX_TO_POWER_UP);
-        MonoEquipmentPowerUpPageManager.AddMaterial(201);
-        MonoEquipmentPowerUpPageManager.AddMaterial(202);
+        // By taps: the top bar's Power-Up, the weapon's card, its detail page's function button (power
+        // up, clear of the main menu's tabs), the page's first material slot, the materials' cards in
+        // the box and the confirm button of the panel they bring up.
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Power-Up/ButtonUp"));
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(0).Find("ButtonUp"));
+        EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
+        Assert.Null(GameObject.FindWithTag("MapPageManager"));
+        EquipmentSupport.Tap(GameObject.Find("EquipmentFrame(Clone)").transform);
+        Transform box = GameObject.FindWithTag("EquipmentBoxPageManager").transform;
+        for (int card = 0; card < 2; card++)
+        {
+            EquipmentSupport.Tap(box.GetChild(card).Find("ButtonUp"));
+            GameHarness.Frames(10);
+        }
         // A weapon material gives its 10 points times 1.5 to a weapon; the fee is level x 100 a material.
         Assert.Equal(30, MonoEquipmentPowerUpPageManager.GetMaterialExp());
         Assert.Equal(200, MonoEquipmentPowerUpPageManager.GetCostCoins());
+        Transform panel = GameObject.Find("EquipmentBoxPowerUpContent").transform;
+        Assert.True(GameHarness.FramesUntil(() => panel.position.y == -GlobalVars.GetScreenHeightForAspect() / 2));
+        EquipmentSupport.Tap(panel.Find("ConfirmBtn"));
+        Assert.Null(GameObject.FindWithTag("MapPageManager"));
+        Assert.Null(GameObject.FindWithTag("EquipmentBoxPageManager"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode61));
 
-        page.PowerUpCallBack();
+        EquipmentSupport.Tap(GameObject.Find("PowerUpButton(Clone)").transform);
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode61);
         Assert.NotNull(sent);
         ReadStream body = sent.Body();
@@ -198,7 +214,11 @@ public class EquipmentTests
         Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
         // A material sells for its rating: 200 at level 1.
         Assert.Equal(400, box.GetTotalSellCoin());
-        box.SellCallBack();
+        // The sell panel's confirm button, clear of the main menu's tabs, once the panel is up.
+        Transform panel = GameObject.Find("EquipmentBoxSellContent").transform;
+        Assert.True(GameHarness.FramesUntil(() => panel.position.y == -GlobalVars.GetScreenHeightForAspect() / 2));
+        EquipmentSupport.Tap(panel.Find("ConfirmBtn"));
+        Assert.Null(GameObject.FindWithTag("MapPageManager"));
         GameObject dialog = GameObject.Find("SellEquipmentDialog");
         Assert.EndsWith(" 400", ((TextMesh)dialog.transform.Find("PriceText").GetComponent(typeof(TextMesh))).text);
         ((MonoSellEquipmentDialog)dialog.GetComponent(typeof(MonoSellEquipmentDialog))).ConfirmSellCallBack();
@@ -237,8 +257,8 @@ public class EquipmentTests
         GameHarness.Frames(2);
         // The cards of 101 (worn) and 102; a tap on 102's opens its detail page.
         EquipmentSupport.Tap(box.transform.GetChild(1).Find("ButtonUp"));
-        MonoEquipmentDetailPageManager detail = (MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager));
-        detail.FuncCallBack();
+        // Its function button (equip), clear of the main menu's tabs.
+        EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
         Assert.Equal(102, PlayerGeneralLogicV2.GetCurrentSuitUids()[1]);
         Assert.NotNull(GameObject.Find("EquipmentEditTeamPageManager"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode141));

@@ -374,6 +374,13 @@ public class LevelTests : IDisposable
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         // A challenge's end page is titled with the level's name.
         Assert.Equal(LocalizationGeneralLogicData.GetText(40400), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        // Under the end page the map takes no tap; the page's back closes the page alone.
+        GameHarness.Frames(30);
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("SwitchMapButton/ButtonUp"));
+        Assert.True(MapGeneralLogicV2.IsNormalMode());
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        Assert.Null(GameObject.FindWithTag("LevelEndPageManager"));
+        Assert.Null(GameObject.FindWithTag("LevelDetailPageManager"));
     }
 
     [Fact]

@@ -64,7 +64,7 @@ public class MapTests
     }
 
     [Fact]
-    public void TheSpecialMapsPvPButtonOpensTheFriendsToFight()
+    public void TheSpecialMapsPvPButtonOpensTheFriendsToFightAndTheMapUnderThemTakesNoTap()
     {
         // On the map of the main menu, at its first stage.
         MapGeneralLogicV2.SetNormalStage(1);
@@ -76,23 +76,58 @@ public class MapTests
         GameObject box = GameObject.Find("FriendBoxPageManager");
         Assert.NotNull(box);
         Assert.Equal(MonoFriendBoxPageManager.PVP_FRIEND_VIEW_BOX, typeof(MonoFriendBoxPageManager).GetField("_scanior", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box.GetComponent(typeof(MonoFriendBoxPageManager))));
+        // Under the box neither the map's switch nor the world boss panel's button takes a tap.
+        TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+        TaskSupport.Tap(map.Find("WorldBossPanel/WorldBossLevelButton"));
+        Assert.True(MapGeneralLogicV2.IsSpecialMode());
+        Assert.Null(GameObject.Find("WorldBossLevelDetailManager"));
         Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
-    public void ALevelCostingMoreStaminaThanThePlayerHasOffersTheCharge()
+    public void ALevelCostingMoreStaminaThanThePlayerHasOffersTheChargeAndEachBackClosesItsPageAlone()
     {
         using FakeGameServer server = LevelSupport.LogInToMap(2);
         // The box room the player data of a login gives; level 3, the stage's one level, costs 5.
         EquipmentGeneralLogic.SetCapacity(40);
         PlayerGeneralLogicV2.SetStamina(4);
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRecoverStaminaPrice() - 1);
         Transform level = Map().transform.Find("MapLevelButton(Clone)");
+        // The level page's back, apart from its first drop frame, closes the page alone.
+        TaskSupport.Tap(level);
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        Assert.Null(GameObject.FindWithTag("LevelDetailPageManager"));
+        Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        GameHarness.Frames(10);
         TaskSupport.Tap(level);
         Transform detail = GameObject.FindWithTag("LevelDetailPageManager").transform;
         Assert.Equal(Vector3.one, detail.Find("ChargeButton").localScale);
         GameHarness.Frames(10);
-        TaskSupport.Tap(detail.Find("ChargeButton"));
-        Assert.NotNull(GameObject.FindWithTag("ChargeStaminaPageManager"));
+        // The charge page's back closes it, and its dialog's buy, a crystal short, opens the store,
+        // whose back, apart from its cards, brings the map back.
+        for (int i = 0; i < 2; i++)
+        {
+            TaskSupport.Tap(detail.Find("ChargeButton"));
+            Assert.NotNull(GameObject.FindWithTag("ChargeStaminaPageManager"));
+            GameHarness.Frames(30);
+            TaskSupport.Tap(i == 0 ? GameObject.Find("BackButton(Clone)").transform : GameObject.Find("ChargeStaminaDialog").transform.Find("OkButton"));
+            Assert.Null(GameObject.FindWithTag("ChargeStaminaPageManager"));
+            GameHarness.Frames(10);
+        }
+        Assert.Null(server.WaitFor(CommandType.CommandCode75, 5));
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        Assert.Null(GameObject.Find("StoreItemBoxPageManager"));
+        Assert.False(StoreItemFrame.IsPurchasePending());
+        Assert.NotNull(Map());
+
+        // With the price in crystals the buy asks the server for the stamina.
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRecoverStaminaPrice());
+        GameHarness.Frames(10);
+        TaskSupport.Tap(Map().transform.Find("MapLevelButton(Clone)"));
+        TaskSupport.Tap(GameObject.FindWithTag("LevelDetailPageManager").transform.Find("ChargeButton"));
+        GameHarness.Frames(30);
+        TaskSupport.Tap(GameObject.Find("ChargeStaminaDialog").transform.Find("OkButton"));
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode75));
         Assert.Null(server.WaitFor(CommandType.CommandCode65, 5));
         Assert.Empty(SocialSupport.Errors);
     }

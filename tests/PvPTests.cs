@@ -63,6 +63,8 @@ public class PvPTests
         GameHarness.Frames(10);
         TaskSupport.Tap(map.Find("PvPLevelButton"));
         TaskSupport.Tap(GameObject.Find("FriendBoxPageManager").transform.Find("" + id));
+        // The world boss panel beside the PvP button takes no tap under the box.
+        Assert.Null(GameObject.Find("WorldBossLevelDetailManager"));
         TaskSupport.Tap(GameObject.FindWithTag("ViewFriendDetailDialog").transform.Find("Button1"));
     }
 
