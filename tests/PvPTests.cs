@@ -130,6 +130,8 @@ public class PvPTests
         using FakeGameServer server = PvPSupport.Connect(_out);
         int[] levels = { 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT + 1, 20 - PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT };
         SendFriends(server, (300 + levels[0], (short)levels[0]), (300 + levels[1], (short)levels[1]));
+        // Equipped, as the map's endless tower ranks the player by its costume once its goods rest.
+        PvPSupport.Equip();
         SocialSupport.EnterMainMenu();
         PlayerGeneralLogicV2.SetExpLevel(20);
         PlayerGeneralLogicV2.SetStamina(7);
