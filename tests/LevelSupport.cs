@@ -182,9 +182,10 @@ public static class LevelSupport
     }
 
     /// <summary>
-    /// The server takes the finish: no buff, no contribution and no drops.
+    /// The server takes the finish: no buff, no contribution and no drops, the inside-world points
+    /// given.
     /// </summary>
-    public static void AnswerFinish(FakeGameServer server)
+    public static void AnswerFinish(FakeGameServer server, int insideWorldPoints = 0)
     {
         server.Send(CommandType.CommandCode66, s =>
         {
@@ -192,7 +193,7 @@ public static class LevelSupport
             s.Write((byte)0);
             s.Write((short)0);
             s.Write(0);
-            s.Write(0);
+            s.Write(insideWorldPoints);
             s.Write((byte)0);
             s.Write(0);
             s.Write((byte)0);
@@ -200,11 +201,19 @@ public static class LevelSupport
     }
 
     /// <summary>
-    /// The player taps the level's pause button, then the pause dialog's quit.
+    /// The player taps the level's pause button, the pause dialog's quit and the quit dialog's OK.
     /// </summary>
     public static void Quit(LevelManagerV2 level)
     {
         EquipmentSupport.Tap(((GameObject)Field(level.GetInLevelUI(), "_uiView")).transform.Find("PauseButton/Up"));
         EquipmentSupport.Tap(UnityEngine.Object.FindObjectOfType<MonoLevelPauseDialog>().transform.Find("QuitButton/ButtonUp"));
+        EquipmentSupport.Tap(QuitDialog().transform.Find("OkButton/ButtonUp"));
+    }
+
+    // The quit dialog, once grown to its size.
+    public static MonoLevelQuitDialog QuitDialog()
+    {
+        Assert.True(GameHarness.FramesUntil(() => UnityEngine.Object.FindObjectOfType<MonoLevelQuitDialog>()?.IsActive() == true, 60));
+        return UnityEngine.Object.FindObjectOfType<MonoLevelQuitDialog>();
     }
 }
