@@ -461,7 +461,10 @@ public class LevelTests : IDisposable
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40510), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
-        // The tower on the map falls for the lost floor, then the failed dialog opens.
+        // Once the end page's back has closed it, the tower on the map under it falls for the lost
+        // floor, then the failed dialog opens.
+        GameHarness.Frames(30);
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("InfiniteLevelFailedDialog") != null, 900));
         Assert.Empty(SocialSupport.Errors);
     }
