@@ -46,7 +46,7 @@ public class CommunityTests
         }
     }
 
-    static void SyncCommunity(FakeGameServer server, int id, string name, params (int id, string name, byte position)[] members)
+    internal static void SyncCommunity(FakeGameServer server, int id, string name, params (int id, string name, byte position)[] members)
     {
         server.Send(CommandType.CommandCode112, s =>
         {

@@ -381,6 +381,37 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void TheCommunityLevelStartsFromTheCommunityStageBesideAMemberAndItsQuitShowsTheEndPage()
+    {
+        // A player in a community (with its first badge) whose member is the friend (of the second
+        // role, which is no badge) taps the community page's stage button, which opens the special
+        // map at the community stage.
+        _server = LevelSupport.LogInToMap(1, true, 4002);
+        CommunityTests.SyncCommunity(_server, 501, "Night Owls", (1001, "Ayla", 1), (SocialSupport.MyUid, "Me", 3));
+        Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
+        PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+        GameHarness.Frames(1);
+        SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
+        TaskSupport.Tap(GameObject.Find("CommunityStageButton(Clone)").transform);
+        Assert.True(MapGeneralLogicV2.IsSpecialMode());
+        // Its level, the detail page's fight and the member's frame in the community's box.
+        LevelSupport.Fight(_server, 800);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignV3A>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 300));
+
+        // The pause dialog's quit.
+        LevelSupport.Quit(level);
+        Assert.Equal((short)(800 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.SpecialLevelMode]), LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
     public void AChallengeLevelStartsFromTheMapAndItsQuitShowsTheEndPage()
     {
         _server = LevelSupport.LogInToMap(3);

@@ -182,15 +182,11 @@ public class CommunityGeneralLogic
 		PlayerPrefs.SetInt(MemberSaveTimeKey, GlobalVars.GetUnixTimeNow());
 	}
 
-	/// <summary>The role of the community member assisting in the current level, or 0.</summary>
-	public static int qxm() => jxt(LevelGeneralLogicV2.GetTeamId()) != null ? LevelGeneralLogicV2.GetRoleId() : 0;
+	/// <summary>The badge the player fights with in a level: the own community's, 0 without one.</summary>
+	public static int qxm() => GetMyBadgeId();
 
-	/// <summary>The power of the community member assisting in the current level, or 0.</summary>
-	public static int jxv()
-	{
-		MemberItem assistant = jxt(LevelGeneralLogicV2.GetTeamId());
-		return assistant != null ? assistant.getPower() : 0;
-	}
+	/// <summary>The level of that badge, 0 without a community.</summary>
+	public static int jxv() => _myCommunity != null ? _myCommunity.GetBadgeLevel() : 0;
 
 	/// <summary>The own members sorted by level progress, highest first.</summary>
 	public static List<MemberItem> GetMemberProgressRankListByCommunityId(int communityId)

@@ -364,6 +364,20 @@ public class MonoMapPageManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// True while a dialog, or a page that covers the map, is open: the map and its parts take no
+	/// taps then, as its friends' ranking stops.
+	/// </summary>
+	public virtual bool IsCovered()
+	{
+		return GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || IsShowDetailPanel() ||
+			GameObject.FindWithTag("FriendBoxPageManager") != null || GameObject.FindWithTag("ViewFriendDetailDialog") != null || GameObject.FindWithTag("FriendDetailPageManager") != null ||
+			GameObject.FindWithTag("LevelEndPageManager") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("StoryDialog") != null ||
+			GameObject.FindWithTag("ChatWindow") != null || GameObject.FindWithTag("InviteCodeInputDialog") != null || GameObject.FindWithTag("SharePhotoDialog") != null ||
+			GameObject.FindWithTag("CommentGuideDialog") != null || GameObject.FindWithTag("StageBonusPageManager") != null || GameObject.FindWithTag("InfiniteLevelFailedDialog") != null ||
+			GameObject.FindWithTag("EquipmentDetailPageManager") != null || GameObject.FindWithTag("ViewEmblemDetailDialog") != null;
+	}
+
+	/// <summary>
 	/// Redraws the buttons of the guild levels, whose state follows the guild's progress.
 	/// </summary>
 	public virtual void RefreshCommunityLevelButtons()
@@ -421,7 +435,7 @@ public class MonoMapPageManager : MonoBehaviour
 				((MonoLevelEndPageManager)GameObject.FindWithTag("LevelEndPageManager").GetComponent(typeof(MonoLevelEndPageManager))).Init(MonoLevelEndPageManager.FROM_MAP_TO_LEVEL_END);
 			}
 		}
-		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || IsShowDetailPanel())
+		if (IsCovered())
 			return;
 		// The mini game of the map runs first; a touch it takes does not reach the levels.
 		_miniGameManager.UpdateGame();

@@ -80,7 +80,8 @@ public class MonoWorldBossPanel : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.Find("WorldBossLevelDetailManager") != null)
+		// The map that holds the panel says when a page covers it.
+		if (((MonoMapPageManager)transform.parent.GetComponent(typeof(MonoMapPageManager))).IsCovered() || GameObject.Find("WorldBossLevelDetailManager") != null)
 			return;
 		_levelButton.ProcessInput();
 		_rankButton.ProcessInput();
