@@ -441,6 +441,13 @@ public class LevelTests : IDisposable
         Transform page = GameObject.FindWithTag("LevelEndPageManager").transform;
         Assert.Equal(LocalizationGeneralLogicData.GetText(40400), PvPSupport.Text(page.Find("TitleText")));
         Assert.True(GameHarness.FramesUntil(() => PvPSupport.Text(page.Find("InsideWorldLevelResult/FinalPtNumText")) == "610", 900));
+        // Under the end page the map takes no tap; the page's back closes the page alone.
+        GameHarness.Frames(30);
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("SwitchMapButton/ButtonUp"));
+        Assert.True(MapGeneralLogicV2.IsNormalMode());
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        Assert.Null(GameObject.FindWithTag("LevelEndPageManager"));
+        Assert.Null(GameObject.FindWithTag("LevelDetailPageManager"));
         Assert.Empty(SocialSupport.Errors);
     }
 
@@ -485,7 +492,10 @@ public class LevelTests : IDisposable
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40510), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
-        // The tower on the map falls for the lost floor, then the failed dialog opens.
+        // Once the end page's back has closed it, the tower on the map under it falls for the lost
+        // floor, then the failed dialog opens.
+        GameHarness.Frames(30);
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("InfiniteLevelFailedDialog") != null, 900));
         Assert.Empty(SocialSupport.Errors);
     }
