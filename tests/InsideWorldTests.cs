@@ -276,6 +276,8 @@ public class InsideWorldTests
         finally
         {
             InsideWorldGeneralLogic.SetCompleted(false);
+            // No bonus left to put the later tests' pistol over a line's limit.
+            InsideWorldGeneralLogic.LoadEquipBonuses(new System.Collections.Generic.List<int>(), new System.Collections.Generic.List<int>());
             InsideWorldGeneralLogic.Initialize();
             PlayerGeneralLogicV2.SetExpLevel(level);
         }
