@@ -276,4 +276,54 @@ public class CommunityTests
             Assert.Empty(SocialSupport.Errors);
         }
     }
+
+    [Fact]
+    public void EachButtonOfMyCommunityAndItsDialogsDoesItsOwnJob()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SyncCommunity(server, 501, "Night Owls", (SocialSupport.MyUid, "Me", 1), (9001, "Ann", 3));
+            Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
+            PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
+            string[] tags = { "CommunityRankBoxPageMenuBar", "SetupCommunityPageManger", "ViewMemberDetailDialog", "ViewBadgeDetailDialog", "GeneralDoubleButtonDialog", "GeneralSingleButtonDialog" };
+            // The frame, else the dialog or page open over it.
+            Func<Transform> top = () =>
+            {
+                string open = Array.FindLast(tags, t => GameObject.FindWithTag(t) != null);
+                return (open == null ? GameObject.Find("CommunityDetailFrame") : GameObject.FindWithTag(open)).transform;
+            };
+            // Taps a button and tells what is open once the dialogs have tweened in or out.
+            Func<Transform, string> tap = button =>
+            {
+                TaskSupport.Tap(button);
+                GameHarness.Frames(30);
+                return string.Join(" ", Array.FindAll(tags, t => GameObject.FindWithTag(t) != null));
+            };
+            // The badge icon is named by its badge; its dialog's view button asks for the badges.
+            Assert.Equal("ViewBadgeDetailDialog", tap(GameObject.Find("" + CommunityGeneralLogic.GetSelfCommunityItem().GetBadgeId()).transform));
+            Assert.Equal("ViewBadgeDetailDialog", tap(top().Find("SetBadgeButton")));
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode146));
+            Assert.Equal("", tap(GameObject.Find("BackButton(Clone)").transform));
+            Assert.Equal("GeneralDoubleButtonDialog", tap(top().Find("DailyBonusButton")));
+            Assert.Equal("", tap(top().Find("RightButton")));
+            Assert.Equal("GeneralSingleButtonDialog", tap(top().Find("QuitButton")));
+            Assert.Equal("", tap(top().Find("OkButton")));
+            // A member's elder button warns, then asks, then sends.
+            Assert.Equal("ViewMemberDetailDialog", tap(GameObject.Find("9001").transform));
+            Assert.Equal("ViewMemberDetailDialog GeneralSingleButtonDialog", tap(top().Find("ElderButton")));
+            Assert.Equal("ViewMemberDetailDialog GeneralDoubleButtonDialog", tap(top().Find("OkButton")));
+            Assert.Equal("", tap(top().Find("LeftButton")));
+            Assert.Equal(9001, server.WaitFor(CommandType.CommandCode119).Body().Read(0));
+            // Neither the daily bonus nor the quit was sent.
+            Assert.Null(server.WaitFor(CommandType.CommandCode135, 5));
+            Assert.Null(server.WaitFor(CommandType.CommandCode113, 5));
+            Assert.Equal("CommunityRankBoxPageMenuBar", tap(top().Find("RankButton")));
+            Assert.Equal("", tap(GameObject.Find("BackButton(Clone)").transform));
+            Assert.Equal("SetupCommunityPageManger", tap(top().Find("SetupButton")));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
 }
