@@ -20,8 +20,6 @@ public class BonusTests
     [Fact]
     public void AnOpenStageBonusIsTakenFromItsPage()
     {
-        // The page's get button sits below its back button, above the main menu's tabs.
-        ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/Map/StageBonusPageManager")).transform.Find("GetButton").localPosition = new Vector3(0f, -100f, 0f);
         // On the map of the main menu, at its first stage.
         MapGeneralLogicV2.SetNormalStage(1);
         using (FakeGameServer server = SocialSupport.LogIn())

@@ -84,4 +84,28 @@ public class SettingsTests : IDisposable
         StartSupport.Boot(0);
         Assert.True(GameHarness.FramesUntil(() => ((AudioSource)GameObject.Find("LOGO_INTRO").GetComponent(typeof(AudioSource))).isPlaying, 10));
     }
+
+    [Fact]
+    public void EachSwitchAndButtonOfTheSetupPageDoesItsOwnJob()
+    {
+        GameHarness.Reset();
+        StartSupport.Boot(0);
+        OpenSetupPage();
+        Func<bool[]> switches = () => new[] { AudioGeneralLogicV2.IsSoundMuted(), AudioGeneralLogicV2.IsMusicMuted(),
+            AudioGeneralLogicV2.IsBloodOff(), AudioGeneralLogicV2.IsGraphicHigh(), AudioGeneralLogicV2.IsCvMuted() };
+        string[] boxes = { "SoundCheckBox", "MusicCheckBox", "EffectCheckBox", "GraphicCheckBox", "CVBox" };
+        for (int i = 0; i < boxes.Length; i++)
+        {
+            bool[] expected = switches();
+            expected[i] = !expected[i];
+            GameHarness.Frames(15);
+            TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find(boxes[i]));
+            Assert.Equal(expected, switches());
+        }
+        GameHarness.Frames(15);
+        TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find("ModifyNicknameButton"));
+        GameHarness.Frames(1);
+        Assert.Null(GameObject.Find("SetupPageManager"));
+        Assert.NotNull(GameObject.Find("ModifyNickNamePageManager"));
+    }
 }
