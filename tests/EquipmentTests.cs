@@ -44,11 +44,20 @@ public class EquipmentTests
         // As the egg machine opens it for a role won there (meta id 4002).
         UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleDetailPageManager")).name = "RoleDetailPageManager";
         MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
+        EquipmentSupport.SyncPack(server, 1, new[] { 301, 4002, 1, 0 });
         page.Init(2, MonoRoleDetailPageManager.FROM_MACHINE_LOW_LEVEL);
         GameHarness.Frames(1);
 
-        page.CVCallBack();
+        // The voice button opens the voices and does not choose; the choose button chooses.
+        EquipmentSupport.Tap(page.transform.Find("CVButton"));
         Assert.NotNull(GameObject.Find("CVSelection"));
+        Assert.Null(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+        GameHarness.Frames(15);
+        EquipmentSupport.Tap(page.transform.Find("ChooseButton"));
+        Assert.Equal("ChooseRoleRstDialog", GameObject.FindWithTag("GeneralSingleButtonDialog").name);
+        Assert.Equal(301, PlayerGeneralLogicV2.GetRoleUid());
+        // The tests after start with no role item chosen.
+        GameDataStore.GetInstance().SetInt("RoleUID", 0);
     }
 
     [Fact]
@@ -126,9 +135,16 @@ public class EquipmentTests
         GameHarness.Frames(2);
         GameObject dialog = GameObject.Find("GeneralDoubleButtonDialogV2");
         Assert.NotNull(dialog);
-        ((MonoGeneralDoubleButtonDialogV2)dialog.GetComponent(typeof(MonoGeneralDoubleButtonDialogV2))).CancelCallBack();
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(dialog.transform.Find("CancelButton"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode61));
         Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
+        // Asked again, its OK powers up.
+        GameHarness.Frames(30);
+        page.PowerUpCallBack();
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(GameObject.Find("GeneralDoubleButtonDialogV2").transform.Find("OkButton"));
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode61));
     }
 
     [Fact]
@@ -201,7 +217,14 @@ public class EquipmentTests
         box.SellCallBack();
         GameObject dialog = GameObject.Find("SellEquipmentDialog");
         Assert.EndsWith(" 400", ((TextMesh)dialog.transform.Find("PriceText").GetComponent(typeof(TextMesh))).text);
-        ((MonoSellEquipmentDialog)dialog.GetComponent(typeof(MonoSellEquipmentDialog))).ConfirmSellCallBack();
+        // Its cancel sells nothing; asked again, its OK sells.
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(dialog.transform.Find("CancelButton"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode47));
+        GameHarness.Frames(30);
+        box.SellCallBack();
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(GameObject.Find("SellEquipmentDialog").transform.Find("OkButton"));
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode47);
         Assert.NotNull(sent);
         ReadStream body = sent.Body();
