@@ -328,4 +328,23 @@ public class EquipmentTests
         Assert.Equal(3, EquipmentGeneralLogic.FindById(101).GetMetaId());
         Assert.Equal(2, EquipmentGeneralLogic.GetEquipmentCount());
     }
+
+    [Fact]
+    public void EachRowOfTheBoxsSortPanelSortsByItsOwnSlot()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 });
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Box/ButtonUp"));
+        int[] slots = { EquipmentGeneralLogicData.EquipSlotWeapon, EquipmentGeneralLogicData.EquipSlotBody, EquipmentGeneralLogicData.EquipSlotArm,
+            EquipmentGeneralLogicData.EquipSlotLeg, EquipmentGeneralLogicData.EquipSlotAccessory, EquipmentGeneralLogicData.EquipSlotCore };
+        for (int i = slots.Length - 1; i >= 0; i--)
+        {
+            GameHarness.Frames(10);
+            if (GameObject.FindWithTag("SortPanel") == null)
+                EquipmentSupport.Tap(GameObject.Find("SortButton").transform);
+            EquipmentSupport.Tap(GameObject.FindWithTag("SortPanel").transform.Find("SortType" + (i + 1)));
+            Assert.Equal(slots[i], EquipmentGeneralLogic.SortMode);
+            Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        }
+    }
 }
