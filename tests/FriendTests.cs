@@ -65,7 +65,7 @@ public class FriendTests
 
             TypeIntoSearchField("10a03");
             Assert.Equal("1003", SocialSupport.TextOf(search.transform.Find("InputBG/InputIDText")));
-            search.SearchCallBack();
+            TaskSupport.Tap(search.transform.Find("SearchButton"));
             Assert.Equal(1003, server.WaitFor(CommandType.CommandCode41).Body().Read(0));
 
             server.Send(CommandType.CommandCode42, s =>
@@ -78,7 +78,9 @@ public class FriendTests
             // Not a friend yet: the lookup only shows the player.
             Assert.Null(FriendGeneralLogicV2.FindFriend(1003));
 
-            (GameObject.FindWithTag("ViewFriendDetailDialog").GetComponent(typeof(MonoViewFriendDetailDialog)) as MonoViewFriendDetailDialog).Button1CallBack();
+            // Its add button asks the player.
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.FindWithTag("ViewFriendDetailDialog").transform.Find("Button1"));
             Assert.Equal(1003, server.WaitFor(CommandType.CommandCode33).Body().Read(0));
 
             server.Send(CommandType.CommandCode34, s => s.Write((byte)AddFriendReadPacket.ResultSent));
@@ -194,7 +196,9 @@ public class FriendTests
             SocialSupport.TapTopButton("FriendTopButtonScroller", "FriendList");
             GameHarness.Frames(2);
             TaskSupport.Tap(GameObject.Find("1001").transform);
-            (GameObject.FindWithTag("ViewFriendDetailDialog").GetComponent(typeof(MonoViewFriendDetailDialog)) as MonoViewFriendDetailDialog).Button2CallBack();
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.FindWithTag("ViewFriendDetailDialog").transform.Find("Button2"));
+            Assert.Null(server.WaitFor(CommandType.CommandCode33, 5));
             MonoGeneralDoubleButtonDialog confirm = GameObject.FindWithTag("GeneralDoubleButtonDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialog)) as MonoGeneralDoubleButtonDialog;
             Assert.Contains("Ayla", SocialSupport.TextOf(confirm.transform.Find("DespText")));
             confirm.LeftCallBack();
@@ -263,16 +267,18 @@ public class FriendTests
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
             Assert.Equal(71, FriendGeneralLogicV2.GetMaxReceivedNotifId());
 
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/NotificationBoxPageManager")).name = "NotificationBoxPageManager";
-            MonoNotificationBoxPageManager box = Page<MonoNotificationBoxPageManager>("NotificationBoxPageManager");
-            box.Init();
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "MessageBox");
+            GameHarness.Frames(2);
             Assert.Equal("Dax", SocialSupport.TextOf(GameObject.Find("171").transform.Find("NameText")));
 
-            var frames = box.GetType().GetField("_notificationFrameList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box) as List<NotificationFrame>;
-            frames[0].AcceptFriendRequest();
+            // Its accept button answers, and the sender's player data is not asked for.
+            TaskSupport.Tap(GameObject.Find("171").transform.Find("LeftButton"));
             ReadStream answer = server.WaitFor(CommandType.CommandCode37).Body();
             Assert.Equal(1005L, answer.Read(0L));
             Assert.Equal(AnswerNotificationWritePacket.PLAYER_ACCEPT, answer.Read((byte)0));
+            Assert.Null(server.WaitFor(CommandType.CommandCode41, 5));
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("171") == null));
             Assert.Empty(FriendGeneralLogicV2.GetAllNotifications());
 
@@ -303,6 +309,24 @@ public class FriendTests
             Assert.NotNull(detail);
             Assert.Equal("Player.1006", SocialSupport.TextOf(detail.transform.Find("NameText")));
             Assert.Equal(0, FriendGeneralLogicV2.CountUnreadNotifications());
+
+            // Its reply button turns it to a reply, deleting nothing; with no text its send button
+            // sends nothing; back in the box, the mail's delete button deletes it.
+            Func<string, Transform> button = name => GameObject.Find("MessageDetailPageManager").transform.Find(name);
+            GameHarness.Frames(10);
+            TaskSupport.Tap(button("Button2"));
+            Assert.StartsWith(LocalizationGeneralLogicData.GetText(MonoMessageDetailPageManager.REPLY_TEXT_ID), SocialSupport.TextOf(detail.transform.Find("NameText")));
+            Assert.Single(FriendGeneralLogicV2.GetAllNotifications());
+            GameHarness.Frames(10);
+            TaskSupport.Tap(button("Button3"));
+            Assert.Null(server.WaitFor(CommandType.CommandCode67, 5));
+            TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.Find(QueryNotificationListReadPacket.MSG_PLAYER_MAIL + "72").transform, 300f);
+            GameHarness.Frames(10);
+            TaskSupport.Tap(button("Button1"));
+            Assert.Empty(FriendGeneralLogicV2.GetAllNotifications());
+            Assert.NotNull(GameObject.Find("NotificationBoxPageManager"));
             Assert.Empty(SocialSupport.Errors);
         }
     }
