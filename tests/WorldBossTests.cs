@@ -55,6 +55,16 @@ public class WorldBossTests
         Assert.Equal(2, WorldBossGeneralLogic.GetMyRank(rankType));
         Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossRankRequest));
         Assert.Equal(Vector3.zero, GameObject.Find("WorldBossRankBoxPageManager").transform.Find("HintText").localScale);
+        // Each other tab asks for its own ranking alone.
+        foreach (var (tab, type) in new[] { ("LastMyRankButton", WorldBossGeneralLogic.RANK_MY_LAST), ("CurTopRankButton", WorldBossGeneralLogic.RANK_TOP_TODAY), ("CurMyRankButton", WorldBossGeneralLogic.RANK_MY_TODAY) })
+        {
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.Find("WorldBossRankMenuBar").transform.Find(tab));
+            Assert.Equal(type, server.WaitFor(CommandType.CommandCode183).Body().Read(0));
+            server.Send(CommandType.CommandCode184, s => { s.Write((byte)type); s.Write(0); s.Write((byte)0); });
+            Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetRankData(type) != null));
+            Assert.Null(server.WaitFor(CommandType.CommandCode183, 5));
+        }
 
         // Its back makes the special map again, whose exchange button opens one row per offer of
         // the data file; a row's button sends its id and the reply sets the coins left.
