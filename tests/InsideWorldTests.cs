@@ -166,8 +166,10 @@ public class InsideWorldTests
         Assert.EndsWith("120", PvPSupport.Text(GameObject.Find("2").transform.Find("CostText")));
         Assert.EndsWith("0", PvPSupport.Text(GameObject.Find("2").transform.Find("LeftText")));
 
-        RequestStatusManager.SendInsideWorldExchangeSync(1);
+        // An offer's exchange button asks for it and opens no detail.
+        TaskSupport.Tap(GameObject.Find("1").transform.Find("ExchangeButton"));
         Assert.Equal(1, server.WaitFor(CommandType.CommandCode189).Body().Read(0));
+        Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
         server.Send(CommandType.CommandCode189, s => { s.Write((byte)SyncInsideWorldExchangePacket.ResultSuccess); s.Write(120); });
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
         Assert.EndsWith(":120", PvPSupport.Text(coins));
@@ -186,6 +188,10 @@ public class InsideWorldTests
         UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
         GameHarness.Frames(10);
 
+        // An offer's icon opens its detail and asks for nothing.
+        TaskSupport.Tap(GameObject.Find("1").transform.Find("Icon"));
+        Assert.NotNull(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        Assert.Null(server.WaitFor(CommandType.CommandCode189, 5));
         // The exchange's back makes the inside world's map again.
         TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
         Assert.Null(GameObject.Find("InsideWorldExchangePageManager"));
