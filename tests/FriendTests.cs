@@ -356,6 +356,14 @@ public class FriendTests
             TaskSupport.Tap(GameObject.Find("5002").transform);
             MonoViewEmblemDetailDialog detail = (MonoViewEmblemDetailDialog)GameObject.FindWithTag("ViewEmblemDetailDialog").GetComponent(typeof(MonoViewEmblemDetailDialog));
             Assert.Equal("Vanguard", SocialSupport.TextOf(detail.transform.Find("TitleText")));
+            // Its close button closes it and wears nothing; opened again, its wear button wears it.
+            GameHarness.Frames(10);
+            TaskSupport.Tap(detail.transform.Find("Button1"));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewEmblemDetailDialog") == null, 60));
+            Assert.Null(server.WaitFor(CommandType.CommandCode206, 5));
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.Find("5002").transform);
+            detail = (MonoViewEmblemDetailDialog)GameObject.FindWithTag("ViewEmblemDetailDialog").GetComponent(typeof(MonoViewEmblemDetailDialog));
             GameHarness.Frames(10);
             TaskSupport.Tap(detail.transform.Find("Button2"));
             Assert.Equal(5002, server.WaitFor(CommandType.CommandCode206).Body().Read(0));
