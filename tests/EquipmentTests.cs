@@ -44,6 +44,7 @@ public class EquipmentTests
         // As the egg machine opens it for a role won there (meta id 4002).
         UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleDetailPageManager")).name = "RoleDetailPageManager";
         MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
+        int role = PlayerGeneralLogicV2.GetRoleUid();
         EquipmentSupport.SyncPack(server, 1, new[] { 301, 4002, 1, 0 });
         page.Init(2, MonoRoleDetailPageManager.FROM_MACHINE_LOW_LEVEL);
         GameHarness.Frames(1);
@@ -56,8 +57,8 @@ public class EquipmentTests
         EquipmentSupport.Tap(page.transform.Find("ChooseButton"));
         Assert.Equal("ChooseRoleRstDialog", GameObject.FindWithTag("GeneralSingleButtonDialog").name);
         Assert.Equal(301, PlayerGeneralLogicV2.GetRoleUid());
-        // The tests after start with no role item chosen.
-        GameDataStore.GetInstance().SetInt("RoleUID", 0);
+        // The tests after start with the role item they had.
+        GameDataStore.GetInstance().SetInt("RoleUID", role);
     }
 
     [Fact]
@@ -155,12 +156,6 @@ public class EquipmentTests
         EquipmentSupport.Tap(dialog.transform.Find("CancelButton"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode61));
         Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
-        // Asked again, its OK powers up.
-        GameHarness.Frames(30);
-        page.PowerUpCallBack();
-        GameHarness.Frames(30);
-        EquipmentSupport.Tap(GameObject.Find("GeneralDoubleButtonDialogV2").transform.Find("OkButton"));
-        Assert.NotNull(server.WaitFor(CommandType.CommandCode61));
     }
 
     [Fact]

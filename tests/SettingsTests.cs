@@ -94,12 +94,13 @@ public class SettingsTests : IDisposable
         Func<bool[]> switches = () => new[] { AudioGeneralLogicV2.IsSoundMuted(), AudioGeneralLogicV2.IsMusicMuted(),
             AudioGeneralLogicV2.IsBloodOff(), AudioGeneralLogicV2.IsGraphicHigh(), AudioGeneralLogicV2.IsCvMuted() };
         string[] boxes = { "SoundCheckBox", "MusicCheckBox", "EffectCheckBox", "GraphicCheckBox", "CVBox" };
-        for (int i = 0; i < boxes.Length; i++)
+        // Each switch turns alone, and back again, as the tests after expect it.
+        for (int i = 0; i < boxes.Length * 2; i++)
         {
             bool[] expected = switches();
-            expected[i] = !expected[i];
+            expected[i / 2] = !expected[i / 2];
             GameHarness.Frames(15);
-            TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find(boxes[i]));
+            TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find(boxes[i / 2]));
             Assert.Equal(expected, switches());
         }
         GameHarness.Frames(15);

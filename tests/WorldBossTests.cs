@@ -65,6 +65,10 @@ public class WorldBossTests
             Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetRankData(type) != null));
             Assert.Null(server.WaitFor(CommandType.CommandCode183, 5));
         }
+        // Back on the first tab, whose kept ranking is shown without asking.
+        GameHarness.Frames(10);
+        TaskSupport.Tap(GameObject.Find("WorldBossRankMenuBar").transform.Find("LastTopRankButton"));
+        Assert.Null(server.WaitFor(CommandType.CommandCode183, 5));
 
         // Its back makes the special map again, whose exchange button opens one row per offer of
         // the data file; a row's button sends its id and the reply sets the coins left.
