@@ -44,11 +44,21 @@ public class EquipmentTests
         // As the egg machine opens it for a role won there (meta id 4002).
         UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleDetailPageManager")).name = "RoleDetailPageManager";
         MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
+        int role = PlayerGeneralLogicV2.GetRoleUid();
+        EquipmentSupport.SyncPack(server, 1, new[] { 301, 4002, 1, 0 });
         page.Init(2, MonoRoleDetailPageManager.FROM_MACHINE_LOW_LEVEL);
         GameHarness.Frames(1);
 
-        page.CVCallBack();
+        // The voice button opens the voices and does not choose; the choose button chooses.
+        EquipmentSupport.Tap(page.transform.Find("CVButton"));
         Assert.NotNull(GameObject.Find("CVSelection"));
+        Assert.Null(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+        GameHarness.Frames(15);
+        EquipmentSupport.Tap(page.transform.Find("ChooseButton"));
+        Assert.Equal("ChooseRoleRstDialog", GameObject.FindWithTag("GeneralSingleButtonDialog").name);
+        Assert.Equal(301, PlayerGeneralLogicV2.GetRoleUid());
+        // The tests after start with the role item they had.
+        GameDataStore.GetInstance().SetInt("RoleUID", role);
     }
 
     [Fact]
@@ -142,7 +152,8 @@ public class EquipmentTests
         GameHarness.Frames(2);
         GameObject dialog = GameObject.Find("GeneralDoubleButtonDialogV2");
         Assert.NotNull(dialog);
-        ((MonoGeneralDoubleButtonDialogV2)dialog.GetComponent(typeof(MonoGeneralDoubleButtonDialogV2))).CancelCallBack();
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(dialog.transform.Find("CancelButton"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode61));
         Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
     }
@@ -221,7 +232,14 @@ public class EquipmentTests
         Assert.Null(GameObject.FindWithTag("MapPageManager"));
         GameObject dialog = GameObject.Find("SellEquipmentDialog");
         Assert.EndsWith(" 400", ((TextMesh)dialog.transform.Find("PriceText").GetComponent(typeof(TextMesh))).text);
-        ((MonoSellEquipmentDialog)dialog.GetComponent(typeof(MonoSellEquipmentDialog))).ConfirmSellCallBack();
+        // Its cancel sells nothing; asked again, its OK sells.
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(dialog.transform.Find("CancelButton"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode47));
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(panel.Find("ConfirmBtn"));
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(GameObject.Find("SellEquipmentDialog").transform.Find("OkButton"));
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode47);
         Assert.NotNull(sent);
         ReadStream body = sent.Body();
@@ -324,5 +342,24 @@ public class EquipmentTests
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("EquipmentEvoUpAniPageManager") != null));
         Assert.Equal(3, EquipmentGeneralLogic.FindById(101).GetMetaId());
         Assert.Equal(2, EquipmentGeneralLogic.GetEquipmentCount());
+    }
+
+    [Fact]
+    public void EachRowOfTheBoxsSortPanelSortsByItsOwnSlot()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 });
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Box/ButtonUp"));
+        int[] slots = { EquipmentGeneralLogicData.EquipSlotWeapon, EquipmentGeneralLogicData.EquipSlotBody, EquipmentGeneralLogicData.EquipSlotArm,
+            EquipmentGeneralLogicData.EquipSlotLeg, EquipmentGeneralLogicData.EquipSlotAccessory, EquipmentGeneralLogicData.EquipSlotCore };
+        for (int i = slots.Length - 1; i >= 0; i--)
+        {
+            GameHarness.Frames(10);
+            if (GameObject.FindWithTag("SortPanel") == null)
+                EquipmentSupport.Tap(GameObject.Find("SortButton").transform);
+            EquipmentSupport.Tap(GameObject.FindWithTag("SortPanel").transform.Find("SortType" + (i + 1)));
+            Assert.Equal(slots[i], EquipmentGeneralLogic.SortMode);
+            Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        }
     }
 }
