@@ -44,34 +44,45 @@ public class EquipmentTests
         // As the egg machine opens it for a role won there (meta id 4002).
         UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleDetailPageManager")).name = "RoleDetailPageManager";
         MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
+        int role = PlayerGeneralLogicV2.GetRoleUid();
+        EquipmentSupport.SyncPack(server, 1, new[] { 301, 4002, 1, 0 });
         page.Init(2, MonoRoleDetailPageManager.FROM_MACHINE_LOW_LEVEL);
         GameHarness.Frames(1);
 
-        page.CVCallBack();
+        // The voice button opens the voices and does not choose; the choose button chooses.
+        EquipmentSupport.Tap(page.transform.Find("CVButton"));
         Assert.NotNull(GameObject.Find("CVSelection"));
         // The role's two voices, by name.
         GameHarness.Frames(1);
         Assert.Equal(new[] { "Voice 1", "Voice 2" }, Array.ConvertAll(GameObject.Find("CVSelection").GetComponentsInChildren<UILabel>(), l => l.text));
+        Assert.Null(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+        GameHarness.Frames(15);
+        EquipmentSupport.Tap(page.transform.Find("ChooseButton"));
+        Assert.Equal("ChooseRoleRstDialog", GameObject.FindWithTag("GeneralSingleButtonDialog").name);
+        Assert.Equal(301, PlayerGeneralLogicV2.GetRoleUid());
+        // The tests after start with the role item they had.
+        GameDataStore.GetInstance().SetInt("RoleUID", role);
     }
 
     [Fact]
     public void PowerUpSendsTheChosenMaterialsAndTheServerReplyUpdatesTheBox()
     {
         using FakeGameServer server = EquipmentSupport.Start();
-        // Weapon 1 (uid 101) and two weapon materials (meta 3001) arrive with the pack sync.
-        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
-        Assert.Equal(3, EquipmentGeneralLogic.GetEquipmentCount());
+        // Weapon 1 (uid 101) and three weapon materials (meta 3001) arrive with the pack sync; 203 is
+        // protected, and its card, greyed, comes first in the box.
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 }, new[] { 203, 3001, 1, 0, 0, 1 });
+        Assert.Equal(4, EquipmentGeneralLogic.GetEquipmentCount());
 
         // By taps: the top bar's Power-Up, the weapon's card, its detail page's function button (power
         // up, clear of the main menu's tabs), the page's first material slot, the materials' cards in
-        // the box and the confirm button of the panel they bring up.
+        // the box (the protected one refused) and the confirm button of the panel they bring up.
         EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Power-Up/ButtonUp"));
-        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(0).Find("ButtonUp"));
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(1).Find("ButtonUp"));
         EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
         Assert.Null(GameObject.FindWithTag("MapPageManager"));
         EquipmentSupport.Tap(GameObject.Find("EquipmentFrame(Clone)").transform);
         Transform box = GameObject.FindWithTag("EquipmentBoxPageManager").transform;
-        for (int card = 0; card < 2; card++)
+        for (int card = 0; card < 3; card++)
         {
             EquipmentSupport.Tap(box.GetChild(card).Find("ButtonUp"));
             GameHarness.Frames(10);
@@ -101,7 +112,7 @@ public class EquipmentTests
         EquipmentSupport.SyncPack(server, 3, new[] { 101, 1, 2, 10 });
         EquipmentSupport.SyncPack(server, 4, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
         Assert.NotNull(GameObject.Find("EquipmentPowerUpAniPageManager"));
-        Assert.Equal(1, EquipmentGeneralLogic.GetEquipmentCount());
+        Assert.Equal(2, EquipmentGeneralLogic.GetEquipmentCount());
         Assert.Equal(2, EquipmentGeneralLogic.FindById(101).GetEffectiveLevel());
         Assert.Equal(10, EquipmentGeneralLogic.FindById(101).GetExpForNextLevel());
         // After the animation the result page shows the item.
@@ -145,7 +156,8 @@ public class EquipmentTests
         GameHarness.Frames(2);
         GameObject dialog = GameObject.Find("GeneralDoubleButtonDialogV2");
         Assert.NotNull(dialog);
-        ((MonoGeneralDoubleButtonDialogV2)dialog.GetComponent(typeof(MonoGeneralDoubleButtonDialogV2))).CancelCallBack();
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(dialog.transform.Find("CancelButton"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode61));
         Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
     }
@@ -204,12 +216,13 @@ public class EquipmentTests
     public void SellingSendsThePickedItemsAndShowsTheirPrice()
     {
         using FakeGameServer server = EquipmentSupport.Start();
-        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 }, new[] { 203, 3001, 1, 0, 0, 1 });
         EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Sell/ButtonUp"));
         MonoEquipmentBoxPageManager box = (MonoEquipmentBoxPageManager)GameObject.FindWithTag("EquipmentBoxPageManager").GetComponent(typeof(MonoEquipmentBoxPageManager));
         GameHarness.Frames(2);
-        // The cards of 101, 201 and 202 in a row; a second tap on a card takes its pick back.
-        foreach (int card in new[] { 1, 2, 2, 2 })
+        // The cards of 203 (protected, greyed: refused), 101, 201 and 202 in a row; a second tap on a
+        // card takes its pick back.
+        foreach (int card in new[] { 0, 2, 3, 3, 3 })
         {
             EquipmentSupport.Tap(box.transform.GetChild(card).Find("ButtonUp"));
             GameHarness.Frames(10);
@@ -224,7 +237,14 @@ public class EquipmentTests
         Assert.Null(GameObject.FindWithTag("MapPageManager"));
         GameObject dialog = GameObject.Find("SellEquipmentDialog");
         Assert.EndsWith(" 400", ((TextMesh)dialog.transform.Find("PriceText").GetComponent(typeof(TextMesh))).text);
-        ((MonoSellEquipmentDialog)dialog.GetComponent(typeof(MonoSellEquipmentDialog))).ConfirmSellCallBack();
+        // Its cancel sells nothing; asked again, its OK sells.
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(dialog.transform.Find("CancelButton"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode47));
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(panel.Find("ConfirmBtn"));
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(GameObject.Find("SellEquipmentDialog").transform.Find("OkButton"));
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode47);
         Assert.NotNull(sent);
         ReadStream body = sent.Body();
@@ -232,44 +252,7 @@ public class EquipmentTests
         Assert.Equal(new[] { 201, 202 }, new[] { body.Read(0), body.Read(0) });
         Assert.Equal(0, box.GetTotalSellCoin());
         EquipmentSupport.SyncPack(server, 4, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 });
-        Assert.Equal(1, EquipmentGeneralLogic.GetEquipmentCount());
-    }
-
-    static float[] TapEachCard(Transform box)
-    {
-        GameHarness.Frames(2);
-        foreach (Transform card in box) { EquipmentSupport.Tap(card.Find("ButtonUp")); GameHarness.Frames(10); }
-        return Array.ConvertAll(new Transform[] { box.GetChild(0), box.GetChild(1) }, card => card.Find("OnMark").localScale.x);
-    }
-
-    [Fact]
-    public void AProtectedCardIsRefusedInTheSellAndTheMaterialPicks()
-    {
-        using FakeGameServer server = EquipmentSupport.Start();
-        // Material 201 is protected: its greyed card comes first in the box, before 101's and 202's.
-        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0, 0, 1 }, new[] { 202, 3001, 1, 0 });
-        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Sell/ButtonUp"));
-        Transform box = GameObject.FindWithTag("EquipmentBoxPageManager").transform;
-        Assert.Equal(new[] { 0f, 1f }, TapEachCard(box));
-        Assert.Equal(Vector3.one, box.GetChild(2).Find("OnMark").localScale);
-
-        // The power-up of weapon 101 (its detail page's button, which sits over the main menu's
-        // tabs, pressed by its callback), whose first material slot opens the box of materials.
-        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
-        GameHarness.Frames(2);
-        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Power-Up/ButtonUp"));
-        GameHarness.Frames(2);
-        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(1).Find("ButtonUp"));
-        ((MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager))).FuncCallBack();
-        GameHarness.Frames(2);
-        EquipmentSupport.Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<GameObject>(), g => g.name == "EquipmentFrame(Clone)" && g.transform.position.x < -300).transform.Find("ButtonUp"));
-        box = GameObject.FindWithTag("EquipmentBoxPageManager").transform;
-        Assert.Equal(new[] { 0f, 1f }, TapEachCard(box));
-        Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
-        Assert.True(MonoEquipmentPowerUpPageManager.IsSelectedMaterial(202));
-        // A second tap takes the pick back: the tests after start with none.
-        EquipmentSupport.Tap(box.GetChild(1).Find("ButtonUp"));
-        Assert.Equal(0, MonoEquipmentPowerUpPageManager.GetMaterialNums());
+        Assert.Equal(2, EquipmentGeneralLogic.GetEquipmentCount());
     }
 
     [Fact]
@@ -364,5 +347,24 @@ public class EquipmentTests
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("EquipmentEvoUpAniPageManager") != null));
         Assert.Equal(3, EquipmentGeneralLogic.FindById(101).GetMetaId());
         Assert.Equal(2, EquipmentGeneralLogic.GetEquipmentCount());
+    }
+
+    [Fact]
+    public void EachRowOfTheBoxsSortPanelSortsByItsOwnSlot()
+    {
+        using FakeGameServer server = EquipmentSupport.Start();
+        EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 1, 0 }, new[] { 201, 3001, 1, 0 });
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Box/ButtonUp"));
+        int[] slots = { EquipmentGeneralLogicData.EquipSlotWeapon, EquipmentGeneralLogicData.EquipSlotBody, EquipmentGeneralLogicData.EquipSlotArm,
+            EquipmentGeneralLogicData.EquipSlotLeg, EquipmentGeneralLogicData.EquipSlotAccessory, EquipmentGeneralLogicData.EquipSlotCore };
+        for (int i = slots.Length - 1; i >= 0; i--)
+        {
+            GameHarness.Frames(10);
+            if (GameObject.FindWithTag("SortPanel") == null)
+                EquipmentSupport.Tap(GameObject.Find("SortButton").transform);
+            EquipmentSupport.Tap(GameObject.FindWithTag("SortPanel").transform.Find("SortType" + (i + 1)));
+            Assert.Equal(slots[i], EquipmentGeneralLogic.SortMode);
+            Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        }
     }
 }
