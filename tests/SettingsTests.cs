@@ -57,6 +57,7 @@ public class SettingsTests : IDisposable
     public void ANicknameTypedOnItsPageIsSentAndTheReplyOrItsBackReturnsToTheSetupPage()
     {
         using FakeGameServer server = SocialSupport.Connect();
+        string name = PlayerGeneralLogicV2.GetNickName();
         OpenSetupPage();
         Transform page = OpenNicknamePage();
         // The field keeps eight characters of what was typed; OK sends them.
@@ -76,6 +77,8 @@ public class SettingsTests : IDisposable
         Assert.Null(GameObject.Find("ModifyNickNamePageManager"));
         Assert.NotNull(GameObject.Find("SetupPageManager"));
         Assert.Empty(SocialSupport.Errors);
+        // The tests after start with the name they had.
+        PlayerGeneralLogicV2.SetNickName(name);
     }
 
     [Fact]
