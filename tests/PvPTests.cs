@@ -66,6 +66,24 @@ public class PvPTests
         TaskSupport.Tap(GameObject.FindWithTag("ViewFriendDetailDialog").transform.Find("Button1"));
     }
 
+    // The fight chosen, the main menu enters the PvP level through the loading scene; the copy.
+    static BasicPlayer Duel(int id)
+    {
+        ChooseOpponent(id);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        Assert.True(MonoBasicLevel.levelManager.IsPvPLevel());
+        return Assert.IsType<EnemyPlayer>(MonoBasicLevel.levelManager.GetPlayerManager().__n2b4c342f5433ebe591a1da77(0));
+    }
+
+    // The result 168 sends for the opponent.
+    static byte Result(FakeGameServer server, int id)
+    {
+        ReadStream result = server.WaitFor((short)CommandType.CommandCode168).Body();
+        Assert.Equal(id, result.Read(0));
+        return result.Read((byte)0);
+    }
+
     [Fact]
     public void AFightAgainstAFriendsCopySendsItsResultAndTheServersLogIsShown()
     {
@@ -77,19 +95,17 @@ public class PvPTests
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         SocialSupport.EnterMainMenu();
         SendFriends(server, (77, (short)PlayerGeneralLogicV2.GetExpLevel()));
-        ChooseOpponent(77);
-
-        // The fight chosen, the main menu enters the PvP level through the loading scene.
-        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
-        GameHarness.Frames(1);
-        Assert.True(MonoBasicLevel.levelManager.IsPvPLevel());
-        Assert.NotNull(MonoBasicLevel.levelManager.GetPlayerManager().__n2b4c342f5433ebe591a1da77(0) as EnemyPlayer);
-        // The fight runs out its clock; the player did not win.
-        for (int i = 0; i < 100 && !MonoBasicLevel.levelManager.IsFinishedState(); i++)
-            GameHarness.Frames(100);
-        ReadStream result = server.WaitFor((short)CommandType.CommandCode168).Body();
-        Assert.Equal(77, result.Read(0));
-        Assert.Equal(2, result.Read((byte)0));
+        // The copy falls to the player's shots: the duel is won.
+        BasicPlayer copy = Duel(77);
+        LevelSupport.WalkRight(3);
+        for (int finger = 10; !copy.IsDead2() && finger < 1000; finger++) LevelSupport.TapFire(finger);
+        Assert.Equal(1, Result(server, 77));
+        // A second duel the player quits from the pause dialog is lost.
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 300));
+        Duel(77);
+        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager.IsRunningState(), 300));
+        LevelSupport.Quit(MonoBasicLevel.levelManager);
+        Assert.Equal(2, Result(server, 77));
 
         server.Send((short)CommandType.CommandCode169, null);
         Assert.NotNull(server.WaitFor((short)CommandType.CommandCode170));

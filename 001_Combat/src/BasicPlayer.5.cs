@@ -419,11 +419,11 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			{
 				if (this._typeID == EntityData.PlayerTypeA)
 				{
-					MonoBasicLevel.levelManager.EndLevel(true);
+					MonoBasicLevel.levelManager.EndLevelSimple(true);
 				}
 				else if (this._typeID == EntityData.PlayerTypeB)
 				{
-					MonoBasicLevel.levelManager.EndLevel(false);
+					MonoBasicLevel.levelManager.EndLevelSimple(false);
 				}
 				else
 				{

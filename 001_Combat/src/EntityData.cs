@@ -253,8 +253,8 @@ public class EntityData
     [NonSerialized] public static int PLAYER_TYPE_1 = 135;
     [NonSerialized] public static int PlayerCategory = 2;
     [NonSerialized] public static int PlayerType = 135;
-    [NonSerialized] public static int PlayerTypeA = 135;
-    [NonSerialized] public static int PlayerTypeB = 136;
+    [NonSerialized] public static int PlayerTypeA = 136;
+    [NonSerialized] public static int PlayerTypeB = 135;
     [NonSerialized] public static int ProtectedClass = hfe;
     [NonSerialized] public static int SIMPLE_REMOTE_ID = 150;
     [NonSerialized] public static int StatNpcClass = hea;

@@ -900,6 +900,7 @@ public class LevelManagerV2 : System.Object
 		else
 		{
 			LevelGeneralLogicV2.ClearOverride();
+			LevelGeneralLogicV2.Unlock();
 			if (playerDead)
 			{
 				_playerManager.__n77adfc95029e73b173f60e55().GetCvManager().__ndbc1b4c900ffe48d575b5da5();
