@@ -29,7 +29,7 @@ public class WorldBossTests
     public void TheBossTheRankingAndAnExchangeComeFromTheServer()
     {
         using FakeGameServer server = SocialSupport.LogIn();
-        server.Send(CommandType.CommandCode182, s => { s.Write((short)3); s.Write(4000); s.Write(9000); s.Write(100); s.Write(200); s.Write(75); });
+        server.Send(CommandType.CommandCode182, s => { s.Write((short)3); s.Write(4000); s.Write(9000); s.Write(100); s.Write(200); s.Write(75); s.Write((byte)0); });
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
         Assert.Equal(4000, WorldBossGeneralLogic.GetBossItem().GetCurHP());
         Assert.Equal(9000, WorldBossGeneralLogic.GetBossItem().GetMaxHP());
@@ -118,7 +118,7 @@ public class WorldBossTests
     public void ANewBossBecomesCurrentAndTheOldOneTheLast()
     {
         using FakeGameServer server = SocialSupport.LogIn();
-        Action<short, short> boss = (cmd, id) => server.Send(cmd, s => { s.Write(id); s.Write(id * 100); s.Write(900); s.Write(1); s.Write(2); s.Write(0); });
+        Action<short, short> boss = (cmd, id) => server.Send(cmd, s => { s.Write(id); s.Write(id * 100); s.Write(900); s.Write(1); s.Write(2); s.Write(0); s.Write((byte)0); });
         boss(CommandType.CommandCode182, 3);
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
         BossItem first = WorldBossGeneralLogic.GetBossItem();
@@ -145,15 +145,19 @@ public class WorldBossTests
         // The box room the player data of a login gives.
         EquipmentGeneralLogic.SetCapacity(40);
         // The boss the server sends lights the boss button of the special map's panel.
-        int end = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600;
-        server.Send(CommandType.CommandCode182, s => { s.Write((short)1); s.Write(4000); s.Write(9000); s.Write(100); s.Write(end); s.Write(0); });
+        // The player has one fight left in this round.
+        int end = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600, limit = WorldBossGeneralLogicData.PerformFightLimit;
+        Action<int> boss = fights => server.Send(CommandType.CommandCode182, s => { s.Write((short)1); s.Write(4000); s.Write(9000); s.Write(100); s.Write(end); s.Write(0); s.Write((byte)fights); });
+        boss(limit - 1);
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
         Transform button = Panel().Find("WorldBossLevelButton");
         Assert.Equal(Vector3.one, button.Find("BossHPBar").localScale);
 
-        // Its detail page fights the boss beside a friend; the server answers the level begin.
+        // Its detail page, which shows the fights, fights the boss beside a friend; the server
+        // answers the level begin.
         TaskSupport.Tap(button.Find("MapIcons"));
         GameObject detail = GameObject.Find("WorldBossLevelDetailManager");
+        Assert.EndsWith((limit - 1) + "/" + limit, PvPSupport.Text(detail.transform.Find("FightCountText")));
         Assert.Equal(Vector3.one, detail.transform.Find("FightButton").localScale);
         TaskSupport.Tap(detail.transform.Find("FightButton"));
         GameHarness.Frames(1);
@@ -187,5 +191,15 @@ public class WorldBossTests
         Assert.True(GameHarness.FramesUntil(() => report.localScale == Vector3.one, 300));
         Assert.True(GameHarness.FramesUntil(() => PvPSupport.Text(report.Find("DamageValueText")) == damage.ToString(), 300));
         Assert.Equal(time.ToString(), PvPSupport.Text(report.Find("TimeValueText")));
+
+        // The server's next sync counts that fight: a second one, at the limit, is refused.
+        boss(limit);
+        Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem().GetFightCount() == limit));
+        TaskSupport.Tap(BackButton(GameObject.FindWithTag("LevelEndPageManager")));
+        GameHarness.Frames(10);
+        TaskSupport.Tap(GameObject.Find("WorldBossPanel").transform.Find("WorldBossLevelButton/MapIcons"));
+        TaskSupport.Tap(GameObject.Find("WorldBossLevelDetailManager").transform.Find("FightButton"));
+        Assert.NotNull(GameObject.FindWithTag("GeneralSingleButtonDialog"));
+        Assert.NotNull(GameObject.Find("WorldBossLevelDetailManager"));
     }
 }

@@ -27,7 +27,7 @@ public class BossItem
 
 	private int _group;
 
-	public BossItem(int bossId, int curHP, int maxHP, int openTime, int meetTime, int fightCount = 0)
+	public BossItem(int bossId, int curHP, int maxHP, int openTime, int meetTime, int fightCount)
 	{
 		_bossId = bossId;
 		_curHP = curHP;

@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// The world boss: id, health, full health, start and end time and the coins held.
+/// The world boss: id, health, full health, start and end time, the coins held and the player's
+/// fights in this round.
 /// </summary>
 [Serializable]
 public class SyncWorldBossReadPacket : BaseNormalPacket
@@ -17,6 +18,8 @@ public class SyncWorldBossReadPacket : BaseNormalPacket
 	private int _endTime;
 
 	private int _coin;
+
+	private byte _fightCount;
 
 	public SyncWorldBossReadPacket()
 		: base(CommandType.CommandCode182)
@@ -36,10 +39,11 @@ public class SyncWorldBossReadPacket : BaseNormalPacket
 		_startTime = stream.Read(_startTime);
 		_endTime = stream.Read(_endTime);
 		_coin = stream.Read(_coin);
+		_fightCount = stream.Read(_fightCount);
 	}
 
 	public virtual int[] GetBossInfo()
 	{
-		return new int[] { _bossId, _bossHp, _bossMaxHp, _startTime, _endTime, _coin };
+		return new int[] { _bossId, _bossHp, _bossMaxHp, _startTime, _endTime, _coin, _fightCount };
 	}
 }

@@ -52,7 +52,7 @@ public class WorldBossGeneralLogic
 
 	public static WorldBossGeneralLogic GetInstance() => _instance;
 
-	/// <summary>Id, health, full health, start and end time and coins; a new id keeps the old boss as the last one.</summary>
+	/// <summary>Id, health, full health, start and end time, coins and the player's fights; a new id keeps the old boss as the last one.</summary>
 	public static void SetBossInfo(int[] info)
 	{
 		if (_bossItem != null && _bossInfo[0] != info[0])
@@ -61,7 +61,7 @@ public class WorldBossGeneralLogic
 		}
 		_bossInfo = info;
 		_coin = info[5];
-		_bossItem = new BossItem(info[0], info[1], info[2], info[3], info[4]);
+		_bossItem = new BossItem(info[0], info[1], info[2], info[3], info[4], info[6]);
 		// A boss sent opens the boss mode of the world boss level.
 		MapGeneralLogicV2.FindLevelById((short)MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID).SetModeOpen(MapGeneralLogicDataV2.SpecialLevelMode, true);
 	}
