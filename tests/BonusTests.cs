@@ -77,6 +77,7 @@ public class BonusTests
             {
                 s.Write(5); s.Write(100); s.Write(10); s.Write(1000); s.Write(0);
                 s.Write(GameFraming.Text("Kit", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+                s.Write(4);
             });
             Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("DailyBonusDialog") != null, 300));
             MonoDailyBonusDialog dialog = (MonoDailyBonusDialog)GameObject.FindWithTag("DailyBonusDialog").GetComponent(typeof(MonoDailyBonusDialog));

@@ -110,6 +110,20 @@ public static class LevelSupport
     }
 
     /// <summary>
+    /// The server's player data (57) for a level-1 player: the story progress it brings is taken.
+    /// </summary>
+    public static void SendPlayerData(FakeGameServer server, int storyProgress)
+    {
+        server.Send(CommandType.CommandCode57, s =>
+        {
+            s.Write(1); s.Write(100); s.Write(0); s.Write(0); s.Write(0);
+            s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+            s.Write(storyProgress);
+        });
+        Assert.True(GameHarness.FramesUntil(() => StoryGeneralLogic.GetStoryProgress() == storyProgress));
+    }
+
+    /// <summary>
     /// The player taps the level on the map, its fight button and a friend to fight beside; the
     /// server answers the level begin.
     /// </summary>

@@ -239,8 +239,8 @@ public class LevelTests : IDisposable
     public void ALevelsStoryPlaysAsItStartsAndTheLevelRunsOnceItIsRead()
     {
         _server = LevelSupport.LogInToMap(2);
-        // The server's data: story 3, told before level 3, is next.
-        StoryGeneralLogic.InitStoryProgress(3);
+        // The server's player data: story 3, told before level 3, is next.
+        LevelSupport.SendPlayerData(_server, 3);
         LevelSupport.Fight(_server, 3);
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("StoryDialog") != null, 90));
         LevelManagerV2 level = MonoBasicLevel.levelManager;

@@ -93,8 +93,8 @@ public class StoryTests
     public void TheNextStoryPlaysOverTheMapWhenItsStageShowsWithItsLevelStillClosed()
     {
         using FakeGameServer server = LevelSupport.LogInToMap(2);
-        // The server's data: story 3 (told before level 3) is next, and level 3 is not open yet.
-        StoryGeneralLogic.InitStoryProgress(3);
+        // The server's player data: story 3 (told before level 3) is next, and level 3 is not open yet.
+        LevelSupport.SendPlayerData(server, 3);
         MapGeneralLogicV2.FindLevelById(3).SetModeOpen(MapGeneralLogicDataV2.mLevelModeNormal, false);
         TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
         GameHarness.Frames(2);

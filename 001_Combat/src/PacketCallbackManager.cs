@@ -890,6 +890,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		PlayerGeneralLogicV2.SetSoftCoins(a.GetSoftCoins());
 		PlayerGeneralLogicV2.SetFriendPoint(a.GetFriendPoint());
 		PlayerGeneralLogicV2.SetNickName(a.GetNickName());
+		StoryGeneralLogic.InitStoryProgress(a.GetStoryProgress());
 		
 		if(GameObject.Find("IndexLoading") != null)
 		{

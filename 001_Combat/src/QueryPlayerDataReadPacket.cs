@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// The server's answer to QueryPlayDataWritePacket: the player's level, experience, coins, friend
-/// points and nickname, in that order.
+/// points, nickname and story progress, in that order.
 /// </summary>
 [Serializable]
 public class QueryPlayerDataReadPacket : BaseNormalPacket
@@ -18,6 +18,8 @@ public class QueryPlayerDataReadPacket : BaseNormalPacket
 	private int _friendPoint;
 
 	private DATA_STRING _nickName;
+
+	private int _storyProgress;
 
 	public QueryPlayerDataReadPacket()
 		: base(CommandType.CommandCode57)
@@ -37,6 +39,7 @@ public class QueryPlayerDataReadPacket : BaseNormalPacket
 		_softCoins = stream.Read(_softCoins);
 		_friendPoint = stream.Read(_friendPoint);
 		_nickName = stream.Read(new DATA_STRING(GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
+		_storyProgress = stream.Read(_storyProgress);
 	}
 
 	public virtual int GetExpLevel()
@@ -67,5 +70,10 @@ public class QueryPlayerDataReadPacket : BaseNormalPacket
 	public virtual string GetNickName()
 	{
 		return ToText(_nickName);
+	}
+
+	public virtual int GetStoryProgress()
+	{
+		return _storyProgress;
 	}
 }
