@@ -87,7 +87,7 @@ public class StartTests : IDisposable
     }
 
     [Fact]
-    public void FromTheEntrySceneALoginToTheServerStandInReachesTheMainMenu()
+    public void FromTheEntrySceneANewPlayerOnTheServerStandInReachesTheMainMenuAndFinishesTheTutorial()
     {
         using (GameServer server = new GameServer(0, line => { }))
         {
@@ -110,6 +110,20 @@ public class StartTests : IDisposable
             GameHarness.Frames(2);
             Assert.NotNull(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)));
             Assert.Equal(GlobalVars.GetScreenHeightForAspect() / 2, ((Camera)GameObject.Find("HUDCamera").GetComponent(typeof(Camera))).orthographicSize);
+
+            // The new player's tutorial: the team page from the equipment tab's top bar, the weapon
+            // slot of the suit the server gave, which opens the box page, and the box's back button.
+            // The tabs take taps once the menu's start-up steps end with the news page.
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("WebViewNotice") != null, 60));
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
+            GameHarness.Frames(2);
+            EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("EditTeam/ButtonUp"));
+            GameHarness.Frames(2);
+            EquipmentSupport.Tap(GameObject.Find("EquipmentEditTeamPageManager").transform.Find("Slot1"));
+            Assert.NotNull(GameObject.FindWithTag("EquipmentBoxPageManager"));
+            GameHarness.Frames(2);
+            EquipmentSupport.Tap(GameObject.FindWithTag("BackButton").transform.Find("ButtonUp"));
+            Assert.True(TutorialGeneralLogic.IsTutorialFinished());
         }
     }
 }

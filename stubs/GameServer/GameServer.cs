@@ -1,13 +1,18 @@
 // Stand-in for the game's server: not a rebuilt server. It listens on loopback, cuts what arrives
 // by the game's framing, logs each command and answers only what the start needs to reach the
-// main menu, computed from what the client sent: the login (a player id for each uuid, new for one
-// it has not seen, kept while it runs), the register request (bind an account name to the player,
-// or log in to a bound one), the player data the index waits on (a new player's plainest data) and
-// the sign-in bonus that the main menu's start-up steps wait on (given). Every other command is
-// logged and left unanswered.
+// main menu and go through the tutorial, computed from what the client sent and what it keeps
+// while it runs: the login (a player id for each uuid, new for one it has not seen), the register
+// request (bind an account name to the player, or log in to a bound one), the player data the
+// index waits on (the player's pack, suit, pack room and data with the story progress; a new
+// player's plainest data and a starting pack of the first weapon, costume and role of the item
+// data, worn as its first suit), the story progress and suits the client sets (kept), the client's
+// pack-room request (answered with the room kept: it takes no payment) and the sign-in bonus that
+// the main menu's start-up steps wait on (given). Every other command is logged and left
+// unanswered.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -17,14 +22,25 @@ public sealed class GameServer : IDisposable
     readonly TcpListener _listener;
     readonly Dictionary<string, long> _players = new Dictionary<string, long>();
     readonly Dictionary<string, Tuple<string, string>> _accounts = new Dictionary<string, Tuple<string, string>>();
+    readonly Dictionary<long, int> _storyProgress = new Dictionary<long, int>();
+    // Each player's pack (item meta ids, the uid of each its place plus 1) and suits (by suit
+    // number, the eight slots' uids).
+    readonly Dictionary<long, int[]> _packs = new Dictionary<long, int[]>();
+    readonly Dictionary<long, Dictionary<int, int[]>> _suits = new Dictionary<long, Dictionary<int, int[]>>();
     readonly Action<string> _log;
+    readonly int[] _startingPack;
     long _nextPlayerId = 10001;
+    // The least pack room the client takes.
+    const short PackRoom = 30;
 
     public int Port { get; }
 
     public GameServer(int port, Action<string> log)
     {
         _log = log;
+        // The first weapon, costume and role of the item data, by their meta ids (costumes from
+        // 1000, roles from 4000).
+        _startingPack = new[] { FirstId("WeaponData"), 1000 + FirstId("CostumeData"), 4000 + FirstId("RoleData") };
         _listener = new TcpListener(IPAddress.Loopback, port);
         _listener.Start();
         Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -114,8 +130,40 @@ public sealed class GameServer : IDisposable
         }
         if (cmd == CommandType.CommandCode56)
         {
-            // A new player's data, as the game itself starts one.
-            return GameFraming.Frame(CommandType.CommandCode57, playerId, s =>
+            int[] pack;
+            Dictionary<int, int[]> suits;
+            int story;
+            lock (_players)
+            {
+                pack = _packs[playerId];
+                suits = new Dictionary<int, int[]>(_suits[playerId]);
+                story = _storyProgress[playerId];
+            }
+            // The pack (replacing the client's), the suits, the pack room, then the player's data,
+            // on which the index goes on.
+            byte[] packData = GameFraming.Frame(CommandType.CommandCode59, playerId, s =>
+            {
+                s.Write((byte)1);
+                s.Write((short)pack.Length);
+                for (int i = 0; i < pack.Length; i++)
+                {
+                    s.Write(i + 1); s.Write(pack[i]); s.Write((short)1); s.Write(0);
+                    s.Write((byte)0); s.Write((byte)1); s.Write((byte)0);
+                }
+            });
+            byte[] suitData = GameFraming.Frame(CommandType.CommandCode141, playerId, s =>
+            {
+                s.Write((byte)0);
+                s.Write((byte)suits.Count);
+                foreach (KeyValuePair<int, int[]> suit in suits)
+                {
+                    s.Write((byte)suit.Key);
+                    s.Write((byte)suit.Value.Length);
+                    s.Write((byte)suit.Value.Length);
+                    foreach (int uid in suit.Value) s.Write(uid);
+                }
+            });
+            return packData.Concat(suitData).Concat(GameFraming.Frame(CommandType.CommandCode74, playerId, s => s.Write(PackRoom))).Concat(GameFraming.Frame(CommandType.CommandCode57, playerId, s =>
             {
                 s.Write(PlayerGeneralLogicDataV2.InitialLevel);
                 s.Write(PlayerGeneralLogicDataV2.InitialExpForNextLevel);
@@ -123,8 +171,29 @@ public sealed class GameServer : IDisposable
                 s.Write(PlayerGeneralLogicDataV2.InitialSoftCoinNum);
                 s.Write(PlayerGeneralLogicDataV2.InitialFriendPoint);
                 s.Write(GameFraming.Text(PlayerGeneralLogicDataV2.InitialNickName, GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
-            });
+                s.Write(story);
+            })).ToArray();
         }
+        if (cmd == CommandType.CommandCode18)
+        {
+            int progress = body.Read(0);
+            lock (_players) _storyProgress[playerId] = progress;
+            _log("story progress of player " + playerId + ": " + progress);
+            return null;
+        }
+        if (cmd == CommandType.CommandCode141)
+        {
+            // The suits the client changed, sent by their numbers less 1.
+            SyncEquipedItemExPacket sent = new SyncEquipedItemExPacket();
+            sent.Deserialize(body);
+            int[,] uids = sent.GetEquipUids();
+            lock (_players)
+                for (int i = 0; i < sent.GetSuitCount(); i++)
+                    _suits[playerId][sent.GetSuitIds()[i] + 1] = Enumerable.Range(0, uids.GetLength(1)).Select(k => uids[i, k]).ToArray();
+            return null;
+        }
+        if (cmd == CommandType.CommandCode74)
+            return GameFraming.Frame(CommandType.CommandCode74, playerId, s => s.Write(PackRoom));
         if (cmd == CommandType.CommandCode20)
         {
             // Today's sign-in bonus, asked for from the main menu's sign-in dialog: given.
@@ -143,6 +212,11 @@ public sealed class GameServer : IDisposable
             {
                 id = _nextPlayerId++;
                 _players[uuid] = id;
+                // A new player: no story yet, the starting pack, worn as the first suit (costume,
+                // weapon, no second or third weapon or possives, role).
+                _storyProgress[id] = 0;
+                _packs[id] = _startingPack;
+                _suits[id] = new Dictionary<int, int[]> { { 1, new[] { 2, 1, 0, 0, 0, 0, 0, 3 } } };
             }
             return id;
         }
@@ -155,6 +229,12 @@ public sealed class GameServer : IDisposable
         return null;
     }
 
+    // The id of the first row of a data table of the game's Resources.
+    static int FirstId(string table)
+    {
+        return int.Parse(((UnityEngine.TextAsset)UnityEngine.Resources.Load("Data/" + table)).text.Split('\n')[1].Split('\t')[0]);
+    }
+
     public void Dispose()
     {
         _listener.Stop();
@@ -165,6 +245,7 @@ public sealed class GameServer : IDisposable
     public static void Main(string[] args)
     {
         string resources = args.Length > 0 ? args[0] : Path.Combine("Assets", "Resources");
+        Environment.SetEnvironmentVariable("UNITY_RESOURCES_ROOT", Path.GetFullPath(resources));
         SimpleJSON.JSONNode servers = SimpleJSON.JSON.Parse(File.ReadAllText(Path.Combine(resources, "Data", "ServerData.txt")))["servers"];
         using (GameServer server = new GameServer(servers[0]["server_port"].AsInt, line => Console.WriteLine("[server] " + line)))
         {
