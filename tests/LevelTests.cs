@@ -277,13 +277,22 @@ public class LevelTests : IDisposable
         WalkRight(10);
         Assert.True(level.GetPlayer().GetPosition().x > stopped.x);
 
-        // Escape pauses too; quit loses the level, which reports it and shows the end page.
+        // Escape pauses too; quit asks again in the quit dialog, whose cancel goes back to the
+        // pause dialog and whose OK loses the level, which reports it and shows the end page.
         Input.SetKey(KeyCode.Escape, true);
         GameHarness.Frames(1);
         Input.SetKey(KeyCode.Escape, false);
         GameHarness.Frames(1);
         Assert.True(dialog.IsShow() && !level.IsRunningState());
         EquipmentSupport.Tap(dialog.transform.Find("QuitButton/ButtonUp"));
+        MonoLevelQuitDialog quit = LevelSupport.QuitDialog();
+        Assert.False(dialog.IsShow() || level.IsRunningState() || level.IsFinishedState());
+        EquipmentSupport.Tap(quit.transform.Find("CancelButton/ButtonUp"));
+        Assert.True(GameHarness.FramesUntil(() => quit == null, 60));
+        Assert.True(dialog.IsShow() && !level.IsRunningState());
+        EquipmentSupport.Tap(dialog.transform.Find("BackButton/ButtonUp"));
+        Assert.True(level.IsRunningState());
+        Quit(level);
         Assert.Equal((byte)LevelFinishPacket.FirstIndex, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).pass);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
@@ -333,10 +342,10 @@ public class LevelTests : IDisposable
     [Fact]
     public void AHardLevelStartsHardFromTheMapAndItsQuitIsReportedAsTheHardLevel()
     {
-        _server = LevelSupport.LogInToMap();
-        // The server's sync for a player who has won level 2: its normal mode cleared.
-        LevelSupport.SyncLevel(_server, 2, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
-        LevelSupport.Fight(_server, 2, MapGeneralLogicDataV2.mLevelModeHard);
+        _server = LevelSupport.LogInToMap(2);
+        // The server's sync for a player who has won level 3: its normal mode cleared.
+        LevelSupport.SyncLevel(_server, 3, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
+        LevelSupport.Fight(_server, 3, MapGeneralLogicDataV2.mLevelModeHard);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         LevelManagerV2 level = MonoBasicLevel.levelManager;
@@ -350,10 +359,34 @@ public class LevelTests : IDisposable
         LevelSupport.Quit(level);
         var finish = LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body());
         Assert.Equal((byte)LevelFinishPacket.FirstIndex, finish.pass);
-        Assert.Equal((short)(2 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeHard]), finish.id);
+        Assert.Equal((short)(3 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.mLevelModeHard]), finish.id);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
-        Assert.Equal(LocalizationGeneralLogicData.GetText(40211), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40311), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+    }
+
+    [Fact]
+    public void TheInsideWorldsLevelStartsFromThePortAndItsQuitShowsTheEndPage()
+    {
+        _server = LevelSupport.LogInToMap();
+        // The server's sync of the inside world puts the player on its first line, whose map the
+        // port opens.
+        _server.Send(CommandType.CommandCode187, s => { s.Write((byte)1); s.Write(1); s.Write(1); s.Write(2); s.Write(0); });
+        Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetWorldLine() == 1));
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("InSideWorldPortButton"));
+        LevelSupport.Fight(_server, 201);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Assert.IsType<LevelDesignV3C>(level.GetLevelDesign());
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count > 0, 300));
+
+        // The pause dialog's quit.
+        LevelSupport.Quit(level);
+        Assert.Equal((short)(201 + MapGeneralLogicDataV2.LevelIdOffsets[MapGeneralLogicDataV2.InsideWorld]), LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
+        LevelSupport.AnswerFinish(_server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
@@ -370,10 +403,38 @@ public class LevelTests : IDisposable
         // The pause dialog's quit.
         LevelSupport.Quit(level);
         Assert.Equal((short)4, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
-        LevelSupport.AnswerFinish(_server);
+        LevelSupport.AnswerFinish(_server, 610);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
-        // A challenge's end page is titled with the level's name.
-        Assert.Equal(LocalizationGeneralLogicData.GetText(40400), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        // A challenge's end page is titled with the level's name; its inside-world result counts
+        // up to the server's points.
+        Transform page = GameObject.FindWithTag("LevelEndPageManager").transform;
+        Assert.Equal(LocalizationGeneralLogicData.GetText(40400), PvPSupport.Text(page.Find("TitleText")));
+        Assert.True(GameHarness.FramesUntil(() => PvPSupport.Text(page.Find("InsideWorldLevelResult/FinalPtNumText")) == "610", 900));
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
+    public void AChallengesSmallBossDropsItsAmmoAsItsHitPointsFall()
+    {
+        // A player past level 30, whose challenge is harder, and its friend with autoguns (weapon
+        // 3), whose hits the small boss outlasts.
+        _server = LevelSupport.LogInToMap(3, true, 4001, 3);
+        EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 3, 9004, 1, 0, 0, 1, 0, null, null));
+        PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9004, 0, 0, 0, 0, 0, 9003 });
+        PlayerGeneralLogicV2.SetExpLevel(31);
+        LevelSupport.Fight(_server, 4);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        UnityEngine.Random.seed = 3;
+        // Wave 0 shot down, wave 1's small boss drops a medic and an ammo for each quarter of its
+        // hit points lost; the level runs on.
+        Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 600));
+        int finger = 10;
+        ClearWave(level, ref finger);
+        Assert.Contains(level.GetStaticObjectManager().GetAllObjects(), o => o is Ammo_01);
+        Assert.True(level.IsRunningState());
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]
@@ -393,6 +454,8 @@ public class LevelTests : IDisposable
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
         Assert.Equal(LocalizationGeneralLogicData.GetText(40510), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        // The tower on the map falls for the lost floor, then the failed dialog opens.
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("InfiniteLevelFailedDialog") != null, 900));
         Assert.Empty(SocialSupport.Errors);
     }
 
