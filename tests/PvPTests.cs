@@ -92,9 +92,12 @@ public class PvPTests
         ProtocolHead.Uin = 42;
         PlayerGeneralLogicV2.SetUserId(42);
         PvPSupport.Equip();
+        // The player and the friend at level 10, where the player's shots kill the copy well before
+        // the fight's clock runs out.
+        PlayerGeneralLogicV2.SetExpLevel(10);
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         SocialSupport.EnterMainMenu();
-        SendFriends(server, (77, (short)PlayerGeneralLogicV2.GetExpLevel()));
+        SendFriends(server, (77, 10));
         // The copy falls to the player's shots: the duel is won.
         BasicPlayer copy = Duel(77);
         LevelSupport.WalkRight(3);
