@@ -76,6 +76,17 @@ public class PvPTests
         return Assert.IsType<EnemyPlayer>(MonoBasicLevel.levelManager.GetPlayerManager().__n2b4c342f5433ebe591a1da77(0));
     }
 
+    // A step toward the copy's depth, facing it, as a player lines up a shot.
+    static void LineUp(BasicPlayer copy)
+    {
+        Vector3 to = copy.GetPosition() - MonoBasicLevel.levelManager.GetPlayer().GetPosition();
+        Touch stick = LevelSupport.TouchOn("_moveStick", 2, TouchPhase.Stationary, Math.Sign(to.x) * 20f, Math.Abs(to.z) > 10 ? Math.Sign(to.z) * 20f : 0f);
+        Input.SetTouches(stick);
+        GameHarness.Frames(1);
+        Input.SetTouches(new Touch(2, stick.position, TouchPhase.Ended));
+        GameHarness.Frames(1);
+    }
+
     // The result 168 sends for the opponent.
     static byte Result(FakeGameServer server, int id)
     {
@@ -92,16 +103,18 @@ public class PvPTests
         ProtocolHead.Uin = 42;
         PlayerGeneralLogicV2.SetUserId(42);
         PvPSupport.Equip();
-        // The player and the friend at level 10, where the player's shots kill the copy well before
-        // the fight's clock runs out.
+        // The player and the friend at level 10, whatever level the tests before left.
         PlayerGeneralLogicV2.SetExpLevel(10);
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         SocialSupport.EnterMainMenu();
         SendFriends(server, (77, 10));
-        // The copy falls to the player's shots: the duel is won.
+        // The copy falls to the player's shots, lined up with it: the duel is won.
         BasicPlayer copy = Duel(77);
-        LevelSupport.WalkRight(3);
-        for (int finger = 10; !copy.IsDead2() && finger < 1000; finger++) LevelSupport.TapFire(finger);
+        for (int finger = 10; !copy.IsDead2() && finger < 1000; finger++)
+        {
+            LineUp(copy);
+            LevelSupport.TapFire(finger);
+        }
         Assert.Equal(1, Result(server, 77));
         // A second duel the player quits from the pause dialog is lost.
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 300));
