@@ -262,7 +262,7 @@ public class EntityData
     [NonSerialized] public static int SwarmClassB = hex;
     [NonSerialized] public static int SwarmClassC = hey;
     [NonSerialized] public static int SwarmClassD = hez;
-    [NonSerialized] public static int TEST_PLAYER = 14;
+    [NonSerialized] public static int TEST_PLAYER = 136;
     [NonSerialized] public static int THROW_BATTERY_A = hdl;
     [NonSerialized] public static int THROW_BATTERY_B = hdm;
     [NonSerialized] public static int THROW_BATTERY_C = hdn;
@@ -333,7 +333,7 @@ public class EntityData
     {
         if (isEnemySide)
         {
-            return new int[] { ENTID_PLAYER, TEST_PLAYER };
+            return new int[] { ENTID_PLAYER };
         }
         int[] containers = new int[] { StaticObjectData.Container01Type, StaticObjectData.Container02Type, StaticObjectData.Container03Type, StaticObjectData.ContainerDeskType };
         int[] targets = new int[entityGroupMonsters.Length + 1 + containers.Length];
