@@ -607,12 +607,14 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual void __n4b3ad3a092aaa00fb3f57db4(){ PlayMedicEffect(); }
 
 	/// <summary>
-	/// The stat fields are declared without a value: each starts as a zero bonus.
+	/// The stat fields are declared without a value: each starts as a zero bonus, but the near
+	/// weapons' cooldown factor at 1.
 	/// </summary>
 	private void InitStatFields(){
 		foreach (System.Reflection.FieldInfo field in typeof(BasicPlayer).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)){
 			if (field.FieldType == typeof(SafeFloat)) field.SetValue(this, new SafeFloat(0));
 			else if (field.FieldType == typeof(SafeInt)) field.SetValue(this, new SafeInt(0));
 		}
+		NEAR_CD_RATIO.value = 1;
 	}
 }
