@@ -105,17 +105,17 @@ public class PvPTests
         ProtocolHead.Uin = 42;
         PlayerGeneralLogicV2.SetUserId(42);
         PvPSupport.Equip();
-        // The player and the friend at level 10, whatever level the tests before left.
-        PlayerGeneralLogicV2.SetExpLevel(10);
+        // The player at level 20 and the friends at 10 and 30, whatever level the tests before left.
+        PlayerGeneralLogicV2.SetExpLevel(20);
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
         SocialSupport.EnterMainMenu();
-        SendFriends(server, (77, 10));
-        // The copy falls to the player's shots, lined up with it: the duel is won.
+        SendFriends(server, (77, 10), (78, 30));
+        // The weaker copy, fighting back, falls to the player's shots, lined up with it: the duel is won.
         BasicPlayer copy = Duel(77);
-        for (int finger = 10; !copy.IsDead2() && finger < 1000; finger++)
+        for (int finger = 10; !copy.IsDead2() && finger < 2000; finger++)
         {
             LineUp(copy);
-            LevelSupport.TapFire(finger);
+            LevelSupport.TapButton("_button1", finger, 0);
         }
         Assert.Equal(1, Result(server, 77));
         // A second duel the player quits from the pause dialog is lost.
@@ -124,6 +124,12 @@ public class PvPTests
         Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager.IsRunningState(), 300));
         LevelSupport.Quit(MonoBasicLevel.levelManager);
         Assert.Equal(2, Result(server, 77));
+        // The player standing still falls to the stronger copy's shots: lost too.
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 300));
+        copy = Duel(78);
+        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager.GetPlayer().IsDead2(), 9000));
+        Assert.False(copy.IsDead2());
+        Assert.Equal(2, Result(server, 78));
 
         server.Send((short)CommandType.CommandCode169, null);
         Assert.NotNull(server.WaitFor((short)CommandType.CommandCode170));
