@@ -337,7 +337,7 @@ public class BaseLevelDesignExt : BaseLevelDesign
         {
             HpDownDrop entry = _hpDownDrops[index];
             BaseNPC npc = GetNpc(entry.npcId);
-            if (npc == null || npc.IsKilled())
+            if (npc == null)
             {
                 _hpDownDrops.RemoveAt(index);
                 continue;
@@ -347,6 +347,8 @@ public class BaseLevelDesignExt : BaseLevelDesign
                 entry.callback.Call(new object[] { entry.npcId, entry.drops });
                 entry.nextDropAt = entry.nextDropAt - entry.eachDropHp;
             }
+            // The blow that kills it still drops for what it took.
+            if (npc.IsKilled()) _hpDownDrops.RemoveAt(index);
         }
     }
 
