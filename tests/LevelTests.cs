@@ -429,11 +429,12 @@ public class LevelTests : IDisposable
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 3, 9004, 1, 0, 0, 1, 0, null, null));
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9004, 0, 0, 0, 0, 0, 9003 });
         PlayerGeneralLogicV2.SetExpLevel(31);
+        // One fixed draw, seeded before the players are made (they draw their blinks then).
+        UnityEngine.Random.seed = 3;
         LevelSupport.Fight(_server, 4);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         LevelManagerV2 level = MonoBasicLevel.levelManager;
-        UnityEngine.Random.seed = 3;
         // Wave 0 shot down, wave 1's small boss drops a medic and an ammo for each quarter of its
         // hit points lost; the level runs on.
         Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 600));
