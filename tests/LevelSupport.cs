@@ -127,18 +127,23 @@ public static class LevelSupport
     /// The player taps the level on the map, its fight button and a friend to fight beside; the
     /// server answers the level begin.
     /// </summary>
-    public static void Fight(FakeGameServer server, int levelId, int mode = 0)
+    public static void Fight(FakeGameServer server, int levelId)
+    {
+        TaskSupport.Tap(OpenLevel(levelId).Find("FightButton"));
+        FightBesideFriend(server);
+    }
+
+    /// <summary>
+    /// The player taps the level on the map; its page opens.
+    /// </summary>
+    public static Transform OpenLevel(int levelId)
     {
         // The map as it shows, the endless tower's button raised on its tower.
         GameHarness.Frames(2);
         MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
         LevelButtonV2 level = ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId);
         TaskSupport.Tap(((GameObject)Field(level, "_buttonView")).transform);
-        Transform detail = Page<MonoLevelDetailPageManager>("LevelDetailPageManager").transform;
-        // The hard mode's tab, which takes a tap once the normal mode is passed.
-        if (mode != 0) TaskSupport.Tap(detail.Find("LevelModeTab/SurvivalLevelTab/SurvivalLevelTabUp"));
-        TaskSupport.Tap(detail.Find("FightButton"));
-        FightBesideFriend(server);
+        return Page<MonoLevelDetailPageManager>("LevelDetailPageManager").transform;
     }
 
     /// <summary>

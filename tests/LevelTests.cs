@@ -345,7 +345,19 @@ public class LevelTests : IDisposable
         _server = LevelSupport.LogInToMap(2);
         // The server's sync for a player who has won level 3: its normal mode cleared.
         LevelSupport.SyncLevel(_server, 3, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
-        LevelSupport.Fight(_server, 3, MapGeneralLogicDataV2.mLevelModeHard);
+        Transform detail = LevelSupport.OpenLevel(3), recommendedLv = detail.Find("RecommendedLvNumText");
+        string normalLv = SocialSupport.TextOf(recommendedLv);
+        // Each mode tab, apart from the first drop frame, turns the page to its own mode (its
+        // recommended level) alone; the hard tab takes a tap once the normal mode is passed.
+        foreach (string mode in new[] { "Normal", "Survival", "Normal", "Survival" })
+        {
+            TaskSupport.Tap(detail.Find($"LevelModeTab/{mode}LevelTab/{mode}LevelTabUp"));
+            Assert.Equal(mode == "Normal", SocialSupport.TextOf(recommendedLv) == normalLv);
+            Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+            GameHarness.Frames(10);
+        }
+        TaskSupport.Tap(detail.Find("FightButton"));
+        LevelSupport.FightBesideFriend(_server);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         LevelManagerV2 level = MonoBasicLevel.levelManager;
