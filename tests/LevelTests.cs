@@ -472,6 +472,16 @@ public class LevelTests : IDisposable
         ClearWave(level, ref finger);
         Assert.Contains(level.GetStaticObjectManager().GetAllObjects(), o => o is Ammo_01);
         Assert.True(level.IsRunningState());
+        // The player walks over each drop and picks it up: the ammo refills its gun.
+        int ammo = level.GetPlayer().GetWeaponAmmo();
+        for (int f = 0; f < 200 && level.GetStaticObjectManager().GetGoods().Count > 0; f++)
+        {
+            Vector3 d = level.GetStaticObjectManager().GetGoods()[0].GetPosition() - level.GetPlayer().GetPosition();
+            Input.SetTouches(TouchOn("_moveStick", 2, TouchPhase.Stationary, Mathf.Clamp(d.x, -20f, 20f), Mathf.Clamp(d.z, -20f, 20f)));
+            GameHarness.Frames(1);
+        }
+        Input.SetTouches();
+        Assert.True(level.GetPlayer().GetWeaponAmmo() > ammo);
         Assert.Empty(SocialSupport.Errors);
     }
 

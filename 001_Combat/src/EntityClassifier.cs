@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// Tells whether an entity class (what GetClass answers) is one class or one of a list of
-/// classes. The class is compared whole, without masking it down to its kind; the NPC and player
-/// categories stand for every class of their group.
+/// classes. The class is compared whole, without masking it down to its kind; the NPC, player
+/// and good categories stand for every class of their group.
 /// </summary>
 [Serializable]
 public class EntityClassifier
@@ -21,6 +21,10 @@ public class EntityClassifier
         if (targetClass == EntityData.PlayerCategory)
         {
             return Array.IndexOf(EntityData.entityGroupPlayers, entityClass) >= 0;
+        }
+        if (targetClass == EntityData.GOOD_TYPE_ID)
+        {
+            return Array.IndexOf(StaticObjectData.entityGroupGoods, entityClass) >= 0;
         }
         return false;
     }

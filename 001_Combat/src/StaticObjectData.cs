@@ -61,7 +61,7 @@ public class StaticObjectData
     [NonSerialized] public static int Destination01Type = 28;
     [NonSerialized] public static int Ammo01Type = ITEM_TYPE_BULLET_SINGLE;
     [NonSerialized] public static int ITEM_TYPE_MEDIC = 19;
-    [NonSerialized] public static int HP_BOTTLE = ITEM_TYPE_MEDIC;
+    [NonSerialized] public static int HP_BOTTLE = Ammo01Type;
     [NonSerialized] public static int ITEM_TYPE_GOLD_COIN = EntityData.ENTITY_ID_GOOD_MONEY;
     [NonSerialized] public static int ITEM_TYPE_GOLD_COIN_NEW = EntityData.ENTITY_ID_GOOD_MONEY;
     [NonSerialized] public static int GOLD_COIN = ITEM_TYPE_GOLD_COIN;
@@ -75,7 +75,9 @@ public class StaticObjectData
     [NonSerialized] public static int DELAY_DRUG = 32;
     [NonSerialized] public static int INVISIBLE_DRUG = 33;
     [NonSerialized] public static int SLOW_DRUG = 34;
-    [NonSerialized] public static int REVIVE_POT = 35;
+    [NonSerialized] public static int REVIVE_POT = ITEM_TYPE_MEDIC;
+    // The goods a player picks up by walking over them: EntityData.GOOD_TYPE_ID stands for them.
+    [NonSerialized] public static int[] entityGroupGoods = new int[] { HP_BOTTLE, GOLD_COIN, LIMIT_GOLD_COIN, REVIVE_POT, AD_DRUG, BORN_DRUG, DELAY_DRUG, INVISIBLE_DRUG, SLOW_DRUG };
     [NonSerialized] public static int ItemMoveSpeed = ITEM_TYPE_MOVE_SPEED;
     [NonSerialized] public static int ItemRevivePush = ITEM_TYPE_REVIVE_PUSH;
     [NonSerialized] public static int ItemShower = ITEM_TYPE_SHOWER;
