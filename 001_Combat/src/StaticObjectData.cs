@@ -43,7 +43,8 @@ public class StaticObjectData
     [NonSerialized] public static int ITEM_TYPE_SHOWER = 112;
     [NonSerialized] public static int ITEM_TYPE_SPEED_RUSH = 113;
     [NonSerialized] public static int ITEM_TYPE_INFINITE = 114;
-    [NonSerialized] public static int ITEM_TYPE_BULLET_SINGLE = 115;
+    // The ammo good's class: one of the static classes that no NPC answers.
+    [NonSerialized] public static int ITEM_TYPE_BULLET_SINGLE = 12;
     // Categories packed into the entity ids.
     [NonSerialized] public static int STATIC_OBJECT_CATEGORY_CONTAINER = 1;
     [NonSerialized] public static int STATIC_OBJECT_CATEGORY_GOOD = 2;
