@@ -345,7 +345,19 @@ public class LevelTests : IDisposable
         _server = LevelSupport.LogInToMap(2);
         // The server's sync for a player who has won level 3: its normal mode cleared.
         LevelSupport.SyncLevel(_server, 3, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
-        LevelSupport.Fight(_server, 3, MapGeneralLogicDataV2.mLevelModeHard);
+        Transform detail = LevelSupport.OpenLevel(3), recommendedLv = detail.Find("RecommendedLvNumText");
+        string normalLv = SocialSupport.TextOf(recommendedLv);
+        // Each mode tab, apart from the first drop frame, turns the page to its own mode (its
+        // recommended level) alone; the hard tab takes a tap once the normal mode is passed.
+        foreach (string mode in new[] { "Normal", "Survival", "Normal", "Survival" })
+        {
+            TaskSupport.Tap(detail.Find($"LevelModeTab/{mode}LevelTab/{mode}LevelTabUp"));
+            Assert.Equal(mode == "Normal", SocialSupport.TextOf(recommendedLv) == normalLv);
+            Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+            GameHarness.Frames(10);
+        }
+        TaskSupport.Tap(detail.Find("FightButton"));
+        LevelSupport.FightBesideFriend(_server);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         LevelManagerV2 level = MonoBasicLevel.levelManager;
@@ -460,11 +472,12 @@ public class LevelTests : IDisposable
         EquipmentGeneralLogic.AddEquipment(new EquipmentMetaBase(EquipmentGeneralLogicData.WeaponKindId, 3, 9004, 1, 0, 0, 1, 0, null, null));
         PlayerGeneralLogicV2.ApplySuitAndRefresh(new int[] { 9002, 9004, 0, 0, 0, 0, 0, 9003 });
         PlayerGeneralLogicV2.SetExpLevel(31);
+        // One fixed draw, seeded before the players are made (they draw their blinks then).
+        UnityEngine.Random.seed = 3;
         LevelSupport.Fight(_server, 4);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         LevelManagerV2 level = MonoBasicLevel.levelManager;
-        UnityEngine.Random.seed = 3;
         // Wave 0 shot down, wave 1's small boss drops a medic and an ammo for each quarter of its
         // hit points lost; the level runs on.
         Assert.True(GameHarness.FramesUntil(() => level.GetNpcManager().GetNPCList().Count >= 3, 600));
@@ -472,6 +485,16 @@ public class LevelTests : IDisposable
         ClearWave(level, ref finger);
         Assert.Contains(level.GetStaticObjectManager().GetAllObjects(), o => o is Ammo_01);
         Assert.True(level.IsRunningState());
+        // The player walks over each drop and picks it up: the ammo refills its gun.
+        int ammo = level.GetPlayer().GetWeaponAmmo();
+        for (int f = 0; f < 200 && level.GetStaticObjectManager().GetGoods().Count > 0; f++)
+        {
+            Vector3 d = level.GetStaticObjectManager().GetGoods()[0].GetPosition() - level.GetPlayer().GetPosition();
+            Input.SetTouches(TouchOn("_moveStick", 2, TouchPhase.Stationary, Mathf.Clamp(d.x, -20f, 20f), Mathf.Clamp(d.z, -20f, 20f)));
+            GameHarness.Frames(1);
+        }
+        Input.SetTouches();
+        Assert.True(level.GetPlayer().GetWeaponAmmo() > ammo);
         Assert.Empty(SocialSupport.Errors);
     }
 
