@@ -213,7 +213,7 @@ public sealed class GameServer : IDisposable
                 id = _nextPlayerId++;
                 _players[uuid] = id;
                 // A new player: no story yet, the starting pack, worn as the first suit (costume,
-                // weapon, no second or third weapon or possives, role).
+                // weapon, no second or third weapon or passives, role).
                 _storyProgress[id] = 0;
                 _packs[id] = _startingPack;
                 _suits[id] = new Dictionary<int, int[]> { { 1, new[] { 2, 1, 0, 0, 0, 0, 0, 3 } } };
