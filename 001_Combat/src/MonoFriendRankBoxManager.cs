@@ -110,26 +110,9 @@ public class MonoFriendRankBoxManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Scrolling and highlights are frozen while any of these overlays is open, and also when
-		// RequestStatusManager.IsNetworkReady() returns true.
-		if (GameObject.FindWithTag("ConnectionDialog") != null ||
-			GameObject.FindWithTag("ErrorDialog") != null ||
-			GameObject.FindWithTag("ExceptionAlertDialog") != null ||
-			GameObject.FindWithTag("LevelDetailPageManager") != null ||
-			GameObject.FindWithTag("FriendBoxPageManager") != null ||
-			GameObject.FindWithTag("ViewFriendDetailDialog") != null ||
-			GameObject.FindWithTag("FriendDetailPageManager") != null ||
-			GameObject.FindWithTag("LevelEndPageManager") != null ||
-			GameObject.FindWithTag("GeneralSingleButtonDialog") != null ||
-			GameObject.FindWithTag("StoryDialog") != null ||
-			GameObject.FindWithTag("ChatWindow") != null ||
-			GameObject.FindWithTag("InviteCodeInputDialog") != null ||
-			GameObject.FindWithTag("SharePhotoDialog") != null ||
-			GameObject.FindWithTag("CommentGuideDialog") != null ||
-			GameObject.FindWithTag("StageBonusPageManager") != null ||
-			GameObject.FindWithTag("InfiniteLevelFailedDialog") != null ||
-			GameObject.FindWithTag("EquipmentDetailPageManager") != null ||
-			GameObject.FindWithTag("ViewEmblemDetailDialog") != null ||
+		// Scrolling and highlights are frozen while an overlay covers the map that holds the box,
+		// and also when RequestStatusManager.IsNetworkReady() returns true.
+		if (((MonoMapPageManager)transform.parent.GetComponent(typeof(MonoMapPageManager))).IsCovered() ||
 			RequestStatusManager.IsNetworkReady()) return;
 		
 		if (_scroller != null)

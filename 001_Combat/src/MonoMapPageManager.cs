@@ -364,8 +364,8 @@ public class MonoMapPageManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// True while a dialog, or a page that covers the map, is open: the map and its parts take no
-	/// taps then, as its friends' ranking stops.
+	/// True while a dialog, or a page that covers the map, is open: the map, its world boss panel
+	/// and its friends' ranking take no taps then.
 	/// </summary>
 	public virtual bool IsCovered()
 	{
