@@ -4,21 +4,6 @@ using Xunit;
 
 public class MiniGameTests
 {
-    static MonoMapPageManager OpenMap(int mapState = 1)
-    {
-        // The main menu opens on the map; a page that leads back to the map opens it again.
-        if (GameObject.FindWithTag("MainMenuTab") == null) SocialSupport.EnterMainMenu();
-        if (GameObject.FindWithTag("MapPageManager") != null)
-        {
-            ((MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager))).Destroy();
-            GameHarness.Frames(1);
-        }
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/MapPageManager")).name = "MapPageManager";
-        MonoMapPageManager map = (MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager));
-        map.Init(mapState);
-        return map;
-    }
-
     /// <summary>
     /// The server's count of chances left; the debug reset puts the cooldowns behind.
     /// </summary>
@@ -29,28 +14,41 @@ public class MiniGameTests
         Assert.True(GameHarness.FramesUntil(() => MapMiniGameGeneralLogic.IsSessionExpired() == (count > 0)));
     }
 
-    static void Init()
+    /// <summary>
+    /// A logged-in player on the map of stage from, with the server's chances, taps the arrow to
+    /// the stage beside it: that stage's game starts as it shows.
+    /// </summary>
+    static FakeGameServer ToStage(int from, string arrow, byte chances, out Transform map)
     {
-        GameHarness.Reset();
-        // The game's data as its entry scene reads it, for a player past the tutorial.
-        GeneralLogicManagerV2.InitializeGameLogic();
-        TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
+        FakeGameServer server = LogIn(from);
+        Chances(server, chances);
+        map = GameObject.FindWithTag("MapPageManager").transform;
+        Arrow(map, arrow);
+        return server;
+    }
+
+    /// <summary>
+    /// A logged-in player on the map of the stage, with no game in progress (the game's store
+    /// keeps the one an earlier test left).
+    /// </summary>
+    static FakeGameServer LogIn(int stage)
+    {
+        FakeGameServer server = LevelSupport.LogInToMap(stage);
         MapMiniGameGeneralLogic.SaveInProgressIndex(0);
-        // The map of the first stage, which has no game of its own (an earlier test may have left
-        // the player on another).
-        MapGeneralLogicV2.SetNormalStage(1);
+        return server;
+    }
+
+    static void Arrow(Transform map, string arrow)
+    {
+        GameHarness.Frames(10);
+        TaskSupport.Tap(map.Find(arrow));
     }
 
     [Fact]
     public void ShakeGameEndsAfterTenShakesAndShowsTheServersReward()
     {
-        Init();
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = ToStage(1, "NextStageArrow", 1, out Transform map))
         {
-            MonoMapPageManager map = OpenMap();
-            MiniGameManager games = map.GetMiniGameManager();
-            Chances(server, 1);
-            games.TryStartGame(1, map.transform, 2, map.transform);
             Assert.Equal(2, MapMiniGameGeneralLogic.GetInProgressIndex());
 
             // Held still, nothing counts; shaken, once per half second. Shakes made before
@@ -59,10 +57,11 @@ public class MiniGameTests
             Input.acceleration = new Vector3(0f, 3f, -1f);
             try
             {
-                GameHarness.Frames(40);
-                games.StopCurrentGame();
+                GameHarness.Frames(30);
+                // The stage left by its back arrow and shown again by the next one.
+                Arrow(map, "PreviousStageArrow");
                 Assert.Equal(3, MapMiniGameGeneralLogic.GetPendingRewardCount());
-                games.TryStartGame(1, map.transform, 2, map.transform);
+                Arrow(map, "NextStageArrow");
                 GameHarness.Frames(100);
                 Assert.Equal(2, MapMiniGameGeneralLogic.GetInProgressIndex());
                 Assert.NotNull(server.WaitFor(CommandType.CommandCode162, 60));
@@ -74,9 +73,6 @@ public class MiniGameTests
             Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
             Assert.False(MapMiniGameGeneralLogic.IsSessionExpired());
 
-            // The result prefab holds one sprite per result kind.
-            GameObject prefab = (GameObject)AssetBundleDataV2.LoadAsset("MenusV2/MiniGame/GameResult");
-            ((MonoSpriteContainer)prefab.transform.Find("itemtrans/item").GetComponent(typeof(MonoSpriteContainer))).sprites = new Sprite[3];
             server.Send(CommandType.CommandCode162, s => { s.Write((byte)1); s.Write((byte)0); s.Write(500); });
             Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GameResult") != null));
             GameObject result = GameObject.FindWithTag("GameResult");
@@ -87,37 +83,35 @@ public class MiniGameTests
     [Fact]
     public void GamesStartOnlyWithAChanceOnTheNormalMapAndOneAtATime()
     {
-        Init();
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = ToStage(6, "NextStageArrow", 2, out Transform map))
         {
+            // Stage 7 has no game; on stage 8 with no chance left nothing starts.
+            Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
             Chances(server, 0);
-            MonoMapPageManager map = OpenMap();
-            MiniGameManager games = map.GetMiniGameManager();
-            // No chance left: nothing starts.
-            games.TryStartGame(1, map.transform, 8, map.transform);
+            Arrow(map, "NextStageArrow");
+            Assert.Equal(8, MapGeneralLogicV2.GetNormalStageIndex());
             Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
 
+            // With chances, not on the special map: stage 8's game starts on the normal map.
             Chances(server, 2);
-            // Not on the normal map, or an unknown game: nothing starts.
-            map = OpenMap(MonoMapPageManager.FROM_TOP_TO_SPECIAL_MAP);
-            map.GetMiniGameManager().TryStartGame(1, map.transform, 8, map.transform);
+            GameHarness.Frames(10);
+            TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+            Assert.True(MapGeneralLogicV2.IsSpecialMode());
             Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
-            map = OpenMap();
-            games = map.GetMiniGameManager();
-            games.TryStartGame(1, map.transform, 7, map.transform);
-            Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
+            GameHarness.Frames(10);
+            TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+            Assert.Equal(8, MapMiniGameGeneralLogic.GetInProgressIndex());
+            Arrow(map, "PreviousStageArrow");
+            Assert.Equal(8, MapMiniGameGeneralLogic.GetInProgressIndex());
 
-            // Game 8 starts and stays the one in progress: game 2 is refused, 8 comes back.
-            games.TryStartGame(1, map.transform, 8, map.transform);
+            // Game 8 stays the one in progress: the biker of stage 5 is refused, 8 comes back.
+            Arrow(map, "PreviousStageArrow");
+            Arrow(map, "PreviousStageArrow");
+            Assert.Equal(5, MapGeneralLogicV2.GetNormalStageIndex());
+            Assert.Null(Child(map, "Biker"));
+            for (int stage = 6; stage <= 8; stage++) Arrow(map, "NextStageArrow");
             Assert.Equal(8, MapMiniGameGeneralLogic.GetInProgressIndex());
-            games.TryStartGame(2, map.transform, 2, map.transform);
-            Assert.Equal(8, MapMiniGameGeneralLogic.GetInProgressIndex());
-            Assert.Null(GameObject.FindWithTag("shakeIcon"));
-            games.TryStartGame(1, map.transform, 8, map.transform);
             Assert.Equal(12, MapMiniGameGeneralLogic.GetBoardPositions().Count);
-            games.StopCurrentGame();
-            map.Destroy();
-            GameHarness.Frames(1);
         }
     }
 
@@ -147,25 +141,20 @@ public class MiniGameTests
     [Fact]
     public void GhostFiresPutOutStayOutWhenTheGameIsLeftAndTheLastOneEndsIt()
     {
-        Init();
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = ToStage(7, "NextStageArrow", 1, out Transform map))
         {
-            Chances(server, 1);
-            MonoMapPageManager map = OpenMap();
-            MiniGameManager games = map.GetMiniGameManager();
             var seen = new System.Collections.Generic.List<Transform>();
-            games.TryStartGame(1, map.transform, 8, map.transform);
-            var fires = NewFires(map.transform, seen);
+            var fires = NewFires(map, seen);
             Assert.Equal(12, fires.Count);
             GameHarness.Frames(10);
             PutOut(fires, 4);
 
             // Left halfway, the board keeps the eight still burning where they drifted to.
+            Arrow(map, "PreviousStageArrow");
             Vector3 kept = fires[0].localPosition;
-            games.StopCurrentGame();
             Assert.Equal(8, MapMiniGameGeneralLogic.GetBoardPositions().Count);
-            games.TryStartGame(1, map.transform, 8, map.transform);
-            fires = NewFires(map.transform, seen);
+            Arrow(map, "NextStageArrow");
+            fires = NewFires(map, seen);
             Assert.Equal(8, fires.Count);
             Assert.Equal(new Vector2(kept.x, kept.y), new Vector2(fires[0].localPosition.x, fires[0].localPosition.y));
 
@@ -174,8 +163,6 @@ public class MiniGameTests
             Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
             Assert.Equal(12, MapMiniGameGeneralLogic.GetBoardPositions().Count);
             Assert.False(MapMiniGameGeneralLogic.IsEnabled2());
-            map.Destroy();
-            GameHarness.Frames(1);
         }
     }
 
@@ -191,22 +178,14 @@ public class MiniGameTests
     [Fact]
     public void PrayingStartsAtTheTempleAndEndsWithTheLastDialog()
     {
-        Init();
-        using (FakeGameServer server = TaskSupport.Connect())
+        // The temple needs no chance; the player comes back to it from stage 10.
+        using (FakeGameServer server = ToStage(10, "PreviousStageArrow", 0, out Transform map))
         {
-            // The temple needs no chance. Its collider stands off the map's origin, which counts as
-            // no touch.
-            Chances(server, 0);
-            ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/MiniGame/TempleTrigger")).transform.Find("Collider").localPosition = new Vector3(120f, 60f, 0f);
-            // The dialog's button sits low, clear of the map's level buttons and above the main menu's tabs.
-            ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog")).transform.Find("OkButton").localPosition = new Vector3(0f, -150f, 0f);
-            MonoMapPageManager map = OpenMap();
-            map.GetMiniGameManager().TryStartGame(1, map.transform, 9, map.transform);
             Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
-            Transform prayBox = Child(map.transform, "PrayBox");
+            Transform prayBox = Child(map, "PrayBox");
             Assert.False(prayBox.gameObject.activeSelf);
 
-            TaskSupport.Touch(Child(map.transform, "TempleTrigger").Find("Collider"));
+            TaskSupport.Touch(Child(map, "TempleTrigger").Find("Collider"));
             GameHarness.Frames(1);
             Input.SetTouches();
             Assert.True(prayBox.gameObject.activeSelf);
@@ -228,28 +207,15 @@ public class MiniGameTests
             Assert.Null(Dialog());
             Assert.False(prayBox.Find("Relative/FlashParticle/Lightbeams").gameObject.particleEmitter.emit);
             Assert.Null(server.WaitFor(CommandType.CommandCode164, 5));
-            map.Destroy();
-            GameHarness.Frames(1);
         }
     }
 
     [Fact]
     public void PinballEndsOnTheThirdHitOfTheBallsAndResetsTheBoard()
     {
-        Init();
-        // Each ball is 120 across with its four sprites.
-        foreach (string ball in new[] { "PinballLhs", "PinballRhs" })
+        using (FakeGameServer server = ToStage(13, "NextStageArrow", 1, out Transform map))
         {
-            GameObject prefab = (GameObject)AssetBundleDataV2.LoadAsset("MenusV2/MiniGame/" + ball);
-            prefab.transform.localScale = new Vector3(120f, 120f, 1f);
-            ((MonoSpriteContainer)prefab.GetComponent(typeof(MonoSpriteContainer))).sprites = new Sprite[4];
-        }
-        using (FakeGameServer server = TaskSupport.Connect())
-        {
-            Chances(server, 1);
-            MonoMapPageManager map = OpenMap();
-            map.GetMiniGameManager().TryStartGame(1, map.transform, 14, map.transform);
-            Transform lhs = Child(map.transform, "PinballLhs"), rhs = Child(map.transform, "PinballRhs");
+            Transform lhs = Child(map, "PinballLhs"), rhs = Child(map, "PinballRhs");
             Assert.Equal(new Vector2(-90f, 161f), new Vector2(lhs.localPosition.x, lhs.localPosition.y));
             Camera hud = (Camera)GameObject.FindWithTag("HUDCamera").GetComponent(typeof(Camera));
 
@@ -269,28 +235,15 @@ public class MiniGameTests
             // The board is back to its start: no hits, the left ball at its first place.
             Assert.Equal(0, MapMiniGameGeneralLogic.ApplyPieceLayout(lhs, rhs));
             Assert.Equal(-90f, lhs.localPosition.x);
-            map.Destroy();
-            GameHarness.Frames(1);
         }
     }
 
     [Fact]
     public void TheBikerRidesOneStretchATapAndResumesWhereItWasLeft()
     {
-        Init();
-        // The bike's clip runs eight seconds; its flip sprite is the place to tap.
-        Transform bike = ((GameObject)AssetBundleDataV2.LoadAsset("MenusV2/MiniGame/Biker")).transform.Find("Relative/BikeMove/biker");
-        bike.animation.clip = new AnimationClip { name = "Take 001", length = 8f };
-        bike.Find("BikeFlip").localPosition = new Vector3(200f, -100f, 0f);
-        bike.Find("BikeFlip").localScale = new Vector3(150f, 100f, 1f);
-        MapMiniGameGeneralLogic.ClearCurrentRound();
-        using (FakeGameServer server = TaskSupport.Connect())
+        using (FakeGameServer server = ToStage(4, "NextStageArrow", 1, out Transform map))
         {
-            Chances(server, 1);
-            MonoMapPageManager map = OpenMap();
-            MiniGameManager games = map.GetMiniGameManager();
-            games.TryStartGame(1, map.transform, 5, map.transform);
-            AnimationState ride = Child(map.transform, "Biker").Find("Relative/BikeMove/biker").animation["Take 001"];
+            AnimationState ride = Child(map, "Biker").Find("Relative/BikeMove/biker").animation["Take 001"];
             Assert.Equal(0.825f, ride.time);
             GameHarness.Frames(30);
             Assert.Equal(0.825f, ride.time);
@@ -298,19 +251,19 @@ public class MiniGameTests
             // Two taps: two stretches, each ending at its mark.
             for (int i = 0; i < 2; i++)
             {
-                TaskSupport.Touch(Child(map.transform, "Biker").Find("Relative/BikeMove/biker/BikeFlip"));
+                TaskSupport.Touch(Child(map, "Biker").Find("Relative/BikeMove/biker/BikeFlip"));
                 GameHarness.Frames(1);
                 Input.SetTouches();
                 Assert.True(GameHarness.FramesUntil(() => ride.speed == 0f, 120));
             }
             Assert.InRange(ride.time, 3.639f, 3.7f);
-            games.StopCurrentGame();
+            Arrow(map, "PreviousStageArrow");
             Assert.Equal(2, MapMiniGameGeneralLogic.GetCurrentRound());
 
-            games.TryStartGame(1, map.transform, 5, map.transform);
+            Arrow(map, "NextStageArrow");
             Transform biker = null;
-            for (int i = 0; i < map.transform.childCount; i++)
-                if (map.transform.GetChild(i).name.StartsWith("Biker")) biker = map.transform.GetChild(i);
+            for (int i = 0; i < map.childCount; i++)
+                if (map.GetChild(i).name.StartsWith("Biker")) biker = map.GetChild(i);
             ride = biker.Find("Relative/BikeMove/biker").animation["Take 001"];
             Assert.Equal(3.639f, ride.time);
             FakeGameServer.Message result = null;
@@ -324,15 +277,13 @@ public class MiniGameTests
             }
             Assert.Equal(0, MapMiniGameGeneralLogic.GetCurrentRound());
             Assert.Equal(0, MapMiniGameGeneralLogic.GetInProgressIndex());
-            map.Destroy();
-            GameHarness.Frames(1);
         }
     }
 
     [Fact]
     public void TheStageArrowsLeadStageByStageToTheMiniGamesUpToTheFourteenthsPinball()
     {
-        using FakeGameServer server = LevelSupport.LogInToMap();
+        using FakeGameServer server = LogIn(1);
         Transform map = GameObject.FindWithTag("MapPageManager").transform;
         // Each stage's next arrow leads to the next; the temple of stage 9 stands on the way, and
         // with the server's chance stage 14 starts its pinball.

@@ -14,6 +14,7 @@
 //     "positions": { "Controller/StickUp": [-280, -120, 0] },   local positions on paths
 //     "scales": { "WorldBossLevelResult": [0, 0, 0] },  local scales on paths (0: starts hidden)
 //     "animators": { "": { ... } }                      an Animator's controller on a path (see Animator)
+//     "clips": { "Model": { "name": "Take 001", "length": 8 } }   the default clip of a path's Animation
 //     "fields": { "": { "_selector": "Selector", "_delay": 0.1 } }   public fields of the scripts on
 //                                                       a path, as the prefab's inspector set them: a
 //                                                       child's path (the child, or its component of
@@ -103,6 +104,9 @@ namespace UnityEngine
             if (data.TryGetProperty("animators", out JsonElement animators))
                 foreach (JsonProperty on in animators.EnumerateObject())
                     go.transform.Find(on.Name).gameObject.AddComponent<Animator>().m_controller = on.Value.Clone();
+            if (data.TryGetProperty("clips", out JsonElement clips))
+                foreach (JsonProperty on in clips.EnumerateObject())
+                    go.transform.Find(on.Name).animation.clip = new AnimationClip { name = on.Value.GetProperty("name").GetString(), length = on.Value.GetProperty("length").GetSingle() };
             if (data.TryGetProperty("fields", out JsonElement fields))
                 foreach (JsonProperty on in fields.EnumerateObject())
                     foreach (Component script in go.transform.Find(on.Name).gameObject.GetComponents(typeof(MonoBehaviour)))
