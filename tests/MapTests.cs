@@ -131,4 +131,25 @@ public class MapTests
         Assert.Null(server.WaitFor(CommandType.CommandCode65, 5));
         Assert.Empty(SocialSupport.Errors);
     }
+
+    [Fact]
+    public void ANewsPagesLinkToASpecialPageOpensThatSpecialStage()
+    {
+        using FakeGameServer server = SocialSupport.Connect();
+        // A player who took today's sign-in bonus and was asked to bind an hour ago: the main
+        // menu's start-up steps end with the news page.
+        PlayerPrefs.SetInt(DailyBonusGeneralLogic.LastSignInDayKey, DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day);
+        GameDataStore.GetInstance().SetString("Last_Notify_Bind_Time", DateTime.Now.AddHours(-1).ToString());
+        MonoMainMenuTab.SetShowMapDireclty(false);
+        StartSupport.LoadMainMenu();
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("UniWebView") != null, 60));
+        // The page's link to special page 2, as the web view hands it on.
+        GameObject.Find("UniWebView").SendMessage("ReceivedMessage", "uniwebview://jump_to_map?type=special&page=2");
+        GameHarness.Frames(2);
+        Assert.Null(GameObject.Find("OpenWebView"));
+        Assert.NotNull(Map());
+        Assert.True(MapGeneralLogicV2.IsSpecialMode());
+        Assert.Equal(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 2, MapGeneralLogicV2.GetCurrentStageNumber());
+        Assert.Empty(SocialSupport.Errors);
+    }
 }

@@ -90,22 +90,31 @@ public class StoryTests
     }
 
     [Fact]
-    public void TheNextStoryPlaysOverTheMapWhenItsStageShowsWithItsLevelStillClosed()
+    public void TheNextStoryPlaysOverTheMapWhenItsStageShowsBeforeItsLevelIsPassedAndNotAfter()
     {
-        using FakeGameServer server = LevelSupport.LogInToMap(2);
-        // The server's player data: story 3 (told before level 3) is next, and level 3 is not open yet.
-        LevelSupport.SendPlayerData(server, 3);
-        MapGeneralLogicV2.FindLevelById(3).SetModeOpen(MapGeneralLogicDataV2.mLevelModeNormal, false);
-        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
-        GameHarness.Frames(2);
-        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
-        GameHarness.Frames(2);
-        GameObject dialog = GameObject.Find("StoryDialog");
-        Assert.NotNull(GameObject.FindWithTag("MapPageManager"));
-        Assert.Equal("Story line 8", Line(dialog));
-        Touch();
-        Assert.True(dialog == null);
-        Assert.Equal(4, server.WaitFor(CommandType.CommandCode18).Body().Read(0));
-        Assert.Empty(SocialSupport.Errors);
+        foreach (bool passed in new[] { false, true })
+        {
+            using FakeGameServer server = LevelSupport.LogInToMap(2);
+            // The server's player data: story 3 (told before level 3 is passed) is next; the
+            // second time its sync has level 3 passed.
+            LevelSupport.SendPlayerData(server, 3);
+            if (passed) LevelSupport.SyncLevel(server, 3, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
+            GameHarness.Frames(2);
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
+            GameHarness.Frames(2);
+            GameObject dialog = GameObject.Find("StoryDialog");
+            Assert.NotNull(GameObject.FindWithTag("MapPageManager"));
+            Assert.Empty(SocialSupport.Errors);
+            if (passed)
+            {
+                Assert.Null(dialog);
+                continue;
+            }
+            Assert.Equal("Story line 8", Line(dialog));
+            Touch();
+            Assert.True(dialog == null);
+            Assert.Equal(4, server.WaitFor(CommandType.CommandCode18).Body().Read(0));
+        }
     }
 }

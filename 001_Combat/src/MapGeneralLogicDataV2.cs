@@ -77,7 +77,7 @@ public class MapGeneralLogicDataV2
     [NonSerialized] public static int LV_STAGE_SPECIAL = 100;
     [NonSerialized] public static int LV_STAGE_INSIDE_WORLD = 200;
     [NonSerialized] public static int jag = 12;
-    [NonSerialized] public static int jah = 6;
+    [NonSerialized] public static int jah = 100;
     [NonSerialized] public static int jaj = 3;
     [NonSerialized] public static int jao = 9;
     [NonSerialized] public static int jaq = 4;

@@ -636,7 +636,7 @@ public class MapGeneralLogicV2
     /// </summary>
     public static bool IsLevelFlagSet(int arrayStageNum, int _page)
     {
-        return mAryLevelMeta[arrayStageNum].IsModeOpen(_page);
+        return mAryLevelMeta[arrayStageNum].IsModePassed(_page);
     }
     public static bool IsLevelStatusSet(int arrayStageNum, int _page)
     {
