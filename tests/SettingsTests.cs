@@ -145,4 +145,77 @@ public class SettingsTests : IDisposable
         Assert.Null(GameObject.Find("SetupPageManager"));
         Assert.NotNull(GameObject.Find("ModifyNickNamePageManager"));
     }
+
+    static MonoBindAccountDialog BindDialog()
+    {
+        GameObject dialog = GameObject.FindWithTag("BindAccountDialog");
+        return dialog == null ? null : (MonoBindAccountDialog)dialog.GetComponent(typeof(MonoBindAccountDialog));
+    }
+
+    // A tap at a point of the dialog's fields, given as screen fractions from the top left.
+    static void TapField(float x, float fromTop)
+    {
+        StartSupport.Tap(new Vector2(Screen.width * x, Screen.height * (1 - fromTop)));
+    }
+
+    [Fact]
+    public void TheAccountPageTakesTheSetupPagesPlaceAndEachButtonOfItsBindDialogPressesAlone()
+    {
+        using FakeGameServer server = SocialSupport.Connect();
+        AccountGeneralLogic.ClearAccountData();
+        OpenSetupPage();
+        GameHarness.Frames(15);
+        bool cvMuted = AudioGeneralLogicV2.IsCvMuted();
+        TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find("AccountButton/ButtonUp"));
+        Assert.Null(GameObject.Find("SetupPageManager"));
+        Transform page = GameObject.Find("AccountPageManager").transform;
+        Assert.True(GameHarness.FramesUntil(() => BindDialog().IsActive(), 40));
+
+        // Each field opens its keyboard, and nothing under the dialog takes the tap.
+        TapField(0.495f, 0.295f);
+        Assert.False(TouchScreenKeyboard.current.secure);
+        TouchScreenKeyboard.current.done = true;
+        TapField(0.495f, 0.475f);
+        Assert.True(TouchScreenKeyboard.current.secure);
+        TouchScreenKeyboard.current.done = true;
+        GameHarness.Frames(1);
+        Assert.Equal(cvMuted, AudioGeneralLogicV2.IsCvMuted());
+        Assert.Single(GameObject.FindGameObjectsWithTag("BindAccountDialog"));
+        Assert.Null(GameObject.FindWithTag("WebViewNotice"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode3));
+
+        // Confirm binds what the fields hold; the refusal's dialog closes by its OK.
+        TaskSupport.Tap(BindDialog().transform.Find("ConfirmButton/ButtonUp"));
+        ReadStream register = server.WaitFor(CommandType.CommandCode3).Body();
+        Assert.Equal(RegisterWritePacket.mlb, register.Read((byte)0));
+        Assert.Null(GameObject.FindWithTag("WebViewNotice"));
+        StartSupport.SendRegisterReply(server, 1, 0, string.Empty, 0);
+        Assert.True(GameHarness.FramesUntil(() => BindDialog() == null && GameObject.Find("BindFailDialog") != null, 50));
+        MonoGeneralSingleButtonDialog fail = (MonoGeneralSingleButtonDialog)GameObject.Find("BindFailDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog));
+        GameHarness.FramesUntil(() => fail.IsActive(), 40);
+        TaskSupport.Tap(fail.transform.Find("OkButton/ButtonUp"));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null, 40));
+
+        // The page's bind button opens the dialog again; its cancel closes it and sends nothing.
+        TaskSupport.Tap(page.Find("FunctionButton/ButtonUp"));
+        Assert.True(GameHarness.FramesUntil(() => BindDialog() != null && BindDialog().IsActive(), 40));
+        TaskSupport.Tap(BindDialog().transform.Find("CancelButton/ButtonUp"));
+        Assert.True(GameHarness.FramesUntil(() => BindDialog() == null, 40));
+        Assert.Null(GameObject.FindWithTag("WebViewNotice"));
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode3));
+
+        // The page's back makes the setup page again; from it the dialog's register button opens the register page.
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
+        GameHarness.Frames(1);
+        Assert.Null(GameObject.Find("AccountPageManager"));
+        GameHarness.Frames(15);
+        TaskSupport.Tap(GameObject.Find("SetupPageManager").transform.Find("AccountButton/ButtonUp"));
+        Assert.True(GameHarness.FramesUntil(() => BindDialog() != null && BindDialog().IsActive(), 40));
+        TaskSupport.Tap(BindDialog().transform.Find("FunctionButton/ButtonUp"));
+        Assert.NotNull(GameObject.Find("RegisterWebView"));
+        Assert.NotNull(BindDialog());
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode3));
+        Assert.Equal(cvMuted, AudioGeneralLogicV2.IsCvMuted());
+        Assert.Empty(SocialSupport.Errors);
+    }
 }

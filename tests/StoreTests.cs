@@ -191,7 +191,6 @@ public class StoreTests
         expand.BackCallBack();
         Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("EquipmentBoxFullDialog") == null && GameObject.Find("ExpandPackDialog") == null));
-        PlaceOkButton();
 
         // A full pack of two is still room enough; one crystal short leads to the store.
         EquipmentGeneralLogic.SetCapacity(2);
@@ -216,13 +215,6 @@ public class StoreTests
     {
         UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Machine/MachinePageManager")).name = "MachinePageManager";
         ((MonoMachinePageManager)GameObject.FindWithTag("MachinePageManager").GetComponent(typeof(MonoMachinePageManager))).Init();
-        PlaceOkButton();
-    }
-
-    static void PlaceOkButton()
-    {
-        // The button sits under the machine, out of the machine's own touch area.
-        GameObject.Find("MidEggMachineFrame").transform.Find("OkButton").position = new Vector3(0, -260, 0);
         GameHarness.Frames(1);
     }
 

@@ -60,9 +60,14 @@ public class TheOriginalAccountManager : TheBaseAccountManager
         ShowAccountDialog(false);
     }
 
+    /// <summary>
+    /// The setup page's account button: the account page takes the setup page's place (its back
+    /// makes the setup page again) and opens the dialog to bind the account played with.
+    /// </summary>
     public override void ShowBindView()
     {
-        ShowAccountDialog(false);
+        ((MonoSetupPageManager)GameObject.Find("SetupPageManager").GetComponent(typeof(MonoSetupPageManager))).Destroy();
+        AccountGeneralLogic.OpenAccountPage();
     }
 
     /// <summary>
