@@ -188,11 +188,17 @@ public class InsideWorldTests
         UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
         GameHarness.Frames(10);
 
-        // An offer's icon opens its detail and asks for nothing.
+        // An offer's icon opens its detail in the exchange's place and asks for nothing; the
+        // detail's back makes the exchange again, whose back makes the inside world's map again.
         TaskSupport.Tap(GameObject.Find("1").transform.Find("Icon"));
         Assert.NotNull(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        Assert.Null(GameObject.Find("InsideWorldExchangePageManager"));
         Assert.Null(server.WaitFor(CommandType.CommandCode189, 5));
-        // The exchange's back makes the inside world's map again.
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+        Assert.NotNull(GameObject.Find("InsideWorldExchangePageManager"));
+        Assert.Null(GameObject.FindWithTag("MapPageManager"));
+        GameHarness.Frames(10);
         TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
         Assert.Null(GameObject.Find("InsideWorldExchangePageManager"));
         Assert.NotNull(((MonoMapPageManager)GameObject.FindWithTag("MapPageManager").GetComponent(typeof(MonoMapPageManager))).GetInsideWorldRankButton());

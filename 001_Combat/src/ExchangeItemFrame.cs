@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// One offer of the inside-world exchange: the item, its price in coins, how many are left, and
-/// the button that asks the server for the trade. Tapping the item opens its detail page.
+/// the button that asks the server for the trade. Tapping the item opens its detail page in the
+/// exchange's place.
 /// </summary>
 [Serializable]
 public class ExchangeItemFrame : IPlayerRef
@@ -62,6 +63,8 @@ public class ExchangeItemFrame : IPlayerRef
 
 	private void OpenEquipmentDetail(EquipmentMetaBase equipBase)
 	{
+		if (GameObject.Find("InsideWorldExchangePageManager") != null)
+			((MonoInsideWorldExchangePageManager)GameObject.Find("InsideWorldExchangePageManager").GetComponent(typeof(MonoInsideWorldExchangePageManager))).Destroy();
 		if (GameObject.FindWithTag("EquipmentDetailPageManager") == null)
 		{
 			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/EquipmentDetailPageManager")).name = "EquipmentDetailPageManager";
