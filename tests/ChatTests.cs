@@ -9,19 +9,24 @@ public class ChatTests
 
     /// <summary>
     /// Logs in, answers the join of the world room the login sends with room 7, and opens the chat
-    /// window from the chat button the other tab's bar makes, its text list showing in a label.
+    /// window from the chat button the map makes at its bottom left, its text list showing in its
+    /// label; the tap opens nothing else, and the map under the window takes no tap.
     /// </summary>
     static MonoChatWindow OpenWindow(FakeGameServer server, out UILabel text)
     {
         Assert.Equal(0, server.WaitFor(CommandType.CommandCode80).Body().Read(0));
-        // The other tab's top bar makes the chat button; the player taps it.
-        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
-        GameHarness.Frames(1);
+        Transform map = GameObject.FindWithTag("MapPageManager").transform;
+        int stage = MapGeneralLogicV2.GetNormalStageIndex();
         TaskSupport.Tap(GameObject.FindWithTag("ChatButton").transform.Find("ButtonUp"));
+        Assert.Null(GameObject.FindWithTag("LevelDetailPageManager"));
+        Assert.Null(GameObject.FindWithTag("StageBonusPageManager"));
+        Assert.Null(GameObject.Find("TaskAchiBoxPageMenuBar"));
+        TaskSupport.Tap(map.Find("SwitchMapButton/ButtonUp"));
+        Assert.True(MapGeneralLogicV2.IsNormalMode());
+        Assert.Equal(stage, MapGeneralLogicV2.GetNormalStageIndex());
         GameObject window = GameObject.Find("ChatWindowIPhone(Clone)") ?? GameObject.Find("ChatWindowIPad(Clone)") ?? GameObject.Find("ChatWindowIPhone5(Clone)");
         MonoChatWindow chat = window.GetComponent(typeof(MonoChatWindow)) as MonoChatWindow;
         UITextList list = chat.transform.Find(Panel + "TextWindow").GetComponent(typeof(UITextList)) as UITextList;
-        list.textLabel = list.gameObject.AddComponent(typeof(UILabel)) as UILabel;
         text = list.textLabel;
         server.Send(CommandType.CommandCode81, s => { s.Write((byte)2); s.Write(7); });
         UILabel shown = text;

@@ -200,6 +200,12 @@ public class MonoMapPageManager : MonoBehaviour
 			_pvpButton = new PvPLevelButton(transform.Find("PvPLevelButton").gameObject, new ButtonCallback(OpenPvPFriendBox), PvPLevelButton.ButtonTypeNormal, PVP_ICON_ID, true);
 			_pvpLogButton = new TabbedShortFunctionButton(transform.Find("PvPLogButton"), new ButtonCallback(OpenPvPLog));
 		}
+		// The bottom-left chat button, as the top bars make it: one left behind goes first, and a
+		// new one comes while chat is enabled.
+		if (GameObject.FindWithTag("ChatButton") != null)
+			UnityEngine.Object.Destroy(GameObject.FindWithTag("ChatButton"));
+		if (SPGeneralLogic.IsChatEnabled())
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/ChatButton"));
 		// A stage's mini game carries its number (the shake game on stage 2...): shown, it starts
 		// or resumes there.
 		if (mapState == FROM_TOP_TO_NORMAL_MAP)
@@ -487,6 +493,8 @@ public class MonoMapPageManager : MonoBehaviour
 			_insideWorldRankButton.DestroyTransform();
 		if (_stageBonusBox != null)
 			_stageBonusBox.CleanUp();
+		if (GameObject.FindWithTag("ChatButton") != null)
+			UnityEngine.Object.Destroy(GameObject.FindWithTag("ChatButton"));
 		UnityEngine.Object.Destroy(gameObject);
 	}
 }
