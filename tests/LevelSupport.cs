@@ -9,7 +9,7 @@ using Xunit;
 /// </summary>
 public static class LevelSupport
 {
-    static object Field(object target, string name)
+    public static object Field(object target, string name)
     {
         for (Type t = target.GetType(); t != null; t = t.BaseType)
         {
@@ -140,11 +140,18 @@ public static class LevelSupport
     {
         // The map as it shows, the endless tower's button raised on its tower.
         GameHarness.Frames(2);
-        MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
-        LevelButtonV2 level = ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId);
-        TaskSupport.Tap(((GameObject)Field(level, "_buttonView")).transform);
+        TaskSupport.Tap(LevelView(MapButton(levelId)));
         return Page<MonoLevelDetailPageManager>("LevelDetailPageManager").transform;
     }
+
+    // The map's button of a level, and the view it shows.
+    public static LevelButtonV2 MapButton(int levelId)
+    {
+        MonoMapPageManager map = Page<MonoMapPageManager>("MapPageManager");
+        return ((System.Collections.Generic.List<LevelButtonV2>)Field(map, "_levelButtons")).Find(b => b.GetLevelMeta().GetLvMetaId() == levelId);
+    }
+
+    public static Transform LevelView(LevelButtonV2 button) => ((GameObject)Field(button, "_buttonView")).transform;
 
     /// <summary>
     /// From the friend box a fight opens: the player taps the friend's frame and the fight button
@@ -175,9 +182,9 @@ public static class LevelSupport
 
     /// <summary>
     /// The server's sync of one level (a full sync): its id numbered across the modes, its state in
-    /// that mode and its count; the game has applied it when the level's slot has that state.
+    /// that mode, its count and its progress; the game has applied it when the level's slot has that state.
     /// </summary>
-    public static void SyncLevel(FakeGameServer server, short levelId, byte state, byte count)
+    public static void SyncLevel(FakeGameServer server, short levelId, byte state, byte count, byte progress = 0)
     {
         server.Send(CommandType.CommandCode140, s =>
         {
@@ -186,7 +193,7 @@ public static class LevelSupport
             s.Write(levelId);
             s.Write(state);
             s.Write(count);
-            s.Write((byte)0);
+            s.Write(progress);
             s.Write(0);
         });
         Assert.True(GameHarness.FramesUntil(() => MapGeneralLogicV2.FindLevelById(levelId).GetIntervalType(0) == state));

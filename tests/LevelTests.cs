@@ -499,9 +499,16 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void AnEndlessLevelStartsFromTheMapAndItsQuitShowsTheEndPage()
+    public void AnEndlessLevelStartsFromTheMapItsQuitShowsTheEndPageAndTheTowerLooksFailed()
     {
         _server = LevelSupport.LogInToMap(3);
+        // The server's sync sets the tower on its third floor (progress 2): its own button stands
+        // at that floor's place of the zigzag (x 70) with its map's plain icon, as its neighbours.
+        LevelSupport.SyncLevel(_server, 5, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_LEVEL, 1, 2);
+        GameHarness.Frames(2);
+        InfiniteLevelButton tower = (InfiniteLevelButton)LevelSupport.MapButton(5);
+        Assert.Equal(70f, LevelSupport.LevelView(tower).localPosition.x);
+        Assert.Equal(TowerIcon(tower, true), TowerIcon(tower, false));
         LevelSupport.Fight(_server, 5);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
@@ -520,7 +527,18 @@ public class LevelTests : IDisposable
         GameHarness.Frames(30);
         TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("InfiniteLevelFailedDialog") != null, 900));
+        // The new map's tower stands on the same floor, its own icon the failed one.
+        tower = (InfiniteLevelButton)LevelSupport.MapButton(5);
+        Assert.Equal(70f, LevelSupport.LevelView(tower).localPosition.x);
+        Assert.NotEqual(TowerIcon(tower, true), TowerIcon(tower, false));
         Assert.Empty(SocialSupport.Errors);
+    }
+
+    // The map icon's corners on the tower's own button, or on its first neighbour's.
+    static Vector2[] TowerIcon(InfiniteLevelButton tower, bool own)
+    {
+        Transform view = own ? LevelSupport.LevelView(tower) : new System.Collections.Generic.List<GameObject>(((System.Collections.Generic.Dictionary<int, GameObject>)LevelSupport.Field(tower, "_neighborLevels")).Values)[0].transform;
+        return ((MeshFilter)view.Find("MapIcons").GetComponent(typeof(MeshFilter))).mesh.uv;
     }
 
     [Fact]

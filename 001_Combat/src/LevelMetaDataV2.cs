@@ -44,7 +44,7 @@ public class LevelMetaDataV2
 
     protected bool _bossArrived;
     protected int _eventId;
-    protected int _maxSkillGauge;
+    protected bool _failed;
     protected bool _haveFinishPacket;
     protected bool _communityCleared;
     protected bool _unlockPassEffect;
@@ -163,7 +163,8 @@ public class LevelMetaDataV2
     public virtual void SetIntervalType(int slot, int value) { _intervalType[slot] = value; }
     public virtual void SetBossArrived(bool arrived) { _bossArrived = arrived; }
     public virtual void SetEventID(int eventId) { _eventId = eventId; }
-    public virtual void SetMaxSkillGauge(int gauge) { _maxSkillGauge = gauge; }
+    // The sync's progress of the level's normal mode (the endless tower's floor).
+    public virtual void SetMaxSkillGauge(int progress) { _modeProgress[MapGeneralLogicDataV2.mLevelModeNormal] = progress; }
 
     // Modes.
     public virtual bool IsModeOpen(int mode) { return _modeOpen[mode]; }
@@ -178,8 +179,8 @@ public class LevelMetaDataV2
     public virtual bool IsWorldBossLevel(int key) { return _lvMetaId == MapGeneralLogicDataV2.WORLD_BOSS_LEVEL_ID; }
     public virtual bool IsAlreadyJoinedWorldBossLevel(int mode) { return IsWorldBossLevel(mode) && _intervalSpeed[mode] > 0; }
     public virtual int GetProgressValue(int mode) { return _modeProgress[mode]; }
-    public virtual int _GetLevelNum(int key) { return _lvIndex; }
-    public virtual bool _IsNormalLevel(int key) { return _levelType == MapGeneralLogicDataV2.TYPE_NORMAL_STAGE; }
+    public virtual int _GetLevelNum(int key) { return _modeProgress[MapGeneralLogicDataV2.mLevelModeNormal]; }
+    public virtual bool _IsNormalLevel(int key) { return !_failed; }
     public virtual int _GetTotalLevelCount(int key) { return _intervalAmount; }
     public virtual int GetDefaultValue(int mode) { return _modeStageCount[mode] / 2; }
     public virtual int __nf9535535516e208e35e9c0e7(int mode) { return _modeStageCount[mode]; }
@@ -201,7 +202,8 @@ public class LevelMetaDataV2
     public virtual TimeSpan GetNextUnlockTimeSpan() { return _nextUnlockStart > DateTime.Now ? _nextUnlockStart - DateTime.Now : TimeSpan.Zero; }
 
     public virtual bool _GetUnlockPassEffect() { return _unlockPassEffect; }
-    public virtual void _SetUnlockPassEffect(bool value) { _unlockPassEffect = value; }
+    // The endless finish sets one of the two: the tower looks failed from a fail to the next pass.
+    public virtual void _SetUnlockPassEffect(bool value) { _unlockPassEffect = value; _failed = _failed && !value; }
     public virtual bool _GetUnlockFailEffect() { return _unlockFailEffect; }
-    public virtual void _SetUnlockFailEffect(bool value) { _unlockFailEffect = value; }
+    public virtual void _SetUnlockFailEffect(bool value) { _unlockFailEffect = value; _failed = _failed || value; }
 }
