@@ -77,9 +77,13 @@ public class CommunityTests
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("502") != null));
             Assert.EndsWith("Night Owls", SocialSupport.TextOf(GameObject.Find("501").transform.Find("NameText")));
 
-            CommunityItem owls = CommunityGeneralLogic.GetCommunityList()[0];
-            new CommunityFrame(owls).JoinCommunity();
+            TaskSupport.Tap(GameObject.Find("501").transform.Find("JoinButton"));
             Assert.Equal(501, server.WaitFor(CommandType.CommandCode108).Body().Read(0));
+            // While that join waits, a second is refused here.
+            TaskSupport.Tap(GameObject.Find("502").transform.Find("JoinButton"));
+            Assert.Equal("FailDialog", GameObject.FindWithTag("GeneralSingleButtonDialog").name);
+            Assert.Null(server.WaitFor(CommandType.CommandCode108, 10));
+            PressOk();
             server.Send(CommandType.CommandCode109, s => s.Write((byte)JoinCommunityReadPacket.ResultJoined));
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SuccessDialog") != null));
             Assert.Equal(LocalizationGeneralLogicData.GetText(PacketCallbackManager.JoinSuccessTextId), SocialSupport.TextOf(GameObject.Find("SuccessDialog").transform.Find("DespText")));
@@ -108,7 +112,7 @@ public class CommunityTests
         // The player taps once the dialog has opened.
         MonoGeneralSingleButtonDialog dialog = GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog;
         Assert.True(GameHarness.FramesUntil(() => dialog.IsActive()));
-        (GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog).CallBack();
+        TaskSupport.Tap(dialog.transform.Find("OkButton"));
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null));
     }
 
@@ -196,41 +200,41 @@ public class CommunityTests
     }
 
     [Fact]
-    public void SearchingByCodeShowsTheCommunityOrTheErrorAndOnlyOneJoinWaits()
+    public void SearchingByCodeShowsTheCommunityOrTheErrorAndItsJoinWaitsForTheLeader()
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/SearchCommunityPageManager")).name = "SearchCommunityPageManager";
-            MonoSearchCommunityPageManager search = GameObject.Find("SearchCommunityPageManager").GetComponent(typeof(MonoSearchCommunityPageManager)) as MonoSearchCommunityPageManager;
-            search.Init();
-            Set(search, "_communityIDText", "3141");
-            search.SearchCallBack();
+            PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "SearchCommunity");
+            Transform searchButton = GameObject.Find("SearchCommunityPageManager").transform.Find("SearchButton");
+            SocialSupport.TypeIntoField(0.43f, "3141");
+            TaskSupport.Tap(searchButton);
             ReadStream sent = server.WaitFor(CommandType.CommandCode110).Body();
             Assert.Equal(3141, sent.Read(0));
             Assert.Equal(SearchCommunityWritePacket.SEARCH_TYPE_PUBLIC_CODE, sent.Read((byte)0));
             server.Send(CommandType.CommandCode111, s => s.Write((byte)SearchCommunityReadPacket.ResultNotExist));
             Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
             Assert.Equal(LocalizationGeneralLogicData.GetText(PacketCallbackManager.CommunityFailTextId), SocialSupport.TextOf(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
-            GameHarness.Frames(1);
+            PressOk();
 
-            Set(search, "_communityIDText", "2718");
-            search.SearchCallBack();
+            SocialSupport.TypeIntoField(0.43f, "2718");
+            GameHarness.Frames(10);
+            TaskSupport.Tap(searchButton);
             Assert.Equal(2718, server.WaitFor(CommandType.CommandCode110).Body().Read(0));
             server.Send(CommandType.CommandCode111, s => { s.Write((byte)SearchCommunityReadPacket.ResultSuccess); WriteCommunity(s, 502, "Early Birds", (9002, "Boss", 1)); });
             Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewCommunityDetailDialog") != null));
             Assert.False(CommunityGeneralLogic.HasCommunity());
 
-            // Asked to join: the request waits for the leader, and a second ask is refused here.
-            new CommunityFrame(new CommunityItem("Early Birds", 502, "", 1, 10001, 1, 2, 1, 0, 0, 0, 0, 0)).JoinCommunity();
+            // Asked to join from the community's dialog: the request waits for the leader.
+            GameHarness.Frames(1);
+            TaskSupport.Tap(GameObject.FindWithTag("ViewCommunityDetailDialog").transform.Find("JoinButton"));
             Assert.Equal(502, server.WaitFor(CommandType.CommandCode108).Body().Read(0));
             server.Send(CommandType.CommandCode109, s => s.Write((byte)JoinCommunityReadPacket.ResultRequestSent));
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("successSendDialog") != null));
-            UnityEngine.Object.Destroy(GameObject.Find("successSendDialog"));
-            GameHarness.Frames(1);
-            new CommunityFrame(new CommunityItem("Night Owls", 501, "", 1, 10001, 1, 1, 1, 0, 0, 0, 0, 0)).JoinCommunity();
-            Assert.Equal("FailDialog", GameObject.FindWithTag("GeneralSingleButtonDialog").name);
-            Assert.Null(server.WaitFor(CommandType.CommandCode108, 10));
+            Assert.Null(GameObject.FindWithTag("ViewCommunityDetailDialog"));
+            Assert.False(CommunityGeneralLogic.HasCommunity());
             Assert.Empty(SocialSupport.Errors);
         }
     }
