@@ -5,12 +5,6 @@ using Xunit;
 
 public class CommunityTests
 {
-    static T Page<T>(string tag) where T : Component
-    {
-        GameObject go = GameObject.FindWithTag(tag);
-        return go == null ? null : go.GetComponent(typeof(T)) as T;
-    }
-
     /// <summary>
     /// One community as SearchCommunityReadPacket.ReadCommunity reads it; members are (id, name, position).
     /// </summary>
@@ -107,6 +101,19 @@ public class CommunityTests
         }
     }
 
+    /// <summary>
+    /// My community, from the friend tab's bar, as the server has synced it.
+    /// </summary>
+    static void OpenMyCommunity(FakeGameServer server)
+    {
+        PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+        GameHarness.Frames(1);
+        SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode110));
+        GameHarness.Frames(10);
+    }
+
     static void PressOk()
     {
         // The player taps once the dialog has opened.
@@ -114,11 +121,6 @@ public class CommunityTests
         Assert.True(GameHarness.FramesUntil(() => dialog.IsActive()));
         TaskSupport.Tap(dialog.transform.Find("OkButton"));
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null));
-    }
-
-    static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
     }
 
     [Fact]
@@ -131,22 +133,23 @@ public class CommunityTests
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(1);
             SocialSupport.TapTopButton("FriendTopButtonScroller", "CreateCommunity");
-            MonoSetupCommunityPageManger setup = Page<MonoSetupCommunityPageManger>("SetupCommunityPageManger");
+            Transform create = GameObject.FindWithTag("SetupCommunityPageManger").transform.Find("FunctionButton");
 
-            // What the text areas hold: a blank name is no name, and nothing is sent.
-            Set(setup, "_nameText", "   ");
-            Set(setup, "_declarationText", "All welcome");
-            setup.CreateCallBack();
+            // What is typed in the name's and the declaration's areas: a blank name is no name, and nothing is sent.
+            SocialSupport.TypeIntoField(0.68f, "   ");
+            SocialSupport.TypeIntoField(0.35f, "All welcome");
+            TaskSupport.Tap(create);
             Assert.NotNull(GameObject.FindWithTag("GeneralSingleButtonDialog"));
             PressOk();
+            Assert.Null(server.WaitFor(CommandType.CommandCode106, 5));
 
-            Set(setup, "_nameText", " Sea Wolves ");
-            Set(setup, "_declarationText", "All welcome");
-            setup.CreateCallBack();
+            SocialSupport.TypeIntoField(0.68f, " Wolves ");
+            GameHarness.Frames(10);
+            TaskSupport.Tap(create);
             ReadStream sent = server.WaitFor(CommandType.CommandCode106).Body();
             Assert.Equal((short)10001, sent.Read((short)0));
             Assert.Equal(CommunityGeneralLogicData.FirstOptionValue, sent.Read((byte)0));
-            Assert.Equal("Sea Wolves", System.Text.Encoding.UTF8.GetString(sent.Read(new DATA_STRING(24)).GetData(), 0, 10));
+            Assert.Equal("Wolves", System.Text.Encoding.UTF8.GetString(sent.Read(new DATA_STRING(24)).GetData()).TrimEnd('\0'));
 
             server.Send(CommandType.CommandCode107, s => s.Write((byte)CreateCommunityReadPacket.ResultInvalidName));
             Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
@@ -154,14 +157,15 @@ public class CommunityTests
             Assert.NotNull(GameObject.FindWithTag("SetupCommunityPageManger"));
             PressOk();
 
-            setup.CreateCallBack();
+            GameHarness.Frames(10);
+            TaskSupport.Tap(create);
             Assert.NotNull(server.WaitFor(CommandType.CommandCode106));
             server.Send(CommandType.CommandCode107, s => s.Write((byte)CreateCommunityReadPacket.ResultSuccess));
-            SyncCommunity(server, 777, "Sea Wolves", (SocialSupport.MyUid, "Me", 1));
+            SyncCommunity(server, 777, "Wolves", (SocialSupport.MyUid, "Me", 1));
             Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.GetMyCommunityId() == 777));
             Assert.Null(GameObject.FindWithTag("SetupCommunityPageManger"));
             Assert.NotNull(GameObject.Find("FriendTopBtnManager"));
-            Assert.Equal("Sea Wolves", CommunityGeneralLogic.GetMyCommunity().GetName());
+            Assert.Equal("Wolves", CommunityGeneralLogic.GetMyCommunity().GetName());
             Assert.Empty(SocialSupport.Errors);
         }
     }
@@ -173,20 +177,16 @@ public class CommunityTests
         {
             SyncCommunity(server, 501, "Night Owls", (9001, "Lead", 1), (SocialSupport.MyUid, "Me", 3));
             Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/MyCommunityPageManager")).name = "MyCommunityPageManager";
-            MonoMyCommunityPageManager page = Page<MonoMyCommunityPageManager>("MyCommunityPageManager");
-            page.Init();
-            CommunityDetailFrame frame = page.GetType().GetField("_communityFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page) as CommunityDetailFrame;
-
-            frame.ConfirmQuitCommunity();
-            (GameObject.FindWithTag("GeneralDoubleButtonDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialog)) as MonoGeneralDoubleButtonDialog).LeftCallBack();
+            OpenMyCommunity(server);
+            TaskSupport.Tap(GameObject.Find("CommunityDetailFrame").transform.Find("QuitButton"));
+            GameHarness.Frames(30);
+            TaskSupport.Tap(GameObject.FindWithTag("GeneralDoubleButtonDialog").transform.Find("LeftButton"));
             Assert.NotNull(server.WaitFor(CommandType.CommandCode113));
             // A refusal leaves the player where they were.
             server.Send(CommandType.CommandCode114, s => s.Write((byte)QuitCommunityReadPacket.ResultNotMember));
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("FailDialog") != null));
             Assert.Equal(501, CommunityGeneralLogic.GetMyCommunityId());
-            UnityEngine.Object.Destroy(GameObject.Find("FailDialog"));
-            GameHarness.Frames(1);
+            PressOk();
 
             server.Send(CommandType.CommandCode114, s => s.Write((byte)QuitCommunityReadPacket.ResultSuccess));
             SyncCommunity(server, 0, "");
@@ -257,10 +257,8 @@ public class CommunityTests
         {
             SyncCommunity(server, 501, "Night Owls", (SocialSupport.MyUid, "Me", 1));
             Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/MyCommunityPageManager")).name = "MyCommunityPageManager";
-            MonoMyCommunityPageManager page = Page<MonoMyCommunityPageManager>("MyCommunityPageManager");
-            page.Init();
-            (page.GetType().GetField("_communityFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page) as CommunityDetailFrame).OpenRankPage();
+            OpenMyCommunity(server);
+            TaskSupport.Tap(GameObject.Find("CommunityDetailFrame").transform.Find("RankButton"));
             Assert.Equal(CommunityGeneralLogic.RankTypeAll, server.WaitFor(CommandType.CommandCode137).Body().Read((byte)0));
             Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MyCommunityPageManager") == null));
 
@@ -288,10 +286,7 @@ public class CommunityTests
         {
             SyncCommunity(server, 501, "Night Owls", (SocialSupport.MyUid, "Me", 1), (9001, "Ann", 3));
             Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
-            PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
-            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
-            GameHarness.Frames(1);
-            SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
+            OpenMyCommunity(server);
             string[] tags = { "CommunityRankBoxPageMenuBar", "SetupCommunityPageManger", "ViewMemberDetailDialog", "ViewBadgeDetailDialog", "GeneralDoubleButtonDialog", "GeneralSingleButtonDialog" };
             // The frame, else the dialog or page open over it.
             Func<Transform> top = () =>
