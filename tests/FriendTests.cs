@@ -18,8 +18,11 @@ public class FriendTests
         {
             TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
             GameHarness.Frames(2);
-            // The list is asked for again on every second visit; this is the second.
-            MonoFriendTopButtonManager.CLICK_FRIEND_LIST = 1;
+            // The list is asked for again on every second visit: the first, back, the second.
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "FriendList");
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+            GameHarness.Frames(10);
             SocialSupport.TapTopButton("FriendTopButtonScroller", "FriendList");
             FakeGameServer.Message ask = server.WaitFor(CommandType.CommandCode41);
             Assert.Equal(0, ask.Body().Read(0));
@@ -108,22 +111,26 @@ public class FriendTests
         {
             SendFriendList(server, (1001, "Ayla"));
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.FindFriend(1001) != null));
-            UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/FriendSearchPageManager")).name = "FriendSearchPageManager";
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "SearchFriend");
+            GameHarness.Frames(1);
             MonoFriendSearchPageManager search = Page<MonoFriendSearchPageManager>("FriendSearchPageManager");
-            search.Init(MonoFriendSearchPageManager.FROM_TOP_TO_FRIEND_SEARCH, "");
             Transform error = search.transform.Find("ErrorText");
 
             foreach (var (typed, textId) in new[] { ("1000", MonoFriendSearchPageManager.ERROR_INPUT_TEXT_ID), ("" + SocialSupport.MyUid, MonoFriendSearchPageManager.ERROR_SELF_TEXT_ID), ("1001", MonoFriendSearchPageManager.ERROR_ALREADY_TEXT_ID) })
             {
                 SocialSupport.TypeIntoField(0.37f, typed);
-                search.SearchCallBack();
+                GameHarness.Frames(10);
+                TaskSupport.Tap(search.transform.Find("SearchButton"));
                 Assert.Equal(LocalizationGeneralLogicData.GetText(textId), SocialSupport.TextOf(error));
                 Assert.Equal("", search.GetType().GetField("_friendIDText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(search));
             }
 
             // None of those went out: the first lookup the server sees is this one.
             SocialSupport.TypeIntoField(0.37f, "2002");
-            search.SearchCallBack();
+            GameHarness.Frames(10);
+            TaskSupport.Tap(search.transform.Find("SearchButton"));
             Assert.Equal(2002, server.WaitFor(CommandType.CommandCode41).Body().Read(0));
             server.Send(CommandType.CommandCode42, s => { s.Write((byte)1); s.Write((byte)0); });
             Assert.True(GameHarness.FramesUntil(() => SocialSupport.TextOf(error) == LocalizationGeneralLogicData.GetText(PacketCallbackManager.FriendSearchTextId)));
@@ -191,7 +198,9 @@ public class FriendTests
             Assert.Null(server.WaitFor(CommandType.CommandCode33, 5));
             MonoGeneralDoubleButtonDialog confirm = GameObject.FindWithTag("GeneralDoubleButtonDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialog)) as MonoGeneralDoubleButtonDialog;
             Assert.Contains("Ayla", SocialSupport.TextOf(confirm.transform.Find("DespText")));
-            confirm.LeftCallBack();
+            // Its buttons take taps once it has grown in.
+            GameHarness.Frames(30);
+            TaskSupport.Tap(confirm.transform.Find("LeftButton"));
             Assert.Equal(1001, server.WaitFor(CommandType.CommandCode45).Body().Read(0));
             Assert.NotNull(FriendGeneralLogicV2.FindFriend(1001));
 
@@ -219,6 +228,7 @@ public class FriendTests
             // and refuses it with a wrong check character.
             string code = FriendGeneralLogicV2.GetEncodedUid();
             Assert.Equal(SocialSupport.MyUid, ParseUID2EncodedID.parse_34_10(code, true));
+            // The first commit names no opener of the invite dialog (nothing loads its prefab).
             UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Friend/InviteCodeInputDialog")).name = "InviteCodeInputDialog";
             MonoInviteCodeInputDialog input = Page<MonoInviteCodeInputDialog>("InviteCodeInputDialog");
             Assert.True(input.TestInviteCode(code));

@@ -43,9 +43,9 @@ public class InsideWorldTests
         GameHarness.Frames(1);
         GameObject change = ((MonoInsideWorldHelperDialog)GameObject.FindWithTag("InsideWorldHelperDialog").GetComponent(typeof(MonoInsideWorldHelperDialog)))._buttonChangeWorldLine;
         Assert.True(((UIImageButton)change.GetComponent(typeof(UIImageButton))).isEnabled);
-        UIEventListener.Get(change).onClick(change);
+        change.SendMessage("OnClick");
         GameObject ok = ((MonoGeneralDoubleButtonDialogV3)GameObject.Find("ChangeWorldLineAlertDialog").GetComponent(typeof(MonoGeneralDoubleButtonDialogV3)))._okButton;
-        UIEventListener.Get(ok).onClick(ok);
+        ok.SendMessage("OnClick");
         GameHarness.Frames(1);
         Assert.Null(GameObject.FindWithTag("InsideWorldHelperDialog"));
         return GameObject.FindWithTag("SelectWorldLineManager").transform.Find("WorldLine" + line).gameObject;
@@ -89,7 +89,7 @@ public class InsideWorldTests
         foreach (int line in new[] { 1, 2 })
         {
             GameObject button = PickerButton(map, line);
-            UIEventListener.Get(button).onClick(button);
+            button.SendMessage("OnClick");
             GameHarness.Frames(1);
             Assert.Null(GameObject.Find("SelectWorldLineManager"));
         }
@@ -107,7 +107,7 @@ public class InsideWorldTests
         TaskSupport.Tap(map.transform.Find("InsideWorldRankButton"));
         GameHarness.Frames(1);
         GameObject ranking = GameObject.Find("SelectRankRewardManager").transform.Find("Selector/RankLabel").gameObject;
-        UIEventListener.Get(ranking).onClick(ranking);
+        ranking.SendMessage("OnClick");
         ReadStream ask = server.WaitFor(CommandType.CommandCode191).Body();
         MonoInsideWorldRankMenuBar bar = (MonoInsideWorldRankMenuBar)GameObject.Find("InsideWorldRankMenuBar").GetComponent(typeof(MonoInsideWorldRankMenuBar));
         MonoInsideWorldRankBoxPageManager box = (MonoInsideWorldRankBoxPageManager)GameObject.Find("InsideWorldRankBoxPageManager").GetComponent(typeof(MonoInsideWorldRankBoxPageManager));
@@ -120,7 +120,7 @@ public class InsideWorldTests
         Assert.Equal(Vector3.zero, hint.localScale);
 
         // The player's own ranking gives the percent shown under it.
-        bar.MyRankCallBack();
+        TaskSupport.Tap(bar.transform.Find("MyRank"));
         ask = server.WaitFor(CommandType.CommandCode191).Body();
         Assert.Equal(2, ask.Read((short)0));
         server.Send(CommandType.CommandCode192, s => WriteRank(s, 2, 1, 20, (30, "Cat", 6), (77, "Me", 7)));
@@ -131,10 +131,10 @@ public class InsideWorldTests
 
         // Back on the overall tab the kept ranking is shown without asking again; an empty
         // ranking of another line shows the hint.
-        bar.AllRankCallBack();
+        TaskSupport.Tap(bar.transform.Find("AllRank"));
         Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncInsideWorldRankRequest));
         Assert.False(percent.activeSelf);
-        box.WorldLine03CallBack();
+        TaskSupport.Tap(box.transform.Find("WorldLine03"));
         ask = server.WaitFor(CommandType.CommandCode191).Body();
         Assert.Equal(new[] { 1, 0, 3 }, new int[] { ask.Read((short)0), ask.Read((short)0), ask.Read((byte)0) });
         server.Send(CommandType.CommandCode192, s => WriteRank(s, 1, 3, 0));
@@ -175,18 +175,21 @@ public class InsideWorldTests
         Assert.EndsWith(":120", PvPSupport.Text(coins));
         Assert.Equal(120, InsideWorldGeneralLogic.GetPendingCost());
         Assert.True(RequestStatusManager.IsFailed(RequestStatusManager.SyncInsideWorldExchangeRequest));
-        UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
-        GameHarness.Frames(1);
+        GameHarness.Frames(30);
+        TaskSupport.Tap(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("OkButton"));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null));
 
         // A refused exchange says why and leaves the page's coins as they were.
-        RequestStatusManager.SendInsideWorldExchangeSync(2);
-        Assert.Equal(2, server.WaitFor(CommandType.CommandCode189).Body().Read(0));
+        GameHarness.Frames(10);
+        TaskSupport.Tap(GameObject.Find("1").transform.Find("ExchangeButton"));
+        Assert.Equal(1, server.WaitFor(CommandType.CommandCode189).Body().Read(0));
         server.Send(CommandType.CommandCode189, s => { s.Write((byte)SyncInsideWorldExchangePacket.ResultFailed); s.Write(120); });
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
         Assert.Equal("Not enough coins", PvPSupport.Text(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
         Assert.EndsWith(":120", PvPSupport.Text(coins));
-        UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
-        GameHarness.Frames(10);
+        GameHarness.Frames(30);
+        TaskSupport.Tap(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("OkButton"));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null));
 
         // An offer's icon opens its detail in the exchange's place and asks for nothing; the
         // detail's back makes the exchange again, whose back makes the inside world's map again.
@@ -228,12 +231,12 @@ public class InsideWorldTests
         TaskSupport.Tap(InsideWorldMap().transform.Find("InsideWorldRankButton"));
         GameHarness.Frames(1);
         GameObject rewards = GameObject.Find("SelectRankRewardManager").transform.Find("Selector/RankRewardLabel").gameObject;
-        UIEventListener.Get(rewards).onClick(rewards);
+        rewards.SendMessage("OnClick");
         GameHarness.Frames(1);
         GameObject bar = GameObject.Find("InsideWorldRewardMenuBar");
         Assert.EndsWith("1-10", PvPSupport.Text(GameObject.Find("0").transform.Find("RankText")));
         Assert.EndsWith("11-100", PvPSupport.Text(GameObject.Find("1").transform.Find("RankText")));
-        ((MonoInsideWorldRewardMenuBar)bar.GetComponent(typeof(MonoInsideWorldRewardMenuBar))).WorldLine02CallBack();
+        TaskSupport.Tap(bar.transform.Find("WorldLine02"));
         GameHarness.Frames(1);
         Assert.EndsWith("11-20", PvPSupport.Text(GameObject.Find("1").transform.Find("RankText")));
         Assert.Equal("A crate of coins", PvPSupport.Text(GameObject.Find("1").transform.Find("DespText")));
