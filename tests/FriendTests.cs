@@ -391,8 +391,11 @@ public class FriendTests
             Assert.True(EmblemGeneralLogic.FindItemById(5003).ToBeSeen());
             Assert.False(EmblemGeneralLogic.FindItemById(5001).ToBeSeen());
 
-            // The worn emblem is no longer the player's: it comes off and the server is told.
-            EmblemGeneralLogic.ValidateEquippedEmblem();
+            // The worn emblem is no longer the player's: the emblem box, opened, takes it off and
+            // tells the server.
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("OtherTab/OtherTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("OtherTopButtonScroller", "Emblem");
             Assert.Equal(EmblemGeneralLogicData.NoEmblemId, EmblemGeneralLogic.GetEquippedEmblemId());
             Assert.Equal(EmblemGeneralLogicData.NoEmblemId, server.WaitFor(CommandType.CommandCode206).Body().Read(0));
             Assert.Empty(SocialSupport.Errors);
