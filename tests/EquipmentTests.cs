@@ -32,8 +32,10 @@ public class EquipmentTests
             Assert.NotNull(GameObject.FindWithTag("EquipmentDetailPageManager"));
             Assert.NotNull(GameObject.Find("Figure"));
             // Its back button returns to the box.
-            ((MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager))).BackCallBack();
+            EquipmentSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
             GameHarness.Frames(2);
+            Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+            Assert.NotNull(GameObject.FindWithTag("EquipmentBoxPageManager"));
         }
     }
 
@@ -168,20 +170,19 @@ public class EquipmentTests
         using FakeGameServer server = EquipmentSupport.Start();
         EquipmentGeneralLogic.SetCapacity(40);
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetExpandPackPrice() - 1);
-        MonoExpandPackPageManager page = EquipmentSupport.Page<MonoExpandPackPageManager>("MenusV2/Equipment/ExpandPackPageManager");
-        page.Init(MonoExpandPackPageManager.FROM_EQUIPMENT_PAGE);
-        // Too few crystals: the dialog's button leads to the store.
+        // From the equipment tab's top bar, which makes way for the page.
+        OpenExpandPack();
+        Assert.Null(GameObject.Find("EquipmentTopBtnManager"));
+        // Too few crystals: the dialog's button leads to the store, whose back returns to the top bar.
         PressOk();
         GameHarness.Frames(1);
         Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode74));
-        ((MonoStoreItemBoxPageManager)GameObject.Find("StoreItemBoxPageManager").GetComponent(typeof(MonoStoreItemBoxPageManager))).Destroy();
+        EquipmentSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
 
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetExpandPackPrice());
-        // From the equipment tab's top bar, which makes way for the page.
-        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("ExpandPack/ButtonUp"));
-        Assert.Null(GameObject.Find("EquipmentTopBtnManager"));
+        OpenExpandPack();
         PressOk();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode74));
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
@@ -199,9 +200,14 @@ public class EquipmentTests
         // At the 500 limit there is nothing to buy: no OK button.
         EquipmentGeneralLogic.SetCapacity(500);
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
-        page = EquipmentSupport.Page<MonoExpandPackPageManager>("MenusV2/Equipment/ExpandPackPageManager");
-        page.Init(MonoExpandPackPageManager.FROM_EQUIPMENT_PAGE);
+        GameHarness.Frames(10);
+        OpenExpandPack();
         Assert.Equal(Vector3.zero, GameObject.Find("ExpandPackDialog").transform.Find("OkButton").localScale);
+    }
+
+    static void OpenExpandPack()
+    {
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("ExpandPack/ButtonUp"));
     }
 
     static void PressOk()
@@ -209,7 +215,7 @@ public class EquipmentTests
         // The player can press once the dialog has come in.
         MonoExpandPackDialog dialog = (MonoExpandPackDialog)GameObject.Find("ExpandPackDialog").GetComponent(typeof(MonoExpandPackDialog));
         Assert.True(GameHarness.FramesUntil(() => dialog.IsActive()));
-        dialog.CallBack();
+        EquipmentSupport.Tap(dialog.transform.Find("OkButton"));
     }
 
     [Fact]
@@ -286,7 +292,8 @@ public class EquipmentTests
         Assert.NotNull(GameObject.Find("EquipmentEditTeamPageManager"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode141));
 
-        MonoEquipmentEditTeamPageManager.SendEquipmentChangePacketIfNeeded();
+        // The map tab leaves the equipment pages.
+        EquipmentSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode141);
         Assert.NotNull(sent);
         ReadStream body = sent.Body();

@@ -51,20 +51,18 @@ public class StoreTests
     {
         using FakeGameServer server = EquipmentSupport.Start();
         PlayerGeneralLogicV2.SetHardCoins(7);
-        BankGeneralLogicV2.OpenStore(MonoStoreItemBoxPageManager.FROM_OTHER_PAGE);
-        GameObject page = GameObject.Find("StoreItemBoxPageManager");
-        List<StoreItemFrame> frames = (List<StoreItemFrame>)typeof(MonoStoreItemBoxPageManager)
-            .GetField("_storeItemFrameList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .GetValue(page.GetComponent(typeof(MonoStoreItemBoxPageManager)));
-        Assert.Equal(BankGeneralLogicV2.getStoreItemList().Count, frames.Count);
-        Assert.True(frames.Count >= 2);
+        OpenStore();
+        // A frame for each product, named by its id.
+        List<StoreItem> items = BankGeneralLogicV2.getStoreItemList();
+        Assert.True(items.Count >= 2);
+        Assert.All(items, i => Assert.NotNull(GameObject.Find(i.GetProductId())));
 
-        frames[0].OnBuyClicked();
+        Buy(items[0]);
         Assert.True(StoreItemFrame.IsPurchasePending());
         Assert.True(MonoStoreItemBoxPageManager.HAS_CLICK_BUY);
         // While the purchase waits for billing, another product cannot be bought.
         MonoStoreItemBoxPageManager.HAS_CLICK_BUY = false;
-        frames[1].OnBuyClicked();
+        Buy(items[1]);
         Assert.False(MonoStoreItemBoxPageManager.HAS_CLICK_BUY);
 
         // Billing answers unpaid through the account callback object: nothing is granted and the
@@ -93,7 +91,7 @@ public class StoreTests
             s.Write(120); s.Write(999);
         });
         Assert.True(GameHarness.FramesUntil(() => items[1].GetFormattedPrice() == "120"));
-        BankGeneralLogicV2.OpenStore(MonoStoreItemBoxPageManager.FROM_OTHER_PAGE);
+        OpenStore();
         TextMesh price = (TextMesh)GameObject.Find(id).transform.Find("PriceText").GetComponent(typeof(TextMesh));
         Assert.EndsWith(":120", price.text);
     }
@@ -184,11 +182,13 @@ public class StoreTests
         // The notice offers to buy room: the expand page comes from the machine page and goes back to it.
         MonoEquipmentBoxFullDialog full = (MonoEquipmentBoxFullDialog)GameObject.FindWithTag("EquipmentBoxFullDialog").GetComponent(typeof(MonoEquipmentBoxFullDialog));
         Assert.True(GameHarness.FramesUntil(() => full.IsActive()));
-        full.BuyCallBack();
+        EquipmentSupport.Tap(full.transform.Find("BuyButton"));
         GameHarness.Frames(1);
         Assert.Null(GameObject.FindWithTag("MachinePageManager"));
-        MonoExpandPackPageManager expand = (MonoExpandPackPageManager)GameObject.Find("ExpandPackPageManager").GetComponent(typeof(MonoExpandPackPageManager));
-        expand.BackCallBack();
+        // The expand dialog's back button.
+        MonoExpandPackDialog expand = (MonoExpandPackDialog)GameObject.Find("ExpandPackDialog").GetComponent(typeof(MonoExpandPackDialog));
+        Assert.True(GameHarness.FramesUntil(() => expand.IsActive()));
+        EquipmentSupport.Tap(expand.transform.Find("CancleButton"));
         Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("EquipmentBoxFullDialog") == null && GameObject.Find("ExpandPackDialog") == null));
 
@@ -199,10 +199,12 @@ public class StoreTests
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode63));
         Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
 
-        // The server can still refuse (103: crystals short on its side): nothing is shown.
+        // The server can still refuse (103: crystals short on its side): nothing is shown. The
+        // store's back returns to the machine page.
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MachineDialog") == null));
-        OpenMachine();
+        EquipmentSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
+        GameHarness.Frames(1);
         PullMidMachine();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode63));
         server.Send(CommandType.CommandCode63, s => { s.Write((byte)103); s.Write(PriceData.GetMidEggPrice()); });
@@ -213,9 +215,20 @@ public class StoreTests
 
     static void OpenMachine()
     {
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Machine/MachinePageManager")).name = "MachinePageManager";
-        ((MonoMachinePageManager)GameObject.FindWithTag("MachinePageManager").GetComponent(typeof(MonoMachinePageManager))).Init();
-        GameHarness.Frames(1);
+        EquipmentSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MachineTab/MachineTabUp"));
+        Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
+    }
+
+    // The equipment tab's top bar's store button.
+    static void OpenStore()
+    {
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Store/ButtonUp"));
+        Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
+    }
+
+    static void Buy(StoreItem item)
+    {
+        EquipmentSupport.Tap(GameObject.Find(item.GetProductId()).transform.Find("BuyButton"));
     }
 
     static void PullMidMachine()
