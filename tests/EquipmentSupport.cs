@@ -84,11 +84,4 @@ public static class EquipmentSupport
     /// True when no message of that command arrives within a few frames.
     /// </summary>
     public static bool NothingSent(FakeGameServer server, short cmd) => server.WaitFor(cmd, 20) == null;
-
-    public static T Page<T>(string prefabPath) where T : Component
-    {
-        GameObject go = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(prefabPath)) as GameObject;
-        go.name = System.IO.Path.GetFileName(prefabPath);
-        return go.GetComponent(typeof(T)) as T;
-    }
 }

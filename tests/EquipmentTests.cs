@@ -142,9 +142,17 @@ public class EquipmentTests
         Assert.Equal(1f, max.GetExpRatio());
         Assert.Equal(0, max.GetSurplusExp());
 
-        MonoEquipmentPowerUpPageManager page = EquipmentSupport.Page<MonoEquipmentPowerUpPageManager>("MenusV2/Equipment/EquipmentPowerUpPageManager");
-        page.Init(101, MonoEquipmentPowerUpPageManager.FROM_BOX_TO_POWER_UP);
-        MonoEquipmentPowerUpPageManager.AddMaterial(201);
+        // By taps, as a power-up above: the weapon's card (101, after 103 and 102), its detail page's
+        // power-up button, the page's first material slot, the costume's card and the confirm button.
+        PlayerGeneralLogicV2.SetSoftCoins(1000000);
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Power-Up/ButtonUp"));
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(2).Find("ButtonUp"));
+        EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
+        EquipmentSupport.Tap(GameObject.Find("EquipmentFrame(Clone)").transform);
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(2).Find("ButtonUp"));
+        Transform panel = GameObject.Find("EquipmentBoxPowerUpContent").transform;
+        Assert.True(GameHarness.FramesUntil(() => panel.position.y == -GlobalVars.GetScreenHeightForAspect() / 2));
+        EquipmentSupport.Tap(panel.Find("ConfirmBtn"));
         // A uid not in the pack fills no slot.
         MonoEquipmentPowerUpPageManager.AddMaterial(999);
         Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
@@ -152,9 +160,8 @@ public class EquipmentTests
         Assert.Equal(100 + (1 + 2) * 1000, MonoEquipmentPowerUpPageManager.GetCostCoins());
 
         // The costume's stars are lost on a weapon: a warning comes first, and declining sends nothing.
-        PlayerGeneralLogicV2.SetSoftCoins(1000000);
         Assert.True(MonoEquipmentPowerUpPageManager.HasStarMaterialWontBeInherited());
-        page.PowerUpCallBack();
+        EquipmentSupport.Tap(GameObject.Find("PowerUpButton(Clone)").transform);
         GameHarness.Frames(2);
         GameObject dialog = GameObject.Find("GeneralDoubleButtonDialogV2");
         Assert.NotNull(dialog);
@@ -334,9 +341,13 @@ public class EquipmentTests
         // Weapon 1 at its cap (30) evolves into weapon 3 for 5000 coins and two 3001 materials.
         EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 30, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 }, new[] { 203, 3001, 1, 0 });
         PlayerGeneralLogicV2.SetSoftCoins(5000);
-        MonoEquipmentEvoUpPageManager page = EquipmentSupport.Page<MonoEquipmentEvoUpPageManager>("MenusV2/Equipment/EquipmentEvoUpPageManager");
-        page.Init(101, MonoEquipmentEvoUpPageManager.FROM_BOX_TO_EVO_UP, 0);
-        page.EvoUpCallBack();
+        // By taps: the top bar's Evo, the weapon's card, its detail page's function button (evolve) and
+        // the evolve page's button.
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Evo/ButtonUp"));
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(0).Find("ButtonUp"));
+        EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
+        GameHarness.Frames(10);
+        EquipmentSupport.Tap(GameObject.Find("EvoUpButton").transform);
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode62);
         Assert.NotNull(sent);
         ReadStream body = sent.Body();

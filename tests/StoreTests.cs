@@ -8,26 +8,35 @@ public class StoreTests
     [Fact]
     public void StaminaRechargeIsAskedOfTheServerWhenCrystalsSufficeElseTheStoreOpens()
     {
-        using FakeGameServer server = EquipmentSupport.Start();
+        // From the map: a level costing more stamina than the player has (level 3 costs 5), its page's
+        // charge button and the charge dialog's buy button.
+        using FakeGameServer server = LevelSupport.LogInToMap(2);
+        PlayerGeneralLogicV2.SetStamina(4);
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRecoverStaminaPrice());
-        MonoChargeStaminaPageManager page = EquipmentSupport.Page<MonoChargeStaminaPageManager>("MenusV2/Map/ChargeStaminaPageManager");
-        page.Init(MonoChargeStaminaPageManager.FROM_LEVEL_DETAIL);
-        Assert.NotNull(GameObject.Find("ChargeStaminaDialog"));
-        page.ChargeStaminaCallBack();
+        BuyStamina();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode75));
         Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.RechargeStaminaRequest));
-        // Result 2: the server refused the recharge.
+        // Result 2: the server refused the recharge, which the level page takes (back to idle).
         server.Send(CommandType.CommandCode75, s => s.Write((byte)2));
-        Assert.True(GameHarness.FramesUntil(() => RequestStatusManager.IsFailed(RequestStatusManager.RechargeStaminaRequest)));
+        Assert.True(GameHarness.FramesUntil(() => RequestStatusManager.IsIdle(RequestStatusManager.RechargeStaminaRequest)));
         Assert.Null(GameObject.Find("ChargeStaminaDialog"));
 
         // One crystal short: the button leads to the store and nothing goes to the server.
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRecoverStaminaPrice() - 1);
-        page = EquipmentSupport.Page<MonoChargeStaminaPageManager>("MenusV2/Map/ChargeStaminaPageManager");
-        page.Init(MonoChargeStaminaPageManager.FROM_LEVEL_DETAIL);
-        page.ChargeStaminaCallBack();
+        BuyStamina();
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode75));
         Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
+    }
+
+    static void BuyStamina()
+    {
+        GameHarness.Frames(10);
+        if (GameObject.FindWithTag("LevelDetailPageManager") == null)
+            EquipmentSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("MapLevelButton(Clone)"));
+        EquipmentSupport.Tap(GameObject.FindWithTag("LevelDetailPageManager").transform.Find("ChargeButton"));
+        Assert.NotNull(GameObject.Find("ChargeStaminaDialog"));
+        GameHarness.Frames(30);
+        EquipmentSupport.Tap(GameObject.Find("ChargeStaminaDialog").transform.Find("OkButton"));
     }
 
     [Fact]
