@@ -43,12 +43,24 @@ public class EquipmentTests
     public void TheRolePageShowsTheRolesFigureAndItsVoiceButtonOpensTheVoices()
     {
         using FakeGameServer server = EquipmentSupport.Start();
-        // As the egg machine opens it for a role won there (meta id 4002).
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleDetailPageManager")).name = "RoleDetailPageManager";
-        MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
         int role = PlayerGeneralLogicV2.GetRoleUid();
+        // As the egg machine opens it for a role won there (meta id 4002): the machine tab, the mid
+        // machine's button and its dialog's OK; the server's answer, then the egg's arrow.
+        EquipmentGeneralLogic.SetCapacity(50);
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
+        EquipmentSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MachineTab/MachineTabUp"));
+        EquipmentSupport.Tap(GameObject.Find("MidEggMachineFrame").transform.Find("OkButton/ButtonUp"));
+        MonoMachineDialog machine = (MonoMachineDialog)GameObject.FindWithTag("MachineDialog").GetComponent(typeof(MonoMachineDialog));
+        Assert.True(GameHarness.FramesUntil(() => machine.IsActive()));
+        EquipmentSupport.Tap(machine.transform.Find("TwoButtons/OkButton/ButtonUp"));
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode63));
         EquipmentSupport.SyncPack(server, 1, new[] { 301, 4002, 1, 0 });
-        page.Init(2, MonoRoleDetailPageManager.FROM_MACHINE_LOW_LEVEL);
+        server.Send(CommandType.CommandCode63, s => { s.Write((byte)3); s.Write(301); });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("EggMachine(Clone)") != null));
+        GameHarness.Frames(2);
+        EquipmentSupport.Tap(GameObject.Find("EggMachine(Clone)").transform.Find("All/Arrow"));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("RoleDetailPageManager") != null));
+        MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
         GameHarness.Frames(1);
 
         // The voice button opens the voices and does not choose; the choose button chooses.
