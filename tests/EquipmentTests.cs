@@ -32,8 +32,10 @@ public class EquipmentTests
             Assert.NotNull(GameObject.FindWithTag("EquipmentDetailPageManager"));
             Assert.NotNull(GameObject.Find("Figure"));
             // Its back button returns to the box.
-            ((MonoEquipmentDetailPageManager)GameObject.FindWithTag("EquipmentDetailPageManager").GetComponent(typeof(MonoEquipmentDetailPageManager))).BackCallBack();
+            EquipmentSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
             GameHarness.Frames(2);
+            Assert.Null(GameObject.FindWithTag("EquipmentDetailPageManager"));
+            Assert.NotNull(GameObject.FindWithTag("EquipmentBoxPageManager"));
         }
     }
 
@@ -41,12 +43,24 @@ public class EquipmentTests
     public void TheRolePageShowsTheRolesFigureAndItsVoiceButtonOpensTheVoices()
     {
         using FakeGameServer server = EquipmentSupport.Start();
-        // As the egg machine opens it for a role won there (meta id 4002).
-        UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Equipment/RoleDetailPageManager")).name = "RoleDetailPageManager";
-        MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
         int role = PlayerGeneralLogicV2.GetRoleUid();
+        // As the egg machine opens it for a role won there (meta id 4002): the machine tab, the mid
+        // machine's button and its dialog's OK; the server's answer, then the egg's arrow.
+        EquipmentGeneralLogic.SetCapacity(50);
+        PlayerGeneralLogicV2.SetHardCoins(PriceData.GetMidEggPrice());
+        EquipmentSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MachineTab/MachineTabUp"));
+        EquipmentSupport.Tap(GameObject.Find("MidEggMachineFrame").transform.Find("OkButton/ButtonUp"));
+        MonoMachineDialog machine = (MonoMachineDialog)GameObject.FindWithTag("MachineDialog").GetComponent(typeof(MonoMachineDialog));
+        Assert.True(GameHarness.FramesUntil(() => machine.IsActive()));
+        EquipmentSupport.Tap(machine.transform.Find("TwoButtons/OkButton/ButtonUp"));
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode63));
         EquipmentSupport.SyncPack(server, 1, new[] { 301, 4002, 1, 0 });
-        page.Init(2, MonoRoleDetailPageManager.FROM_MACHINE_LOW_LEVEL);
+        server.Send(CommandType.CommandCode63, s => { s.Write((byte)3); s.Write(301); });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.Find("EggMachine(Clone)") != null));
+        GameHarness.Frames(2);
+        EquipmentSupport.Tap(GameObject.Find("EggMachine(Clone)").transform.Find("All/Arrow"));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("RoleDetailPageManager") != null));
+        MonoRoleDetailPageManager page = (MonoRoleDetailPageManager)GameObject.FindWithTag("RoleDetailPageManager").GetComponent(typeof(MonoRoleDetailPageManager));
         GameHarness.Frames(1);
 
         // The voice button opens the voices and does not choose; the choose button chooses.
@@ -140,9 +154,17 @@ public class EquipmentTests
         Assert.Equal(1f, max.GetExpRatio());
         Assert.Equal(0, max.GetSurplusExp());
 
-        MonoEquipmentPowerUpPageManager page = EquipmentSupport.Page<MonoEquipmentPowerUpPageManager>("MenusV2/Equipment/EquipmentPowerUpPageManager");
-        page.Init(101, MonoEquipmentPowerUpPageManager.FROM_BOX_TO_POWER_UP);
-        MonoEquipmentPowerUpPageManager.AddMaterial(201);
+        // By taps, as a power-up above: the weapon's card (101, after 103 and 102), its detail page's
+        // power-up button, the page's first material slot, the costume's card and the confirm button.
+        PlayerGeneralLogicV2.SetSoftCoins(1000000);
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Power-Up/ButtonUp"));
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(2).Find("ButtonUp"));
+        EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
+        EquipmentSupport.Tap(GameObject.Find("EquipmentFrame(Clone)").transform);
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(2).Find("ButtonUp"));
+        Transform panel = GameObject.Find("EquipmentBoxPowerUpContent").transform;
+        Assert.True(GameHarness.FramesUntil(() => panel.position.y == -GlobalVars.GetScreenHeightForAspect() / 2));
+        EquipmentSupport.Tap(panel.Find("ConfirmBtn"));
         // A uid not in the pack fills no slot.
         MonoEquipmentPowerUpPageManager.AddMaterial(999);
         Assert.Equal(1, MonoEquipmentPowerUpPageManager.GetMaterialNums());
@@ -150,9 +172,8 @@ public class EquipmentTests
         Assert.Equal(100 + (1 + 2) * 1000, MonoEquipmentPowerUpPageManager.GetCostCoins());
 
         // The costume's stars are lost on a weapon: a warning comes first, and declining sends nothing.
-        PlayerGeneralLogicV2.SetSoftCoins(1000000);
         Assert.True(MonoEquipmentPowerUpPageManager.HasStarMaterialWontBeInherited());
-        page.PowerUpCallBack();
+        EquipmentSupport.Tap(GameObject.Find("PowerUpButton(Clone)").transform);
         GameHarness.Frames(2);
         GameObject dialog = GameObject.Find("GeneralDoubleButtonDialogV2");
         Assert.NotNull(dialog);
@@ -168,20 +189,19 @@ public class EquipmentTests
         using FakeGameServer server = EquipmentSupport.Start();
         EquipmentGeneralLogic.SetCapacity(40);
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetExpandPackPrice() - 1);
-        MonoExpandPackPageManager page = EquipmentSupport.Page<MonoExpandPackPageManager>("MenusV2/Equipment/ExpandPackPageManager");
-        page.Init(MonoExpandPackPageManager.FROM_EQUIPMENT_PAGE);
-        // Too few crystals: the dialog's button leads to the store.
+        // From the equipment tab's top bar, which makes way for the page.
+        OpenExpandPack();
+        Assert.Null(GameObject.Find("EquipmentTopBtnManager"));
+        // Too few crystals: the dialog's button leads to the store, whose back returns to the top bar.
         PressOk();
         GameHarness.Frames(1);
         Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode74));
-        ((MonoStoreItemBoxPageManager)GameObject.Find("StoreItemBoxPageManager").GetComponent(typeof(MonoStoreItemBoxPageManager))).Destroy();
+        EquipmentSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
 
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetExpandPackPrice());
-        // From the equipment tab's top bar, which makes way for the page.
-        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("ExpandPack/ButtonUp"));
-        Assert.Null(GameObject.Find("EquipmentTopBtnManager"));
+        OpenExpandPack();
         PressOk();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode74));
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
@@ -199,9 +219,14 @@ public class EquipmentTests
         // At the 500 limit there is nothing to buy: no OK button.
         EquipmentGeneralLogic.SetCapacity(500);
         Assert.True(GameHarness.FramesUntil(() => GameObject.Find("ExpandPackDialog") == null));
-        page = EquipmentSupport.Page<MonoExpandPackPageManager>("MenusV2/Equipment/ExpandPackPageManager");
-        page.Init(MonoExpandPackPageManager.FROM_EQUIPMENT_PAGE);
+        GameHarness.Frames(10);
+        OpenExpandPack();
         Assert.Equal(Vector3.zero, GameObject.Find("ExpandPackDialog").transform.Find("OkButton").localScale);
+    }
+
+    static void OpenExpandPack()
+    {
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("ExpandPack/ButtonUp"));
     }
 
     static void PressOk()
@@ -209,7 +234,7 @@ public class EquipmentTests
         // The player can press once the dialog has come in.
         MonoExpandPackDialog dialog = (MonoExpandPackDialog)GameObject.Find("ExpandPackDialog").GetComponent(typeof(MonoExpandPackDialog));
         Assert.True(GameHarness.FramesUntil(() => dialog.IsActive()));
-        dialog.CallBack();
+        EquipmentSupport.Tap(dialog.transform.Find("OkButton"));
     }
 
     [Fact]
@@ -286,7 +311,8 @@ public class EquipmentTests
         Assert.NotNull(GameObject.Find("EquipmentEditTeamPageManager"));
         Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode141));
 
-        MonoEquipmentEditTeamPageManager.SendEquipmentChangePacketIfNeeded();
+        // The map tab leaves the equipment pages.
+        EquipmentSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode141);
         Assert.NotNull(sent);
         ReadStream body = sent.Body();
@@ -327,9 +353,13 @@ public class EquipmentTests
         // Weapon 1 at its cap (30) evolves into weapon 3 for 5000 coins and two 3001 materials.
         EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 30, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 }, new[] { 203, 3001, 1, 0 });
         PlayerGeneralLogicV2.SetSoftCoins(5000);
-        MonoEquipmentEvoUpPageManager page = EquipmentSupport.Page<MonoEquipmentEvoUpPageManager>("MenusV2/Equipment/EquipmentEvoUpPageManager");
-        page.Init(101, MonoEquipmentEvoUpPageManager.FROM_BOX_TO_EVO_UP, 0);
-        page.EvoUpCallBack();
+        // By taps: the top bar's Evo, the weapon's card, its detail page's function button (evolve) and
+        // the evolve page's button.
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Evo/ButtonUp"));
+        EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(0).Find("ButtonUp"));
+        EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
+        GameHarness.Frames(10);
+        EquipmentSupport.Tap(GameObject.Find("EvoUpButton").transform);
         FakeGameServer.Message sent = server.WaitFor(CommandType.CommandCode62);
         Assert.NotNull(sent);
         ReadStream body = sent.Body();
