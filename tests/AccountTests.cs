@@ -65,10 +65,7 @@ public class AccountTests : IDisposable
             StartSupport.SendRegisterReply(server, 1, 0, string.Empty, 0);
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("BindFailDialog") != null, 50));
             Assert.False(AccountGeneralLogic.HasUserName());
-            MonoGeneralSingleButtonDialog fail = (MonoGeneralSingleButtonDialog)GameObject.Find("BindFailDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog));
-            GameHarness.FramesUntil(() => fail.IsActive(), 50);
-            fail.CallBack();
-            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("BindFailDialog") == null, 50));
+            Assert.True(StartSupport.TapOk(GameObject.Find("BindFailDialog")));
             // On the index a failed request also ends the connection: the retry connects again.
             Assert.False(MonoNetworkManagerV2.GetInstance().IsConnected());
             using (FakeGameServer retry = new FakeGameServer())
@@ -86,9 +83,7 @@ public class AccountTests : IDisposable
             Assert.Equal(uuid, PlayerGeneralLogicV2.GetUuid());
 
             // Its OK button puts the bound name on the index's login button.
-            MonoGeneralSingleButtonDialog done = (MonoGeneralSingleButtonDialog)GameObject.Find("BindSuccessDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog));
-            GameHarness.FramesUntil(() => done.IsActive(), 50);
-            done.CallBack();
+            StartSupport.TapOk(GameObject.Find("BindSuccessDialog"));
             Assert.Equal("fresh", ((TextMesh)GameObject.Find("LoginButton").transform.Find("ButtonText").GetComponent(typeof(TextMesh))).text);
         }
     }

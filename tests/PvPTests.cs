@@ -190,8 +190,7 @@ public class PvPTests
             if (refused)
             {
                 Assert.Equal(LocalizationGeneralLogicData.GetText(10714), PvPSupport.Text(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
-                UnityEngine.Object.Destroy(GameObject.FindWithTag("GeneralSingleButtonDialog"));
-                GameHarness.Frames(1);
+                Assert.True(StartSupport.TapOk(GameObject.FindWithTag("GeneralSingleButtonDialog")));
             }
         }
     }

@@ -91,6 +91,18 @@ public static class StartSupport
     }
 
     /// <summary>
+    /// The OK button of a single-button dialog, where its prefab data places it, tapped once the
+    /// dialog has tweened in; true when the dialog is gone after it.
+    /// </summary>
+    public static bool TapOk(GameObject dialog)
+    {
+        MonoGeneralSingleButtonDialog d = (MonoGeneralSingleButtonDialog)dialog.GetComponent(typeof(MonoGeneralSingleButtonDialog));
+        GameHarness.FramesUntil(() => d.IsActive(), 50);
+        TaskSupport.Tap(dialog.transform.Find("OkButton/ButtonUp"));
+        return GameHarness.FramesUntil(() => dialog == null, 50);
+    }
+
+    /// <summary>
     /// The server's answer to a login: the player id in the header, the account's uuid in the body.
     /// </summary>
     public static void SendLoginReply(FakeGameServer server, long playerId, string uuid)
@@ -99,15 +111,23 @@ public static class StartSupport
     }
 
     /// <summary>
-    /// Boots, agrees to the terms if asked, taps the title screen and answers the login.
+    /// Boots and agrees to the terms if asked, up to the title screen asking for a touch.
     /// </summary>
-    public static void LogIn(FakeGameServer server, long playerId)
+    public static void Title(int port)
     {
-        Boot(server.Port);
+        Boot(port);
         GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null || GameObject.FindWithTag("UserTermsWindow") != null, 200);
         if (GameObject.FindWithTag("UserTermsWindow") != null) AgreeTerms();
         GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 100);
         GameHarness.Frames(5);
+    }
+
+    /// <summary>
+    /// The title screen, a tap on it and the login answered.
+    /// </summary>
+    public static void LogIn(FakeGameServer server, long playerId)
+    {
+        Title(server.Port);
         Tap(new Vector2(Screen.width / 2, Screen.height / 4));
         FakeGameServer.Message login = server.WaitFor(CommandType.CommandCode1);
         SendLoginReply(server, playerId, GameFraming.ReadText(login.Body(), 50));

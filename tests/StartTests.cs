@@ -69,10 +69,7 @@ public class StartTests : IDisposable
             Assert.False(MonoNetworkManagerV2.GetInstance().IsConnected());
             Assert.Equal(ProtocolHead.InvalidUid, ProtocolHead.Uin);
 
-            MonoGeneralSingleButtonDialog dialog = (MonoGeneralSingleButtonDialog)GameObject.Find("FailLogInDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog));
-            GameHarness.FramesUntil(() => dialog.IsActive(), 50);
-            dialog.CallBack();
-            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("FailLogInDialog") == null, 50));
+            Assert.True(StartSupport.TapOk(GameObject.Find("FailLogInDialog")));
             using (FakeGameServer retry = new FakeGameServer())
             {
                 MonoNetworkManagerV2.GetInstance().SetNetAddrPort("127.0.0.1", retry.Port);

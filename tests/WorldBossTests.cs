@@ -108,8 +108,7 @@ public class WorldBossTests
             Assert.Equal(LocalizationGeneralLogicData.GetText(textId), PvPSupport.Text(dialog.transform.Find("DespText")));
             Assert.True(RequestStatusManager.IsFailed(RequestStatusManager.SyncWorldBossExchangeRequest));
             Assert.DoesNotContain("12", PvPSupport.Text(page.transform.Find("CoinText")));
-            UnityEngine.Object.Destroy(dialog);
-            GameHarness.Frames(1);
+            Assert.True(StartSupport.TapOk(dialog));
         }
 
         // An offer's item opens its detail, whose back comes to the exchange again; the
