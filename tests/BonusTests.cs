@@ -170,8 +170,15 @@ public class BonusTests
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null));
             GameObject dialog = GameObject.Find("VIPLevelUpDialog");
             Assert.Equal("You reached VIP 2", ((TextMesh)dialog.transform.Find("DespText").GetComponent(typeof(TextMesh))).text);
-            UnityEngine.Object.Destroy(dialog);
-            GameHarness.Frames(1);
+            // Its OK opens the VIP page in the store's place; the page's back, then the store again
+            // from the equipment tab.
+            Assert.True(StartSupport.TapOk(dialog));
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
+            EquipmentSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
+            EquipmentSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
+            EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Store/ButtonUp"));
+            Assert.NotNull(GameObject.Find("StoreItemBoxPageManager"));
             // The same level again, with the gift of level 2 taken: no second dialog.
             SendVip(server, 2, 1 << 2);
             GameHarness.FramesUntil(() => GameObject.Find("VIPLevelUpDialog") != null, 30);

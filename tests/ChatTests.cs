@@ -35,6 +35,12 @@ public class ChatTests
         return chat;
     }
 
+    // What the window's prefab has its buttons send: that message to the window.
+    static void Click(MonoChatWindow chat, string method)
+    {
+        chat.gameObject.SendMessage(method);
+    }
+
     static void Type(MonoChatWindow chat, string field, string value)
     {
         (chat.transform.Find(Panel + field).GetComponent(typeof(UIInput)) as UIInput).value = value;
@@ -67,7 +73,7 @@ public class ChatTests
             Assert.Contains(ChatMsg.PlayerColor + "Zed: hello room" + ChatMsg.ColorReset, text.text);
 
             Type(chat, "InputField", "hi all");
-            chat.AddTextFromClient();
+            Click(chat, "AddTextFromClient");
             ReadStream sent = server.WaitFor(CommandType.CommandCode83).Body();
             VAR_DATA_STRING content = sent.Read(new VAR_DATA_STRING());
             Assert.Equal("hi all", System.Text.Encoding.UTF8.GetString(content.GetData(), 0, content.GetLength()));
@@ -87,25 +93,25 @@ public class ChatTests
             MonoChatWindow chat = OpenWindow(server, out UILabel text);
 
             Type(chat, "InputField", "first");
-            chat.AddTextFromClient();
+            Click(chat, "AddTextFromClient");
             GameHarness.Frames(2);
             Assert.Contains("Chatting opens at level " + ChatGeneralLogic.MaxRetries, text.text);
 
             PlayerGeneralLogicV2.SetExpLevel(ChatGeneralLogic.MaxRetries);
-            chat.AddTextFromClient();
+            Click(chat, "AddTextFromClient");
             Type(chat, "InputField", "second");
-            chat.AddTextFromClient();
+            Click(chat, "AddTextFromClient");
             GameHarness.Frames(2);
             Assert.Contains(LocalizationGeneralLogicData.GetText(10447) + ChatMsg.ColorReset, text.text);
             Assert.DoesNotContain("second", text.text);
 
             // Rooms run from 1 to 100: a larger number is brought back with a hint.
             Type(chat, "RoomInputField", "250");
-            chat.RefreshRoomInputField();
+            Click(chat, "RefreshRoomInputField");
             GameHarness.Frames(2);
             Assert.Equal("100", (chat.transform.Find(Panel + "RoomInputField").GetComponent(typeof(UIInput)) as UIInput).value);
             Assert.EndsWith(LocalizationGeneralLogicData.GetText(10231) + ChatMsg.ColorReset, text.text);
-            chat.ChangeRoom();
+            Click(chat, "ChangeRoom");
             // The first message sent after the join at login is this one: the line held back never went out.
             VAR_DATA_STRING first = server.WaitFor(CommandType.CommandCode83).Body().Read(new VAR_DATA_STRING());
             Assert.Equal("first", System.Text.Encoding.UTF8.GetString(first.GetData(), 0, first.GetLength()));
@@ -115,10 +121,10 @@ public class ChatTests
             Assert.Equal("7", (chat.transform.Find(Panel + "RoomInputField").GetComponent(typeof(UIInput)) as UIInput).value);
             Assert.Equal(7, ChatGeneralLogic.GetCurrentTarget());
 
-            chat.ChangeRoom();
+            Click(chat, "ChangeRoom");
             GameHarness.Frames(2);
             Assert.EndsWith(LocalizationGeneralLogicData.GetText(10240) + ChatMsg.ColorReset, text.text);
-            chat.ChangeCommunityRoom();
+            Click(chat, "ChangeCommunityRoom");
             GameHarness.Frames(2);
             Assert.EndsWith(LocalizationGeneralLogicData.GetText(10565) + ChatMsg.ColorReset, text.text);
             Assert.Equal(ChatGeneralLogic.WorldChannel, ChatGeneralLogic.GetCurrentChannel());
@@ -146,7 +152,7 @@ public class ChatTests
         {
             PlayerGeneralLogicV2.SetExpLevel(ChatGeneralLogic.MaxRetries);
             MonoChatWindow chat = OpenWindow(server, out UILabel text);
-            chat.ChangeCommunityRoom();
+            Click(chat, "ChangeCommunityRoom");
             GameHarness.Frames(2);
             Assert.EndsWith(LocalizationGeneralLogicData.GetText(10565) + ChatMsg.ColorReset, text.text);
 
@@ -175,7 +181,7 @@ public class ChatTests
             Assert.True(GameHarness.FramesUntil(() => ChatGeneralLogic.GetUnreadCount() == 1));
             Assert.DoesNotContain("hey team", text.text);
 
-            chat.ChangeCommunityRoom();
+            Click(chat, "ChangeCommunityRoom");
             Assert.NotNull(server.WaitFor(CommandType.CommandCode155));
             Assert.True(GameHarness.FramesUntil(() => text.text.Contains("hey team")));
             Assert.Contains(ChatMsg.CommunityColor + "Lead: hey team" + ChatMsg.ColorReset, text.text);
@@ -183,7 +189,7 @@ public class ChatTests
             Assert.Equal(0, ChatGeneralLogic.GetUnreadCount());
 
             Type(chat, "InputField", "on my way");
-            chat.AddTextFromClient();
+            Click(chat, "AddTextFromClient");
             VAR_DATA_STRING sent = server.WaitFor(CommandType.CommandCode130).Body().Read(new VAR_DATA_STRING());
             Assert.Equal("on my way", System.Text.Encoding.UTF8.GetString(sent.GetData(), 0, sent.GetLength()));
             Assert.Empty(SocialSupport.Errors);

@@ -111,23 +111,15 @@ public static class StartSupport
     }
 
     /// <summary>
-    /// Boots and agrees to the terms if asked, up to the title screen asking for a touch.
+    /// Boots, agrees to the terms if asked, taps the title screen and answers the login.
     /// </summary>
-    public static void Title(int port)
+    public static void LogIn(FakeGameServer server, long playerId)
     {
-        Boot(port);
+        Boot(server.Port);
         GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null || GameObject.FindWithTag("UserTermsWindow") != null, 200);
         if (GameObject.FindWithTag("UserTermsWindow") != null) AgreeTerms();
         GameHarness.FramesUntil(() => GameObject.FindWithTag("TouchToContinue") != null, 100);
         GameHarness.Frames(5);
-    }
-
-    /// <summary>
-    /// The title screen, a tap on it and the login answered.
-    /// </summary>
-    public static void LogIn(FakeGameServer server, long playerId)
-    {
-        Title(server.Port);
         Tap(new Vector2(Screen.width / 2, Screen.height / 4));
         FakeGameServer.Message login = server.WaitFor(CommandType.CommandCode1);
         SendLoginReply(server, playerId, GameFraming.ReadText(login.Body(), 50));

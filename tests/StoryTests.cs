@@ -56,7 +56,8 @@ public class StoryTests
         GameHarness.Frames(2);
         Assert.Equal("Story line 5", Line(dialog));
 
-        // While an error dialog is up, touches do not move the story on.
+        // While an error dialog is up, touches do not move the story on. The first commit names no
+        // opener of the error dialog (CommonMenuUIData.ErrorDialogPath): it is made here.
         UnityEngine.Object error = UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset(CommonMenuUIData.ErrorDialogPath));
         error.name = "ErrorDialog";
         Touch();
