@@ -24,6 +24,9 @@ public class AccountTests : IDisposable
             Assert.True(MonoNetworkManagerV2.GetInstance().IsLogin());
             Assert.IsAssignableFrom<TheOriginalAccountManager>(TheBaseAccountManager.GetInstance());
 
+            // What the account dialog's confirm calls: the dialog the index's login button opens
+            // keeps no typed text on this build's channel (MonoBindAccountDialog.Awake sets its
+            // length limits for other channels only), so a tap cannot give it a name.
             TheBaseAccountManager.GetInstance().Authenticate("hero", "secret1");
             FakeGameServer.Message register = server.WaitFor(CommandType.CommandCode3);
             Assert.NotNull(register);
@@ -55,6 +58,8 @@ public class AccountTests : IDisposable
             StartSupport.LogIn(server, 300);
             string uuid = PlayerGeneralLogicV2.GetUuid();
 
+            // The bind dialog's confirm, as above; a player opens that dialog from the main menu's
+            // account page only (SettingsTests), not on the index.
             TheBaseAccountManager.GetInstance().SendInvite("taken", "secret2");
             FakeGameServer.Message register = server.WaitFor(CommandType.CommandCode3);
             ReadRegister(register, out byte subType, out string name, out string password);
