@@ -24,6 +24,9 @@ public class AccountTests : IDisposable
             Assert.True(MonoNetworkManagerV2.GetInstance().IsLogin());
             Assert.IsAssignableFrom<TheOriginalAccountManager>(TheBaseAccountManager.GetInstance());
 
+            // What the account dialog's confirm calls: the dialog the index's login button opens
+            // keeps no typed text on this build's channel (MonoBindAccountDialog.Awake sets its
+            // length limits for other channels only), so a tap cannot give it a name.
             TheBaseAccountManager.GetInstance().Authenticate("hero", "secret1");
             FakeGameServer.Message register = server.WaitFor(CommandType.CommandCode3);
             Assert.NotNull(register);
@@ -55,6 +58,8 @@ public class AccountTests : IDisposable
             StartSupport.LogIn(server, 300);
             string uuid = PlayerGeneralLogicV2.GetUuid();
 
+            // The bind dialog's confirm, as above; a player opens that dialog from the main menu's
+            // account page only (SettingsTests), not on the index.
             TheBaseAccountManager.GetInstance().SendInvite("taken", "secret2");
             FakeGameServer.Message register = server.WaitFor(CommandType.CommandCode3);
             ReadRegister(register, out byte subType, out string name, out string password);
@@ -65,10 +70,7 @@ public class AccountTests : IDisposable
             StartSupport.SendRegisterReply(server, 1, 0, string.Empty, 0);
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("BindFailDialog") != null, 50));
             Assert.False(AccountGeneralLogic.HasUserName());
-            MonoGeneralSingleButtonDialog fail = (MonoGeneralSingleButtonDialog)GameObject.Find("BindFailDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog));
-            GameHarness.FramesUntil(() => fail.IsActive(), 50);
-            fail.CallBack();
-            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("BindFailDialog") == null, 50));
+            Assert.True(StartSupport.TapOk(GameObject.Find("BindFailDialog")));
             // On the index a failed request also ends the connection: the retry connects again.
             Assert.False(MonoNetworkManagerV2.GetInstance().IsConnected());
             using (FakeGameServer retry = new FakeGameServer())
@@ -86,9 +88,7 @@ public class AccountTests : IDisposable
             Assert.Equal(uuid, PlayerGeneralLogicV2.GetUuid());
 
             // Its OK button puts the bound name on the index's login button.
-            MonoGeneralSingleButtonDialog done = (MonoGeneralSingleButtonDialog)GameObject.Find("BindSuccessDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog));
-            GameHarness.FramesUntil(() => done.IsActive(), 50);
-            done.CallBack();
+            StartSupport.TapOk(GameObject.Find("BindSuccessDialog"));
             Assert.Equal("fresh", ((TextMesh)GameObject.Find("LoginButton").transform.Find("ButtonText").GetComponent(typeof(TextMesh))).text);
         }
     }

@@ -91,6 +91,18 @@ public static class StartSupport
     }
 
     /// <summary>
+    /// The OK button of a single-button dialog, where its prefab data places it, tapped once the
+    /// dialog has tweened in; true when the dialog is gone after it.
+    /// </summary>
+    public static bool TapOk(GameObject dialog)
+    {
+        MonoGeneralSingleButtonDialog d = (MonoGeneralSingleButtonDialog)dialog.GetComponent(typeof(MonoGeneralSingleButtonDialog));
+        GameHarness.FramesUntil(() => d.IsActive(), 50);
+        TaskSupport.Tap(dialog.transform.Find("OkButton/ButtonUp"));
+        return GameHarness.FramesUntil(() => dialog == null, 50);
+    }
+
+    /// <summary>
     /// The server's answer to a login: the player id in the header, the account's uuid in the body.
     /// </summary>
     public static void SendLoginReply(FakeGameServer server, long playerId, string uuid)
