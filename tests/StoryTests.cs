@@ -23,9 +23,13 @@ public class StoryTests
     [Fact]
     public void AMapStoryShowsItsLinesInOrderAndItsEndReportsTheProgress()
     {
-        GameHarness.Reset();
-        using FakeGameServer server = PvPSupport.Connect(_out);
-        StoryGeneralLogic.ShowStoryDialog(2, MonoStoryDialog.STORY_IN_MAP, 0);
+        // A new player's progress (2): story 2, told before level 2, plays over stage 1's map as
+        // the map tab opens it.
+        using FakeGameServer server = LevelSupport.LogInToMap(1);
+        LevelSupport.SendPlayerData(server, 2);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
+        GameHarness.Frames(2);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
         GameObject dialog = GameObject.Find("StoryDialog");
         GameHarness.Frames(2);
         Assert.Equal(Vector3.one, dialog.transform.localScale);
@@ -91,31 +95,19 @@ public class StoryTests
     }
 
     [Fact]
-    public void TheNextStoryPlaysOverTheMapWhenItsStageShowsBeforeItsLevelIsPassedAndNotAfter()
+    public void AStoryToldBeforeItsLevelIsPassedIsNotToldOverTheMapOnceItIs()
     {
-        foreach (bool passed in new[] { false, true })
-        {
-            using FakeGameServer server = LevelSupport.LogInToMap(2);
-            // The server's player data: story 3 (told before level 3 is passed) is next; the
-            // second time its sync has level 3 passed.
-            LevelSupport.SendPlayerData(server, 3);
-            if (passed) LevelSupport.SyncLevel(server, 3, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
-            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
-            GameHarness.Frames(2);
-            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
-            GameHarness.Frames(2);
-            GameObject dialog = GameObject.Find("StoryDialog");
-            Assert.NotNull(GameObject.FindWithTag("MapPageManager"));
-            Assert.Empty(SocialSupport.Errors);
-            if (passed)
-            {
-                Assert.Null(dialog);
-                continue;
-            }
-            Assert.Equal("Story line 8", Line(dialog));
-            Touch();
-            Assert.True(dialog == null);
-            Assert.Equal(4, server.WaitFor(CommandType.CommandCode18).Body().Read(0));
-        }
+        using FakeGameServer server = LevelSupport.LogInToMap(2);
+        // The server's player data: story 3 (told before level 3 is passed) is next, and its sync
+        // has level 3 passed.
+        LevelSupport.SendPlayerData(server, 3);
+        LevelSupport.SyncLevel(server, 3, (byte)MapGeneralLogicDataV2.INT_WOR_TYPE_CLEARED, 1);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("EquipmentTab/EquipmentTabUp"));
+        GameHarness.Frames(2);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("MapTab/MapTabUp"));
+        GameHarness.Frames(2);
+        Assert.NotNull(GameObject.FindWithTag("MapPageManager"));
+        Assert.Null(GameObject.Find("StoryDialog"));
+        Assert.Empty(SocialSupport.Errors);
     }
 }
