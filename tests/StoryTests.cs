@@ -52,10 +52,13 @@ public class StoryTests
     [Fact]
     public void AnExtraStoryStaysSeenAfterARestartAndAPassedStoryIsNotShownAgain()
     {
-        GameHarness.Reset();
-        using FakeGameServer server = PvPSupport.Connect(_out);
-        bool called = false;
-        StoryGeneralLogic.ShowStoryDialogWithCallback(1, MonoStoryDialog.STORY_IN_MAP, new CompilerGenerated.ButtonCallback(() => called = true));
+        // Special stage 1's level, on the special map the map's switch opens: its page, opened as
+        // a special level's, tells extra story 1 from its story button.
+        using FakeGameServer server = LevelSupport.LogInToMap();
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("SwitchMapButton/ButtonUp"));
+        Transform page = LevelSupport.OpenLevel(17);
+        Assert.Equal(MonoLevelDetailPageManager.FROM_MAP_TO_SPECIAL_LEVEL, LevelSupport.Field(page.GetComponent(typeof(MonoLevelDetailPageManager)), "_scanior"));
+        TaskSupport.Tap(page.Find("StoryButton"));
         GameObject dialog = GameObject.Find("StoryDialog");
         GameHarness.Frames(2);
         Assert.Equal("Story line 5", Line(dialog));
@@ -72,7 +75,8 @@ public class StoryTests
         Assert.False(StoryGeneralLogic.HasSeenStory(1));
         Touch();
         Assert.True(dialog == null);
-        Assert.True(called);
+        // Its end opens the level's page again.
+        Assert.NotNull(GameObject.FindWithTag("LevelDetailPageManager"));
         StartSupport.ForgetLoadedGameData();
         Assert.True(StoryGeneralLogic.HasSeenStory(1));
         Assert.False(StoryGeneralLogic.HasSeenStory(2));
@@ -92,6 +96,14 @@ public class StoryTests
         StoryGeneralLogic.TryPlayInsideStoryInLevel(0, null);
         GameHarness.Frames(2);
         Assert.Null(GameObject.Find("StoryDialog"));
+
+        // The page's back, then the level's fight button on the map, start the level.
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        GameHarness.Frames(10);
+        LevelSupport.Fight(server, 17);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName && MonoBasicLevel.levelManager != null, 120));
+        Assert.IsType<LevelDesignSuperV3A>(MonoBasicLevel.levelManager.GetLevelDesign());
+        Assert.Empty(SocialSupport.Errors);
     }
 
     [Fact]

@@ -218,7 +218,8 @@ public class MonoMapPageManager : MonoBehaviour
 			return;
 		UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/LevelDetailPageManager")).name = "LevelDetailPageManager";
 		int scanior = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MonoLevelDetailPageManager.FROM_MAP_TO_INSIDE_WORLD_LEVEL : (_mapState == FROM_TOP_TO_SPECIAL_MAP ? MonoLevelDetailPageManager.FROM_MAP_TO_SPECIAL_LEVEL : MonoLevelDetailPageManager.FROM_MAP_TO_NORMAL_LEVEL);
-		int levelMode = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MapGeneralLogicDataV2.InsideWorld : (_mapState == FROM_TOP_TO_SPECIAL_MAP ? MapGeneralLogicDataV2.SpecialLevelMode : MapGeneralLogicDataV2.mLevelModeNormal);
+		// A special stage's own level is played in the normal mode, as its page opens again after its story.
+		int levelMode = _mapState == FROM_TOP_TO_INSIDE_WORLD_MAP ? MapGeneralLogicDataV2.InsideWorld : (_mapState == FROM_TOP_TO_SPECIAL_MAP && level.GetLvStage() < MapGeneralLogicDataV2.LV_STAGE_SPECIAL ? MapGeneralLogicDataV2.SpecialLevelMode : MapGeneralLogicDataV2.mLevelModeNormal);
 		((MonoLevelDetailPageManager)GameObject.FindWithTag("LevelDetailPageManager").GetComponent(typeof(MonoLevelDetailPageManager))).Init(scanior, level, levelMode);
 	}
 
