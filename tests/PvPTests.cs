@@ -108,6 +108,8 @@ public class PvPTests
         // The player at level 20 and the friends at 10 and 30, whatever level the tests before left.
         PlayerGeneralLogicV2.SetExpLevel(20);
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
+        // The special map at its first stage, whatever stage the tests before left.
+        MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
         SocialSupport.EnterMainMenu();
         SendFriends(server, (77, 10), (78, 30));
         // The weaker copy, fighting back, falls to the player's shots, lined up with it: the duel is won.
@@ -118,8 +120,12 @@ public class PvPTests
             LevelSupport.TapButton("_button1", finger, 0);
         }
         Assert.Equal(1, Result(server, 77));
-        // A second duel the player quits from the pause dialog is lost.
+        // A second duel the player quits from the pause dialog is lost; the special map, opened
+        // again, first tells special stage 1's extra story, which two touches end.
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 300));
+        Assert.NotNull(GameObject.Find("StoryDialog"));
+        StoryTests.Touch();
+        StoryTests.Touch();
         Duel(77);
         Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager.IsRunningState(), 300));
         LevelSupport.Quit(MonoBasicLevel.levelManager);

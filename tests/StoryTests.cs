@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class StoryTests
 {
-    readonly ITestOutputHelper _out;
-    public StoryTests(ITestOutputHelper output) { _out = output; }
-
     static string Line(GameObject dialog) => PvPSupport.Text(dialog.transform.Find("Text"));
 
     // Waits out the dialog's touch pause, then touches the screen for one frame.
-    static void Touch()
+    public static void Touch()
     {
         GameHarness.Frames(16);
         Input.SetTouches(new Touch(0, new Vector2(10, 10), TouchPhase.Began));
@@ -55,6 +51,7 @@ public class StoryTests
         // Special stage 1's level, on the special map the map's switch opens: its page, opened as
         // a special level's, tells extra story 1 from its story button.
         using FakeGameServer server = LevelSupport.LogInToMap();
+        MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
         TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("SwitchMapButton/ButtonUp"));
         Transform page = LevelSupport.OpenLevel(17);
         Assert.Equal(MonoLevelDetailPageManager.FROM_MAP_TO_SPECIAL_LEVEL, LevelSupport.Field(page.GetComponent(typeof(MonoLevelDetailPageManager)), "_scanior"));

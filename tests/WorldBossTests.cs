@@ -155,8 +155,9 @@ public class WorldBossTests
     public void TheBossIsFoughtFromItsMapButtonToTheDamageReport()
     {
         using FakeGameServer server = LevelSupport.LogInToMap();
-        // The box room the player data of a login gives.
+        // The box room the player data of a login gives; the special map at its first stage.
         EquipmentGeneralLogic.SetCapacity(40);
+        MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
         // The boss the server sends lights the boss button of the special map's panel.
         // The player has one fight left in this round.
         int end = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600, limit = WorldBossGeneralLogicData.PerformFightLimit;
@@ -210,6 +211,11 @@ public class WorldBossTests
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem().GetFightCount() == limit));
         TaskSupport.Tap(BackButton(GameObject.FindWithTag("LevelEndPageManager")));
         GameHarness.Frames(10);
+        // The special map, opened again after the fight, tells special stage 1's extra story: two
+        // touches end it.
+        Assert.NotNull(GameObject.Find("StoryDialog"));
+        StoryTests.Touch();
+        StoryTests.Touch();
         TaskSupport.Tap(GameObject.Find("WorldBossPanel").transform.Find("WorldBossLevelButton/MapIcons"));
         TaskSupport.Tap(GameObject.Find("WorldBossLevelDetailManager").transform.Find("FightButton"));
         Assert.NotNull(GameObject.FindWithTag("GeneralSingleButtonDialog"));
