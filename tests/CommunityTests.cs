@@ -55,11 +55,7 @@ public class CommunityTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            // The friend tab's bar offers communities from this level.
-            PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
-            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
-            GameHarness.Frames(1);
-            SocialSupport.TapTopButton("FriendTopButtonScroller", "JoinCommunity");
+            FromFriendBar("JoinCommunity");
             Assert.NotNull(server.WaitFor(CommandType.CommandCode125));
             server.Send(CommandType.CommandCode126, s =>
             {
@@ -102,14 +98,23 @@ public class CommunityTests
     }
 
     /// <summary>
-    /// My community, from the friend tab's bar, as the server has synced it.
+    /// A button of the friend tab's bar, which offers communities from the player's level
+    /// CommunityGeneralLogicData.DefaultPageSize.
     /// </summary>
-    static void OpenMyCommunity(FakeGameServer server)
+    static void FromFriendBar(string button)
     {
         PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
         TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
         GameHarness.Frames(1);
-        SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
+        SocialSupport.TapTopButton("FriendTopButtonScroller", button);
+    }
+
+    /// <summary>
+    /// My community, from the friend tab's bar, as the server has synced it.
+    /// </summary>
+    static void OpenMyCommunity(FakeGameServer server)
+    {
+        FromFriendBar("MyCommunity");
         Assert.NotNull(server.WaitFor(CommandType.CommandCode110));
         GameHarness.Frames(10);
     }
@@ -128,11 +133,7 @@ public class CommunityTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            // The friend tab's bar offers communities from this level.
-            PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
-            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
-            GameHarness.Frames(1);
-            SocialSupport.TapTopButton("FriendTopButtonScroller", "CreateCommunity");
+            FromFriendBar("CreateCommunity");
             Transform create = GameObject.FindWithTag("SetupCommunityPageManger").transform.Find("FunctionButton");
 
             // What is typed in the name's and the declaration's areas: a blank name is no name, and nothing is sent.
@@ -204,10 +205,7 @@ public class CommunityTests
     {
         using (FakeGameServer server = SocialSupport.LogIn())
         {
-            PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
-            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
-            GameHarness.Frames(1);
-            SocialSupport.TapTopButton("FriendTopButtonScroller", "SearchCommunity");
+            FromFriendBar("SearchCommunity");
             Transform searchButton = GameObject.Find("SearchCommunityPageManager").transform.Find("SearchButton");
             SocialSupport.TypeIntoField(0.43f, "3141");
             TaskSupport.Tap(searchButton);
