@@ -509,7 +509,13 @@ public class LevelTests : IDisposable
         InfiniteLevelButton tower = (InfiniteLevelButton)LevelSupport.MapButton(5);
         Assert.Equal(70f, LevelSupport.LevelView(tower).localPosition.x);
         Assert.Equal(TowerIcon(tower, true), TowerIcon(tower, false));
-        LevelSupport.Fight(_server, 5);
+        // The tower's floors below its own show their numbers, its page the floor it stands on.
+        foreach (var floor in (System.Collections.Generic.Dictionary<int, GameObject>)LevelSupport.Field(tower, "_neighborLevels"))
+            Assert.Equal((floor.Key + 1).ToString(), PvPSupport.Text(floor.Value.transform.Find("TitleText")));
+        Transform page = LevelSupport.OpenLevel(5);
+        Assert.Equal("Endless Tunnel 3", PvPSupport.Text(page.Find("TitleText")));
+        TaskSupport.Tap(page.Find("FightButton"));
+        LevelSupport.FightBesideFriend(_server);
         Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
         GameHarness.Frames(1);
         LevelManagerV2 level = MonoBasicLevel.levelManager;
@@ -521,7 +527,8 @@ public class LevelTests : IDisposable
         Assert.Equal((short)5, LevelSupport.ReadFinish(_server.WaitFor(CommandType.CommandCode66).Body()).id);
         LevelSupport.AnswerFinish(_server);
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
-        Assert.Equal(LocalizationGeneralLogicData.GetText(40510), ((TextMesh)GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText").GetComponent(typeof(TextMesh))).text);
+        // The end page names the floor the begin answer gave (the scripted answer's 0: the first).
+        Assert.Equal("Endless Tunnel 1", PvPSupport.Text(GameObject.FindWithTag("LevelEndPageManager").transform.Find("TitleText")));
         // Once the end page's back has closed it, the tower on the map under it falls for the lost
         // floor, then the failed dialog opens.
         GameHarness.Frames(30);
