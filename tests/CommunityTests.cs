@@ -84,9 +84,9 @@ public class CommunityTests
             // A new community means a new community chat room.
             Assert.NotNull(server.WaitFor(CommandType.CommandCode128));
 
-            // Back from the list to the friend tab's bar, which now leads to the community.
+            // The dialog's OK closes the list and shows the friend tab's bar, which now leads to the community.
             PressOk();
-            TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
+            Assert.Null(GameObject.FindWithTag("JoinCommunityBoxPageManager"));
             GameHarness.Frames(1);
             SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
             Assert.Equal(501, server.WaitFor(CommandType.CommandCode110).Body().Read(0));
@@ -189,10 +189,13 @@ public class CommunityTests
             Assert.Equal(501, CommunityGeneralLogic.GetMyCommunityId());
             PressOk();
 
-            server.Send(CommandType.CommandCode114, s => s.Write((byte)QuitCommunityReadPacket.ResultSuccess));
+            // The community is cleared, the quit told; after its OK the friend tab shows again with its bar.
             SyncCommunity(server, 0, "");
-            Assert.True(GameHarness.FramesUntil(() => !CommunityGeneralLogic.HasCommunity()));
-            Assert.NotNull(GameObject.Find("SuccessDialog"));
+            server.Send(CommandType.CommandCode114, s => s.Write((byte)QuitCommunityReadPacket.ResultSuccess));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("SuccessDialog") != null));
+            PressOk();
+            Assert.Null(GameObject.FindWithTag("MyCommunityPageManager"));
+            Assert.NotNull(GameObject.Find("FriendTopBtnManager"));
             Assert.Null(CommunityGeneralLogic.GetMyCommunity());
             Assert.Null(CommunityGeneralLogic.FindMember(9001));
             Assert.NotNull(server.WaitFor(CommandType.CommandCode128));

@@ -53,6 +53,13 @@ public class SingleTabBase : SimpleRectButtonBase
 				ShowPressedVisual();
 				OnShow();
 			}
+			else
+			{
+				// A change asked for the tab already shown shows it again: its pages close and its
+				// top bar is made where a page had taken its place.
+				OnClose();
+				OnShow();
+			}
 		}
 		else if (_isSelected)
 		{

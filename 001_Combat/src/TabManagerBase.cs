@@ -21,7 +21,7 @@ public class TabManagerBase
 
 	/// <summary>
 	/// Makes the tab at index current: the tab that was current leaves and closes its pages, then
-	/// the new one shows.
+	/// the new one shows; the tab already current closes its pages and shows again.
 	/// </summary>
 	public virtual void ChangeActiveTab(int index)
 	{
