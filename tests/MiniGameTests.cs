@@ -219,6 +219,10 @@ public class MiniGameTests
             Assert.Equal(new Vector2(-90f, 161f), new Vector2(lhs.localPosition.x, lhs.localPosition.y));
             Camera hud = (Camera)GameObject.FindWithTag("HUDCamera").GetComponent(typeof(Camera));
 
+            // Untouched, the balls rest where they are: no hit, no end.
+            Assert.Null(server.WaitFor(CommandType.CommandCode162, 30));
+            Assert.Equal(new Vector2(191f, 141f), new Vector2(rhs.localPosition.x, rhs.localPosition.y));
+
             // Flick the left ball at the right one from its far side, once both are at rest.
             FakeGameServer.Message result = null;
             for (int shot = 0; shot < 40 && result == null; shot++)
