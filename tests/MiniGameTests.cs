@@ -118,9 +118,10 @@ public class MiniGameTests
     static System.Collections.Generic.List<Transform> NewFires(Transform map, System.Collections.Generic.List<Transform> seen)
     {
         var fires = new System.Collections.Generic.List<Transform>();
-        for (int i = 0; i < map.childCount; i++)
+        Transform views = map.Find("MiniGameParent");
+        for (int i = 0; i < views.childCount; i++)
         {
-            Transform t = map.GetChild(i);
+            Transform t = views.GetChild(i);
             if (t.name.StartsWith("GhostFire") && !seen.Contains(t)) fires.Add(t);
         }
         seen.AddRange(fires);
@@ -166,10 +167,16 @@ public class MiniGameTests
         }
     }
 
+    /// <summary>
+    /// The first view of the name anywhere on the map.
+    /// </summary>
     static Transform Child(Transform parent, string prefix)
     {
         for (int i = 0; i < parent.childCount; i++)
-            if (parent.GetChild(i).name.StartsWith(prefix)) return parent.GetChild(i);
+        {
+            Transform t = parent.GetChild(i).name.StartsWith(prefix) ? parent.GetChild(i) : Child(parent.GetChild(i), prefix);
+            if (t != null) return t;
+        }
         return null;
     }
 
@@ -265,9 +272,7 @@ public class MiniGameTests
             Assert.Equal(2, MapMiniGameGeneralLogic.GetCurrentRound());
 
             Arrow(map, "NextStageArrow");
-            Transform biker = null;
-            for (int i = 0; i < map.childCount; i++)
-                if (map.GetChild(i).name.StartsWith("Biker")) biker = map.GetChild(i);
+            Transform biker = Child(map, "Biker");
             ride = biker.Find("Relative/BikeMove/biker").animation["Take 001"];
             Assert.Equal(3.639f, ride.time);
             FakeGameServer.Message result = null;
@@ -289,15 +294,15 @@ public class MiniGameTests
     {
         using FakeGameServer server = LogIn(1);
         Transform map = GameObject.FindWithTag("MapPageManager").transform;
-        // Each stage's next arrow leads to the next; the temple of stage 9 stands on the way, and
-        // with the server's chance stage 14 starts its pinball.
+        // Each stage's next arrow leads to the next; the temple of stage 9 stands on the way and
+        // goes with it, and with the server's chance stage 14 starts its pinball.
         for (int stage = 2; stage <= 14; stage++)
         {
             if (stage == 14) Chances(server, 1);
             GameHarness.Frames(10);
             TaskSupport.Tap(map.Find("NextStageArrow"));
             Assert.Equal(stage, MapGeneralLogicV2.GetNormalStageIndex());
-            if (stage == 9) Assert.NotNull(Child(map, "TempleTrigger"));
+            Assert.Equal(stage == 9, Child(map, "TempleTrigger") != null);
         }
         Assert.Equal(14, MapMiniGameGeneralLogic.GetInProgressIndex());
         Assert.NotNull(Child(map, "PinballLhs"));

@@ -44,6 +44,8 @@ public class MonoMapPageManager : MonoBehaviour
 
 	private MiniGameManager _miniGameManager;
 
+	private Transform _miniGameParent;
+
 	private TabbedShortFunctionButton _insideWorldRankButton;
 
 	private SwitchMapButton _switchMapButton;
@@ -207,9 +209,16 @@ public class MonoMapPageManager : MonoBehaviour
 		if (SPGeneralLogic.IsChatEnabled())
 			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Map/ChatButton"));
 		// A stage's mini game carries its number (the shake game on stage 2...): shown, it starts
-		// or resumes there.
+		// or resumes there. Its views go under a parent of the stage's own, which goes with them
+		// (the game stopped) when the map leaves the stage.
+		_miniGameManager.StopCurrentGame();
+		if (_miniGameParent != null)
+			UnityEngine.Object.Destroy(_miniGameParent.gameObject);
+		_miniGameParent = new GameObject("MiniGameParent").transform;
+		_miniGameParent.parent = transform;
+		_miniGameParent.localPosition = Vector3.zero;
 		if (mapState == FROM_TOP_TO_NORMAL_MAP)
-			_miniGameManager.TryStartGame(MapGeneralLogicV2.GetNormalStageIndex(), transform, MapGeneralLogicV2.GetNormalStageIndex(), transform);
+			_miniGameManager.TryStartGame(MapGeneralLogicV2.GetNormalStageIndex(), transform, MapGeneralLogicV2.GetNormalStageIndex(), _miniGameParent);
 	}
 
 	private void OpenLevelDetail(LevelMetaDataV2 level)
