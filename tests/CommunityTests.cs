@@ -323,4 +323,66 @@ public class CommunityTests
             Assert.Empty(SocialSupport.Errors);
         }
     }
+
+    /// <summary>
+    /// The badges 10001 and 10002 at level 1, as the server answers the badge list.
+    /// </summary>
+    static void SendBadges(FakeGameServer server)
+    {
+        Assert.NotNull(server.WaitFor(CommandType.CommandCode146));
+        server.Send(CommandType.CommandCode147, s =>
+        {
+            s.Write((byte)GetBadgeListReadPacket.ResultSuccess);
+            s.Write((byte)2);
+            s.Write((short)10001);
+            s.Write((short)10002);
+            s.Write((byte)1);
+            s.Write((byte)1);
+            s.Write((byte)0);
+        });
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("BadgeBoxPageManager") != null && GameObject.Find("10002") != null));
+    }
+
+    [Fact]
+    public void TheBadgeBoxsBackMakesThePageItReplacedAgain()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            // The create page keeps what was typed there and the badge chosen in the box.
+            FromFriendBar("CreateCommunity");
+            SocialSupport.TypeIntoField(0.68f, "Ravens");
+            SocialSupport.TypeIntoField(0.35f, "All welcome");
+            TaskSupport.Tap(GameObject.Find("10001").transform);
+            SendBadges(server);
+            TaskSupport.Tap(GameObject.Find("10002").transform);
+            GameHarness.Frames(30);
+            TaskSupport.Tap(GameObject.FindWithTag("ViewBadgeDetailDialog").transform.Find("SetBadgeButton"));
+            GameHarness.Frames(30);
+            TaskSupport.Tap(GameObject.FindWithTag("BadgeBoxPageManager").transform.Find("BackButton(Clone)"));
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.FindWithTag("SetupCommunityPageManger").transform.Find("FunctionButton"));
+            ReadStream sent = server.WaitFor(CommandType.CommandCode106).Body();
+            Assert.Equal((short)10002, sent.Read((short)0));
+            sent.Read((byte)0);
+            Assert.Equal("Ravens", System.Text.Encoding.UTF8.GetString(sent.Read(new DATA_STRING(24)).GetData()).TrimEnd('\0'));
+
+            // Created, then from my community page to the box and back.
+            SyncCommunity(server, 777, "Ravens", (SocialSupport.MyUid, "Me", 1));
+            server.Send(CommandType.CommandCode107, s => s.Write((byte)CreateCommunityReadPacket.ResultSuccess));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("FriendTopBtnManager") != null));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode110));
+            GameHarness.Frames(10);
+            TaskSupport.Tap(GameObject.Find("10001").transform);
+            GameHarness.Frames(30);
+            TaskSupport.Tap(GameObject.FindWithTag("ViewBadgeDetailDialog").transform.Find("SetBadgeButton"));
+            SendBadges(server);
+            TaskSupport.Tap(GameObject.FindWithTag("BadgeBoxPageManager").transform.Find("BackButton(Clone)"));
+            GameHarness.Frames(10);
+            Assert.Null(GameObject.FindWithTag("BadgeBoxPageManager"));
+            Assert.NotNull(GameObject.Find("CommunityDetailFrame"));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
 }

@@ -48,7 +48,7 @@ public class MonoBadgeBoxPageManager : MonoBehaviour
 	{
 		GameObject backButton = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/BackButton"));
 		backButton.transform.parent = transform;
-		_backButton = new BackButton(backButton.transform, new ButtonCallback(Destroy));
+		_backButton = new BackButton(backButton.transform, new ButtonCallback(BackCallBack));
 		_scroller = new VerticalScrollerBase(transform, GlobalVars.GetScreenHeightForAspect() / 2 - TOP_RESTRICT, -GlobalVars.GetScreenWidthForAspect() / 2, GlobalVars.GetScreenWidthForAspect() / 2, GlobalVars.GetScreenHeightForAspect() / 2 - WINDOW_TOP, -GlobalVars.GetScreenHeightForAspect() / 2 + PADDING, MOVE_RATIO);
 		_frameList = new List<BadgeFrame>();
 	}
@@ -125,6 +125,28 @@ public class MonoBadgeBoxPageManager : MonoBehaviour
 		{
 			for (int i = 0; i < _frameList.Count; i++)
 				_frameList[i].ProcessInput();
+		}
+	}
+
+	/// <summary>
+	/// Makes again the page the box replaced: my community page, or the create (or edit) page
+	/// with the edit item it handed over.
+	/// </summary>
+	public virtual void BackCallBack()
+	{
+		Destroy();
+		if (_scanior == FROM_MY_COMMUNITY_VIEW_BADGE)
+		{
+			if (GameObject.FindWithTag("MyCommunityPageManager") == null)
+			{
+				UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/MyCommunityPageManager")).name = "MyCommunityPageManager";
+				((MonoMyCommunityPageManager)GameObject.FindWithTag("MyCommunityPageManager").GetComponent(typeof(MonoMyCommunityPageManager))).Init();
+			}
+		}
+		else if (GameObject.FindWithTag("SetupCommunityPageManger") == null)
+		{
+			UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/Community/SetupCommunityPageManger")).name = "SetupCommunityPageManger";
+			((MonoSetupCommunityPageManger)GameObject.FindWithTag("SetupCommunityPageManger").GetComponent(typeof(MonoSetupCommunityPageManger))).Init(_scanior, _community, _communityEdit);
 		}
 	}
 
