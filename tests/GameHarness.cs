@@ -52,10 +52,17 @@ public static class GameHarness
         return Path.GetDirectoryName(Path.GetDirectoryName(file));
     }
 
+    /// <summary>
+    /// Runs frames; each waits (up to 50 ms) for the packets sent before it to leave, as a send
+    /// does within a real frame's 33 ms (a page takes no taps while one is on its way).
+    /// </summary>
     public static void Frames(int count, float deltaTime = 1f / 30f)
     {
         for (int i = 0; i < count; i++)
+        {
+            System.Threading.SpinWait.SpinUntil(() => !RequestStatusManager.IsNetworkReady(), 50);
             PlayerLoop.RunFrame(deltaTime);
+        }
     }
 
     /// <summary>
