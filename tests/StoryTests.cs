@@ -104,6 +104,34 @@ public class StoryTests
     }
 
     [Fact]
+    public void BackOnTheSpecialMapAfterItsLevelTheEndPagesBackClosesItAloneAndTheStoryIsThenRead()
+    {
+        // Special stage 1's level 17, fought from the special map and quit: that map, opened
+        // again, tells extra story 1, and the level's end page opens over it.
+        using FakeGameServer server = LevelSupport.LogInToMap();
+        MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("SwitchMapButton/ButtonUp"));
+        LevelSupport.Fight(server, 17);
+        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager != null && MonoBasicLevel.levelManager.IsRunningState(), 300));
+        LevelSupport.Quit(MonoBasicLevel.levelManager);
+        LevelSupport.AnswerFinish(server);
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("LevelEndPageManager") != null, 300));
+        GameObject dialog = GameObject.Find("StoryDialog");
+        // The story waits unshown under the end page; the page's back closes the page alone, and
+        // then each touch reads one line.
+        GameHarness.Frames(30);
+        Assert.Equal(Vector3.zero, dialog.transform.localScale);
+        TaskSupport.Tap(GameObject.Find("BackButton(Clone)").transform);
+        GameHarness.Frames(2);
+        Assert.Null(GameObject.FindWithTag("LevelEndPageManager"));
+        Assert.Equal("Story line 5", Line(dialog));
+        Touch();
+        Assert.Equal("Story line 6", Line(dialog));
+        Touch();
+        Assert.True(dialog == null);
+    }
+
+    [Fact]
     public void AStoryToldBeforeItsLevelIsPassedIsNotToldOverTheMapOnceItIs()
     {
         using FakeGameServer server = LevelSupport.LogInToMap(2);

@@ -101,7 +101,8 @@ public class MonoStoryDialog : MonoBehaviour
 		|| GameObject.FindWithTag("ConnectionDialog") != null
 		|| GameObject.FindWithTag("ErrorDialog") != null
 		|| GameObject.FindWithTag("ExceptionAlertDialog") != null
-		|| GameObject.FindWithTag("QuitConfirmDialog") != null)
+		|| GameObject.FindWithTag("QuitConfirmDialog") != null
+		|| GameObject.FindWithTag("LevelEndPageManager") != null)
 			return;
 
 		// The dialog stays at scale zero for a delay (about one frame on the map, one second in a
