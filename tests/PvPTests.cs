@@ -108,8 +108,9 @@ public class PvPTests
         // The player at level 20 and the friends at 10 and 30, whatever level the tests before left.
         PlayerGeneralLogicV2.SetExpLevel(20);
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
-        // The special map at its first stage, whatever stage the tests before left.
+        // The special map at its first stage, its extra story not yet seen, whatever the tests before left.
         MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
+        PlayerPrefs.DeleteKey("SeenStoryExtIds");
         SocialSupport.EnterMainMenu();
         SendFriends(server, (77, 10), (78, 30));
         // The weaker copy, fighting back, falls to the player's shots, lined up with it: the duel is won.
