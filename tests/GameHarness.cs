@@ -76,7 +76,7 @@ public static class GameHarness
         for (int i = 0; i < maxFrames || clock.ElapsedMilliseconds < maxFrames * 5L; i++)
         {
             if (condition()) return true;
-            PlayerLoop.RunFrame(deltaTime);
+            Frames(1, deltaTime);
             System.Threading.Thread.Sleep(1);
         }
         return condition();
