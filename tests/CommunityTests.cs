@@ -121,11 +121,7 @@ public class CommunityTests
 
     static void PressOk()
     {
-        // The player taps once the dialog has opened.
-        MonoGeneralSingleButtonDialog dialog = GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog;
-        Assert.True(GameHarness.FramesUntil(() => dialog.IsActive()));
-        TaskSupport.Tap(dialog.transform.Find("OkButton"));
-        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null));
+        Assert.True(StartSupport.TapOk(GameObject.FindWithTag("GeneralSingleButtonDialog")));
     }
 
     [Fact]

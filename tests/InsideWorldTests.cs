@@ -175,9 +175,7 @@ public class InsideWorldTests
         Assert.EndsWith(":120", PvPSupport.Text(coins));
         Assert.Equal(120, InsideWorldGeneralLogic.GetPendingCost());
         Assert.True(RequestStatusManager.IsFailed(RequestStatusManager.SyncInsideWorldExchangeRequest));
-        GameHarness.Frames(30);
-        TaskSupport.Tap(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("OkButton"));
-        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null));
+        Assert.True(StartSupport.TapOk(GameObject.FindWithTag("GeneralSingleButtonDialog")));
 
         // A refused exchange says why and leaves the page's coins as they were.
         GameHarness.Frames(10);
@@ -187,9 +185,7 @@ public class InsideWorldTests
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
         Assert.Equal("Not enough coins", PvPSupport.Text(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("DespText")));
         Assert.EndsWith(":120", PvPSupport.Text(coins));
-        GameHarness.Frames(30);
-        TaskSupport.Tap(GameObject.FindWithTag("GeneralSingleButtonDialog").transform.Find("OkButton"));
-        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null));
+        Assert.True(StartSupport.TapOk(GameObject.FindWithTag("GeneralSingleButtonDialog")));
 
         // An offer's icon opens its detail in the exchange's place and asks for nothing; the
         // detail's back makes the exchange again, whose back makes the inside world's map again.

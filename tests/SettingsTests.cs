@@ -191,10 +191,7 @@ public class SettingsTests : IDisposable
         Assert.Null(GameObject.FindWithTag("WebViewNotice"));
         StartSupport.SendRegisterReply(server, 1, 0, string.Empty, 0);
         Assert.True(GameHarness.FramesUntil(() => BindDialog() == null && GameObject.Find("BindFailDialog") != null, 50));
-        MonoGeneralSingleButtonDialog fail = (MonoGeneralSingleButtonDialog)GameObject.Find("BindFailDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog));
-        GameHarness.FramesUntil(() => fail.IsActive(), 40);
-        TaskSupport.Tap(fail.transform.Find("OkButton/ButtonUp"));
-        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") == null, 40));
+        Assert.True(StartSupport.TapOk(GameObject.Find("BindFailDialog")));
 
         // The page's bind button opens the dialog again; its cancel closes it and sends nothing.
         TaskSupport.Tap(page.Find("FunctionButton/ButtonUp"));

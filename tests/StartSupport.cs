@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Plays the host's part for the start: boots from the entry scene through the player's scene
@@ -97,7 +98,7 @@ public static class StartSupport
     public static bool TapOk(GameObject dialog)
     {
         MonoGeneralSingleButtonDialog d = (MonoGeneralSingleButtonDialog)dialog.GetComponent(typeof(MonoGeneralSingleButtonDialog));
-        GameHarness.FramesUntil(() => d.IsActive(), 50);
+        Assert.True(GameHarness.FramesUntil(() => d.IsActive(), 50));
         TaskSupport.Tap(dialog.transform.Find("OkButton/ButtonUp"));
         return GameHarness.FramesUntil(() => dialog == null, 50);
     }
