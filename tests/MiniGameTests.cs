@@ -299,8 +299,7 @@ public class MiniGameTests
         for (int stage = 2; stage <= 14; stage++)
         {
             if (stage == 14) Chances(server, 1);
-            GameHarness.Frames(10);
-            TaskSupport.Tap(map.Find("NextStageArrow"));
+            Arrow(map, "NextStageArrow");
             Assert.Equal(stage, MapGeneralLogicV2.GetNormalStageIndex());
             Assert.Equal(stage == 9, Child(map, "TempleTrigger") != null);
         }
