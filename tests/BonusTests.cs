@@ -186,4 +186,32 @@ public class BonusTests
             Assert.Equal(0, VIPGeneralLogic.UpdateGiftStatus(1 << 2));
         }
     }
+
+    [Fact]
+    public void TheStaminaSavingButtonOfThePlayerPanelOpensTheStaminaSavingDialog()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SendVip(server, 2, 0);
+            Assert.True(GameHarness.FramesUntil(() => VIPGeneralLogic.GetVipLevel() == 2));
+            // The player bar, at the top left of the screen; a touch elsewhere closes its panel.
+            float w = GlobalVars.GetScreenWidthForAspect(), h = GlobalVars.GetScreenHeightForAspect();
+            Vector2 bar = new Vector2(((100 / w - 0.5f) * GlobalVars.ComputeScreenScale() + 0.5f) * Screen.width, Screen.height * (1 - 40 / h));
+            Transform panel = GameObject.Find("PlayerDetailPanel(Clone)").transform;
+            StartSupport.Tap(bar);
+            Assert.Equal(Vector3.one, panel.localScale);
+            StartSupport.Tap(new Vector2(Screen.width * 0.9f, Screen.height * 0.6f));
+            Assert.Equal(Vector3.zero, panel.localScale);
+            StartSupport.Tap(bar);
+            Assert.Equal(Vector3.one, panel.localScale);
+            TaskSupport.Tap(panel.Find("StaminaRetriveButton"));
+            Assert.Equal(Vector3.zero, panel.localScale);
+            Assert.NotNull(server.WaitFor((short)CommandType.CommandCode161));
+            server.Send((short)CommandType.CommandCode161, s => { s.Write(35); s.Write(12); });
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("StaminaRetriveDialog") != null));
+            Transform dialog = GameObject.FindWithTag("StaminaRetriveDialog").transform;
+            Assert.Equal("35", SocialSupport.TextOf(dialog.Find("TodayInfoNum")));
+            Assert.Equal("12", SocialSupport.TextOf(dialog.Find("TomorrowInfoNum")));
+        }
+    }
 }

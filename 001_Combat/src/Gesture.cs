@@ -143,7 +143,7 @@ public class Gesture
 	public static int DefaultSwipeDistance { get { return SwipeThreshold; } }
 	public virtual void SetSwipeCallBacks(float activeDistance, ICallable rightCallBack, ICallable leftCallBack) { SetHorizontalCallbacks(activeDistance, leftCallBack, rightCallBack); }
 	public virtual void SetCallback(ICallable callBack) { SetTouchEndCallback(callBack); }
-	public virtual void SetTouchCallback(ICallable callBack) { SetTouchStartCallback(callBack); }
+	public virtual void SetTouchCallback(ICallable callBack) { SetTouchEndCallback(callBack); }
 	public virtual void DetectSwipe() { Tick(); }
 	public virtual void Process() { Tick(); }
 	public virtual bool IsTapInArea(Vector2 origin, float width, float height) { return IsInsideArea(origin, width, height); }
