@@ -190,6 +190,8 @@ public class BonusTests
     [Fact]
     public void TheStaminaSavingButtonOfThePlayerPanelOpensTheStaminaSavingDialog()
     {
+        // On the map of the main menu, at its first stage.
+        MapGeneralLogicV2.SetNormalStage(1);
         using (FakeGameServer server = SocialSupport.LogIn())
         {
             SendVip(server, 2, 0);
