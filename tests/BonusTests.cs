@@ -198,7 +198,7 @@ public class BonusTests
             Assert.True(GameHarness.FramesUntil(() => VIPGeneralLogic.GetVipLevel() == 2));
             // The player bar, at the top left of the screen; a touch elsewhere closes its panel.
             float w = GlobalVars.GetScreenWidthForAspect(), h = GlobalVars.GetScreenHeightForAspect();
-            Vector2 bar = new Vector2(((100 / w - 0.5f) * GlobalVars.ComputeScreenScale() + 0.5f) * Screen.width, Screen.height * (1 - 40 / h));
+            Vector2 bar = StartSupport.ScreenPoint(new Vector3(100 - w / 2, h / 2 - 40, 0));
             Transform panel = GameObject.Find("PlayerDetailPanel(Clone)").transform;
             StartSupport.Tap(bar);
             Assert.Equal(Vector3.one, panel.localScale);
