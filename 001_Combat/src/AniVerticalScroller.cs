@@ -188,6 +188,14 @@ public class AniVerticalScroller : VerticalScrollerBase
                         break;
                 }
                 _curDeletingFrameIndex = i;
+                if (_curDeletingFrameIndex == _frameList.Count)
+                {
+                    _pendingFrames.Remove(_curDeletingFrame);
+                    _curDeletingFrame.GetTransform().localScale = Vector3.zero;
+                    _deletingFrames.RemoveAt(0);
+                    _curDeletingFrame = null;
+                    return;
+                }
             }
 
             _animVanishRunTime += Time.deltaTime;
