@@ -292,7 +292,7 @@ public class BanelingCallerNpc : BaseNPCG
 				
 				foreach(IAttackerUnit unit in candidates)
 				{
-					if(unit.IsDead() && !(unit as IBurnable).__n2ddedf015e6c0e0dd7763db9())
+					if(unit.IsDead() && (unit as IBurnable) != null && !(unit as IBurnable).__n2ddedf015e6c0e0dd7763db9())
 					{
 						if(Vector3.Distance(unit.GetPosition(), _npcTransform.position) < minDistance)
 						{
@@ -590,10 +590,9 @@ public class BanelingCallerNpc : BaseNPCG
 			}
 			
 			
-			// This sits inside the !_lightEffect block, so if the hair bone is missing
-			// _lightEffect is still null here. The flasher is built only once and is kept across
-			// effect re-creation.
-			if(_lightFlasher == null)
+			// If the hair bone is missing, _lightEffect is still null here and no flasher is built.
+			// The flasher is built only once and is kept across effect re-creation.
+			if(_lightFlasher == null && _lightEffect != null)
 			{
 				_lightFlasher = new Flasher(_lightEffect.renderer, new Color(1,1,1,1), FlashPattern[0], FlashPattern[1], FlashPattern[2], FlashPattern[3],Flasher.ColorFlag,new Color(1, 1, 1, 0));
 			}
