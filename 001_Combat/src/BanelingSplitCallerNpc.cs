@@ -46,7 +46,7 @@ public class BanelingSplitCallerNpc : BanelingCallerNpc
 			}
 			
 			
-			if(_lightFlasher == null)
+			if(_lightFlasher == null && _lightEffect)
 			{
 				_lightFlasher = new Flasher(_lightEffect.renderer, new Color(1,1,1,1), FlashPattern[0], FlashPattern[1], FlashPattern[2], FlashPattern[3],Flasher.ColorFlag,new Color(1, 1, 1, 0));
 			}
