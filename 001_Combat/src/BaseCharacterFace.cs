@@ -78,7 +78,7 @@ public class BaseCharacterFace
                         // Each frame covers four UVs. The face slot starts at _uvID times 4 in the
                         // mesh, and frame n starts at n times 4 in _uvList.
                         for (int i = 0; i < 4; i++)
-                            uv[(_uvID * 4) + i] = _uvList[(_currentSequenceID * 4) + i];
+                            uv[(_uvID * 4) + i] = _uvList[(_sequenceID[_currentSequenceID] * 4) + i];
                         // The copied array is written back to the mesh, because editing the array
                         // returned by mesh.uv alone does not change the mesh.
                         _mesh.uv = uv;
