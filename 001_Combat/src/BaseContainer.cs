@@ -208,7 +208,7 @@ public class BaseContainer : BaseStaticObject, IHitInfoProvider, IAttackValidato
         {
             // A sound that has moved past time zero was paused at level end, so it is resumed
             // here, unless sound is muted.
-            if ( _explodeSound.time != 0 )
+            if ( _explodeSound.time != 0 && !_explodeSound.isPlaying )
             {
                 if ( !AudioGeneralLogicV2.IsSoundMuted() )
                 {
