@@ -1,4 +1,4 @@
-using Boo.Lang;
+using ICallable = Boo.Lang.ICallable;
 using Combat;
 using System.Collections.Generic;
 using UnityEngine;
@@ -75,8 +75,10 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		_retreatMax = p_ret_max;
 		_retreatMin = p_ret_min;
 		_attackType = p_atk_type;
-		_attackTime = (int)p_atk_time;
-		_triggerTime = (int)p_trg_time;
+		_attackTimeLeft = p_atk_time;
+		_triggerTimeLeft = p_trg_time;
+		_attackTime = Mathf.CeilToInt(_attackTimeLeft);
+		_triggerTime = Mathf.CeilToInt(_triggerTimeLeft);
 		_explorView = p_explor;
 		// The view callback receives the position that was already adjusted above, so it must run
 		// after the transform is set.
@@ -95,8 +97,10 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 	protected override void UpdateState()
 	{
 		_activeTimeLeft = _activeTimeLeft - Time.deltaTime;
-		_attackTime = (int)(_attackTime - Time.deltaTime);
-		_triggerTime = (int)(_triggerTime - Time.deltaTime);
+		_attackTimeLeft = _attackTimeLeft - Time.deltaTime;
+		_triggerTimeLeft = _triggerTimeLeft - Time.deltaTime;
+		_attackTime = Mathf.CeilToInt(_attackTimeLeft);
+		_triggerTime = Mathf.CeilToInt(_triggerTimeLeft);
 		// _isAttacked keeps the strike to a single application even though _attackTime stays at or
 		// below zero on every later frame.
 		if (_attackTime <= 0)
@@ -674,6 +678,10 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 	protected float _activeTimeLeft;
 	
 	protected int _attackTime;
+	
+	private float _attackTimeLeft;
+	
+	private float _triggerTimeLeft;
 	
 	protected bool _isAttacked;
 	
