@@ -759,6 +759,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 					// A direct hit marks the grenade, so the approach rate later scales its
 					// damage.
 					_isDirectHit = true;
+					_originalX = _dynamicObjTransform .position.x;
 					InteractiveManager.ApplyInteraction(this, hitTarget, _interactiveType.ToArray());
 					BaseShurikenParticle ret = MonoBasicLevel.levelManager.GetShurikenParticleManager().SpawnEmittingParticle(ShurikenParticleData.EFFECT_620_curse_boss, _dynamicObjTransform.position , 1);
 	    			
