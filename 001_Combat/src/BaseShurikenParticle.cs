@@ -18,7 +18,7 @@ public class BaseShurikenParticle : BaseParticle
 		{
 			Transform transform2 = componentsInChildren[start] as Transform;
 			// Children whose transform is null or destroyed are skipped.
-			if ((bool)transform2)
+			if ((bool)transform2 && (bool)transform2.renderer)
 			{
 				// Only the first material of each child gets the shared render queue, fixing draw
 				// order against other effects.
