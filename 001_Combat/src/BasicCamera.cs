@@ -74,9 +74,9 @@ public class BasicCamera
             _cameraNearZ = GlobalVars.DefaultZLayerMid;
 
         // The index is the aspect ratio times 100 minus 130, so 1.3333 maps to 3 and 1.7778 maps
-        // to 47. Ratios below 1.30 or of 2.01 and above fall outside the table's 71 entries and
-        // throw.
-        int screenIndex = (int)((Screen.width / (float)Screen.height) * 100 - 130);
+        // to 47. Ratios below 1.30 or of 2.01 and above use the nearest end of the table's 71
+        // entries.
+        int screenIndex = Mathf.Clamp((int)((Screen.width / (float)Screen.height) * 100 - 130), 0, TAN_FOV.Length - 1);
         matrix.m00 = TAN_FOV[screenIndex];
         matrix.m11 = GlobalVars.AnimationSpeedD;
 
