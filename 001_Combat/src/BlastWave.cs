@@ -48,6 +48,11 @@ public class @BlastWave : BaseDynamicObject, Combat.IAttackInfo {
 		else if (!(_timer <= FadeStartTime)) {
 			if (_fadeFlasher != null) if (!_fadeFlasher.IsFlashing())
 					_fadeFlasher.Start();
+			_speedX += Acceleration * UnityEngine.Time.deltaTime;
+			UnityEngine.Vector3 fadePosition = _dynamicObjTransform.position;
+			fadePosition.x = _dynamicObjTransform.position.x + _speedX * UnityEngine.Time.deltaTime;
+			_dynamicObjTransform.position = fadePosition;
+			if (_fadeFlasher != null) _fadeFlasher.Update();
 		}
 		else {
 			// The particle and the single hit happen on the first update past ParticleSpawnDelay;
