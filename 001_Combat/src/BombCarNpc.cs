@@ -231,8 +231,8 @@ public class BombCarNpc : BaseNPCG
 							// A throw needs a target ahead of the cart, outside the chase range
 							// but still within the projectile range; all three timers are reset
 							// when it starts.
-							if ((!(_attackTarget.GetPosition().x >= _npcTransform.position.x) && !IsPlayer()) 
-								|| !(_attackTarget.GetPosition().x <= _npcTransform.position.x) && IsPlayer())
+							if ((!(_attackTarget.GetPosition().x <= _npcTransform.position.x) && !IsPlayer()) 
+								|| !(_attackTarget.GetPosition().x >= _npcTransform.position.x) && IsPlayer())
 							{
 								if (!(Mathf.Abs(_attackTarget.GetPosition().x - _npcTransform.position.x) <= NPC_160_Data.ChaseRange))
 								{
