@@ -52,7 +52,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 	protected float _existTimeLeft;
 	protected float _flashTimeLeft;
 	/// <summary>
-	/// Static, so every spirit shares one loop sound; each new spirit replaces the reference, and
+	/// Static, so every spirit shares one loop sound; each new spirit stops the previous sound and replaces the reference, and
 	/// the first one to start fading stops and destroys whichever sound is current.
 	/// </summary>
 	protected static AudioSource LoopSound;
@@ -105,6 +105,11 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		// marked for destruction 0.1 s before a flash of FlashTime length would end.
 		_flashTimeLeft = _existTimeLeft - (FlashTime - 0.1f);
 	
+		if(LoopSound != null)
+		{
+			LoopSound.Stop();
+			GameObject.Destroy(LoopSound.gameObject);
+		}
 		LoopSound = ((GameObject)(GameObject.Instantiate(AssetBundleDataV2.LoadAsset(AudioData.BossGhostSound) as GameObject))).GetComponent<AudioSource>();
 		LoopSound.loop = true;
 		if (AudioGeneralLogicV2.IsSoundMuted() == false)
