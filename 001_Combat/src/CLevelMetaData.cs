@@ -54,7 +54,7 @@ public class CLevelMetaData
         newCLevelProgressLevel.softcoinAward = int.Parse(lineData[3]);
         newCLevelProgressLevel.expAward = int.Parse(lineData[4]);
         newCLevelProgressLevel.dropID = int.Parse(lineData[5]);
-        newCLevelProgressLevel.dropPos = float.Parse(lineData[6]);
+        newCLevelProgressLevel.dropPos = float.Parse(lineData[6], System.Globalization.CultureInfo.InvariantCulture);
         newCLevelProgressLevel.mapID = int.Parse(lineData[7]);
         
         // Column 8 holds a range such as "10-20", and both ends are inclusive; any other text
