@@ -151,12 +151,12 @@ public class DataLogicV2
                 damage *= UnityEngine.Mathf.Max(damageMultiplier, 0.25f) * (1f + player.FRAGILE_RATIO.value) *
                        (1f - player.REDUCE_DMG_RATIO.value) * (1f - player.FROSTY_REDUCE_DMG_BUFF_TYPE.value) *
                        (1f - player.CURRENT_BLOCK_COUNTER_DAMAGE_REDUCE_RATIO.value) * LevelGeneralLogicV2.GetSecondaryGauge();
-                if (player.LESS_HP_MORE_DEFENCE_HP_UNIT.value >= 0 &&
+                if (player.LESS_HP_MORE_DEFENCE_HP_UNIT.value > 0 &&
                     player.LESS_HP_MORE_DEFENCE_HP_UNIT.value <= 1)
                 {
                     // The cast truncates toward zero, so only whole lost-HP units count. With unit
                     // 0.25 at 40% HP, 0.6 / 0.25 = 2.4, which gives 2 units. A unit value of 0
-                    // passes the range check above and divides by zero, giving an infinite count.
+                    // fails the range check above, so this step is skipped.
                     int lostHpUnits = (int) ((1f - player.GetHpRate()) / player.LESS_HP_MORE_DEFENCE_HP_UNIT.value);
                     // The reduction is floored at 0 so that many lost units cannot make the damage
                     // negative.
