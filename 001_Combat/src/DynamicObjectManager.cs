@@ -80,6 +80,8 @@ public class DynamicObjectManager {
         // ARGB4444 is only the starting format; PackTextures below resizes and refills the
         // texture, and Compress then changes its format again.
         _dynamicWeaponTexture = new Texture2D(MAX_TEXTURE_SIZE, MAX_TEXTURE_SIZE, TextureFormat.ARGB4444, false);
+        _dynamicWeaponTextureUV.Clear();
+        _dynamicWeaponTextureSize.Clear();
 
         var textList = new List<Texture2D>();
         var textPosList = new List<Vector2[]>();
@@ -252,9 +254,8 @@ public class DynamicObjectManager {
                 text = new Texture2D(1, 1);
 
             // Only the first entry for a type ID is kept, so a duplicate ID still takes atlas
-            // space but its size and UVs come from the earlier copy. A second call to this method
-            // does not update IDs stored by an earlier call, even though the atlas texture is
-            // replaced.
+            // space but its size and UVs come from the earlier copy. Entries from an earlier call
+            // are cleared above, since the atlas texture is replaced.
             if (!_dynamicWeaponTextureSize.ContainsKey(weaTypeIDList[i]))
                 _dynamicWeaponTextureSize.Add(weaTypeIDList[i], new Vector2(text.width, text.height));
             textList.Add(text);
