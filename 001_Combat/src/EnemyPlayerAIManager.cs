@@ -150,7 +150,7 @@ public class EnemyPlayerAIManager
         {
             // Heals only below half health, and only when the current weapon is not already medic,
             // so it does not reselect every frame.
-            if (_controller.GetPlayerState().GetHpFraction() / _controller.GetPlayerState().GetMaxHp() < 0.5f && _currentweaponAi.USE_TYPE != WeaponAIStrategy.MedicUseType)
+            if (_controller.GetPlayerState().GetHpFraction() < 0.5f && _currentweaponAi.USE_TYPE != WeaponAIStrategy.MedicUseType)
             {
                 newWeapon = _medicWeapon[UnityEngine.Random.Range(0, _medicWeapon.Count)];
                 ChangeWeapon(newWeapon);
