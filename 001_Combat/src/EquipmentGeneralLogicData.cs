@@ -138,14 +138,14 @@ public class EquipmentGeneralLogicData
 		SkillFeatures = new string[skillCount + 1];
 		for (int row = 1; row <= skillCount; row++) {
 			columns = lines [row].Split (new char[] {GlobalVars.TabToken [0]});
-			// Only three columns are checked here, but columns 3, 4 and 30 are always read. A row
-			// with between three and thirty columns throws IndexOutOfRangeException.
+			// Only three columns are required here. Missing columns 3, 4 and 30 fall back to an
+			// empty tooltip, zero slots and the "physical" feature.
 			if (columns.Length >= 3) {
 				SkillIds [row] = int.Parse (columns [0]);
 				SkillNames [row] = columns [1];
 				SkillDescriptions [row] = columns [2];
-				SkillTooltips [row] = columns [3];
-				SkillSlotCounts [row] = int.Parse (columns [4]);
+				SkillTooltips [row] = columns.Length > 3 ? columns [3] : string.Empty;
+				SkillSlotCounts [row] = columns.Length > 4 ? int.Parse (columns [4]) : 0;
 				SkillEquipIds [row] = new List<List<int>> ();
 				SkillMaxLevels [row] = new List<int> ();
 				SkillParamValues [row] = new List<SafeList<float>> ();
@@ -170,7 +170,7 @@ public class EquipmentGeneralLogicData
 					paramValues.Add (float.Parse (columns [5 + 5 * index + 4]));
 					SkillParamValues [row].Add (paramValues);
 				}
-				SkillFeatures [row] = columns [30];
+				SkillFeatures [row] = columns.Length > 30 ? columns [30] : "physical";
 			}
 		}
 		SuperDebug.Log (17, "sad id" + MiniJSON.Json.Serialize (SkillIds) + "\n" + "SAD_NAME" + MiniJSON.Json.Serialize (SkillNames) + "\n" + "SAD_SLOT_NUM" + MiniJSON.Json.Serialize (SkillSlotCounts) + "\n" + "SAD_EQUIP_IDS" + MiniJSON.Json.Serialize (SkillEquipIds) + "\n" + "SAD_MAX_LEVEL" + MiniJSON.Json.Serialize (SkillMaxLevels) + "\n" + "SAD_FEATURE" + MiniJSON.Json.Serialize (SkillFeatures) + "\n" + string.Empty);
@@ -192,8 +192,8 @@ public class EquipmentGeneralLogicData
 		EvolveStep3Ids = new SafeList<int> (evolveCount + 1);
 		EvolveStep4Ids = new SafeList<int> (evolveCount + 1);
 		EvolveStep5Ids = new SafeList<int> (evolveCount + 1);
-		// Rows with fewer than ten columns keep zeros. ResolveFinalRarities then still walks those
-		// zero-filled entries as if they were real rows.
+		// Rows with fewer than ten columns keep zeros. ResolveFinalRarities skips those
+		// zero-filled entries.
 		for (int row = 1; row <= evolveCount; row++) {
 			columns = lines [row].Split (new char[] {GlobalVars.TabToken [0]});
 			if (columns.Length >= 10) {
@@ -248,6 +248,9 @@ public class EquipmentGeneralLogicData
 		// Starts at 1 because row 0 is unused. A source id that appears on several rows collects
 		// several children.
 		for (int index = 1; index < count; index++) {
+			if (EvolveSourceIds [index] == 0) {
+				continue;
+			}
 			if (!(EvolveChildren.ContainsKey (EvolveSourceIds [index]))) {
 				EvolveChildren [EvolveSourceIds [index]] = new List<int> ();
 			}
@@ -255,6 +258,9 @@ public class EquipmentGeneralLogicData
 		}
 		FinalRarityCache = new Dictionary<int, int> ();
 		for (int index = 1; index < count; index++) {
+			if (EvolveSourceIds [index] == 0) {
+				continue;
+			}
 			EquipmentMetaBase meta = new EquipmentMetaBase (EvolveSourceIds [index], 1);
 			int typeId = meta.GetTypeId ();
 			if (typeId == WeaponKindId) {
