@@ -190,11 +190,13 @@ public class EquipmentStarText
     public virtual void FinishAnimation()
     {
         this._isAnimating = false;
-        // Skipping ahead jumps straight to starTo and starts the cross-fade timer without
-        // rewriting the alternate text.
+        // Skipping ahead jumps straight to starTo and starts the cross-fade timer with the
+        // final alternate text.
         this._doCrossFade = true;
         this._timer = 0;
+        this._starCurrent = this._starTo;
         this.ShowStar((this._starTo));
+        this.AdvanceAnimation();
     }
 
     private void AdvanceAnimation()
