@@ -384,10 +384,9 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             
             foreach (IAttackerUnit entity in entities)
             {
-                // The `as IKnockback` cast is not null-checked here, unlike the check on the
-                // existing target above. A candidate that is not an IKnockback makes this line
-                // throw.
-                if (entity.IsDead() && !(entity as IKnockback).IsKnockedBack() && 
+                // The `as IKnockback` cast is null-checked here, like the check on the
+                // existing target above. A candidate that is not an IKnockback is skipped.
+                if (entity.IsDead() && entity as IKnockback != null && !(entity as IKnockback).IsKnockedBack() && 
                     Vector3.Distance(entity.GetPosition(), _npcTransform.position) < minDistance)
                 {
                 	minDistance = Vector3.Distance(entity.GetPosition(), _npcTransform.position);
