@@ -82,7 +82,7 @@ public class HaltParticle
         _fade1Flasher.Reset();
         _fade2Flasher.Reset();
         _haltAnimation.Stop();
-        // Scale zero hides the mark, but UpdateEffect writes _haltScale back on the next frame.
+        // Scale zero hides the mark; UpdateEffect writes _haltScale back only after Play.
         _haltTransform.localScale = Vector3.zero;
         _isAct = false;
     }
@@ -113,7 +113,7 @@ public class HaltParticle
 
         if (_haltTransform != null)
         {
-            _haltTransform.localScale = _haltScale;
+            if (_isAct) _haltTransform.localScale = _haltScale;
             _haltTransform.position = _parentTransform.position + new Vector3(_haltOffset, 0, -1);
         }
     }
