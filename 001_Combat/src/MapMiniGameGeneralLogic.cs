@@ -169,10 +169,11 @@ public class MapMiniGameGeneralLogic
         trsBallAream.localPosition = v;
 
         float ball_rotation_z = _backup_first_rotation;
-        // Only the z component of the quaternion is copied. The other components keep the
-        // transform's current values.
+        // Only the z component of the quaternion is copied, and w is rebuilt from it for a
+        // rotation about z alone. The x and y components keep the transform's current values.
         var vq = trsBallAream.localRotation;
         vq.z = ball_rotation_z;
+        vq.w = Mathf.Sqrt(Mathf.Max(0f, 1f - ball_rotation_z * ball_rotation_z));
         trsBallAream.localRotation = vq;
 
         float spinner_position_x = _backup_moving_position.x;
@@ -187,6 +188,7 @@ public class MapMiniGameGeneralLogic
         float spinner_rotation_z = _backup_moving_rotation;
         vq = trsSpinner.localRotation;
         vq.z = spinner_rotation_z;
+        vq.w = Mathf.Sqrt(Mathf.Max(0f, 1f - spinner_rotation_z * spinner_rotation_z));
         trsSpinner.localRotation = vq;
 
         return _ball_speed;
@@ -196,10 +198,10 @@ public class MapMiniGameGeneralLogic
     {
         _backup_first_position = new Vector2(trsBallAream.localPosition.x, trsBallAream.localPosition.y);
         _backup_moving_position = new Vector2(trsSpinner.localPosition.x, trsSpinner.localPosition.y);
-        // The quaternion z component is saved, not an Euler angle. ApplyPieceLayout writes it back
-        // the same way.
-        _backup_first_rotation = trsBallAream.localRotation.z;
-        _backup_moving_rotation = trsSpinner.localRotation.z;
+        // The quaternion z component is saved, not an Euler angle, signed so that w is not
+        // negative. ApplyPieceLayout writes it back the same way.
+        _backup_first_rotation = trsBallAream.localRotation.w < 0 ? -trsBallAream.localRotation.z : trsBallAream.localRotation.z;
+        _backup_moving_rotation = trsSpinner.localRotation.w < 0 ? -trsSpinner.localRotation.z : trsSpinner.localRotation.z;
         _ball_speed = ballSpeed;
     }
 
