@@ -470,13 +470,14 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
 	}
 	
 	/// <summary>
-	/// Writes the fields without clearing the hint flags, so while a flag is true Init and
-	/// ConfirmCallBack can still overwrite the value.
+	/// Writes the fields and clears the hint flags, so Init and ConfirmCallBack keep the values.
 	/// </summary>
 	public override void SetAccountInfo ( string usr, string pwd )
 	{
 		_userNameStr = usr;
+		_userNameDefault = false;
 		_passwordStr = pwd;
+		_passwordDefault = false;
 	}
 	
 	/// <summary>
