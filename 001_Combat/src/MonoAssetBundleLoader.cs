@@ -157,7 +157,7 @@ public class MonoAssetBundleLoader : MonoBehaviour
         {
             strArrays1 = strArrays[num2].Split(new char[] { GlobalVars.TabToken[0] });
             BundleInfo bundleInfo = new BundleInfo(strArrays1[0], UnityBuiltins.parseInt(strArrays1[1]));
-            if (!this._assetBundleDict.ContainsKey(bundleInfo.BundleName()))
+            if (!this._assetBundleInfoDict.ContainsKey(bundleInfo.BundleName()))
             {
                 this._assetBundleInfoDict.Add(bundleInfo.BundleName(), bundleInfo);
             }
