@@ -241,11 +241,14 @@ public class MonoAssetBundleLoaderV2 : MonoBehaviour {
 			}
 			catch(Exception)
 			{
+				_progressing= false;
+				Screen.sleepTimeout = SleepTimeout.SystemSetting;
+				
 				if(GameObject.FindWithTag("GeneralSingleButtonDialog")==null)
 				{
 					GameObject errDiag= (GameObject)Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog") as GameObject);
 					
-					((MonoGeneralSingleButtonDialog)(errDiag.GetComponent(typeof(MonoGeneralSingleButtonDialog)))).Init(StorageErrorTitleId,StorageErrorMessageId,null);
+					((MonoGeneralSingleButtonDialog)(errDiag.GetComponent(typeof(MonoGeneralSingleButtonDialog)))).Init(StorageErrorTitleId,StorageErrorMessageId,new CompilerGenerated.ButtonCallback(this.OnDownloadExceptionConfirmed));
 					errDiag.name = "GeneralSingleButtonDialog";
 					
 					int elementOrder= -2;
@@ -504,7 +507,7 @@ public class MonoAssetBundleLoaderV2 : MonoBehaviour {
 				{
 					GameObject errDiag= (GameObject)Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog") as GameObject);
 					
-					((MonoGeneralSingleButtonDialog)(errDiag.GetComponent(typeof(MonoGeneralSingleButtonDialog)))).Init(StorageErrorTitleId,StorageErrorMessageId,null);
+					((MonoGeneralSingleButtonDialog)(errDiag.GetComponent(typeof(MonoGeneralSingleButtonDialog)))).Init(StorageErrorTitleId,StorageErrorMessageId,new CompilerGenerated.ButtonCallback(this.OnDownloadExceptionConfirmed));
 					errDiag.name = "GeneralSingleButtonDialog";
 					
 					int elementOrder= -2;
