@@ -63,7 +63,7 @@ public class MonoBaseState : MonoBehaviour {
             
             // A pause longer than PAUSE_RELOAD_TIME seconds sends the player back to the title
             // screen; a shorter one cancels the notifications and restarts the analytics session.
-            if((newTime-_pauseTime).TotalSeconds > PAUSE_RELOAD_TIME) {
+            if(_pauseTime != DateTime.MinValue && (newTime-_pauseTime).TotalSeconds > PAUSE_RELOAD_TIME) {
                 GeneralLogicManagerV2.LogoutToTitle();
             }
             else 
