@@ -106,7 +106,7 @@ public class MonoCVSelection : MonoBehaviour
 				_testSoundIx = (_testSoundIx + 1) % _testSounds.Length;
 				string n = _testSounds[_testSoundIx];
 
-				if (!AudioGeneralLogicV2.IsSoundMuted() || !AudioGeneralLogicV2.IsCvMuted()) {
+				if (!AudioGeneralLogicV2.IsCvMuted()) {
 
 					// Stops and destroys the previous sample so only one plays at a time.
 					if (_testSound && _testSound.isPlaying)	_testSound.Stop();
