@@ -438,8 +438,9 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
     {
         ClearHighlight();
 
-        // This assumes Init_EquipmentFrames ran. If Init returned early, _equipFrameList is null
-        // and this loop throws.
+        // If Init returned early, Init_EquipmentFrames did not run and _equipFrameList is null,
+        // so this loop is skipped.
+        if (_equipFrameList != null)
         for (int i = 0; i < _equipFrameList.Length; i++)
         {
             if (_equipFrameList[i] != null) _equipFrameList[i].Destroy();
