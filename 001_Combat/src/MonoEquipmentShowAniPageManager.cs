@@ -283,7 +283,11 @@ public class MonoEquipmentShowAniPageManager : MonoBehaviour
 				_textAniTrans.Find("Inner/P005").localScale = Vector3.zero;
 				// Hides all five captions, then shows only P00<_textID>; _textID must be 1 to 5 or
 				// Find returns null.
-				_textAniTrans.Find(RuntimeServices.op_Addition("Inner/P00", _textID)).localScale = Vector3.one;
+				Transform caption = _textAniTrans.Find(RuntimeServices.op_Addition("Inner/P00", _textID));
+				if (caption != null)
+				{
+					caption.localScale = Vector3.one;
+				}
 				// Placed just in front of the figure on z so the caption draws over it.
 				_textAniTrans.position = new Vector3(0f, -150f, _equipFigureView.position.z - 0.01f);
 				_textAniTrans.transform.parent = transform;
