@@ -830,7 +830,7 @@ public class MonoFriendBoxPageManager : MonoBehaviour
 
             if (GameObject.Find("MessageDetailPageManager") == null)
             {
-                if (typeof(FriendItemV2) != null)
+                if (friendBase != null)
                 {
                     // The page is destroyed before the message page is created; friendBase is used
                     // afterwards for the display name, so it must be a current friend.
