@@ -184,6 +184,7 @@ public class MonoMessageDetailPageManager : MonoBehaviour {
 		// Button3 is shown again because a reply reuses this object after a read-only layout may
 		// have hidden other buttons; Button1 and Button2 are hidden for the same reason.
 		transform.Find( "Button3" ).localScale = Vector3.one;
+		transform.Find( "NumberText" ).localScale = Vector3.one;
 		_3Button = new GeneralLongFunctionButton( transform.Find("Button3"), new CompilerGenerated.ButtonCallback(SendCallBack) );
 		CommonMenuUIData.SetTextById( transform.Find( "Button3/ButtonText" ), SEND_BUTTON_TEXT_ID, CommonMenuUIData.ColorWhite, true );
  	}
