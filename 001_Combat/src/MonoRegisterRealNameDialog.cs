@@ -134,6 +134,7 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 	public override void Update()
 	{
 		base.Update();
+		bool dismissed = false;
 		if (Input.touchCount != 0)
 		{
 			Vector2 touch = TutorialManager.GetValidTouchPosition();
@@ -178,13 +179,12 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 			else if (_keyboard != null)
 			{
 				_keyboard.active = false;
-				_keyboard = null;
-				_touchType = NO_INPUT;
+				dismissed = true;
 			}
 		}
 		// The text is committed when the keyboard is done, canceled or hidden. Names are cut to 20
 		// characters and IDs to 18, while the minimum lengths are checked only on confirm.
-		if (_keyboard != null && (_keyboard.done || _keyboard.wasCanceled || !TouchScreenKeyboard.visible))
+		if (_keyboard != null && (dismissed || _keyboard.done || _keyboard.wasCanceled || !TouchScreenKeyboard.visible))
 		{
 			if (_touchType == NAME_INPUT)
 			{
