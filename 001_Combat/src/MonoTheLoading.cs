@@ -168,10 +168,9 @@ public class MonoTheLoading : MonoBehaviour {
             // Determine which dot position to show (0 to MAX_DOT - 1)
             _currentDot = (int)(displayProgress / MonoTheLoading.DOT_CHANGE_TIME % MonoTheLoading.MAX_DOT);
 
-            // The artwork's x is added here each frame, so the dot follows the artwork's
-            // placement.
+            // The dot stays centred on screen, matching its initial placement in Awake.
             float x = _currentDot * MonoTheLoading.DOT_OFFSET_X - (MonoTheLoading.MAX_DOT - 1) / 2.0f * MonoTheLoading.DOT_OFFSET_X +
-                        MonoTheLoading.CENTER_X + this._loadingCG.transform.position.x;
+                        MonoTheLoading.CENTER_X;
 
             Vector3 dotPosition = this._dot.transform.position;
             dotPosition.x = x;
