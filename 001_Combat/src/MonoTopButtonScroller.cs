@@ -56,7 +56,7 @@ public class MonoTopButtonScroller : MonoBehaviour
   private static int TOPMOST_INVISIBLE_RESTRICT_IPHONE_5 = 20;
   
   private VerticalScrollerBase _scroller;
-	private List<TopButton> _topBtnList;
+	private System.Collections.Generic.List<TopButton> _topBtnList;
 
 	/// <summary>
 	/// Buttons fill the grid left to right, then the next row, in the order they are added.
@@ -123,7 +123,7 @@ public class MonoTopButtonScroller : MonoBehaviour
 		}
 		
 		// AddTopButton and Destroy depend on this list, so they must not be called before Awake.
-		_topBtnList= new List<TopButton>() ;
+		_topBtnList= new System.Collections.Generic.List<TopButton>() ;
 	}
 
 	public virtual void Destroy()
