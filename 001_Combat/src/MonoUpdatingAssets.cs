@@ -190,10 +190,13 @@ using UnityEngine;
         void _loadUpdatingCG()
         {
             Texture2D cg = AssetBundleDataV2.LoadAsset(_cgTextureList[_curUpdatingCG]) as Texture2D;
-            // Skips entries whose texture fails to load. If every entry fails, this loop never
-            // ends.
+            // Skips entries whose texture fails to load. If every entry fails, the current
+            // texture is kept until the next cycle.
+            int tries = 1;
             while(cg == null)
             {
+                if (tries++ >= _cgTextureList.Count)
+                    return;
                 _curUpdatingCG = _curUpdatingCG + 1 < _cgTextureList.Count ? _curUpdatingCG + 1 : 0;
                 cg = AssetBundleDataV2.LoadAsset(_cgTextureList[_curUpdatingCG]) as Texture2D;
             }
