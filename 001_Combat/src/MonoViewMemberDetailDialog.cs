@@ -128,18 +128,20 @@ public class MonoViewMemberDetailDialog : MonoBehaviour
 	public virtual void Init(MemberItem memberBase)
 	{
 		// GeneralFG is enlarged here and set back to zero scale in Destroy. If Init returns early
-		// below, it stays enlarged until Destroy is called.
+		// below, Destroy is called first.
 		GameObject.Find("GeneralFG").transform.localScale = CommonMenuUIData.ScaleLarge;
 		_memberBase = memberBase;
-		// With no member or no entry for the current user, no buttons are built. Update then has
-		// nothing to poll and the dialog stays up with no way to close it.
+		// With no member or no entry for the current user, no buttons are built, so the dialog
+		// closes itself.
 		if (RuntimeServices.EqualityOperator(_memberBase, null))
 		{
+			Destroy();
 			return;
 		}
 		MemberItem memberItem = CommunityGeneralLogic.jxt(PlayerGeneralLogicV2.GetUserId());
 		if (RuntimeServices.EqualityOperator(memberItem, null))
 		{
+			Destroy();
 			return;
 		}
 		int viewerRank = memberItem.GetPosition();
