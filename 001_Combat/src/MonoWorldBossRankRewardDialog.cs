@@ -55,8 +55,8 @@ public class MonoWorldBossRankRewardDialog : MonoDialogBase {
     #endregion
 
     /// <summary>
-    /// Chooses the reward column: the rank id of the last boss item when IsExtraOrNull holds,
-    /// otherwise the group found from the player's level.
+    /// Chooses the reward column: the rank id of the last boss item when there is one and
+    /// IsExtraOrNull holds, otherwise the group found from the player's level.
     /// </summary>
     private void InitContentPanel() {
         int rankId;
@@ -64,7 +64,7 @@ public class MonoWorldBossRankRewardDialog : MonoDialogBase {
         //now when click reward, is displaying the rankId of last time
         //so no difference
         BossItem io = WorldBossGeneralLogic.GetLastBossItem();
-        if (io.IsExtraOrNull())
+        if (io != null && io.IsExtraOrNull())
         {
             rankId=io.GetRankId();
         }
