@@ -67,9 +67,9 @@ public class MoveScrollerBase_V4
     {
         _overall = targetTrans;
         _overallWidth = overallWidth;
-        // Height is projected by the sine of the panel's X tilt, so a tilted panel covers less
+        // Height is projected by the cosine of the panel's X tilt, so a tilted panel covers less
         // vertical screen space than its flat height.
-        _overallHeight = overallHeight * Mathf.Sin(targetTrans.localEulerAngles.x * Mathf.Deg2Rad);
+        _overallHeight = overallHeight * Mathf.Cos(targetTrans.localEulerAngles.x * Mathf.Deg2Rad);
 
         // Z is kept proportional to Y by this tangent so the tilted panel keeps a consistent depth
         // as it moves vertically.
