@@ -140,8 +140,9 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 			bool flag5 = _state == NPC370Stone.StateDying;
 			if (flag5)
 			{
-				// StateGone is reached only once health is empty and the die flash has finished.
-				bool flag6 = Health.IsEmpty();
+				// StateGone is reached once health is empty or the lifetime has run out, and the die
+				// flash has finished.
+				bool flag6 = Health.IsEmpty() || _existTimeLeft <= 0;
 				if (flag6)
 				{
 					bool flag7 = !_dieFlasher.IsFlashing();
