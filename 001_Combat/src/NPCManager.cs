@@ -221,7 +221,7 @@ public class NPCManager
    
    public virtual int CreateNPC(int npcID, int pos_x, int pos_y, bool skipBorn, List<int> eliteTypeList, List<int> dropList, bool immediate, int uniqueID)
    {
-      return CreateNPCInternal(npcID, pos_x, pos_y, skipBorn, GetNewGeneratorSequenceID(), eliteTypeList, dropList, null, null, null, immediate, immediate, uniqueID);
+      return CreateNPCInternal(npcID, pos_x, pos_y, skipBorn, GetNewGeneratorSequenceID(), eliteTypeList, dropList, null, null, null, immediate, false, uniqueID);
    }
    
    public virtual int CreateNPC(int npcID, int pos_x, int pos_y, bool skipBorn, List<int> eliteTypeList, List<int> dropList, int uniqueID)
@@ -257,7 +257,7 @@ public class NPCManager
          if (_autoDealyTime - MANUAL_CALL_IN != 0)
          {
             float now = UnityEngine.Time.time;
-            ToCreateNPCMeta meta = new ToCreateNPCMeta(now + _autoDealyTime, npcID, pos_x, pos_y, skipBorn, GetNewGeneratorSequenceID(), eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, mirror, uniqueID);
+            ToCreateNPCMeta meta = new ToCreateNPCMeta(now + _autoDealyTime, npcID, pos_x, pos_y, skipBorn, nodeID, eliteTypeList, dropList, equipTypeList, equipIdList, equipLevelList, mirror, uniqueID);
             _createList.Add(meta);
             _addNewNPCInFuture = true;
             return meta.GetRuntimeID();
