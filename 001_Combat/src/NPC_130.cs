@@ -321,7 +321,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 
 				foreach(IAttackerUnit ch in __checkList){
 					if(ch.IsDead()){
-						if(!(ch as IBurnable).__n2ddedf015e6c0e0dd7763db9()){
+						if(ch as IBurnable != null && !(ch as IBurnable).__n2ddedf015e6c0e0dd7763db9()){
 							if(Vector3.Distance(ch.GetPosition(), _npcTransform.position) < __minDis){
 								__minDis = Vector3.Distance(ch.GetPosition(), _npcTransform.position);
 								t = ch;
