@@ -442,6 +442,7 @@ public class NetworkOperation
         {
             //错误
             SuperDebug.LogError(1, "Error UnPack PackType: " + type);
+            return null;
         }
 
         // The typed packet fills its own fields during Deserialize, so the object returned below
