@@ -903,9 +903,8 @@ public class PlayerGeneralLogicV2
         {
             int oldUID = emeta.GetUid();
 
-            // If oldUID is not found, oldIndex stays 0, so slot 0 is the one that gets
-            // overwritten.
-            int oldIndex = 0;
+            // If oldUID is not found, oldIndex stays -1 and nothing changes in the array.
+            int oldIndex = -1;
             for (i = startIndex; i <= endIndex; i++)
             {
                 int disiredUID = eqis[i];
@@ -929,8 +928,11 @@ public class PlayerGeneralLogicV2
                 }
             }
             // Swap: e.g. weapons {11,12,13}, emeta 11, newUID 13 gives {13,12,11}.
-            eqis[oldIndex] = newUID;
-            eqis[newIndex] = oldUID;
+            if (oldIndex >= 0)
+            {
+                eqis[oldIndex] = newUID;
+                eqis[newIndex] = oldUID;
+            }
         }
 
         // Writes all eight slots into the current suit, then queues that suit for the server
