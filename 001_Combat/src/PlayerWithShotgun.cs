@@ -404,8 +404,8 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 				{
 					// The HP cost per shot is (maxHp / 100) / ammoLimitCount / rate. For example,
 					// maxHp 1000 with count 20 and rate 0.5 gives 10 / 20 / 0.5 = 1. The divisor
-					// is GetCount, which can be 0 when the clip is empty.
-					rm = (this._basicPlayer.GetMaxHp() / 100f) / this._ammo.GetCount() / this._basicPlayer.HP_TO_AMMO_RATE.value < this._basicPlayer.GetHpFraction();
+					// is GetMax, the ammo limit of the clip.
+					rm = (this._basicPlayer.GetMaxHp() / 100f) / this._ammo.GetMax() / this._basicPlayer.HP_TO_AMMO_RATE.value < this._basicPlayer.GetHpFraction();
 				}
 			}
 
@@ -441,7 +441,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 							this._CDTimeLeft.value = this.CD.value;
 							if (this._ammo.IsEmpty() && !this._ammoInfinite)
 							{
-								this._basicPlayer.ConsumeHp((this._basicPlayer.GetMaxHp() / 100f) / this._ammo.GetCount() / this._basicPlayer.HP_TO_AMMO_RATE.value);
+								this._basicPlayer.ConsumeHp((this._basicPlayer.GetMaxHp() / 100f) / this._ammo.GetMax() / this._basicPlayer.HP_TO_AMMO_RATE.value);
 								this._basicPlayer.PlayAmmoEffect(3, 5);
 							}
 							else
