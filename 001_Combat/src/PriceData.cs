@@ -82,9 +82,9 @@ public class PriceData {
 	    TextAsset ta = AssetBundleData.LoadAsset(PriceDataPath) as TextAsset;
 		var jsonNode = JSON.Parse(ta.text);
 		var branch = jsonNode[id];
-		// The object cast compares references directly, so the check only rejects a truly absent
-		// node.
-		if ((object)branch != null) {
+		// The node's own null comparison also treats the placeholder returned for a missing key
+		// as null.
+		if (branch != null) {
 		    // A key missing from the branch reads as 0 through AsInt rather than failing.
 		    HIGH_EGG_PRICE = branch["HIGH_EGG_PRICE"].AsInt;
 		    MID_EGG_PRICE = branch["MID_EGG_PRICE"].AsInt;
