@@ -159,14 +159,14 @@ public class ProtocolHead
 
 	public static void WriteCmd(byte[] buff, short cmd)
 	{
-		int beStdLen = cmd;
+		short beStdLen = cmd;
 		beStdLen = IPAddress.HostToNetworkOrder(beStdLen);
 		BitConverter.GetBytes(beStdLen).CopyTo(buff, CmdOffset);
 	}
 
 	public static void WriteWorkType(byte[] buff, short cmd)
 	{
-		int beStdLen = cmd;
+		short beStdLen = cmd;
 		beStdLen = IPAddress.HostToNetworkOrder(beStdLen);
 		BitConverter.GetBytes(beStdLen).CopyTo(buff, WorkTypeOffset);
 	}
@@ -180,14 +180,14 @@ public class ProtocolHead
 
 	public static void WriteGwId(byte[] buff, short cmd)
 	{
-		int beStdLen = cmd;
+		short beStdLen = cmd;
 		beStdLen = IPAddress.HostToNetworkOrder(beStdLen);
 		BitConverter.GetBytes(beStdLen).CopyTo(buff, GwIdOffset);
 	}
 
 	public static void WriteNsId(byte[] buff, short cmd)
 	{
-		int beStdLen = cmd;
+		short beStdLen = cmd;
 		beStdLen = IPAddress.HostToNetworkOrder(beStdLen);
 		BitConverter.GetBytes(beStdLen).CopyTo(buff, NsIdOffset);
 	}
