@@ -57,8 +57,7 @@ public class RoleGeneralLogicData {
 	    RoleMagics = new int[RoleCount + 1];
 	    RoleLuck = new int[RoleCount + 1];
 	    RoleNames = new string[RoleCount + 1];
-	    // Only sized here and never filled in this method, so the skill loop below relies on
-	    // whatever SafeList returns for an unset index.
+	    // Sized here and filled per row from column 9 before the skill loop below reads it.
 	    RoleSkillCounts = new SafeList<int>(RoleCount + 1);
 	    RoleSkillIds = new SafeList<string>[RoleCount + 1];
 	    RoleSkillValues = new List<SafeList<float>>[RoleCount + 1];
@@ -74,6 +73,7 @@ public class RoleGeneralLogicData {
 	        RoleMagics[j] = UnityBuiltins.parseInt(lineString[6]);
 	        RoleLuck[j] = UnityBuiltins.parseInt(lineString[7]);
 	        RoleNames[j] = lineString[8];
+	        RoleSkillCounts[j] = UnityBuiltins.parseInt(lineString[9]);
 	        RoleSkillIds[j] = new SafeList<string>();
 	        RoleSkillValues[j] = new List<SafeList<float>>();
 	        // Each skill takes 7 columns starting at column 10: an id, then six float values; e.g.
