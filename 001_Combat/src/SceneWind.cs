@@ -35,7 +35,7 @@ public class SceneWind
             SceneWindObject obj = _targetList[i];
             if ((obj == null) || obj.IsDestroyed())
             {
-                obj.Cleanup();
+                if (obj != null) obj.Cleanup();
                 _targetList[i] = null;
                 _targetList.RemoveAt(i);
                 i--;
@@ -91,7 +91,7 @@ public class SceneWind
     {
         for (int i = 0; i < _targetList.Count; i++)
         {
-            _targetList[i].SetWindForce(_nowWindDirection);
+            if (_targetList[i] != null) _targetList[i].SetWindForce(_nowWindDirection);
         }
     }
 }
