@@ -29,7 +29,11 @@ public class SerializableMap : object {
     }
     public virtual void AddOrUpdate(string key, object value) {
         // For an existing key, the new value text replaces the old one.
-        if (this._hashTable.ContainsKey(key)) this._hashTable[key] = value.ToString(); else this.Add(key, value);
+        if (this._hashTable.ContainsKey(key)) {
+            string text = value.ToString();
+            if (text.Contains(EntrySeparator) || text.Contains(SectionSeparator)) throw new System.Exception(RuntimeServices.op_Addition(text, " value contains serialization seperator."));
+            this._hashTable[key] = text;
+        } else this.Add(key, value);
     }
     public virtual bool Remove(string key) {
         if (this._hashTable.ContainsKey(key)) {
