@@ -519,9 +519,13 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             {
                 _ShildState = ShieldStateDamaged;
 
-                // This edits the shared mesh, so the UV change reaches every renderer using that
-                // mesh. Each sprite frame is a quad of 4 UVs, starting at index frame*4.
-                Mesh aMesh = (_npcView.transform.Find("NPC_Skin").renderer as SkinnedMeshRenderer).sharedMesh;
+                // This edits a copy of the shared mesh, so the UV change reaches only this
+                // renderer. Each sprite frame is a quad of 4 UVs, starting at index frame*4.
+                SkinnedMeshRenderer aSkin = _npcView.transform.Find("NPC_Skin").renderer as SkinnedMeshRenderer;
+                Mesh aMesh = UnityEngine.Object.Instantiate(aSkin.sharedMesh) as Mesh;
+                aSkin.sharedMesh = aMesh;
+                // The faces are bound to the copy too, so they keep showing on this renderer.
+                _faceMgr = CreateFaceManager();
                 Vector2[] auvs = aMesh.uv;
                 for (int i = 0; i < 4; i++)
                 {
