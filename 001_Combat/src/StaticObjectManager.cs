@@ -242,9 +242,9 @@ public class StaticObjectManager  {
 		_barrierList.Add(barrier); return barrier;
 	}
 	public BaseBarrier AddIcebergBarrier(int posX, int posZ, float maxLife){
-		// The prefab and id both come from the invisible barrier type, for the same reason as in
+		// The id comes from the invisible barrier type, for the same reason as in
 		// AddBarrier.
-		BaseBarrier barrier = new Barrier_Iceberg(_itemObjectView.transform.Find(StaticObjectData.GetPrefabName(StaticObjectData.STATIC_OBJECT_TYPE_BARRIER_INVISIBLE)), posX, posZ, maxLife, GenerateEntityId(StaticObjectData.STATIC_OBJECT_TYPE_BARRIER_INVISIBLE));
+		BaseBarrier barrier = new Barrier_Iceberg(_itemObjectView.transform.Find(StaticObjectData.GetPrefabName(StaticObjectData.STATIC_OBJECT_TYPE_BARRIER_ICEBERG)), posX, posZ, maxLife, GenerateEntityId(StaticObjectData.STATIC_OBJECT_TYPE_BARRIER_INVISIBLE));
 		_barrierList.Add(barrier); return barrier;
 	}
 	public int AddContainer(int containerType, int posX, int posZ, List<int> goodDropList, bool interactive){
