@@ -376,13 +376,19 @@ public class TestPvPLevel : BaseLevelDesignExt
 					{
 						if (eveType == "EmissionColor")
 						{
-							_colorSliderTo1.Restart(new Color(_eve._dataList[0], _eve._dataList[1], _eve._dataList[2], _eve._dataList[3]), _eve._activeTime);
+							if (_colorSliderTo1 != null)
+							{
+								_colorSliderTo1.Restart(new Color(_eve._dataList[0], _eve._dataList[1], _eve._dataList[2], _eve._dataList[3]), _eve._activeTime);
+							}
 						}
 						else
 						{
 							if (eveType == "MainColor")
 							{
-								_colorSliderTo2.Restart(new Color(_eve._dataList[0], _eve._dataList[1], _eve._dataList[2], _eve._dataList[3]), _eve._activeTime);
+								if (_colorSliderTo2 != null)
+								{
+									_colorSliderTo2.Restart(new Color(_eve._dataList[0], _eve._dataList[1], _eve._dataList[2], _eve._dataList[3]), _eve._activeTime);
+								}
 							}
 						}
 					}
