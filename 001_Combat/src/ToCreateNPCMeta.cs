@@ -74,10 +74,8 @@ public class ToCreateNPCMeta
     // 优先级排序规则
     public static int CompareByCreateTime(ToCreateNPCMeta T_a, ToCreateNPCMeta T_b)
     {
-        // The difference is truncated toward zero, so two times less than one apart compare as
-        // equal. For example, 2.9 and 2.1 give a difference of 0.8, which becomes 0. Sorting with
-        // this can therefore leave such entries out of exact time order.
-        return (int)(T_a.GetCreateTime() - T_b.GetCreateTime());
+        // The exact create times are compared, so sorting keeps entries in exact time order.
+        return T_a.GetCreateTime().CompareTo(T_b.GetCreateTime());
     }
     #endregion
 
