@@ -28,9 +28,9 @@ public class ToCreatePatternMeta
     // 按创建距离排序的比较规则
     public static int CompareByCreateDistance(ToCreatePatternMeta T_a, ToCreatePatternMeta T_b)
     {
-        // Truncated like the NPC comparer: distances 10.4 and 10.9 compare as equal, so close
-        // entries may keep any relative order.
-        return (int)(T_a.GetCreateDistance() - T_b.GetCreateDistance());
+        // Compares the exact distances: 10.4 sorts before 10.9, so close entries keep their
+        // distance order.
+        return T_a.GetCreateDistance().CompareTo(T_b.GetCreateDistance());
     }
     #endregion
 
