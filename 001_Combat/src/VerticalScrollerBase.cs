@@ -135,7 +135,15 @@ public class VerticalScrollerBase
 			{
 				this._fingerId = lastTouch.fingerId;
 				
-				this._isMoving = false;
+				if(this._isMoving)
+				{
+					this._isMoving = false;
+					
+					this._getTargetScrollPos();
+					
+					if(this._onEndMoving != null)
+						this._onEndMoving.Call(new object[0]);
+				}
 				this._touchPointStartPosition = NoTouchPoint;
 			}
 			
