@@ -141,7 +141,7 @@ using Object = System.Object;
         private static uint CalculateHash(uint[] table, uint seed, IList<byte> buffer, int start, int size)
 		{
 			var crc = seed;
-			for (var i = start; i < size -start; i++)
+			for (var i = start; i < start + size; i++)
 				crc = (crc >> 8) ^ table[buffer[i] ^ crc & 0xff];
 			return crc;
 		}
