@@ -57,6 +57,25 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void OnAPhoneWiderThanTwoToOneTheStoryLevelStarts()
+    {
+        _server = LogInToMap();
+        Fight(_server, 2);
+        // The level scene comes on a 19.5:9 screen (the menus were tapped at the usual size).
+        Screen.width = 2340;
+        Screen.height = 1080;
+        try
+        {
+            Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager != null && MonoBasicLevel.levelManager.IsRunningState(), 400));
+        }
+        finally
+        {
+            Screen.width = 960;
+            Screen.height = 640;
+        }
+    }
+
+    [Fact]
     public void QuittingAStoryLevelLosesItAndRunsTheFinishStepOnce()
     {
         LevelManagerV2 level = StartStoryLevel();
