@@ -53,8 +53,8 @@ public class WeaponAIGeneralLogicData
 		        wad.MAX_ATTACK_DISTANCE_X = float.Parse(dataline[1]);
 		        wad.MIN_ATTACK_DISTANCE_X = float.Parse(dataline[2]);
 				wad.MAX_ATTACK_DISTANCE_Z = float.Parse(dataline[3]);
-				wad.KEEP_PRESS_TIME = float.Parse(dataline[4]);
-				wad.PRESS_CD = float.Parse(dataline[5]);
+				wad.KEEP_PRESS_TIME = float.Parse(dataline[4], System.Globalization.CultureInfo.InvariantCulture);
+				wad.PRESS_CD = float.Parse(dataline[5], System.Globalization.CultureInfo.InvariantCulture);
 				// A use-type string other than "dps", "control" or "medic" throws and stops the
 				// whole load.
 				wad.USE_TYPE = GetWeaponUseType(dataline[6]);
