@@ -206,9 +206,9 @@ public class VIPGeneralLogicData
 	        // Columns are not read in order: Bonus15Values comes from column 18, while columns 15
 	        // to 17 hold the three rates read below.
 	        Bonus15Values[i] = int.Parse(dataLine[18]);
-	        Bonus16Rates[i] = float.Parse(dataLine[15]);
-	        Bonus17Rates[i] = float.Parse(dataLine[16]);
-	        Bonus18Rates[i] = float.Parse(dataLine[17]);
+	        Bonus16Rates[i] = float.Parse(dataLine[15], System.Globalization.CultureInfo.InvariantCulture);
+	        Bonus17Rates[i] = float.Parse(dataLine[16], System.Globalization.CultureInfo.InvariantCulture);
+	        Bonus18Rates[i] = float.Parse(dataLine[17], System.Globalization.CultureInfo.InvariantCulture);
 	        BonusItemIds[i] = int.Parse(dataLine[19]);
 	        BonusLevelValues[i] = int.Parse(dataLine[20]);
 	        // Each bonus type gets one flag per level, appended in level order, so a list index
