@@ -31,8 +31,10 @@ public class PvPTests
     }
 
     // The server's friend list: friends of these ids and levels, each in the first costume, a pistol
-    // and the first role.
-    static void SendFriends(FakeGameServer server, params (int id, short level)[] friends)
+    // (and two more of one kind, if given) and the first role.
+    static void SendFriends(FakeGameServer server, params (int id, short level)[] friends) => SendFriends(server, 0, friends);
+
+    static void SendFriends(FakeGameServer server, int more, params (int id, short level)[] friends)
     {
         server.Send(CommandType.CommandCode42, s =>
         {
@@ -47,7 +49,7 @@ public class PvPTests
                 for (int i = 0; i < 4; i++) s.Write(0);
                 s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
                 s.Write(0);
-                int[] items = { 1001, 1, 0, 0, 0, 0, 0, 4001 };
+                int[] items = { 1001, 1, more, more, 0, 0, 0, 4001 };
                 s.Write((byte)items.Length);
                 foreach (int item in items) { s.Write(item); s.Write((short)1); s.Write((byte)1); s.Write((byte)0); }
             }
@@ -143,6 +145,23 @@ public class PvPTests
         server.Send((short)CommandType.CommandCode171, s => { s.Write((short)1); s.Write(0); s.Write(1); s.Write(9); Entry(s, 42, 77, 0); });
         Assert.True(GameHarness.FramesUntil(() => PvPGeneralLogic.GetLogList().Count == 1));
         Assert.Equal(new[] { "You lost to Player 77" }, LogTexts());
+    }
+
+    [Fact]
+    public void AFriendsCopyAtFullHealthKeepsItsFirstWeaponOverItsMedicOne()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        PvPSupport.Equip();
+        PlayerGeneralLogicV2.SetExpLevel(20);
+        TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
+        SocialSupport.EnterMainMenu();
+        // Weapon 12 is a medic one (WeaponAIData): a copy takes it only below half health.
+        SendFriends(server, 12, (79, 20));
+        BasicPlayer copy = Duel(79);
+        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager.IsRunningState(), 300));
+        GameHarness.Frames(30);
+        Assert.Equal(1f, copy.GetHpFraction());
+        Assert.Equal(0, copy.GetCurrentPlayerState().GetWeaponIndex());
     }
 
     [Fact]
