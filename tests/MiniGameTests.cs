@@ -230,6 +230,22 @@ public class MiniGameTests
             Assert.Null(server.WaitFor(CommandType.CommandCode162, 30));
             Assert.Equal(new Vector2(191f, 141f), new Vector2(rhs.localPosition.x, rhs.localPosition.y));
 
+            // A flick from the near side sends the left ball away, turning; the stage left and
+            // entered again, the new ball is turned as the old one was left.
+            Vector3 near = hud.WorldToScreenPoint(lhs.position + (rhs.position - lhs.position).normalized * 40f);
+            Input.SetTouches(new Touch(0, new Vector2(near.x, near.y), TouchPhase.Began));
+            GameHarness.Frames(1);
+            Input.SetTouches();
+            GameHarness.Frames(2);
+            TaskSupport.Tap(map.Find("PreviousStageArrow"));
+            Quaternion turned = lhs.localRotation;
+            Arrow(map, "NextStageArrow");
+            lhs = Child(map, "PinballLhs");
+            rhs = Child(map, "PinballRhs");
+            Assert.NotEqual(0f, turned.z);
+            Assert.Equal(turned.z, lhs.localRotation.z, 3);
+            Assert.Equal(turned.w, lhs.localRotation.w, 3);
+
             // Flick the left ball at the right one from its far side, once both are at rest.
             FakeGameServer.Message result = null;
             for (int shot = 0; shot < 40 && result == null; shot++)
