@@ -253,10 +253,14 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
                 }
                 else
                 {
-                    // A touch outside both fields closes the open keyboard and drops the edit.
-                    // Whatever the keyboard held is not written back.
+                    // A touch outside both fields keeps the typed text, cut to the maximum
+                    // length, and closes the open keyboard.
                     if ( _keyboard != null )
                     {
+                        if ( _touchType == 1 )
+                        { _userNameStr = _keyboard.text.Length > USER_NAME_MAX_LENGTH ? _keyboard.text.Substring ( 0, USER_NAME_MAX_LENGTH ) : _keyboard.text; }
+                        else if ( _touchType == 2 )
+                        { _passwordStr = _keyboard.text.Length > PASSWORD_MAX_LENGTH ? _keyboard.text.Substring ( 0, PASSWORD_MAX_LENGTH ) : _keyboard.text; }
                         _keyboard.active = false;
                         _keyboard = null;
                         _touchType = NO_TOUCH;
