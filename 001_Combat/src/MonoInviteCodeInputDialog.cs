@@ -108,12 +108,10 @@ public class MonoInviteCodeInputDialog : MonoDialogBase {
 				}
 				CommonMenuUIData.SetTextWithFont(this.transform.Find("DespText"), string.Empty, CommonMenuUIData.ColorOrange, true); // 비워둔다.
 			} else {
-				// A touch outside both fields drops the keyboard without saving its text; only the
-				// done, cancel or hidden branch below copies text back.
+				// A touch outside both fields closes the keyboard; the hidden branch below then
+				// copies its text back.
 				if (_keyboard != null) {
 					_keyboard.active = false;
-					_keyboard = null;
-					_touchType = TOUCH_TYPE_NONE;
 				}
 			}
 		}
