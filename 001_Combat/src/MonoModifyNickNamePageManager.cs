@@ -110,11 +110,10 @@ public class MonoModifyNickNamePageManager : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					// A touch outside the field closes the keyboard; what was typed is dropped.
+					// A touch outside the field closes the keyboard; what was typed is taken below.
 					if (keyboard != null)
 					{
 						keyboard.active = false;
-						keyboard = null;
 					}
 				}
 			}
