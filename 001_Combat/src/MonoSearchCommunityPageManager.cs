@@ -126,7 +126,6 @@ public class MonoSearchCommunityPageManager : MonoBehaviour
 			else if(this._keyboard != null)
 			{
 				this._keyboard.active = false;
-				this._keyboard = null;
 			}
 		}
 		if(this._keyboard != null)
