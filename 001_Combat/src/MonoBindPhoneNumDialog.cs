@@ -113,11 +113,9 @@ public class MonoBindPhoneNumDialog : MonoDialogBase
 			}
 			else if (_keyboard != null)
 			{
-				// A touch outside the input area closes the keyboard without copying its text
-				// back.
+				// A touch outside the input area closes the keyboard; its text is copied back
+				// below.
 				_keyboard.active = false;
-				_keyboard = null;
-				_touchType = 0;
 			}
 		}
 		if (_keyboard != null)
