@@ -104,7 +104,6 @@ public class MonoFriendSearchPageManager : MonoBehaviour
 			else if (_keyboard != null)
 			{
 				_keyboard.active = false;
-				_keyboard = null;
 			}
 		}
 		if (_keyboard != null)
