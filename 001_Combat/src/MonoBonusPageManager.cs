@@ -140,12 +140,10 @@ public class MonoBonusPageManager : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					// A touch outside the field closes the keyboard and drops it before the read
-					// below, so text typed since opening is discarded.
+					// A touch outside the field closes the keyboard; the read below keeps its text.
 					if (keyboard != null)
 					{
 						keyboard.active = false;
-						keyboard = null;
 					}
 				}
 			}
