@@ -76,6 +76,14 @@ public class SettingsTests : IDisposable
         GameHarness.Frames(1);
         Assert.Null(GameObject.Find("ModifyNickNamePageManager"));
         Assert.NotNull(GameObject.Find("SetupPageManager"));
+        // OK tapped while the keyboard is still open sends what was typed.
+        page = OpenNicknamePage();
+        Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * 0.57f), TouchPhase.Began));
+        GameHarness.Frames(1);
+        Input.SetTouches();
+        TouchScreenKeyboard.current.text = "Bram";
+        TaskSupport.Tap(page.Find("OkButton/ButtonUp"));
+        Assert.Equal("Bram", GameFraming.ReadText(server.WaitFor(CommandType.CommandCode43).Body(), 25));
         Assert.Empty(SocialSupport.Errors);
         // The tests after start with the name they had.
         PlayerGeneralLogicV2.SetNickName(name);
