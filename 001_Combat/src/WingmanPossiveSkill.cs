@@ -4,7 +4,6 @@ using UnityScript.Lang;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Boo.Lang;
 
 	/// <summary>
 	/// The turret (wingman) passive: one wingman per auto-missile source flies with the player.
