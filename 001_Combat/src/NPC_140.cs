@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Boo.Lang;
 using Boo.Lang.Runtime;
 using System;
 using UnityScript.Lang;
