@@ -241,6 +241,44 @@ public class FriendTests
     }
 
     // One notification in the list the server sends: its id, the sender, its type and its text.
+    [Fact]
+    public void AnIdTypedInTheSearchStaysWhenATapElsewhereHidesTheKeyboard()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "SearchFriend");
+            GameHarness.Frames(1);
+            Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * 0.37f), TouchPhase.Began));
+            GameHarness.Frames(1);
+            TouchScreenKeyboard.current.text = "1003";
+            Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * 0.9f), TouchPhase.Began));
+            GameHarness.Frames(1);
+            Input.SetTouches();
+            Assert.Equal("1003", SocialSupport.TextOf(GameObject.Find("FriendSearchPageManager").transform.Find("InputBG/InputIDText")));
+        }
+    }
+
+    [Fact]
+    public void ReplyingToAMailShowsTheCountOfCharactersLeft()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SendNotification(server, 72, 1006, QueryNotificationListReadPacket.MSG_PLAYER_MAIL, "See you at the gate");
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.CountUnreadNotifications() == 1));
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "MessageBox");
+            GameHarness.Frames(2);
+            TaskSupport.Tap(GameObject.Find(QueryNotificationListReadPacket.MSG_PLAYER_MAIL + "72").transform, 300f);
+            GameHarness.Frames(10);
+            Transform page = GameObject.Find("MessageDetailPageManager").transform;
+            TaskSupport.Tap(page.Find("Button2"));
+            Assert.Equal(Vector3.one, page.Find("NumberText").localScale);
+        }
+    }
+
     static void SendNotification(FakeGameServer server, int id, int from, byte type, string content)
     {
         server.Send(CommandType.CommandCode36, s =>
