@@ -323,6 +323,23 @@ public class CommunityTests
         }
     }
 
+    [Fact]
+    public void AMembersDialogWithoutThePlayersOwnEntryClosesAndThePageTakesTapsAgain()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            // The member list the server sent no longer holds the player.
+            SyncCommunity(server, 501, "Night Owls", (9001, "Ann", 1));
+            Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
+            OpenMyCommunity(server);
+            TaskSupport.Tap(GameObject.Find("9001").transform);
+            GameHarness.Frames(30);
+            Assert.Null(GameObject.FindWithTag("ViewMemberDetailDialog"));
+            TaskSupport.Tap(GameObject.Find("CommunityDetailFrame").transform.Find("RankButton"));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("CommunityRankBoxPageMenuBar") != null, 30));
+        }
+    }
+
     /// <summary>
     /// The badges 10001 and 10002 at level 1, as the server answers the badge list.
     /// </summary>
