@@ -286,7 +286,7 @@ public class PlayerWithThrow : BasePlayerState
             // ammo and the HP cost per throw is below the current HP fraction.
             bool canShoot = _ammoInfinite || !_ammo.IsEmpty()
                     || (_basicPlayer.HP_TO_AMMO_RATE.value > 0
-                        && (_basicPlayer.GetMaxHp() / 100.0f / _ammo.GetCount()
+                        && (_basicPlayer.GetMaxHp() / 100.0f / _ammo.GetMax()
                         / _basicPlayer.HP_TO_AMMO_RATE.value
                                                     < _basicPlayer.GetHpFraction()));
             // A throw is only attempted when the weapon's control counter equals RetryLimitB, the
@@ -325,7 +325,7 @@ public class PlayerWithThrow : BasePlayerState
                         // round.
                         _basicPlayer.ConsumeHp(
                                     _basicPlayer.GetMaxHp() / 100.0f
-                                    / _ammo.GetCount()
+                                    / _ammo.GetMax()
                                     / _basicPlayer.HP_TO_AMMO_RATE.value);
                         _basicPlayer.PlayAmmoEffect(3, 5);
                     }
