@@ -217,6 +217,33 @@ public class FriendTests
     }
 
     [Fact]
+    public void AFriendIsStillTappedAfterASecondFingerCameDownDuringADrag()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            SendFriendList(server, (1001, "Ayla"), (1002, "Bram"));
+            Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.GetFriendCount() == 2));
+            TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+            GameHarness.Frames(1);
+            SocialSupport.TapTopButton("FriendTopButtonScroller", "FriendList");
+            GameHarness.Frames(2);
+            // One finger drags the list, a second comes down, both lift.
+            Vector2 at = new Vector2(Screen.width / 2, Screen.height / 2);
+            Input.SetTouches(new Touch(0, at, TouchPhase.Began));
+            GameHarness.Frames(1);
+            Input.SetTouches(new Touch(0, at + new Vector2(0, 80), TouchPhase.Moved));
+            GameHarness.Frames(1);
+            Input.SetTouches(new Touch(0, at + new Vector2(0, 80), TouchPhase.Stationary), new Touch(1, at, TouchPhase.Began));
+            GameHarness.Frames(1);
+            Input.SetTouches();
+            GameHarness.Frames(60);
+
+            TaskSupport.Tap(GameObject.Find("1001").transform);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewFriendDetailDialog") != null));
+        }
+    }
+
+    [Fact]
     public void OfflineFriendPointsAndTheInviteCodeReachThePlayer()
     {
         using (FakeGameServer server = SocialSupport.LogIn())
