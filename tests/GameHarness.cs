@@ -60,7 +60,7 @@ public static class GameHarness
     {
         for (int i = 0; i < count; i++)
         {
-            System.Threading.SpinWait.SpinUntil(() => !RequestStatusManager.IsNetworkReady(), 50);
+            System.Threading.SpinWait.SpinUntil(() => !RequestStatusManager.IsNetworkBusy(), 50);
             PlayerLoop.RunFrame(deltaTime);
         }
     }

@@ -171,7 +171,7 @@ public class NetworkTests
         try
         {
             // Online with nothing going out, the pages may take input.
-            Assert.True(GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkReady()));
+            Assert.True(GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkBusy()));
 
             // Sent: pending (the code's "succeeded"); the reply with result 1 stores the number.
             RequestStatusManager.SendPhoneNumSync(13800001111L);

@@ -59,7 +59,7 @@ public static class SocialSupport
         MonoMainMenuTab.SetShowMapDireclty(true);
         StartSupport.LoadMainMenu();
         GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 30);
-        GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkReady(), 30);
+        GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkBusy(), 30);
     }
 
     /// <summary>

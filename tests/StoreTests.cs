@@ -164,7 +164,7 @@ public class StoreTests
         EquipmentSupport.Tap(tabs.Find("MachineTab/MachineTabUp"));
         Assert.NotNull(GameObject.FindWithTag("MachinePageManager"));
         // The tab sends the machine's sync; the tabs take no touch until it has gone out.
-        Assert.True(GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkReady(), 30));
+        Assert.True(GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkBusy(), 30));
         EquipmentSupport.Tap(tabs.Find("MapTab/MapTabUp"));
         Assert.Null(GameObject.FindWithTag("MachinePageManager"));
         Assert.Empty(errors);

@@ -81,7 +81,7 @@ public class MonoAccountPageManager : MonoBehaviour
     }
 
     public virtual void Update() {
-	// Buttons do not react while any of these dialogs is open or while IsNetworkReady returns
+	// Buttons do not react while any of these dialogs is open or while IsNetworkBusy returns
 	// true.
 	if(GameObject.FindWithTag("ConnectionDialog") != null ||
 	   GameObject.FindWithTag("ErrorDialog") != null ||
@@ -92,7 +92,7 @@ public class MonoAccountPageManager : MonoBehaviour
 	   GameObject.FindWithTag("WebViewNotice") != null ||
 	   GameObject.FindWithTag("2144BindAccountDialog") != null ||
 	   GameObject.FindWithTag("BindPhoneNumDialog") != null ||
-	   RequestStatusManager.IsNetworkReady()) return;
+	   RequestStatusManager.IsNetworkBusy()) return;
 
 	_backButton.ProcessInput();
 	if(_functionButton != null) _functionButton.ProcessInput();

@@ -121,7 +121,7 @@ public class MonoAchievementBoxPageManager : MonoBehaviour
 	{
 		// Scrolling and frame state are paused while a blocking dialog is open or while the
 		// network check reports true.
-		if ((((GameObject.FindWithTag("ConnectionDialog") != null) || (GameObject.FindWithTag("ErrorDialog") != null)) || (GameObject.FindWithTag("ExceptionAlertDialog") != null)) || (GameObject.FindWithTag("GeneralSingleButtonDialog") != null) || RequestStatusManager.IsNetworkReady())
+		if ((((GameObject.FindWithTag("ConnectionDialog") != null) || (GameObject.FindWithTag("ErrorDialog") != null)) || (GameObject.FindWithTag("ExceptionAlertDialog") != null)) || (GameObject.FindWithTag("GeneralSingleButtonDialog") != null) || RequestStatusManager.IsNetworkBusy())
 		{
 			return;
 		}

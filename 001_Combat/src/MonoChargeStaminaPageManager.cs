@@ -102,11 +102,11 @@ public class MonoChargeStaminaPageManager : MonoBehaviour
     public virtual void Update()
     {
         // Back button input is ignored while a connection or error dialog is up or when
-        // IsNetworkReady returns true.
+        // IsNetworkBusy returns true.
         if (GameObject.FindWithTag("ConnectionDialog") != null ||
             GameObject.FindWithTag("ErrorDialog") != null ||
             GameObject.FindWithTag("ExceptionAlertDialog") != null ||
-            RequestStatusManager.IsNetworkReady())
+            RequestStatusManager.IsNetworkBusy())
             return;
         if (_backButton != null)
             _backButton.ProcessInput();

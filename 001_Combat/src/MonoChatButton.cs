@@ -61,7 +61,7 @@ public class MonoChatButton : MonoBehaviour
             GameObject.FindWithTag("ViewEmblemDetailDialog") != null ||
             GameObject.FindWithTag("InsideWorldHelperDialog") != null ||
             GameObject.FindWithTag("SelectRankRewardManager") != null ||
-            RequestStatusManager.IsNetworkReady())
+            RequestStatusManager.IsNetworkBusy())
             return;
         _button.ProcessInput();
         // While unread messages exist no broadcast is added.

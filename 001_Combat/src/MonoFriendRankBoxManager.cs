@@ -111,9 +111,9 @@ public class MonoFriendRankBoxManager : MonoBehaviour
 	public virtual void Update()
 	{
 		// Scrolling and highlights are frozen while an overlay covers the map that holds the box,
-		// and also when RequestStatusManager.IsNetworkReady() returns true.
+		// and also when RequestStatusManager.IsNetworkBusy() returns true.
 		if (((MonoMapPageManager)transform.parent.GetComponent(typeof(MonoMapPageManager))).IsCovered() ||
-			RequestStatusManager.IsNetworkReady()) return;
+			RequestStatusManager.IsNetworkBusy()) return;
 		
 		if (_scroller != null)
 		{

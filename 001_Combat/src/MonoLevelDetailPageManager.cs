@@ -1049,7 +1049,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         }
         // While any of these dialogs or pages is open, or while a network request is in progress,
         // the page takes no input and nothing below runs.
-        if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.FindWithTag("QuitConfirmDialog") != null || GameObject.FindWithTag("ChargeStaminaPageManager") != null || GameObject.FindWithTag("EquipmentBoxFullDialog") != null || GameObject.FindWithTag("ExpandPackPageManager") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("GeneralDoubleButtonDialog") != null || RequestStatusManager.IsNetworkReady())
+        if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.FindWithTag("QuitConfirmDialog") != null || GameObject.FindWithTag("ChargeStaminaPageManager") != null || GameObject.FindWithTag("EquipmentBoxFullDialog") != null || GameObject.FindWithTag("ExpandPackPageManager") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("GeneralDoubleButtonDialog") != null || RequestStatusManager.IsNetworkBusy())
         {
             return;
         }

@@ -314,9 +314,9 @@ public class MonoLevelEndPageManager : UnityEngine.MonoBehaviour {
         }
     }
     public virtual void Update() {
-        // While IsNetworkReady reports true, or a quit dialog is open, the whole page freezes. No
+        // While IsNetworkBusy reports true, or a quit dialog is open, the whole page freezes. No
         // timers advance and no input is handled.
-        if (RequestStatusManager.IsNetworkReady()) {
+        if (RequestStatusManager.IsNetworkBusy()) {
             return;
         }
         if (UnityEngine.GameObject.FindWithTag("QuitConfirmDialog") != null) {

@@ -110,7 +110,7 @@ public class MonoPvPLogBoxManager : MonoBehaviour
 		|| GameObject.FindWithTag("InfiniteLevelFailedDialog") != null
 		|| GameObject.FindWithTag("EquipmentDetailPageManager") != null
 		|| GameObject.FindWithTag("ViewEmblemDetailDialog") != null
-		|| RequestStatusManager.IsNetworkReady()
+		|| RequestStatusManager.IsNetworkBusy()
 		)
 		{
 			return;

@@ -81,12 +81,12 @@ public class MonoStageBonusPageManager : MonoBehaviour
 	public virtual void Update()
 	{
 		// Input and status refresh are frozen while any blocking dialog exists or
-		// RequestStatusManager.IsNetworkReady() returns true, so buttons never tick under a modal.
+		// RequestStatusManager.IsNetworkBusy() returns true, so buttons never tick under a modal.
 		if(GameObject.FindWithTag("ConnectionDialog") != null
 		|| GameObject.FindWithTag("ErrorDialog") != null
 		|| GameObject.FindWithTag("ExceptionAlertDialog") != null
 		|| GameObject.FindWithTag("QuitConfirmDialog") != null
-		|| RequestStatusManager.IsNetworkReady()
+		|| RequestStatusManager.IsNetworkBusy()
 		)
 		{
 			return;

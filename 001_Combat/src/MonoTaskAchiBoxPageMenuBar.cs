@@ -185,9 +185,9 @@ public class MonoTaskAchiBoxPageMenuBar : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Unlike the rank bar, this also skips ticking while RequestStatusManager.IsNetworkReady()
+		// Unlike the rank bar, this also skips ticking while RequestStatusManager.IsNetworkBusy()
 		// returns true.
-		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("ViewEmblemDetailDialog") != null || RequestStatusManager.IsNetworkReady())
+		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("ViewEmblemDetailDialog") != null || RequestStatusManager.IsNetworkBusy())
 		{
 			return;
 		}

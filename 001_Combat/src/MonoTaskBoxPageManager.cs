@@ -172,7 +172,7 @@ public class MonoTaskBoxPageManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("ViewEmblemDetailDialog") != null || RequestStatusManager.IsNetworkReady())
+		if (GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("ViewEmblemDetailDialog") != null || RequestStatusManager.IsNetworkBusy())
 		{
 			return;
 		}

@@ -209,7 +209,7 @@ public class MonoTheIndex : MonoBehaviour {
     {
         if (Input.GetKeyUp(KeyCode.Escape)) GeneralLogicManagerV2.QuitApplication();
 
-        // While any of these dialogs is open, or the network reports ready, fades, buttons and the
+        // While any of these dialogs is open, or the network is busy sending, fades, buttons and the
         // step sequence freeze for this frame.
         if ((GameObject.FindWithTag("ConnectionDialog") != null) ||
             (GameObject.FindWithTag("ErrorDialog") != null) ||
@@ -221,7 +221,7 @@ public class MonoTheIndex : MonoBehaviour {
             GameObject.FindWithTag("2144BindAccountDialog") ||
             GameObject.FindWithTag("ServerBoxPageManager") ||
             GameObject.FindWithTag("UserTermsWindow") ||
-            RequestStatusManager.IsNetworkReady())
+            RequestStatusManager.IsNetworkBusy())
             return;
 
         this._logoFadeFlasher.Update();

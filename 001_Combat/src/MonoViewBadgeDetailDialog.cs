@@ -192,7 +192,7 @@ public class MonoViewBadgeDetailDialog : MonoBehaviour
              || GameObject.FindWithTag("ExceptionAlertDialog") != null 
              || GameObject.FindWithTag("GeneralSingleButtonDialog") != null
              || GameObject.FindWithTag("GeneralDoubleButtonDialog") != null
-             || RequestStatusManager.IsNetworkReady()
+             || RequestStatusManager.IsNetworkBusy()
              || RequestStatusManager.IsSucceeded(RequestStatusManager.UpgradeBadgeRequest)        
         )				
             return;

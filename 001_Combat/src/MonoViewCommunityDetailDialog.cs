@@ -130,7 +130,7 @@ public class MonoViewCommunityDetailDialog : MonoBehaviour
              || GameObject.FindWithTag("ExceptionAlertDialog") != null 
              || GameObject.FindWithTag("GeneralSingleButtonDialog") != null
              || GameObject.FindWithTag("GeneralDoubleButtonDialog") != null
-             || RequestStatusManager.IsNetworkReady() )				
+             || RequestStatusManager.IsNetworkBusy() )				
             return;
 
         if (_joinButton != null) _joinButton.ProcessInput();

@@ -232,12 +232,12 @@ public class MonoViewEmblemDetailDialog : MonoBehaviour {
 	
 	public virtual void Update ()
 	{
-		// Input is ignored while another dialog is up or while IsNetworkReady returns true.
+		// Input is ignored while another dialog is up or while IsNetworkBusy returns true.
 		if(GameObject.FindWithTag("ConnectionDialog") != null ||
 			GameObject.FindWithTag("ErrorDialog") != null ||
 			GameObject.FindWithTag("ExceptionAlertDialog") != null ||
 			GameObject.FindWithTag("GeneralSingleButtonDialog") != null ||
-			RequestStatusManager.IsNetworkReady())
+			RequestStatusManager.IsNetworkBusy())
 			return;
 		
 		if(_Button2 != null)

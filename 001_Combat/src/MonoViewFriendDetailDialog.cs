@@ -402,14 +402,14 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
     public virtual void Update()
     {
         // Buttons are ignored while any blocking dialog is open or while
-        // RequestStatusManager.IsNetworkReady() returns true, so taps cannot stack actions over
+        // RequestStatusManager.IsNetworkBusy() returns true, so taps cannot stack actions over
         // those states.
         if ((UnityEngine.GameObject.FindWithTag("ConnectionDialog") != null ||
             UnityEngine.GameObject.FindWithTag("ErrorDialog") != null ||
             UnityEngine.GameObject.FindWithTag("ExceptionAlertDialog") != null ||
             UnityEngine.GameObject.FindWithTag("QuitConfirmDialog") != null ||
             UnityEngine.GameObject.FindWithTag("GeneralSingleButtonDialog") != null ||
-            RequestStatusManager.IsNetworkReady()))
+            RequestStatusManager.IsNetworkBusy()))
         {
             return;
         }

@@ -116,8 +116,8 @@ public class NotificationFrame : SimpleRectButtonBase, IPlayerRef
 	
 	public override void OnClick()
 	{
-		// Touches are ignored while IsNetworkReady returns true.
-		if (RequestStatusManager.IsNetworkReady ())
+		// Touches are ignored while IsNetworkBusy returns true.
+		if (RequestStatusManager.IsNetworkBusy ())
 			return;
 		
 		if (IsTouched (LEFT, TOP, WIDTH, HEIGHT))

@@ -353,9 +353,9 @@ _dailyBonusList[index].ShowGettedMark();
 Destroy();
             return ;
 }
-        // When the network is ready or another connection, error or alert dialog is showing,
+        // When the network is busy sending or another connection, error or alert dialog is showing,
         // request results are not handled on this frame.
-        if (RequestStatusManager.IsNetworkReady() || GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null)
+        if (RequestStatusManager.IsNetworkBusy() || GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null)
 {
             return ;
 }

@@ -170,7 +170,7 @@ public class RequestStatusManager
 		}
 	}
 
-	public static bool IsNetworkReady()
+	public static bool IsNetworkBusy()
 	{
 		// Returns true only when the tagged network manager exists and reports IsSending.
 		bool flag = GameObject.FindWithTag("NetworkManagerV2") != null;
