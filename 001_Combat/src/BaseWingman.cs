@@ -696,8 +696,8 @@ public class BaseWingman : BaseDynamicObject
 					return;
 				}
 			}
-			// Any target that passes the checks above is cleared at the end of the frame. Line 648
-			// still resets the owner's stay time whenever some target was found.
+			// Any target that passes the checks above is cleared at the end of the frame. The
+			// owner's stay time is still reset whenever some target was found.
 			_targetNPC = null;
 		}
 	}

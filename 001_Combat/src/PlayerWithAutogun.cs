@@ -335,7 +335,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         bool canShoot = _ammoInfinite;
         if (!canShoot) canShoot = !_ammo.IsEmpty();
         // Without ammo, shooting can still go on by paying HP, using the same per-shot cost that
-        // 348 deducts. Only done when the HP-to-ammo rate is positive, which also keeps the
+        // a shot below deducts. Only done when the HP-to-ammo rate is positive, which also keeps the
         // division non-zero.
         if (!canShoot && _basicPlayer.HP_TO_AMMO_RATE.value > 0)
             canShoot = _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value / _basicPlayer.GetMaxHp() < _basicPlayer.GetHpFraction();

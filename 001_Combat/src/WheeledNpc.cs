@@ -231,7 +231,7 @@ public class WheeledNpc : BaseNPCG
             this.Monster_AttackFunc();
             this._currentStateTimeLeft -= Time.deltaTime;
             // Warm-up ends on its timer. Run does not reset _currentStateTimeLeft, so dash sets
-            // its own timer on line 239.
+            // its own timer.
             if (this._currentStateTimeLeft <= 0)
             {
                 this._currentState = RUN_STATE;
@@ -265,7 +265,7 @@ public class WheeledNpc : BaseNPCG
                                 thisRef._accCDTimeLeft = AccCooldown;
                                 // Random.value is below 0.7 about 70% of the time, so a roll
                                 // starts a dash roughly seven times in ten. The cooldown is reset
-                                // on line 236 whether or not the roll succeeds, so the NPC rolls
+                                // above whether or not the roll succeeds, so the NPC rolls
                                 // at most once every AccCooldown seconds (1.2 s) while the hero
                                 // stays in range.
                                 if (!(UnityEngine.Random.value >= 0.7f)) {
