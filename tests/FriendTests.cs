@@ -267,7 +267,6 @@ public class FriendTests
         }
     }
 
-    // One notification in the list the server sends: its id, the sender, its type and its text.
     [Fact]
     public void AnIdTypedInTheSearchStaysWhenATapElsewhereHidesTheKeyboard()
     {
@@ -306,6 +305,7 @@ public class FriendTests
         }
     }
 
+    // One notification in the list the server sends: its id, the sender, its type and its text.
     static void SendNotification(FakeGameServer server, int id, int from, byte type, string content)
     {
         server.Send(CommandType.CommandCode36, s =>
