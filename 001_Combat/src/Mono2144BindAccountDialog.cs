@@ -222,7 +222,7 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
 				// a held touch does not reopen it every frame.
 				if ( _keyboard == null || _touchType != 1 )
                 {
-                    _touchType = 1;
+                    _touchType = USERNAME_TOUCH;
                     if ( _userNameDefault )
                     {
                         // The hint is cleared on first touch so that it does not become the
@@ -240,7 +240,7 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
                 {
                     if ( _keyboard == null || _touchType != 2 )
                     {
-                        _touchType = 2;
+                        _touchType = PASSWORD_TOUCH;
                         if ( _passwordDefault )
                         {
                             _passwordStr = string . Empty;
@@ -257,9 +257,9 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
                     // length, and closes the open keyboard.
                     if ( _keyboard != null )
                     {
-                        if ( _touchType == 1 )
+                        if ( _touchType == USERNAME_TOUCH )
                         { _userNameStr = _keyboard.text.Length > USER_NAME_MAX_LENGTH ? _keyboard.text.Substring ( 0, USER_NAME_MAX_LENGTH ) : _keyboard.text; }
-                        else if ( _touchType == 2 )
+                        else if ( _touchType == PASSWORD_TOUCH )
                         { _passwordStr = _keyboard.text.Length > PASSWORD_MAX_LENGTH ? _keyboard.text.Substring ( 0, PASSWORD_MAX_LENGTH ) : _keyboard.text; }
                         _keyboard.active = false;
                         _keyboard = null;
@@ -274,7 +274,7 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
             // A cancel still saves the text.
             if ( _keyboard.done || _keyboard.wasCanceled || !TouchScreenKeyboard.visible )
             {
-                if ( _touchType == 1 )
+                if ( _touchType == USERNAME_TOUCH )
                 {
                     _userNameStr = _keyboard.text;
                     if ( _userNameStr.Length > USER_NAME_MAX_LENGTH )
@@ -283,7 +283,7 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
                 }
                 else
                 {
-                    if ( _touchType == 2 )
+                    if ( _touchType == PASSWORD_TOUCH )
                     {
                         _passwordStr = _keyboard.text;
                         if ( _passwordStr.Length > PASSWORD_MAX_LENGTH )
