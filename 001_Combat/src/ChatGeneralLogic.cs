@@ -125,7 +125,7 @@ public class ChatGeneralLogic
 	public static void RecordSendTime(DateTime time) => _lastSendTime = time;
 
 	/// <summary>True while the last message was sent less than SendInterval seconds ago.</summary>
-	public static bool CanSendMessage() => (DateTime.Now - _lastSendTime).TotalSeconds < SendInterval;
+	public static bool IsTooSoonToSend() => (DateTime.Now - _lastSendTime).TotalSeconds < SendInterval;
 
 	public static void SetReadIndex(int index) => _readIndex = index;
 

@@ -123,7 +123,7 @@ public class MonoChatWindow : MonoBehaviour {
         // level message.
         if (PlayerGeneralLogicV2.GetExpLevel() < ChatGeneralLogic.MaxRetries) {
             Invoke("ShowChatLevelLack", 0);
-        } else if (ChatGeneralLogic.CanSendMessage())
+        } else if (ChatGeneralLogic.IsTooSoonToSend())
             Invoke ("ShowChatTooOften", 0);
         else {
             string msg = ((UIInput)((transform.Find("UI Root (2D)/Camera/Anchor/Panel/InputField") as Transform).GetComponent(typeof(UIInput)) as UIInput)).value;
