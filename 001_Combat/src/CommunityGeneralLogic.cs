@@ -129,7 +129,7 @@ public class CommunityGeneralLogic
 	public static bool hasOneCommunity() => HasCommunity();
 
 	/// <summary>True when a join must be refused: the player is already in a community.</summary>
-	public static bool CalculateCanJoin() => HasCommunity();
+	public static bool IsJoinRefused() => HasCommunity();
 
 	public static bool IsJoinPending() => _joinPending;
 	public static void SetJoinPending() => _joinPending = true;

@@ -149,8 +149,8 @@ public class MonoViewCommunityDetailDialog : MonoBehaviour
 
     virtual public  void JoinCallBack()
     {
-		// When CalculateCanJoin returns true, only a notice is shown and no join request is sent.
-		if (CommunityGeneralLogic.CalculateCanJoin() == true)
+		// When IsJoinRefused returns true, only a notice is shown and no join request is sent.
+		if (CommunityGeneralLogic.IsJoinRefused() == true)
 		{
 			if (GameObject.FindWithTag("GeneralSingleButtonDialog") == null)
 			{
