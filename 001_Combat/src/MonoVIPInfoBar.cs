@@ -168,7 +168,7 @@ public class MonoVIPInfoBar : MonoBehaviour
 		System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("#1");
 		if (regex.IsMatch(text))
 		{
-			text = regex.Replace(text, RuntimeServices.op_Addition(string.Empty, VIPGeneralLogic.GetVIPUserHCoineController()));
+			text = regex.Replace(text, RuntimeServices.op_Addition(string.Empty, VIPGeneralLogic.GetHcoinNeed()));
 		}
 		CommonMenuUIData.SetTextWithFont(((Component)this).transform.Find("HCoinText"), text, CommonMenuUIData.ColorOrchid, false);
 		OnVIPInfoBarTouchCallback(VIPGeneralLogic.GetVIPLVProgress());
@@ -202,9 +202,9 @@ public class MonoVIPInfoBar : MonoBehaviour
 		{
 			// TotalLevelExp is indexed by the display level, so the table needs an entry one past
 			// the current level.
-			int next = VIPGeneralLogicData.TotalLevelExp[VIPGeneralLogic.GetCurrentDisplayLevel()] - VIPGeneralLogic.GetVIPUserHCoineController();
+			int next = VIPGeneralLogicData.TotalLevelExp[VIPGeneralLogic.GetCurrentDisplayLevel()] - VIPGeneralLogic.GetHcoinNeed();
 			CommonMenuUIData.SetTextWithFont(_VIPDetailPanel.transform.Find("CurrentNumText"), RuntimeServices.op_Addition(RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(CURRENT_LEVEL_TEXT_ID), ": "), next), CommonMenuUIData.ColorGrayMedium, true);
-			CommonMenuUIData.SetTextWithFont(_VIPDetailPanel.transform.Find("NextNumText"), RuntimeServices.op_Addition(RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(NEXT_NUM_TEXT_ID), ": "), VIPGeneralLogic.GetVIPUserHCoineController()), CommonMenuUIData.ColorGrayMedium, true);
+			CommonMenuUIData.SetTextWithFont(_VIPDetailPanel.transform.Find("NextNumText"), RuntimeServices.op_Addition(RuntimeServices.op_Addition(LocalizationGeneralLogicData.GetText(NEXT_NUM_TEXT_ID), ": "), VIPGeneralLogic.GetHcoinNeed()), CommonMenuUIData.ColorGrayMedium, true);
 			_VIPDetailPanel.transform.localScale = Vector3.one;
 		}
 		else

@@ -72,7 +72,7 @@ public class VIPGeneralLogic
 	public static void SetHcoinNeed(int need) => _hcoinNeed = need;
 
 	/// <summary>Hard coins still to charge for the next level.</summary>
-	public static int GetVIPUserHCoineController() => _hcoinNeed;
+	public static int GetHcoinNeed() => _hcoinNeed;
 
 	/// <summary>Share of the current level's cost already charged, 0 to 1.</summary>
 	public static float GetVIPLVProgress()
