@@ -152,7 +152,7 @@ public class EquipmentTests
         Assert.True(max.IsMaxLevel());
         Assert.False(EquipmentGeneralLogic.FindById(102).IsMaxLevel());
         Assert.Equal(1f, max.GetExpRatio());
-        Assert.Equal(0, max.GetSurplusExp());
+        Assert.Equal(0, max.GetExpStillNeeded());
 
         // By taps, as a power-up above: the weapon's card (101, after 103 and 102), its detail page's
         // power-up button, the page's first material slot, the costume's card and the confirm button.

@@ -95,10 +95,10 @@ public class EquipmentMetaBase
 	/// </summary>
 	public virtual int GetEffectiveLevel() => _EXPLevel.value <= 0 ? 1 : _EXPLevel.value;
 	public virtual int GetExpForNextLevel() => _EXPforNextLevel.value;
-	public virtual int GetSurplusExp()
+	public virtual int GetExpStillNeeded()
 	{
-		// Experience already banked beyond the current level's cost; zero at max level or when the
-		// cost is not exceeded.
+		// Experience still needed to reach the next level; zero at max level or when the pending
+		// experience already covers the cost.
 		return !IsMaxLevel() ? GetExpCostForLevel() <= GetExpForNextLevel() ? 0 : GetExpCostForLevel() - GetExpForNextLevel() : 0;
 	}
 	public virtual int GetExpTableIndex()

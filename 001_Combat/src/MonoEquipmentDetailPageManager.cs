@@ -179,7 +179,7 @@ public class MonoEquipmentDetailPageManager : MonoBehaviour
 		ExpProgressBar expBar = _equipGeneralDataPanel.GetExpProgressBar();
 		expBar.SetBarValue(equipBase.GetExpRatio());
 		expBar.SetPreview(0f);
-		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + equipBase.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
+		CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + equipBase.GetExpStillNeeded(), CommonMenuUIData.ColorGrayMedium, true);
 		if (equipBase.GetStar() > 0)
 		{
 			CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(STAR_LEVEL_TEXT_ID) + " +" + equipBase.GetStar(), CommonMenuUIData.ColorOrange, true);

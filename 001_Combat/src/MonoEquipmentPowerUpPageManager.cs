@@ -118,7 +118,7 @@ public class MonoEquipmentPowerUpPageManager : MonoBehaviour
         CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), levelText, CommonMenuUIData.ColorGrayMedium, true);
         CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(COST_COIN_TEXT_ID) + " " + GetCostCoins(), (_equipmentMeta != null && GetCostCoins() > PlayerGeneralLogicV2.GetSoftCoins()) ? CommonMenuUIData.ColorVermilion : CommonMenuUIData.ColorGrayMedium, true);
         CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(EXP_TEXT_ID) + " " + GetMaterialExp(), CommonMenuUIData.ColorGrayMedium, true);
-        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + equipMeta.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
+        CommonMenuUIData.SetTextWithFont(_equipGeneralDataPanel.NextLine(), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + equipMeta.GetExpStillNeeded(), CommonMenuUIData.ColorGrayMedium, true);
 
         int panelPositionX = GlobalVars.GetScreenWidthForAspect() / 2 - EquipmentPageConstants.ItemWidth - _equipGeneralDataPanel.GetItemHalfWidth();
         Vector3 panelPos = _equipGeneralDataPanel.GetTransform().position;

@@ -309,7 +309,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         this._expProgressBar.SetPreview(0);
         dataPanelItem = this._equipGeneralDataPanel.NextLine();
         CommonMenuUIData.SetTextWithFont(dataPanelItem,
-            LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + source.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
+            LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + source.GetExpStillNeeded(), CommonMenuUIData.ColorGrayMedium, true);
         // The star row exists only when the upgraded item has stars. InitStarText relies on this
         // and reads row 3 of the general panel.
         if (this._equipBase.GetStar() > 0)
@@ -720,7 +720,7 @@ public class MonoEquipmentPowerUpResultPageManager : UnityEngine.MonoBehaviour
         CommonMenuUIData.SetTextWithFont(this._equipGeneralDataPanel.GetItemLabel(0), LocalizationGeneralLogicData.GetText(CURRENT_LV_TEXT_ID) + source.GetEffectiveLevel() + " " +
             LocalizationGeneralLogicData.GetText(MAX_LV_TEXT_ID) + source.GetMaxLevel(), CommonMenuUIData.ColorGrayMedium, true);
         CommonMenuUIData.SetTextWithFont(this.transform.Find("CostText"), LocalizationGeneralLogicData.GetText(COST_TEXT_ID) + " " + source.GetPrimaryStat(), CommonMenuUIData.ColorGrayMedium, true);
-        CommonMenuUIData.SetTextWithFont(this._equipGeneralDataPanel.GetItemLabel(2), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + source.GetSurplusExp(), CommonMenuUIData.ColorGrayMedium, true);
+        CommonMenuUIData.SetTextWithFont(this._equipGeneralDataPanel.GetItemLabel(2), LocalizationGeneralLogicData.GetText(NEXT_EXP_TEXT_ID) + " " + source.GetExpStillNeeded(), CommonMenuUIData.ColorGrayMedium, true);
         this._expProgressBar.SetBarValue(source.GetExpRatio());
         this._expProgressBar.SetPreview(0);
         // Skill frames are only refreshed before the star or prop phases, so a later refresh does
