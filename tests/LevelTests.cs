@@ -52,7 +52,7 @@ public class LevelTests : IDisposable
         GameHarness.Frames(60);
         BaseNPC npc = level.GetNpcManager().GetNPCList()[0];
         Assert.True(npc.GetPosition().x < firstX);
-        Assert.True(npc.IsDead() && !npc.IsKilled());
+        Assert.True(npc.IsAlive() && !npc.IsKilled());
         Assert.Equal(1f, npc.GetHpRatio());
     }
 

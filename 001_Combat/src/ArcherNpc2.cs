@@ -355,7 +355,7 @@ public class ArcherNpc2 : BaseNPC
     //attack sheep according to AI conditions with psrt 1 out.
     virtual protected bool IsNearEnoughForRush()
     {
-        if (!IsDead() == false) return false;
+        if (!IsAlive() == false) return false;
         Vector3 playerPos = this._attackTarget.GetPosition();
         float distX = playerPos.x - _npcTransform.position.x;
         float distZ = (playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO;
@@ -374,7 +374,7 @@ public class ArcherNpc2 : BaseNPC
     virtual protected void ShortRangeAttackUpdate() //attack sheep
 	{
         
-        if (!IsDead() == false) return;
+        if (!IsAlive() == false) return;
 
         Vector3 playerPos = this._attackTarget.GetPosition();
 		if(_isShortRangeAttacking == true)
@@ -411,7 +411,7 @@ public class ArcherNpc2 : BaseNPC
 			}	
 			
             //attacking stop
-            if (!IsDead() == false 
+            if (!IsAlive() == false 
                 || Vector2.Distance(new Vector2(0, 0),new Vector2(playerPos.x - _npcTransform.position.x,(playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) > FAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())
             {
                 _isShortRangeAttacking = false;
@@ -460,7 +460,7 @@ public class ArcherNpc2 : BaseNPC
         if (this.IsDisabled() == true) return;
 
         Vector3 tmpPos = _npcTransform.position;
-        if (!IsDead() == true)
+        if (!IsAlive() == true)
         {
             tmpPos = _attackTarget.GetPosition();
         }
@@ -540,7 +540,7 @@ public class ArcherNpc2 : BaseNPC
 
     virtual protected bool CanShootArrow()
     {
-        if (!IsDead() == false) return false;
+        if (!IsAlive() == false) return false;
         Vector3 playerPos = this._attackTarget.GetPosition();
         float distX = playerPos.x - _npcTransform.position.x;
         float distZ = playerPos.z - _npcTransform.position.z;
@@ -565,7 +565,7 @@ public class ArcherNpc2 : BaseNPC
     
     virtual protected void LongRangeAttackUpdate() //attack sheep
     {
-        if (!IsDead() == false) return;
+        if (!IsAlive() == false) return;
 
         Vector3 playerPos = this._attackTarget.GetPosition();
 
@@ -701,7 +701,7 @@ public class ArcherNpc2 : BaseNPC
     {
         // The owner id offset is added only while the target is alive, matching the distance
         // checks elsewhere.
-        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (!IsDead() == false ? 0 : _attackTarget.GetOwnerId()));
+        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (!IsAlive() == false ? 0 : _attackTarget.GetOwnerId()));
 	}
 	
 	public override AttackData BuildAttackData(IAttackerUnit attackTarget)

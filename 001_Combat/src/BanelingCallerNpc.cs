@@ -259,7 +259,7 @@ public class BanelingCallerNpc : BaseNPCG
 			if(target != null)
 			{
 				bool invalid = false;
-				if(!target.IsDead())
+				if(!target.IsAlive())
 					invalid = true;
 				else 
 				if(!EntityClassifier.IsOfClass( target.GetClass(), targetClasses))
@@ -292,7 +292,7 @@ public class BanelingCallerNpc : BaseNPCG
 				
 				foreach(IAttackerUnit unit in candidates)
 				{
-					if(unit.IsDead() && (unit as IBurnable) != null && !(unit as IBurnable).__n2ddedf015e6c0e0dd7763db9())
+					if(unit.IsAlive() && (unit as IBurnable) != null && !(unit as IBurnable).__n2ddedf015e6c0e0dd7763db9())
 					{
 						if(Vector3.Distance(unit.GetPosition(), _npcTransform.position) < minDistance)
 						{

@@ -186,9 +186,9 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 			{
 				this._findTargetTimeLeft -= Time.deltaTime;
 			}
-			// Drops the current target when IsDead returns false, or when a BaseNPC target reports
+			// Drops the current target when IsAlive returns false, or when a BaseNPC target reports
 			// that state, which makes the next frame search again.
-			if (!this._targetNPC.IsDead() || (this._targetNPC is BaseNPC && ((BaseNPC)this._targetNPC).__n653b3bb3e18ef84d5b1e8ff9()))
+			if (!this._targetNPC.IsAlive() || (this._targetNPC is BaseNPC && ((BaseNPC)this._targetNPC).__n653b3bb3e18ef84d5b1e8ff9()))
 			{
 				this._targetNPC = null;
 			}

@@ -169,7 +169,7 @@ public class BaseDynamicObject : IAttackerUnit, IComboChain
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 
-	public virtual bool IsDead()
+	public virtual bool IsAlive()
 	{
 		return true;
 	}

@@ -479,9 +479,9 @@ public class BaseFlyNPC : BaseNPCG
     }
     protected virtual bool IsOutOfBounds()
     {
-        // True only while dead and more than 30 units below the row's min Z or more than 40 above
+        // True only while alive and more than 30 units below the row's min Z or more than 40 above
         // its max Z. For a row spanning 100 to 500, Z of 69 or 541 counts as out of bounds.
-        return IsDead() && (((_npcTransform.position.z < ((float)(MonoBasicLevel.levelManager.GetLowerZ()-30))) || ((_npcTransform.position.z > ((float)(MonoBasicLevel.levelManager.GetUpperZ()+40))))));
+        return IsAlive() && (((_npcTransform.position.z < ((float)(MonoBasicLevel.levelManager.GetLowerZ()-30))) || ((_npcTransform.position.z > ((float)(MonoBasicLevel.levelManager.GetUpperZ()+40))))));
     }
     public override float GetMaxZ()
     {

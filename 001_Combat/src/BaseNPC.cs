@@ -835,7 +835,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual float GetSlowWeight() { return IsSlowed() ? 1f : 0f; }
 
     // As every attacker unit: true while the NPC is still in play (not killed).
-    public virtual bool IsDead() { return !_HP.IsEmpty(); }
+    public virtual bool IsAlive() { return !_HP.IsEmpty(); }
     public virtual bool IsKilled() { return _HP.IsEmpty(); }
     public virtual bool IsDisappearing() { return _toBeDestroyed; }
     public virtual bool IsAlwaysTargetable() { return false; }

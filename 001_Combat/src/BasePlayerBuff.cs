@@ -66,9 +66,9 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 		return _player.GetClass();
 	}
 
-	public virtual bool IsDead()
+	public virtual bool IsAlive()
 	{
-		return _player.IsDead();
+		return _player.IsAlive();
 	}
 
 	public virtual bool IsPlayer()

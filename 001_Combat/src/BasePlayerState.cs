@@ -533,11 +533,11 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
 
     /// <summary>
     /// Drops the effects (from AddEffect) whose units are gone; as for the owner's summonees, a
-    /// unit counts while IsDead() returns true.
+    /// unit counts while IsAlive() returns true.
     /// </summary>
     public virtual void RefreshEffect()
     {
-        _effects.RemoveAll(e => !(e is IAttackerUnit) || !((IAttackerUnit)e).IsDead());
+        _effects.RemoveAll(e => !(e is IAttackerUnit) || !((IAttackerUnit)e).IsAlive());
     }
 
     /// <summary>
@@ -585,7 +585,7 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     public virtual int GetUnitId() { return 999999; }
     public virtual float GetHeightValue() { return _basicPlayer.GetHeightValue(); }
     public virtual int GetClass() { return _basicPlayer.GetClass(); }
-    public virtual bool IsDead() { return _basicPlayer.IsDead(); }
+    public virtual bool IsAlive() { return _basicPlayer.IsAlive(); }
     public virtual bool IsPlayer() { return _basicPlayer.IsPlayer(); }
     public virtual int GetHitForce() { return _basicPlayer.GetHitForce(); }
 

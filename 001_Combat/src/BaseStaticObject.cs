@@ -43,7 +43,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         _forceZY            = true;
         _isLocal            = true;
 
-        // Starts the short window during which IsDead still reports false.
+        // Starts the short window during which IsAlive still reports false.
         _activeTimeLeft     = ActiveTimeDuration;
     }
 
@@ -90,7 +90,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
                 _staticObjTransform.position = tmpPosV;
             }
 
-            // Counts down only while play goes on. IsDead turns true once this drops below zero,
+            // Counts down only while play goes on. IsAlive turns true once this drops below zero,
             // about 0.5 seconds after spawn.
             if ( _activeTimeLeft >= 0 )
             {
@@ -172,7 +172,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         return StaticObjectData.GetCamp( _typeID );
     }
 
-    public virtual bool IsDead()
+    public virtual bool IsAlive()
     {
         return _activeTimeLeft < 0;
     }

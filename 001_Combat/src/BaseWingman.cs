@@ -682,9 +682,9 @@ public class BaseWingman : BaseDynamicObject
 		if (!RuntimeServices.EqualityOperator(null, _targetNPC))
 		{
 			_playerOwner.GetWingmanSkill()._ownerStayTime = 0;
-			// A dead target is dropped, except when it is a BaseNPC for which that check holds.
-			// Then the return keeps it targeted.
-			if (_targetNPC.IsDead())
+			// A living target is kept by the returns below, unless it is a BaseNPC for which the
+			// hashed check below holds.
+			if (_targetNPC.IsAlive())
 			{
 				BaseNPC comp = _targetNPC as BaseNPC;
 				if (comp == null)

@@ -379,7 +379,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 				// the first. ApplyLeech also returns early while it is set.
 				if (!IsInitialized){
 					IsInitialized = true;
-					if (generatorRole != null && generatorRole.IsDead() && EntityClassifier.IsOfClass(generatorRole.GetClass(),new int[]{EntityData.SIMPLE_REMOTE_ID,EntityData.ENHANCE_REMOTE_ID})){
+					if (generatorRole != null && generatorRole.IsAlive() && EntityClassifier.IsOfClass(generatorRole.GetClass(),new int[]{EntityData.SIMPLE_REMOTE_ID,EntityData.ENHANCE_REMOTE_ID})){
 						MonoBasicLevel.levelManager.GetParticleManager().AddNPCDamageToPlayerEffect(generatorRole.GetPosition());
 					}
 					

@@ -315,7 +315,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
-	public virtual bool IsDead()
+	public virtual bool IsAlive()
 	{
 		return !IsDead2();
 	}
@@ -620,12 +620,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		if(_summoneeList == null)_summoneeList = new System.Collections.Generic.List<IEffectEvaluator>();
 		else for(int i=0;i<_summoneeList.Count;++i)
 		{
-			// Keeps only entries that are IAttackerUnit and whose IsDead() returns true; this runs
+			// Keeps only entries that are IAttackerUnit and whose IsAlive() returns true; this runs
 			// only when the list already exists.
-			if(_summoneeList[i]==null || (_summoneeList[i] as IAttackerUnit)==null || !(_summoneeList[i] as IAttackerUnit).IsDead())
+			if(_summoneeList[i]==null || (_summoneeList[i] as IAttackerUnit)==null || !(_summoneeList[i] as IAttackerUnit).IsAlive())
 			{_summoneeList.RemoveAt(i);i--;}
 		}
-		if(summonee!=null)if((summonee as IAttackerUnit)!=null)if((summonee as IAttackerUnit).IsDead())_summoneeList.Add(summonee);
+		if(summonee!=null)if((summonee as IAttackerUnit)!=null)if((summonee as IAttackerUnit).IsAlive())_summoneeList.Add(summonee);
 		// Over the cap, the oldest summonee (index 0) takes a power-1 hit and is removed; e.g. cap
 		// 2 with 3 entries removes one.
 		while(_summoneeList.Count>BEHIT_SUMMON_MAX_NUM.value)

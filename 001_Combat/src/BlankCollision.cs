@@ -55,9 +55,9 @@ public virtual int GetClass()
 }
 
 /// <summary>
-/// Always reported dead and as a player.
+/// Always reported alive and as a player.
 /// </summary>
-public virtual bool IsDead()
+public virtual bool IsAlive()
 {
 	return true;
 }

@@ -61,9 +61,9 @@ public class BossLaserEffectParticle : BasePreAnimatedParticle
 			_repeatedTimes++;
 			_animation.time = NPC_300_Data.dlw + (_animation.time - NPC_300_Data.dlx);
 		}
-		// The owner position is followed here only when the owner reports dead, keeping the offset
+		// The owner position is followed here only while the owner is alive, keeping the offset
 		// taken in SetOwner.
-		if (_owner != null && _owner.IsDead())
+		if (_owner != null && _owner.IsAlive())
 		{
 			_particleTransform.position = _owner.GetPosition() + _offset;
 		}

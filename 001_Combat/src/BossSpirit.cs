@@ -222,7 +222,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 	}
 	
 	/// <summary>
-	/// Keeps a target set through Trigger only while that target is a non-player unit that is dead;
+	/// Keeps a target set through Trigger only while that target is a living non-player unit;
 	/// in every other case the player becomes the target again. The cast assumes every target is
 	/// also an IAttackerUnit.
 	/// </summary>
@@ -231,7 +231,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		if(_attackTarget != null)
 		{
 			IAttackerUnit attackTargetAsUnit = _attackTarget as IAttackerUnit;
-			if(attackTargetAsUnit.IsDead())
+			if(attackTargetAsUnit.IsAlive())
 			{
 				if(EntityClassifier.IsOfClass(attackTargetAsUnit.GetClass(), EntityData.ENTITY_TYPE_PLAYER) == false)
 					return;

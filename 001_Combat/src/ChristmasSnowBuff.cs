@@ -24,7 +24,7 @@ public class ChristmasSnowBuff: BasePlayerBuff
 		_particleEffect.GetTransform().position = _player.GetPosition();
 		// The particle sits 260 units above the player.
 		_particleEffect.GetTransform().position = new Vector3(_particleEffect.GetTransform().position.x,_particleEffect.GetTransform().position.y + 260,_particleEffect.GetTransform().position.z);
-		if(!_player.IsDead()) ExpireNow();
+		if(!_player.IsAlive()) ExpireNow();
 	}
 	
 	public override void Release()

@@ -58,6 +58,6 @@ public class ClashAttacker : IAttackerUnit, IAttackInfo
 	public virtual int GetUnitId() { return _owner.GetUnitId(); }
 	public virtual float GetHeightValue() { return _owner.GetHeightValue(); }
 	public virtual int GetClass() { return _owner.GetClass(); }
-	public virtual bool IsDead() { return _owner.IsDead(); }
+	public virtual bool IsAlive() { return _owner.IsAlive(); }
 	public virtual bool IsPlayer() { return _owner.IsPlayer(); }
 }

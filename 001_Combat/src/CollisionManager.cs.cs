@@ -27,33 +27,33 @@ public class CollisionManager
         List<IAttackerUnit> result = new List<IAttackerUnit>();
 
         foreach (BaseNPC npc in npcs) {
-            // Only units whose IsDead() returns true and whose class is in classes and not in
+            // Only units whose IsAlive() returns true and whose class is in classes and not in
             // excluded are collected. Every query below filters on the same call again.
-            if (npc.IsDead()) if (EntityClassifier.IsOfClass(npc.GetClass(), classes)) if (!EntityClassifier.IsOfClass(npc.GetClass(), excluded)) {
+            if (npc.IsAlive()) if (EntityClassifier.IsOfClass(npc.GetClass(), classes)) if (!EntityClassifier.IsOfClass(npc.GetClass(), excluded)) {
                 result.Add(npc as IAttackerUnit);
             }
         }
 
         foreach (BasicPlayer player in players) {
-            if (player.IsDead()) if (EntityClassifier.IsOfClass(player.GetClass(), classes)) if (!EntityClassifier.IsOfClass(player.GetClass(), excluded)) {
+            if (player.IsAlive()) if (EntityClassifier.IsOfClass(player.GetClass(), classes)) if (!EntityClassifier.IsOfClass(player.GetClass(), excluded)) {
                 result.Add(player as IAttackerUnit);
             }
         }
 
         foreach (BasicPlayer subPlayer in subPlayers) {
-            if (subPlayer.IsDead()) if (EntityClassifier.IsOfClass(subPlayer.GetClass(), classes)) if (!EntityClassifier.IsOfClass(subPlayer.GetClass(), excluded)) {
+            if (subPlayer.IsAlive()) if (EntityClassifier.IsOfClass(subPlayer.GetClass(), classes)) if (!EntityClassifier.IsOfClass(subPlayer.GetClass(), excluded)) {
                 result.Add(subPlayer as IAttackerUnit);
             }
         }
 
         foreach (BaseStaticObject staticObject in staticObjects) {
-            if (staticObject.IsDead()) if (EntityClassifier.IsOfClass(staticObject.GetClass(), classes)) if (!EntityClassifier.IsOfClass(staticObject.GetClass(), excluded)) {
+            if (staticObject.IsAlive()) if (EntityClassifier.IsOfClass(staticObject.GetClass(), classes)) if (!EntityClassifier.IsOfClass(staticObject.GetClass(), excluded)) {
                 result.Add(staticObject as IAttackerUnit);
             }
         }
 
         foreach (BaseDynamicObject dynamicObject in dynamicObjects) {
-            if (dynamicObject.IsDead()) if (EntityClassifier.IsOfClass(dynamicObject.GetClass(), classes)) if (!EntityClassifier.IsOfClass(dynamicObject.GetClass(), excluded)) {
+            if (dynamicObject.IsAlive()) if (EntityClassifier.IsOfClass(dynamicObject.GetClass(), classes)) if (!EntityClassifier.IsOfClass(dynamicObject.GetClass(), excluded)) {
                 result.Add(dynamicObject as IAttackerUnit);
             }
         }
@@ -99,7 +99,7 @@ public class CollisionManager
         List<IAttackerUnit> result = new List<IAttackerUnit>();
         List<IAttackerUnit> candidates = GetNearbyEntitiesExcluding(classes, excluded);
         foreach (IAttackerUnit candidate in candidates) {
-            if (!candidate.IsDead()) continue;
+            if (!candidate.IsAlive()) continue;
             float distance = DistanceBetween(unit, candidate);
             // Candidates that block are sorted loosely: a new nearest goes to the front, any other
             // goes to the back. Only element 0 is guaranteed to be the nearest. FindFirstBlocker
@@ -301,7 +301,7 @@ public class CollisionManager
         List<BaseNPC> npcs = MonoBasicLevel.levelManager.GetNpcManager().GetList();
         for (int k = 0; k < npcs.Count; k++) {
             if (npcs[k] == npc) continue;
-            if (!npcs[k].IsDead()) continue;
+            if (!npcs[k].IsAlive()) continue;
             Vector3 otherPos = npcs[k].GetPosition();
             float ox = otherPos.x - npc.GetPosition().x;
             float oz = otherPos.z - npc.GetPosition().z;
@@ -416,7 +416,7 @@ public class CollisionManager
         List<BaseNPC> npcs = MonoBasicLevel.levelManager.GetNpcManager().GetList();
         for (int k = 0; k < npcs.Count; k++) {
             if (npcs[k] == npc) continue;
-            if (!npcs[k].IsDead()) continue;
+            if (!npcs[k].IsAlive()) continue;
             // Only the four swarm classes push this NPC. Other live NPCs are ignored here.
             if (!EntityClassifier.IsOfClass(npcs[k].GetClass(), new int[] { EntityData.SwarmClassA, EntityData.SwarmClassB, EntityData.SwarmClassC, EntityData.SwarmClassD })) continue;
             Vector3 otherPos = npcs[k].GetPosition();
@@ -490,7 +490,7 @@ public class CollisionManager
         List<IAttackerUnit> result = new List<IAttackerUnit>();
         List<IAttackerUnit> candidates = CollisionManager.GetNearbyEntities(classes);
         for (int k = 0; k < candidates.Count; k++) {
-            if (!candidates[k].IsDead()) continue;
+            if (!candidates[k].IsAlive()) continue;
             Vector3 pos = candidates[k].GetPosition();
             if (unit.IsPlayer()) {
                 // For players, reach is negative, so the window is [x + reach, x + half the
@@ -527,7 +527,7 @@ public class CollisionManager
         List<IAttackerUnit> result = new List<IAttackerUnit>();
         List<IAttackerUnit> candidates = GetNearbyEntities(classes);
         for (int k = 0; k < candidates.Count; k++) {
-            if (!candidates[k].IsDead()) continue;
+            if (!candidates[k].IsAlive()) continue;
             Vector3 pos = candidates[k].GetPosition();
             if (unit.IsPlayer()) {
                 if (pos.x > unit.GetPosition().x + candidates[k].GetFaction() * 0.5f || pos.x < unit.GetPosition().x + reach) continue;
@@ -564,7 +564,7 @@ public class CollisionManager
         List<IAttackerUnit> result = new List<IAttackerUnit>();
         List<IAttackerUnit> candidates = GetNearbyEntities(classes);
         for (int k = 0; k < candidates.Count; k++) {
-            if (!candidates[k].IsDead()) continue;
+            if (!candidates[k].IsAlive()) continue;
             Vector3 pos = candidates[k].GetPosition();
             // 거리에 대한 제곱
             float distanceSq = Mathf.Pow(centerX - pos.x, 2) + Mathf.Pow(centerZ - pos.z, 2);
@@ -597,7 +597,7 @@ public class CollisionManager
         float bestSq = maxSq + 1;
         IAttackerUnit nearest = null;
         for (int k = 0; k < candidates.Count; k++) {
-            if (!candidates[k].IsDead()) continue;
+            if (!candidates[k].IsAlive()) continue;
             Vector3 pos = candidates[k].GetPosition();
             float distanceSq = Mathf.Pow(centerX - pos.x, 2) + Mathf.Pow(centerZ - pos.z, 2);
             // Unlike GetEntitiesInRing, units inside the inner radius are excluded here.
@@ -621,7 +621,7 @@ public class CollisionManager
         List<IAttackerUnit> result = new List<IAttackerUnit>();
         List<IAttackerUnit> candidates = GetNearbyEntities(classes);
         for (int k = 0; k < candidates.Count; k++) {
-            if (!candidates[k].IsDead()) continue;
+            if (!candidates[k].IsAlive()) continue;
             Vector3 pos = candidates[k].GetPosition();
             // Players look toward x at or below their own, other units toward x at or above. Both
             // are bounded by range in x and by depth in z.
@@ -638,7 +638,7 @@ public class CollisionManager
         List<IAttackerUnit> result = new List<IAttackerUnit>();
         List<IAttackerUnit> candidates = GetNearbyEntities(classes);
         for (int k = 0; k < candidates.Count; k++) {
-            if (!candidates[k].IsDead()) continue;
+            if (!candidates[k].IsAlive()) continue;
             Vector3 pos = candidates[k].GetPosition();
             // This is the mirror of GetEntitiesBehind: the direction is flipped while the same x
             // range and z depth limits apply.
@@ -656,7 +656,7 @@ public class CollisionManager
         List<IAttackerUnit> candidates = GetNearbyEntities(classes);
         IAttackerUnit nearest = null;
         for (int k = 0; k < candidates.Count; k++) {
-            if (!candidates[k].IsDead()) continue;
+            if (!candidates[k].IsAlive()) continue;
             Vector3 pos = candidates[k].GetPosition();
             int radius = candidates[k].GetRank();
             if (towardLeft) {

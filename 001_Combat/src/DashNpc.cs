@@ -98,7 +98,7 @@ public class DashNpc : BaseNPC
 		_npcAnimation.wrapMode = WrapMode.Loop;
 		_npcAnimation[RUN_ANI].speed 
 			= MAX_NORMAL_MOVE_SPEED / NPC_BASE_RUN_SPEED 
-			* ((IsDead())? BaseNPC.DIE_ANIMATION_SPEED_FACTOR: 1);	// 死了的话动作会慢很多
+			* ((IsAlive())? BaseNPC.DIE_ANIMATION_SPEED_FACTOR: 1);	// 死了的话动作会慢很多
 		
 		// dash动画配置
 		_npcAnimation[DASH_ANI].speed 		= 1.4f;

@@ -32,7 +32,7 @@ public class EvilKingEyeBuff : BasePlayerBuff, IAttackInfo, IComboChain
 				SetMarkingState(FindNearestEnemy());
 			}
 		}
-		if (!_player.IsDead())
+		if (!_player.IsAlive())
 		{
 			ExpireNow();
 		}
@@ -46,14 +46,14 @@ public class EvilKingEyeBuff : BasePlayerBuff, IAttackInfo, IComboChain
 
 	
 	/// <summary>
-	/// The interaction is applied only when the marked NPC reports IsDead but not IsNPCDead. Either
+	/// The interaction is applied only when the marked NPC reports IsAlive but not IsNPCDead. Either
 	/// way the mark is dropped and the cooldown restarts.
 	/// </summary>
 	public virtual void ReleaseMark()
 	{
 		if(_marked != null)
 		{
-			if(_marked.IsDead())
+			if(_marked.IsAlive())
 			{
 				if(!_marked.IsNPCDead())
 				{		 

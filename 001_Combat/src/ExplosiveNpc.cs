@@ -356,7 +356,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
         IAttackerUnit newTarget = _attackTarget as IAttackerUnit;
         if (newTarget != null)
         {
-            if (!newTarget.IsDead() ||
+            if (!newTarget.IsAlive() ||
                 !EntityClassifier.IsOfClass(newTarget.GetClass(), detectionList) ||
                 newTarget as IKnockback == null ||
                 (newTarget as IKnockback).IsKnockedBack()
@@ -386,7 +386,7 @@ public class ExplosiveNpc : BaseNPC, IStatScaling
             {
                 // The `as IKnockback` cast is null-checked here, like the check on the
                 // existing target above. A candidate that is not an IKnockback is skipped.
-                if (entity.IsDead() && entity as IKnockback != null && !(entity as IKnockback).IsKnockedBack() && 
+                if (entity.IsAlive() && entity as IKnockback != null && !(entity as IKnockback).IsKnockedBack() && 
                     Vector3.Distance(entity.GetPosition(), _npcTransform.position) < minDistance)
                 {
                 	minDistance = Vector3.Distance(entity.GetPosition(), _npcTransform.position);

@@ -39,7 +39,7 @@ public class FireAuraBuff : BasePlayerBuff, IAttackInfo, IComboChain
 			}
 		}
 		
-		if(!_player.IsDead())
+		if(!_player.IsAlive())
 		{
 			ExpireNow();
 		}

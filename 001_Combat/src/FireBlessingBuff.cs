@@ -26,7 +26,7 @@ public class FireBlessingBuff : BasePlayerBuff
 		// The fire time bonus is rewritten every tick. Release sets it back to zero.
 		_player.FIRE_BUFF_TIME_UP.value = _setFireTimeUp.value;
 		UpdateFireBalls();
-		if(!_player.IsDead())
+		if(!_player.IsAlive())
 			ExpireNow();
 	}	
 

@@ -25,8 +25,8 @@ public class HalloweenPumpkinBuff : BasePlayerBuff
         // up.
         _particleEffect.GetTransform().position = _particleEffect.GetTransform().position.SetPosX(_particleEffect.GetTransform().position.x + (_player.IsPlayer() ? 80 : -80));
 
-        // Expires while the player is not dead, so the particle only stays once IsDead() is true.
-        if (!_player.IsDead())
+        // Expires once the player is not alive, so the particle only stays while IsAlive() is true.
+        if (!_player.IsAlive())
             ExpireNow();
     }
 

@@ -31,7 +31,7 @@ public class IceBlessingBuff : BasePlayerBuff
 
         UpdateBalls();
 
-        if (!_player.IsDead())
+        if (!_player.IsAlive())
             ExpireNow();
     }
 

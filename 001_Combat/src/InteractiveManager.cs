@@ -1856,11 +1856,11 @@ public class InteractiveManager
 		{
 			return;
 		}
-		if (!entity.IsDead())
+		if (!entity.IsAlive())
 		{
 			return;
 		}
-		if (!other.IsDead())
+		if (!other.IsAlive())
 		{
 			return;
 		}
@@ -2262,7 +2262,7 @@ public class InteractiveManager
 				{
 					if (HasRule(other.GetClass(), Tag12))
 					{
-						if (other.IsDead())
+						if (other.IsAlive())
 						{
 							ISwappable swappable = other as ISwappable;
 							IWeaknessSource weakness = entity as IWeaknessSource;
@@ -2286,7 +2286,7 @@ public class InteractiveManager
 				{
 					if (HasRule(other.GetClass(), Tag33))
 					{
-						if (other.IsDead())
+						if (other.IsAlive())
 						{
 							IPausable pausable = other as IPausable;
 							ICritMultiplier critMultiplier = entity as ICritMultiplier;
@@ -2309,7 +2309,7 @@ public class InteractiveManager
 				{
 					if (HasRule(other.GetClass(), Tag41))
 					{
-						if (other.IsDead())
+						if (other.IsAlive())
 						{
 							IAttackResponder responder = other as IAttackResponder;
 							IRegenSource regen = entity as IRegenSource;
@@ -2332,7 +2332,7 @@ public class InteractiveManager
 				{
 					if (HasRule(other.GetClass(), Tag29))
 					{
-						if (other.IsDead())
+						if (other.IsAlive())
 						{
 							IHitReceiver hitReceiver = other as IHitReceiver;
 							ICritChance critChance = entity as ICritChance;
@@ -2355,7 +2355,7 @@ public class InteractiveManager
 				{
 					if (HasRule(other.GetClass(), Tag30))
 					{
-						if (other.IsDead())
+						if (other.IsAlive())
 						{
 							IAttackCaster caster = other as IAttackCaster;
 							ISpeedSource speedSource = entity as ISpeedSource;
@@ -2378,7 +2378,7 @@ public class InteractiveManager
 				{
 					if (HasRule(other.GetClass(), Tag31))
 					{
-						if (other.IsDead())
+						if (other.IsAlive())
 						{
 							IPatrolable patrolable = other as IPatrolable;
 							ISightSource sightSource = entity as ISightSource;
@@ -2690,10 +2690,10 @@ public class InteractiveManager
 				{
 					if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(evaluator, null))
 					{
-						// The effect runs only when the host's active state matches the target's
-						// alive state: an inactive host with a dead target, or an active host with
-						// a living target.
-						if ((!effectHost.IsActive() && other.IsDead()) || (effectHost.IsActive() && !other.IsDead()))
+						// The effect runs only when the host's active state is the opposite of the
+						// target's alive state: an inactive host with a living target, or an active
+						// host with a target no longer alive.
+						if ((!effectHost.IsActive() && other.IsAlive()) || (effectHost.IsActive() && !other.IsAlive()))
 						{
 							// The evaluator's effect range depends on whether the host is active,
 							// so the two cases can use different ranges.
@@ -2796,9 +2796,9 @@ public class InteractiveManager
 				}
 			}
 		}
-		// Explode runs only on a target that is not dead at this point, after all earlier effects
-		// have applied.
-		if (!other.IsDead())
+		// Explode runs only on a target that is no longer alive at this point, after all earlier
+		// effects have applied.
+		if (!other.IsAlive())
 		{
 			if (ContainsTag(excludeTypes, Tag25))
 			{

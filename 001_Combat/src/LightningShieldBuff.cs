@@ -65,7 +65,7 @@ public class LightningShieldBuff : BasePlayerBuff, IAttackInfo, IComboChain, IPr
             UpdateBalls();
         }
 
-        if (!_player.IsDead())
+        if (!_player.IsAlive())
             ExpireNow();
     }
 

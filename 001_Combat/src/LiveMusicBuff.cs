@@ -21,8 +21,8 @@ public class LiveMusicBuff : BasePlayerBuff
         _particleEffect.GetTransform().position = _player.GetPosition();
         _particleEffect.GetTransform().position = _particleEffect.GetTransform().position.SetPosY(_particleEffect.GetTransform().position.y + 80);
 
-        // Same rule as the pumpkin: expires while the player is not dead.
-        if (!_player.IsDead())
+        // Same rule as the pumpkin: expires once the player is no longer alive.
+        if (!_player.IsAlive())
             ExpireNow();
     }
 

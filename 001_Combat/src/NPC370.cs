@@ -346,7 +346,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 	private void CheckAttackTarget()
 	{
 		if (_attackTarget != null)
-			if ((_attackTarget as IAttackerUnit).IsDead())
+			if ((_attackTarget as IAttackerUnit).IsAlive())
 				if (!EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.entityGroupNonSneakyMonsters))
 					return;
 

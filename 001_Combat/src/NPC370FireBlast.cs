@@ -147,7 +147,7 @@ public class NPC370FireBlast : BaseDynamicObject, IAttackInfo, Pinnable
 				BasicPlayer tempPlayer = MonoBasicLevel.levelManager.GetPlayer();
 				if(tempPlayer != null)
 				{
-					if(tempPlayer.IsDead())
+					if(tempPlayer.IsAlive())
 					{
 						_dropPosition = tempPlayer.GetPosition();
 						_fireShockHintParticle = CreateFireShockHint(_dropPosition);

@@ -161,7 +161,7 @@ public class NPC370ImprisonArea : BaseDynamicObject, IHealthSource
 
 		if (player != null)
 		{
-			if (player.IsDead())
+			if (player.IsAlive())
 			{
 				Vector3 tempPlayer = player.GetPosition();
 				float planeDistance = Vector2.Distance(new Vector2(tempPlayer.x, tempPlayer.z), new Vector2(_dynamicObjTransform.position.x, _dynamicObjTransform.position.z));

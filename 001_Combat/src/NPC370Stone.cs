@@ -226,7 +226,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), 1, (entity.GetPosition().x - _dynamicObjTransform.position.x < 0), true, _retreatDistance, (float)UnityEngine.Mathf.Atan2(position.z - _dynamicObjTransform.position.z, position.x - _dynamicObjTransform.position.x), 0, 0, 3, 2, 0, 1));
 	}
 
-	public override bool IsDead()
+	public override bool IsAlive()
 	{
 		bool flag = _state == NPC370Stone.StateAlive;
 		if (!flag)

@@ -170,9 +170,9 @@ using Combat;
 		{
 			if (_attackTarget != null)
 			{
-				// Keeps the current target only when it is dead and of the checked class; any
+				// Keeps the current target only when it is alive and of the checked class; any
 				// other case asks the level manager again.
-				if ((_attackTarget as IAttackerUnit).IsDead() && EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.gzv))
+				if ((_attackTarget as IAttackerUnit).IsAlive() && EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData.gzv))
 					return;
 			}
 

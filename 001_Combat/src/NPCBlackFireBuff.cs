@@ -113,7 +113,7 @@ public class NPCBlackFireBuff : BaseNPCBuff
             // Falls back to the NPC carrying the mark when no other NPC is found.
             if (closestNpc == null)
                 closestNpc = _npc;
-            if (closestNpc != null && closestNpc.IsDead())
+            if (closestNpc != null && closestNpc.IsAlive())
             {
                 bool hitResult = closestNpc.IsValid(_owner,
                     DataLogicV2.ApplyAttackModifiers(new AttackData(                                      //预Hit

@@ -154,7 +154,7 @@ public class NPCManager
                destroy = true;
             }
          }
-         if ((_npcList[n].IsDead() || !_npcList[n].IsAlwaysTargetable() && !_npcList[n].IsImmuneToKnockback()) && (_npcList[n].GetPosition().x < minDistance || _npcList[n].GetPosition().x > maxDistance))
+         if ((_npcList[n].IsAlive() || !_npcList[n].IsAlwaysTargetable() && !_npcList[n].IsImmuneToKnockback()) && (_npcList[n].GetPosition().x < minDistance || _npcList[n].GetPosition().x > maxDistance))
          {
             destroy = true;
          }

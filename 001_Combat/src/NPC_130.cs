@@ -299,9 +299,9 @@ public class NPC_130 : BaseNPC, IBoostStats{
 			}
 
 			IAttackerUnit t = _attackTarget as IAttackerUnit;
-			// A held target is dropped unless IsDead() returns true for it. The same IsDead() test
+			// A held target is dropped unless IsAlive() returns true for it. The same IsAlive() test
 			// is used to admit new candidates below, so the check is kept in step with that loop.
-			if(t != null && (!t.IsDead() || !EntityClassifier.IsOfClass(t.GetClass(), __targetMatchList) || t as IBurnable == null || (t as IBurnable).__n2ddedf015e6c0e0dd7763db9())){
+			if(t != null && (!t.IsAlive() || !EntityClassifier.IsOfClass(t.GetClass(), __targetMatchList) || t as IBurnable == null || (t as IBurnable).__n2ddedf015e6c0e0dd7763db9())){
 				t = null;
 			}
 			if(t == null){
@@ -320,7 +320,7 @@ public class NPC_130 : BaseNPC, IBoostStats{
 				}
 
 				foreach(IAttackerUnit ch in __checkList){
-					if(ch.IsDead()){
+					if(ch.IsAlive()){
 						if(ch as IBurnable != null && !(ch as IBurnable).__n2ddedf015e6c0e0dd7763db9()){
 							if(Vector3.Distance(ch.GetPosition(), _npcTransform.position) < __minDis){
 								__minDis = Vector3.Distance(ch.GetPosition(), _npcTransform.position);

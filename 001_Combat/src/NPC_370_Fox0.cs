@@ -127,7 +127,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
 
     protected override void UpdateNpcBase()
     {
-        if (!RuntimeServices.EqualityOperator(_attackTarget, null) && ((object)_attackTarget as Combat.IAttackerUnit).IsDead() && EntityClassifier.IsOfClass(((object)_attackTarget as Combat.IAttackerUnit).GetClass(), EntityData.gzv))
+        if (!RuntimeServices.EqualityOperator(_attackTarget, null) && ((object)_attackTarget as Combat.IAttackerUnit).IsAlive() && EntityClassifier.IsOfClass(((object)_attackTarget as Combat.IAttackerUnit).GetClass(), EntityData.gzv))
             return;
         _attackTarget = MonoBasicLevel.levelManager.GetPlayer();
     }

@@ -140,7 +140,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   // Refresh the attack target.
   protected override void UpdateNpcBase() {
     if (_attackTarget != null) {
-      if (((_attackTarget as IAttackerUnit)).IsDead()) {
+      if (((_attackTarget as IAttackerUnit)).IsAlive()) {
         if ((EntityClassifier.IsOfClass(((_attackTarget as IAttackerUnit)).GetClass(), EntityData.PLAYER_TYPES))) {
           return;
         }

@@ -205,10 +205,9 @@ public class NPC_370_Fox2 : BaseWorldBoss
 
 	protected override void UpdateNpcBase()
 	{
-		// Keeps the current target while it is a dead player, so the boss does not switch away
-		// from a player who has just died. In every other case the target is refreshed from the
-		// level each update.
-		if (_attackTarget != null && (_attackTarget as IAttackerUnit).IsDead() && EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData._AI_PLAYER_TYPES))
+		// Keeps the current target while it is a living player. In every other case the target is
+		// refreshed from the level each update.
+		if (_attackTarget != null && (_attackTarget as IAttackerUnit).IsAlive() && EntityClassifier.IsOfClass((_attackTarget as IAttackerUnit).GetClass(), EntityData._AI_PLAYER_TYPES))
 		{
 			return;
 		}

@@ -336,12 +336,12 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 
 	protected override void UpdateNpcBase()
 	{
-		// A target that is a dead player is kept rather than replaced. Any other case looks up a
+		// A target that is a living player is kept rather than replaced. Any other case looks up a
 		// new target every update.
 		if (!RuntimeServices.EqualityOperator(this._attackTarget, null))
 		{
 			IAttackerUnit attackerUnit = this._attackTarget as IAttackerUnit;
-			if (attackerUnit.IsDead())
+			if (attackerUnit.IsAlive())
 			{
 				IAttackerUnit targetUnit = this._attackTarget as IAttackerUnit;
 				if (EntityClassifier.IsOfClass(targetUnit.GetClass(), EntityData.PlayerType))

@@ -48,7 +48,7 @@ using Boo.Lang;
 			var aCollisionList = CollisionManager.GetNearbyEntities(EntityData.GetTargetTypes(this._player.IsSpecialType()));
 			for (var i = 0; i < aCollisionList.Count; i++)
 			{
-				if(!aCollisionList[i].IsDead())
+				if(!aCollisionList[i].IsAlive())
 				{
 					continue;
 				}

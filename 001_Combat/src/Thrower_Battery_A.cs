@@ -222,7 +222,7 @@ public class Thrower_Battery_A : BaseThrower, IResettable
             // Candidates must be within DynamicObjectData.MaxPoolSize in depth and strictly ahead
             // on the firing side within MaxTargetRange. For IsPlayer that means smaller x,
             // otherwise larger x.
-            if (!item.IsDead() ||
+            if (!item.IsAlive() ||
                 Mathf.Abs(item.GetPosition().z - _dynamicObjTransform.position.z) >
                 DynamicObjectData.MaxPoolSize || IsPlayer() &&
                 (item.GetPosition().x - _dynamicObjTransform.position.x >= 0f ||

@@ -231,7 +231,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		List<Combat.IAttackerUnit> candidates = CollisionManager.GetNearbyEntities(EntityData.GetTargetTypes(this._playerOwner.__n317d6174138939d58d64b45e()));
 		foreach (Combat.IAttackerUnit candidate in candidates)
 		{
-			if (!candidate.IsDead()
+			if (!candidate.IsAlive()
 				|| (Mathf.Abs(candidate.GetPosition().z - this._dynamicObjTransform.position.z) > this.SEEK_ATTACK_RANGE
 					|| Mathf.Abs(candidate.GetPosition().x - this._dynamicObjTransform.position.x) < this.SHOOT_POSITION_OFFSET_X
 					|| (this.IsPlayer() && (candidate.GetPosition().x - this._dynamicObjTransform.position.x >= 0 || this._dynamicObjTransform.position.x - candidate.GetPosition().x > MaxShootDistance))

@@ -40,9 +40,9 @@ public class WeakeningNpc : NPC_130, IDamageCurve, IRecoilStats
 		{
 			BasicPlayer player = MonoBasicLevel.levelManager.GetPlayer();
 			
-			// A dead player returned by the level manager gets the tag directly. Otherwise the tag
+			// A living player from the level manager gets the tag directly. Otherwise the tag
 			// is broadcast to the EntityData.hfz group.
-			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) player, (object)null) && player.IsDead())
+			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) player, (object)null) && player.IsAlive())
 			{
 				InteractiveManager.ApplyInteraction(this, player, new int[] {tag});
 			}

@@ -12,9 +12,9 @@ namespace Combat
 		int GetUnitId();
 		float GetHeightValue();
 		int GetClass();
-		bool IsDead();
+		bool IsAlive();
 		/// <summary>
-		/// IsDead and IsPlayer are flags; all identifiers here are ints.
+		/// IsAlive and IsPlayer are flags; all identifiers here are ints.
 		/// </summary>
 		bool IsPlayer();
 	}
