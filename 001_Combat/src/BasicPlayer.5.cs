@@ -292,7 +292,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// _isReviving stays true for the whole reset sequence and is cleared only after the shadow
 		// is recreated.
 		this._isReviving = true;
-		this.Stun(1f);
+		this.RestoreHpRatio(1f);
 		Vector3 position = this._playerTransform.position;
 		bool flag = this.IsPlayer();
 		// The weapon state is exited before being reset at the current position, so the revived

@@ -243,12 +243,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// The revive bonus is added to the role bonus only when the base ratio is positive, so a
 		// role bonus alone never triggers it.
 		if (!(KILLER_REVIVE_HP_RATIO.value <= 0)){
-			Stun(KILLER_REVIVE_HP_RATIO.value + KILLER_REVIVE_HP_RATIO_ROLE_ADD.value);
+			RestoreHpRatio(KILLER_REVIVE_HP_RATIO.value + KILLER_REVIVE_HP_RATIO_ROLE_ADD.value);
 			PlayMedicEffect();
 		}
 		
 		if(KILL_REGEN_HP_VALUE_2.value > 0){
-			Stun(KILL_REGEN_HP_VALUE_2.value);
+			RestoreHpRatio(KILL_REGEN_HP_VALUE_2.value);
 			PlayMedicEffect();
 		}
 	}

@@ -661,7 +661,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		if(noWpLeft)_CVManager.PlayAmmoChargeSound();
 		if(_currentWeaponState == _fistState)RestoreWeapon();
 	}
-	public virtual void Stun(float ratio)
+	public virtual void RestoreHpRatio(float ratio)
 	{
 		ratio = ratio * (1f+BIG_SUPPLY_RATIO.value);
 		// The low-HP voice uses the ratio from before healing.

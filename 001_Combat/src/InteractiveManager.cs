@@ -2732,11 +2732,11 @@ public class InteractiveManager
 				{
 					if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(stunnable, null))
 					{
-						// Zero angle or zero speed skips the matching stun or daze. Each one
+						// Zero angle or zero speed skips the matching HP restore or daze. Each one
 						// applies independently.
 						if (aimSource.GetAimAngle() != 0)
 						{
-							stunnable.Stun(aimSource.GetAimAngle());
+							stunnable.RestoreHpRatio(aimSource.GetAimAngle());
 						}
 						if (aimSource.GetAimSpeed() != 0)
 						{

@@ -93,7 +93,7 @@ public class ShowerItem : BaseItem {
 				 }
 
 				 case 2: {
-				   Player.Stun(1f);
+				   Player.RestoreHpRatio(1f);
 				   Player.ApplyPoison(1f);
 				   Player.GetModel().transform.localScale=Vector3.one;
 				   Player.SetInvincible(false);

@@ -5,9 +5,9 @@ namespace Combat
 	public interface IStunnable
 	{
 		/// <summary>
-		/// Stun and Daze take the same duration parameter but are separate calls.
+		/// Restores this fraction of max HP; Daze is a separate call.
 		/// </summary>
-		void Stun(float duration);
+		void RestoreHpRatio(float ratio);
 		void Daze(float duration);
 	}
 }
