@@ -30,7 +30,7 @@ public class AmmoBuff : BasePlayerBuff
 			// the next interval.
 			_timer.value = _player.AMMO_REGEN_CD.value;
 			float increase = _player.AMMO_REGEN_RATIO.value;
-			_player.ApplyPoison(increase);
+			_player.RestoreAmmoRatio(increase);
 			
 			_player.PlayAmmoEffect(10, 15);
 		}

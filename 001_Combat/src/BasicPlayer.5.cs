@@ -300,7 +300,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		this._currentWeaponState.OnStateExit();
 		this._currentWeaponState.ResetState(position, flag);
 		this._currentWeaponState.OnRevive();
-		this.ApplyPoison(1f);
+		this.RestoreAmmoRatio(1f);
 		this._faceMgr.Reset();
 		this.ResetFlashers();
 		this.RefreshInteractives();

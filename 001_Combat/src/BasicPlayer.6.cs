@@ -210,7 +210,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			
 		}
 			
-		this.ApplyPoison(value);
+		this.RestoreAmmoRatio(value);
 		PlayAmmoEffect(5,10);
 	}
 	
@@ -260,12 +260,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		
 		if (!(KILLER_REVIVE_AMMO_RATIO.value <= 0)){
-			ApplyPoison(KILLER_REVIVE_AMMO_RATIO.value + KILLER_REVIVE_AMMO_RATIO_ROLE_ADD.value);
+			RestoreAmmoRatio(KILLER_REVIVE_AMMO_RATIO.value + KILLER_REVIVE_AMMO_RATIO_ROLE_ADD.value);
 			PlayAmmoEffect(5,10);	
 		}
 
 		if(KILL_REGEN_AMMO_VALUE_2.value > 0){
-			ApplyPoison(KILL_REGEN_AMMO_VALUE_2.value);
+			RestoreAmmoRatio(KILL_REGEN_AMMO_VALUE_2.value);
 			PlayAmmoEffect(5,10);	
 		}
 	}

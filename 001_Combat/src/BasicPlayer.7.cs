@@ -647,7 +647,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		for(int i = 0;i < WeaponGeneralLogicDataV2.DefaultSlotCount; i++)_weaponStateList[i].RegainRatioResource(v);
 		if(_currentWeaponState == _fistState)RestoreWeapon();
 	}
-	public virtual void ApplyPoison(float ratio)
+	public virtual void RestoreAmmoRatio(float ratio)
 	{	
 		// The empty check happens before each slot is refilled, so the voice plays when any slot
 		// was empty beforehand.

@@ -94,7 +94,7 @@ public class ShowerItem : BaseItem {
 
 				 case 2: {
 				   Player.RestoreHpRatio(1f);
-				   Player.ApplyPoison(1f);
+				   Player.RestoreAmmoRatio(1f);
 				   Player.GetModel().transform.localScale=Vector3.one;
 				   Player.SetInvincible(false);
 				   Player.AdjustCanNotAttackCount(true);

@@ -5,8 +5,8 @@ namespace Combat
 	public interface IPoisonable
 	{
 		/// <summary>
-		/// Takes an amount only, with no duration or source.
+		/// Refills every weapon slot by this fraction of its ammo.
 		/// </summary>
-		void ApplyPoison(float amount);
+		void RestoreAmmoRatio(float ratio);
 	}
 }
