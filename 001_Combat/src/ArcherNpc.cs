@@ -310,8 +310,8 @@ public class ArcherNpc : BaseNPC
             // ellipse instead of a circle.
             float dz = (targetPosition.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO;//将z坐标从25度的世界坐标转换为平常坐标
             float distance = Mathf.Sqrt(dx * dx + dz * dz);
-            // The target's GetOwnerId value widens every short-range radius by the same amount.
-            if (distance < RUSH_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())//开始计时
+            // The target's radius widens every short-range radius by the same amount.
+            if (distance < RUSH_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetRadius())//开始计时
             {
                 return true;
             }
@@ -365,7 +365,7 @@ public class ArcherNpc : BaseNPC
                 if (!_soundList[SWEEP_SOUND_INDEX].isPlaying) PlaySound(SWEEP_SOUND_INDEX);
             }
             if (!IsTargetPlayer() ||
-                Vector2.Distance(new Vector2(0, 0), new Vector2(targetPosition.x - _npcTransform.position.x, (targetPosition.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) > FAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())//远距离转换为前行状态，判断是否远离了目标
+                Vector2.Distance(new Vector2(0, 0), new Vector2(targetPosition.x - _npcTransform.position.x, (targetPosition.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) > FAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetRadius())//远距离转换为前行状态，判断是否远离了目标
             {
                 _isShortRangeAttacking = false;
                 _shortRangeAttackTimeLeft = 0;
@@ -391,7 +391,7 @@ public class ArcherNpc : BaseNPC
                                                     _npcTransform.position.z+movz);
             // The near radius is checked after moving, so the swing begins the frame the archer
             // comes close enough.
-            if (Vector2.Distance(new Vector2(0, 0), new Vector2(targetPosition.x - _npcTransform.position.x, (targetPosition.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) < NEAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())//逼进范围
+            if (Vector2.Distance(new Vector2(0, 0), new Vector2(targetPosition.x - _npcTransform.position.x, (targetPosition.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) < NEAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetRadius())//逼进范围
             {
                 _isShortRangeAttacking = true;
                 _shortRangeAttackTimeLeft = SHORT_RANGE_ATTACK_FREEZING_TIME;
@@ -557,7 +557,7 @@ public class ArcherNpc : BaseNPC
     public virtual int GetAttackRange()
     {
         // The same widening as the hit checks, but only when the target is a player.
-        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (IsTargetPlayer() ? _attackTarget.GetOwnerId() : 0));
+        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (IsTargetPlayer() ? _attackTarget.GetRadius() : 0));
     }
     public override AttackData BuildAttackData(Combat.IAttackerUnit attackTarget)
     {

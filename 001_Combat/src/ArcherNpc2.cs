@@ -362,7 +362,7 @@ public class ArcherNpc2 : BaseNPC
         float realDist = Mathf.Sqrt(distX * distX + distZ * distZ);
 		// The target's owner id is added to the radius, so each owner gets its own rush reach. The
 		// z gap is scaled by the range ratio before the distance is taken.
-		if (realDist < RUSH_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())
+		if (realDist < RUSH_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetRadius())
 		{
 			return true;
 		}
@@ -412,7 +412,7 @@ public class ArcherNpc2 : BaseNPC
 			
             //attacking stop
             if (!IsDead() == false 
-                || Vector2.Distance(new Vector2(0, 0),new Vector2(playerPos.x - _npcTransform.position.x,(playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) > FAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())
+                || Vector2.Distance(new Vector2(0, 0),new Vector2(playerPos.x - _npcTransform.position.x,(playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) > FAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetRadius())
             {
                 _isShortRangeAttacking = false;
 				_shortRangeAttackTimeLeft = 0;
@@ -442,7 +442,7 @@ public class ArcherNpc2 : BaseNPC
 
             //then,try to arrive
             if (Vector2.Distance(new Vector2(0, 0), new Vector2(playerPos.x - _npcTransform.position.x, (playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) 
-                    < NEAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetOwnerId())
+                    < NEAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetRadius())
             {
                 this._isShortRangeAttacking = true;
                 _shortRangeAttackTimeLeft = SHORT_RANGE_ATTACK_FREEZING_TIME;
@@ -701,7 +701,7 @@ public class ArcherNpc2 : BaseNPC
     {
         // The owner id offset is added only while the target is alive, matching the distance
         // checks elsewhere.
-        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (!IsDead() == false ? 0 : _attackTarget.GetOwnerId()));
+        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (!IsDead() == false ? 0 : _attackTarget.GetRadius()));
 	}
 	
 	public override AttackData BuildAttackData(IAttackerUnit attackTarget)

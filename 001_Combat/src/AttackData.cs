@@ -185,12 +185,12 @@ public class AttackData
     }
 
     /// <summary>
-    /// The owner id of the attacker when it is a unit, else -1 (no owner).
+    /// The GetRadius of the attacker when it is a unit (0 for a player), else -1.
     /// </summary>
     public virtual int GetOwnerId()
     {
         IAttackerUnit unit = _attacker as IAttackerUnit;
-        return unit != null ? unit.GetOwnerId() : -1;
+        return unit != null ? unit.GetRadius() : -1;
     }
 
     public virtual int getAttackEntityID()

@@ -280,7 +280,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 		this._isToBeDestroyed = true;
 	}
 
-	public override int GetOwnerId()
+	public override int GetRadius()
 	{
 		return 40;
 	}

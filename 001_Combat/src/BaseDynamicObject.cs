@@ -154,7 +154,7 @@ public class BaseDynamicObject : IAttackerUnit, IComboChain
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 
-	public virtual int GetOwnerId()
+	public virtual int GetRadius()
 	{
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}

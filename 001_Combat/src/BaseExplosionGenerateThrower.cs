@@ -773,7 +773,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 		return (int)(_attackRadius);
 	}
 
-	public override int GetOwnerId()
+	public override int GetRadius()
 	{
 		return (int)DEFAULT_STRIPE;
 	}

@@ -515,7 +515,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         if (!HasAttackTarget() || IsDisabled() || HasSheepBuff()) return false;
         Vector3 target = _attackTarget.GetPosition();
         Vector3 pos = _npcTransform.position;
-        return Vector2.Distance(Vector2.zero, new Vector2(target.x - pos.x, (target.z - pos.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_JUDGE_RANGE + _attackTarget.GetOwnerId();
+        return Vector2.Distance(Vector2.zero, new Vector2(target.x - pos.x, (target.z - pos.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_JUDGE_RANGE + _attackTarget.GetRadius();
     }
 
     /// <summary>The swing starts: the attack sound plays and the face shows the effort.</summary>
@@ -871,8 +871,8 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual int GetClass() { return _typeID; }
     public virtual IComboChain GetNextCombo() { return this; }
     public virtual int GetTeam() { return EntityData.GROUP_ENEMY; }
-    /// <summary>The side the NPC fights on; hits and reach checks read it as for the players (0).</summary>
-    public virtual int GetOwnerId() { return GetFaction(); }
+    /// <summary>The NPC's radius, the same width as GetFaction; reach checks add it to their range.</summary>
+    public virtual int GetRadius() { return GetFaction(); }
     // The width a shot must pass within to hit the NPC; none once it is killed.
     public virtual int GetFaction() { return IsKilled() ? 0 : GetShootingCollisionRadius(); }
     public virtual int GetRank() { return IsElite() ? 1 : 0; }

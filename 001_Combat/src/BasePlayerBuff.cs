@@ -31,9 +31,9 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 		return _player.GetTeam();
 	}
 
-	public virtual int GetOwnerId()
+	public virtual int GetRadius()
 	{
-		return _player.GetOwnerId();
+		return _player.GetRadius();
 	}
 
 	public virtual int GetFaction()

@@ -418,7 +418,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		MarkToDestroy();
 	}
 
-	public override int GetOwnerId()
+	public override int GetRadius()
 	{
 		return DynamicObjectData.MaxPoolSize;
 	}

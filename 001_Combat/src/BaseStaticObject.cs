@@ -157,7 +157,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         return StaticObjectData.GetCamp( _typeID );
     }
 
-    public virtual int GetOwnerId()
+    public virtual int GetRadius()
     {
         return StaticObjectData.GetCamp( _typeID );
     }

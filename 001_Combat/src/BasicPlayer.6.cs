@@ -661,7 +661,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		return 0;
 	}
 	
-	public virtual int GetOwnerId(){
+	public virtual int GetRadius(){
 		return 0;
 	}
 	

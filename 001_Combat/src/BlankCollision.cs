@@ -24,7 +24,7 @@ public virtual int GetTeam()
 	return (int)_radius;
 }
 
-public virtual int GetOwnerId()
+public virtual int GetRadius()
 {
 	return (int)_radius;
 }

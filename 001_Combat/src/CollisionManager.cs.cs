@@ -143,7 +143,7 @@ public class CollisionManager
         // The limit comes from a different member for each check type. Some are read from the
         // target and some from the source, so swapping the two arguments can change the result.
         if (checkType == WidthCheck) limit = target.GetTeam();
-        else if (checkType == FrontCheck) limit = source.GetOwnerId();
+        else if (checkType == FrontCheck) limit = source.GetRadius();
         else if (checkType == RearCheck) limit = source.GetFaction();
         else if (checkType == HeightCheck) limit = target.GetRank();
         else if (checkType == ReachCheck) limit = source.GetUnitId();

@@ -376,8 +376,8 @@ public class DashNpc : BaseNPC
 			);
 			
 			// Vertical gap is scaled by VERTICAL_DISTANCE_FACTOR; the reach threshold is
-			// ATTACK_AFTERMATH_RANGE plus the target's GetOwnerId().
-			if(Vector2.Distance(new Vector2(0, 0), new Vector2(targetPos.x - _npcTransform.position.x, (targetPos.z - _npcTransform.position.z) * BaseNPC.VERTICAL_DISTANCE_FACTOR)) < ATTACK_AFTERMATH_RANGE + _attackTarget.GetOwnerId())
+			// ATTACK_AFTERMATH_RANGE plus the target's GetRadius().
+			if(Vector2.Distance(new Vector2(0, 0), new Vector2(targetPos.x - _npcTransform.position.x, (targetPos.z - _npcTransform.position.z) * BaseNPC.VERTICAL_DISTANCE_FACTOR)) < ATTACK_AFTERMATH_RANGE + _attackTarget.GetRadius())
 			{
 				// Contact reached: the hit lands after ATTACK_FULLTIME counts down in the branch
 				// above.

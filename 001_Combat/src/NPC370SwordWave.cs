@@ -249,7 +249,7 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 		base.Release();
 	}
 
-	public override int GetOwnerId()
+	public override int GetRadius()
 	{
 		return (int)_attackRange;
 	}

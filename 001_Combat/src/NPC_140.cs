@@ -462,7 +462,7 @@ public class NPC_140 : BaseNPCG
 		{
 			// The z distance is weighted by VERTICAL_DISTANCE_FACTOR, so the reach forms an ellipse
 			// rather than a circle.
-			if (Vector2.Distance(new Vector2(0, 0), new Vector2(attackTargetPosition.x - _npcTransform.position.x, (attackTargetPosition.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_JUDGE_RANGE + _attackTarget.GetOwnerId())
+			if (Vector2.Distance(new Vector2(0, 0), new Vector2(attackTargetPosition.x - _npcTransform.position.x, (attackTargetPosition.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_JUDGE_RANGE + _attackTarget.GetRadius())
 			{
 				_inCurrentAttack = true;
 				_attackTimeLeft = ATTACK_TIME;

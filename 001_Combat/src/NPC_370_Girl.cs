@@ -300,7 +300,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 			// differently from x.
 			float num2 = (position.z - this._npcTransform.position.z) * BaseNPC.hjb;
 			float num3 = Mathf.Sqrt(num * num + num2 * num2);
-			result = (num3 < BaseNPC.hjc + this._attackTarget.GetOwnerId());
+			result = (num3 < BaseNPC.hjc + this._attackTarget.GetRadius());
 		}
 		else
 		{

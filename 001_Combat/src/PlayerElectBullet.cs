@@ -121,7 +121,7 @@ public class PlayerElectBullet : BaseDynamicObject, IAttackInfo, IProjectileLaun
 		MarkForDestroy();
 	}
 
-	public override int GetOwnerId()
+	public override int GetRadius()
 	{
 		return (int)_attackRadius;
 	}

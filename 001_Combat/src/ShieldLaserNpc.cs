@@ -612,7 +612,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             // owner id. The chase ends once the target is farther than the keep distance.
             if (!HasAttackTarget() ||
                 Vector2.Distance(new UnityEngine.Vector2(0, 0), new UnityEngine.Vector2(buffer.x - _npcTransform.position.x,
-                            (buffer.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) > ATTACK_KEEP_DISTANCE + _attackTarget.GetOwnerId())
+                            (buffer.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) > ATTACK_KEEP_DISTANCE + _attackTarget.GetRadius())
                 ResetAttackFlags();
         }
         else
@@ -630,7 +630,7 @@ public class ShieldLaserNpc : BaseNPCG, Combat.IAttackResultHandler
             // Running starts inside the start distance and stops outside the keep distance. These
             // two thresholds decide how much the NPC hesitates between walking and running.
             if (Vector2.Distance(new Vector2(0, 0), new Vector2(buffer.x - _npcTransform.position.x,
-                            (buffer.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_START_DISTANCE + _attackTarget.GetOwnerId())
+                            (buffer.z - _npcTransform.position.z) * VERTICAL_DISTANCE_FACTOR)) < ATTACK_START_DISTANCE + _attackTarget.GetRadius())
             {
                 _isRun = true;
                 _speedTurnLeftTime = SPEED_TURN_TIME;

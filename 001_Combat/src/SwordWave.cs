@@ -338,7 +338,7 @@ public class SwordWave : BaseDynamicObject, IAttackInfo {
 		return _weaponID;
 	}
 
-	public override int GetOwnerId () {
+	public override int GetRadius () {
 		return (int) MaxRange;
 	}
 

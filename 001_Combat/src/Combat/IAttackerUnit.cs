@@ -6,7 +6,7 @@ namespace Combat
 	{
 		UnityEngine.Vector3 GetPosition();
 		int GetTeam();
-		int GetOwnerId();
+		int GetRadius();
 		int GetFaction();
 		int GetRank();
 		int GetUnitId();

@@ -4,7 +4,7 @@ namespace Combat
 {
 	public interface IHitInfoProvider
 	{
-		int GetOwnerId();
+		int GetRadius();
 		/// <summary>
 		/// Same signature as IAttackValidator.IsValid; one class implementing both shares it.
 		/// </summary>
