@@ -210,7 +210,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 			
 		}
 			
-		this.ApplyPoison(value);
+		this.RestoreAmmoRatio(value);
 		PlayAmmoEffect(5,10);
 	}
 	
@@ -243,12 +243,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// The revive bonus is added to the role bonus only when the base ratio is positive, so a
 		// role bonus alone never triggers it.
 		if (!(KILLER_REVIVE_HP_RATIO.value <= 0)){
-			Stun(KILLER_REVIVE_HP_RATIO.value + KILLER_REVIVE_HP_RATIO_ROLE_ADD.value);
+			RestoreHpRatio(KILLER_REVIVE_HP_RATIO.value + KILLER_REVIVE_HP_RATIO_ROLE_ADD.value);
 			PlayMedicEffect();
 		}
 		
 		if(KILL_REGEN_HP_VALUE_2.value > 0){
-			Stun(KILL_REGEN_HP_VALUE_2.value);
+			RestoreHpRatio(KILL_REGEN_HP_VALUE_2.value);
 			PlayMedicEffect();
 		}
 	}
@@ -260,12 +260,12 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		}
 		
 		if (!(KILLER_REVIVE_AMMO_RATIO.value <= 0)){
-			ApplyPoison(KILLER_REVIVE_AMMO_RATIO.value + KILLER_REVIVE_AMMO_RATIO_ROLE_ADD.value);
+			RestoreAmmoRatio(KILLER_REVIVE_AMMO_RATIO.value + KILLER_REVIVE_AMMO_RATIO_ROLE_ADD.value);
 			PlayAmmoEffect(5,10);	
 		}
 
 		if(KILL_REGEN_AMMO_VALUE_2.value > 0){
-			ApplyPoison(KILL_REGEN_AMMO_VALUE_2.value);
+			RestoreAmmoRatio(KILL_REGEN_AMMO_VALUE_2.value);
 			PlayAmmoEffect(5,10);	
 		}
 	}
@@ -661,7 +661,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		return 0;
 	}
 	
-	public virtual int GetOwnerId(){
+	public virtual int GetRadius(){
 		return 0;
 	}
 	
