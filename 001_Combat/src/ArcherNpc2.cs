@@ -355,7 +355,7 @@ public class ArcherNpc2 : BaseNPC
     //attack sheep according to AI conditions with psrt 1 out.
     virtual protected bool IsNearEnoughForRush()
     {
-        if (!IsAlive() == false) return false;
+        if (IsTargetPlayer() == false) return false;
         Vector3 playerPos = this._attackTarget.GetPosition();
         float distX = playerPos.x - _npcTransform.position.x;
         float distZ = (playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO;
@@ -374,7 +374,7 @@ public class ArcherNpc2 : BaseNPC
     virtual protected void ShortRangeAttackUpdate() //attack sheep
 	{
         
-        if (!IsAlive() == false) return;
+        if (IsTargetPlayer() == false) return;
 
         Vector3 playerPos = this._attackTarget.GetPosition();
 		if(_isShortRangeAttacking == true)
@@ -411,7 +411,7 @@ public class ArcherNpc2 : BaseNPC
 			}	
 			
             //attacking stop
-            if (!IsAlive() == false 
+            if (IsTargetPlayer() == false 
                 || Vector2.Distance(new Vector2(0, 0),new Vector2(playerPos.x - _npcTransform.position.x,(playerPos.z - _npcTransform.position.z) * SHORT_RANGE_ATTACK_RANGE_Z_RATIO)) > FAR_SHORT_RANGE_ATTACK_RADIUS + _attackTarget.GetRadius())
             {
                 _isShortRangeAttacking = false;
@@ -460,7 +460,7 @@ public class ArcherNpc2 : BaseNPC
         if (this.IsDisabled() == true) return;
 
         Vector3 tmpPos = _npcTransform.position;
-        if (!IsAlive() == true)
+        if (IsTargetPlayer() == true)
         {
             tmpPos = _attackTarget.GetPosition();
         }
@@ -540,7 +540,7 @@ public class ArcherNpc2 : BaseNPC
 
     virtual protected bool CanShootArrow()
     {
-        if (!IsAlive() == false) return false;
+        if (IsTargetPlayer() == false) return false;
         Vector3 playerPos = this._attackTarget.GetPosition();
         float distX = playerPos.x - _npcTransform.position.x;
         float distZ = playerPos.z - _npcTransform.position.z;
@@ -565,7 +565,7 @@ public class ArcherNpc2 : BaseNPC
     
     virtual protected void LongRangeAttackUpdate() //attack sheep
     {
-        if (!IsAlive() == false) return;
+        if (IsTargetPlayer() == false) return;
 
         Vector3 playerPos = this._attackTarget.GetPosition();
 
@@ -699,9 +699,9 @@ public class ArcherNpc2 : BaseNPC
 
     virtual public int GetFarAttackRange()
     {
-        // The owner id offset is added only while the target is alive, matching the distance
+        // The target's radius is added only while there is a target, matching the distance
         // checks elsewhere.
-        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (!IsAlive() == false ? 0 : _attackTarget.GetRadius()));
+        return (int)(FAR_SHORT_RANGE_ATTACK_RADIUS + (IsTargetPlayer() == false ? 0 : _attackTarget.GetRadius()));
 	}
 	
 	public override AttackData BuildAttackData(IAttackerUnit attackTarget)
