@@ -1,5 +1,5 @@
 /// <summary>
-/// The framework namespace that BasicPlayer.4.cs imports. Its exception texts (MoleExceptions) are a
+/// The framework namespace that BasicPlayer.EquipmentEffects.cs imports. Its exception texts (MoleExceptions) are a
 /// global class, so the namespace declares nothing of its own.
 /// </summary>
 namespace Mole
