@@ -94,11 +94,11 @@ public class InsideWorldTests
             Assert.Null(GameObject.Find("SelectWorldLineManager"));
         }
         Assert.Equal(2, server.WaitFor(CommandType.CommandCode167).Body().Read(0));
-        Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.InsideWorldChangeLineRequest));
+        Assert.True(RequestStatusManager.IsPending(RequestStatusManager.InsideWorldChangeLineRequest));
         // The server's answer puts the player on the new line.
         server.Send(CommandType.CommandCode167, s => s.Write(2));
         Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetWorldLine() == 2));
-        Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.InsideWorldChangeLineRequest));
+        Assert.False(RequestStatusManager.IsPending(RequestStatusManager.InsideWorldChangeLineRequest));
         InsideWorldGeneralLogic.SetWorldLine(InsideWorldGeneralLogic.LineOne);
 
         // The map's rank button offers the ranking: the overall ranking of the player's line
@@ -115,7 +115,7 @@ public class InsideWorldTests
         server.Send(CommandType.CommandCode192, s => WriteRank(s, 1, 1, 0, (11, "Ann", 1), (12, "Bob", 2)));
         Assert.True(GameHarness.FramesUntil(() => InsideWorldGeneralLogic.GetRankPlayers(1, 1) != null));
         Assert.Equal(new[] { "Ann", "Bob" }, InsideWorldGeneralLogic.GetRankPlayers(1, 1).ConvertAll(p => p.GetName()));
-        Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncInsideWorldRankRequest));
+        Assert.False(RequestStatusManager.IsPending(RequestStatusManager.SyncInsideWorldRankRequest));
         Transform hint = box.transform.Find("HintText");
         Assert.Equal(Vector3.zero, hint.localScale);
 
@@ -132,7 +132,7 @@ public class InsideWorldTests
         // Back on the overall tab the kept ranking is shown without asking again; an empty
         // ranking of another line shows the hint.
         TaskSupport.Tap(bar.transform.Find("AllRank"));
-        Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncInsideWorldRankRequest));
+        Assert.False(RequestStatusManager.IsPending(RequestStatusManager.SyncInsideWorldRankRequest));
         Assert.False(percent.activeSelf);
         TaskSupport.Tap(box.transform.Find("WorldLine03"));
         ask = server.WaitFor(CommandType.CommandCode191).Body();

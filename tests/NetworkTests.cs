@@ -173,9 +173,9 @@ public class NetworkTests
             // Online with nothing going out, the pages may take input.
             Assert.True(GameHarness.FramesUntil(() => !RequestStatusManager.IsNetworkBusy()));
 
-            // Sent: pending (the code's "succeeded"); the reply with result 1 stores the number.
+            // Sent: pending; the reply with result 1 stores the number.
             RequestStatusManager.SendPhoneNumSync(13800001111L);
-            Assert.True(RequestStatusManager.IsSucceeded(phone));
+            Assert.True(RequestStatusManager.IsPending(phone));
             Assert.Equal(13800001111L, server.WaitFor(CommandType.CommandCode104).Body().Read(0L));
             server.Send(CommandType.CommandCode105, s => { s.Write((byte)1); s.Write(13800001111L); });
             // (The account's callback handler, once a frame has made it, shows the outcome and

@@ -15,7 +15,7 @@ public class StoreTests
         PlayerGeneralLogicV2.SetHardCoins(PriceData.GetRecoverStaminaPrice());
         BuyStamina();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode75));
-        Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.RechargeStaminaRequest));
+        Assert.True(RequestStatusManager.IsPending(RequestStatusManager.RechargeStaminaRequest));
         // Result 2: the server refused the recharge, which the level page takes (back to idle).
         server.Send(CommandType.CommandCode75, s => s.Write((byte)2));
         Assert.True(GameHarness.FramesUntil(() => RequestStatusManager.IsIdle(RequestStatusManager.RechargeStaminaRequest)));

@@ -42,7 +42,7 @@ public class WorldBossTests
         Assert.NotNull(ask);
         int rankType = ask.Body().Read(0);
         Assert.Equal(WorldBossGeneralLogic.RANK_TOP_LAST, rankType);
-        Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossRankRequest));
+        Assert.True(RequestStatusManager.IsPending(RequestStatusManager.SyncWorldBossRankRequest));
         server.Send(CommandType.CommandCode184, s =>
         {
             s.Write((byte)rankType); s.Write(2);
@@ -53,7 +53,7 @@ public class WorldBossTests
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetRankData(rankType) != null));
         Assert.Equal(new[] { "Ann", "Bob" }, WorldBossGeneralLogic.GetRankData(rankType).ConvertAll(p => p.GetName()));
         Assert.Equal(2, WorldBossGeneralLogic.GetMyRank(rankType));
-        Assert.False(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossRankRequest));
+        Assert.False(RequestStatusManager.IsPending(RequestStatusManager.SyncWorldBossRankRequest));
         Assert.Equal(Vector3.zero, GameObject.Find("WorldBossRankBoxPageManager").transform.Find("HintText").localScale);
         // Each other tab asks for its own ranking alone.
         foreach (var (tab, type) in new[] { ("LastMyRankButton", WorldBossGeneralLogic.RANK_MY_LAST), ("CurTopRankButton", WorldBossGeneralLogic.RANK_TOP_TODAY), ("CurMyRankButton", WorldBossGeneralLogic.RANK_MY_TODAY) })
@@ -100,7 +100,7 @@ public class WorldBossTests
             GameHarness.Frames(10);
             TaskSupport.Tap(page.transform.GetChild(2).Find("ExchangeButton"));
             Assert.NotNull(server.WaitFor(CommandType.CommandCode185));
-            Assert.True(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossExchangeRequest));
+            Assert.True(RequestStatusManager.IsPending(RequestStatusManager.SyncWorldBossExchangeRequest));
             server.Send(CommandType.CommandCode185, s => { s.Write((byte)result); s.Write(12); });
             Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
             GameObject dialog = GameObject.FindWithTag("GeneralSingleButtonDialog");

@@ -52,14 +52,14 @@ public class AchievementGeneralLogic {
                     achievementList[j].SetProgress ( actionCount[i] );
 
                     // Transitions only trigger feedback after the first batch. One status change
-                    // shows the popup. The other plays a sound, and only when the award request
-                    // has succeeded.
+                    // shows the popup. The other plays a sound, and only while an award request
+                    // is pending.
                     if ( isInitialized )
                         if ( prevStatusNo == AchievementGeneralLogicData.LoadedCount && statusNo[i] == AchievementGeneralLogicData.AchievementId1 )
                             ShowPopup ( achievementList[j] );
                         else if ( prevStatusNo == AchievementGeneralLogicData.AchievementId1 && statusNo[i] == AchievementGeneralLogicData.AchievementId2 )
-                            if ( RequestStatusManager.IsSucceeded ( RequestStatusManager.AwardRequest ) ) {
-                                // The request is reset to idle so the same success cannot trigger
+                            if ( RequestStatusManager.IsPending ( RequestStatusManager.AwardRequest ) ) {
+                                // The request is reset to idle so the same award cannot trigger
                                 // the sound twice.
                                 RequestStatusManager.SetIdle ( RequestStatusManager.AwardRequest );
 

@@ -140,9 +140,9 @@ public class MonoInsideWorldExchangePageManager : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		// While the exchange sync request has succeeded or any blocking dialog is open, the
+		// While the exchange sync request is pending or any blocking dialog is open, the
 		// frames, back button and scroller receive no input.
-		if ( RequestStatusManager.IsSucceeded(RequestStatusManager.SyncInsideWorldExchangeRequest) ||
+		if ( RequestStatusManager.IsPending(RequestStatusManager.SyncInsideWorldExchangeRequest) ||
 	         GameObject.FindWithTag("ConnectionDialog") != null || 
 	         GameObject.FindWithTag("ErrorDialog") != null ||
 	         GameObject.FindWithTag("ExceptionAlertDialog") != null ||

@@ -173,8 +173,8 @@ public class MonoInsideWorldRankBoxPageManager : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		// Input freezes while a rank sync has succeeded or any of these dialogs is open.
-		if (RequestStatusManager.IsSucceeded(RequestStatusManager.SyncInsideWorldRankRequest) || GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.FindWithTag("QuitConfirmDialog") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("GeneralDoubleButtonDialog") != null || GameObject.FindWithTag("ViewPlayerDetailDialog") != null)
+		// Input freezes while a rank sync is pending or any of these dialogs is open.
+		if (RequestStatusManager.IsPending(RequestStatusManager.SyncInsideWorldRankRequest) || GameObject.FindWithTag("ConnectionDialog") != null || GameObject.FindWithTag("ErrorDialog") != null || GameObject.FindWithTag("ExceptionAlertDialog") != null || GameObject.FindWithTag("QuitConfirmDialog") != null || GameObject.FindWithTag("GeneralSingleButtonDialog") != null || GameObject.FindWithTag("GeneralDoubleButtonDialog") != null || GameObject.FindWithTag("ViewPlayerDetailDialog") != null)
 		{
 			return;
 		}

@@ -143,9 +143,9 @@ public class MonoInsideWorldRankMenuBar : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Buttons only react once the rank sync request has not succeeded yet, and only while none
+		// Buttons only react while no rank sync request is pending, and only while none
 		// of the listed dialogs is open, so taps do not pass through a dialog.
-		if (!RequestStatusManager.IsSucceeded(RequestStatusManager.SyncInsideWorldRankRequest))
+		if (!RequestStatusManager.IsPending(RequestStatusManager.SyncInsideWorldRankRequest))
 		{
 			GameObject gameObject = GameObject.FindWithTag("ConnectionDialog");
 			if (!(gameObject != null))

@@ -193,7 +193,7 @@ public class MonoViewBadgeDetailDialog : MonoBehaviour
              || GameObject.FindWithTag("GeneralSingleButtonDialog") != null
              || GameObject.FindWithTag("GeneralDoubleButtonDialog") != null
              || RequestStatusManager.IsNetworkBusy()
-             || RequestStatusManager.IsSucceeded(RequestStatusManager.UpgradeBadgeRequest)        
+             || RequestStatusManager.IsPending(RequestStatusManager.UpgradeBadgeRequest)        
         )				
             return;
 

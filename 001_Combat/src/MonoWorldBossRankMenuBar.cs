@@ -119,11 +119,11 @@ public class MonoWorldBossRankMenuBar : MonoBehaviour
     }
 
     /// <summary>
-    /// Input is ignored while a rank sync is reported as succeeded or any of the listed dialogs is
+    /// Input is ignored while a rank sync is pending or any of the listed dialogs is
     /// open, so taps cannot reach the tabs under a dialog.
     /// </summary>
     public virtual void Update() {
-        if(RequestStatusManager.IsSucceeded(RequestStatusManager.SyncWorldBossRankRequest) || 
+        if(RequestStatusManager.IsPending(RequestStatusManager.SyncWorldBossRankRequest) || 
             GameObject.FindWithTag("ConnectionDialog") != null ||
             GameObject.FindWithTag("ErrorDialog") != null ||
             GameObject.FindWithTag("ExceptionAlertDialog") != null ||

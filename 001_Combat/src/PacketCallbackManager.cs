@@ -444,8 +444,8 @@ public static  bool HandleAddFriend (AddFriendReadPacket a)
 			(GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog).Init(entryTextID, buttonTextID, null);
 		}
 		
-		// The request status is reset only from the succeeded state.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.AddFriendRequest) )
+		// The request status is reset only from the pending state.
+		if( RequestStatusManager.IsPending(RequestStatusManager.AddFriendRequest) )
 			RequestStatusManager.SetIdle(RequestStatusManager.AddFriendRequest);
 			
 		return true;
@@ -664,9 +664,9 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleInvite (InviteReadPacket a)
 	{					
-		// The invite status changes only from the succeeded state. Result 3 takes one branch; all
+		// The invite status changes only from the pending state. Result 3 takes one branch; all
 		// other results store the result code as the value.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.InviteRequest) )
+		if( RequestStatusManager.IsPending(RequestStatusManager.InviteRequest) )
 		{
 			if(a.GetResult() == 3)
 				RequestStatusManager.SetFailed(RequestStatusManager.InviteRequest);
@@ -724,10 +724,10 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			// register request status is read before that call and set again after it.
 			if(PlayerGeneralLogicV2.GetUuid() != a.GetUuid())
 			{
-				bool rtnAccessFlag = RequestStatusManager.IsSucceeded(RequestStatusManager.RegisterRequest);
+				bool rtnAccessFlag = RequestStatusManager.IsPending(RequestStatusManager.RegisterRequest);
 				GeneralLogicManagerV2.ReturnToServer(ServerGeneralLogic.GetCurrentServerId());
 				if(rtnAccessFlag)
-					RequestStatusManager.SetSucceeded(RequestStatusManager.RegisterRequest);
+					RequestStatusManager.SetPending(RequestStatusManager.RegisterRequest);
 			}
 			
 			GeneralLogicManagerV2.SetUserSession(a.GetUuid(), a.GetPlayerId() );
@@ -744,7 +744,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// The result code is stored for every result, before the state branches below.
 		RequestStatusManager.SetValue(RequestStatusManager.RegisterRequest, retCode);
 		
-		if(RequestStatusManager.IsSucceeded(RequestStatusManager.RegisterRequest))
+		if(RequestStatusManager.IsPending(RequestStatusManager.RegisterRequest))
 		{
 			if(dialogMode == 1)
 				RequestStatusManager.SetSending(RequestStatusManager.RegisterRequest);
@@ -1182,7 +1182,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleVerifyPlayerRelive (VerifyPlayerRelivePacket a)
 	{
 		// The save-me dialog's revive: paid, the fallen revive; refused, the offer is made again.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.ReliveRequest) && MonoBasicLevel.levelManager != null )
+		if( RequestStatusManager.IsPending(RequestStatusManager.ReliveRequest) && MonoBasicLevel.levelManager != null )
 		{
 			RequestStatusManager.SetFailed(RequestStatusManager.ReliveRequest);
 			if( a.GetRetCode() == VerifyPlayerRelivePacket.ResultSuccess )
@@ -1196,7 +1196,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleGetDailyBonus (GetDailyBonusPacket a)
 	{
 		// Answers the dialog's request as the recharge answer does: failed is its done state.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.DailyBonusRequest) )
+		if( RequestStatusManager.IsPending(RequestStatusManager.DailyBonusRequest) )
 		if( a.GetResult() == GetDailyBonusPacket.ResultSuccess )
 		{
 			DailyBonusGeneralLogic.SetDailyBonusReceived();
@@ -1252,9 +1252,9 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	
 	public static  bool HandleJoinChatRoom (JoinChatRoomReadPacket a)
 	{
-		// The join result is applied only when the request is in the succeeded or idle state. Only
+		// The join result is applied only when the request is in the pending or idle state. Only
 		// result 2 also sets the current room.
-		if ( RequestStatusManager.IsSucceeded(RequestStatusManager.JoinChatRoomRequest) || RequestStatusManager.IsIdle(RequestStatusManager.JoinChatRoomRequest) )
+		if ( RequestStatusManager.IsPending(RequestStatusManager.JoinChatRoomRequest) || RequestStatusManager.IsIdle(RequestStatusManager.JoinChatRoomRequest) )
 		{
 			byte result = a.GetResult();
 			if ( 0 == result)
@@ -1426,7 +1426,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		{
 			//levelID is not exist
 			TheTalkingDataPlugin.ReportWarning(MoleExceptions.NULL_REFERENCE_WARNING + TheTalkingDataPlugin.Separator + "levelid:" + levelID);
-			if(RequestStatusManager.IsSucceeded(RequestStatusManager.LevelBeginRequest))
+			if(RequestStatusManager.IsPending(RequestStatusManager.LevelBeginRequest))
 				RequestStatusManager.SetSending(RequestStatusManager.LevelBeginRequest);
 			return true;
 		}
@@ -1440,7 +1440,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// Only the answer to the fight button's request is marked done, which the main menu reads
 		// to enter the level; the tutorial's own request, sent at the end of the manga, finds the
 		// scenes already on their way.
-		if(RequestStatusManager.IsSucceeded(RequestStatusManager.LevelBeginRequest))
+		if(RequestStatusManager.IsPending(RequestStatusManager.LevelBeginRequest))
 			RequestStatusManager.SetFailed(RequestStatusManager.LevelBeginRequest);
 		LevelGeneralLogicV2.StartLevel(nLevelIndex, a.GetLevelMode(), monsterCount, monsterTypes, monsterIDs, bossPhase,
 								hpRandomRate, iBossSkin, iMonstersSkin, nSpecial, nToolIndex == 1, arrCommunityKillBonus, arrEncounterData, sendClickMsg);
@@ -1452,7 +1452,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	{
 		// This if has no braces, so it guards the whole following if/else. When the request is in
 		// neither of the two checked states, the packet is ignored entirely.
-		if(RequestStatusManager.IsSucceeded(RequestStatusManager.LevelFinishRequest) || RequestStatusManager.IsIdle(RequestStatusManager.LevelFinishRequest))
+		if(RequestStatusManager.IsPending(RequestStatusManager.LevelFinishRequest) || RequestStatusManager.IsIdle(RequestStatusManager.LevelFinishRequest))
 		if( 0 == a.GetRetcode())
 		{
 			LevelGeneralLogicV2.SetFirstSlotCount(a.GetBuffFlag() ? 1 : 0);
@@ -1518,7 +1518,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		
 		// As in the level-finish handler, the outer if guards the inner if/else, but the log line
 		// below runs in every case.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.SyncPhoneNumRequest) )
+		if( RequestStatusManager.IsPending(RequestStatusManager.SyncPhoneNumRequest) )
 		if(a.GetResult() == 1)
 		{
 			RequestStatusManager.SetFailed(RequestStatusManager.SyncPhoneNumRequest);
@@ -2109,7 +2109,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleJoinCommunityChatRoom (JoinCommunityChatRoomReadPacket a)
 	{
-		if ( RequestStatusManager.IsSucceeded(RequestStatusManager.JoinCommunityChatRoomRequest) || RequestStatusManager.IsIdle(RequestStatusManager.JoinCommunityChatRoomRequest) )
+		if ( RequestStatusManager.IsPending(RequestStatusManager.JoinCommunityChatRoomRequest) || RequestStatusManager.IsIdle(RequestStatusManager.JoinCommunityChatRoomRequest) )
 		{
 			byte result = a.GetResult();
 			if ( 0 == result)

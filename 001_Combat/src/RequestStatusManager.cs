@@ -13,7 +13,7 @@ public class RequestStatusManager
 	private static int StatusIdle;
 
 	[NonSerialized]
-	private static int StatusSucceeded = 1;
+	private static int StatusPending = 1;
 
 	[NonSerialized]
 	private static int StatusFailed = 2;
@@ -123,9 +123,9 @@ public class RequestStatusManager
 		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusIdle) : true;
 	}
 
-	public static bool IsSucceeded(int requestType)
+	public static bool IsPending(int requestType)
 	{
-		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusSucceeded) : false;
+		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusPending) : false;
 	}
 
 	public static bool IsFailed(int requestType)
@@ -146,11 +146,11 @@ public class RequestStatusManager
 		}
 	}
 
-	public static void SetSucceeded(int requestType)
+	public static void SetPending(int requestType)
 	{
 		if (requestType < _statuses.Length)
 		{
-			_statuses[requestType] = StatusSucceeded;
+			_statuses[requestType] = StatusPending;
 		}
 	}
 
@@ -197,11 +197,11 @@ public class RequestStatusManager
 	public static void SendAchievementAward(int achievementUid)
 	{
 		GetAchievementAwardPacket getAchievementAwardPacket = new GetAchievementAwardPacket((short)achievementUid);
-		// Status becomes succeeded as soon as the packet is handed off; when SendPack returns
+		// Status becomes pending as soon as the packet is handed off; when SendPack returns
 		// false the status stays as it was.
 		if (MonoNetworkManagerV2.GetInstance().SendPack(getAchievementAwardPacket))
 		{
-			SetSucceeded(AwardRequest);
+			SetPending(AwardRequest);
 		}
 	}
 
@@ -210,7 +210,7 @@ public class RequestStatusManager
 		GetTaskAwardPacket getTaskAwardPacket = new GetTaskAwardPacket((short)taskUid);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(getTaskAwardPacket))
 		{
-			SetSucceeded(AwardRequest);
+			SetPending(AwardRequest);
 		}
 	}
 
@@ -223,7 +223,7 @@ public class RequestStatusManager
 		}
 		if (MonoNetworkManagerV2.GetInstance().SendPack(sellPackItemPacket))
 		{
-			SetSucceeded(SellItemRequest);
+			SetPending(SellItemRequest);
 		}
 	}
 
@@ -232,7 +232,7 @@ public class RequestStatusManager
 		GetDailyBonusPacket getDailyBonusPacket = new GetDailyBonusPacket();
 		if (MonoNetworkManagerV2.GetInstance().SendPack(getDailyBonusPacket))
 		{
-			SetSucceeded(DailyBonusRequest);
+			SetPending(DailyBonusRequest);
 		}
 	}
 
@@ -243,7 +243,7 @@ public class RequestStatusManager
 		VerifyPlayerRelivePacket verifyPlayerRelivePacket = new VerifyPlayerRelivePacket(relive);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(verifyPlayerRelivePacket))
 		{
-			SetSucceeded(ReliveRequest);
+			SetPending(ReliveRequest);
 		}
 	}
 
@@ -254,17 +254,17 @@ public class RequestStatusManager
 		LevelBeginPacket levelBeginPacket = new LevelBeginPacket((short)levelId, (short)toughness, isStoryMode2, currentItem);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(levelBeginPacket))
 		{
-			SetSucceeded(LevelBeginRequest);
+			SetPending(LevelBeginRequest);
 		}
 	}
 
 	public static void SendLevelFinish(LevelFinishPacket packet)
 	{
-		// Marks success only when the kind was still idle, so a repeat send does not overwrite a
+		// Marks it pending only when the kind was still idle, so a repeat send does not overwrite a
 		// status already set.
 		if (MonoNetworkManagerV2.GetInstance().SendPack(packet) && IsIdle(LevelFinishRequest))
 		{
-			SetSucceeded(LevelFinishRequest);
+			SetPending(LevelFinishRequest);
 		}
 	}
 
@@ -273,7 +273,7 @@ public class RequestStatusManager
 		AddFriendWritePacket addFriendWritePacket = new AddFriendWritePacket(friendUid);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(addFriendWritePacket))
 		{
-			SetSucceeded(AddFriendRequest);
+			SetPending(AddFriendRequest);
 		}
 	}
 
@@ -282,7 +282,7 @@ public class RequestStatusManager
 		RechargeStaminaPacket rechargeStaminaPacket = new RechargeStaminaPacket();
 		if (MonoNetworkManagerV2.GetInstance().SendPack(rechargeStaminaPacket))
 		{
-			SetSucceeded(RechargeStaminaRequest);
+			SetPending(RechargeStaminaRequest);
 		}
 	}
 
@@ -291,7 +291,7 @@ public class RequestStatusManager
 		InviteWritePacket inviteWritePacket = new InviteWritePacket(invitePlayerName);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(inviteWritePacket))
 		{
-			SetSucceeded(InviteRequest);
+			SetPending(InviteRequest);
 		}
 	}
 
@@ -300,7 +300,7 @@ public class RequestStatusManager
 		RegisterWritePacket registerWritePacket = new RegisterWritePacket((byte)subType, userName, passwordHash);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(registerWritePacket))
 		{
-			SetSucceeded(RegisterRequest);
+			SetPending(RegisterRequest);
 		}
 	}
 
@@ -309,7 +309,7 @@ public class RequestStatusManager
 		JoinChatRoomWritePacket joinChatRoomWritePacket = new JoinChatRoomWritePacket(chatRoomId);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(joinChatRoomWritePacket))
 		{
-			SetSucceeded(JoinChatRoomRequest);
+			SetPending(JoinChatRoomRequest);
 		}
 	}
 
@@ -318,7 +318,7 @@ public class RequestStatusManager
 		ExchangeAdPointsWritePacket exchangeAdPointsWritePacket = new ExchangeAdPointsWritePacket();
 		if (MonoNetworkManagerV2.GetInstance().SendPack(exchangeAdPointsWritePacket))
 		{
-			SetSucceeded(ExchangeAdPointsRequest);
+			SetPending(ExchangeAdPointsRequest);
 		}
 	}
 
@@ -328,7 +328,7 @@ public class RequestStatusManager
 		SyncStageBonusWritePacket syncStageBonusWritePacket = new SyncStageBonusWritePacket(levelId + SyncStageBonusWritePacket.StageIdOffset);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(syncStageBonusWritePacket))
 		{
-			SetSucceeded(SyncStageBonusRequest);
+			SetPending(SyncStageBonusRequest);
 		}
 	}
 
@@ -337,7 +337,7 @@ public class RequestStatusManager
 		SyncPhoneNumWritePacket syncPhoneNumWritePacket = new SyncPhoneNumWritePacket(phoneNum);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(syncPhoneNumWritePacket))
 		{
-			SetSucceeded(SyncPhoneNumRequest);
+			SetPending(SyncPhoneNumRequest);
 		}
 	}
 
@@ -346,7 +346,7 @@ public class RequestStatusManager
 		JoinCommunityChatRoomWritePacket joinCommunityChatRoomWritePacket = new JoinCommunityChatRoomWritePacket();
 		if (MonoNetworkManagerV2.GetInstance().SendPack(joinCommunityChatRoomWritePacket))
 		{
-			SetSucceeded(JoinCommunityChatRoomRequest);
+			SetPending(JoinCommunityChatRoomRequest);
 		}
 	}
 
@@ -355,7 +355,7 @@ public class RequestStatusManager
 		UpgradeBadgeWritePacket upgradeBadgeWritePacket = new UpgradeBadgeWritePacket(badgeUid);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(upgradeBadgeWritePacket))
 		{
-			SetSucceeded(UpgradeBadgeRequest);
+			SetPending(UpgradeBadgeRequest);
 		}
 	}
 
@@ -364,7 +364,7 @@ public class RequestStatusManager
 		SyncWorldBossRankWritePacket syncWorldBossRankWritePacket = new SyncWorldBossRankWritePacket(rank);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(syncWorldBossRankWritePacket))
 		{
-			SetSucceeded(SyncWorldBossRankRequest);
+			SetPending(SyncWorldBossRankRequest);
 		}
 	}
 
@@ -373,7 +373,7 @@ public class RequestStatusManager
 		SyncWorldBossExchangePacket syncWorldBossExchangePacket = new SyncWorldBossExchangePacket(exchangeId);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(syncWorldBossExchangePacket))
 		{
-			SetSucceeded(SyncWorldBossExchangeRequest);
+			SetPending(SyncWorldBossExchangeRequest);
 		}
 	}
 
@@ -382,7 +382,7 @@ public class RequestStatusManager
 		SyncInsideWorldExchangePacket syncInsideWorldExchangePacket = new SyncInsideWorldExchangePacket(exchangeId);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(syncInsideWorldExchangePacket))
 		{
-			SetSucceeded(SyncInsideWorldExchangeRequest);
+			SetPending(SyncInsideWorldExchangeRequest);
 		}
 	}
 
@@ -391,7 +391,7 @@ public class RequestStatusManager
 		InsideWorldChangeLineWritePacket insideWorldChangeLineWritePacket = new InsideWorldChangeLineWritePacket(lineId);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(insideWorldChangeLineWritePacket))
 		{
-			SetSucceeded(InsideWorldChangeLineRequest);
+			SetPending(InsideWorldChangeLineRequest);
 		}
 	}
 
@@ -401,7 +401,7 @@ public class RequestStatusManager
 		SyncInsideWorldRankWritePacket syncInsideWorldRankWritePacket = new SyncInsideWorldRankWritePacket((short)bossId, (short)loopTimes, (byte)rank);
 		if (MonoNetworkManagerV2.GetInstance().SendPack(syncInsideWorldRankWritePacket))
 		{
-			SetSucceeded(SyncInsideWorldRankRequest);
+			SetPending(SyncInsideWorldRankRequest);
 		}
 	}
 }
