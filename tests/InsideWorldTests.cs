@@ -174,7 +174,7 @@ public class InsideWorldTests
         Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("GeneralSingleButtonDialog") != null));
         Assert.EndsWith(":120", PvPSupport.Text(coins));
         Assert.Equal(120, InsideWorldGeneralLogic.GetPendingCost());
-        Assert.True(RequestStatusManager.IsFailed(RequestStatusManager.SyncInsideWorldExchangeRequest));
+        Assert.True(RequestStatusManager.IsDone(RequestStatusManager.SyncInsideWorldExchangeRequest));
         Assert.True(StartSupport.TapOk(GameObject.FindWithTag("GeneralSingleButtonDialog")));
 
         // A refused exchange says why and leaves the page's coins as they were.

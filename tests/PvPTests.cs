@@ -208,7 +208,7 @@ public class PvPTests
             Assert.Equal(7, LevelGeneralLogicV2.GetWaveNumber());
             bool refused = level > 20 + PvPGeneralLogic.PVP_DIFF_LEVEL_LIMIT;
             Assert.Equal(!refused, LevelGeneralLogicV2.GetIsSpecialLevel());
-            Assert.Equal(!refused, RequestStatusManager.IsFailed(RequestStatusManager.LevelBeginRequest));
+            Assert.Equal(!refused, RequestStatusManager.IsDone(RequestStatusManager.LevelBeginRequest));
             GameHarness.Frames(1);
             Assert.Equal(refused, GameObject.FindWithTag("GeneralSingleButtonDialog") != null);
             // The opponent taken, the main menu goes to the level's loading scene.

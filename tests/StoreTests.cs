@@ -16,7 +16,7 @@ public class StoreTests
         BuyStamina();
         Assert.NotNull(server.WaitFor(CommandType.CommandCode75));
         Assert.True(RequestStatusManager.IsPending(RequestStatusManager.RechargeStaminaRequest));
-        // Result 2: the server refused the recharge, which the level page takes (back to idle).
+        // Result 2: the server recharged, which the level page takes (back to idle).
         server.Send(CommandType.CommandCode75, s => s.Write((byte)2));
         Assert.True(GameHarness.FramesUntil(() => RequestStatusManager.IsIdle(RequestStatusManager.RechargeStaminaRequest)));
         Assert.Null(GameObject.Find("ChargeStaminaDialog"));

@@ -106,7 +106,7 @@ public class WorldBossTests
             GameObject dialog = GameObject.FindWithTag("GeneralSingleButtonDialog");
             int textId = result == SyncWorldBossExchangePacket.ResultFailed ? PacketCallbackManager.WorldBossExchangeTextId : PacketCallbackManager.UnknownErrorTextId;
             Assert.Equal(LocalizationGeneralLogicData.GetText(textId), PvPSupport.Text(dialog.transform.Find("DespText")));
-            Assert.True(RequestStatusManager.IsFailed(RequestStatusManager.SyncWorldBossExchangeRequest));
+            Assert.True(RequestStatusManager.IsDone(RequestStatusManager.SyncWorldBossExchangeRequest));
             Assert.DoesNotContain("12", PvPSupport.Text(page.transform.Find("CoinText")));
             Assert.True(StartSupport.TapOk(dialog));
         }

@@ -325,7 +325,7 @@ public class LevelManagerV2 : System.Object
 				}
 				else if (this.IsPvPLevel())
 				{
-					RequestStatusManager.SetFailed(RequestStatusManager.LevelFinishRequest);
+					RequestStatusManager.SetDone(RequestStatusManager.LevelFinishRequest);
 					if (_levelPvPResultSend != null)
 					{
 						bool sent = MonoNetworkManagerV2.GetInstance().SendPack(_levelPvPResultSend);

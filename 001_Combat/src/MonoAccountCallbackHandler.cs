@@ -80,7 +80,7 @@ public class MonoAccountCallbackHandler : MonoBehaviour {
 
   public virtual void Update() {
 	bool isIndex = null != GameObject.Find("IndexLoading");
-    if ((RequestStatusManager.IsFailed(RequestStatusManager.RegisterRequest) == true)) {
+    if ((RequestStatusManager.IsDone(RequestStatusManager.RegisterRequest) == true)) {
 		if (isIndex) {
 			MonoNetworkManagerV2.GetInstance().Logout();
 		}
@@ -123,7 +123,7 @@ public class MonoAccountCallbackHandler : MonoBehaviour {
 			}
     }
 			
-	if (RequestStatusManager.IsFailed(RequestStatusManager.SyncPhoneNumRequest) == true) {
+	if (RequestStatusManager.IsDone(RequestStatusManager.SyncPhoneNumRequest) == true) {
 		RequestStatusManager.SetIdle(RequestStatusManager.SyncPhoneNumRequest);
 		if (null == GameObject.FindWithTag("GeneralSingleButtonDialog"))
 		{	

@@ -54,11 +54,11 @@ public class MonoChatWindow : MonoBehaviour {
 
         // Each join result is handled once: the request goes back to idle before its value is
         // read.
-        if (RequestStatusManager.IsFailed(RequestStatusManager.JoinChatRoomRequest)) {
+        if (RequestStatusManager.IsDone(RequestStatusManager.JoinChatRoomRequest)) {
             RequestStatusManager.SetIdle(RequestStatusManager.JoinChatRoomRequest);
             if (ChatGeneralLogic.GetCurrentChannel() == ChatGeneralLogic.WorldChannel) {
                 int id = RequestStatusManager.GetValue(RequestStatusManager.JoinChatRoomRequest);
-                // On this failure value the window falls back to the normal room and the community
+                // On this joined value the window shows the normal room entered and the community
                 // button is enabled again.
                 if (id == ChatGeneralLogic.ExtraChannelFour) {
                     Invoke("ShowEnterNormalRoom", 0);
@@ -81,7 +81,7 @@ public class MonoChatWindow : MonoBehaviour {
             ((UIInput)((transform.Find("UI Root (2D)/Camera/Anchor/Panel/RoomInputField") as Transform).GetComponent(typeof(UIInput)) as UIInput)).value = "" + ChatGeneralLogic.GetCurrentTarget();
         }
 
-        if (RequestStatusManager.IsFailed(RequestStatusManager.JoinCommunityChatRoomRequest)) {
+        if (RequestStatusManager.IsDone(RequestStatusManager.JoinCommunityChatRoomRequest)) {
             RequestStatusManager.SetIdle(RequestStatusManager.JoinCommunityChatRoomRequest);
             if (ChatGeneralLogic.GetCurrentChannel() == ChatGeneralLogic.CommunityChannel) {
                 int id = RequestStatusManager.GetValue(RequestStatusManager.JoinCommunityChatRoomRequest);

@@ -1032,9 +1032,9 @@ public class MonoLevelDetailPageManager : MonoBehaviour
 
     public virtual void Update()
     {
-        // When the recharge request reports failure, the page still plays the charge animation and
-        // rebuilds the buttons, then returns the request to idle.
-        if (RequestStatusManager.IsFailed(RequestStatusManager.RechargeStaminaRequest))
+        // When the recharge request is done, the page plays the charge animation and rebuilds the
+        // buttons, then returns the request to idle.
+        if (RequestStatusManager.IsDone(RequestStatusManager.RechargeStaminaRequest))
         {
             RequestStatusManager.SetIdle(RequestStatusManager.RechargeStaminaRequest);
             PlayStaminaChargeAni();

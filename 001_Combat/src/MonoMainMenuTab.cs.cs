@@ -147,7 +147,7 @@ public class MonoMainMenuTab : MonoBaseState
 		// A level begin done (the server's answer to the fight, or a PvP fight chosen) enters its
 		// level: the loading scene for the screen's shape, then the level scene; in the tutorial
 		// the manga plays first.
-		if (RequestStatusManager.IsFailed(RequestStatusManager.LevelBeginRequest))
+		if (RequestStatusManager.IsDone(RequestStatusManager.LevelBeginRequest))
 		{
 			RequestStatusManager.SetIdle(RequestStatusManager.LevelBeginRequest);
 			SceneGeneralLogic.setLevelProcessFileName(SceneGeneralLogicDataV2.GameLevelSceneName);

@@ -442,7 +442,7 @@ public class MonoMapPageManager : MonoBehaviour
 		}
 		// The server's answer to the finish of the level just played opens its end page over the
 		// map, as the drop detail pages reopen it; a PvP fight, finished without one, has its log.
-		if (RequestStatusManager.IsFailed(RequestStatusManager.LevelFinishRequest))
+		if (RequestStatusManager.IsDone(RequestStatusManager.LevelFinishRequest))
 		{
 			RequestStatusManager.SetIdle(RequestStatusManager.LevelFinishRequest);
 			if (!LevelGeneralLogicV2.GetIsSpecialLevel())

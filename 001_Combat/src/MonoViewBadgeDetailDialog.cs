@@ -197,12 +197,12 @@ public class MonoViewBadgeDetailDialog : MonoBehaviour
         )				
             return;
 
-        // The status is reset to idle first so the failure dialog is raised only once.
-        if( RequestStatusManager.IsFailed(RequestStatusManager.UpgradeBadgeRequest) )
+        // The status is reset to idle first so the upgrade-done dialog is raised only once.
+        if( RequestStatusManager.IsDone(RequestStatusManager.UpgradeBadgeRequest) )
         {
            	RequestStatusManager.SetIdle(RequestStatusManager.UpgradeBadgeRequest);
             
-			// The guard keeps a second failure dialog from stacking on one already shown.
+			// The guard keeps a second upgrade-done dialog from stacking on one already shown.
 			if (GameObject.FindWithTag("GeneralSingleButtonDialog") == null)
 			{
 				GameObject dlg = (GameObject)UnityEngine.Object.Instantiate(AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog"));

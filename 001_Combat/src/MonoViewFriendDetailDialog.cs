@@ -557,9 +557,9 @@ public class MonoViewFriendDetailDialog : MonoBehaviour
                     }
                     else
                     {
-                        // Marking the level begin request as failed and switching the level type
+                        // Marking the level begin request as done and switching the level type
                         // to PvP is the only step this branch takes to start the match.
-                        RequestStatusManager.SetFailed(RequestStatusManager.LevelBeginRequest);
+                        RequestStatusManager.SetDone(RequestStatusManager.LevelBeginRequest);
                         LevelGeneralLogicV2.SetLevelType(MapGeneralLogicDataV2.PVP_LEVEL_BASE_ID);
                     }
                 }

@@ -669,7 +669,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		if( RequestStatusManager.IsPending(RequestStatusManager.InviteRequest) )
 		{
 			if(a.GetResult() == 3)
-				RequestStatusManager.SetFailed(RequestStatusManager.InviteRequest);
+				RequestStatusManager.SetDone(RequestStatusManager.InviteRequest);
 			else
 			{
 				RequestStatusManager.SetSending(RequestStatusManager.InviteRequest);
@@ -750,7 +750,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 				RequestStatusManager.SetSending(RequestStatusManager.RegisterRequest);
 			else if(dialogMode == 2)
 			{
-				RequestStatusManager.SetFailed(RequestStatusManager.RegisterRequest);
+				RequestStatusManager.SetDone(RequestStatusManager.RegisterRequest);
 
 				if(TheBaseAccountManager.GetInstance().IsThirdPartyChannel())
 					MonoTheIndex.LOGIN_FINISHED = true;
@@ -1170,7 +1170,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// Result 2 and all other results set different request states.
 		if(a.GetResult() == 2)
 		{
-			RequestStatusManager.SetFailed(RequestStatusManager.RechargeStaminaRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.RechargeStaminaRequest);
 			if (null != GameObject.FindWithTag("MainMenuTab"))
 				(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.SoundIndex2);
 		}
@@ -1184,7 +1184,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// The save-me dialog's revive: paid, the fallen revive; refused, the offer is made again.
 		if( RequestStatusManager.IsPending(RequestStatusManager.ReliveRequest) && MonoBasicLevel.levelManager != null )
 		{
-			RequestStatusManager.SetFailed(RequestStatusManager.ReliveRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.ReliveRequest);
 			if( a.GetRetCode() == VerifyPlayerRelivePacket.ResultSuccess )
 				MonoBasicLevel.levelManager.Relive();
 			else
@@ -1195,12 +1195,12 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleGetDailyBonus (GetDailyBonusPacket a)
 	{
-		// Answers the dialog's request as the recharge answer does: failed is its done state.
+		// Answers the dialog's request as the recharge answer does.
 		if( RequestStatusManager.IsPending(RequestStatusManager.DailyBonusRequest) )
 		if( a.GetResult() == GetDailyBonusPacket.ResultSuccess )
 		{
 			DailyBonusGeneralLogic.SetDailyBonusReceived();
-			RequestStatusManager.SetFailed(RequestStatusManager.DailyBonusRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.DailyBonusRequest);
 		}
 		else
 			RequestStatusManager.SetSending(RequestStatusManager.DailyBonusRequest);
@@ -1269,7 +1269,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			}
 			else if ( 2 == result)
 			{
-				RequestStatusManager.SetFailed(RequestStatusManager.JoinChatRoomRequest);
+				RequestStatusManager.SetDone(RequestStatusManager.JoinChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinChatRoomRequest, ChatGeneralLogic.ExtraChannelFour);
 				ChatGeneralLogic.SetCurrentTarget(a.GetRoomId());
 			}
@@ -1441,7 +1441,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// to enter the level; the tutorial's own request, sent at the end of the manga, finds the
 		// scenes already on their way.
 		if(RequestStatusManager.IsPending(RequestStatusManager.LevelBeginRequest))
-			RequestStatusManager.SetFailed(RequestStatusManager.LevelBeginRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.LevelBeginRequest);
 		LevelGeneralLogicV2.StartLevel(nLevelIndex, a.GetLevelMode(), monsterCount, monsterTypes, monsterIDs, bossPhase,
 								hpRandomRate, iBossSkin, iMonstersSkin, nSpecial, nToolIndex == 1, arrCommunityKillBonus, arrEncounterData, sendClickMsg);
 	
@@ -1470,7 +1470,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			
 			LevelGeneralLogicV2.SetReserveOrder(a.GetInsideWorldDropStars());
 			
-			RequestStatusManager.SetFailed(RequestStatusManager.LevelFinishRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.LevelFinishRequest);
 		}
 		else
 		{
@@ -1521,7 +1521,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		if( RequestStatusManager.IsPending(RequestStatusManager.SyncPhoneNumRequest) )
 		if(a.GetResult() == 1)
 		{
-			RequestStatusManager.SetFailed(RequestStatusManager.SyncPhoneNumRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.SyncPhoneNumRequest);
 			AccountGeneralLogic.SetPhoneNum(a.GetPhoneNum() + "");
 		}
 		else
@@ -2114,7 +2114,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			byte result = a.GetResult();
 			if ( 0 == result)
 			{
-				RequestStatusManager.SetFailed(RequestStatusManager.JoinCommunityChatRoomRequest);
+				RequestStatusManager.SetDone(RequestStatusManager.JoinCommunityChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinCommunityChatRoomRequest, ChatGeneralLogic.ExtraChannelFive);
 				ChatGeneralLogic.ReloadCommunityNames();
 			}
@@ -2276,7 +2276,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// A successful upgrade only changes the request status. All other results show a dialog
 		// and set a different status.
 		if ( a.GetResult() == UpgradeBadgeReadPacket.ResultSuccess )
-			RequestStatusManager.SetFailed(RequestStatusManager.UpgradeBadgeRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.UpgradeBadgeRequest);
 		else
 		{
 			GameObject errorDialog = (GameObject)GameObject.Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog") );
@@ -2655,14 +2655,14 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleSyncWorldBossRank (SyncWorldBossRankReadPacket a)
 	{
 		// The request status is set the same way at the start and at the end of the handler.
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncWorldBossRankRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncWorldBossRankRequest);
 		List<RankPlayerItem> rankPlayerList = a.GetRankPlayers();
 		int rankType = a.GetRankType();
 		int selfRank = a.GetSelfRank();
 		WorldBossGeneralLogic.SetRankPlayers(rankType, selfRank, rankPlayerList);
 		if(null != GameObject.Find("WorldBossRankBoxPageManager"))
 			(GameObject.Find("WorldBossRankBoxPageManager").GetComponent(typeof(MonoWorldBossRankBoxPageManager))as MonoWorldBossRankBoxPageManager).ShowRankList(rankType, selfRank, rankPlayerList);
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncWorldBossRankRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncWorldBossRankRequest);
 		return true;
 	}
 	
@@ -2703,7 +2703,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			}
 		}
 		
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncWorldBossExchangeRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncWorldBossExchangeRequest);
 		
 		return true;
 	}
@@ -2745,7 +2745,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			}
 		}
 		
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncInsideWorldExchangeRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncInsideWorldExchangeRequest);
 		
 		return true;
 	}
@@ -2770,7 +2770,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleInsideWorldChangeLine (InsideWorldChangeLineReadPacket a)
 	{
 		InsideWorldGeneralLogic.SetWorldLine(a.GetLineId());
-		RequestStatusManager.SetFailed(RequestStatusManager.InsideWorldChangeLineRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.InsideWorldChangeLineRequest);
 		return true;
 	}
 
@@ -2806,7 +2806,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		if(null != GameObject.Find("InsideWorldRankMenuBar"))
 			(GameObject.Find("InsideWorldRankMenuBar").GetComponent(typeof(MonoInsideWorldRankMenuBar)) as MonoInsideWorldRankMenuBar).UpdateRankPercent();
 		
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncInsideWorldRankRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncInsideWorldRankRequest);
 		
 		return true;
 	}

@@ -359,9 +359,9 @@ Destroy();
 {
             return ;
 }
-        // A request in the failed state triggers the collect sound and effect, and the state is
+        // A request in the done state triggers the collect sound and effect, and the state is
         // reset to idle so this runs only once.
-        if (RequestStatusManager.IsFailed(RequestStatusManager.DailyBonusRequest))
+        if (RequestStatusManager.IsDone(RequestStatusManager.DailyBonusRequest))
 {
             RequestStatusManager.SetIdle(RequestStatusManager.DailyBonusRequest);
             if (GameObject.FindWithTag("MainMenuTab") != null)

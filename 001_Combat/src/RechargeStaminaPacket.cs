@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Result 2 means the recharge failed.
+/// Result 2 means the stamina was recharged.
 /// </summary>
 [Serializable]
 public class RechargeStaminaPacket : BaseNormalPacket

@@ -16,7 +16,7 @@ public class RequestStatusManager
 	private static int StatusPending = 1;
 
 	[NonSerialized]
-	private static int StatusFailed = 2;
+	private static int StatusDone = 2;
 
 	[NonSerialized]
 	private static int StatusSending = 3;
@@ -128,9 +128,9 @@ public class RequestStatusManager
 		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusPending) : false;
 	}
 
-	public static bool IsFailed(int requestType)
+	public static bool IsDone(int requestType)
 	{
-		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusFailed) : false;
+		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusDone) : false;
 	}
 
 	public static bool IsSending2(int requestType)
@@ -154,11 +154,11 @@ public class RequestStatusManager
 		}
 	}
 
-	public static void SetFailed(int requestType)
+	public static void SetDone(int requestType)
 	{
 		if (requestType < _statuses.Length)
 		{
-			_statuses[requestType] = StatusFailed;
+			_statuses[requestType] = StatusDone;
 		}
 	}
 
