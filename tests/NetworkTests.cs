@@ -188,7 +188,7 @@ public class NetworkTests
             Assert.True(GameHarness.FramesUntil(() => FriendGeneralLogicV2.GetPageIndex() == 21));
             Assert.NotEqual(3, RequestStatusManager.GetValue(phone));
 
-            // Any other result: the code's "sending", with the result kept.
+            // Any other result: refused, with the result kept.
             RequestStatusManager.SetIdle(phone);
             RequestStatusManager.SendPhoneNumSync(13800002222L);
             server.Send(CommandType.CommandCode105, s => { s.Write((byte)3); s.Write(0L); });

@@ -95,7 +95,7 @@ public class MonoAccountCallbackHandler : MonoBehaviour {
 			pGameObject.name = "BindSuccessDialog";	
 		}
     }
-    else if (RequestStatusManager.IsSending2(RequestStatusManager.RegisterRequest) == true) {
+    else if (RequestStatusManager.IsRefused(RequestStatusManager.RegisterRequest) == true) {
 			if (isIndex) {
 				MonoNetworkManagerV2.GetInstance().Logout();
 			}
@@ -135,7 +135,7 @@ public class MonoAccountCallbackHandler : MonoBehaviour {
 			pGameObject.name = "BindSuccessDialog";	
 		}
 	}
-	else if (RequestStatusManager.IsSending2(RequestStatusManager.SyncPhoneNumRequest) == true) {
+	else if (RequestStatusManager.IsRefused(RequestStatusManager.SyncPhoneNumRequest) == true) {
 		RequestStatusManager.SetIdle(RequestStatusManager.SyncPhoneNumRequest);
 		if (null == GameObject.FindWithTag("GeneralSingleButtonDialog"))
 		{	

@@ -67,7 +67,7 @@ public class MonoChatWindow : MonoBehaviour {
             }
             ((UIInput)((transform.Find("UI Root (2D)/Camera/Anchor/Panel/RoomInputField") as Transform).GetComponent(typeof(UIInput)) as UIInput)).value = "" + ChatGeneralLogic.GetCurrentTarget();
         }
-        else if (RequestStatusManager.IsSending2(RequestStatusManager.JoinChatRoomRequest)) {
+        else if (RequestStatusManager.IsRefused(RequestStatusManager.JoinChatRoomRequest)) {
             RequestStatusManager.SetIdle(RequestStatusManager.JoinChatRoomRequest);
             if (ChatGeneralLogic.GetCurrentChannel() == ChatGeneralLogic.WorldChannel) {
                 int id = RequestStatusManager.GetValue(RequestStatusManager.JoinChatRoomRequest);
@@ -97,7 +97,7 @@ public class MonoChatWindow : MonoBehaviour {
                 }
             }
         }
-        else if (RequestStatusManager.IsSending2(RequestStatusManager.JoinCommunityChatRoomRequest)) {
+        else if (RequestStatusManager.IsRefused(RequestStatusManager.JoinCommunityChatRoomRequest)) {
             RequestStatusManager.SetIdle(RequestStatusManager.JoinCommunityChatRoomRequest);
             int id = RequestStatusManager.GetValue(RequestStatusManager.JoinCommunityChatRoomRequest);
             if (id == ChatGeneralLogic.ExtraChannelSix)

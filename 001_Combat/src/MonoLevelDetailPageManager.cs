@@ -1042,7 +1042,7 @@ public class MonoLevelDetailPageManager : MonoBehaviour
         }
         else
         {
-            if (RequestStatusManager.IsSending2(RequestStatusManager.RechargeStaminaRequest))
+            if (RequestStatusManager.IsRefused(RequestStatusManager.RechargeStaminaRequest))
             {
                 RequestStatusManager.SetIdle(RequestStatusManager.RechargeStaminaRequest);
             }

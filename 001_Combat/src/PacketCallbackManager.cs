@@ -672,7 +672,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 				RequestStatusManager.SetDone(RequestStatusManager.InviteRequest);
 			else
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.InviteRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.InviteRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.InviteRequest, a.GetResult());
 				
 			}
@@ -747,7 +747,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		if(RequestStatusManager.IsPending(RequestStatusManager.RegisterRequest))
 		{
 			if(dialogMode == 1)
-				RequestStatusManager.SetSending(RequestStatusManager.RegisterRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.RegisterRequest);
 			else if(dialogMode == 2)
 			{
 				RequestStatusManager.SetDone(RequestStatusManager.RegisterRequest);
@@ -1175,7 +1175,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 				(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.SoundIndex2);
 		}
 		else
-			RequestStatusManager.SetSending(RequestStatusManager.RechargeStaminaRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.RechargeStaminaRequest);
 		return true;
 	}
 
@@ -1203,7 +1203,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			RequestStatusManager.SetDone(RequestStatusManager.DailyBonusRequest);
 		}
 		else
-			RequestStatusManager.SetSending(RequestStatusManager.DailyBonusRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.DailyBonusRequest);
 		return true;
 	}
 
@@ -1259,12 +1259,12 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			byte result = a.GetResult();
 			if ( 0 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinChatRoomRequest, ChatGeneralLogic.SpareCounter);
 			}
 			else if ( 1 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinChatRoomRequest, ChatGeneralLogic.ExtraChannelOne);
 			}
 			else if ( 2 == result)
@@ -1275,7 +1275,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			}
 			else if ( 3 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinChatRoomRequest, ChatGeneralLogic.ExtraChannelTwo);
 			}
 		}
@@ -1427,7 +1427,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			//levelID is not exist
 			TheTalkingDataPlugin.ReportWarning(MoleExceptions.NULL_REFERENCE_WARNING + TheTalkingDataPlugin.Separator + "levelid:" + levelID);
 			if(RequestStatusManager.IsPending(RequestStatusManager.LevelBeginRequest))
-				RequestStatusManager.SetSending(RequestStatusManager.LevelBeginRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.LevelBeginRequest);
 			return true;
 		}
 		else if(nLevelIndex == MapGeneralLogicDataV2.FailedLevelIndex)
@@ -1474,7 +1474,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		}
 		else
 		{
-			RequestStatusManager.SetSending(RequestStatusManager.LevelFinishRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.LevelFinishRequest);
 		}
 		
 		return true;
@@ -1526,7 +1526,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		}
 		else
 		{
-			RequestStatusManager.SetSending(RequestStatusManager.SyncPhoneNumRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.SyncPhoneNumRequest);
 			RequestStatusManager.SetValue(RequestStatusManager.SyncPhoneNumRequest, a.GetResult() );
 		}
 		SuperDebug.Log(1, "OnSyncPhoneNum retcode="+a.GetResult());
@@ -2120,13 +2120,13 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			}
 			else if ( 1 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinCommunityChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinCommunityChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinCommunityChatRoomRequest, ChatGeneralLogic.ExtraChannelSix);
 				ChatGeneralLogic.ResetCommunity();
 			}
 			else if ( 2 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinCommunityChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinCommunityChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinCommunityChatRoomRequest, ChatGeneralLogic.ExtraChannelThree);
 			}
 		}
@@ -2292,7 +2292,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 				errorMsgID = UnknownErrorTextId;
 			
 			(errorDialog.GetComponent(typeof(MonoGeneralSingleButtonDialog))as MonoGeneralSingleButtonDialog).Init(FailTitleTextId, errorMsgID, OkButtonTextId, null);
-			RequestStatusManager.SetSending(RequestStatusManager.UpgradeBadgeRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.UpgradeBadgeRequest);
 		}
 		return true;
 	}

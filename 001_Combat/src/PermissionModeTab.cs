@@ -368,7 +368,7 @@ Destroy();
 ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.SoundIndex2);
             PlayGetBonusAni();
         }
-        else         if (RequestStatusManager.IsSending2(RequestStatusManager.DailyBonusRequest))
+        else         if (RequestStatusManager.IsRefused(RequestStatusManager.DailyBonusRequest))
 RequestStatusManager.SetIdle(RequestStatusManager.DailyBonusRequest);
         if (_getButton != null)
 ((SimpleRectButtonBase)_getButton).ProcessInput();

@@ -19,7 +19,7 @@ public class RequestStatusManager
 	private static int StatusDone = 2;
 
 	[NonSerialized]
-	private static int StatusSending = 3;
+	private static int StatusRefused = 3;
 
 	/// <summary>
 	/// Must equal the highest request kind id, since the arrays have RequestTypeCount + 1 entries.
@@ -133,9 +133,9 @@ public class RequestStatusManager
 		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusDone) : false;
 	}
 
-	public static bool IsSending2(int requestType)
+	public static bool IsRefused(int requestType)
 	{
-		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusSending) : false;
+		return (requestType < _statuses.Length) ? (_statuses[requestType] == StatusRefused) : false;
 	}
 
 	public static void SetIdle(int requestType)
@@ -162,11 +162,11 @@ public class RequestStatusManager
 		}
 	}
 
-	public static void SetSending(int requestType)
+	public static void SetRefused(int requestType)
 	{
 		if (requestType < _statuses.Length)
 		{
-			_statuses[requestType] = StatusSending;
+			_statuses[requestType] = StatusRefused;
 		}
 	}
 
