@@ -82,10 +82,10 @@ public class EquipmentMetaBase
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
 		return r;
 	}
-	public virtual void SetExperience(int exp, int level)
+	public virtual void SetExperience(int level, int exp)
 	{
-		_EXPLevel.value = exp;
-		_EXPforNextLevel.value = level;
+		_EXPLevel.value = level;
+		_EXPforNextLevel.value = exp;
 	}
 	public virtual int GetTypeId() => _typeID.value;
 	public virtual int GetMetaId() => _metaID.value;
