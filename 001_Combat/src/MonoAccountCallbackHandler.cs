@@ -80,7 +80,7 @@ public class MonoAccountCallbackHandler : MonoBehaviour {
 
   public virtual void Update() {
 	bool isIndex = null != GameObject.Find("IndexLoading");
-    if ((RequestStatusManager.IsFailed(RequestStatusManager.RegisterRequest) == true)) {
+    if ((RequestStatusManager.IsDone(RequestStatusManager.RegisterRequest) == true)) {
 		if (isIndex) {
 			MonoNetworkManagerV2.GetInstance().Logout();
 		}
@@ -95,7 +95,7 @@ public class MonoAccountCallbackHandler : MonoBehaviour {
 			pGameObject.name = "BindSuccessDialog";	
 		}
     }
-    else if (RequestStatusManager.IsSending2(RequestStatusManager.RegisterRequest) == true) {
+    else if (RequestStatusManager.IsRefused(RequestStatusManager.RegisterRequest) == true) {
 			if (isIndex) {
 				MonoNetworkManagerV2.GetInstance().Logout();
 			}
@@ -123,7 +123,7 @@ public class MonoAccountCallbackHandler : MonoBehaviour {
 			}
     }
 			
-	if (RequestStatusManager.IsFailed(RequestStatusManager.SyncPhoneNumRequest) == true) {
+	if (RequestStatusManager.IsDone(RequestStatusManager.SyncPhoneNumRequest) == true) {
 		RequestStatusManager.SetIdle(RequestStatusManager.SyncPhoneNumRequest);
 		if (null == GameObject.FindWithTag("GeneralSingleButtonDialog"))
 		{	
@@ -135,7 +135,7 @@ public class MonoAccountCallbackHandler : MonoBehaviour {
 			pGameObject.name = "BindSuccessDialog";	
 		}
 	}
-	else if (RequestStatusManager.IsSending2(RequestStatusManager.SyncPhoneNumRequest) == true) {
+	else if (RequestStatusManager.IsRefused(RequestStatusManager.SyncPhoneNumRequest) == true) {
 		RequestStatusManager.SetIdle(RequestStatusManager.SyncPhoneNumRequest);
 		if (null == GameObject.FindWithTag("GeneralSingleButtonDialog"))
 		{	

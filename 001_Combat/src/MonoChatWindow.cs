@@ -54,11 +54,11 @@ public class MonoChatWindow : MonoBehaviour {
 
         // Each join result is handled once: the request goes back to idle before its value is
         // read.
-        if (RequestStatusManager.IsFailed(RequestStatusManager.JoinChatRoomRequest)) {
+        if (RequestStatusManager.IsDone(RequestStatusManager.JoinChatRoomRequest)) {
             RequestStatusManager.SetIdle(RequestStatusManager.JoinChatRoomRequest);
             if (ChatGeneralLogic.GetCurrentChannel() == ChatGeneralLogic.WorldChannel) {
                 int id = RequestStatusManager.GetValue(RequestStatusManager.JoinChatRoomRequest);
-                // On this failure value the window falls back to the normal room and the community
+                // On this joined value the window shows the normal room entered and the community
                 // button is enabled again.
                 if (id == ChatGeneralLogic.ExtraChannelFour) {
                     Invoke("ShowEnterNormalRoom", 0);
@@ -67,7 +67,7 @@ public class MonoChatWindow : MonoBehaviour {
             }
             ((UIInput)((transform.Find("UI Root (2D)/Camera/Anchor/Panel/RoomInputField") as Transform).GetComponent(typeof(UIInput)) as UIInput)).value = "" + ChatGeneralLogic.GetCurrentTarget();
         }
-        else if (RequestStatusManager.IsSending2(RequestStatusManager.JoinChatRoomRequest)) {
+        else if (RequestStatusManager.IsRefused(RequestStatusManager.JoinChatRoomRequest)) {
             RequestStatusManager.SetIdle(RequestStatusManager.JoinChatRoomRequest);
             if (ChatGeneralLogic.GetCurrentChannel() == ChatGeneralLogic.WorldChannel) {
                 int id = RequestStatusManager.GetValue(RequestStatusManager.JoinChatRoomRequest);
@@ -81,7 +81,7 @@ public class MonoChatWindow : MonoBehaviour {
             ((UIInput)((transform.Find("UI Root (2D)/Camera/Anchor/Panel/RoomInputField") as Transform).GetComponent(typeof(UIInput)) as UIInput)).value = "" + ChatGeneralLogic.GetCurrentTarget();
         }
 
-        if (RequestStatusManager.IsFailed(RequestStatusManager.JoinCommunityChatRoomRequest)) {
+        if (RequestStatusManager.IsDone(RequestStatusManager.JoinCommunityChatRoomRequest)) {
             RequestStatusManager.SetIdle(RequestStatusManager.JoinCommunityChatRoomRequest);
             if (ChatGeneralLogic.GetCurrentChannel() == ChatGeneralLogic.CommunityChannel) {
                 int id = RequestStatusManager.GetValue(RequestStatusManager.JoinCommunityChatRoomRequest);
@@ -97,7 +97,7 @@ public class MonoChatWindow : MonoBehaviour {
                 }
             }
         }
-        else if (RequestStatusManager.IsSending2(RequestStatusManager.JoinCommunityChatRoomRequest)) {
+        else if (RequestStatusManager.IsRefused(RequestStatusManager.JoinCommunityChatRoomRequest)) {
             RequestStatusManager.SetIdle(RequestStatusManager.JoinCommunityChatRoomRequest);
             int id = RequestStatusManager.GetValue(RequestStatusManager.JoinCommunityChatRoomRequest);
             if (id == ChatGeneralLogic.ExtraChannelSix)

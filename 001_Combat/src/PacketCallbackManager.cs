@@ -444,8 +444,8 @@ public static  bool HandleAddFriend (AddFriendReadPacket a)
 			(GameObject.FindWithTag("GeneralSingleButtonDialog").GetComponent(typeof(MonoGeneralSingleButtonDialog)) as MonoGeneralSingleButtonDialog).Init(entryTextID, buttonTextID, null);
 		}
 		
-		// The request status is reset only from the succeeded state.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.AddFriendRequest) )
+		// The request status is reset only from the pending state.
+		if( RequestStatusManager.IsPending(RequestStatusManager.AddFriendRequest) )
 			RequestStatusManager.SetIdle(RequestStatusManager.AddFriendRequest);
 			
 		return true;
@@ -664,15 +664,15 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleInvite (InviteReadPacket a)
 	{					
-		// The invite status changes only from the succeeded state. Result 3 takes one branch; all
+		// The invite status changes only from the pending state. Result 3 takes one branch; all
 		// other results store the result code as the value.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.InviteRequest) )
+		if( RequestStatusManager.IsPending(RequestStatusManager.InviteRequest) )
 		{
 			if(a.GetResult() == 3)
-				RequestStatusManager.SetFailed(RequestStatusManager.InviteRequest);
+				RequestStatusManager.SetDone(RequestStatusManager.InviteRequest);
 			else
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.InviteRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.InviteRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.InviteRequest, a.GetResult());
 				
 			}
@@ -724,10 +724,10 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			// register request status is read before that call and set again after it.
 			if(PlayerGeneralLogicV2.GetUuid() != a.GetUuid())
 			{
-				bool rtnAccessFlag = RequestStatusManager.IsSucceeded(RequestStatusManager.RegisterRequest);
+				bool rtnAccessFlag = RequestStatusManager.IsPending(RequestStatusManager.RegisterRequest);
 				GeneralLogicManagerV2.ReturnToServer(ServerGeneralLogic.GetCurrentServerId());
 				if(rtnAccessFlag)
-					RequestStatusManager.SetSucceeded(RequestStatusManager.RegisterRequest);
+					RequestStatusManager.SetPending(RequestStatusManager.RegisterRequest);
 			}
 			
 			GeneralLogicManagerV2.SetUserSession(a.GetUuid(), a.GetPlayerId() );
@@ -744,13 +744,13 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// The result code is stored for every result, before the state branches below.
 		RequestStatusManager.SetValue(RequestStatusManager.RegisterRequest, retCode);
 		
-		if(RequestStatusManager.IsSucceeded(RequestStatusManager.RegisterRequest))
+		if(RequestStatusManager.IsPending(RequestStatusManager.RegisterRequest))
 		{
 			if(dialogMode == 1)
-				RequestStatusManager.SetSending(RequestStatusManager.RegisterRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.RegisterRequest);
 			else if(dialogMode == 2)
 			{
-				RequestStatusManager.SetFailed(RequestStatusManager.RegisterRequest);
+				RequestStatusManager.SetDone(RequestStatusManager.RegisterRequest);
 
 				if(TheBaseAccountManager.GetInstance().IsThirdPartyChannel())
 					MonoTheIndex.LOGIN_FINISHED = true;
@@ -1170,21 +1170,21 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// Result 2 and all other results set different request states.
 		if(a.GetResult() == 2)
 		{
-			RequestStatusManager.SetFailed(RequestStatusManager.RechargeStaminaRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.RechargeStaminaRequest);
 			if (null != GameObject.FindWithTag("MainMenuTab"))
 				(GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab)) as MonoMainMenuTab).GetUIAudioManager().PlaySound(AudioData.SoundIndex2);
 		}
 		else
-			RequestStatusManager.SetSending(RequestStatusManager.RechargeStaminaRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.RechargeStaminaRequest);
 		return true;
 	}
 
 	public static  bool HandleVerifyPlayerRelive (VerifyPlayerRelivePacket a)
 	{
 		// The save-me dialog's revive: paid, the fallen revive; refused, the offer is made again.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.ReliveRequest) && MonoBasicLevel.levelManager != null )
+		if( RequestStatusManager.IsPending(RequestStatusManager.ReliveRequest) && MonoBasicLevel.levelManager != null )
 		{
-			RequestStatusManager.SetFailed(RequestStatusManager.ReliveRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.ReliveRequest);
 			if( a.GetRetCode() == VerifyPlayerRelivePacket.ResultSuccess )
 				MonoBasicLevel.levelManager.Relive();
 			else
@@ -1195,15 +1195,15 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleGetDailyBonus (GetDailyBonusPacket a)
 	{
-		// Answers the dialog's request as the recharge answer does: failed is its done state.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.DailyBonusRequest) )
+		// Answers the dialog's request as the recharge answer does.
+		if( RequestStatusManager.IsPending(RequestStatusManager.DailyBonusRequest) )
 		if( a.GetResult() == GetDailyBonusPacket.ResultSuccess )
 		{
 			DailyBonusGeneralLogic.SetDailyBonusReceived();
-			RequestStatusManager.SetFailed(RequestStatusManager.DailyBonusRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.DailyBonusRequest);
 		}
 		else
-			RequestStatusManager.SetSending(RequestStatusManager.DailyBonusRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.DailyBonusRequest);
 		return true;
 	}
 
@@ -1252,30 +1252,30 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	
 	public static  bool HandleJoinChatRoom (JoinChatRoomReadPacket a)
 	{
-		// The join result is applied only when the request is in the succeeded or idle state. Only
+		// The join result is applied only when the request is in the pending or idle state. Only
 		// result 2 also sets the current room.
-		if ( RequestStatusManager.IsSucceeded(RequestStatusManager.JoinChatRoomRequest) || RequestStatusManager.IsIdle(RequestStatusManager.JoinChatRoomRequest) )
+		if ( RequestStatusManager.IsPending(RequestStatusManager.JoinChatRoomRequest) || RequestStatusManager.IsIdle(RequestStatusManager.JoinChatRoomRequest) )
 		{
 			byte result = a.GetResult();
 			if ( 0 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinChatRoomRequest, ChatGeneralLogic.SpareCounter);
 			}
 			else if ( 1 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinChatRoomRequest, ChatGeneralLogic.ExtraChannelOne);
 			}
 			else if ( 2 == result)
 			{
-				RequestStatusManager.SetFailed(RequestStatusManager.JoinChatRoomRequest);
+				RequestStatusManager.SetDone(RequestStatusManager.JoinChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinChatRoomRequest, ChatGeneralLogic.ExtraChannelFour);
 				ChatGeneralLogic.SetCurrentTarget(a.GetRoomId());
 			}
 			else if ( 3 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinChatRoomRequest, ChatGeneralLogic.ExtraChannelTwo);
 			}
 		}
@@ -1426,8 +1426,8 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		{
 			//levelID is not exist
 			TheTalkingDataPlugin.ReportWarning(MoleExceptions.NULL_REFERENCE_WARNING + TheTalkingDataPlugin.Separator + "levelid:" + levelID);
-			if(RequestStatusManager.IsSucceeded(RequestStatusManager.LevelBeginRequest))
-				RequestStatusManager.SetSending(RequestStatusManager.LevelBeginRequest);
+			if(RequestStatusManager.IsPending(RequestStatusManager.LevelBeginRequest))
+				RequestStatusManager.SetRefused(RequestStatusManager.LevelBeginRequest);
 			return true;
 		}
 		else if(nLevelIndex == MapGeneralLogicDataV2.FailedLevelIndex)
@@ -1440,8 +1440,8 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// Only the answer to the fight button's request is marked done, which the main menu reads
 		// to enter the level; the tutorial's own request, sent at the end of the manga, finds the
 		// scenes already on their way.
-		if(RequestStatusManager.IsSucceeded(RequestStatusManager.LevelBeginRequest))
-			RequestStatusManager.SetFailed(RequestStatusManager.LevelBeginRequest);
+		if(RequestStatusManager.IsPending(RequestStatusManager.LevelBeginRequest))
+			RequestStatusManager.SetDone(RequestStatusManager.LevelBeginRequest);
 		LevelGeneralLogicV2.StartLevel(nLevelIndex, a.GetLevelMode(), monsterCount, monsterTypes, monsterIDs, bossPhase,
 								hpRandomRate, iBossSkin, iMonstersSkin, nSpecial, nToolIndex == 1, arrCommunityKillBonus, arrEncounterData, sendClickMsg);
 	
@@ -1452,7 +1452,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	{
 		// This if has no braces, so it guards the whole following if/else. When the request is in
 		// neither of the two checked states, the packet is ignored entirely.
-		if(RequestStatusManager.IsSucceeded(RequestStatusManager.LevelFinishRequest) || RequestStatusManager.IsIdle(RequestStatusManager.LevelFinishRequest))
+		if(RequestStatusManager.IsPending(RequestStatusManager.LevelFinishRequest) || RequestStatusManager.IsIdle(RequestStatusManager.LevelFinishRequest))
 		if( 0 == a.GetRetcode())
 		{
 			LevelGeneralLogicV2.SetFirstSlotCount(a.GetBuffFlag() ? 1 : 0);
@@ -1470,11 +1470,11 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			
 			LevelGeneralLogicV2.SetReserveOrder(a.GetInsideWorldDropStars());
 			
-			RequestStatusManager.SetFailed(RequestStatusManager.LevelFinishRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.LevelFinishRequest);
 		}
 		else
 		{
-			RequestStatusManager.SetSending(RequestStatusManager.LevelFinishRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.LevelFinishRequest);
 		}
 		
 		return true;
@@ -1518,15 +1518,15 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		
 		// As in the level-finish handler, the outer if guards the inner if/else, but the log line
 		// below runs in every case.
-		if( RequestStatusManager.IsSucceeded(RequestStatusManager.SyncPhoneNumRequest) )
+		if( RequestStatusManager.IsPending(RequestStatusManager.SyncPhoneNumRequest) )
 		if(a.GetResult() == 1)
 		{
-			RequestStatusManager.SetFailed(RequestStatusManager.SyncPhoneNumRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.SyncPhoneNumRequest);
 			AccountGeneralLogic.SetPhoneNum(a.GetPhoneNum() + "");
 		}
 		else
 		{
-			RequestStatusManager.SetSending(RequestStatusManager.SyncPhoneNumRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.SyncPhoneNumRequest);
 			RequestStatusManager.SetValue(RequestStatusManager.SyncPhoneNumRequest, a.GetResult() );
 		}
 		SuperDebug.Log(1, "OnSyncPhoneNum retcode="+a.GetResult());
@@ -2109,24 +2109,24 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 
 	public static  bool HandleJoinCommunityChatRoom (JoinCommunityChatRoomReadPacket a)
 	{
-		if ( RequestStatusManager.IsSucceeded(RequestStatusManager.JoinCommunityChatRoomRequest) || RequestStatusManager.IsIdle(RequestStatusManager.JoinCommunityChatRoomRequest) )
+		if ( RequestStatusManager.IsPending(RequestStatusManager.JoinCommunityChatRoomRequest) || RequestStatusManager.IsIdle(RequestStatusManager.JoinCommunityChatRoomRequest) )
 		{
 			byte result = a.GetResult();
 			if ( 0 == result)
 			{
-				RequestStatusManager.SetFailed(RequestStatusManager.JoinCommunityChatRoomRequest);
+				RequestStatusManager.SetDone(RequestStatusManager.JoinCommunityChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinCommunityChatRoomRequest, ChatGeneralLogic.ExtraChannelFive);
 				ChatGeneralLogic.ReloadCommunityNames();
 			}
 			else if ( 1 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinCommunityChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinCommunityChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinCommunityChatRoomRequest, ChatGeneralLogic.ExtraChannelSix);
 				ChatGeneralLogic.ResetCommunity();
 			}
 			else if ( 2 == result)
 			{
-				RequestStatusManager.SetSending(RequestStatusManager.JoinCommunityChatRoomRequest);
+				RequestStatusManager.SetRefused(RequestStatusManager.JoinCommunityChatRoomRequest);
 				RequestStatusManager.SetValue(RequestStatusManager.JoinCommunityChatRoomRequest, ChatGeneralLogic.ExtraChannelThree);
 			}
 		}
@@ -2276,7 +2276,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		// A successful upgrade only changes the request status. All other results show a dialog
 		// and set a different status.
 		if ( a.GetResult() == UpgradeBadgeReadPacket.ResultSuccess )
-			RequestStatusManager.SetFailed(RequestStatusManager.UpgradeBadgeRequest);
+			RequestStatusManager.SetDone(RequestStatusManager.UpgradeBadgeRequest);
 		else
 		{
 			GameObject errorDialog = (GameObject)GameObject.Instantiate( AssetBundleDataV2.LoadAsset("MenusV2/General/GeneralSingleButtonDialog") );
@@ -2292,7 +2292,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 				errorMsgID = UnknownErrorTextId;
 			
 			(errorDialog.GetComponent(typeof(MonoGeneralSingleButtonDialog))as MonoGeneralSingleButtonDialog).Init(FailTitleTextId, errorMsgID, OkButtonTextId, null);
-			RequestStatusManager.SetSending(RequestStatusManager.UpgradeBadgeRequest);
+			RequestStatusManager.SetRefused(RequestStatusManager.UpgradeBadgeRequest);
 		}
 		return true;
 	}
@@ -2655,14 +2655,14 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleSyncWorldBossRank (SyncWorldBossRankReadPacket a)
 	{
 		// The request status is set the same way at the start and at the end of the handler.
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncWorldBossRankRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncWorldBossRankRequest);
 		List<RankPlayerItem> rankPlayerList = a.GetRankPlayers();
 		int rankType = a.GetRankType();
 		int selfRank = a.GetSelfRank();
 		WorldBossGeneralLogic.SetRankPlayers(rankType, selfRank, rankPlayerList);
 		if(null != GameObject.Find("WorldBossRankBoxPageManager"))
 			(GameObject.Find("WorldBossRankBoxPageManager").GetComponent(typeof(MonoWorldBossRankBoxPageManager))as MonoWorldBossRankBoxPageManager).ShowRankList(rankType, selfRank, rankPlayerList);
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncWorldBossRankRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncWorldBossRankRequest);
 		return true;
 	}
 	
@@ -2703,7 +2703,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			}
 		}
 		
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncWorldBossExchangeRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncWorldBossExchangeRequest);
 		
 		return true;
 	}
@@ -2745,7 +2745,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 			}
 		}
 		
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncInsideWorldExchangeRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncInsideWorldExchangeRequest);
 		
 		return true;
 	}
@@ -2770,7 +2770,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 	public static  bool HandleInsideWorldChangeLine (InsideWorldChangeLineReadPacket a)
 	{
 		InsideWorldGeneralLogic.SetWorldLine(a.GetLineId());
-		RequestStatusManager.SetFailed(RequestStatusManager.InsideWorldChangeLineRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.InsideWorldChangeLineRequest);
 		return true;
 	}
 
@@ -2806,7 +2806,7 @@ public static  bool HandleGetPlayerMeta (GetPlayerMetaReadPacket a)
 		if(null != GameObject.Find("InsideWorldRankMenuBar"))
 			(GameObject.Find("InsideWorldRankMenuBar").GetComponent(typeof(MonoInsideWorldRankMenuBar)) as MonoInsideWorldRankMenuBar).UpdateRankPercent();
 		
-		RequestStatusManager.SetFailed(RequestStatusManager.SyncInsideWorldRankRequest);
+		RequestStatusManager.SetDone(RequestStatusManager.SyncInsideWorldRankRequest);
 		
 		return true;
 	}

@@ -359,16 +359,16 @@ Destroy();
 {
             return ;
 }
-        // A request in the failed state triggers the collect sound and effect, and the state is
+        // A request in the done state triggers the collect sound and effect, and the state is
         // reset to idle so this runs only once.
-        if (RequestStatusManager.IsFailed(RequestStatusManager.DailyBonusRequest))
+        if (RequestStatusManager.IsDone(RequestStatusManager.DailyBonusRequest))
 {
             RequestStatusManager.SetIdle(RequestStatusManager.DailyBonusRequest);
             if (GameObject.FindWithTag("MainMenuTab") != null)
 ((MonoMainMenuTab)GameObject.FindWithTag("MainMenuTab").GetComponent(typeof(MonoMainMenuTab))).GetUIAudioManager().PlaySound(AudioData.SoundIndex2);
             PlayGetBonusAni();
         }
-        else         if (RequestStatusManager.IsSending2(RequestStatusManager.DailyBonusRequest))
+        else         if (RequestStatusManager.IsRefused(RequestStatusManager.DailyBonusRequest))
 RequestStatusManager.SetIdle(RequestStatusManager.DailyBonusRequest);
         if (_getButton != null)
 ((SimpleRectButtonBase)_getButton).ProcessInput();
