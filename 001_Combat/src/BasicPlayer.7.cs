@@ -638,7 +638,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual void Block(float hp,float time)
 	{
 		if(IsDead2())return;
-		Daze(hp);
+		RestoreHp(hp);
 		_buffManager.TryAddBuff(new ReduceDmgBuff(this,time,1f));
 	}
 	public virtual void ReceiveSupply(float v)
@@ -670,9 +670,9 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// The shown gain is ratio times max HP, e.g. 0.2 * 500 shows 100.
 		MonoBasicLevel.levelManager.GetInLevelUI().ShowHpGain((int)(ratio * HitPoints.GetMax()),_playerTransform.position);
 	}
-	public virtual void Daze(float ratio)
+	public virtual void RestoreHp(float hp)
 	{
-		AddHp(ratio,true);
+		AddHp(hp,true);
 	}
 	public virtual void AddHp(float ratio,bool fullScreenEffect)
 	{

@@ -2740,7 +2740,7 @@ public class InteractiveManager
 						}
 						if (aimSource.GetAimSpeed() != 0)
 						{
-							stunnable.Daze(aimSource.GetAimSpeed());
+							stunnable.RestoreHp(aimSource.GetAimSpeed());
 						}
 					}
 				}

@@ -5,9 +5,9 @@ namespace Combat
 	public interface IStunnable
 	{
 		/// <summary>
-		/// Restores this fraction of max HP; Daze is a separate call.
+		/// Restores this fraction of max HP; RestoreHp adds a flat amount of HP instead.
 		/// </summary>
 		void RestoreHpRatio(float ratio);
-		void Daze(float duration);
+		void RestoreHp(float hp);
 	}
 }
