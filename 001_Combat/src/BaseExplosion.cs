@@ -241,12 +241,12 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		return _freezeRatio;
 	}
 	
-	public virtual  float GetAimAngle()
+	public virtual  float GetHealRatio()
 	{
 		return _healRatio;
 	}
 	
-	public virtual  float GetAimSpeed()
+	public virtual  float GetHealValue()
 	{
 		return _healValue;
 	}

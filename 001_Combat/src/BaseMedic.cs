@@ -12,11 +12,11 @@ public class BaseMedic : BaseGood, IAimSource {
     /// Both IAimSource members throw unless a subclass overrides them, so every concrete medic must
     /// override both.
     /// </summary>
-    public virtual float GetAimAngle() {
+    public virtual float GetHealRatio() {
         throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
     }
 
-    public virtual float GetAimSpeed() {
+    public virtual float GetHealValue() {
         throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
     }
 }

@@ -443,12 +443,12 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		return _freezeRatio;
 	}
 
-	public virtual float GetAimAngle()
+	public virtual float GetHealRatio()
 	{
 		return _healRatio;
 	}
 
-	public virtual float GetAimSpeed()
+	public virtual float GetHealValue()
 	{
 		return _healValue;
 	}

@@ -343,8 +343,8 @@ public class BaseThrower : BaseDynamicObject, IAttackSource, IDurabilitySource, 
 
 	public virtual float GetCooldown() { return _freezeTime; }
 	public virtual float GetRemaining() { return _freezeRatio; }
-	public virtual float GetAimAngle() { return _healRatio; }
-	public virtual float GetAimSpeed() { return _healValue; }
+	public virtual float GetHealRatio() { return _healRatio; }
+	public virtual float GetHealValue() { return _healValue; }
 
 
 	/// <summary>

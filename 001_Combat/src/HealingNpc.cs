@@ -19,7 +19,7 @@ public class HealingNpc : ExplosiveNpc, IAimSource
 	
 	protected float _healValue;
 	
-	public virtual float GetAimAngle() => this._healRatio;
+	public virtual float GetHealRatio() => this._healRatio;
 	
-	public virtual float GetAimSpeed() => this._healValue;
+	public virtual float GetHealValue() => this._healValue;
 }

@@ -2732,15 +2732,15 @@ public class InteractiveManager
 				{
 					if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(stunnable, null))
 					{
-						// Zero angle or zero speed skips the matching HP restore or daze. Each one
+						// A zero heal ratio or zero heal value skips the matching HP restore. Each one
 						// applies independently.
-						if (aimSource.GetAimAngle() != 0)
+						if (aimSource.GetHealRatio() != 0)
 						{
-							stunnable.RestoreHpRatio(aimSource.GetAimAngle());
+							stunnable.RestoreHpRatio(aimSource.GetHealRatio());
 						}
-						if (aimSource.GetAimSpeed() != 0)
+						if (aimSource.GetHealValue() != 0)
 						{
-							stunnable.RestoreHp(aimSource.GetAimSpeed());
+							stunnable.RestoreHp(aimSource.GetHealValue());
 						}
 					}
 				}

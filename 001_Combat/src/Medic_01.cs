@@ -9,16 +9,16 @@ public class Medic_01 : BaseMedic {
     }
     public override void OnCollectedBy(BasicPlayer player) {
         base.OnCollectedBy(player);
-        // The medic passes itself as the source, so its GetAimAngle and GetAimSpeed values apply
+        // The medic passes itself as the source, so its GetHealRatio and GetHealValue values apply
         // to the interaction.
         InteractiveManager.ApplyInteraction((IAttackerUnit)this, (IAttackerUnit)player, new int[]{InteractiveManager.Tag09});
     }
-    public override float GetAimAngle() {
-        // Returns the medic's HP_MEDIC amount rather than an angle.
+    public override float GetHealRatio() {
+        // The medic heals the HP_MEDIC fraction of max HP.
         return StaticObjectData.HP_MEDIC;
     }
 
-    public override float GetAimSpeed() {
+    public override float GetHealValue() {
         return 0;
     }
 }

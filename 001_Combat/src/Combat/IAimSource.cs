@@ -5,9 +5,9 @@ namespace Combat
 	public interface IAimSource
 	{
 		/// <summary>
-		/// Angle and speed are plain floats; their units are not fixed here.
+		/// The heal ratio is a fraction of max HP; the heal value is a flat amount of HP.
 		/// </summary>
-		float GetAimAngle();
-		float GetAimSpeed();
+		float GetHealRatio();
+		float GetHealValue();
 	}
 }
