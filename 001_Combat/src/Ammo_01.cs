@@ -32,10 +32,10 @@ public class Ammo_01 : BaseAmmo
     }
 
     /// <summary>
-    /// Supplies the armor value read through IArmorSource, which the base class leaves
+    /// Supplies the ammo ratio read through IArmorSource, which the base class leaves
     /// unimplemented.
     /// </summary>
-    public override float GetArmor() 
+    public override float GetAmmoRatio() 
     {
         return StaticObjectData.Ammo01Armor;
     }

@@ -29,7 +29,7 @@ public class BaseAmmo : BaseGood, IArmorSource
     /// <summary>
     /// Each ammo type must override this; the base version throws.
     /// </summary>
-    public virtual float GetArmor()
+    public virtual float GetAmmoRatio()
     {
         throw ( new Exception( MoleExceptions.INVALID_STATE_EXCEPTION ) );
     }

@@ -2717,7 +2717,7 @@ public class InteractiveManager
 				{
 					if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(poisonable, null))
 					{
-						poisonable.RestoreAmmoRatio(armor.GetArmor());
+						poisonable.RestoreAmmoRatio(armor.GetAmmoRatio());
 					}
 				}
 			}

@@ -5,8 +5,8 @@ namespace Combat
 	public interface IArmorSource
 	{
 		/// <summary>
-		/// Armor is exposed as one float with no bonus flag.
+		/// The ammo ratio is one float with no bonus flag.
 		/// </summary>
-		float GetArmor();
+		float GetAmmoRatio();
 	}
 }
