@@ -420,7 +420,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 
 	public override int GetRadius()
 	{
-		return DynamicObjectData.MaxPoolSize;
+		return DynamicObjectData.NearRange;
 	}
 
 	public override float GetHeightValue()

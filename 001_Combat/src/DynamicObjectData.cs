@@ -191,7 +191,7 @@ public class DynamicObjectData {
     public static int DefaultPoolSize = (int)50;
     
     [NonSerialized]
-    public static int MaxPoolSize = (int)100;
+    public static int NearRange = (int)100;
     /// <summary>
     /// Linear scan that returns the first matching index, so if two entries share an ID, the later
     /// one is never found. An ID that is not in the table throws instead of returning -1.

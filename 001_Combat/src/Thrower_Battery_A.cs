@@ -219,12 +219,12 @@ public class Thrower_Battery_A : BaseThrower, IResettable
 
         foreach (IAttackerUnit item in enemyListByType)
         {
-            // Candidates must be within DynamicObjectData.MaxPoolSize in depth and strictly ahead
+            // Candidates must be within DynamicObjectData.NearRange in depth and strictly ahead
             // on the firing side within MaxTargetRange. For IsPlayer that means smaller x,
             // otherwise larger x.
             if (!item.IsAlive() ||
                 Mathf.Abs(item.GetPosition().z - _dynamicObjTransform.position.z) >
-                DynamicObjectData.MaxPoolSize || IsPlayer() &&
+                DynamicObjectData.NearRange || IsPlayer() &&
                 (item.GetPosition().x - _dynamicObjTransform.position.x >= 0f ||
                  _dynamicObjTransform.position.x - item.GetPosition().x > MaxTargetRange) ||
                 !IsPlayer() &&
