@@ -112,7 +112,7 @@ public class Arrow : BaseDynamicObject, IAttackInfo, IReloadable
 		this.MarkForDestroy();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return DynamicObjectData.DefaultPoolSize;
 	}

@@ -33,9 +33,9 @@ public class AstrictBuff : BasePlayerBuff, ISkillStats
 		}
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
-		// Returns the range as the unit id, cut to an integer (for example 150.7 becomes 150).
+		// Returns the range as the reach, cut to an integer (for example 150.7 becomes 150).
 		return (int)_range;
 	}
 

@@ -196,7 +196,7 @@ public class AttackData
     public virtual int getAttackEntityID()
     {
         IAttackerUnit unit = _attacker as IAttackerUnit;
-        return unit != null ? unit.GetUnitId() : -1;
+        return unit != null ? unit.GetReach() : -1;
     }
 
     public virtual int __n2f0fd1e89b8de1d57292742e()

@@ -285,7 +285,7 @@ public class BaseAutomissle : BaseDynamicObject, IAttackInfo
 		return 40;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return BaseAutomissle.AutomissleUnitId;
 	}

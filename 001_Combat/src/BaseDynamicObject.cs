@@ -164,7 +164,7 @@ public class BaseDynamicObject : IAttackerUnit, IComboChain
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 
-	public virtual int GetUnitId()
+	public virtual int GetReach()
 	{
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}

@@ -510,7 +510,7 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		return (((rand <= p) ? 1 : 0) != 0);
 	}
 	
-	public override  int GetUnitId()
+	public override  int GetReach()
 	{
 		// The radius is truncated to an int, so 2.9 reports 2.
 		return (int)_attackRadius;

@@ -92,7 +92,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 			_isCritical = false;
 		}
 		
-		// _isAttack switches GetUnitId to the blast radius for the explosion. AttackTimingProcess
+		// _isAttack switches GetReach to the blast radius for the explosion. AttackTimingProcess
 		// clears it again for field pulses.
 		_isAttack = true;
 		
@@ -361,7 +361,7 @@ public class Thrower_Battery_C : BaseThrower , IAttackInfo , IResettable
 		return !base.IsPlayer();
 	}
 	
-	public override int GetUnitId()
+	public override int GetReach()
 	{	
 		// Returns the blast radius while exploding and SLIP_EMITTER_COIN during field pulses. Both
 		// values are cast to int, which truncates.
@@ -768,7 +768,7 @@ public class Thrower_Grenade : BaseThrower , IAttackInfo
 			}
 		}
 	}
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)(_attackRadius);
 	}

@@ -877,7 +877,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual int GetFaction() { return IsKilled() ? 0 : GetShootingCollisionRadius(); }
     public virtual int GetRank() { return IsElite() ? 1 : 0; }
     /// <summary>The reach of the NPC's attack, which the interaction checks read.</summary>
-    public virtual int GetUnitId() { return (int)ATTACK_JUDGE_RANGE; }
+    public virtual int GetReach() { return (int)ATTACK_JUDGE_RANGE; }
     public virtual float GetHeightValue() { return 1f; }
     /// <summary>The NPC's runtime id, as for the level's other objects; what it spawns carries it as owner.</summary>
     public virtual int GetHitForce() { return _runtimeID; }

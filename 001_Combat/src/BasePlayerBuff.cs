@@ -10,7 +10,7 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 {
 	protected BasicPlayer _player;
 	/// <summary>
-	/// Every IAttackerUnit query below is forwarded to the affected player, except the unit id.
+	/// Every IAttackerUnit query below is forwarded to the affected player, except the reach.
 	/// </summary>
 	public BasePlayerBuff(float time, BasicPlayer player, int buffData) : base(time, buffData)
 	{
@@ -46,9 +46,9 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 		return _player.GetRank();
 	}
 
-	public virtual int GetUnitId()
+	public virtual int GetReach()
 	{
-		// A fixed id shared by player buffs; subclasses such as AstrictBuff override it.
+		// A reach that covers everything, shared by player buffs; subclasses such as AstrictBuff override it.
 		return 999999;
 	}
 

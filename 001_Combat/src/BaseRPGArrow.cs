@@ -754,7 +754,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		}
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_attackRadius;
 	}

@@ -167,7 +167,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         return StaticObjectData.GetCamp( _typeID );
     }
 
-    public virtual int GetUnitId()
+    public virtual int GetReach()
     {
         return StaticObjectData.GetCamp( _typeID );
     }

@@ -399,7 +399,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	public virtual void Swap()
 	{
-		// Set before interacting, since GetUnitId and GetAttackInfo pick range and damage from
+		// Set before interacting, since GetReach and GetAttackInfo pick range and damage from
 		// _currentInteractiveType.
 		_currentInteractiveType = ComboStepTwo;
 		System.Collections.Generic.List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this,EntityData.GetTargetTypes(IsSpecialType()),new int[]{InteractiveManager.Tag01});
@@ -477,7 +477,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		return INSTANT_KILL_RATIO.value * INSTANT_KILL_ENHANCE_TIMES.value;
 	}
-	public virtual int GetUnitId()
+	public virtual int GetReach()
 	{
 		int range;
 		int type = _currentInteractiveType;

@@ -91,7 +91,7 @@ public class @BlackHoleArea : BaseDynamicObject, Combat.IAttackInfo, Combat.IHit
 		}
 		base.Release();
 	}
-	public override int GetUnitId() => (int)_blackholeRange;
+	public override int GetReach() => (int)_blackholeRange;
 	public override float GetHeightValue() => 3.030303f;
 	public override Combat.IComboChain GetNextCombo() => _playerOwner;
 	public virtual float GetScoreBonus() => _existTimeLeft;

@@ -20,7 +20,7 @@ public virtual Vector3 GetPosition()
 
 public virtual int GetTeam()
 {
-	// Every id-style query returns the radius truncated to an int. A radius of 2.7 gives 2.
+	// Every size query returns the radius truncated to an int. A radius of 2.7 gives 2.
 	return (int)_radius;
 }
 
@@ -39,7 +39,7 @@ public virtual int GetRank()
 	return (int)_radius;
 }
 
-public virtual int GetUnitId()
+public virtual int GetReach()
 {
 	return  (int)_radius;
 }

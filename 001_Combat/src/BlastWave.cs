@@ -90,7 +90,7 @@ public class @BlastWave : BaseDynamicObject, Combat.IAttackInfo {
 	/// </summary>
 	public override bool IsPlayer() => _isFaceLeft;
 	public override Combat.IComboChain GetNextCombo() => _playerOwner;
-	public override int GetUnitId() => (int)DynamicObjectData.ForceB;
+	public override int GetReach() => (int)DynamicObjectData.ForceB;
 	public virtual AttackData GetAttackInfo(Combat.IAttackerUnit target) {
 		float damage = _attackValue;
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(GetNextCombo(), damage, IsPlayer(), true, DynamicObjectData.ForceC, !_isFaceLeft ? 0 : 3.1415927f, 0, 0, 15, 2, 0, 1));

@@ -55,7 +55,7 @@ public class @BossElectBullet : BaseDynamicObject, Combat.IAttackInfo, Combat.IP
 	public override bool IsMarkedForDestroy() => _isToBeDestroyed;
 	public override void Tick() => base.Tick();
 	public override void Kill() => Deactivate();
-	public override int GetUnitId() => NPC_80_Data.BulletRange;
+	public override int GetReach() => NPC_80_Data.BulletRange;
 	public override float GetHeightValue() => NPC_80_Data.BulletHeight;
 	public virtual AttackData GetAttackInfo(Combat.IAttackerUnit target) {
 		UnityEngine.Vector3 targetPosition = target.GetPosition();

@@ -334,9 +334,9 @@ public class BossElectSwirl : BaseDynamicObject, Combat.IAttackInfo, Combat.IPro
         base.Release();
     }
     /// <summary>
-    /// Returns the attack radius truncated to int as the unit id.
+    /// Returns the attack radius truncated to int as the reach.
     /// </summary>
-    public override int GetUnitId() { return (int)_attackRadius; }
+    public override int GetReach() { return (int)_attackRadius; }
     public override float GetHeightValue() { return 1; }
     public virtual AttackData GetAttackInfo(Combat.IAttackerUnit target)
     {

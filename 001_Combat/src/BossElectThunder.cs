@@ -139,7 +139,7 @@ public class BossElectThunder : BaseDynamicObject, Combat.IAttackInfo, Combat.IP
 
         base.Release();
     }
-    public override int GetUnitId() { return (int)_attackRadius; }
+    public override int GetReach() { return (int)_attackRadius; }
     public override float GetHeightValue() { return 1; }
     public virtual AttackData GetAttackInfo(Combat.IAttackerUnit target)
     {

@@ -63,7 +63,7 @@ public class BossGhost : BaseDynamicObject, IAttackInfo
 		_lifetimeLeft = 0;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return ATTACK_RANGE;
 	}

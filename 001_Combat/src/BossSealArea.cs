@@ -68,7 +68,7 @@ public class BossSealArea : BaseDynamicObject, IAttackInfo
 		_existTimeLeft = 0;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)GetCurrentRange();
 	}

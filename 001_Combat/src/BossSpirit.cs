@@ -340,7 +340,7 @@ public class BossSpirit : BaseDynamicObject, IHitInfoProvider, IAttackInfo, IAtt
 		return (IsDead3() ? 0 : NPC_90_Data.BOSSES_TYPE);
 	}
 	
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)NPC_90_Data.BOSS_SPIRIT_COLLSION_RADIUS;
 	}

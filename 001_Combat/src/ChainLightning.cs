@@ -179,7 +179,7 @@ public class ChainLightning : BaseDynamicObject, IAttackInfo
 		base.Tick();
 	}
 	
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_jumpRange;
 	}

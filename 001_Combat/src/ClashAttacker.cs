@@ -55,7 +55,7 @@ public class ClashAttacker : IAttackerUnit, IAttackInfo
 	public virtual int GetRadius() { return _owner.GetRadius(); }
 	public virtual int GetFaction() { return _owner.GetFaction(); }
 	public virtual int GetRank() { return _owner.GetRank(); }
-	public virtual int GetUnitId() { return _owner.GetUnitId(); }
+	public virtual int GetReach() { return _owner.GetReach(); }
 	public virtual float GetHeightValue() { return _owner.GetHeightValue(); }
 	public virtual int GetClass() { return _owner.GetClass(); }
 	public virtual bool IsAlive() { return _owner.IsAlive(); }

@@ -190,7 +190,7 @@ public class ClusterBomb : BaseDynamicObject, IAttackInfo
 		base.Release();
 	}
 	
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)CLUSTER_BOMB_SHAKE_RANGE;
 	}

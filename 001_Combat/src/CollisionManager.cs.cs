@@ -146,7 +146,7 @@ public class CollisionManager
         else if (checkType == FrontCheck) limit = source.GetRadius();
         else if (checkType == RearCheck) limit = source.GetFaction();
         else if (checkType == HeightCheck) limit = target.GetRank();
-        else if (checkType == ReachCheck) limit = source.GetUnitId();
+        else if (checkType == ReachCheck) limit = source.GetReach();
         // A candidate blocks only when the distance is at or under the limit, so a distance equal
         // to the limit still counts as blocked. With a limit of 0, only a distance of exactly 0
         // blocks.
@@ -502,7 +502,7 @@ public class CollisionManager
             float lineDistance = Mathf.Abs(slope * pos.x + zCoef * pos.z + intercept) / Mathf.Sqrt(slope * slope + zCoef * zCoef);
             // The inner else belongs to the line test. Only the closest unit along the facing
             // direction is kept at index 0, and the rest are appended unsorted.
-            if (lineDistance < candidates[k].GetFaction() + unit.GetUnitId()) if (result.Count == 0) result.Add(candidates[k]);
+            if (lineDistance < candidates[k].GetFaction() + unit.GetReach()) if (result.Count == 0) result.Add(candidates[k]);
             else {
                 if (unit.IsPlayer()) if (!(result[0].GetPosition().x >= pos.x)) {
                     result.Insert(0, candidates[k]);

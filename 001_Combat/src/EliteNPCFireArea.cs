@@ -185,9 +185,9 @@ public class EliteNPCFireArea : BaseDynamicObject, IAttackInfo
         base.Release();
     }
 
-    public override int GetUnitId()
+    public override int GetReach()
     {
-        // The range is reported as the unit id, truncated toward zero, so 2.9 gives 2.
+        // The range is reported as the reach, truncated toward zero, so 2.9 gives 2.
         return (int)(_fireRange);
     }
 

@@ -77,7 +77,7 @@ public class EnvGas : BaseDynamicObject, IAttackInfo
         _fadeOutFlasher.Update();
     }
 
-    public override int GetUnitId()
+    public override int GetReach()
     {
         return (int)(DynamicObjectData.DefaultSpeed);
     }

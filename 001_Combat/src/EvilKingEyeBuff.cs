@@ -93,7 +93,7 @@ public class EvilKingEyeBuff : BasePlayerBuff, IAttackInfo, IComboChain
 		return _marked;
 	}
 	
-	public override int GetUnitId()		
+	public override int GetReach()		
 	{
 		return 999999;
 	}

@@ -161,9 +161,9 @@ public class FireArea : BaseDynamicObject, IAttackInfo, IResettable
         base.Release();
     }
 
-    public override int GetUnitId()
+    public override int GetReach()
     {
-        // The fire range doubles as the unit id, truncated to an int.
+        // The fire range is the reach, truncated to an int.
         return (int)(_fireRange);
     }
 

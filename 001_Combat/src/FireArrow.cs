@@ -128,7 +128,7 @@ public class FireArrow : BaseDynamicObject, IAttackInfo, IReloadable
         _isToBeDestroyed = true;
     }
 
-    public override int GetUnitId()
+    public override int GetReach()
     {
         return DynamicObjectData.DefaultPoolSize;
     }

@@ -51,9 +51,9 @@ public class FireAuraBuff : BasePlayerBuff, IAttackInfo, IComboChain
 	}
 	
 	//接口
-	public override int GetUnitId()
+	public override int GetReach()
 	{
-		// The unit id carries the attack range.
+		// The reach carries the attack range.
 		return _attackRange.value;
 	}
 	

@@ -46,9 +46,9 @@ public class FrostyArmorBuff : BasePlayerBuff, IAttackInfo, IComboChain
     }
 
     /// <summary>
-    /// The field range is reported as the unit id, truncated to int (e.g. 250.7 gives 250).
+    /// The field range is reported as the reach, truncated to int (e.g. 250.7 gives 250).
     /// </summary>
-    public override int GetUnitId() => (int)_frostyFieldRange.value;
+    public override int GetReach() => (int)_frostyFieldRange.value;
     public virtual AttackData GetAttackInfo(IAttackerUnit character)
     {
         // Facing is set by which side the target stands on: true when the target is left of the

@@ -92,7 +92,7 @@ public class FrozenArea : BaseDynamicObject, IAttackInfo
 		base.Release();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_frozenRange;
 	}

@@ -89,7 +89,7 @@ public class HPArea : BaseDynamicObject
 		return _isToBeDestroyed;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_healRange;
 	}

@@ -85,7 +85,7 @@ public class IceBallBullet : BaseDynamicObject, IAttackInfo
 		_isToBeDestroyed = true;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_attackRadius;
 	}

@@ -140,9 +140,9 @@ public class LightningShieldBuff : BasePlayerBuff, IAttackInfo, IComboChain, IPr
     public virtual IComboChain GetNextCombo() => _player as IComboChain;
 
     /// <summary>
-    /// The fixed 300 range is reported as the unit id.
+    /// The fixed 300 range is reported as the reach.
     /// </summary>
-    public override int GetUnitId() => _lightningShieldDamageRange;
+    public override int GetReach() => _lightningShieldDamageRange;
     public virtual AttackData GetAttackInfo(IAttackerUnit character)
     {
         AttackData tAttackData = new AttackData(GetNextCombo(), _attackValue.value, character.GetPosition().x - _player.GetPosition().x < 0, false, 0, 0, 1, 4, 15, 0, 0, 1);

@@ -160,7 +160,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 		}
 		base.Release();
 	}
-	public override int GetUnitId() {
+	public override int GetReach() {
 		return (int)_attackRadius;
 	}
 	public override float GetHeightValue() {

@@ -220,7 +220,7 @@ public class NPC270Bullet :  BaseDynamicObject, IAttackInfo, IReloadable {
 		// Killing only marks the bullet; cleanup happens in Release.
 		_isToBeDestroyed = true;
 	}
-	public override int GetUnitId() {
+	public override int GetReach() {
 		return (int)DynamicObjectData.DefaultCooldown;
 	}
 	public virtual AttackData GetAttackInfo(IAttackerUnit victim) {

@@ -235,7 +235,7 @@ public class NPC300Bullet : BaseDynamicObject, IAttackInfo
 		MarkToBeDestroyed();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int) NPC_300_Data.collisionRange;
 	}

@@ -187,7 +187,7 @@ public class NPC320Flight : NPCAutomatic
 		return IsDead4() ? 0 : 60;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return 80;
 	}

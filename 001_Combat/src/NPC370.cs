@@ -198,9 +198,9 @@ public class NPC370EarthBurst : BaseDynamicObject, IAttackInfo
 		_earthBurstParticle = null;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
-		// The burst radius serves as the unit id used for the collision range.
+		// The burst radius serves as the reach used for the collision range.
 		return (int) _burstRadius;
 	}
 
@@ -407,7 +407,7 @@ public class NPC370FireBall : BaseDynamicObject, IAttackInfo, ITargetable
 		MarkToBeDestroyed();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return _attackRange;
 	}

@@ -202,7 +202,7 @@ public class NPC370FireBlast : BaseDynamicObject, IAttackInfo, Pinnable
 	/// FireRadiusInteractiveType is never assigned, so it is 0, the same as _interactiveType before
 	/// any explosion.
 	/// </summary>
-	public override int	GetUnitId()
+	public override int	GetReach()
 	{
 		float tempRadius=new float();
 		if (_interactiveType == FireRadiusInteractiveType)

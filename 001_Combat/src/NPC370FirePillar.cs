@@ -298,7 +298,7 @@ public class NPC370FirePillar : BaseDynamicObject, IAttackInfo, ITargetable, IPr
 	#endregion
 
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return 99999;
 	}

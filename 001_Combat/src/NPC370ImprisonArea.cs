@@ -264,7 +264,7 @@ public class NPC370ImprisonArea : BaseDynamicObject, IHealthSource
 	}
 
 	#region HintMethod
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return 99999;
 	}

@@ -208,7 +208,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 		return (_state == NPC370Stone.StateAlive) ? NPC370Stone.AttackPower : 0;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return NPC370Stone.SightRange;
 	}

@@ -264,7 +264,7 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 		return (this._owner as Combat.IComboChain);
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_attackRange;
 	}

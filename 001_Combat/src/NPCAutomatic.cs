@@ -238,7 +238,7 @@ using Combat;
 			return 0;
 		}
 
-		public override int GetUnitId()
+		public override int GetReach()
 		{
 			return 100;
 		}

@@ -119,7 +119,7 @@
 			base.Release();
 		}
 
-		public override int GetUnitId()
+		public override int GetReach()
 		{
 			return (int)NPCData.RangeH160;
 		}

@@ -150,9 +150,9 @@ public class NPCFireArea : BaseDynamicObject, IAttackInfo
 		base.Release();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
-		// The unit id returned is the fire range cut to an int.
+		// The reach returned is the fire range cut to an int.
 		return (int)_fireRange;
 	}
 

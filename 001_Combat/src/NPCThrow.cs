@@ -191,7 +191,7 @@ public class NPCThrow : BaseDynamicObject, IAttackInfo, IReloadable
 		base.Release();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)NPCData.RangeL100;
 	}

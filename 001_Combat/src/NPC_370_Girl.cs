@@ -444,7 +444,7 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		// The hit reach uses the full strike distance, negated when IsPlayer() is true, to match
 		// that side's facing.
 		float distance = (float)(((!this.IsPlayer()) ? 1 : -1) * this._strikeMaxDistance.value);
-		// _attackTempID is set only for the length of the InteractAll call, so GetUnitId and
+		// _attackTempID is set only for the length of the InteractAll call, so GetReach and
 		// GetAttackInfo, which read it during that call, return strike values. It is reset to 0
 		// afterwards, so later queries return zero range and damage.
 		this._attackTempID = NPC_370_Girl_Data.State5;
@@ -516,11 +516,11 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 		this.PlaySound(NPC_370_Girl.StrikeLineState);
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		int num = 0;
 		int num2 = this._attackTempID;
-		// GetUnitId returns the reach of whichever attack is being resolved, and 0 when no attack
+		// GetReach returns the reach of whichever attack is being resolved, and 0 when no attack
 		// is active.
 		if (num2 == NPC_370_Girl_Data.State5)
 		{

@@ -126,7 +126,7 @@ public class PlayerElectBullet : BaseDynamicObject, IAttackInfo, IProjectileLaun
 		return (int)_attackRadius;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_attackRadius;
 	}

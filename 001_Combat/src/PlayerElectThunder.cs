@@ -212,7 +212,7 @@ public class PlayerElectThunder : BaseDynamicObject, IAttackInfo, IProjectileLau
 		base.Release();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_attackRadius;
 	}

@@ -409,9 +409,9 @@ public class PlayerWithNear : BasePlayerState, IAttackInfo{
 	}
 	
 	/// <summary>
-	/// Fixed id shared by every instance of this state.
+	/// A reach that covers everything, shared by every instance of this state.
 	/// </summary>
-	public override int GetUnitId(){return 999999;}
+	public override int GetReach(){return 999999;}
 	public override AttackData GetAttackInfo(IAttackerUnit attackTarget){
 		Vector3 pox = attackTarget.GetPosition();
 		float baseATK=ATTACK.value;

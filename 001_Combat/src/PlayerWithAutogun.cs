@@ -474,9 +474,9 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
     }
 
     /// <summary>
-    /// Fixed unit id for this attacker.
+    /// A reach that covers everything, for this attacker.
     /// </summary>
-    public override int GetUnitId()
+    public override int GetReach()
     {
         return 999999;
     }

@@ -433,7 +433,7 @@ public class PlayerWithFist : BasePlayerState, IAttackInfo
         this._weaponControlID = a;
     }
 
-    public override int GetUnitId()
+    public override int GetReach()
     {
         return 999999;
     }

@@ -527,7 +527,7 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		_gunFirer.UpdateEffects();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return 999999;
 	}

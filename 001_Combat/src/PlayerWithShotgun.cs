@@ -579,9 +579,9 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 		}
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
-		// A fixed unit id for this player state.
+		// A reach that covers everything, for this player state.
 		return 999999;
 	}
 

@@ -672,7 +672,7 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
     {
         _ammo.AddRatio(amount);
     }
-    public override int GetUnitId()
+    public override int GetReach()
     {
         return 999999;
     }

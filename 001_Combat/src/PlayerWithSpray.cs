@@ -481,7 +481,7 @@ public class PlayerWithSpray : BasePlayerState
         _gunFirer.UpdateEffects();
     }
 
-    public override int GetUnitId()
+    public override int GetReach()
     {
         // The spray state is treated as having no practical time limit; it ends through ammo or
         // switching, not duration.

@@ -565,7 +565,7 @@ public class PlayerWithZigZaw : BasePlayerState, IAttackInfo
 		base.OnStateExit();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return 999999;
 	}

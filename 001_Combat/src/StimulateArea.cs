@@ -132,7 +132,7 @@ public class StimulateArea : BaseDynamicObject, IDamageStats
 		base.Release();
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)STIMULATE_RADIUS;
 	}

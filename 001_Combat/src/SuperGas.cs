@@ -97,7 +97,7 @@ public class SuperGas : BaseDynamicObject, IAttackInfo
 		Vector3 vector4 = (_dynamicObjTransform.position = position2);
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)NPCData.MaxHeight;
 	}

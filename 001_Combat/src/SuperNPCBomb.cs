@@ -137,7 +137,7 @@ public class SuperNPCBomb : BaseDynamicObject, IAttackInfo {
 		base.Release ();
 	}
 	
-	public override int GetUnitId () {
+	public override int GetReach () {
 		// The same value is the damage radius used in GetAttackInfo.
 		return (int)NPCData.RangeP160;
 	}

@@ -158,7 +158,7 @@ public class SuperNPCThrow : BaseDynamicObject, IAttackInfo {
 		base.Release ();
 	}
 	
-	public override int GetUnitId () {
+	public override int GetReach () {
 		return (int)NPCData.RangeT100;
 	}
 	

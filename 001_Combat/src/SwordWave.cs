@@ -303,7 +303,7 @@ public class SwordWave : BaseDynamicObject, IAttackInfo {
 		base.Release ();
 	}
 	
-	public override int GetUnitId () {
+	public override int GetReach () {
 		return (int)MaxRange;
 	}
 	

@@ -497,7 +497,7 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 			this._gunFirer.ResetPositions();
 	}
 	
-	public override int GetUnitId ()
+	public override int GetReach ()
 	{
 		return 999999;
 	}

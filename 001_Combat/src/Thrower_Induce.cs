@@ -98,7 +98,7 @@ public class Thrower_Induce : BaseThrower, IHitInfoProvider, IAttackInfo
 		return _lureLevel;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_lureRange;
 	}

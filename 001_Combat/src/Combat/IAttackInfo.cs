@@ -4,7 +4,7 @@ namespace Combat
 {
 	public interface IAttackInfo
 	{
-		int GetUnitId();
+		int GetReach();
 		AttackData GetAttackInfo(IAttackerUnit attacker);
 		/// <summary>
 		/// GetHitForce returns an int, as on IHitInfoProvider.

@@ -9,7 +9,7 @@ namespace Combat
 		int GetRadius();
 		int GetFaction();
 		int GetRank();
-		int GetUnitId();
+		int GetReach();
 		float GetHeightValue();
 		int GetClass();
 		bool IsAlive();
