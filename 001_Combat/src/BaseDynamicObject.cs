@@ -149,7 +149,7 @@ public class BaseDynamicObject : IAttackerUnit, IComboChain
 	/// <summary>
 	/// These accessors throw unless a subclass overrides them.
 	/// </summary>
-	public virtual int GetTeam()
+	public virtual int GetTouchRadius()
 	{
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}

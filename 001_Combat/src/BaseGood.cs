@@ -152,7 +152,7 @@ public class BaseGood : BaseStaticObject {
     }
 
     public virtual void SetCollected() {_currentState = BaseGood.STATE_DISAPPEAR;}
-    public override int GetTeam() {
+    public override int GetTouchRadius() {
         // Radius for this type plus the level's add-on. VIP classes add a second bonus when it is
         // positive, e.g. 2 + 1 + 1 = 4.
         int value = StaticObjectData.GetRadius(_typeID) + MonoBasicLevel.levelManager.GetPlayer().RAG_PICKER_ADD_RADIUS.value;

@@ -870,7 +870,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual int __n5ed9f33e4b004682e03bed14() { return _typeID; }
     public virtual int GetClass() { return _typeID; }
     public virtual IComboChain GetNextCombo() { return this; }
-    public virtual int GetTeam() { return EntityData.GROUP_ENEMY; }
+    public virtual int GetTouchRadius() { return EntityData.GROUP_ENEMY; }
     /// <summary>The NPC's radius, the same width as GetFaction; reach checks add it to their range.</summary>
     public virtual int GetRadius() { return GetFaction(); }
     // The width a shot must pass within to hit the NPC; none once it is killed.

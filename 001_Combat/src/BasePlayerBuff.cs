@@ -26,9 +26,9 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 		return _player.GetPosition();
 	}
 
-	public virtual int GetTeam()
+	public virtual int GetTouchRadius()
 	{
-		return _player.GetTeam();
+		return _player.GetTouchRadius();
 	}
 
 	public virtual int GetRadius()

@@ -578,7 +578,7 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     //////////////////// IAttackerUnit, IAttackInfo ////////////////////
 
     public virtual Vector3 GetPosition() { return _playerTransform.position; }
-    public virtual int GetTeam() { return _basicPlayer.GetFaction(); }
+    public virtual int GetTouchRadius() { return _basicPlayer.GetFaction(); }
     public virtual int GetRadius() { return _basicPlayer.GetHitForce(); }
     public virtual int GetFaction() { return _basicPlayer.GetFaction(); }
     public virtual int GetRank() { return _basicPlayer.GetRank(); }

@@ -152,7 +152,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         _isLocal = isLocal;
     }
 
-    public virtual int GetTeam()
+    public virtual int GetTouchRadius()
     {
         return StaticObjectData.GetCamp( _typeID );
     }

@@ -311,7 +311,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		return _GetEquipment() / PlayerGeneralLogicV2.CalculateRolePower(_roleIID, _EXPLevel.value);
 	}
-	public virtual int GetTeam()
+	public virtual int GetTouchRadius()
 	{
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}

@@ -18,7 +18,7 @@ public virtual Vector3 GetPosition()
 	return _position;
 }
 
-public virtual int GetTeam()
+public virtual int GetTouchRadius()
 {
 	// Every size query returns the radius truncated to an int. A radius of 2.7 gives 2.
 	return (int)_radius;

@@ -51,7 +51,7 @@ public class ClashAttacker : IAttackerUnit, IAttackInfo
 
 	public virtual int GetHitForce() { return _owner.GetHitForce(); }
 	public virtual Vector3 GetPosition() { return _owner.GetPosition(); }
-	public virtual int GetTeam() { return _owner.GetTeam(); }
+	public virtual int GetTouchRadius() { return _owner.GetTouchRadius(); }
 	public virtual int GetRadius() { return _owner.GetRadius(); }
 	public virtual int GetFaction() { return _owner.GetFaction(); }
 	public virtual int GetRank() { return _owner.GetRank(); }

@@ -63,7 +63,7 @@ public class CollisionManager
     public static IAttackerUnit FindFirstCollision(float x, float z, int[] classes)
     {
         // A zero-width probe at the point. WidthCheck then compares distance with the target's
-        // team value.
+        // touch radius.
         BlankCollision probe = new BlankCollision(x, z, 0);
         return FindFirstHit(probe, classes, WidthCheck);
     }
@@ -142,7 +142,7 @@ public class CollisionManager
         if (checkType == AllCheck) return true;
         // The limit comes from a different member for each check type. Some are read from the
         // target and some from the source, so swapping the two arguments can change the result.
-        if (checkType == WidthCheck) limit = target.GetTeam();
+        if (checkType == WidthCheck) limit = target.GetTouchRadius();
         else if (checkType == FrontCheck) limit = source.GetRadius();
         else if (checkType == RearCheck) limit = source.GetFaction();
         else if (checkType == HeightCheck) limit = target.GetRank();

@@ -196,7 +196,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 		return _isToBeDestroyed;
 	}
 
-	public override int GetTeam()
+	public override int GetTouchRadius()
 	{
 		return NPC370Stone.ScoreValue;
 	}

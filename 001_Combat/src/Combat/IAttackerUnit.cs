@@ -5,7 +5,7 @@ namespace Combat
 	public interface IAttackerUnit
 	{
 		UnityEngine.Vector3 GetPosition();
-		int GetTeam();
+		int GetTouchRadius();
 		int GetRadius();
 		int GetFaction();
 		int GetRank();
