@@ -193,7 +193,7 @@ public class BaseDynamicObject : IAttackerUnit, IComboChain
 		return null;
 	}
 
-	public virtual int GetRank()
+	public virtual int GetBlockRadius()
 	{
 		return 0;
 	}

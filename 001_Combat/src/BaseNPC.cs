@@ -230,7 +230,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
         _currentState = BORN_STATE;
         _currentStateTimeLeft = 0;
         _attackTarget = (IHitInfoProvider)MonoBasicLevel.levelManager.GetPlayer();
-        ScaleAttackPower(IsElite() ? NPCData.GetEliteHpScale(_typeID, level) : 1f, NPCData.GetRankDamageScale(_typeID, GetRank()));
+        ScaleAttackPower(IsElite() ? NPCData.GetEliteHpScale(_typeID, level) : 1f, NPCData.GetRankDamageScale(_typeID, GetBlockRadius()));
     }
 
     /// <summary>
@@ -638,7 +638,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
 
     public virtual float GetAttackUpRatio() { return FIGHT_POWER_UP_RATIO; }
     public virtual float GetBuffAttackUpRatio() { return FIGHT_POWER_UP_RATIO - WEAK_RATIO; }
-    public virtual float GetDifficultyAttackScale() { return NPCData.GetRankDamageScale(_typeID, GetRank()); }
+    public virtual float GetDifficultyAttackScale() { return NPCData.GetRankDamageScale(_typeID, GetBlockRadius()); }
 
     #endregion
 
@@ -875,7 +875,7 @@ public class BaseNPC : IAttackerUnit, IComboChain, IHitInfoProvider, IAttackInfo
     public virtual int GetRadius() { return GetFaction(); }
     // The width a shot must pass within to hit the NPC; none once it is killed.
     public virtual int GetFaction() { return IsKilled() ? 0 : GetShootingCollisionRadius(); }
-    public virtual int GetRank() { return IsElite() ? 1 : 0; }
+    public virtual int GetBlockRadius() { return IsElite() ? 1 : 0; }
     /// <summary>The reach of the NPC's attack, which the interaction checks read.</summary>
     public virtual int GetReach() { return (int)ATTACK_JUDGE_RANGE; }
     public virtual float GetHeightValue() { return 1f; }

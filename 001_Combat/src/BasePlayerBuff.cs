@@ -41,9 +41,9 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 		return _player.GetFaction();
 	}
 
-	public virtual int GetRank()
+	public virtual int GetBlockRadius()
 	{
-		return _player.GetRank();
+		return _player.GetBlockRadius();
 	}
 
 	public virtual int GetReach()

@@ -581,7 +581,7 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     public virtual int GetTouchRadius() { return _basicPlayer.GetFaction(); }
     public virtual int GetRadius() { return _basicPlayer.GetHitForce(); }
     public virtual int GetFaction() { return _basicPlayer.GetFaction(); }
-    public virtual int GetRank() { return _basicPlayer.GetRank(); }
+    public virtual int GetBlockRadius() { return _basicPlayer.GetBlockRadius(); }
     public virtual int GetReach() { return 999999; }
     public virtual float GetHeightValue() { return _basicPlayer.GetHeightValue(); }
     public virtual int GetClass() { return _basicPlayer.GetClass(); }

@@ -121,7 +121,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         return _staticObjTransform.position;
     }
 
-    public virtual int GetRank()
+    public virtual int GetBlockRadius()
     {
         return StaticObjectData.GetCamp( _typeID );
     }

@@ -657,7 +657,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		return PlayerData.PLAYER_ID;
 	}
 	
-	public virtual int GetRank(){
+	public virtual int GetBlockRadius(){
 		return 0;
 	}
 	

@@ -34,7 +34,7 @@ public virtual int GetFaction()
 	return (int)(_radius);
 }
 
-public virtual int GetRank()
+public virtual int GetBlockRadius()
 {
 	return (int)_radius;
 }

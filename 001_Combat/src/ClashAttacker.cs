@@ -54,7 +54,7 @@ public class ClashAttacker : IAttackerUnit, IAttackInfo
 	public virtual int GetTouchRadius() { return _owner.GetTouchRadius(); }
 	public virtual int GetRadius() { return _owner.GetRadius(); }
 	public virtual int GetFaction() { return _owner.GetFaction(); }
-	public virtual int GetRank() { return _owner.GetRank(); }
+	public virtual int GetBlockRadius() { return _owner.GetBlockRadius(); }
 	public virtual int GetReach() { return _owner.GetReach(); }
 	public virtual float GetHeightValue() { return _owner.GetHeightValue(); }
 	public virtual int GetClass() { return _owner.GetClass(); }

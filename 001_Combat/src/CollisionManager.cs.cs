@@ -145,7 +145,7 @@ public class CollisionManager
         if (checkType == WidthCheck) limit = target.GetTouchRadius();
         else if (checkType == FrontCheck) limit = source.GetRadius();
         else if (checkType == RearCheck) limit = source.GetFaction();
-        else if (checkType == HeightCheck) limit = target.GetRank();
+        else if (checkType == HeightCheck) limit = target.GetBlockRadius();
         else if (checkType == ReachCheck) limit = source.GetReach();
         // A candidate blocks only when the distance is at or under the limit, so a distance equal
         // to the limit still counts as blocked. With a limit of 0, only a distance of exactly 0
@@ -198,7 +198,7 @@ public class CollisionManager
         Vector3 target = new Vector3(unit.GetPosition().x + velocity.x, unit.GetPosition().y + velocity.z * LevelConstants.FieldOfViewTangent, unit.GetPosition().z + velocity.z);
         for (int k = 0; k < blockers.Count; k++) {
             Vector3 blockerPos = blockers[k].GetPosition();
-            float blockerRadius = blockers[k].GetRank();
+            float blockerRadius = blockers[k].GetBlockRadius();
             dx = blockerPos.x - target.x;
             dz = blockerPos.z - target.z;
             distance = Mathf.Sqrt(dx * dx + dz * dz);
@@ -220,7 +220,7 @@ public class CollisionManager
         List<IAttackerUnit> blockers = GetBlockers(unit, classes, excluded, HeightCheck);
         for (int k = 0; k < blockers.Count; k++) {
             Vector3 blockerPos = blockers[k].GetPosition();
-            int blockerRadius = blockers[k].GetRank();
+            int blockerRadius = blockers[k].GetBlockRadius();
             float dx = blockerPos.x - unit.GetPosition().x;
             float dz = blockerPos.z - unit.GetPosition().z;
             float angle = Mathf.Atan2(dz, dx);
@@ -245,11 +245,11 @@ public class CollisionManager
             Vector3 next = new Vector3(unit.GetPosition().x + velocity.x, unit.GetPosition().y + velocity.z * LevelConstants.FieldOfViewTangent, unit.GetPosition().z + velocity.z);
             for (int m = 0; m < blockers.Count; m++) {
                 blockerPos = blockers[m].GetPosition();
-                blockerRadius = blockers[m].GetRank();
+                blockerRadius = blockers[m].GetBlockRadius();
                 dx = blockerPos.x - next.x;
                 dz = blockerPos.z - next.z;
                 // The distance is truncated to an int before it is compared with the integer
-                // radius from GetRank.
+                // radius from GetBlockRadius.
                 int distance = (int)Mathf.Sqrt(dx * dx + dz * dz);
                 if (distance >= blockerRadius - StaticObjectData.CollisionMargin) continue;
                 velocity.x = 0;
@@ -658,12 +658,12 @@ public class CollisionManager
         for (int k = 0; k < candidates.Count; k++) {
             if (!candidates[k].IsAlive()) continue;
             Vector3 pos = candidates[k].GetPosition();
-            int radius = candidates[k].GetRank();
+            int radius = candidates[k].GetBlockRadius();
             if (towardLeft) {
                 if (pos.x > unit.GetPosition().x + radius) continue;
             } else if (pos.x < unit.GetPosition().x - radius) continue;
             float lineDistance = Mathf.Abs(lineSlope * pos.x + zCoef * pos.z + intercept) / Mathf.Sqrt(lineSlope * lineSlope + zCoef * zCoef);
-            // The hit width is the candidate's GetRank value. The nearest one in the travel
+            // The hit width is the candidate's GetBlockRadius value. The nearest one in the travel
             // direction replaces the current pick.
             if (lineDistance < radius) if (nearest == null) nearest = candidates[k];
             else {

@@ -277,8 +277,8 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 		float num3 = default(float);
 		float num4 = default(float);
 		// MinCameraHeight in Z marks "no destination yet"; the loop keeps drawing a spot 300 to
-		// 350 units to the side away from the target until no NPC is closer to it than its rank
-		// value. If every draw is too close, this never ends.
+		// 350 units to the side away from the target until no NPC is closer to it than its block
+		// radius. If every draw is too close, this never ends.
 		while (_randomPosition.z == GlobalVars.MinCameraHeight)
 		{
 			float num5 = UnityEngine.Random.Range(RANDOM_MIN_RANGE, RANDOM_MAX_RANGE);
@@ -299,14 +299,14 @@ protected float DROP_GOOD_AFTER_HP_DECREASE_RATIO = 0.625f;
 			for (; num < list.Count; num++)
 			{
 				Vector3 vector = list[num].GetPosition();
-				float num7 = (float)list[num].GetRank();
+				float num7 = (float)list[num].GetBlockRadius();
 				num2 = vector.x - _randomPosition.x;
 				num3 = vector.z - _randomPosition.z;
 				num4 = UnityEngine.Mathf.Sqrt(num2 * num2 + num3 * num3);
 				if (!(num4 >= num7))
 				{
 					// Resetting Z to the marker forces another draw; the loop also checks this NPC
-					// itself, so its own rank sets a minimum distance.
+					// itself, so its own block radius sets a minimum distance.
 					_randomPosition.z = GlobalVars.MinCameraHeight;
 				}
 			}

@@ -93,7 +93,7 @@ public class Thrower_Induce : BaseThrower, IHitInfoProvider, IAttackInfo
 		return _activated && _landed && !IsMarkedForDestroy();
 	}
 
-	public override int GetRank()
+	public override int GetBlockRadius()
 	{
 		return _lureLevel;
 	}

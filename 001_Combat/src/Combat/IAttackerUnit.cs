@@ -8,7 +8,7 @@ namespace Combat
 		int GetTouchRadius();
 		int GetRadius();
 		int GetFaction();
-		int GetRank();
+		int GetBlockRadius();
 		int GetReach();
 		float GetHeightValue();
 		int GetClass();
