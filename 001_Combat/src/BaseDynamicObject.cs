@@ -149,7 +149,7 @@ public class BaseDynamicObject : IAttackerUnit, IComboChain
 	/// <summary>
 	/// These accessors throw unless a subclass overrides them.
 	/// </summary>
-	public virtual int GetTeam()
+	public virtual int GetTouchRadius()
 	{
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
@@ -164,7 +164,7 @@ public class BaseDynamicObject : IAttackerUnit, IComboChain
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
 
-	public virtual int GetUnitId()
+	public virtual int GetReach()
 	{
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
@@ -193,7 +193,7 @@ public class BaseDynamicObject : IAttackerUnit, IComboChain
 		return null;
 	}
 
-	public virtual int GetRank()
+	public virtual int GetBlockRadius()
 	{
 		return 0;
 	}

@@ -241,12 +241,12 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		return _freezeRatio;
 	}
 	
-	public virtual  float GetAimAngle()
+	public virtual  float GetHealRatio()
 	{
 		return _healRatio;
 	}
 	
-	public virtual  float GetAimSpeed()
+	public virtual  float GetHealValue()
 	{
 		return _healValue;
 	}
@@ -510,7 +510,7 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		return (((rand <= p) ? 1 : 0) != 0);
 	}
 	
-	public override  int GetUnitId()
+	public override  int GetReach()
 	{
 		// The radius is truncated to an int, so 2.9 reports 2.
 		return (int)_attackRadius;

@@ -10,7 +10,7 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 {
 	protected BasicPlayer _player;
 	/// <summary>
-	/// Every IAttackerUnit query below is forwarded to the affected player, except the unit id.
+	/// Every IAttackerUnit query below is forwarded to the affected player, except the reach.
 	/// </summary>
 	public BasePlayerBuff(float time, BasicPlayer player, int buffData) : base(time, buffData)
 	{
@@ -26,9 +26,9 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 		return _player.GetPosition();
 	}
 
-	public virtual int GetTeam()
+	public virtual int GetTouchRadius()
 	{
-		return _player.GetTeam();
+		return _player.GetTouchRadius();
 	}
 
 	public virtual int GetRadius()
@@ -41,14 +41,14 @@ public class BasePlayerBuff : BaseBuff, IAttackerUnit
 		return _player.GetFaction();
 	}
 
-	public virtual int GetRank()
+	public virtual int GetBlockRadius()
 	{
-		return _player.GetRank();
+		return _player.GetBlockRadius();
 	}
 
-	public virtual int GetUnitId()
+	public virtual int GetReach()
 	{
-		// A fixed id shared by player buffs; subclasses such as AstrictBuff override it.
+		// A reach that covers everything, shared by player buffs; subclasses such as AstrictBuff override it.
 		return 999999;
 	}
 

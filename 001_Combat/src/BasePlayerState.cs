@@ -578,11 +578,11 @@ public abstract class BasePlayerState : IAttackerUnit, IAttackInfo
     //////////////////// IAttackerUnit, IAttackInfo ////////////////////
 
     public virtual Vector3 GetPosition() { return _playerTransform.position; }
-    public virtual int GetTeam() { return _basicPlayer.GetFaction(); }
+    public virtual int GetTouchRadius() { return _basicPlayer.GetFaction(); }
     public virtual int GetRadius() { return _basicPlayer.GetHitForce(); }
     public virtual int GetFaction() { return _basicPlayer.GetFaction(); }
-    public virtual int GetRank() { return _basicPlayer.GetRank(); }
-    public virtual int GetUnitId() { return 999999; }
+    public virtual int GetBlockRadius() { return _basicPlayer.GetBlockRadius(); }
+    public virtual int GetReach() { return 999999; }
     public virtual float GetHeightValue() { return _basicPlayer.GetHeightValue(); }
     public virtual int GetClass() { return _basicPlayer.GetClass(); }
     public virtual bool IsAlive() { return _basicPlayer.IsAlive(); }

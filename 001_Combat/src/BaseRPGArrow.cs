@@ -420,7 +420,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 
 	public override int GetRadius()
 	{
-		return DynamicObjectData.MaxPoolSize;
+		return DynamicObjectData.NearRange;
 	}
 
 	public override float GetHeightValue()
@@ -443,12 +443,12 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		return _freezeRatio;
 	}
 
-	public virtual float GetAimAngle()
+	public virtual float GetHealRatio()
 	{
 		return _healRatio;
 	}
 
-	public virtual float GetAimSpeed()
+	public virtual float GetHealValue()
 	{
 		return _healValue;
 	}
@@ -754,7 +754,7 @@ public class BaseRPGArrow : BaseDynamicObject, IAttackSource, IAttackInfo, IDura
 		}
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_attackRadius;
 	}

@@ -121,7 +121,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         return _staticObjTransform.position;
     }
 
-    public virtual int GetRank()
+    public virtual int GetBlockRadius()
     {
         return StaticObjectData.GetCamp( _typeID );
     }
@@ -152,7 +152,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         _isLocal = isLocal;
     }
 
-    public virtual int GetTeam()
+    public virtual int GetTouchRadius()
     {
         return StaticObjectData.GetCamp( _typeID );
     }
@@ -167,7 +167,7 @@ public class BaseStaticObject : IAttackerUnit, IComboChain
         return StaticObjectData.GetCamp( _typeID );
     }
 
-    public virtual int GetUnitId()
+    public virtual int GetReach()
     {
         return StaticObjectData.GetCamp( _typeID );
     }

@@ -311,7 +311,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		return _GetEquipment() / PlayerGeneralLogicV2.CalculateRolePower(_roleIID, _EXPLevel.value);
 	}
-	public virtual int GetTeam()
+	public virtual int GetTouchRadius()
 	{
 		throw new Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 	}
@@ -399,7 +399,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	}
 	public virtual void Swap()
 	{
-		// Set before interacting, since GetUnitId and GetAttackInfo pick range and damage from
+		// Set before interacting, since GetReach and GetAttackInfo pick range and damage from
 		// _currentInteractiveType.
 		_currentInteractiveType = ComboStepTwo;
 		System.Collections.Generic.List<IAttackerUnit> list = InteractiveManager.InteractAllByTags(this,EntityData.GetTargetTypes(IsSpecialType()),new int[]{InteractiveManager.Tag01});
@@ -477,7 +477,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	{
 		return INSTANT_KILL_RATIO.value * INSTANT_KILL_ENHANCE_TIMES.value;
 	}
-	public virtual int GetUnitId()
+	public virtual int GetReach()
 	{
 		int range;
 		int type = _currentInteractiveType;
@@ -638,7 +638,7 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 	public virtual void Block(float hp,float time)
 	{
 		if(IsDead2())return;
-		Daze(hp);
+		RestoreHp(hp);
 		_buffManager.TryAddBuff(new ReduceDmgBuff(this,time,1f));
 	}
 	public virtual void ReceiveSupply(float v)
@@ -670,9 +670,9 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// The shown gain is ratio times max HP, e.g. 0.2 * 500 shows 100.
 		MonoBasicLevel.levelManager.GetInLevelUI().ShowHpGain((int)(ratio * HitPoints.GetMax()),_playerTransform.position);
 	}
-	public virtual void Daze(float ratio)
+	public virtual void RestoreHp(float hp)
 	{
-		AddHp(ratio,true);
+		AddHp(hp,true);
 	}
 	public virtual void AddHp(float ratio,bool fullScreenEffect)
 	{

@@ -18,9 +18,9 @@ public virtual Vector3 GetPosition()
 	return _position;
 }
 
-public virtual int GetTeam()
+public virtual int GetTouchRadius()
 {
-	// Every id-style query returns the radius truncated to an int. A radius of 2.7 gives 2.
+	// Every size query returns the radius truncated to an int. A radius of 2.7 gives 2.
 	return (int)_radius;
 }
 
@@ -34,12 +34,12 @@ public virtual int GetFaction()
 	return (int)(_radius);
 }
 
-public virtual int GetRank()
+public virtual int GetBlockRadius()
 {
 	return (int)_radius;
 }
 
-public virtual int GetUnitId()
+public virtual int GetReach()
 {
 	return  (int)_radius;
 }

@@ -51,11 +51,11 @@ public class ClashAttacker : IAttackerUnit, IAttackInfo
 
 	public virtual int GetHitForce() { return _owner.GetHitForce(); }
 	public virtual Vector3 GetPosition() { return _owner.GetPosition(); }
-	public virtual int GetTeam() { return _owner.GetTeam(); }
+	public virtual int GetTouchRadius() { return _owner.GetTouchRadius(); }
 	public virtual int GetRadius() { return _owner.GetRadius(); }
 	public virtual int GetFaction() { return _owner.GetFaction(); }
-	public virtual int GetRank() { return _owner.GetRank(); }
-	public virtual int GetUnitId() { return _owner.GetUnitId(); }
+	public virtual int GetBlockRadius() { return _owner.GetBlockRadius(); }
+	public virtual int GetReach() { return _owner.GetReach(); }
 	public virtual float GetHeightValue() { return _owner.GetHeightValue(); }
 	public virtual int GetClass() { return _owner.GetClass(); }
 	public virtual bool IsAlive() { return _owner.IsAlive(); }

@@ -93,12 +93,12 @@ public class Thrower_Induce : BaseThrower, IHitInfoProvider, IAttackInfo
 		return _activated && _landed && !IsMarkedForDestroy();
 	}
 
-	public override int GetRank()
+	public override int GetBlockRadius()
 	{
 		return _lureLevel;
 	}
 
-	public override int GetUnitId()
+	public override int GetReach()
 	{
 		return (int)_lureRange;
 	}

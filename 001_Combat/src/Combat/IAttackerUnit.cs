@@ -5,11 +5,11 @@ namespace Combat
 	public interface IAttackerUnit
 	{
 		UnityEngine.Vector3 GetPosition();
-		int GetTeam();
+		int GetTouchRadius();
 		int GetRadius();
 		int GetFaction();
-		int GetRank();
-		int GetUnitId();
+		int GetBlockRadius();
+		int GetReach();
 		float GetHeightValue();
 		int GetClass();
 		bool IsAlive();
