@@ -37,6 +37,6 @@ public class Ammo_01 : BaseAmmo
     /// </summary>
     public override float GetAmmoRatio() 
     {
-        return StaticObjectData.Ammo01Armor;
+        return StaticObjectData.Ammo01Ratio;
     }
 }

@@ -114,7 +114,7 @@ public class Arrow : BaseDynamicObject, IAttackInfo, IReloadable
 
 	public override int GetReach()
 	{
-		return DynamicObjectData.DefaultPoolSize;
+		return DynamicObjectData.ArrowReach;
 	}
 
 	public override float GetHeightValue()

@@ -188,7 +188,7 @@ public class DynamicObjectData {
     public static string[] ObjectPathTable = new string[]{string.Empty, "DynamicObject/Arrow", "DynamicObject/Gas", string.Empty, "DynamicObject/Gas", "DynamicObject/FreezeArrow", string.Empty, string.Empty, string.Empty, "DynamicObject/FireArea", "DynamicObject/NPCBomb", "DynamicObject/NPCThrow", "DynamicObject/BossElectBullet", "DynamicObject/BossThunder", "DynamicObject/BossGhost", "DynamicObject/BossSealArea", "DynamicObject/BossElectSwirl", "DynamicObject/BossElectBullet", "DynamicObject/BossSpirit", "DynamicObject/HPArea", "DynamicObject/ViolentArea", "DynamicObject/WeaponThunder", string.Empty, string.Empty, "DynamicObject/FireArrow", "DynamicObject/ArrowFireArea", "DynamicObject/NPC160Throw", "DynamicObject/NPC270Bullet", "DynamicObject/ArrowFireArea", "DynamicObject/NPC300Bullet", "DynamicObject/ArrowFireArea", "DynamicObject/EmptyParticleObject", "DynamicObject/ClusterBomb", "DynamicObject/Kianan", "DynamicObject/EmptyParticleObject", "DynamicObject/BaseExplosion", "DynamicObject/BlackArrow", "DynamicObject/NPC320Flight", "DynamicObject/NPC330Flight", "DynamicObject/SwordWave", "DynamicObject/IceBallBullet", "DynamicObject/EmptyParticleObject", "DynamicObject/EmptyParticleObject", "DynamicObject/NPC370Stone", "DynamicObject/NPC370SwordWave", "DynamicObject/EmptyParticleObject", "DynamicObject/NPC370FirePillar", "DynamicObject/EmptyParticleObject", "DynamicObject/NPC370EarthBurst", "DynamicObject/EmptyParticleObject", "DynamicObject/EmptyParticleObject", "DynamicObject/EmptyParticleObject"};
     
     [NonSerialized]
-    public static int DefaultPoolSize = (int)50;
+    public static int ArrowReach = (int)50;
     
     [NonSerialized]
     public static int NearRange = (int)100;

@@ -130,7 +130,7 @@ public class FireArrow : BaseDynamicObject, IAttackInfo, IReloadable
 
     public override int GetReach()
     {
-        return DynamicObjectData.DefaultPoolSize;
+        return DynamicObjectData.ArrowReach;
     }
 
     public virtual AttackData GetAttackInfo(IAttackerUnit target)

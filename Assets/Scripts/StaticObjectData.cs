@@ -160,7 +160,7 @@ public class StaticObjectData
     [NonSerialized] public static float CollisionMargin = 5f;
     [NonSerialized] public static float DropScatterRadius = 40f;
     [NonSerialized] public static float HP_MEDIC = 0.25f;
-    [NonSerialized] public static float Ammo01Armor = 0.2f;
+    [NonSerialized] public static float Ammo01Ratio = 0.2f;
     [NonSerialized] public static string STATIC_OBJECT_MAIN_NAME = "StaticObject/StaticObjectMain";
     [NonSerialized] public static string STATIC_OBJECT_ITEM_NAME = "StaticObject/StaticObjectItem";
     // Random containers and their chances.
