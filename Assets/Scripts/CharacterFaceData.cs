@@ -9,70 +9,70 @@ using System;
 public class CharacterFaceData {
     
     [NonSerialized]
-    public static int FaceOptionA1 = (int)1;
+    public static int FaceOptionA1 = 1;
     
     [NonSerialized]
-    public static int FaceOptionA2 = (int)2;
+    public static int FaceOptionA2 = 2;
     
     [NonSerialized]
-    public static int FaceOptionA3 = (int)3;
+    public static int FaceOptionA3 = 3;
     
     [NonSerialized]
-    public static int FaceOptionA4 = (int)4;
+    public static int FaceOptionA4 = 4;
     
     /// <summary>
     /// Zero is kept out of every option group, so a stored 0 can never be mistaken for a chosen
     /// option.
     /// </summary>
     [NonSerialized]
-    public static int FaceSlotUnset = (int)0;
+    public static int FaceSlotUnset = 0;
     
     [NonSerialized]
-    public static int FaceOptionB1 = (int)1;
+    public static int FaceOptionB1 = 1;
     
     [NonSerialized]
-    public static int FaceOptionB2 = (int)2;
+    public static int FaceOptionB2 = 2;
     
     [NonSerialized]
-    public static int FaceOptionB3 = (int)3;
+    public static int FaceOptionB3 = 3;
     
     [NonSerialized]
-    public static int FaceOptionC1 = (int)1;
+    public static int FaceOptionC1 = 1;
     
     [NonSerialized]
-    public static int FaceOptionC2 = (int)2;
+    public static int FaceOptionC2 = 2;
     
     [NonSerialized]
-    public static int FaceOptionC3 = (int)3;
+    public static int FaceOptionC3 = 3;
     
     [NonSerialized]
-    public static int FaceOptionC4 = (int)4;
+    public static int FaceOptionC4 = 4;
     
     [NonSerialized]
-    public static int FaceOptionC5 = (int)5;
+    public static int FaceOptionC5 = 5;
     
     [NonSerialized]
-    public static int FaceOptionC6 = (int)6;
+    public static int FaceOptionC6 = 6;
     
     /// <summary>
     /// Also zero, the same value as FaceSlotUnset, so code that compares against either constant
     /// cannot tell the two apart.
     /// </summary>
     [NonSerialized]
-    public static int FaceSlotSecondary = (int)0;
+    public static int FaceSlotSecondary = 0;
     
     [NonSerialized]
-    public static int FaceOptionD1 = (int)1;
+    public static int FaceOptionD1 = 1;
     
     [NonSerialized]
-    public static int FaceOptionD2 = (int)2;
+    public static int FaceOptionD2 = 2;
     
     [NonSerialized]
-    public static int FaceOptionD3 = (int)3;
+    public static int FaceOptionD3 = 3;
     
     [NonSerialized]
-    public static int FaceOptionD4 = (int)4;
+    public static int FaceOptionD4 = 4;
     
     [NonSerialized]
-    public static int FaceOptionD5 = (int)5;
+    public static int FaceOptionD5 = 5;
 }

@@ -188,10 +188,10 @@ public class DynamicObjectData {
     public static string[] ObjectPathTable = new string[]{string.Empty, "DynamicObject/Arrow", "DynamicObject/Gas", string.Empty, "DynamicObject/Gas", "DynamicObject/FreezeArrow", string.Empty, string.Empty, string.Empty, "DynamicObject/FireArea", "DynamicObject/NPCBomb", "DynamicObject/NPCThrow", "DynamicObject/BossElectBullet", "DynamicObject/BossThunder", "DynamicObject/BossGhost", "DynamicObject/BossSealArea", "DynamicObject/BossElectSwirl", "DynamicObject/BossElectBullet", "DynamicObject/BossSpirit", "DynamicObject/HPArea", "DynamicObject/ViolentArea", "DynamicObject/WeaponThunder", string.Empty, string.Empty, "DynamicObject/FireArrow", "DynamicObject/ArrowFireArea", "DynamicObject/NPC160Throw", "DynamicObject/NPC270Bullet", "DynamicObject/ArrowFireArea", "DynamicObject/NPC300Bullet", "DynamicObject/ArrowFireArea", "DynamicObject/EmptyParticleObject", "DynamicObject/ClusterBomb", "DynamicObject/Kianan", "DynamicObject/EmptyParticleObject", "DynamicObject/BaseExplosion", "DynamicObject/BlackArrow", "DynamicObject/NPC320Flight", "DynamicObject/NPC330Flight", "DynamicObject/SwordWave", "DynamicObject/IceBallBullet", "DynamicObject/EmptyParticleObject", "DynamicObject/EmptyParticleObject", "DynamicObject/NPC370Stone", "DynamicObject/NPC370SwordWave", "DynamicObject/EmptyParticleObject", "DynamicObject/NPC370FirePillar", "DynamicObject/EmptyParticleObject", "DynamicObject/NPC370EarthBurst", "DynamicObject/EmptyParticleObject", "DynamicObject/EmptyParticleObject", "DynamicObject/EmptyParticleObject"};
     
     [NonSerialized]
-    public static int ArrowReach = (int)50;
+    public static int ArrowReach = 50;
     
     [NonSerialized]
-    public static int NearRange = (int)100;
+    public static int NearRange = 100;
     /// <summary>
     /// Linear scan that returns the first matching index, so if two entries share an ID, the later
     /// one is never found. An ID that is not in the table throws instead of returning -1.
@@ -207,19 +207,19 @@ public class DynamicObjectData {
     /// Integer lifetimes. The unit is set by the callers, not here.
     /// </summary>
     [NonSerialized]
-    public static int ObjectLifetimeLong = (int)2400;
+    public static int ObjectLifetimeLong = 2400;
     
     [NonSerialized]
-    public static int ObjectLifetimeMedium = (int)1000;
+    public static int ObjectLifetimeMedium = 1000;
     
     [NonSerialized]
-    public static int ObjectLifetimeShort = (int)180;
+    public static int ObjectLifetimeShort = 180;
     
     [NonSerialized]
-    public static int ObjectCapacityA = (int)100;
+    public static int ObjectCapacityA = 100;
     
     [NonSerialized]
-    public static int ObjectCapacityB = (int)100;
+    public static int ObjectCapacityB = 100;
     
     /// <summary>
     /// RGBA in the 0 to 1 range, a warm yellow at full opacity.
@@ -237,7 +237,7 @@ public class DynamicObjectData {
     public static float StepSizeC = 0.04f;
     
     [NonSerialized]
-    public static int DefaultLayer = (int)1;
+    public static int DefaultLayer = 1;
     
     [NonSerialized]
     public static float DefaultIntensity = 1f;
@@ -277,16 +277,16 @@ public class DynamicObjectData {
     public static float DefaultObjectScale;
     
     [NonSerialized]
-    public static int DefaultCount = (int)1;
+    public static int DefaultCount = 1;
     
     [NonSerialized]
     public static float DefaultHeight = 3f;
     
     [NonSerialized]
-    public static int DefaultAngle = (int)80;
+    public static int DefaultAngle = 80;
     
     [NonSerialized]
-    public static int DefaultRange = (int)2400;
+    public static int DefaultRange = 2400;
     
     [NonSerialized]
     public static float ThresholdA = 0.25f;
@@ -298,7 +298,7 @@ public class DynamicObjectData {
     public static float ThresholdC = 0.3f;
     
     [NonSerialized]
-    public static int DefaultDamage = (int)100;
+    public static int DefaultDamage = 100;
     
     [NonSerialized]
     public static float DamageFactor = 0.6f;

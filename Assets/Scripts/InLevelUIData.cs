@@ -8,10 +8,10 @@ using System;
 public class InLevelUIData {
     
     [NonSerialized]
-    public static int PanelOffsetX = (int)75;
+    public static int PanelOffsetX = 75;
     
     [NonSerialized]
-    public static int PanelOffsetY = (int)320;
+    public static int PanelOffsetY = 320;
     /// <summary>
     /// Wide screens get a height of 400 and all other aspect categories get 500.
     /// </summary>

@@ -12,34 +12,34 @@ using UnityEngine;
 public class MonoOtherTopButtonManager : MonoBehaviour
 {
     [NonSerialized]
-    public static int HANDBOOK_TEXT_ID = (int)10125;
+    public static int HANDBOOK_TEXT_ID = 10125;
 
     [NonSerialized]
-    public static int SETUP_TEXT_ID = (int)10126;
+    public static int SETUP_TEXT_ID = 10126;
 
     [NonSerialized]
-    public static int EMBLEM_TEXT_ID = (int)10876;
+    public static int EMBLEM_TEXT_ID = 10876;
 
     [NonSerialized]
-    public static int FEEDBACK_TEXT_ID = (int)10228;
+    public static int FEEDBACK_TEXT_ID = 10228;
 
     [NonSerialized]
-    public static int WIKI_TEXT_ID = (int)10233;
+    public static int WIKI_TEXT_ID = 10233;
 
     [NonSerialized]
-    public static int STORE_TEXT_ID = (int)10047;
+    public static int STORE_TEXT_ID = 10047;
 
     [NonSerialized]
-    public static int BROADCAST_TEXT_ID = (int)10279;
+    public static int BROADCAST_TEXT_ID = 10279;
 
     [NonSerialized]
-    public static int ACHIEVEMENT_TEXT_ID = (int)10288;
+    public static int ACHIEVEMENT_TEXT_ID = 10288;
 
     [NonSerialized]
-    public static int BONUS_TEXT_ID = (int)10300;
+    public static int BONUS_TEXT_ID = 10300;
 
     [NonSerialized]
-    public static int VIP_TEXT_ID = (int)10934;
+    public static int VIP_TEXT_ID = 10934;
 
     /// <summary>
     /// Web view margins as fractions of the screen, packed as x=left, y=top, z=right, w=bottom.

@@ -11,10 +11,10 @@ public class SoundCheckBox : SimpleRectButtonBase
     private Transform _buttonTransform;
 
     [NonSerialized]
-    private static int ButtonWidth = (int)233;
+    private static int ButtonWidth = 233;
 
     [NonSerialized]
-    private static int ButtonHeight = (int)70;
+    private static int ButtonHeight = 70;
 
     public SoundCheckBox(Transform buttonRoot) : base(buttonRoot.Find("Up"), buttonRoot.Find("Down"), ButtonWidth, ButtonHeight)
     {

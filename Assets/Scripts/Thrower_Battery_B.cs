@@ -513,11 +513,11 @@ public class Thrower_Battery_B : BaseThrower, Combat.IAttackInfo, Combat.IResett
 		{
 			damage *= (float)2 + this._playerOwner.CRITICAL_DAMAGE_UP.value;
 			// Hit type is 2 for a critical and 1 for a normal hit.
-			hitType = (int)2;
+			hitType = 2;
 		}
 		else
 		{
-			hitType = (int)1;
+			hitType = 1;
 		}
 		damage *= this._playerState.__na7c8b8d447cd4c99415c906a();
 		return DataLogicV2.ApplyAttackModifiers(new AttackData(this.GetNextCombo(), damage, this.IsPlayer(), true, (int)0, (int)0, DataLogicV2.GetElementGroup(this._weaponID), DataLogicV2.GetElementIndex(this._weaponID), DataLogicV2.GetWeaponTypeIndex(this._weaponID), (int)2, (int)0, hitType));
