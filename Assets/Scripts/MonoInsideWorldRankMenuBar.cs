@@ -123,8 +123,7 @@ public class MonoInsideWorldRankMenuBar : MonoBehaviour
 		}
 		// Must run after the page manager may have been created above, since the overall tab label
 		// depends on it.
-		bool flag = MonoInsideWorldRankBoxPageManager.IsInfiniteRank();
-		if (flag)
+		if (MonoInsideWorldRankBoxPageManager.IsInfiniteRank())
 		{
 			CommonMenuUIData.SetTextById(base.transform.Find("AllRank/ButtonText"), ALL_RANK_INFINITE_TEXT_ID, CommonMenuUIData.ColorWhite, true);
 		}

@@ -154,8 +154,7 @@ public class MonoInsideWorldRewardBoxPageManager : MonoBehaviour
 										bool flag = _scroller.IsBusy();
 										if (!flag)
 										{
-											bool flag2 = _scroller.IsInRange();
-											if (flag2)
+											if (_scroller.IsInRange())
 											{
 												int i = 0;
 												for (int count = _frameList.Count; i < count; i++)

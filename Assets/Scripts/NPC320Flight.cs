@@ -81,8 +81,7 @@ public class NPC320Flight : NPCAutomatic
 		int i = 0;
 		for (; i < _continuesHurtFlyText.Count; i = i + 1)
 		{
-			bool flag = _continuesHurtFlyText[i] == null;
-			if (flag)
+			if (_continuesHurtFlyText[i] == null)
 			{
 				_continuesHurtFlyText.RemoveAt(i);
 				// Stepping back after RemoveAt keeps the next entry from being skipped.
@@ -92,8 +91,7 @@ public class NPC320Flight : NPCAutomatic
 		if (_currentState == NPCAutomatic.InitialStateIndex)
 		{
 			_currentStateTimeLeft -= UnityEngine.Time.deltaTime;
-			bool flag2 = _currentStateTimeLeft <= 0;
-			if (flag2)
+			if (_currentStateTimeLeft <= 0)
 			{
 				_currentState = NPCAutomatic.StateBorn;
 				bool ignore = _dynamicObjAnimation.Play(RUN_ANI);
@@ -110,8 +108,7 @@ public class NPC320Flight : NPCAutomatic
 			// Only the initial and born states are valid. Any other state throws.
 			throw new System.Exception(MoleExceptions.INVALID_STATE_EXCEPTION);
 		}
-		bool flag3 = IsDead4() && !_flasher.IsFlashing();
-		if (flag3)
+		if (IsDead4() && !_flasher.IsFlashing())
 		{
 			// Death uses the same end as contact: flash now, then expire FlashUpTime - 0.1 s
 			// later. Once the flash starts, this branch stops firing.
@@ -123,34 +120,28 @@ public class NPC320Flight : NPCAutomatic
 			_existTimeLeft -= UnityEngine.Time.deltaTime;
 			_flashTimeLeft -= UnityEngine.Time.deltaTime;
 		}
-		bool flag4 = _existTimeLeft <= 0;
-		if (flag4)
+		if (_existTimeLeft <= 0)
 		{
 			MarkForDestroy();
 		}
-		bool flag5 = _flashTimeLeft <= 0;
-		if (flag5)
+		if (_flashTimeLeft <= 0)
 		{
 			// The shadow is detached once, when the final flash begins.
-			bool flag6 = _shadow != null;
-			if (flag6)
+			if (_shadow != null)
 			{
 				_shadow.MarkForDestruction();
 				_shadow = null;
 			}
-			bool flag7 = !_flasher.IsFlashing();
-			if (flag7)
+			if (!_flasher.IsFlashing())
 			{
 				_flasher.Start(1);
 			}
 		}
-		bool flag8 = _flasher != null;
-		if (flag8)
+		if (_flasher != null)
 		{
 			_flasher.Update();
 		}
-		bool flag9 = _hitFlasher != null;
-		if (flag9)
+		if (_hitFlasher != null)
 		{
 			_hitFlasher.Update();
 		}
@@ -201,8 +192,7 @@ public class NPC320Flight : NPCAutomatic
 	{
 		// Once flashing, the monster neither moves nor interacts again, so a contact triggers only
 		// once.
-		bool flag = _flasher.IsFlashing();
-		if (flag)
+		if (_flasher.IsFlashing())
 		{
 			return;
 		}
@@ -210,16 +200,14 @@ public class NPC320Flight : NPCAutomatic
 		{
 			InteractiveManager.Tag01
 		});
-		bool flag2 = entity != null;
-		if (flag2)
+		if (entity != null)
 		{
 			MonoBasicLevel.levelManager.GetParticleManager().AddNPCDamageToPlayerEffect(_dynamicObjTransform.position);
 			// Contact ends the monster like a death: the flash starts at once and the object
 			// expires FlashUpTime - 0.1 s later.
 			_existTimeLeft = NPCAutomatic.FlashUpTime - 0.1f;
 			_flashTimeLeft = 0;
-			bool flag3 = !AudioGeneralLogicV2.IsSoundMuted();
-			if (flag3)
+			if (!AudioGeneralLogicV2.IsSoundMuted())
 			{
 				PlaySound(_explodeSound);
 			}

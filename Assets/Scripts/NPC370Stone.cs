@@ -100,8 +100,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 			_existTimeLeft -= UnityEngine.Time.deltaTime;
 			// A timeout goes through PlayDeathEffect(false): it explodes and hits nearby units but
 			// never starts the die flash.
-			bool flag = _existTimeLeft <= 0;
-			if (flag)
+			if (_existTimeLeft <= 0)
 			{
 				TransState(NPC370Stone.StateDying);
 				PlayDeathEffect(false);
@@ -109,17 +108,14 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 			else
 			{
 				this._heartSoundReplayTime -= UnityEngine.Time.deltaTime;
-				bool flag2 = this._heartSoundReplayTime <= 0.0;
-				if (flag2)
+				if (this._heartSoundReplayTime <= 0.0)
 				{
 					// The interval shrinks as the heart speed rises. For example, at speed 1.5 it
 					// is 1.35 / (1.5 * 1) = 0.9 s between beats.
 					this._heartSoundReplayTime = NPC370Stone.HeartSoundReplayInterval / (this._heartSoundSpeed * NPC370Stone.HeartSoundBaseSpeed);
-					bool flag3 = !AudioGeneralLogicV2.IsSoundMuted();
-					if (flag3)
+					if (!AudioGeneralLogicV2.IsSoundMuted())
 					{
-						bool flag4 = this._heartSound.isPlaying;
-						if (flag4)
+						if (this._heartSound.isPlaying)
 						{
 							// If the previous beat is still sounding, it is cut off and the timer
 							// is zeroed. The next frame then starts a new beat and rearms the
@@ -137,16 +133,13 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 		}
 		else
 		{
-			bool flag5 = _state == NPC370Stone.StateDying;
-			if (flag5)
+			if (_state == NPC370Stone.StateDying)
 			{
 				// StateGone is reached once health is empty or the lifetime has run out, and the die
 				// flash has finished.
-				bool flag6 = Health.IsEmpty() || _existTimeLeft <= 0;
-				if (flag6)
+				if (Health.IsEmpty() || _existTimeLeft <= 0)
 				{
-					bool flag7 = !_dieFlasher.IsFlashing();
-					if (flag7)
+					if (!_dieFlasher.IsFlashing())
 					{
 						TransState(NPC370Stone.StateGone);
 					}
@@ -170,8 +163,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 				InteractiveManager.Tag01,
 				InteractiveManager.Tag45
 			});
-			bool flag2 = !AudioGeneralLogicV2.IsSoundMuted();
-			if (flag2)
+			if (!AudioGeneralLogicV2.IsSoundMuted())
 			{
 				this._explodeSound.Play();
 			}
@@ -250,8 +242,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 		Health.Consume(num);
 		UnityEngine.GameObject go = MonoBasicLevel.levelManager.GetInLevelUI().ShowNumber(arg, (int)num, _dynamicObjTransform.position, false);
 		_hitFlasher.Start(StaticObjectData.ftz);
-		bool flag = Health.IsEmpty();
-		if (flag)
+		if (Health.IsEmpty())
 		{
 			TransState(NPC370Stone.StateDying);
 			PlayDeathEffect(true);
@@ -297,23 +288,20 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 	public virtual void TransState(int state)
 	{
 		_state = state;
-		bool flag = _state == NPC370Stone.StateAlive;
-		if (flag)
+		if (_state == NPC370Stone.StateAlive)
 		{
 			_HPBar.GetView().localScale = UnityEngine.Vector3.one;
 		}
 		else
 		{
-			bool flag2 = _state == NPC370Stone.StateDying;
-			if (flag2)
+			if (_state == NPC370Stone.StateDying)
 			{
 				_barrier.Kill();
 				_HPBar.DestroyMySelf();
 			}
 			else
 			{
-				bool flag3 = _state == NPC370Stone.StateGone;
-				if (flag3)
+				if (_state == NPC370Stone.StateGone)
 				{
 					MarkForDestroy();
 				}
@@ -339,8 +327,7 @@ public class NPC370Stone : BaseDynamicObject, Combat.IHitInfoProvider, Combat.IA
 
 	public virtual void PlayLandSound()
 	{
-		bool flag = !AudioGeneralLogicV2.IsSoundMuted();
-		if (flag)
+		if (!AudioGeneralLogicV2.IsSoundMuted())
 		{
 			this._landSound.Play();
 		}

@@ -83,8 +83,7 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 		this._createSound.loop = false;
 		this._hitSound = (UnityEngine.AudioSource)((UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)(AssetBundleDataV2.LoadAsset(AudioData.FlySwordFarAttackElectSound) as UnityEngine.GameObject))).GetComponent(typeof(UnityEngine.AudioSource));
 		this._hitSound.loop = false;
-		bool flag2 = !AudioGeneralLogicV2.IsSoundMuted();
-		if (flag2)
+		if (!AudioGeneralLogicV2.IsSoundMuted())
 		{
 			this._createSound.Play();
 		}
@@ -98,8 +97,7 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 	{
 		// While the level is stopped, playing sounds are paused. A clip with time != 0 that is not
 		// playing was left partway and gets played again once the level runs.
-		bool flag = MonoBasicLevel.levelManager.IsInActionState();
-		if (flag)
+		if (MonoBasicLevel.levelManager.IsInActionState())
 		{
 			bool isPlaying = this._createSound.isPlaying;
 			if (isPlaying)
@@ -114,23 +112,19 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 		}
 		else
 		{
-			bool flag2 = this._createSound.time != 0.0 && !this._createSound.isPlaying;
-			if (flag2)
+			if (this._createSound.time != 0.0 && !this._createSound.isPlaying)
 			{
-				bool flag3 = !AudioGeneralLogicV2.IsSoundMuted();
-				if (flag3)
+				if (!AudioGeneralLogicV2.IsSoundMuted())
 				{
 					this._createSound.Play();
 				}
 			}
-			bool flag4 = this._hitSound.time != 0.0;
-			if (flag4)
+			if (this._hitSound.time != 0.0)
 			{
 				bool isPlaying3 = this._hitSound.isPlaying;
 				if (!isPlaying3)
 				{
-					bool flag5 = !AudioGeneralLogicV2.IsSoundMuted();
-					if (flag5)
+					if (!AudioGeneralLogicV2.IsSoundMuted())
 					{
 						this._hitSound.Play();
 					}
@@ -139,8 +133,7 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 		}
 		// Elapsed time is _totalTime - _time. The wave moves at minSpeed only between 0.035 s and
 		// 0.6 s after spawn, and at full speed before and after that.
-		bool flag6 = _time <= _totalTime - MIN_SPEED_START_TIME && _time >= _totalTime - MIN_SPEED_END_TIME;
-		if (flag6)
+		if (_time <= _totalTime - MIN_SPEED_START_TIME && _time >= _totalTime - MIN_SPEED_END_TIME)
 		{
 			_dynamicObjTransform.position = new UnityEngine.Vector3(_dynamicObjTransform.position.x + _minSpeedX * UnityEngine.Time.deltaTime, _dynamicObjTransform.position.y, _dynamicObjTransform.position.z + _minSpeedZ * UnityEngine.Time.deltaTime);
 			// After each step, y is re-derived from depth so the wave stays on the field plane.
@@ -153,8 +146,7 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 		}
 		_time -= UnityEngine.Time.deltaTime;
 		// When time runs out the wave is marked and checks no hits that frame.
-		bool flag7 = !(_time > 0);
-		if (flag7)
+		if (!(_time > 0))
 		{
 			MarkForDestroy();
 		}
@@ -178,24 +170,21 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 				}
 				else
 				{
-					bool flag8 = entity is BaseDynamicObject;
-					if (flag8)
+					if (entity is BaseDynamicObject)
 					{
 						num = (entity as BaseDynamicObject).GetHitForce();
 						UnityScript.Lang.UnityRuntimeServices.Update(enumerator, entity);
 					}
 					else
 					{
-						bool flag9 = entity is BaseContainer;
-						if (flag9)
+						if (entity is BaseContainer)
 						{
 							num = (entity as BaseContainer).GetHitForce();
 							UnityScript.Lang.UnityRuntimeServices.Update(enumerator, entity);
 						}
 						else
 						{
-							bool flag10 = entity is BasicPlayer;
-							if (flag10)
+							if (entity is BasicPlayer)
 							{
 								num = (entity as BasicPlayer).GetHitForce();
 								UnityScript.Lang.UnityRuntimeServices.Update(enumerator, entity);
@@ -205,11 +194,9 @@ public class NPC370SwordWave : BaseDynamicObject, Combat.IAttackInfo, Combat.ITa
 				}
 				// Each key is struck at most once over the wave's life, however many frames it
 				// overlaps.
-				bool flag11 = !_hittedList.Contains(num);
-				if (flag11)
+				if (!_hittedList.Contains(num))
 				{
-					bool flag12 = !AudioGeneralLogicV2.IsSoundMuted();
-					if (flag12)
+					if (!AudioGeneralLogicV2.IsSoundMuted())
 					{
 						// Play restarts the hit sound for each newly struck target.
 						this._hitSound.Play();
