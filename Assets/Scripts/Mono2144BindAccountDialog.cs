@@ -253,17 +253,11 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
                 }
                 else
                 {
-                    // A touch outside both fields keeps the typed text, cut to the maximum
-                    // length, and closes the open keyboard.
+                    // A touch outside both fields closes the open keyboard; the hidden branch
+                    // below then keeps the typed text, cut to the maximum length.
                     if ( _keyboard != null )
                     {
-                        if ( _touchType == USERNAME_TOUCH )
-                        { _userNameStr = _keyboard.text.Length > USER_NAME_MAX_LENGTH ? _keyboard.text.Substring ( 0, USER_NAME_MAX_LENGTH ) : _keyboard.text; }
-                        else if ( _touchType == PASSWORD_TOUCH )
-                        { _passwordStr = _keyboard.text.Length > PASSWORD_MAX_LENGTH ? _keyboard.text.Substring ( 0, PASSWORD_MAX_LENGTH ) : _keyboard.text; }
                         _keyboard.active = false;
-                        _keyboard = null;
-                        _touchType = NO_TOUCH;
                     }
                 }
             }

@@ -222,20 +222,10 @@ public class MonoBindAccountDialog : MonoDialogBase
 		CommonMenuUIData.SetTextWithFont(transform.Find("ErrorText"), string.Empty, CommonMenuUIData.ColorOrange, true);
 	    }
 	    else {
-		// A tap outside both fields stores the typed text, cut to the maximum length, and then
-		// closes the keyboard.
+		// A tap outside both fields closes the keyboard; the hidden branch below then stores
+		// the typed text, cut to the maximum length.
 		if(_keyboard != null) {
-		    if(_touchType == usernameInputType) {
-			_userNameStr = _keyboard.text;
-			if(_userNameStr.Length > nameInputLength) _userNameStr = _userNameStr.Substring(0, nameInputLength);
-		    }
-		    else if(_touchType == passwordInputType) {
-			_passwordStr = _keyboard.text;
-			if(_passwordStr.Length > pwdMaxLength) _passwordStr = _passwordStr.Substring(0, pwdMaxLength);
-		    }
 		    _keyboard.active = false;
-		    _keyboard = null;
-		    _touchType = noInputType;
 		}
 	    }
 	}

@@ -134,7 +134,6 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 	public override void Update()
 	{
 		base.Update();
-		bool dismissed = false;
 		if (Input.touchCount != 0)
 		{
 			Vector2 touch = TutorialManager.GetValidTouchPosition();
@@ -179,12 +178,11 @@ public class MonoRegisterRealNameDialog : MonoDialogBase
 			else if (_keyboard != null)
 			{
 				_keyboard.active = false;
-				dismissed = true;
 			}
 		}
 		// The text is committed when the keyboard is done, canceled or hidden. Names are cut to 20
 		// characters and IDs to 18, while the minimum lengths are checked only on confirm.
-		if (_keyboard != null && (dismissed || _keyboard.done || _keyboard.wasCanceled || !TouchScreenKeyboard.visible))
+		if (_keyboard != null && (_keyboard.done || _keyboard.wasCanceled || !TouchScreenKeyboard.visible))
 		{
 			if (_touchType == NAME_INPUT)
 			{
