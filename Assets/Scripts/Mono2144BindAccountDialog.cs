@@ -220,7 +220,7 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
             {
 				// The keyboard is reopened only when none is open or it served the other field, so
 				// a held touch does not reopen it every frame.
-				if ( _keyboard == null || _touchType != 1 )
+				if ( _keyboard == null || _touchType != USERNAME_TOUCH )
                 {
                     _touchType = USERNAME_TOUCH;
                     if ( _userNameDefault )
@@ -238,7 +238,7 @@ public class Mono2144BindAccountDialog : MonoBindAccountDialog
             {
                 if ( nomalizedTouchX <= _passwordStrRatio.z && nomalizedTouchX >= _passwordStrRatio.x && nomalizedTouchY <= 1 - _passwordStrRatio.y && nomalizedTouchY >= 1 - _passwordStrRatio.w )
                 {
-                    if ( _keyboard == null || _touchType != 2 )
+                    if ( _keyboard == null || _touchType != PASSWORD_TOUCH )
                     {
                         _touchType = PASSWORD_TOUCH;
                         if ( _passwordDefault )
