@@ -75,10 +75,8 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 		_retreatMax = p_ret_max;
 		_retreatMin = p_ret_min;
 		_attackType = p_atk_type;
-		_attackTimeLeft = p_atk_time;
-		_triggerTimeLeft = p_trg_time;
-		_attackTime = Mathf.CeilToInt(_attackTimeLeft);
-		_triggerTime = Mathf.CeilToInt(_triggerTimeLeft);
+		_attackTime = p_atk_time;
+		_triggerTime = p_trg_time;
 		_explorView = p_explor;
 		// The view callback receives the position that was already adjusted above, so it must run
 		// after the transform is set.
@@ -97,10 +95,8 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 	protected override void UpdateState()
 	{
 		_activeTimeLeft = _activeTimeLeft - Time.deltaTime;
-		_attackTimeLeft = _attackTimeLeft - Time.deltaTime;
-		_triggerTimeLeft = _triggerTimeLeft - Time.deltaTime;
-		_attackTime = Mathf.CeilToInt(_attackTimeLeft);
-		_triggerTime = Mathf.CeilToInt(_triggerTimeLeft);
+		_attackTime = _attackTime - Time.deltaTime;
+		_triggerTime = _triggerTime - Time.deltaTime;
 		// _isAttacked keeps the strike to a single application even though _attackTime stays at or
 		// below zero on every later frame.
 		if (_attackTime <= 0)
@@ -677,15 +673,11 @@ public class BaseExplosion : BaseDynamicObject, IAttackSource, IAttackInfo, IDep
 	
 	protected float _activeTimeLeft;
 	
-	protected int _attackTime;
-	
-	private float _attackTimeLeft;
-	
-	private float _triggerTimeLeft;
+	protected float _attackTime;
 	
 	protected bool _isAttacked;
 	
-	protected int _triggerTime;
+	protected float _triggerTime;
 	
 	protected bool _triggered;
 	
