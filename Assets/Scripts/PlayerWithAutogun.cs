@@ -338,7 +338,7 @@ public class PlayerWithAutogun : BasePlayerState, IAttackInfo
         // a shot below deducts. Only done when the HP-to-ammo rate is positive, which also keeps the
         // division non-zero.
         if (!canShoot && _basicPlayer.HP_TO_AMMO_RATE.value > 0)
-            canShoot = _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value / _basicPlayer.GetMaxHp() < _basicPlayer.GetHpFraction();
+            canShoot = _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetCurrentHp();
         if (!canShoot)
         {
             _isShooting = false;

@@ -338,10 +338,10 @@ public class PlayerWithPistol : BasePlayerState, Combat.IAttackInfo
 		_onShoot = false;
 		Combat.IEnemyCounter controller = _basicPlayer.GetController();
 		// Shooting is possible with infinite ammo, with ammo left, or, when HP_TO_AMMO_RATE is
-		// positive, when one shot's HP cost as a share of max HP is below the current HP fraction.
-		// One shot costs max HP / 100 / max ammo / rate; e.g. max HP 1000, max ammo 20, rate 0.5
-		// gives 1000/100/20/0.5 = 1, divided by max HP and compared against GetHpFraction().
-		bool canShoot = _ammoInfinite || !_ammo.IsEmpty() || _basicPlayer.HP_TO_AMMO_RATE.value > 0 && _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value / _basicPlayer.GetMaxHp() < _basicPlayer.GetHpFraction();
+		// positive, when one shot's HP cost is below the current HP. One shot costs max HP / 100 /
+		// max ammo / rate; e.g. max HP 1000, max ammo 20, rate 0.5 gives 1000/100/20/0.5 = 1,
+		// compared against GetCurrentHp().
+		bool canShoot = _ammoInfinite || !_ammo.IsEmpty() || _basicPlayer.HP_TO_AMMO_RATE.value > 0 && _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetCurrentHp();
 		// Shooting proceeds only when this controller counter equals GlobalVars.RetryLimitB. The
 		// cooldown has already been decremented and _onShoot cleared, so both still tick while
 		// firing is held back.

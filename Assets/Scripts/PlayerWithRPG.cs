@@ -318,9 +318,9 @@ public class PlayerWithRPG : BasePlayerState
 
 		// Out of ammo only when ammo is not infinite, the counter is not positive, and health
 		// cannot pay for a shot: either the health-to-ammo rate is zero or below, or one shot's
-		// health cost (max HP / 100 / max ammo / rate) as a share of max HP is at least the current
-		// HP fraction. Example: max HP 1000, max ammo 10, rate 1 gives a cost of 1, a share of 0.001.
-		bool ammoEmpty = _ammoInfinite == false && _ammo.IsEmpty() && (_basicPlayer.HP_TO_AMMO_RATE.value <= 0 || _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value / _basicPlayer.GetMaxHp() >= _basicPlayer.GetHpFraction());
+		// health cost (max HP / 100 / max ammo / rate) is at least the current HP. Example: max HP
+		// 1000, max ammo 10, rate 1 gives a cost of 1.
+		bool ammoEmpty = _ammoInfinite == false && _ammo.IsEmpty() && (_basicPlayer.HP_TO_AMMO_RATE.value <= 0 || _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value >= _basicPlayer.GetCurrentHp());
 
 		// Because && binds tighter than ||, a follow-up burst shot fires whenever onShoot is true,
 		// ignoring cooldown and the ready-weapon flag. Only a fresh trigger press is gated by

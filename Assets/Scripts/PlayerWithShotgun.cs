@@ -395,8 +395,8 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 			}
 
 			// With no ammo, firing can still be allowed by paying HP when HP_TO_AMMO_RATE is
-			// positive. It is allowed only if the HP cost as a share of max HP is below the current HP
-			// fraction, so paying can't go to zero.
+			// positive. It is allowed only if the HP cost is below the current HP, so paying can't go
+			// to zero.
 			if (!rm)
 			{
 				rm = this._basicPlayer.HP_TO_AMMO_RATE.value > 0;
@@ -405,7 +405,7 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 					// The HP cost per shot is (maxHp / 100) / ammoLimitCount / rate. For example,
 					// maxHp 1000 with count 20 and rate 0.5 gives 10 / 20 / 0.5 = 1. The divisor
 					// is GetMax, the ammo limit of the clip.
-					rm = (this._basicPlayer.GetMaxHp() / 100f) / this._ammo.GetMax() / this._basicPlayer.HP_TO_AMMO_RATE.value / this._basicPlayer.GetMaxHp() < this._basicPlayer.GetHpFraction();
+					rm = (this._basicPlayer.GetMaxHp() / 100f) / this._ammo.GetMax() / this._basicPlayer.HP_TO_AMMO_RATE.value < this._basicPlayer.GetCurrentHp();
 				}
 			}
 

@@ -349,15 +349,15 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
         _onShoot = false;
         Combat.IEnemyCounter controller = _basicPlayer.GetController();
         // Super charge is allowed either when the counter's first value covers the full super
-        // charge cost, or, with a positive HP-to-ammo rate, when the HP that cost would convert to,
-        // as a share of max HP, stays below the current HP fraction. The HP price per unit of ammo
-        // is max HP / 100 / the counter's second value / HP_TO_AMMO_RATE.
-        bool canSuperCharge = _superChargeCost.value <= _ammo.GetCount() || _ammo.GetCount() < _superChargeCost.value && 0 < _basicPlayer.HP_TO_AMMO_RATE.value && _superChargeCost.value * _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value / _basicPlayer.GetMaxHp() < _basicPlayer.GetHpFraction();
+        // charge cost, or, with a positive HP-to-ammo rate, when the HP that cost would convert to
+        // stays below the current HP. The HP price per unit of ammo is max HP / 100 / the
+        // counter's second value / HP_TO_AMMO_RATE.
+        bool canSuperCharge = _superChargeCost.value <= _ammo.GetCount() || _ammo.GetCount() < _superChargeCost.value && 0 < _basicPlayer.HP_TO_AMMO_RATE.value && _superChargeCost.value * _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetCurrentHp();
         // A normal shot needs infinite ammo, a counter check that returns false, or enough HP to
         // pay one unit of ammo at the same HP-per-ammo price used for super charge. A zero or
         // negative HP_TO_AMMO_RATE turns the HP route off, so the division by that rate is never
         // reached through this branch.
-        bool canShoot = _ammoInfinite || !_ammo.IsEmpty() || 0 < _basicPlayer.HP_TO_AMMO_RATE.value && _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value / _basicPlayer.GetMaxHp() < _basicPlayer.GetHpFraction();
+        bool canShoot = _ammoInfinite || !_ammo.IsEmpty() || 0 < _basicPlayer.HP_TO_AMMO_RATE.value && _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value < _basicPlayer.GetCurrentHp();
         // A new charge can start only on the counter value RetryLimitB, with the cooldown finished
         // and no ready-weapon animation pending.
         if (controller.GetCounter(_weaponControlID + 1) == GlobalVars.RetryLimitB)

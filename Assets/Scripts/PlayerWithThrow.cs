@@ -283,12 +283,12 @@ public class PlayerWithThrow : BasePlayerState
 
             Combat.IEnemyCounter lc = _basicPlayer.GetController();
             // A throw is allowed with infinite ammo, with rounds left, or when HP can be spent as
-            // ammo and the HP cost per throw as a share of max HP is below the current HP fraction.
+            // ammo and the HP cost per throw is below the current HP.
             bool canShoot = _ammoInfinite || !_ammo.IsEmpty()
                     || (_basicPlayer.HP_TO_AMMO_RATE.value > 0
                         && (_basicPlayer.GetMaxHp() / 100.0f / _ammo.GetMax()
-                        / _basicPlayer.HP_TO_AMMO_RATE.value / _basicPlayer.GetMaxHp()
-                                                    < _basicPlayer.GetHpFraction()));
+                        / _basicPlayer.HP_TO_AMMO_RATE.value
+                                                    < _basicPlayer.GetCurrentHp()));
             // A throw is only attempted when the weapon's control counter equals RetryLimitB, the
             // cooldown has run out and no ready-weapon animation is pending.
             if (lc.GetCounter(_weaponControlID + 1) == GlobalVars.RetryLimitB
