@@ -146,6 +146,7 @@ public class MonoGeneralDoubleButtonDialog : MonoDialogBase
 
 	public virtual void DisableLeftButton()
 	{
+		_leftButton.Deactivate();
 		_leftButton.ApplyHighlightShader();
 	}
 }
