@@ -90,7 +90,7 @@ public class CostumeGeneralLogicV2
 	/// <summary>HP the costume gives at the given level, truncated.</summary>
 	public static int getPassiveHPV2(int id, int level) => (int)(HpBase[id] + (level - 1) * HpGrowth[id]);
 
-	/// <summary>Power rating at the given level, truncated.</summary>
+	/// <summary>Sell price at the given level, truncated.</summary>
 	public static int jze(int id, int level) => (int)(PowerBase[id] + (level - 1) * PowerGrowth[id]);
 
 	public static float jzf(int id, int level) => SynergyBase[id] + (level - 1) * SynergyGrowth[id];

@@ -566,7 +566,7 @@ public class EquipmentMetaBase
 	public virtual List<int> GetAttachmentIds() => EquipmentGeneralLogicData.GetEvolveResultIds(_metaID.value);
 	public virtual List<int> GetAttachmentSlots() => EquipmentGeneralLogicData.GetEvolveCostIds(_metaID.value);
 	public virtual List<List<int>> GetAttachmentGroups() => EquipmentGeneralLogicData.GetEvolveSteps(_metaID.value);
-	public virtual int GetPowerRating()
+	public virtual int GetSellPrice()
 	{
 		int r;
 		r = default(int);
@@ -577,8 +577,7 @@ public class EquipmentMetaBase
 		else if (id == EquipmentGeneralLogicData.MaterialKindId) r = MaterialGeneralLogic.GetFirstValue(_metaID.value - 3000, GetEffectiveLevel());
 		else if (id == EquipmentGeneralLogicData.SkipKindId) r = 0;
 		else throw new global::System.Exception(global::MoleExceptions.INVALID_STATE_EXCEPTION);
-		// Each star adds a flat 10000, so star count outranks any base rating below 10000 when
-		// sorting by power.
+		// Each star adds a flat 10000 to the price.
 		r += _star.value * 10000;
 		return r;
 	}

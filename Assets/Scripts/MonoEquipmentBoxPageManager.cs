@@ -1223,7 +1223,7 @@ public class MonoEquipmentBoxPageManager : MonoBehaviour
         {
             equip = EquipmentGeneralLogic.FindById(arrayEnumerator.Current);
             // UIDs that FindById does not find add nothing to the total.
-            if(equip != null) result += equip.GetPowerRating();
+            if(equip != null) result += equip.GetSellPrice();
         } 
         return result;
     }

@@ -77,7 +77,7 @@ public class MonoSellEquipmentDialog : MonoDialogBase {
 			// Ids with no matching entry add nothing to the price and raise no warning.
 			var meta = EquipmentGeneralLogic.FindById(equipmentIDs[i]);
 			if(meta!=null){
-				price += meta.GetPowerRating();
+				price += meta.GetSellPrice();
 				if(meta.GetStatFour()>=3)
 					hasEnhancedMoreThanFourStars = true;
 				if(meta.GetStar()>0)

@@ -78,7 +78,7 @@ public class PossiveGeneralLogicV2
 	/// <summary>HP regained per second at the given level.</summary>
 	public static float GetHprValue(int id, int level) => HprBase[id] + (level - 1) * HprGrowth[id];
 
-	/// <summary>Power rating at the given level, truncated.</summary>
+	/// <summary>Sell price at the given level, truncated.</summary>
 	public static int kqp(int id, int level) => (int)(PowerBase[id] + (level - 1) * PowerGrowth[id]);
 
 	public static float kqq(int id, int level) => SynergyBase[id] + (level - 1) * SynergyGrowth[id];

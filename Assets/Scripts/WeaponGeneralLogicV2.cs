@@ -291,7 +291,7 @@ public class WeaponGeneralLogicV2
 
 	public static float laa(int id, int level) => Scaled(SynergyBase, SynergyGrowth, id, level);
 
-	/// <summary>Power rating at the given level, truncated.</summary>
+	/// <summary>Sell price at the given level, truncated.</summary>
 	public static int kzz(int id, int level) => (int)Scaled(PowerBase, PowerGrowth, id, level);
 
 	/// <summary>The names of the weapon's skills, in slot order.</summary>
