@@ -74,6 +74,7 @@ public class ArcherNpc : BaseNPC
     protected static float ArrowShootTimeRatio;
     [NonSerialized]
     public static float ArrowSpeedY;
+    protected float _arrowSpeedY = ArrowSpeedY;//this archer's own copy, set before the base constructor scales it
     [NonSerialized]
     protected static float ArrowSpeedX;
     [NonSerialized]
@@ -491,13 +492,13 @@ public class ArcherNpc : BaseNPC
                 if (_npcTransform.localScale.x > 0)
                 {
                     Arrow arrow = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateArrow((int)(_npcTransform.position.x), (int)(_npcTransform.position.z),
-                        -ArrowSpeedX, ArrowSpeedY,
+                        -ArrowSpeedX, _arrowSpeedY,
                         RETREAT_DISTANCE, this, _runtimeID);
                 }
                 else
                 {
                     Arrow arrow = MonoBasicLevel.levelManager.GetDynamicObjectManager().CreateArrow((int)(_npcTransform.position.x), (int)(_npcTransform.position.z),
-                        ArrowSpeedX, ArrowSpeedY,
+                        ArrowSpeedX, _arrowSpeedY,
                         RETREAT_DISTANCE, this, _runtimeID);
                 }
             }
@@ -579,8 +580,7 @@ public class ArcherNpc : BaseNPC
     {
         base.ScaleAttackPower(hpMultiples, attackMultiples);
         SHORT_RANGE_ATTACK_VALUE *= attackMultiples;
-        // Arrow speed on y grows with attack power; the field is static, so every archer shares it
-        // and each call scales it again.
-        ArrowSpeedY *= attackMultiples;
+        // The arrow's attack value grows with attack power, for this archer alone.
+        _arrowSpeedY *= attackMultiples;
     }
 }

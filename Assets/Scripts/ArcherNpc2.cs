@@ -34,6 +34,7 @@ public class ArcherNpc2 : BaseNPC
     protected static float ArrowReleaseRatio;
     [NonSerialized]
     public static float ArrowPower;
+    protected float _arrowPower = ArrowPower;//this archer's own copy, set before the base constructor scales it
     [NonSerialized]
     protected static float LongRangeMaxDistance;
     [NonSerialized]
@@ -606,7 +607,7 @@ public class ArcherNpc2 : BaseNPC
                                 ARROW_START_ANGLE,
                                 (int)playerPos.x,
                                 (int)playerPos.z,
-						ArrowPower,
+						_arrowPower,
                         (float)RETREAT_DISTANCE, this, _runtimeID
                           );
                     }
@@ -619,7 +620,7 @@ public class ArcherNpc2 : BaseNPC
                                 ARROW_START_ANGLE,
                                 (int)(_npcTransform.position.x - LongRangeMinDistance),
                                 (int)(_npcTransform.position.z),
-						ArrowPower,
+						_arrowPower,
                         (float)RETREAT_DISTANCE, this, _runtimeID
                           );
                     }
@@ -635,7 +636,7 @@ public class ArcherNpc2 : BaseNPC
                             ARROW_START_ANGLE,
                                 (int)playerPos.x,
                                 (int)playerPos.z,
-						ArrowPower,
+						_arrowPower,
                         (float)RETREAT_DISTANCE, this, _runtimeID
                           );
                     }
@@ -648,7 +649,7 @@ public class ArcherNpc2 : BaseNPC
                                 ARROW_START_ANGLE,
                                 (int)(_npcTransform.position.x + LongRangeMinDistance),
                                 (int)(_npcTransform.position.z),
-						ArrowPower,
+						_arrowPower,
                         (float)RETREAT_DISTANCE, this, _runtimeID
                           );
                     }
@@ -714,9 +715,7 @@ public class ArcherNpc2 : BaseNPC
 	{
 		base.ScaleAttackPower(stageRatio, attackRatio);
 		SHORT_RANGE_ATTACK_VALUE *= attackRatio;
-        // ArrowPower is static, so this scaling applies to every archer and builds up with each
-        // call.
-        ArrowPower *= attackRatio;
+        _arrowPower *= attackRatio;
 
 	}
 }

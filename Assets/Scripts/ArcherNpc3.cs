@@ -78,7 +78,7 @@ public class ArcherNpc3 : ArcherNpc2
 							this._npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z, ARROW_START_ANGLE,
 							(int) (targetPosition.x + offset.x),
 							(int) (targetPosition.z + offset.z),
-							ArcherNpc2.ArrowPower, RETREAT_DISTANCE, this, _runtimeID);
+							_arrowPower, RETREAT_DISTANCE, this, _runtimeID);
 					}
 					else
 					{
@@ -87,7 +87,7 @@ public class ArcherNpc3 : ArcherNpc2
 							this._npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z, ARROW_START_ANGLE,
 							(int) (this._npcTransform.position.x + ArcherNpc2.LongRangeMinDistance + offset.x),
 							(int) (this._npcTransform.position.z + offset.z),
-							ArcherNpc2.ArrowPower, RETREAT_DISTANCE, this, _runtimeID);
+							_arrowPower, RETREAT_DISTANCE, this, _runtimeID);
 					}
 				}
 				else
@@ -99,7 +99,7 @@ public class ArcherNpc3 : ArcherNpc2
 							this._npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z, ARROW_START_ANGLE,
 							(int) (targetPosition.x + offset.x),
 							(int) (targetPosition.z + offset.z),
-							ArcherNpc2.ArrowPower, RETREAT_DISTANCE, this, _runtimeID);
+							_arrowPower, RETREAT_DISTANCE, this, _runtimeID);
 					}
 					else
 					{
@@ -108,7 +108,7 @@ public class ArcherNpc3 : ArcherNpc2
 							this._npcTransform.position.z + CREATE_FIRE_ARROW_SHIFT_VEC.z, ARROW_START_ANGLE,
 							(int) (this._npcTransform.position.x - ArcherNpc2.LongRangeMinDistance + offset.x),
 							(int) (this._npcTransform.position.z + offset.z),
-							ArcherNpc2.ArrowPower, RETREAT_DISTANCE, this, _runtimeID);
+							_arrowPower, RETREAT_DISTANCE, this, _runtimeID);
 					}
 				}
 			}
