@@ -190,7 +190,7 @@ public class TwinJetFighter : BaseFlyNPC
 		_gunFirer.UpdateEffects();
 	}
 
-	protected virtual void UpdateAttackState()
+	protected override void AttackUpdate()
 	{
 		if (!__n38b8bc5c86db41a80615b2f4())
 		{
