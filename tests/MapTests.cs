@@ -152,4 +152,28 @@ public class MapTests
         Assert.Equal(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 2, MapGeneralLogicV2.GetCurrentStageNumber());
         Assert.Empty(SocialSupport.Errors);
     }
+
+    [Fact]
+    public void ACommunityLevelsFinishPacketBouncesItsButtonAndLeavesItsOpenIcon()
+    {
+        // A player in a community opens its stage from the community page; its level has a
+        // finish packet.
+        using FakeGameServer server = LevelSupport.LogInToMap(1, true, 4002);
+        CommunityTests.SyncCommunity(server, 501, "Night Owls", (1001, "Ayla", 1), (SocialSupport.MyUid, "Me", 3));
+        Assert.True(GameHarness.FramesUntil(() => CommunityGeneralLogic.HasCommunity()));
+        PlayerGeneralLogicV2.SetExpLevel(CommunityGeneralLogicData.DefaultPageSize);
+        MapGeneralLogicV2.FindLevelById(800).SetHaveFinishPacket(true);
+        TaskSupport.Tap(GameObject.Find("MainMenuTab").transform.Find("FriendTab/FriendTabUp"));
+        GameHarness.Frames(1);
+        SocialSupport.TapTopButton("FriendTopButtonScroller", "MyCommunity");
+        TaskSupport.Tap(GameObject.Find("CommunityStageButton(Clone)").transform);
+        GameHarness.Frames(1);
+        LevelButtonV2 button = LevelSupport.MapButton(800);
+        Assert.True(button.GetLevelMeta().IsModeOpen(MapGeneralLogicDataV2.mLevelModeNormal));
+        Mesh icon = ((MeshFilter)LevelSupport.LevelView(button).Find("MapIcons").GetComponent(typeof(MeshFilter))).mesh;
+        Vector2[] open = icon.uv;
+        // Once the bounce's timer runs out the open level keeps its open icon.
+        GameHarness.Frames(10);
+        Assert.Equal(open, icon.uv);
+    }
 }

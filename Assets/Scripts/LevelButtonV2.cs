@@ -463,8 +463,8 @@ public class LevelButtonV2:SimpleRectButtonBase
 			_newEffectTimeLeft -= Time.deltaTime;
 			if(_newEffectTimeLeft <= 0)
 			{
-				// When the timer expires, the icon is switched to the odd slot.
-				SetMapIconUv((_levelMeta.GetLvMetaId() - 1) * 2 + 1);
+				// When the timer expires, the icon is set to the even (open) slot.
+				SetMapIconUv((_levelMeta.GetLvMetaId() - 1) * 2);
 				_newEffectTimeLeft = 0;
 			}
 		}else{
