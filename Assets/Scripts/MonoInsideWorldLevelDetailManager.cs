@@ -96,9 +96,9 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 	{
 		_frames = new List<EquipmentOnlyIconFrame>();
 		_bossItem = WorldBossGeneralLogic.GetMyBossItemForFight();
-		// Only when the level is neither open nor the last dummy level does the page show fight
+		// Only when the level is open and not the last dummy level does the page show fight
 		// count, boss form and group; otherwise it shows the not-open text and the open time.
-		if (!_level.IsModeOpen(MapGeneralLogicDataV2.InsideWorld) && !_level.ThisIsTheLastDummyLevelForPlayer(MapGeneralLogicDataV2.InsideWorld))
+		if (_level.IsModeOpen(MapGeneralLogicDataV2.InsideWorld) && !_level.ThisIsTheLastDummyLevelForPlayer(MapGeneralLogicDataV2.InsideWorld))
 		{
 			CommonMenuUIData.SetTextWithFont(transform.Find("FightCountText"), string.Format("{0}: {1}/{2}", LocalizationGeneralLogicData.GetText(FIGHT_COUNT_TEXT_ID), _bossItem.GetFightCount(), WorldBossGeneralLogicData.PerformFightLimit), CommonMenuUIData.ColorWhite, true);
 			CommonMenuUIData.SetTextWithFont(transform.Find("LeftTimeText"), $"{LocalizationGeneralLogicData.GetText(PROGRESS_TEXT_ID)}: {LocalizationGeneralLogicData.GetText(FORM_TEXT_IDS[_bossItem.GetForm()])}", CommonMenuUIData.ColorWhite, true);
@@ -260,9 +260,9 @@ public class MonoInsideWorldLevelDetailManager : MonoLevelDetailPageManager
 	protected override void RefreshAfterCharge()
 	{
 		base.RefreshAfterCharge();
-		// The early return mirrors the not-open branch of LevelInfoRefresh: the highlight is
+		// The early return mirrors the open branch of LevelInfoRefresh: the highlight is
 		// applied only when the level is not open.
-		if (!_level.IsModeOpen(MapGeneralLogicDataV2.InsideWorld) && !_level.ThisIsTheLastDummyLevelForPlayer(MapGeneralLogicDataV2.InsideWorld))
+		if (_level.IsModeOpen(MapGeneralLogicDataV2.InsideWorld) && !_level.ThisIsTheLastDummyLevelForPlayer(MapGeneralLogicDataV2.InsideWorld))
 		{
 			return;
 		}
