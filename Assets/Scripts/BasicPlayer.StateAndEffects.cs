@@ -384,10 +384,10 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 					}
 					
 					InteractiveManager.ApplyInteraction(this,generatorRole,new int[]{InteractiveManager.Tag01});
+					// Only the call that set the flag clears it, so a nested call leaves the
+					// outer one guarded.
+					IsInitialized = false;
 				}
-				// The flag is cleared even when this call did not set it, so a nested call ends
-				// the guard for the outer one as well.
-				IsInitialized = false;
 			}
 		}
 		
