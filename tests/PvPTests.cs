@@ -46,7 +46,9 @@ public class PvPTests
                 s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
                 s.Write(level);
                 s.Write((byte)0);
-                for (int i = 0; i < 4; i++) s.Write(0);
+                // Friend 81 is the one the server flags as the day's costume duel opponent.
+                s.Write(id == 81 ? 1280267845 : 0);
+                for (int i = 0; i < 3; i++) s.Write(0);
                 s.Write(GameFraming.Text("", GetPlayerMetaReadPacket.NICKNAME_MAX_LEN));
                 s.Write(0);
                 int[] items = { 1001, 1, more, more, 0, 0, 0, 4001 };
@@ -219,6 +221,38 @@ public class PvPTests
                 Assert.True(StartSupport.TapOk(GameObject.FindWithTag("GeneralSingleButtonDialog")));
             }
         }
+    }
+
+    [Fact]
+    public void TheFirstDuelOfANewDayWithTheFlaggedFriendCountsTheDayFromOne()
+    {
+        using FakeGameServer server = PvPSupport.Connect(_out);
+        ProtocolHead.Uin = 42;
+        PlayerGeneralLogicV2.SetUserId(42);
+        PvPSupport.Equip();
+        PlayerGeneralLogicV2.SetExpLevel(20);
+        TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
+        MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
+        PlayerPrefs.DeleteKey("SeenStoryExtIds");
+        // Yesterday's duels with the flagged friend reached the day's limit.
+        GameDataStore.GetInstance().SetInt("LastCostumeServerPvPTime", GlobalVars.GetUtcDayStartUnixTime() - 3600);
+        GameDataStore.GetInstance().SetInt("CurrentCostumeServerPvPTimes", MiscData.GetQueryAssistPvPTimeLimit());
+        SocialSupport.EnterMainMenu();
+        // 82 beside it, so that the box does not show the flagged friend as its fallback.
+        SendFriends(server, (81, 20), (82, 20));
+        // Today's first duel, quit, leaves the flagged friend in the PvP box for more (after the
+        // special map's extra story).
+        Duel(81);
+        Assert.True(GameHarness.FramesUntil(() => MonoBasicLevel.levelManager.IsRunningState(), 300));
+        LevelSupport.Quit(MonoBasicLevel.levelManager);
+        Assert.Equal(2, Result(server, 81));
+        Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("MapPageManager") != null, 300));
+        Assert.NotNull(GameObject.Find("StoryDialog"));
+        StoryTests.Touch();
+        StoryTests.Touch();
+        TaskSupport.Tap(GameObject.FindWithTag("MapPageManager").transform.Find("PvPLevelButton"));
+        Assert.NotNull(GameObject.Find("FriendBoxPageManager"));
+        Assert.NotNull(GameObject.Find("81"));
     }
 
     static string Md5(string text)

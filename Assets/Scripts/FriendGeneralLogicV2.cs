@@ -578,10 +578,10 @@ public class FriendGeneralLogicV2
 		{
 			if(uid == friend_data.GetPlayerId())
 			{
-				GameDataStore.GetInstance().SetInt("LastCostumeServerPvPTime", GlobalVars.GetUnixTimeNow());
 				// The read happens before the new timestamp is written. The count restarts at 1
 				// when the previous PvP came before today's UTC day start.
 				GameDataStore.GetInstance().SetInt("CurrentCostumeServerPvPTimes", GetCostumeServerPvPTime() + 1);
+				GameDataStore.GetInstance().SetInt("LastCostumeServerPvPTime", GlobalVars.GetUnixTimeNow());
 				GameDataStore.GetInstance().Save();
 			}
 		}
