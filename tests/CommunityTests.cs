@@ -217,10 +217,7 @@ public class CommunityTests
             PressOk();
 
             // Typed without closing the keyboard: the tap on Search outside the field keeps the text.
-            Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * 0.43f), TouchPhase.Began));
-            GameHarness.Frames(1);
-            Input.SetTouches();
-            TouchScreenKeyboard.current.text = "2718";
+            SocialSupport.TypeIntoField(0.43f, "2718", false);
             GameHarness.Frames(10);
             TaskSupport.Tap(searchButton);
             Assert.Equal(2718, server.WaitFor(CommandType.CommandCode110).Body().Read(0));

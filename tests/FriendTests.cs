@@ -276,9 +276,7 @@ public class FriendTests
             GameHarness.Frames(1);
             SocialSupport.TapTopButton("FriendTopButtonScroller", "SearchFriend");
             GameHarness.Frames(1);
-            Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * 0.37f), TouchPhase.Began));
-            GameHarness.Frames(1);
-            TouchScreenKeyboard.current.text = "1003";
+            SocialSupport.TypeIntoField(0.37f, "1003", false);
             Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * 0.9f), TouchPhase.Began));
             GameHarness.Frames(1);
             Input.SetTouches();

@@ -101,21 +101,28 @@ public class PvPTests
         return result.Read((byte)0);
     }
 
-    [Fact]
-    public void AFightAgainstAFriendsCopySendsItsResultAndTheServersLogIsShown()
+    // Player 42, equipped, at level 20 past the tutorial, whatever the tests before left; the special
+    // map at its first stage, its extra story not yet seen.
+    FakeGameServer ConnectAsPlayer42AtTheSpecialMapsFirstStage()
     {
-        using FakeGameServer server = PvPSupport.Connect(_out);
+        FakeGameServer server = PvPSupport.Connect(_out);
         // The id a login reply sets (the fake server's headers carry none).
         ProtocolHead.Uin = 42;
         PlayerGeneralLogicV2.SetUserId(42);
         PvPSupport.Equip();
-        // The player at level 20 and the friends at 10 and 30, whatever level the tests before left.
         PlayerGeneralLogicV2.SetExpLevel(20);
         TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
-        // The special map at its first stage, its extra story not yet seen, whatever the tests before left.
         MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
         PlayerPrefs.DeleteKey("SeenStoryExtIds");
+        return server;
+    }
+
+    [Fact]
+    public void AFightAgainstAFriendsCopySendsItsResultAndTheServersLogIsShown()
+    {
+        using FakeGameServer server = ConnectAsPlayer42AtTheSpecialMapsFirstStage();
         SocialSupport.EnterMainMenu();
+        // The friends at 10 and 30, the player at 20.
         SendFriends(server, (77, 10), (78, 30));
         // The weaker copy, fighting back, falls to the player's shots, lined up with it: the duel is won.
         BasicPlayer copy = Duel(77);
@@ -226,14 +233,7 @@ public class PvPTests
     [Fact]
     public void TheFirstDuelOfANewDayWithTheFlaggedFriendCountsTheDayFromOne()
     {
-        using FakeGameServer server = PvPSupport.Connect(_out);
-        ProtocolHead.Uin = 42;
-        PlayerGeneralLogicV2.SetUserId(42);
-        PvPSupport.Equip();
-        PlayerGeneralLogicV2.SetExpLevel(20);
-        TutorialGeneralLogic.SetCurrentStep(TutorialGeneralLogicData.LastStepIndex + 1);
-        MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
-        PlayerPrefs.DeleteKey("SeenStoryExtIds");
+        using FakeGameServer server = ConnectAsPlayer42AtTheSpecialMapsFirstStage();
         // Yesterday's duels with the flagged friend reached the day's limit.
         GameDataStore.GetInstance().SetInt("LastCostumeServerPvPTime", GlobalVars.GetUtcDayStartUnixTime() - 3600);
         GameDataStore.GetInstance().SetInt("CurrentCostumeServerPvPTimes", MiscData.GetQueryAssistPvPTimeLimit());

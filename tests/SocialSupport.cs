@@ -92,13 +92,13 @@ public static class SocialSupport
     /// A touch in a page's input field at that height of the screen, then the keyboard it opens
     /// typed into and closed.
     /// </summary>
-    public static void TypeIntoField(float height, string typed)
+    public static void TypeIntoField(float height, string typed, bool done = true)
     {
         Input.SetTouches(new Touch(0, new Vector2(Screen.width * 0.5f, Screen.height * height), TouchPhase.Began));
         GameHarness.Frames(1);
         Input.SetTouches();
         TouchScreenKeyboard.current.text = typed;
-        TouchScreenKeyboard.current.done = true;
+        TouchScreenKeyboard.current.done = done;
         GameHarness.Frames(1);
     }
 
