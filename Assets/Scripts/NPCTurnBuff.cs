@@ -54,10 +54,11 @@ public class NPCTurnBuff : BaseNPCBuff
 			return;
 		}
 		_summonTimeLeft -= Time.deltaTime;
-		// Once the timer is below zero it is never reset here, so the hit repeats every frame
-		// afterwards.
+		// Once the timer is below zero the hit lands and the timer starts over, so the hit repeats
+		// every summon cooldown.
 		if (_summonTimeLeft < 0)
 		{
+			_summonTimeLeft = PlayerData.summonCDTime;
 			//那时候是用玩家做的伤害,所以这里攻击对象换做玩家
 			BasicPlayer player = MonoBasicLevel.levelManager.GetPlayer();
 			// The damage is credited to the player as attacker, and the direction is the opposite
