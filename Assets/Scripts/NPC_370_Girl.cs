@@ -370,6 +370,10 @@ public class NPC_370_Girl : BaseWorldBoss, IReloadable, ITargetable
 	public override void Cleanup()
 	{
 		UnityEngine.Object.Destroy(this._skillNormalEffect);
+		UnityEngine.Object.Destroy(this._strikeLineParticle);
+		UnityEngine.Object.Destroy(this._strikeLightParticle);
+		UnityEngine.Object.Destroy(this._bornParticle);
+		UnityEngine.Object.Destroy(this._chantingParticle);
 		base.Cleanup();
 	}
 
