@@ -352,11 +352,17 @@ public class EquipmentTests
         using FakeGameServer server = EquipmentSupport.Start();
         // Weapon 1 at its cap (30) evolves into weapon 3 for 5000 coins and two 3001 materials.
         EquipmentSupport.SyncPack(server, 1, new[] { 101, 1, 30, 0 }, new[] { 201, 3001, 1, 0 }, new[] { 202, 3001, 1, 0 }, new[] { 203, 3001, 1, 0 });
-        PlayerGeneralLogicV2.SetSoftCoins(5000);
+        PlayerGeneralLogicV2.SetSoftCoins(4999);
         // By taps: the top bar's Evo, the weapon's card, its detail page's function button (evolve) and
-        // the evolve page's button.
+        // the evolve page's button, which sends nothing while the gold is short; with the gold, back and again.
         EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentTopButtonScroller").transform.Find("Evo/ButtonUp"));
         EquipmentSupport.Tap(GameObject.FindWithTag("EquipmentBoxPageManager").transform.GetChild(0).Find("ButtonUp"));
+        EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
+        GameHarness.Frames(10);
+        EquipmentSupport.Tap(GameObject.Find("EvoUpButton").transform);
+        Assert.True(EquipmentSupport.NothingSent(server, CommandType.CommandCode62));
+        PlayerGeneralLogicV2.SetSoftCoins(5000);
+        EquipmentSupport.Tap(GameObject.Find("BackButton(Clone)").transform.Find("ButtonUp"));
         EquipmentSupport.Tap(GameObject.Find("FunctionButton").transform);
         GameHarness.Frames(10);
         EquipmentSupport.Tap(GameObject.Find("EvoUpButton").transform);

@@ -315,11 +315,12 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
         EquipmentMetaBase tmpNextEvolveBase = new EquipmentMetaBase(_evoUpOutputID[_currentSelectEvolveIndex], 1);
             
         _evoUpButton.ApplyHighlightShader();
+        _evoUpButton.Deactivate();
         CommonMenuUIData.SetTextById(_evoUpButtonView.transform.Find("ButtonText"), 
                              TEXT_ID_OF_START_EVO_UP, 
                              CommonMenuUIData.ColorGrayMedium, true);
         // The checks run in order of priority, and only the first failing one shows its warning.
-        // The button gets its active look only when every check passes.
+        // The button takes presses and gets its active look only when every check passes.
         if (!_equipBase.IsMaxLevel())
         {
             ShowWarningText(TEXT_ID_OF_UNEVOABLE_EQUIPMENT);
@@ -347,6 +348,7 @@ public class MonoEquipmentEvoUpPageManager : MonoBehaviour
                 ShowWarningText(0);
                 //Set Button
                 _evoUpButton.ApplyTransparentShader();
+                _evoUpButton.Activate();
                 CommonMenuUIData.SetTextById(_evoUpButtonView.transform.Find("ButtonText"), 
                                  TEXT_ID_OF_START_EVO_UP, 
                                  CommonMenuUIData.ColorWhite, true);
