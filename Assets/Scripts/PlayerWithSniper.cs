@@ -433,9 +433,9 @@ public class PlayerWithSniper : BasePlayerState, Combat.IAttackInfo
                     // A super-charged shot costs _superChargeCost, truncated to an int, and a
                     // normal shot costs 1.
                     ammoCost = (int)(_ammoInfinite?0:(_isSuperCharge?_superChargeCost.value:1));
-                    // When the counter check is true and ammo is not infinite, the shot is paid in
-                    // HP at ammoCost times the per-ammo HP price.
-                    if (_ammo.IsEmpty() && !_ammoInfinite)
+                    // When the ammo left is below ammoCost and ammo is not infinite, the shot is
+                    // paid in HP at ammoCost times the per-ammo HP price.
+                    if (_ammo.GetCount() < ammoCost && !_ammoInfinite)
                     {
                         _basicPlayer.ConsumeHp(ammoCost * _basicPlayer.GetMaxHp() / 100f / _ammo.GetMax() / _basicPlayer.HP_TO_AMMO_RATE.value);
                         _basicPlayer.PlayAmmoEffect(3,5);
