@@ -586,6 +586,15 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void TheFriendRespawnedAtTheLevelsStartKeepsItsFullSize()
+    {
+        // The level's start respawns the friend where it stands: it is shown at its own size.
+        LevelManagerV2 level = StartStoryLevel();
+        Assert.Equal(Vector3.one, level.GetAllyPlayer().GetTransform().localScale);
+        Assert.Empty(SocialSupport.Errors);
+    }
+
+    [Fact]
     public void ANewPlayerFinishesTheTutorialOnTheTeamAndBoxPagesAndTheNextFightSkipsTheManga()
     {
         _server = LevelSupport.LogInToMap(1, false);

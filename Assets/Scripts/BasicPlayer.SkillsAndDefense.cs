@@ -15,9 +15,9 @@ public partial class BasicPlayer : ITargetListener, IHitInfoProvider, IAttackInf
 		// Position is set before the weapon states are reset, and each of them receives the same
 		// spawn position.
 		_playerTransform.position = pos ;
-		// Scale is set to zero here. HandleAttack derives its facing flag from the sign of
-		// localScale.x, so it reads as not flipped until scale is set again.
-		_playerTransform.localScale = new Vector3(0, 0, 0) ;
+		// Scale is set to one here. HandleAttack derives its facing flag from the sign of
+		// localScale.x, so it reads as not flipped.
+		_playerTransform.localScale = new Vector3(1, 1, 1) ;
 		
 		_currentWeaponState.OnStateExit() ;
 		_faceMgr.ResetToDefault() ;
