@@ -152,6 +152,31 @@ public class WorldBossTests
     }
 
     [Fact]
+    public void TheBossButtonShowsTheRoundsTimeLeftOnADeviceAheadOfUtc()
+    {
+        using FakeGameServer server = LevelSupport.LogInToMap();
+        MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
+        Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            // The round ends in two hours, more than the warning hour: the timer shows orange.
+            int end = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 7200;
+            server.Send(CommandType.CommandCode182, s => { s.Write((short)1); s.Write(4000); s.Write(9000); s.Write(100); s.Write(end); s.Write(0); s.Write((byte)0); });
+            Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
+            Transform button = Panel().Find("WorldBossLevelButton");
+            // The form switch plays for 30 frames before the timer runs.
+            GameHarness.Frames(40);
+            Assert.Equal(CommonMenuUIData.ColorOrange, button.Find("LeftTimeText").renderer.material.color);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", null);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
+    [Fact]
     public void TheBossIsFoughtFromItsMapButtonToTheDamageReport()
     {
         using FakeGameServer server = LevelSupport.LogInToMap();
@@ -165,6 +190,7 @@ public class WorldBossTests
         boss(limit - 1);
         Assert.True(GameHarness.FramesUntil(() => WorldBossGeneralLogic.GetBossItem() != null));
         Transform button = Panel().Find("WorldBossLevelButton");
+        GameHarness.Frames(1);
         Assert.Equal(Vector3.one, button.Find("BossHPBar").localScale);
 
         // Its detail page, which shows the fights, fights the boss beside a friend; the server
