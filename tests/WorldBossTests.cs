@@ -156,6 +156,7 @@ public class WorldBossTests
     {
         using FakeGameServer server = LevelSupport.LogInToMap();
         MapGeneralLogicV2.SetSpecialStage(MapGeneralLogicDataV2.LV_STAGE_SPECIAL + 1);
+        string zone = Environment.GetEnvironmentVariable("TZ");
         Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
         TimeZoneInfo.ClearCachedData();
         try
@@ -171,7 +172,7 @@ public class WorldBossTests
         }
         finally
         {
-            Environment.SetEnvironmentVariable("TZ", null);
+            Environment.SetEnvironmentVariable("TZ", zone);
             TimeZoneInfo.ClearCachedData();
         }
     }

@@ -90,11 +90,11 @@ public class BossItem
 	}
 
 	/// <summary>
-	/// When the round ends.
+	/// When the round ends, in local time.
 	/// </summary>
 	public virtual DateTime GetMeetTime()
 	{
-		return GlobalVars.FromUnixTimestamp(_meetTime);
+		return GlobalVars.FromUnixTimestamp(_meetTime).ToLocalTime();
 	}
 
 	/// <summary>

@@ -309,7 +309,7 @@ public class WorldBossLevelButton : SpecialLevelButtonBase
         // While the health percentage is shown, the timer text is left alone.
         if (!_showHPRatio)
         {
-            TimeSpan timePassed = _levelEndTime - DateTime.UtcNow;
+            TimeSpan timePassed = _levelEndTime - DateTime.Now;
             if (!_levelActive || timePassed < TimeSpan.Zero)
             {
                 CommonMenuUIData.SetTextWithFont(_leftTimeTrans, String.Empty, CommonMenuUIData.ColorVermilion, false);
