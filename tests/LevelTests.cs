@@ -32,6 +32,26 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void WalkingOnBringsADecorationAheadIntoViewWhereItWasPut()
+    {
+        _server = LogInToMap();
+        Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        // One fixed draw of the decorations' places, made on the level's first frame: the first
+        // lies ahead of the view, short of the level's right end.
+        UnityEngine.Random.seed = 8;
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Transform item = GameObject.Find("PlatformItem1").transform;
+        Vector3 placed = item.position;
+        Assert.False(level.GetMainCamera().IsInsideScreenHorizontally(placed));
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        while (!level.GetMainCamera().IsInsideScreenHorizontally(item.position) && level.GetPlayer().GetPosition().x < 2400) WalkRight(10);
+        Assert.Equal(placed, item.position);
+        Assert.True(level.GetMainCamera().IsInsideScreenHorizontally(item.position));
+    }
+
+    [Fact]
     public void StoryLevelStartsAndItsFirstWaveComesAtThePlayer()
     {
         LevelManagerV2 level = StartStoryLevel();

@@ -144,7 +144,7 @@ public class Platform
                     cameraPos.x + tItemWidth / 2 * 3 + i * _platformItemIntervalX);
                 _platformItemList[i].position = new Vector3(tRandomX, tZNum * LevelConstants.FieldOfViewTangent, tZNum);
 			}
-			else if (_platformItemList[i].position.x < MonoBasicLevel.levelManager.GetRightX())
+			else if (_platformItemList[i].position.x < _mainCamera.GetVisibleWorldXRange(_platformItemList[i].position).x)
             {
                 var rightestX = _platformItemList[i].position.x;
                 for (int j = 0; j < _platformItemNum; j++)
