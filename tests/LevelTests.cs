@@ -52,6 +52,30 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void AFingerLiftedPastTheSticksRimLetsNoLaterTouchSteer()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        // A drag from the stick out past its far rim, lifted there.
+        Input.SetTouches(TouchOn("_moveStick", 2, TouchPhase.Began, 20f));
+        GameHarness.Frames(1);
+        Input.SetTouches(TouchOn("_moveStick", 2, TouchPhase.Moved, 300f, 300f));
+        GameHarness.Frames(1);
+        Input.SetTouches(TouchOn("_moveStick", 2, TouchPhase.Ended, 300f, 300f));
+        GameHarness.Frames(3);
+        // A touch begun away from the stick slides into its outer ring and rests there.
+        float x = level.GetPlayer().GetPosition().x;
+        Input.SetTouches(TouchOn("_moveStick", 3, TouchPhase.Began, 300f, 300f));
+        GameHarness.Frames(1);
+        Input.SetTouches(TouchOn("_moveStick", 3, TouchPhase.Moved, 360f));
+        GameHarness.Frames(1);
+        Input.SetTouches(TouchOn("_moveStick", 3, TouchPhase.Stationary, 360f));
+        GameHarness.Frames(10);
+        Input.SetTouches();
+        Assert.Equal(x, level.GetPlayer().GetPosition().x);
+    }
+
+    [Fact]
     public void StoryLevelStartsAndItsFirstWaveComesAtThePlayer()
     {
         LevelManagerV2 level = StartStoryLevel();

@@ -96,6 +96,7 @@ public class SimpleJoyStickBase : SimpleCircleButtonBase
 			{
 				ShowReleasedVisual();
 				_fingerId = -1;
+				_isDown = false;
 			}
 			num++;
 		}
