@@ -32,6 +32,50 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
+    public void WalkingOnBringsADecorationAheadIntoViewWhereItWasPut()
+    {
+        _server = LogInToMap();
+        Fight(_server, 2);
+        Assert.True(GameHarness.FramesUntil(() => Application.loadedLevelName == SceneGeneralLogicDataV2.GameLevelSceneName, 60));
+        // One fixed draw of the decorations' places, made on the level's first frame: the first
+        // lies ahead of the view, short of the level's right end.
+        UnityEngine.Random.seed = 8;
+        GameHarness.Frames(1);
+        LevelManagerV2 level = MonoBasicLevel.levelManager;
+        Transform item = GameObject.Find("PlatformItem1").transform;
+        Vector3 placed = item.position;
+        Assert.False(level.GetMainCamera().IsInsideScreenHorizontally(placed));
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        while (!level.GetMainCamera().IsInsideScreenHorizontally(item.position) && level.GetPlayer().GetPosition().x < 2400) WalkRight(10);
+        Assert.Equal(placed, item.position);
+        Assert.True(level.GetMainCamera().IsInsideScreenHorizontally(item.position));
+    }
+
+    [Fact]
+    public void AFingerLiftedPastTheSticksRimLetsNoLaterTouchSteer()
+    {
+        LevelManagerV2 level = StartStoryLevel();
+        Assert.True(GameHarness.FramesUntil(() => level.IsRunningState(), 300));
+        // A drag from the stick out past its far rim, lifted there.
+        Input.SetTouches(TouchOn("_moveStick", 2, TouchPhase.Began, 20f));
+        GameHarness.Frames(1);
+        Input.SetTouches(TouchOn("_moveStick", 2, TouchPhase.Moved, 300f, 300f));
+        GameHarness.Frames(1);
+        Input.SetTouches(TouchOn("_moveStick", 2, TouchPhase.Ended, 300f, 300f));
+        GameHarness.Frames(3);
+        // A touch begun away from the stick slides into its outer ring and rests there.
+        float x = level.GetPlayer().GetPosition().x;
+        Input.SetTouches(TouchOn("_moveStick", 3, TouchPhase.Began, 300f, 300f));
+        GameHarness.Frames(1);
+        Input.SetTouches(TouchOn("_moveStick", 3, TouchPhase.Moved, 360f));
+        GameHarness.Frames(1);
+        Input.SetTouches(TouchOn("_moveStick", 3, TouchPhase.Stationary, 360f));
+        GameHarness.Frames(10);
+        Input.SetTouches();
+        Assert.Equal(x, level.GetPlayer().GetPosition().x);
+    }
+
+    [Fact]
     public void StoryLevelStartsAndItsFirstWaveComesAtThePlayer()
     {
         LevelManagerV2 level = StartStoryLevel();
