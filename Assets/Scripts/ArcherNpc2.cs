@@ -140,7 +140,7 @@ public class ArcherNpc2 : BaseNPC
 		_arrowShooted = false;
 
         // Saves the skin's normal render queue so it can be restored after the born phase.
-        _defaultRenderQueue = GameObject.Find("NPC_Skin").renderer.materials[0].renderQueue;
+        _defaultRenderQueue = _npcTransform.Find("NPC_Skin").renderer.materials[0].renderQueue;
         
 		_retreatDistanceX = 0;
 		_retreatDistanceZ = 0;
@@ -280,7 +280,7 @@ public class ArcherNpc2 : BaseNPC
             if (_currentStateTimeLeft <= 0)
             {
 				// Restores the render queue saved in ResetState once the born phase ends.
-				GameObject.Find("NPC_Skin").renderer.materials[0].renderQueue = _defaultRenderQueue;
+				_npcTransform.Find("NPC_Skin").renderer.materials[0].renderQueue = _defaultRenderQueue;
                 _currentState = RUN_STATE;
             }
         }

@@ -143,7 +143,7 @@ public class NPC160Throw : BaseDynamicObject, IAttackInfo, IReloadable {
 			if (_explodeSound.isPlaying)
 				_explodeSound.Pause();
 		} else {
-			if (_explodeSound.time != 0 && !AudioGeneralLogicV2.IsSoundMuted())
+			if (_explodeSound.time != 0 && !AudioGeneralLogicV2.IsSoundMuted() && !_explodeSound.isPlaying)
 				_explodeSound.Play();
 		}
 	}
