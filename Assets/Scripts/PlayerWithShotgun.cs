@@ -778,7 +778,6 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 				}
 			}
 
-			onAttackCampAllyNPCReduceCurr = false;
 			// The critical roll is made per pellet. GetAttackInfo reads _isCritical and
 			// _penetrateTargetsNum, so both must be set before TryInteract.
 			if (base.RollChance(this.CRITICAL_RATE.value))
@@ -822,8 +821,8 @@ public class PlayerWithShotgun : BasePlayerState, Combat.IAttackInfo
 						this._penetrateTargetsNum++;
 					}
 
-					// Whether an ally NPC was hit is detected per pellet. The callback fires once
-					// after all lines are processed.
+					// Whether any pellet hit an ally NPC is kept across lines. The callback fires
+					// once after all lines are processed.
 					if (!onAttackCampAllyNPCReduceCurr)
 					{
 						if (targetInfo is BaseNPC)
