@@ -385,8 +385,8 @@ public class VerticalScrollerBaseV2
 		
 		this._targetScrollPos.y = this._parentTransform.position.y;
 		
-		// Returns the value asked for, not the clamped one that was applied.
-		return newY;
+		// Returns the clamped value that was applied, not the one asked for.
+		return limitedY;
 	}
 	
 	public virtual bool HasFrame (
