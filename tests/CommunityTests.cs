@@ -97,6 +97,32 @@ public class CommunityTests
         }
     }
 
+    [Fact]
+    public void ASuggestedCommunitysDialogShowsTheBadgeOfItsRowAndWhoMayJoin()
+    {
+        using (FakeGameServer server = SocialSupport.LogIn())
+        {
+            FromFriendBar("JoinCommunity");
+            Assert.NotNull(server.WaitFor(CommandType.CommandCode125));
+            server.Send(CommandType.CommandCode126, s =>
+            {
+                s.Write((byte)0);
+                s.Write((byte)1);
+                WriteCommunity(s, 502, "Early Birds", (9002, "Boss", 1));
+            });
+            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("502") != null));
+            // Tapped beside its join button, the row opens its dialog.
+            TaskSupport.Tap(GameObject.Find("502").transform, 300f);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewCommunityDetailDialog") != null));
+            Transform dialog = GameObject.FindWithTag("ViewCommunityDetailDialog").transform;
+            Func<Transform, Vector2[]> uv = icon => ((MeshFilter)icon.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv;
+            Assert.Equal(uv(GameObject.Find("502").transform), uv(dialog));
+            // The community lets anyone in at once.
+            Assert.Equal(LocalizationGeneralLogicData.GetText(10581) + LocalizationGeneralLogicData.GetText(10460), SocialSupport.TextOf(dialog.Find("PermissionTypeText")));
+            Assert.Empty(SocialSupport.Errors);
+        }
+    }
+
     /// <summary>
     /// A button of the friend tab's bar, which offers communities from the player's level
     /// CommunityGeneralLogicData.DefaultPageSize.

@@ -148,7 +148,7 @@ public class CommunityItem
 	public virtual int GetDailyBonusRemaining() { return CommunityGeneralLogicData.GuildRewardAmounts[_level]; }
 
 	/// <summary>
-	/// The badge icon follows the badge's level.
+	/// The badge's level, the same as GetBadgeLevel.
 	/// </summary>
 	public virtual int GetBadgeLevelCap() { return _badgeLevel; }
 

@@ -108,8 +108,8 @@ public class MonoViewCommunityDetailDialog : MonoBehaviour
 		}
         
 
-        // The icon index comes from GetBadgeLevelCap, not from a badge id.
-        SetIcon( _community.GetBadgeLevelCap() );
+        // The icon index is the guild's badge id, as in the guild lists.
+        SetIcon( _community.GetBadgeId() );
     }
     
     virtual public void SetIcon(int iconID)
