@@ -20,7 +20,7 @@ public class NPC_370_Fox0 : BaseWorldBoss
     protected SafeFloat _clawAttackRange;
     protected SafeFloat _clawRetreatDistance;
     [NonSerialized]
-    protected static float ClawOffsetX;
+    protected static float ClawOffsetX = 100;
     protected SafeFloat _fireBallAttackValue;
     protected SafeFloat _fireBallMaxHPAttackRatio;
     protected SafeFloat _fireBallSpeed;

@@ -21,7 +21,7 @@ public class NPC_370_Fox1 : BaseWorldBoss {
   protected SafeFloat _clawAttackValue = null;
   protected SafeFloat _clawAttackRange = null;
   protected SafeFloat _clawRetreatDistance = null;
-  [System.NonSerialized] protected static float ClawOffsetX;
+  [System.NonSerialized] protected static float ClawOffsetX = 100f;
   protected SafeFloat _fireBallAttackValue = null;
   protected SafeFloat _fireBallMaxHPAttackRatio = null;
   protected SafeFloat _fireBallSpeed = null;
