@@ -66,6 +66,15 @@ public class CommunityTests
             });
             Assert.True(GameHarness.FramesUntil(() => GameObject.Find("502") != null));
             Assert.EndsWith("Night Owls", SocialSupport.TextOf(GameObject.Find("501").transform.Find("NameText")));
+            // Tapped beside its join button, a row opens its dialog with the row's badge and who may join.
+            TaskSupport.Tap(GameObject.Find("502").transform, 300f);
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewCommunityDetailDialog") != null));
+            Transform dialog = GameObject.FindWithTag("ViewCommunityDetailDialog").transform;
+            Func<Transform, Vector2[]> uv = icon => ((MeshFilter)icon.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv;
+            Assert.Equal(uv(GameObject.Find("502").transform), uv(dialog));
+            Assert.Equal(LocalizationGeneralLogicData.GetText(10581) + LocalizationGeneralLogicData.GetText(10460), SocialSupport.TextOf(dialog.Find("PermissionTypeText")));
+            TaskSupport.Tap(dialog.Find("BackButton"));
+            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewCommunityDetailDialog") == null));
 
             TaskSupport.Tap(GameObject.Find("501").transform.Find("JoinButton"));
             Assert.Equal(501, server.WaitFor(CommandType.CommandCode108).Body().Read(0));
@@ -93,32 +102,6 @@ public class CommunityTests
             Assert.Equal("Lead", SocialSupport.TextOf(GameObject.Find("9001").transform.Find("NameText")));
             Assert.Equal("Me", SocialSupport.TextOf(GameObject.Find("" + SocialSupport.MyUid).transform.Find("NameText")));
             Assert.StartsWith(LocalizationGeneralLogicData.GetText(MonoMyCommunityPageManager.MEMBER_TEXT_ID) + " 2 / ", SocialSupport.TextOf(GameObject.Find("MemberListContent").transform.Find("DespText")));
-            Assert.Empty(SocialSupport.Errors);
-        }
-    }
-
-    [Fact]
-    public void ASuggestedCommunitysDialogShowsTheBadgeOfItsRowAndWhoMayJoin()
-    {
-        using (FakeGameServer server = SocialSupport.LogIn())
-        {
-            FromFriendBar("JoinCommunity");
-            Assert.NotNull(server.WaitFor(CommandType.CommandCode125));
-            server.Send(CommandType.CommandCode126, s =>
-            {
-                s.Write((byte)0);
-                s.Write((byte)1);
-                WriteCommunity(s, 502, "Early Birds", (9002, "Boss", 1));
-            });
-            Assert.True(GameHarness.FramesUntil(() => GameObject.Find("502") != null));
-            // Tapped beside its join button, the row opens its dialog.
-            TaskSupport.Tap(GameObject.Find("502").transform, 300f);
-            Assert.True(GameHarness.FramesUntil(() => GameObject.FindWithTag("ViewCommunityDetailDialog") != null));
-            Transform dialog = GameObject.FindWithTag("ViewCommunityDetailDialog").transform;
-            Func<Transform, Vector2[]> uv = icon => ((MeshFilter)icon.Find("Icon").GetComponent(typeof(MeshFilter))).mesh.uv;
-            Assert.Equal(uv(GameObject.Find("502").transform), uv(dialog));
-            // The community lets anyone in at once.
-            Assert.Equal(LocalizationGeneralLogicData.GetText(10581) + LocalizationGeneralLogicData.GetText(10460), SocialSupport.TextOf(dialog.Find("PermissionTypeText")));
             Assert.Empty(SocialSupport.Errors);
         }
     }
