@@ -148,11 +148,6 @@ public class CommunityItem
 	public virtual int GetDailyBonusRemaining() { return CommunityGeneralLogicData.GuildRewardAmounts[_level]; }
 
 	/// <summary>
-	/// The badge's level, the same as GetBadgeLevel.
-	/// </summary>
-	public virtual int GetBadgeLevelCap() { return _badgeLevel; }
-
-	/// <summary>
 	/// The place of the member with the given uid; someone not in the list counts as a plain member.
 	/// </summary>
 	public virtual int GetMemberRoleById(int uid)
